@@ -1,0 +1,382 @@
+using System.Runtime.InteropServices;
+using ElvoRio.Forms.Messages;
+using static ElvoRio.BFNativeMethods;
+
+namespace ElvoRio.Forms.Lists;
+
+public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BFIControlWithoutWM_Paint, BFIRefreshOnNewMonitor
+{
+	#region - Public methods -
+
+	public void ScrollToBottom()
+	{
+		try
+		{
+			// Each pass rereads range and position, so a second pass scrolls by whatever distance
+			// is still left after the first.
+			for (int attemptIndex = 0; attemptIndex < 2; attemptIndex++)
+			{
+				SCROLLINFO si = new SCROLLINFO();
+				// GetScrollInfo requires cbSize to be set to the struct size before the call.
+				si.cbSize = (uint) System.Runtime.InteropServices.Marshal.SizeOf(si);
+				si.fMask = (SCROLLINFOMask.SIF_RANGE | SCROLLINFOMask.SIF_POS);
+				if (!GetScrollInfo(this.Handle, GetScrollInfoBar.SB_VERT, ref si))
+					throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
+
+				// LVM_SCROLL takes a relative distance, not a position. For example, nMax 500 and
+				// nPos 120 give a scroll of 380, and once at the end the offset is 0.
+				int offset = si.nMax - si.nPos;
+				SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
+			}
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+	public void ScrollToItem(BFObjectListViewItem? item, ScrollToItemModeEnum mode)
+	{
+		try
+		{ if (item == null) return; ScrollToItem(item.Index, mode); }
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+	/// <summary>
+	/// Only toCenter is handled. Any other mode throws, and the exception is caught and logged, so
+	/// the list does not move.
+	/// </summary>
+	public void ScrollToItem(int itemIndex, ScrollToItemModeEnum mode)
+	{
+		try
+		{
+			// An empty list is left alone. Out-of-range indices are clamped to the first or last
+			// item rather than rejected.
+			if (this.ItemCount == 0) return;
+
+			if (itemIndex < 0) itemIndex = 0;
+			if (itemIndex >= this.ItemCount) itemIndex = this.ItemCount - 1;
+
+			if (this.TopItem == null) return;
+
+			// Stays 0 when the header handle or its rectangle cannot be read. Centering then uses
+			// the whole client height.
+			int headerHeight = 0;
+			IntPtr headerHandle = SendMessage(false, Handle, WindowsMessage.LVM_GETHEADER, 0, 0);
+			if (headerHandle != IntPtr.Zero && GetWindowRect(headerHandle, out Rectangle headerRect))
+				headerHeight = headerRect.Height;
+
+			for (int attemptIndex = 0; attemptIndex < 2; attemptIndex++)
+			{
+				SCROLLINFO si = new SCROLLINFO();
+				si.cbSize = (uint) System.Runtime.InteropServices.Marshal.SizeOf(si);
+
+				// Get the actual y offset so we can add and subtract to/from it in the loop
+				si.fMask = (SCROLLINFOMask.SIF_POS);
+				if (!GetScrollInfo(this.Handle, GetScrollInfoBar.SB_VERT, ref si))
+					throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
+				// Reread on every pass, because the first scroll moves the item.
+				Rectangle itemRect = GetItemRect(itemIndex);
+
+				int offset;
+				if (mode == ScrollToItemModeEnum.toCenter)
+				{
+					// Distance from the item's centre to the centre of the area below the header.
+					// For example, Y 300, header 20, client height 220 and item height 16 give 300
+					// - 20 - 100 + 8 = 188.
+					offset = itemRect.Y - headerHeight - ((ClientSize.Height - headerHeight) / 2) + (itemRect.Height / 2);
+					// Keeps the target position from going below 0. For example, nPos 30 and
+					// offset -50 become an offset of -30, which is exactly the top.
+					if (si.nPos + offset < 0)
+						offset -= si.nPos + offset;
+				}
+				else throw new Exception(BFStrings.Exception_InvalidParameter + ": " + mode.ToString());
+
+				SendMessage(false, Handle, WindowsMessage.LVM_SCROLL, 0, offset);
+			}
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+
+	public int GetScrollOffset()
+	{
+		try
+		{
+			SCROLLINFO si = new SCROLLINFO();
+			si.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(si);
+
+			si.fMask = SCROLLINFOMask.SIF_POS;
+			if (!GetScrollInfo(this.Handle, GetScrollInfoBar.SB_VERT, ref si))
+				throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
+
+			return si.nPos;
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		// A failed read also returns 0, so callers cannot tell it apart from being at the top.
+		return 0;
+	}
+	public void SetScrollOffset(int scrollOffsetY)
+	{
+		try
+		{
+			for (int attemptIndex = 0; attemptIndex < 2; attemptIndex++)
+			{
+				SCROLLINFO si = new SCROLLINFO();
+				si.cbSize = (uint) System.Runtime.InteropServices.Marshal.SizeOf(si);
+				si.fMask = (SCROLLINFOMask.SIF_RANGE | SCROLLINFOMask.SIF_POS);
+				if (!GetScrollInfo(this.Handle, GetScrollInfoBar.SB_VERT, ref si))
+					throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
+
+				// The target is clamped to the scroll range and sent as a distance from nPos. For
+				// example, a target of 900 with nMax 600 and nPos 100 scrolls by 500.
+				if (scrollOffsetY < si.nMin) scrollOffsetY = si.nMin;
+				if (scrollOffsetY > si.nMax) scrollOffsetY = si.nMax;
+
+				int offset = scrollOffsetY - si.nPos;
+				SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
+			}
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+
+	public void MoveItemToIndex(BFObjectListViewItem? item, int indexNew, ListViewGroup? group)
+	{
+		try
+		{
+			// Checked against the count while the item is still in the list, so the last valid
+			// index is ItemCount - 1.
+			if (indexNew < 0 || indexNew >= this.ItemCount) throw new Exception(BFStrings.Exception_InvalidParameter + ": " + indexNew);
+
+			// rjhx is detached while the item is removed and reinserted, so the insert can keep
+			// indexNew. It is attached again only when a group was given and no other sorter or
+			// sort order is set.
+			if (this.ListViewItemSorter == rjhx) this.ListViewItemSorter = null;
+			this.Items.Remove(item);
+			if (group != null)
+				item.Group = group;
+			this.Items.Insert(indexNew, item);
+			if (group != null && this.ListViewItemSorter == null && this.Sorting == SortOrder.None)
+				this.ListViewItemSorter = rjhx;
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+
+	internal void ResizeColumnsToFitAutomaticallyDONOTUSE()
+	{ BFObjectListView<T>.ResizeColumnsToFitAutomaticallyDONOTUSE(this, false, true); }
+	internal void ResizeColumnsToFitAutomaticallyDONOTUSE(bool forceVerticalScrollBarGap)
+	{ BFObjectListView<T>.ResizeColumnsToFitAutomaticallyDONOTUSE(this, forceVerticalScrollBarGap, true); }
+	/// <summary>
+	/// On recursion allowSecondSizing is passed as false, so sizing runs at most twice.
+	/// </summary>
+	private static void ResizeColumnsToFitAutomaticallyDONOTUSE(BFObjectListView<T> lv, bool forceVerticalScrollBarGap, bool allowSecondSizing)
+	{
+		try
+		{
+			if (lv.Columns.Count == 0) return;
+
+			BFIFontScaleMonitor? fontMonitor = lv.BFMonitorScale;
+			if (fontMonitor == null) fontMonitor = BFSingletons.GetFontScale().GetFontScaleMonitor(BFSingletons.GetLog(), lv, nameof(ResizeColumnsToFitAutomaticallyDONOTUSE));
+
+			List<BFResizeObj> resizeObjList = new List<BFResizeObj>();
+			foreach (var colHeader in lv.Columns.Cast<ColumnHeader>())
+				if (colHeader != null)
+					resizeObjList.Add(new BFResizeObj(colHeader.Text));
+
+			bool hadsv = lv.HasScrollBarEffective;
+			bool hasImageScaledColumn = false;
+			foreach (var item in lv.ObjectItems)
+				if (item.HasImage) { hasImageScaledColumn = true; break; }
+
+			int widthTotal;
+			// The scroll bar width is reserved only when asked for and no vertical bar is shown
+			// yet.
+			if (forceVerticalScrollBarGap && !hadsv)
+				widthTotal = lv.ClientSize.Width - SystemInformation.VerticalScrollBarWidth;
+			else
+				widthTotal = lv.ClientSize.Width;
+
+			if (resizeObjList.Count == 1) // if only 1 column, set it to be as wide as listview control (approximate anyway), but shrink if vertical scrollbar needed later
+			{
+				resizeObjList[0].WidthMinimumPureBeforeScaling = widthTotal;
+				resizeObjList[0].WidthInnerContentIgnoringPadding = widthTotal;
+				resizeObjList[0].WidthCurrent = widthTotal;
+			}
+			else
+			{
+				for (int columnIndex = 0; columnIndex < resizeObjList.Count; columnIndex++)
+				{
+					// Unscaled minimum per column. For example, with both checkboxes and images,
+					// column 0 gets 32 + 24 + 24 = 80 before font scaling.
+					int paddingOffset = 32;
+					if (lv.CheckBoxes && columnIndex == 0)	{ paddingOffset += 24; }
+					if (hasImageScaledColumn && columnIndex == 0)	{ paddingOffset += 24; }
+
+					resizeObjList[columnIndex].WidthMinimumPureBeforeScaling = BFSingletons.GetFontScale().GetSizeUINT_Scaled(fontMonitor, paddingOffset, true);
+					resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = BFObjectListView<T>.MeasureLabelTextAsWidth(lv, resizeObjList[columnIndex].TitleTextLabel);
+
+					foreach (var lvi in lv.ObjectItems)
+						if (columnIndex < lvi.GetColumnCount())
+						{
+							int textMeasure = MeasureLabelTextAsWidth(lv, lvi.GetSubItem(columnIndex).Text);
+							if (textMeasure > resizeObjList[columnIndex].WidthInnerContentIgnoringPadding)
+								resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = textMeasure;
+						}
+
+					if (lv.CheckBoxes && columnIndex == 0) { resizeObjList[columnIndex].WidthInnerContentIgnoringPadding += 16; } // take into account checkbox pixels
+					if (hasImageScaledColumn && columnIndex == 0) { resizeObjList[columnIndex].WidthInnerContentIgnoringPadding += 16; } // take into account image pixels
+
+					resizeObjList[columnIndex].WidthCurrent = resizeObjList[columnIndex].WidthInnerContentIgnoringPadding; // initialize first go at the width to that taken by just the content
+					if (resizeObjList[columnIndex].WidthCurrent < resizeObjList[columnIndex].WidthMinimumPureBeforeScaling)
+						resizeObjList[columnIndex].WidthCurrent = resizeObjList[columnIndex].WidthMinimumPureBeforeScaling;
+
+					BFLog.Append($"{columnIndex}: BoxWidth={resizeObjList[columnIndex].WidthMinimumPureBeforeScaling}, CalculatedContentWidth={resizeObjList[columnIndex].WidthInnerContentIgnoringPadding}, Available={widthTotal}", null,
+						BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, wrapMessageInUserCodeStamp: true);
+				}
+				{   // resize columns if proposed total width from auto-counting in previous step is more or less than widthTotal
+					int widthUsedAfterScaling = GetColumnWidthTotal(resizeObjList);
+					// Too wide: every column drops to its minimum, then resizable columns grow by
+					// 2 until the total reaches widthTotal. This can overshoot by up to 2 per
+					// resizable column, and the step below removes the excess.
+					if (widthUsedAfterScaling > widthTotal) // shrink
+					{
+						foreach (var r in resizeObjList)
+							r.WidthCurrent = r.WidthMinimumPureBeforeScaling;
+						widthUsedAfterScaling = GetColumnWidthTotal(resizeObjList);
+						while (widthUsedAfterScaling < widthTotal)
+						{
+							foreach (var r in resizeObjList)
+								if (r.IsResizable())
+									r.WidthCurrent += 2;
+							widthUsedAfterScaling = GetColumnWidthTotal(resizeObjList);
+						}
+					}
+
+					// Any surplus or shortfall goes to one column: the rightmost whose content
+					// width is above 0, or the last column when all are blank.
+					widthUsedAfterScaling = GetColumnWidthTotal(resizeObjList);
+					if (widthUsedAfterScaling < widthTotal) // widenColumn
+					{
+						int widthToAdd = widthTotal - widthUsedAfterScaling;
+						if (widthToAdd != 0)
+						{
+							int resizableColIndex = resizeObjList.Count - 1;
+							for (int colIndex = 0; colIndex < resizeObjList.Count; colIndex++)
+								if (resizeObjList[colIndex].WidthInnerContentIgnoringPadding > 0) // favour rightmost non-blank column
+									resizableColIndex = colIndex;
+							BFLog.Append($"{resizableColIndex} from width of {resizeObjList[resizableColIndex].WidthCurrent} to {widthToAdd}, widthTotal of {widthTotal}", null,
+								BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, wrapMessageInUserCodeStamp: true);
+							resizeObjList[resizableColIndex].WidthCurrent += widthToAdd;
+						}
+					}
+					else
+					{
+						int widthToRemove = widthUsedAfterScaling - widthTotal;
+						if (widthToRemove != 0)
+						{
+							int resizableColIndex = resizeObjList.Count - 1;
+							for (int colIndex = 0; colIndex < resizeObjList.Count; colIndex++)
+								if (resizeObjList[colIndex].WidthInnerContentIgnoringPadding > 0) // favour rightmost non-blank column
+									resizableColIndex = colIndex;
+							BFLog.Append($"{resizableColIndex} from width of {resizeObjList[resizableColIndex].WidthCurrent} to {widthToRemove}, widthTotal of {widthTotal}", null,
+								BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, wrapMessageInUserCodeStamp: true);
+							resizeObjList[resizableColIndex].WidthCurrent -= widthToRemove;
+							// A removal never takes the column below 1 pixel.
+							if (resizeObjList[resizableColIndex].WidthCurrent < 1)
+								resizeObjList[resizableColIndex].WidthCurrent = 1;
+						}
+					}
+				}
+			}
+
+			for (int columnIndex = 0; columnIndex < resizeObjList.Count; columnIndex++)
+				lv.Columns[columnIndex].Width = resizeObjList[columnIndex].WidthCurrent;
+
+			// Horrible hack to work around .NET ListView control issue:
+			lv.Columns[lv.Columns.Count - 1].Width = lv.Columns[lv.Columns.Count - 1].Width - 1;
+			lv.Columns[lv.Columns.Count - 1].Width = lv.Columns[lv.Columns.Count - 1].Width + 1;
+
+			// Sizes again once if the widths just applied changed whether the vertical scroll bar
+			// is shown.
+			if (allowSecondSizing && hadsv != lv.HasScrollBarEffective)
+				BFObjectListView<T>.ResizeColumnsToFitAutomaticallyDONOTUSE(lv, forceVerticalScrollBarGap, false);
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+	private static int GetColumnWidthTotal(List<BFResizeObj> resizeObjList)
+	{
+		int widthUsedAfterScaling = 0;
+		foreach (var r in resizeObjList)
+			widthUsedAfterScaling += r.WidthCurrent;
+		return widthUsedAfterScaling;
+	}
+	private static int MeasureLabelTextAsWidth(BFObjectListView<T> lv, string text)
+	{
+		// Null or empty text measures 0, which is how blank columns are told apart when spare
+		// width is assigned.
+		if(text == null || text.Length == 0) return 0;
+		BFParagraph paragraphLabel = new BFParagraph(BFParagraph.BFAlignEnum.Near, BFParagraph.BFAlignEnum.Near, BFParagraph.BFStyleEnum.SingleLine, BFParagraph.BFTrimmingCharacterEnum.None, false);
+		// The measured width is enlarged by 8 percent and truncated. For example, 100.0 becomes
+		// 108.
+		int x = (int)((decimal)BFTextMeasure.MeasureStringStatic(text, lv.NativeFont, paragraphLabel, false).Width * 1.08m);
+		return x;
+	}
+
+	public void ForceEnableGridLines(bool isEnabled)
+	{
+		try
+		{ this.GridLines = isEnabled; }
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+
+	protected override void OnMouseClick(MouseEventArgs e)
+	{
+		try
+		{
+			// Returns before the base handler once disposed.
+			if (this.IsDisposed) return;
+			base.OnMouseClick(e);
+
+			if (!GetWindowBounds(vjhV, out Rectangle windowRect))
+				throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
+			BFLog.Append(BFStrings.Exception_OSRefusedValidParameters + $": {BFMathCore.ToStringBF(windowRect)}, {BFMonitorScale?.ToStringBF() ?? BFStrings.BFMouseMoveInterceptor_CurrentFontBeingEnlargedBecauseWhiteSpaceExists}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+			this.Invalidate(true);
+			ThemeOrLanguageOrDpiChangedUITHREADONLY(BFMonitorScale);
+			BFPoint cursorPoint = BFControlTools.PointToClient(this, BFCursor.GetCursorPosition(true));
+            BFObjectListViewItem? lvi = (BFObjectListViewItem?)GetItemAt(cursorPoint.X, cursorPoint.Y);
+			if (lvi == null) return;
+			BFObjectListViewSubItem? lvsi = lvi.GetSubItemAt(cursorPoint.X, cursorPoint.Y) as BFObjectListViewSubItem;
+			if (lvsi == null) return;
+            // A browser is opened only for a sub-item with a non-empty URL.
+            if (lvsi.SubItemURL.Length != 0)
+                BFBrowser.SafeOpenUrlString(BFSingletons.BFLog, lvsi.SubItemURL, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
+        }
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+
+	public bool ItemSelectByIndex(int index)
+	{
+		try
+		{
+			// An out-of-range index returns false and leaves checks and selection unchanged.
+			if (index < 0 || index >= this.ItemCount) return false;
+			// Everything is cleared first, so only the indexed item ends up checked and selected.
+			foreach (var i in ObjectItems)
+			{
+				i.Checked = false;
+				i.Selected = false;
+			}
+			this.ObjectItemList[index].Checked = true;
+			this.ObjectItemList[index].Selected = true;
+			return true;
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		return false;
+	}
+
+	protected override void OnEnabledChanged(EventArgs e)
+	{
+		try
+		{
+			base.OnEnabledChanged(e);
+			if (this.IsDisposed)
+				return;
+		}
+		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+	}
+	#endregion
+}

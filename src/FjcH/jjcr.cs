@@ -1,0 +1,17 @@
+using ElvoRio;
+using jI0Q;
+using kjno;
+using zIfU;
+
+namespace FjcH
+{
+    /// <summary>
+    /// Selector for int options.
+    /// </summary>
+    public class jjcr : Vjn8<int>
+    {
+        public jjcr(GIf2 parent, wI0H host, BFRectangle bounds) : base(parent, host, bounds)
+        {
+        }
+    }
+}

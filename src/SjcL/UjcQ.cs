@@ -1,0 +1,17 @@
+using ElvoRio;
+using jI0Q;
+using kjno;
+using zIfU;
+
+namespace SjcL
+{
+    /// <summary>
+    /// Selector for uint options.
+    /// </summary>
+    public class UjcQ : Vjn8<uint>
+    {
+        public UjcQ(GIf2 parent, wI0H host, BFRectangle bounds) : base(parent, host, bounds)
+        {
+        }
+    }
+}

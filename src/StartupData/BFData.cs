@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+#if NETCOREAPP
+using Microsoft.AspNetCore.SignalR.Client;
+#endif
+
+using System.Drawing.Drawing2D;
+
+using BFClientTools.BFPublicEnums;
+using BFClientTools.BFNativeEnums;
+
+
+namespace StartupData
+{
+    public partial class BFData : IDisposable
+    {
+        public delegate void SystemParametersInfoHandler(SystemParametersInfoActionEnum action);
+        public delegate void SaveProfileHandler(string filename);
+
+        public delegate void RestartExplorerHandler(uint windowsExplorerNewProcessId);
+
+        public delegate void FileNameHandler(string filename);
+        public delegate void ConnectionConfigUpdateHandler(object data);
+
+        public delegate BFLicenseCheckListEnum SetupLicenseKeyListsHandler();
+        public delegate void SafeExitApplicationHandler();
+        public delegate System.Threading.Tasks.Task PublicDataStartAsyncHandler(BFData bfData);
+
+        public delegate System.Threading.Tasks.Task FormInvokeGUIThreadHandler(object data);
+
+        public enum ExitRestartModeEnum
+        {
+            None = 0,
+            RestartApp = 1,
+            RestartAppWithDotMemoryProfiling = 2,
+            RestartAppResetAllSettingsToDefault = 3,
+            RestartAppResetAllSettingsToDefaultKeepLicenseKey = 4,
+        }
+    }
+}

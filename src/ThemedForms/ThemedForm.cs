@@ -1,0 +1,34 @@
+using ElvoRio;
+using BFClientTools.BFPublicEnums;
+using BFNewsDownloaderApp;
+using CommunitySDK;
+using System.Windows.Forms;
+using UnitTests;
+
+namespace ThemedForms;
+
+public partial class ThemedForm : Form, IColors, ICustomizations, ILoggerCustomizations, IRunOn
+{
+	/// <summary>
+	/// Ways a window can be placed when it first appears.
+	/// </summary>
+	private enum StartupPlacement
+	{
+		TargetForm,
+		TargetMonitor,
+		TargetPoint,
+		TargetRectangle,
+		RestoreWindowPosition,
+		FormBoundsAfterSetFormStartupScreen,
+		DoNothing,
+		DoNothingDisableFontScaling,
+		Hidden
+	}
+
+	/// <summary>
+	/// Takes the message by ref so a handler can change it; the bool is its outcome.
+	/// </summary>
+	public delegate bool MessageHandler(ref Message m);
+
+	private delegate void RunOnHandler(AsyncMethodCaller.AsyncMethod methodAsync, object data);
+}

@@ -1,0 +1,300 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using ElvoRio;
+using BFLogLevelEnum = BFClientTools.BFPublicEnums.BFLogLevelEnum;
+using BFLogModeEnum = BFClientTools.BFPublicEnums.BFLogModeEnum;
+using RECT = BFClientTools.BFNativeStructs.RECT;
+using SIZE = BFClientTools.BFNativeStructs.SIZE;
+using Melvorix;
+using dITI;
+using G9H;
+using gILf;
+using HIo5;
+using mINw;
+using o5T;
+using oIRR;
+using qMW;
+using SYTETOR;
+using sIbB;
+using uiF;
+using Wma;
+using wOB;
+using zIfU;
+
+namespace ValtaRel;
+
+public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+{
+	protected override void OnDpiChanged(DpiChangedEventArgs e)
+	{
+		try
+		{
+			// Cancelling leaves the automatic form scaling to the WM_DPICHANGED handling in
+			// WndProc.
+			e.Cancel = true;
+			base.OnDpiChanged(e);
+		}
+		catch (Exception ex)
+		{
+			Telemetry.TrackSAFE("Unable to handle OnDpiChanged() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(OnDpiChanged), 1537);
+		}
+	}
+
+	/// <summary>
+	/// Every message is checked against the hook first, so a hook that returns true suppresses all
+	/// handling below, including base processing. Any exception is logged and swallowed rather than
+	/// rethrown out of the window procedure.
+	/// </summary>
+	protected override void WndProc(ref Message m)
+	{
+		try
+		{
+			Logger.Add("Executing: " + Name + ".WndProc()");
+			var hook = lpn;
+			if (hook != null && hook.Invoke(ref m))
+			{
+				return;
+			}
+			// 129 is WM_NCCREATE. The handle is cached here so it is known before WM_CREATE. A
+			// second arrival means the handle was recreated.
+			if (m.Msg == 129)
+			{
+				if (Gps == IntPtr.Zero)
+				{
+					Gps = m.HWnd;
+					Telemetry.TrackSAFE("Created window '" + Name + "' with handle ", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1332);
+				}
+				else
+				{
+					Gps = m.HWnd;
+					Telemetry.TrackSAFE("Recreated window '" + Name + "' with handle " + NativeFormat.ToHexString(Gps), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1337);
+				}
+				// Per-monitor awareness and non-client scaling must be set during WM_NCCREATE,
+				// before the frame is laid out, so this runs ahead of base processing.
+				if (OsVersion.SupportsPerMonitorDpi())
+				{
+					BFNativeMethods.SetThreadDpiAwarenessContext_WIN10_6017_OrHIGHER(NativeHelpers.GetPerMonitorAwareContext());
+					if (!BFNativeMethods.EnableNonClientDpiScaling_WIN10_6017_OrHIGHER(HandleCACHETHREADSAFE))
+					{
+						Telemetry.TrackSAFE("Unable to enable non-client DPI scaling for window '" + Name + "'", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1347);
+					}
+				}
+				base.WndProc(ref m);
+				return;
+			}
+			// Zero means the shutdown message was never registered, so it can never match.
+			if (Npr > 0u && m.Msg == Npr)
+			{
+				Telemetry.TrackSAFE("Received shutdown message for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1358);
+				vpT.ExitApplicationSAFE("Shutdown requested through window '" + Name + "'", ClientSetup.ExitReason.None, "", false, true);
+				return;
+			}
+			// 740 is WM_GETDPISCALEDSIZE. The new DPI arrives in WPARAM, so 144 gives a scale of
+			// 1.5. The size is only logged and base processing is skipped.
+			if (m.Msg == 740)
+			{
+				if (!HandleDpiChanges || !ScaleOnDpiChange)
+				{
+					return;
+				}
+				IntPtr wParam = m.WParam;
+				decimal scale = (decimal)wParam.ToInt64() / 96m;
+				object sizeValue = m.GetLParam(typeof(SIZE));
+				if (sizeValue == null)
+				{
+					throw new Exception("[WM_GETDPISCALEDSIZE] LPARAM SIZE is missing");
+				}
+				SIZE size = (SIZE)sizeValue;
+				Telemetry.TrackSAFE($"[WM_GETDPISCALEDSIZE] parsed DPI of window '{Name}' as '{DecimalText.Format(scale, null)}', LPARAM SIZE was {size.ToString()}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1383);
+				return;
+			}
+			// 736 is WM_DPICHANGED. A DPI below 96 leaves the scale at 0. For example, 120 gives a
+			// scale of 1.25. LPARAM holds the window rectangle the system suggests.
+			if (m.Msg == 736)
+			{
+				if (!HandleDpiChanges || !ScaleOnDpiChange)
+				{
+					return;
+				}
+				// Zero stays the value passed on when the DPI is below the 96 baseline.
+				decimal scale = default(decimal);
+				decimal dpi = (decimal)NativeHelpers.GetDpiFromWParam(m.WParam);
+				if (dpi >= 96m)
+				{
+					scale = dpi / 96m;
+				}
+				object rectValue = m.GetLParam(typeof(RECT));
+				if (rectValue == null)
+				{
+					throw new Exception("[WM_DPICHANGED] LPARAM RECT is missing");
+				}
+				ScaleAllControlsIfNeededUITHREADONLY(false, scale, (RECT)rectValue, "[WM_DPICHANGED->Form.Resizing]", (Control)null);
+				return;
+			}
+			// 26 is WM_SETTINGCHANGE. While the UI thread is blocked, the message is answered with
+			// 0 and not passed to the base handler.
+			if (m.Msg == 26)
+			{
+				if (IsThreadCurrentlyBlockingUITHREADONLY)
+				{
+					Telemetry.TrackSAFE($"Thread blocking in '{Name}' with {((NativeConstants.WindowsMessage)(uint)m.Msg).ToString()} (WPARAM {NativeFormat.ToHexString(m.WParam)}, LPARAM {NativeFormat.ToHexString(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1416);
+					m.Result = IntPtr.Zero;
+					return;
+				}
+				try
+				{
+					// LPARAM may be null or name a setting. Only the matching name triggers a
+					// refresh. Base processing still runs afterwards either way.
+					if (m.LParam != IntPtr.Zero && StringComparisons.EqualsOrdinalIgnoreCase(TextUtil.ToString(Marshal.PtrToStringUni(m.LParam)), new string[] { "<setting-name>" }))
+					{
+						Telemetry.TrackSAFE("Theme setting changed for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1426);
+						ThemeOrLanguageOrDpiChangedBASE();
+					}
+				}
+				catch (Exception ex)
+				{
+					Telemetry.TrackSAFE("Unable to handle setting change for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1432);
+				}
+				base.WndProc(ref m);
+				return;
+			}
+			// Blocking is only traced here, and the message is still handled normally.
+			if (MessageTracing.IsEnabled() && Telemetry.IsEnabled() && IsThreadCurrentlyBlockingUITHREADONLY)
+			{
+				Telemetry.TrackSAFE($"Thread blocking in '{Name}' with {((NativeConstants.WindowsMessage)(uint)m.Msg).ToString()} (WPARAM {NativeFormat.ToHexString(m.WParam)}, LPARAM {NativeFormat.ToHexString(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1441);
+			}
+			// 786 is WM_HOTKEY, and WPARAM is the registered hotkey ID. The first registered
+			// hotkey with that ID wins. An unknown ID throws, which ends up in the outer catch.
+			if (m.Msg == 786)
+			{
+				if (vpT.AreHotkeysPaused())
+				{
+					Telemetry.TrackSAFE("Ignoring hotkey while hotkeys are paused for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1448);
+					return;
+				}
+				int hotkeyId = (int)m.WParam;
+				foreach (var hotkey in vpT.Hotkeys)
+				{
+					if (hotkeyId != hotkey.Id)
+					{
+						continue;
+					}
+					Telemetry.TrackSAFE($"Hotkey pressed in '{Name}': {hotkey.Name} ({hotkey.KeyCombination}) with ID {IntText.Format(hotkeyId, null)}.", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1458);
+					hotkey.Callback?.Invoke(hotkey.Tag);
+					if (hotkey.Owner != null)
+					{
+						// The owner callback runs after the hotkey's own callback and only when an
+						// owner is set.
+						npc?.Invoke(hotkey.Owner, hotkey.Tag);
+					}
+					return;
+				}
+				throw new Exception("No hotkey registered with ID " + IntText.Format(hotkeyId, null));
+			}
+			// 561 and 562 are WM_ENTERSIZEMOVE and WM_EXITSIZEMOVE, which bracket an interactive
+			// move or resize.
+			if (m.Msg == 561)
+			{
+				IsInSizeMove = true;
+				base.WndProc(ref m);
+				return;
+			}
+			if (m.Msg == 562)
+			{
+				IsInSizeMove = false;
+				base.WndProc(ref m);
+				return;
+			}
+			// 6 is WM_ACTIVATE and 533 is WM_CAPTURECHANGED. Both also clear the flag so it cannot
+			// stay set if the drag ends without an exit message.
+			if (m.Msg == 6)
+			{
+				IsInSizeMove = false;
+				base.WndProc(ref m);
+				return;
+			}
+			if (m.Msg == 533)
+			{
+				IsInSizeMove = false;
+				base.WndProc(ref m);
+				return;
+			}
+			// 274 is WM_SYSCOMMAND. The base handler runs first, so the callbacks fire after
+			// restore (0xF120), minimize (0xF020) or maximize (0xF030) has been applied.
+			if (m.Msg == 274)
+			{
+				base.WndProc(ref m);
+				if (m.WParam.ToInt64() == 61728L)
+				{
+					Fpl?.Invoke();
+				}
+				if (m.WParam.ToInt64() == 61472L)
+				{
+					LpI?.Invoke();
+				}
+				if (m.WParam.ToInt64() == 61488L)
+				{
+					Epj?.Invoke();
+				}
+				return;
+			}
+			base.WndProc(ref m);
+		}
+		catch (Exception ex)
+		{
+			Telemetry.TrackSAFE("Unable to handle WndProc() so calling default handler for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1523);
+		}
+	}
+
+	/// <summary>
+	/// Returns true only for a form with a cached handle whose window is visible and not hung. A
+	/// null form returns false.
+	/// </summary>
+	public static bool CkZ(Mk7 form)
+	{
+		if (form == null || form.HandleCACHETHREADSAFE == IntPtr.Zero)
+		{
+			return false;
+		}
+		if (!NativeFunctions.IsWindowVisible(form.HandleCACHETHREADSAFE, "", out string _, false))
+		{
+			return false;
+		}
+		return !NativeFunctions.IsWindowHung(form.HandleCACHETHREADSAFE);
+	}
+
+	protected override bool ProcessDialogChar(char charCode)
+	{
+		try
+		{
+			// Mnemonics are processed only while Alt is held. Plain characters are never consumed
+			// as dialog characters.
+			if (KeyHelper.HasModifier(Control.ModifierKeys, Keys.Alt))
+			{
+				return base.ProcessDialogChar(charCode);
+			}
+			return false;
+		}
+		catch (Exception ex)
+		{
+			Telemetry.TrackSAFE("Unable to handle ProcessDialogChar() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(ProcessDialogChar), 1557);
+			return false;
+		}
+	}
+
+	protected void SetupAutoCloseMessageHandler()
+	{
+		try
+		{
+			// The name is built from the product ID, so every window of the same product registers
+			// the same message ID and can be closed together.
+			Npr = NativeHelpers.RegisterWindowMessageWrapper("DEA7A609-7E16-47F2-96A6-D38D2CCE1058_SHUTDOWN_" + TextTools.ToSafeName(vpT.ProductID, "", true).ToUpperInvariant() + "/{15FCF26DA620}", true);
+			Telemetry.TrackSAFE("Successfully setup messageID (for auto-closing) for Window '" + Name + "'", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1568);
+		}
+		catch (Exception ex)
+		{
+			Telemetry.TrackSAFE("Failed to setup messageID (for auto-closing) for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1572);
+		}
+	}
+}

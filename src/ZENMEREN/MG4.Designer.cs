@@ -1,0 +1,6 @@
+namespace ZENMEREN
+{
+    public partial class MG4 : GpV.opq
+    {
+    }
+}
