@@ -13,7 +13,7 @@ namespace ElvoRio
         /// <summary>
         /// The class is used only through its static members, so constructing an instance throws.
         /// </summary>
-        private BFLogger()
+        protected BFLogger()
         {
             throw new Exception("this function should never be called");
         }
@@ -37,6 +37,7 @@ namespace ElvoRio
             BFLogger.BFLogSettings.BFMasterModeBehavior = InternalFlags.Runtime.Local_BFMasterModeBehaviorDuringInit;
             BFLogger.BFLogSettings.BFTimerToFlushToDisk = InternalFlags.Runtime.Local_BFTimerToFlushToDiskDuringInit;
             BFLogger.LoggingFile.isPlayback = BFLogger.BFLogSettings.IsPlaybackInstance;
+            BFLogger.LoggingFile.CreateNewLogger = BFLogger.LoggingFile.CreateInFolder;
 
             BFLogger.BFLogSettings.BFSpecialLogPath = BasicPlatformInteract.BasicPlatformInteractClient.BasicAppPackageData!.AppTempDataDirectory;
             BFLogger.BFLogSettings.BFLogAppFilePrefix = AppDomain.CurrentDomain.FriendlyName;

@@ -22,7 +22,10 @@ namespace ElvoRio
             None = 0,
             L1_Important = 1,
             L2_Detailed = 2,
-            L3_FlatVerbose = 3
+            L3_FlatVerbose = 3,
+            L0_None = 0,
+            L0_Disabled = 0,
+            L3_All = 3
         }
         /// <summary>
         /// The values are not sequential: InfoUnlessExceptionThenFail is 19 and

@@ -15,7 +15,7 @@ namespace ElvoRio
         /// files. Every file access goes through the shared static lockMe, so threads never write
         /// at the same time.
         /// </summary>
-        private class LoggingFile
+        private partial class LoggingFile
         {
             internal static Func<bool>? isPlayback;
             internal static Func<string?, bool, bool, bool, LoggingFile?>? CreateNewLogger;

@@ -19,7 +19,7 @@ using System.Net.Http.Headers;
 
 namespace Melvorix
 {
-    public static class ExceptionHelper
+    public static class MsW
     {
         public delegate void ExceptionCallback(Exception ex);
 
@@ -40,7 +40,7 @@ namespace Melvorix
         private static bool DetailedErrorsChecked = false;
         private static bool DetailedErrorsEnabled = false;
         [SuppressMessage("Style", "IDE0060:Remove unused parameter", Justification = "<Pending>")]
-        public static bool IsDetailedErrorsEnabled()
+        public static bool ksJ()
         {
             try
             {
@@ -106,7 +106,7 @@ namespace Melvorix
                 throw new Exception($"FAILED: Calling method {method} ({notes}) failed with hresult {HResultText.ToText(hResult, null)}");
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
-        public static void ThrowOnError(ElvoRio.BFNativeEnums.HResultCodesEnum? hr, string method, string notes = "")
+        public static void RsC(ElvoRio.BFNativeEnums.HResultCodesEnum? hr, string method, string notes = "")
         {
             // A null code means the failure could not be mapped to a known HResult. It still
             // throws, with an "unknown error" message.
@@ -126,15 +126,15 @@ namespace Melvorix
             throw new Exception($"FAILED: Calling method {method} ({notes}) returned error code: {hr.ToString()}");
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
-        public static void ThrowOnLastError(bool succeeded, string method, string notes = "")
+        public static void Hs0(bool succeeded, string method, string notes = "")
         {
             if (succeeded) return;
             // The last native error is read only when the call reported failure. It must run
             // before any other native call that could overwrite that error.
-            ThrowOnError(NativeErrors.GetLastErrorAsHResult(), method, notes);
+            RsC(NativeErrors.GetLastErrorAsHResult(), method, notes);
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
-        public static void LogOnError(ElvoRio.BFNativeEnums.HResultCodesEnum hrCode, string method, string notes = "")
+        public static void esD(ElvoRio.BFNativeEnums.HResultCodesEnum hrCode, string method, string notes = "")
         {
             // Unlike ReturnFalseOnError, this logs at the important level and takes a non-nullable
             // code.
@@ -143,13 +143,13 @@ namespace Melvorix
             else Log.Write($"FAILED: Calling method {method} returned {hrCode.ToString()} ({notes})", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
-        public static string GetLastErrorText()
+        public static string AsA()
         {
             return ProtectedText.Get(-1862942099 ^ -420185160 ^ ProtectedText.Keys.Key7) + NativeErrors.GetLastErrorAsHResult().ToString() + ProtectedText.Get(27544828 ^ 2081972653 ^ ProtectedText.Keys.Key8);
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
         [return: NotNullIfNotNull("ex")]
-        public static string? ToDetailedString(this Exception? ex, bool forPublicDisplay = false, bool includeExceptionMessage = true, bool includeStackTrace = true, int totalRadiatingFromSource = 0)
+        public static string? Es9(this Exception? ex, bool forPublicDisplay = false, bool includeExceptionMessage = true, bool includeStackTrace = true, int totalRadiatingFromSource = 0)
         {
             try
             {
@@ -166,7 +166,7 @@ namespace Melvorix
                     // The stack trace is added only when the exception was actually thrown
                     // (StackTrace is non-null) and detailed errors are enabled. Otherwise only the
                     // message and the type-specific extra details are used.
-                    if (includeExceptionMessage && ex.StackTrace != null && IsDetailedErrorsEnabled())
+                    if (includeExceptionMessage && ex.StackTrace != null && ksJ())
                         r += $"{ex.Message.Trim()}{Environment.NewLine}{GetExtraDetails(ex, forPublicDisplay)}{Environment.NewLine}{ProtectedText.Get(-1295009747 ^ 1342986330 ^ -3425946 ^ ProtectedText.Keys.Key10)}{ex.StackTrace}{ProtectedText.Get(-1231780666 ^ -2137515116 ^ ProtectedText.Keys.Key11)}".Trim();
                     else r += (ex.Message.Trim() + Environment.NewLine + GetExtraDetails(ex, forPublicDisplay)).Trim();
                 }
@@ -174,7 +174,7 @@ namespace Melvorix
                 {
                     // The inner exception is formatted with the same flags at depth + 1. An empty
                     // result adds no blank line.
-                    string o = ex.InnerException.ToDetailedString(forPublicDisplay, includeExceptionMessage, includeStackTrace, totalRadiatingFromSource + 1).Trim();
+                    string o = ex.InnerException.Es9(forPublicDisplay, includeExceptionMessage, includeStackTrace, totalRadiatingFromSource + 1).Trim();
                     if (o.Length > 0) r = r + Environment.NewLine + o;
                 }
                 // The type name is added after the inner exceptions. In a chain, each level's type
@@ -189,7 +189,7 @@ namespace Melvorix
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
         [return: NotNullIfNotNull("priorStr")]
-        public static string? AppendExceptionDetails(string? priorStr, Exception? ex, bool forPublicDisplay)
+        public static string? QsR(string? priorStr, Exception? ex, bool forPublicDisplay)
         {
             try
             {
@@ -197,8 +197,8 @@ namespace Melvorix
                 // followed by a newline only when it is non-empty.
                 priorStr = priorStr!.Trim();
                 if (priorStr.Length != 0)
-                    return priorStr + Environment.NewLine + ex.ToDetailedString(forPublicDisplay, true, true, 0);
-                return ex.ToDetailedString(forPublicDisplay, true, true, 0);
+                    return priorStr + Environment.NewLine + ex.Es9(forPublicDisplay, true, true, 0);
+                return ex.Es9(forPublicDisplay, true, true, 0);
             }
             catch (Exception ex2)
             {
@@ -306,7 +306,7 @@ namespace Melvorix
             }
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
-        public static string GetCallStackSummary(string delimiter = " • ")
+        public static string AsB(string delimiter = " • ")
         {
             try
             {
@@ -443,20 +443,20 @@ namespace Melvorix
                 Log.Write("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
-        public static ElvoRio.Utf.Exception__WithFriendlyMessageForUser WrapUnhandled(string prefaceThatHandlerMethodOrRethrowWhichShouldHaveHandled, System.Exception? ex = null)
+        public static ElvoRio.Utf.Exception__WithFriendlyMessageForUser IsO(string prefaceThatHandlerMethodOrRethrowWhichShouldHaveHandled, System.Exception? ex = null)
         {
             // An exception that already carries a friendly message is returned as is. Every other
             // path throws, so this is the only return.
             if (ex is ElvoRio.Utf.Exception__WithFriendlyMessageForUser friendlyEx) return friendlyEx;
             if (ex is System.Net.WebException webEx)
             {
-                var wrapped = new ElvoRio.Utf.Exception__WithFriendlyMessageForUser(ProtectedText.Get(~-830590478 ^ 747213418 ^ ProtectedText.Keys.Key10) + prefaceThatHandlerMethodOrRethrowWhichShouldHaveHandled + Environment.NewLine + ex.ToDetailedString(false, false, false, 0), "", webEx, "", null);
+                var wrapped = new ElvoRio.Utf.Exception__WithFriendlyMessageForUser(ProtectedText.Get(~-830590478 ^ 747213418 ^ ProtectedText.Keys.Key10) + prefaceThatHandlerMethodOrRethrowWhichShouldHaveHandled + Environment.NewLine + ex.Es9(false, false, false, 0), "", webEx, "", null);
                 // The response details are applied before the throw so that the friendly message
                 // includes the server's reply.
                 wrapped.ApplyResponseDetails(wrapped.WebExceptionResponseStreamString);
                 throw wrapped;
             }
-            throw new ElvoRio.Utf.Exception__WithFriendlyMessageForUser(ProtectedText.Get(724685064 << 1 ^ 978051313 ^ ProtectedText.Keys.Key34) + prefaceThatHandlerMethodOrRethrowWhichShouldHaveHandled + Environment.NewLine + ex.ToDetailedString(false, false, false, 0), "", ex, "", null);
+            throw new ElvoRio.Utf.Exception__WithFriendlyMessageForUser(ProtectedText.Get(724685064 << 1 ^ 978051313 ^ ProtectedText.Keys.Key34) + prefaceThatHandlerMethodOrRethrowWhichShouldHaveHandled + Environment.NewLine + ex.Es9(false, false, false, 0), "", ex, "", null);
         }
         [SuppressMessage("Style", "IDE0060:Remove unused parameter", Justification = "<Pending>")]
         public static bool IsIgnorable(Exception? ex)

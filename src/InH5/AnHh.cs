@@ -1,0 +1,14 @@
+namespace InH5
+{
+    /// <summary>
+    /// Accessor for the program's hidden strings. The text itself is not part of this source, so
+    /// each call returns a placeholder that carries the id it was asked for.
+    /// </summary>
+    public static class AnHh
+    {
+        public static string KnQX(int id)
+        {
+            return "#" + id;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace XqDJ
+{
+    /// <summary>
+    /// Imported statically by global.cs; the members come in with the files that call them.
+    /// </summary>
+    public static partial class sAPJ
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace dIn9
+{
+    public static partial class _Sln
+    {
+        /// <summary>
+        /// Imported statically by global.cs; the members come in with the files that call them.
+        /// </summary>
+        public static partial class fSne
+        {
+        }
+    }
+}

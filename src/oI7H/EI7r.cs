@@ -1,0 +1,9 @@
+namespace oI7H
+{
+    /// <summary>
+    /// Registry helpers (global.cs imports them statically); the members come in with the files that call them.
+    /// </summary>
+    public static partial class EI7r
+    {
+    }
+}
