@@ -13,7 +13,7 @@ namespace FileDialogs
         /// Single-select wrappers; the ones without a folder or file name pass empty strings, which
         /// leaves those dialog settings untouched.
         /// </summary>
-        public static bool ShowOpenSingleTypeFileDialog(ValtaRel.Mk7 owner, /*Out*/ out string filename)
+        public static bool FN1(ValtaRel.Mk7 owner, /*Out*/ out string filename)
         { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelect(owner, new HIep.tIew[] { new HIep.tIew(InH5.AnHh.KnQX(-1949401866 >> 4 ^ -1600575344 ^ BnLs.inLf.pn4Q.Xn4b), true) }, owner.vpT.bIs1().QIdm(), includeAllFiles: false, filename: out filename); }
         /// <summary>
         /// Goes straight to the worker so that a start file name can be passed along with the
@@ -41,11 +41,11 @@ namespace FileDialogs
         public static bool ShowOpenAlternateFileDialog(ValtaRel.Mk7 owner, /*Out*/ out string filename)
         { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelect(owner, FileDialogUtils.AlternateExtensions, owner.vpT.bIs1().RId8(), includeAllFiles: true, filename: out filename); }
         public static bool ShowOpenAlternateFileDialogAt(ValtaRel.Mk7 owner, string initialFolderOPTIONAL, string initialFilenameOPTIONAL, /*Out*/ out string filename)
-        { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelect(owner, FileDialogUtils.AlternateExtensions, owner.vpT.bIs1().RId8(), includeAllFiles: true, titleOPTIONAL: "", initialFolderOPTIONAL: initialFolderOPTIONAL, initialFilenameOPTIONAL: initialFilenameOPTIONAL, filename: out filename); }
+        { return OpenFileDialogUtils.DNq(owner, FileDialogUtils.AlternateExtensions, owner.vpT.bIs1().RId8(), includeAllFiles: true, titleOPTIONAL: "", initialFolderOPTIONAL: initialFolderOPTIONAL, initialFilenameOPTIONAL: initialFilenameOPTIONAL, filename: out filename); }
         public static bool ShowOpenPresetFileDialog(ValtaRel.Mk7 owner, /*Out*/ out string filename)
         { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelect(owner, Ifc.Vfn.OfA, owner.vpT.bIs1().LIdo(), includeAllFiles: true, filename: out filename); }
         public static bool ShowOpenPresetFileDialogInFolder(ValtaRel.Mk7 owner, string initialFolderOPTIONAL, /*Out*/ out string filename)
-        { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelect(owner, Ifc.Vfn.OfA, owner.vpT.bIs1().LIdo(), includeAllFiles: true, titleOPTIONAL: "", initialFolderOPTIONAL: initialFolderOPTIONAL, initialFilenameOPTIONAL: "", filename: out filename); }
+        { return OpenFileDialogUtils.DNq(owner, Ifc.Vfn.OfA, owner.vpT.bIs1().LIdo(), includeAllFiles: true, titleOPTIONAL: "", initialFolderOPTIONAL: initialFolderOPTIONAL, initialFilenameOPTIONAL: "", filename: out filename); }
 
         /// <summary>
         /// Every public single-select overload ends in the worker with the same link handling
@@ -53,7 +53,7 @@ namespace FileDialogs
         /// </summary>
         public static bool ShowOpenFileDialogSingleSelect(ValtaRel.Mk7 owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles, /*Out*/ out string filename)
         { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelectWORKER(owner, extensions, extensionsName, includeAllFiles, FileDialogUtils.SEZf.NotAvailableChooseExplicitlyWithoutUsingThis, titleOPTIONAL: "", initialFolderOPTIONAL: "", initialFilenameOPTIONAL: "", filename: out filename); }
-        public static bool ShowOpenFileDialogSingleSelect(ValtaRel.Mk7 owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles, string titleOPTIONAL, string initialFolderOPTIONAL, string initialFilenameOPTIONAL, /*Out*/ out string filename)
+        public static bool DNq(ValtaRel.Mk7 owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles, string titleOPTIONAL, string initialFolderOPTIONAL, string initialFilenameOPTIONAL, /*Out*/ out string filename)
         { return OpenFileDialogUtils.ShowOpenFileDialogSingleSelectWORKER(owner, extensions, extensionsName, includeAllFiles, FileDialogUtils.SEZf.NotAvailableChooseExplicitlyWithoutUsingThis, titleOPTIONAL, initialFolderOPTIONAL, initialFilenameOPTIONAL, out filename); }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace FileDialogs
         /// Multi-select wrappers: each passes a fixed extension list and display name, includes no
         /// all-files entry, and returns the chosen paths in filenames.
         /// </summary>
-        public static bool ShowOpenSingleTypeFilesDialog(ValtaRel.Mk7 owner, out string[] filenames)
+        public static bool RNJ(ValtaRel.Mk7 owner, out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, new HIep.tIew[] { new HIep.tIew(InH5.AnHh.KnQX(-1160861851 << 1 ^ 1240806608 ^ BnLs.inLf.pn4Q.SnW4), true) }, owner.vpT.bIs1().QIdm(), includeAllFiles: false, out filenames); }
         public static bool ShowOpenImageFilesDialog(ValtaRel.Mk7 owner, ImageFileExtensionFlagsEnum extensionsToInclude, out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, FileDialogUtils.GetImageFileExtensions(extensionsToInclude), owner.vpT.bIs1().fIda(), includeAllFiles: false, out filenames); }

@@ -30,7 +30,7 @@ namespace GarneNix
             return Instance;
         }
 
-        internal static bool ComputeFileHash(string path, HashType hashType, bool isRetry, out string hash, out string note)
+        internal static bool OL(string path, HashType hashType, bool isRetry, out string hash, out string note)
         {
             HashAlgorithm algorithm = null;
             try
@@ -113,7 +113,7 @@ namespace GarneNix
                 {
                     // Waits 2000 ms before the single retry.
                     XI11.nI1k.Sleep(2000, false);
-                    return ComputeFileHash(path, hashType, true, out hash, out note);
+                    return OL(path, hashType, true, out hash, out note);
                 }
             }
         }

@@ -1,0 +1,39 @@
+namespace ElvoRio
+{
+    /// <summary>
+    /// The members of BFPublicEnums that the main window's list view and link opening use.
+    /// </summary>
+    public partial class BFPublicEnums
+    {
+        /// <summary>
+        /// What a list view's batch update clears when it starts: nothing, the items, or the items
+        /// and their groups.
+        /// </summary>
+        public enum BFListViewClearModeEnum
+        {
+            DoNothing = 0,
+            ClearItemsOnly = 1,
+            ClearItemsAndGroups = 2
+        }
+
+        /// <summary>
+        /// When a list view's batch update sizes the columns to their contents as it ends: only the
+        /// first time the list gets rows, or every time.
+        /// </summary>
+        public enum BFListViewResizeColumnsModeEnum
+        {
+            FirstTimeOnly = 0,
+            Always = 1
+        }
+
+        /// <summary>
+        /// Whether opening a link waits a moment afterwards, so that several links opened in a row
+        /// reach the browser one after the other.
+        /// </summary>
+        public enum BFWebOpenUrlSleepModeEnum
+        {
+            SleepAfterOpeningUrl = 0,
+            NeverSleepAfterOpeningUrlNOTRECOMMENDED = 1
+        }
+    }
+}
