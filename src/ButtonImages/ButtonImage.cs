@@ -34,7 +34,7 @@ namespace ButtonImages
             invalidateEnabled = true;
         }
 
-        public bool HasImage()
+        public bool SjE4()
         {
             return ImageSvg != null;
         }
@@ -70,58 +70,58 @@ namespace ButtonImages
         public static ButtonImage FromImageSvg(FIma? imageSvg)
         {
             var buttonImage = new ButtonImage();
-            buttonImage.SetImageSvg(imageSvg);
+            buttonImage.GjEv(imageSvg);
             return buttonImage;
         }
 
         public static ButtonImage FromImages(gIjh a, gIjh b, gIjh c)
         {
             var buttonImage = new ButtonImage();
-            buttonImage.SetImages(a, b, c);
+            buttonImage.SjEr(a, b, c);
             return buttonImage;
         }
 
-        public void Reserved()
+        public void jjEX()
         {
         }
 
-        public void SetMonitor(mjn3 monitor)
+        public void PjET(mjn3 monitor)
         {
             this.monitor = monitor;
         }
 
-        public void Attach(mjn3 monitor, ButtonBase button)
+        public void GjE2(mjn3 monitor, ButtonBase button)
         {
             this.monitor = monitor;
             this.button = button;
         }
 
-        public void Attach(mjn3 monitor, ToolStripItem toolStripItem)
+        public void BjEU(mjn3 monitor, ToolStripItem toolStripItem)
         {
             this.monitor = monitor;
             this.toolStripItem = toolStripItem;
         }
 
-        public void SetImageFrom(GIf2 source)
+        public void ujES(GIf2 source)
         {
-            SetImageSvg(source.AIBU());
+            GjEv(source.AIBU());
         }
 
-        public void SetBlank()
+        public void xjEg()
         {
-            SetImages(new gIjh(BFResources.BFResources.Blank16, false), new gIjh(BFResources.BFResources.Blank24, false), new gIjh(BFResources.BFResources.Blank32, false));
+            SjEr(new gIjh(BFResources.BFResources.Blank16, false), new gIjh(BFResources.BFResources.Blank24, false), new gIjh(BFResources.BFResources.Blank32, false));
         }
 
-        public void CopyFrom(ButtonImage? source)
+        public void qjEF(ButtonImage? source)
         {
-            SetImageSvg(source?.ImageSvg);
+            GjEv(source?.ImageSvg);
         }
 
         /// <summary>
         /// Repainting is switched off while the property is set and switched on again in finally,
         /// so the owner is invalidated exactly once even if the setter throws.
         /// </summary>
-        public void SetImageSvg(FIma? imageSvg)
+        public void GjEv(FIma? imageSvg)
         {
             // While this flag is set, image changes are ignored altogether.
             if (MUK.DUB.FUG.Value)
@@ -143,7 +143,7 @@ namespace ButtonImages
         /// When the first image fails its check, the image is cleared instead of built from all
         /// three.
         /// </summary>
-        public void SetImages(gIjh a, gIjh b, gIjh c)
+        public void SjEr(gIjh a, gIjh b, gIjh c)
         {
             if (MUK.DUB.FUG.Value)
                 return;
@@ -176,11 +176,11 @@ namespace ButtonImages
         /// Fits the image to the control's client height less a scaled margin on each side. With a
         /// margin of 4 and height 40 the image is 32 high.
         /// </summary>
-        public gIjh GetImageForControl(Control control, out Size size, BFSvgColourModeEnum colourMode = BFSvgColourModeEnum.NULL)
+        public gIjh PjEQ(Control control, out Size size, BFSvgColourModeEnum colourMode = BFSvgColourModeEnum.NULL)
         {
             if (MUK.DUB.FUG.Value)
             {
-                if (!HasImage())
+                if (!SjE4())
                 {
                     size = Size.Empty;
                     return new gIjh();
@@ -190,7 +190,7 @@ namespace ButtonImages
                 return new gIjh(BFResources.BFResources.DEBUG, false);
             }
 
-            if (!HasImage())
+            if (!SjE4())
             {
                 size = Size.Empty;
                 return new gIjh();
@@ -205,14 +205,14 @@ namespace ButtonImages
             // The margin is scaled for the monitor; with no monitor attached, a null scale is
             // passed.
             var margin = GIf2.YIBH().IUE(monitor?.BFMonitorScale, 4, true);
-            return GetImageForHeight(control.ClientRectangle.Height - margin * 2, out size, colourMode);
+            return EjEL(control.ClientRectangle.Height - margin * 2, out size, colourMode);
         }
 
-        public gIjh GetImageForHeight(int height, out Size size, BFSvgColourModeEnum colourMode = BFSvgColourModeEnum.NULL)
+        public gIjh EjEL(int height, out Size size, BFSvgColourModeEnum colourMode = BFSvgColourModeEnum.NULL)
         {
             if (MUK.DUB.FUG.Value)
             {
-                if (!HasImage())
+                if (!SjE4())
                 {
                     size = Size.Empty;
                     return new gIjh();
@@ -224,7 +224,7 @@ namespace ButtonImages
 
             // A height of zero or below, as when the margin exceeds the control, gives an empty
             // image and Size.Empty.
-            if (!HasImage() || height <= 0)
+            if (!SjE4() || height <= 0)
             {
                 size = Size.Empty;
                 return new gIjh();
@@ -256,7 +256,7 @@ namespace ButtonImages
 
         public override string ToString()
         {
-            return InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1576413346 ^ BnLs.inLf.pn4Q.Fn4V) + GetOwnerName() + InH5.AnHh.KnQX(-1857822558 ^ -915950981 ^ BnLs.inLf.pn4Q.Xn4b) + HKr.eKQ(HasImage());
+            return InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1576413346 ^ BnLs.inLf.pn4Q.Fn4V) + GetOwnerName() + InH5.AnHh.KnQX(-1857822558 ^ -915950981 ^ BnLs.inLf.pn4Q.Xn4b) + HKr.eKQ(SjE4());
         }
     }
 }

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using ElvoRio;
 
-namespace ElvoRio
+namespace Gj7P
 {
-    public partial class BFListView<T> : ListView
+    public partial class ej7o<Pj7G>
     {
         /// <summary>
         /// Reapplies theme, underline font, scaled checkbox image size and column widths, then logs

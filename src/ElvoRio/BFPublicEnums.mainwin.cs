@@ -35,5 +35,16 @@ namespace ElvoRio
             SleepAfterOpeningUrl = 0,
             NeverSleepAfterOpeningUrlNOTRECOMMENDED = 1
         }
+
+        /// <summary>
+        /// How a stream is read to its end: from its start, and checked against its length.
+        /// </summary>
+        [System.Flags]
+        public enum ReadToEndOfStreamFlagsEnum
+        {
+            None = 0,
+            SeekToBeginning = 1,
+            CheckStreamLengthAgainstReadLength = 2
+        }
     }
 }

@@ -161,7 +161,7 @@ namespace Gj7P
 			/// </summary>
 			private readonly fjEc svgMe = new fjEc();
 
-			public Pj7G? Data { get; set; }
+			public Pj7G? SnTk { get; set; }
 
 
 			/// <summary>
@@ -170,7 +170,7 @@ namespace Gj7P
 			[SpecialName]
 			public Pj7G GetDataStrict()
 			{
-				Pj7G? rval = Data;
+				Pj7G? rval = SnTk;
 				if (rval is null)
 					throw new Exception(InH5.AnHh.KnQX(-1107516937 ^ -1701558898 ^ BnLs.inLf.pn4Q.wn4j));
 				return rval;
@@ -184,7 +184,7 @@ namespace Gj7P
 			}
 
 
-			public un2W? TextItem
+			public un2W? WnTt
 			{
 				get
 				{
@@ -200,7 +200,7 @@ namespace Gj7P
 			/// <summary>
 			/// Unforgiving version of TextItem.
 			/// </summary>
-			public un2W TextItemSTRICT => TextItem ?? throw new Exception(InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -1652997700 ^ BnLs.inLf.pn4Q.cn4i));
+			public un2W TextItemSTRICT => WnTt ?? throw new Exception(InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -1652997700 ^ BnLs.inLf.pn4Q.cn4i));
 
 
 			[Browsable(false), Bindable(false), EditorBrowsable(EditorBrowsableState.Never), ReadOnly(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -208,10 +208,10 @@ namespace Gj7P
 
 
 			/// <summary>
-			/// Referencing this member is a compile error. Data replaces Tag.
+			/// Referencing this member is a compile error. SnTk replaces Tag.
 			/// </summary>
 			[Browsable(false), Bindable(false), EditorBrowsable(EditorBrowsableState.Never), ReadOnly(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-			[Obsolete($"Use the new {nameof(Data)} property", true)]
+			[Obsolete($"Use the new {nameof(SnTk)} property", true)]
 			public object? LegacyTag => base.Tag;
 
 
@@ -243,17 +243,17 @@ namespace Gj7P
 
 			public AnT0(string text = "", FIma? imageSvg = null, Pj7G? data = default)
 			{
-				ResetSvg();
+				TnT5();
 
 				// This must be false, or the ListView draws every sub item with the row's font and
 				// colours, and the link underline and colour set in AddSubItem would not show.
 				base.UseItemStyleForSubItems = false;
 				base.Text = text;
-				Data = data;
-				SetImageSvg(imageSvg);
+				SnTk = data;
+				lnT3(imageSvg);
 
 				// Sub item 0 is the row's own text cell. It is swapped for a un2W so that
-				// GetSubItemAtIndex(0) and TextItem find the typed class instead of logging and
+				// GetSubItemAtIndex(0) and WnTt find the typed class instead of logging and
 				// returning null.
 				SubItems[0] = new un2W(this, text, imageSvg, "", "", data);
 			}
@@ -268,11 +268,11 @@ namespace Gj7P
 			/// <param name="data"></param>
 			public AnT0(string text, gIjh image16, gIjh image24, gIjh image32, Pj7G? data = default)
 			{
-				ResetSvg();
+				TnT5();
 
 				base.UseItemStyleForSubItems = false;
 				base.Text = text;
-				Data = data;
+				SnTk = data;
 
 				SetImages(image16, image24, image32);
 
@@ -346,7 +346,7 @@ namespace Gj7P
 					// as the sub item.
 					if (index == 0)
 					{
-						SetImageSvg(imageSvg);
+						lnT3(imageSvg);
 						ToolTipText = toolTipText;
 					}
 
@@ -426,7 +426,7 @@ namespace Gj7P
 				}
 			}
 
-			public un2W GetSubItemAtIndexSTRICT(int index)
+			public un2W DnTB(int index)
 			{
 				return GetSubItemAtIndex(index) ?? throw new Exception(InH5.AnHh.KnQX(-385063868 ^ -260284293 ^ BnLs.inLf.pn4Q.cnWU));
 			}
@@ -435,7 +435,7 @@ namespace Gj7P
 			/// <summary>
 			/// Gets subitem list
 			/// </summary>
-			public IEnumerable<un2W> ListOfSubItems { get { return SubItems.OfType<un2W>(); } }
+			public IEnumerable<un2W> Yn2I { get { return SubItems.OfType<un2W>(); } }
 
 
 			[SpecialName]
@@ -461,7 +461,7 @@ namespace Gj7P
 			public BFSvgColourModeEnum SvgColourModeOverride { get; set; }
 
 
-			public void ResetSvg()
+			public void TnT5()
 			{
 				svgMe.jjEX();
 			}
@@ -485,7 +485,7 @@ namespace Gj7P
 			{
 				svgMe.xjEg();
 			}
-			public void SetImageSvg(FIma? imageSvg)
+			public void lnT3(FIma? imageSvg)
 			{
 				svgMe.GjEv(imageSvg);
 			}

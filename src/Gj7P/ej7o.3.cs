@@ -35,9 +35,9 @@ namespace Gj7P {
 				return qMW.QM4.iMh(this.Text, other.Text);
 			}
 		}
-		public class ImageSubItem : ListViewItem.ListViewSubItem, zjnw {
-			internal string extraText = "";
-			internal string extraKey = "";
+		public class un2W : ListViewItem.ListViewSubItem, zjnw {
+			internal string bn2i = "";
+			internal string mn2M = "";
 			Pj7G data= default;
 			private readonly fjEc images = new();
 			BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride = default;
@@ -58,21 +58,21 @@ namespace Gj7P {
 			public new object Tag {
 				get => base.Tag;
 			}
-			public ImageSubItem(AnT0 item, string text = "", tImq.FIma imageSvg = null, string extraText = "", string extraKey = "", Pj7G data = default)
+			public un2W(AnT0 item, string text = "", tImq.FIma imageSvg = null, string extraText = "", string extraKey = "", Pj7G data = default)
 				: base(item, text){
 				// The image store is initialised before any image is put into it.
 				this.InitialiseImages();
-				SetImageSvg(imageSvg);
-				this.extraText = extraText;
-				this.extraKey = G9H.L9r.t9D(extraKey);
+				bn2s(imageSvg);
+				this.bn2i = extraText;
+				this.mn2M = G9H.L9r.t9D(extraKey);
 				Data = data;
 			}
-			public ImageSubItem(AnT0 item, string text, mIj5.gIjh image1, mIj5.gIjh image2, mIj5.gIjh image3, string extraText = "", string extraKey = "", Pj7G data = default)
+			public un2W(AnT0 item, string text, mIj5.gIjh image1, mIj5.gIjh image2, mIj5.gIjh image3, string extraText = "", string extraKey = "", Pj7G data = default)
 				: base(item, text){
 				this.InitialiseImages();
-				SetImages(image1, image2, image3);
-				this.extraText = extraText;
-				this.extraKey = G9H.L9r.t9D(extraKey);
+				sn2K(image1, image2, image3);
+				this.bn2i = extraText;
+				this.mn2M = G9H.L9r.t9D(extraKey);
 				Data = data;
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -122,13 +122,13 @@ namespace Gj7P {
 			public void ClearImages(){
 				images.xjEg();
 			}
-			public void SetImageSvg(tImq.FIma imageSvg) {
+			public void bn2s(tImq.FIma imageSvg) {
 				images.GjEv(imageSvg);
 			}
 			public void CopyImagesFrom(fjEc source) {
 				images.qjEF(source);
 			}
-            public void SetImages(mIj5.gIjh image1, mIj5.gIjh image2, mIj5.gIjh image3) {
+            public void sn2K(mIj5.gIjh image1, mIj5.gIjh image2, mIj5.gIjh image3) {
                 images.SjEr(image1, image2, image3);
             }
             /// <summary>
@@ -144,12 +144,12 @@ namespace Gj7P {
 		/// <summary>
 		/// Meant for a using block: row changes go through this scope and Dispose restores sorting.
 		/// </summary>
-		public class UpdateScope : IDisposable {
+		public class Hn2k : IDisposable {
 			private readonly ej7o<Pj7G> listView;
 			private readonly BFPublicEnums.BFListViewResizeColumnsModeEnum resizeMode;
 			private readonly System.Collections.IComparer savedSorter;
 			private readonly SortOrder savedSorting;
-			internal UpdateScope(ej7o<Pj7G> listView, BFPublicEnums.BFListViewResizeColumnsModeEnum resizeMode) {
+			internal Hn2k(ej7o<Pj7G> listView, BFPublicEnums.BFListViewResizeColumnsModeEnum resizeMode) {
 				// Sorter and sort order are saved and cleared so rows added inside the scope are
 				// not re-sorted one by one; Dispose puts them back.
 				this.listView = listView ?? throw new Exception(InH5.AnHh.KnQX(-1949401866 >> 4 ^ -146940532 ^ BnLs.inLf.pn4Q.Fn4V));

@@ -198,7 +198,7 @@ namespace Hashing
       return algorithm.ComputeHash( data );
     }
 
-    public static bool IsMd5Hash( string hash )
+    public static bool UIjd( string hash )
     {
       bool result;
       try
@@ -217,7 +217,7 @@ namespace Hashing
       return result;
     }
 
-    public static bool IsSha256Hash( string hash )
+    public static bool sIjX( string hash )
     {
       bool result;
       try
@@ -314,7 +314,7 @@ namespace Hashing
         // The register starts at all ones. No final inversion is applied, so the returned value is
         // the raw register.
         crcValue = ulong.MaxValue;
-        for ( int index = indexStart; index < length; ++index )
+        for ( int index = indexStart; index < indexStart + length; ++index )
           crcValue = numArray[ ( crcValue ^ ( ulong ) data[ index ] ) & ( (ulong) byte.MaxValue ) ] ^ crcValue >> 8;
         return true;
       }
