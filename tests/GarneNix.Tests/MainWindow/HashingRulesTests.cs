@@ -1,0 +1,53 @@
+using System.IO;
+using System.Text;
+using Xunit;
+using static ElvoRio.BFPublicEnums;
+
+namespace GarneNix.Tests.MainWindow
+{
+    public class HashingRulesTests
+    {
+        [Fact]
+        public void Crc32OfText_IsTheStandardCrcOfItsUtf16Bytes()
+        {
+            // "a" is hashed as the UTF-16LE bytes 61 00; zlib.crc32(b"a\x00") = 0x3D3F4819.
+            Assert.True(rIjc.XIjn.GetHashCRC32("a", out uint crc));
+            Assert.Equal(0x3D3F4819u, crc);
+            Assert.True(rIjc.XIjn.GetHashCRC32("", out uint empty));
+            Assert.Equal(0u, empty);
+        }
+
+        [Fact]
+        public void Crc64OfARange_CoversLengthBytesFromTheStart()
+        {
+            byte[] data = Encoding.ASCII.GetBytes("xxhello-world");
+            byte[] slice = Encoding.ASCII.GetBytes("hello");
+            Assert.True(rIjc.XIjn.GetHashCRC64(data, 2, 5, out ulong ofRange));
+            Assert.True(rIjc.XIjn.GetHashCRC64(slice, out ulong ofSlice));
+            Assert.Equal(ofSlice, ofRange);
+        }
+
+        [Fact]
+        public void Md5AndSha1Checks_RefuseWrongLengthsAndNonHexText()
+        {
+            Assert.False(rIjc.XIjn.UIjd(new string('a', 31)));
+            Assert.False(rIjc.XIjn.sIjX(new string('a', 63)));
+            Assert.False(rIjc.XIjn.UIjd(null));
+            Assert.True(ElvoRio.BFHashSha1.IsValidHash("da39a3ee5e6b4b0d3255bfef95601890afd80709"));
+            Assert.False(ElvoRio.BFHashSha1.IsValidHash("da39a3ee5e6b4b0d3255bfef95601890afd8070g"));
+            Assert.False(ElvoRio.BFHashSha1.IsValidHash("da39a3ee5e6b4b0d3255bfef95601890afd8070"));
+        }
+
+        [Fact]
+        public void ReadToEnd_FromTheStart_AndChecksTheLength()
+        {
+            using (MemoryStream stream = new MemoryStream(Encoding.ASCII.GetBytes("0123456789")))
+            {
+                stream.Position = 4;
+                Assert.Equal("456789", Encoding.ASCII.GetString(nML.bMQ.ReadToEndOfStreamTHROWS(stream, ReadToEndOfStreamFlagsEnum.None, 3, 0)));
+                Assert.Equal("0123456789", Encoding.ASCII.GetString(nML.bMQ.ReadToEndOfStreamTHROWS(stream, ReadToEndOfStreamFlagsEnum.SeekToBeginning | ReadToEndOfStreamFlagsEnum.CheckStreamLengthAgainstReadLength, 4, 0)));
+                Assert.Throws<InvalidDataException>(() => nML.bMQ.ReadToEndOfStreamTHROWS(stream, ReadToEndOfStreamFlagsEnum.SeekToBeginning, 4, 5));
+            }
+        }
+    }
+}
