@@ -142,7 +142,9 @@ namespace OAuth
 
 		private static string GenerateNonce() {
 			// The nonce is a random number from 0 to 999.
-			return RandomNumberGenerator.GetInt32(0, 1000).ToString();
+			byte[] random = new byte[4];
+			using (RandomNumberGenerator generator = RandomNumberGenerator.Create()) generator.GetBytes(random);
+			return (BitConverter.ToUInt32(random, 0) % 1000).ToString();
 		}
 
 		private static string GenerateTimestamp() {
@@ -236,6 +238,6 @@ namespace OAuth
 			}
 		}
 
-		private static readonly string[] charsToEscape = new string[6] { "%", "\"", "\\", "/", "=", ":" };
+		private static readonly string[] charsToEscape = new string[5] { "\"", "\\", "/", "=", ":" };
 	}
 }
