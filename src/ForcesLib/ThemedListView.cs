@@ -5,36 +5,36 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ForcesLib
+namespace Gj7P
 {
-	public partial class ThemedListView<T> : ListView, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+	public partial class ej7o<Pj7G> : ListView, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 	{
-		private IIeC.pIeD toolTipHelper;
-		private IntPtr headerHandle;
-		private sILQ.bILH.wE1a headerSubclassProc;
+		private IIeC.pIeD Cjhq;
+		private IntPtr vjhV;
+		private sILQ.bILH.wE1a Mjht;
 		private TIpU.wIp2 paintResource;
-		private readonly IComparer itemComparer;
-		private Font cachedFont;
-		private ListViewItem trackedItem;
-		private pj23.pj25 helperState;
-		protected DjSS.fjSU objectSource;
-		protected Control[] embeddedControls;
-		protected Control[] additionalControls;
-		protected UTv.xTF.KEiY scaleHelper;
+		private readonly IComparer rjhx;
+		private Font mjho;
+		private ListViewItem TjhG;
+		private pj23.pj25 vjhP;
+		protected DjSS.fjSU Ajhb;
+		protected Control[] Yjhz;
+		protected Control[] Bj5l;
+		protected UTv.xTF.KEiY aj5I;
 		public bool ShowFocusCues;
 		private bool isBusy;
-		private bool paintingEnabled;
+		private bool ejJm;
 		private bool allowItemDragDropReorder;
 		private bool showBorders;
 		private bool useCustomDrawing;
-		private hIgO.fIgK dragHelper;
-		private TIeT.AIeX themeHelper;
+		private hIgO.fIgK cj5d;
+		private TIeT.AIeX Tj5X;
 		private bool isDragging;
 		private bool isHandleReady;
-		private ElvoRio.BFPublicEnums.ControlScaleModeEnum scaleMode;
-		private IntPtr nativeHandle;
-		protected Color highlightBackColor;
-		protected Color highlightForeColor;
+		private ElvoRio.BFPublicEnums.ControlScaleModeEnum nj5U;
+		private IntPtr Ij5S;
+		protected Color zj5g;
+		protected Color Vj5F;
 		private static object staticState;
 
 		public event bnTF PrimaryItemEvent;
@@ -231,7 +231,7 @@ namespace ForcesLib
 		}
 
 		/// <summary>
-		/// Outside code cannot call BeginUpdate; code in this assembly uses BeginUpdateInternal.
+		/// Outside code cannot call BeginUpdate; code in this assembly uses Sj7z.
 		/// </summary>
 		[Obsolete("DO NOT USE THIS!", true)]
 		public new void BeginUpdate()
@@ -239,13 +239,13 @@ namespace ForcesLib
 			base.BeginUpdate();
 		}
 
-		internal void BeginUpdateInternal()
+		internal void Sj7z()
 		{
 			base.BeginUpdate();
 		}
 
 		/// <summary>
-		/// Outside code cannot call EndUpdate; code in this assembly uses EndUpdateInternal.
+		/// Outside code cannot call EndUpdate; code in this assembly uses jjJI.
 		/// </summary>
 		[Obsolete("DO NOT USE THIS!", true)]
 		public new void EndUpdate()
@@ -253,7 +253,7 @@ namespace ForcesLib
 			base.EndUpdate();
 		}
 
-		internal void EndUpdateInternal()
+		internal void jjJI()
 		{
 			base.EndUpdate();
 		}
@@ -283,23 +283,23 @@ namespace ForcesLib
 		{
 			get
 			{
-				return this.paintingEnabled;
+				return this.ejJm;
 			}
 			set
 			{
 				// Only a false-to-true change repaints the control and its children. Setting true
 				// when it is already true does nothing. Setting false just stores the value with
 				// no repaint.
-				bool flag = value && !this.paintingEnabled;
+				bool flag = value && !this.ejJm;
 				bool flag2 = flag;
 				if (flag2)
 				{
-					this.paintingEnabled = true;
+					this.ejJm = true;
 					base.Invalidate(true);
 				}
 				else
 				{
-					this.paintingEnabled = value;
+					this.ejJm = value;
 				}
 			}
 		}
@@ -366,16 +366,16 @@ namespace ForcesLib
 			}
 		}
 
-		public ThemedListView()
+		public ej7o()
 		{
 			FnLg.znLS.zY7Q();
-			this.headerHandle = IntPtr.Zero;
-			this.embeddedControls = new Control[0];
-			this.additionalControls = new Control[0];
-			this.paintingEnabled = true;
-			this.nativeHandle = IntPtr.Zero;
-			this.highlightBackColor = Color.Transparent;
-			this.highlightForeColor = Color.Transparent;
+			this.vjhV = IntPtr.Zero;
+			this.Yjhz = new Control[0];
+			this.Bj5l = new Control[0];
+			this.ejJm = true;
+			this.Ij5S = IntPtr.Zero;
+			this.zj5g = Color.Transparent;
+			this.Vj5F = Color.Transparent;
 			try
 			{
 				this.KjJU();
@@ -412,9 +412,9 @@ namespace ForcesLib
 					}
 					base.ForeColor = kW4.DWL.FWD(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection);
 				}
-				// itemComparer is readonly and set only here. If any earlier step throws, the
+				// rjhx is readonly and set only here. If any earlier step throws, the
 				// catch logs the error, construction still finishes, and the comparer stays null.
-				this.itemComparer = new HnTu(this);
+				this.rjhx = new HnTu(this);
 			}
 			catch (Exception ex)
 			{
@@ -428,7 +428,7 @@ namespace ForcesLib
 			{
 				// The cached font and paint resource are released before the base class disposes
 				// the handle.
-				STD.DTu.Dispose(ref this.cachedFont);
+				STD.DTu.Dispose(ref this.mjho);
 				STD.DTu.Dispose(ref this.paintResource);
 				base.Dispose(disposing);
 			}
@@ -460,9 +460,9 @@ namespace ForcesLib
 				if (flag4)
 				{
 					// The header is looked up only when the flag is false and the header style is
-					// not None. headerHandle stays Zero if no header window is found.
-					this.headerHandle = ElvoRio.BFNativeMethods.FindWindowEx(base.Handle, IntPtr.Zero, InH5.AnHh.KnQX(unchecked(-(1231780666)) ^ -1730970798 ^ BnLs.inLf.pn4Q.bn42), IntPtr.Zero);
-					intPtr = this.headerHandle;
+					// not None. vjhV stays Zero if no header window is found.
+					this.vjhV = ElvoRio.BFNativeMethods.FindWindowEx(base.Handle, IntPtr.Zero, InH5.AnHh.KnQX(unchecked(-(1231780666)) ^ -1730970798 ^ BnLs.inLf.pn4Q.bn42), IntPtr.Zero);
+					intPtr = this.vjhV;
 					IntPtr zero = IntPtr.Zero;
 					bool flag5 = !(intPtr == zero);
 					bool flag6 = flag5;
@@ -471,26 +471,26 @@ namespace ForcesLib
 						// The delegate is kept in a field so it stays reachable while the native
 						// header holds a pointer to it. GC.KeepAlive below only covers the span up
 						// to that call; the field is what keeps the delegate alive afterwards.
-						this.headerSubclassProc = new sILQ.bILH.wE1a(this.WndProcHeader);
-						bool flag7 = !ElvoRio.BFNativeMethods.SetWindowSubclass(this.headerHandle, this.headerSubclassProc, new UIntPtr(1u), IntPtr.Zero);
+						this.Mjht = new sILQ.bILH.wE1a(this.WndProcHeader);
+						bool flag7 = !ElvoRio.BFNativeMethods.SetWindowSubclass(this.vjhV, this.Mjht, new UIntPtr(1u), IntPtr.Zero);
 						bool flag8 = flag7;
 						if (flag8)
 						{
 							// The throw is caught below and logged. The header then keeps its
-							// default window procedure, although headerHandle has already been
+							// default window procedure, although vjhV has already been
 							// set.
 							throw new Exception(InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1181420218 ^ BnLs.inLf.pn4Q.Nn4J));
 						}
-						GC.KeepAlive(this.headerSubclassProc);
+						GC.KeepAlive(this.Mjht);
 					}
 				}
 				// The tooltip helper is created at most once per control, and only when
 				// zIfU.GIf2.TIsX is available.
-				bool flag11 = !MUK.DUB.FUG.Value && this.toolTipHelper == null && zIfU.GIf2.TIsX != null;
+				bool flag11 = !MUK.DUB.FUG.Value && this.Cjhq == null && zIfU.GIf2.TIsX != null;
 				bool flag12 = flag11;
 				if (flag12)
 				{
-					this.toolTipHelper = new IIeC.pIeD(zIfU.GIf2.TIsX, InH5.AnHh.KnQX(2072922194 ^ 1992460340 ^ BnLs.inLf.pn4Q.Nn4J), base.Handle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
+					this.Cjhq = new IIeC.pIeD(zIfU.GIf2.TIsX, InH5.AnHh.KnQX(2072922194 ^ 1992460340 ^ BnLs.inLf.pn4Q.Nn4J), base.Handle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
 				}
 			}
 			catch (Exception ex)

@@ -18,7 +18,7 @@ namespace Gj7P
     /// <summary>
     /// Implements an extended ListView control.
     /// </summary>
-    public partial class ListViewEx<T> : ListView, Jjni.IBindableComponent, Ujnm.IPropertyNotifier, VjnZ.IRuntimePropertyController, Ljn1.IWeakSubscribee
+    public partial class ej7o<Pj7G> : ListView, Jjni.IBindableComponent, Ujnm.IPropertyNotifier, VjnZ.IRuntimePropertyController, Ljn1.IWeakSubscribee
     {
         #region Column/item header sort arrows
 
@@ -396,7 +396,7 @@ namespace Gj7P
                 // Other cells show a tooltip only when the measured text is as wide as the column
                 // or wider, meaning the text is cut off.
                 if (columnIndex >= 0 && columnIndex < Columns.Count &&
-                    ListViewEx<T>.WjJE(this, text) < Columns[columnIndex].Width)
+                    ej7o<Pj7G>.WjJE(this, text) < Columns[columnIndex].Width)
                 {
                     Cjhq.OnMouseLeave(InH5.AnHh.KnQX(-335452966 ^ -377129797 ^ BnLs.inLf.pn4Q.LnL5), false);
                     return;

@@ -116,11 +116,11 @@ namespace Gj7P
 		/// <summary>
 		/// Orders list items by their index; null items come first.
 		/// </summary>
-		private class ItemIndexComparer : IComparer
+		private class HnTu : IComparer
 		{
 			private readonly ListView listView;
 
-			internal ItemIndexComparer(ListView listView)
+			internal HnTu(ListView listView)
 			{
 				this.listView = listView;
 			}

@@ -14,52 +14,36 @@ namespace Gj7P
     public partial class ej7o<Pj7G>
     {
         /// <summary>
-        /// False while a batch update runs; the list paints again when it ends.
-        /// </summary>
-        internal bool ejJm = true;
-
-        /// <summary>
         /// Set once the columns were fitted to the rows, so FirstTimeOnly fits them only once.
         /// </summary>
         internal bool Ej5E;
 
         /// <summary>
-        /// Colour overrides; Color.Transparent means none.
+        /// Whether the list takes the monospaced font, and whether it keeps its own font instead of
+        /// the framework's.
         /// </summary>
-        private Color zj5g = Color.Transparent;
-        private Color Vj5F = Color.Transparent;
+        private bool oj5T;
+        private bool Hj52;
 
         /// <summary>
-        /// The row font and the underlined font of link cells.
+        /// The font rows are drawn and measured with.
         /// </summary>
-        private Font kjhX;
-        private Font mjho;
+        private Font kjhX => Font;
 
         /// <summary>
-        /// Controls enabled only with one row selected (Yjhz) or with one or more (Bj5l), the check
-        /// box they may also depend on, and what runs after their states were set.
+        /// Called by the constructor: the enable check of the controls that follow the selection
+        /// runs again when the back colour changes and when the list gets the focus.
         /// </summary>
-        private Control[] Yjhz = new Control[0];
-        private Control[] Bj5l = new Control[0];
-        private pj23.pj25 vjhP;
-        private UTv.xTF.KEiY aj5I;
-
-        public ej7o()
+        private void KjJU()
         {
-            View = View.Details;
-            FullRowSelect = true;
-            HideSelection = false;
-            kjhX = Font;
             BackColorChanged += ej7o_BackColorChanged;
             Enter += ej7o_Enter;
             GotFocus += ej7o_GotFocus;
         }
 
         /// <summary>
-        /// Whether rows may be dragged into a new order, within their group (QjJe) and into another
-        /// group (yjJV).
+        /// Whether dragged rows may move within their group (QjJe) and into another group (yjJV).
         /// </summary>
-        public bool AllowItemDragDropReorder { get; set; }
         public bool QjJe { get; set; }
         public bool yjJV { get; set; }
 
@@ -99,10 +83,6 @@ namespace Gj7P
         /// The row at index, or null past either end.
         /// </summary>
         public AnT0 wjJd(int index) => index >= 0 && index < Items.Count ? Items[index] as AnT0 : null;
-
-        internal void Sj7z() => BeginUpdate();
-
-        internal void jjJI() => EndUpdate();
 
         /// <summary>
         /// Takes every row out of the list.
@@ -152,6 +132,11 @@ namespace Gj7P
                 dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "ResizeColumnsToFitAutomaticallyDONOTUSE()", "ej7o.Core.cs", 150);
             }
         }
+
+        /// <summary>
+        /// The width text takes in control's font, to tell whether it fits a column.
+        /// </summary>
+        internal static int WjJE(Control control, string text) => TextRenderer.MeasureText(text ?? "", control.Font).Width;
 
         /// <summary>
         /// The controls that follow the selection are set again whenever one of them is clicked or
