@@ -572,28 +572,28 @@ namespace ElvoRio.WindowsFormsAndProcesses.Controls
 		}
 	}
 }
-namespace ElvoRio.WindowsFormsAndProcesses.ToolTips
+namespace AjEO
 {
 	/// <summary>
 	/// Routes a label's mouse messages so that a tooltip with the full text appears only while the
 	/// text is cut off. Button and move messages that fall in the margin set by
 	/// MarginToIgnoreMouseEventsSize are dropped.
 	/// </summary>
-	public class BFTruncatedTextToolTipHandler
+	public class EjEK
 	{
-		public delegate void WndProcDelegate(ref Message m);
+		public delegate void bnYO(ref Message m);
 		private readonly Control _control;
 		private readonly OInB.DIns _sizeModifier;
 		private readonly xCc.LCn _margins;
-		private readonly WndProcDelegate _baseWndProc;
+		private readonly bnYO _baseWndProc;
 		public bool ToolTipIsShowing;
 		public bool MouseButtonIsDown;
-		private static BFTruncatedTextToolTipHandler? _instance;
+		private static EjEK? _instance;
 		/// <summary>
 		/// Every argument is required. Passing null for any of them throws at once, so the handler
 		/// never runs half set up.
 		/// </summary>
-		public BFTruncatedTextToolTipHandler(Control? _Control_is_required, OInB.DIns? modifier_for_size_calcs, xCc.LCn? set_MarginToAssumeMouseHasBeenMovedTowardsLabelSize_to_may_be_non_zero_if_tooltips_and_ttm_events_are_to_be_turned_off_if_the_mouse_is_moving_towards_the_label_before_it_actually_enters_the_label, WndProcDelegate? _WindowHandleMessageWndProcHandler_DefWndProc_base_WndProc)
+		public EjEK(Control? _Control_is_required, OInB.DIns? modifier_for_size_calcs, xCc.LCn? set_MarginToAssumeMouseHasBeenMovedTowardsLabelSize_to_may_be_non_zero_if_tooltips_and_ttm_events_are_to_be_turned_off_if_the_mouse_is_moving_towards_the_label_before_it_actually_enters_the_label, bnYO? _WindowHandleMessageWndProcHandler_DefWndProc_base_WndProc)
 		{
 			FnLg.znLS.zY7Q();
 			_control = _Control_is_required ?? throw new Exception(InH5.AnHh.KnQX(681608544 >> 1 ^ 153049953 ^ BnLs.inLf.pn4Q.Ln4p));
@@ -688,7 +688,7 @@ namespace ElvoRio.WindowsFormsAndProcesses.ToolTips
 		{
 			return _instance == null;
 		}
-		internal static BFTruncatedTextToolTipHandler? GetInstance()
+		internal static EjEK? GetInstance()
 		{
 			return _instance;
 		}
