@@ -7,7 +7,7 @@ using static ElvoRio.BFPublicEnums.BFPublicNameSpaceEnums;
 
 namespace QUARERA
 {
-    public static class WindowsFormsExtensions
+    public static partial class HKq
     {
         public static BFPoint PointToClient(this System.Windows.Forms.Control control, BFPoint point)
         {
@@ -15,7 +15,7 @@ namespace QUARERA
             return BFPoint.FromMouse(ptScreen);
         }
 
-        public static void SuspendRedraw(this System.Windows.Forms.Control control)
+        public static void hKt(this System.Windows.Forms.Control control)
         {
             // Without a handle there is no window to receive the message, so calling before the
             // handle is created does nothing.
@@ -24,7 +24,7 @@ namespace QUARERA
             NativeMethods.SendMessage(false, control.Handle, WindowsMessage.WM_SETREDRAW, UIntPtr.Zero, IntPtr.Zero);
         }
 
-        public static void AllowRedraw(this System.Windows.Forms.Control control)
+        public static void AK8(this System.Windows.Forms.Control control)
         {
             if (!control.IsHandleCreated) { return; }
 
@@ -186,7 +186,7 @@ namespace QUARERA
         }
 
 
-        public static BFU.BFFormBase GetBFFormBase(this System.Windows.Forms.Control control)
+        public static BFU.BFFormBase qKo(this System.Windows.Forms.Control control)
         {
             var ret = FindFormAsBFFormBase(control);
 
@@ -283,7 +283,7 @@ namespace QUARERA
             }
         }
 
-        public static bool IsControlMouseOver(this System.Windows.Forms.Control control)
+        public static bool iKG(this System.Windows.Forms.Control control)
         {
             // A control without a parent cannot have its bounds mapped to the screen here, so it
             // counts as not hovered.
@@ -300,9 +300,9 @@ namespace QUARERA
         }
 
 
-        public static bool IsControlMouseOverAndMousePressed(this System.Windows.Forms.Control control)
+        public static bool aKP(this System.Windows.Forms.Control control)
         {
-            return IsControlMouseOver(control) && BFStaticMouse.GetMouseState(BFMouseButtonsEnum.Primary, PublicEnums.BFMouseButtonQueryTypeEnum.IsPressedDown);
+            return iKG(control) && BFStaticMouse.GetMouseState(BFMouseButtonsEnum.Primary, PublicEnums.BFMouseButtonQueryTypeEnum.IsPressedDown);
         }
 
 
