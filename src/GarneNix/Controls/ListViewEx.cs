@@ -13,9 +13,9 @@ using BFClientTools.BFWinForms;
 using static System.Windows.Forms.ListView;
 
 
-namespace GarneNix.Controls
+namespace Gj7P
 {
-    public partial class ListViewEx<T> : ListView
+    public partial class ej7o<Pj7G> : ListView
     {
         /// <summary>
         /// Adds a keyed group and asks the native control to make it collapsible. Throws if the key
@@ -380,17 +380,17 @@ namespace GarneNix.Controls
         [Browsable(false)]
         [ReadOnly(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ListViewItemEx SelectedItem
+        public AnT0 DjJo
         {
             get
             {
                 if (SelectedItems.Count is 0) return null;
 
-                // Only the first selected item is returned. A non-ListViewItemEx item throws, and
+                // Only the first selected item is returned. A non-AnT0 item throws, and
                 // is not skipped.
-                if (SelectedItems[0] is not ListViewItemEx Item)
+                if (SelectedItems[0] is not AnT0 Item)
                 {
-                    throw new Exception("0k7: cast to ListViewItemEx failed for item " + Name + ".");
+                    throw new Exception("0k7: cast to AnT0 failed for item " + Name + ".");
                 }
 
                 return Item;
@@ -402,12 +402,12 @@ namespace GarneNix.Controls
         [Bindable(false)]
         [Browsable(false)]
         [ReadOnly(true)]
-        public ListViewItemEx SelectedItemOrThrow
+        public AnT0 FjJP
         {
             get
             {
-                // Unlike SelectedItem, this throws when nothing is selected.
-                return SelectedItem ?? throw new Exception("zkm");
+                // Unlike DjJo, this throws when nothing is selected.
+                return DjJo ?? throw new Exception("zkm");
             }
         }
 
@@ -416,15 +416,15 @@ namespace GarneNix.Controls
         [Browsable(false)]
         [ReadOnly(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public IEnumerable<ListViewItemEx> SelectedItemsEx
+        public IEnumerable<AnT0> djJz
         {
             get
             {
-                // The cast throws on any item that is not a ListViewItemEx. Items are read lazily,
+                // The cast throws on any item that is not a AnT0. Items are read lazily,
                 // so a selection change during the loop affects the result.
                 for (int i = 0; i < SelectedItems.Count; i++)
                 {
-                     yield return (ListViewItemEx)SelectedItems[i];
+                     yield return (AnT0)SelectedItems[i];
                 }
             }
         }
@@ -434,7 +434,7 @@ namespace GarneNix.Controls
         [Bindable(false)]
         [Browsable(false)]
         [ReadOnly(true)]
-        public int SelectedCount
+        public int PjhI
         {
             get
             {
@@ -449,15 +449,15 @@ namespace GarneNix.Controls
         [Bindable(false)]
         [Browsable(false)]
         [ReadOnly(true)]
-        public IEnumerable<ListViewItemEx> ItemsEx
+        public IEnumerable<AnT0> bjhE
         {
             get
             {
-                // The same cast rule as SelectedItemsEx applies: a plain ListViewItem in Items
+                // The same cast rule as djJz applies: a plain ListViewItem in Items
                 // throws during the loop.
                 for (int i = 0; i < Items.Count; i++)
                 {
-                     yield return (ListViewItemEx)Items[i];
+                     yield return (AnT0)Items[i];
                 }
             }
         }
@@ -467,7 +467,7 @@ namespace GarneNix.Controls
         [Bindable(false)]
         [Browsable(false)]
         [ReadOnly(true)]
-        public int ItemCount
+        public int Qjhc
         {
             get
             {
@@ -480,7 +480,7 @@ namespace GarneNix.Controls
         [Bindable(false)]
         [Browsable(false)]
         [ReadOnly(true)]
-        internal ListViewItemCollection ItemsCollection
+        internal ListViewItemCollection jjh6
         {
             get
             {
@@ -488,18 +488,18 @@ namespace GarneNix.Controls
             }
         }
 
-        public void ClearItems()
+        public void ljJ6()
         {
             Items.Clear();
         }
 
-        public ListViewItemEx TryGetItem(int index)
+        public AnT0 wjJd(int index)
         {
             // Returns null both for an index out of range and for an item that is not a
-            // ListViewItemEx. On an empty list, ItemCount - 1 is -1, so every index is rejected.
-            if (index < 0 || index > ItemCount - 1) return null;
+            // AnT0. On an empty list, Qjhc - 1 is -1, so every index is rejected.
+            if (index < 0 || index > Qjhc - 1) return null;
 
-            ListViewItemEx item = Items[index] as ListViewItemEx;
+            AnT0 item = Items[index] as AnT0;
 
             if (item is null)
             {
@@ -512,18 +512,18 @@ namespace GarneNix.Controls
         }
 
         /// <summary>
-        /// The strict form of TryGetItem: it throws on a bad index or on a failed cast.
+        /// The strict form of wjJd: it throws on a bad index or on a failed cast.
         /// </summary>
-        public ListViewItemEx GetItem(int index)
+        public AnT0 GetItem(int index)
         {
-            if (index < 0 || index > ItemCount - 1)
+            if (index < 0 || index > Qjhc - 1)
             {
                 throw new Exception("0k0: Index is out of range: " + index.ToString());
             }
 
             ListViewItem item_ = Items[index];
 
-            if (item_ is ListViewItemEx item)
+            if (item_ is AnT0 item)
             {
                 return item;
             }
@@ -533,7 +533,7 @@ namespace GarneNix.Controls
             }
         }
 
-        public int IndexOfItem(ListViewItemEx item)
+        public int IndexOfItem(AnT0 item)
         {
             if (item is null) return -1;
 
@@ -542,9 +542,9 @@ namespace GarneNix.Controls
 
         /// <summary>
         /// Hides the base GetItemAt to return the typed item. Null means no item is at the point,
-        /// while a non-ListViewItemEx item throws.
+        /// while a non-AnT0 item throws.
         /// </summary>
-        public ListViewItemEx GetItemAt(int x, int y)
+        public AnT0 GetItemAt(int x, int y)
         {
             ListViewItem lvItem = base.GetItemAt(x, y);
 
@@ -553,10 +553,10 @@ namespace GarneNix.Controls
                 return null;
             }
 
-            ListViewItemEx item;
-            if (lvItem is ListViewItemEx)
+            AnT0 item;
+            if (lvItem is AnT0)
             {
-                item = (ListViewItemEx)lvItem;
+                item = (AnT0)lvItem;
 
                 return item;
             }
@@ -567,26 +567,26 @@ namespace GarneNix.Controls
         }
 
         /// <summary>
-        /// Clearing is done before the scope is created, so the PopulateScope starts with the list
+        /// Clearing is done before the scope is created, so the Hn2k starts with the list
         /// already emptied. With DoNothing, the existing items and groups stay.
         /// </summary>
-        public PopulateScope BeginPopulate(BFListViewClearModeEnum clearMode = BFListViewClearModeEnum.DoNothing, BFListViewResizeColumnsModeEnum resizeMode = BFListViewResizeColumnsModeEnum.FirstTimeOnly)
+        public Hn2k xjJ2(BFListViewClearModeEnum clearMode = BFListViewClearModeEnum.DoNothing, BFListViewResizeColumnsModeEnum resizeMode = BFListViewResizeColumnsModeEnum.FirstTimeOnly)
         {
             if (clearMode is BFListViewClearModeEnum.ClearItemsOnly)
             {
-                ClearItems(); // Clear items.
+                ljJ6(); // Clear items.
             }
             else
             if (clearMode is BFListViewClearModeEnum.ClearItemsAndGroups)
             {
-                ClearItems(); // Clear items.
+                ljJ6(); // Clear items.
 
                 // GroupsClear logs its failure and returns false. That result is ignored here, so
                 // population goes ahead with any groups that remain.
                 GroupsClear(); // Clear groups.
             }
 
-            return new PopulateScope(this, resizeMode);
+            return new Hn2k(this, resizeMode);
         }
     }
 }

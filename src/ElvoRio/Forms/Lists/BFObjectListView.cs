@@ -2,9 +2,9 @@ using System.Runtime.InteropServices;
 using ElvoRio.Forms.Messages;
 using static ElvoRio.BFNativeMethods;
 
-namespace ElvoRio.Forms.Lists;
+namespace Gj7P;
 
-public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BFIControlWithoutWM_Paint, BFIRefreshOnNewMonitor
+public partial class ej7o<Pj7G> : ListView, BFIMouseMoveInterceptor, BFIControlWithoutWM_Paint, BFIRefreshOnNewMonitor
 {
 	#region - Public methods -
 
@@ -31,7 +31,7 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 		}
 		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
 	}
-	public void ScrollToItem(BFObjectListViewItem? item, ScrollToItemModeEnum mode)
+	public void ScrollToItem(AnT0? item, ScrollToItemModeEnum mode)
 	{
 		try
 		{ if (item == null) return; ScrollToItem(item.Index, mode); }
@@ -47,10 +47,10 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 		{
 			// An empty list is left alone. Out-of-range indices are clamped to the first or last
 			// item rather than rejected.
-			if (this.ItemCount == 0) return;
+			if (this.Qjhc == 0) return;
 
 			if (itemIndex < 0) itemIndex = 0;
-			if (itemIndex >= this.ItemCount) itemIndex = this.ItemCount - 1;
+			if (itemIndex >= this.Qjhc) itemIndex = this.Qjhc - 1;
 
 			if (this.TopItem == null) return;
 
@@ -134,13 +134,13 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
 	}
 
-	public void MoveItemToIndex(BFObjectListViewItem? item, int indexNew, ListViewGroup? group)
+	public void MoveItemToIndex(AnT0? item, int indexNew, ListViewGroup? group)
 	{
 		try
 		{
 			// Checked against the count while the item is still in the list, so the last valid
-			// index is ItemCount - 1.
-			if (indexNew < 0 || indexNew >= this.ItemCount) throw new Exception(BFStrings.Exception_InvalidParameter + ": " + indexNew);
+			// index is Qjhc - 1.
+			if (indexNew < 0 || indexNew >= this.Qjhc) throw new Exception(BFStrings.Exception_InvalidParameter + ": " + indexNew);
 
 			// rjhx is detached while the item is removed and reinserted, so the insert can keep
 			// indexNew. It is attached again only when a group was given and no other sorter or
@@ -157,13 +157,13 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 	}
 
 	internal void ResizeColumnsToFitAutomaticallyDONOTUSE()
-	{ BFObjectListView<T>.ResizeColumnsToFitAutomaticallyDONOTUSE(this, false, true); }
+	{ ej7o<Pj7G>.ResizeColumnsToFitAutomaticallyDONOTUSE(this, false, true); }
 	internal void ResizeColumnsToFitAutomaticallyDONOTUSE(bool forceVerticalScrollBarGap)
-	{ BFObjectListView<T>.ResizeColumnsToFitAutomaticallyDONOTUSE(this, forceVerticalScrollBarGap, true); }
+	{ ej7o<Pj7G>.ResizeColumnsToFitAutomaticallyDONOTUSE(this, forceVerticalScrollBarGap, true); }
 	/// <summary>
 	/// On recursion allowSecondSizing is passed as false, so sizing runs at most twice.
 	/// </summary>
-	private static void ResizeColumnsToFitAutomaticallyDONOTUSE(BFObjectListView<T> lv, bool forceVerticalScrollBarGap, bool allowSecondSizing)
+	private static void ResizeColumnsToFitAutomaticallyDONOTUSE(ej7o<Pj7G> lv, bool forceVerticalScrollBarGap, bool allowSecondSizing)
 	{
 		try
 		{
@@ -177,9 +177,9 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 				if (colHeader != null)
 					resizeObjList.Add(new BFResizeObj(colHeader.Text));
 
-			bool hadsv = lv.HasScrollBarEffective;
+			bool hadsv = lv.VerticalScrollBarVisible;
 			bool hasImageScaledColumn = false;
-			foreach (var item in lv.ObjectItems)
+			foreach (var item in lv.bjhE)
 				if (item.HasImage) { hasImageScaledColumn = true; break; }
 
 			int widthTotal;
@@ -207,12 +207,12 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 					if (hasImageScaledColumn && columnIndex == 0)	{ paddingOffset += 24; }
 
 					resizeObjList[columnIndex].WidthMinimumPureBeforeScaling = BFSingletons.GetFontScale().GetSizeUINT_Scaled(fontMonitor, paddingOffset, true);
-					resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = BFObjectListView<T>.MeasureLabelTextAsWidth(lv, resizeObjList[columnIndex].TitleTextLabel);
+					resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = ej7o<Pj7G>.MeasureLabelTextAsWidth(lv, resizeObjList[columnIndex].TitleTextLabel);
 
-					foreach (var lvi in lv.ObjectItems)
-						if (columnIndex < lvi.GetColumnCount())
+					foreach (var lvi in lv.bjhE)
+						if (columnIndex < lvi.GetSubItemCount())
 						{
-							int textMeasure = MeasureLabelTextAsWidth(lv, lvi.GetSubItem(columnIndex).Text);
+							int textMeasure = MeasureLabelTextAsWidth(lv, lvi.DnTB(columnIndex).Text);
 							if (textMeasure > resizeObjList[columnIndex].WidthInnerContentIgnoringPadding)
 								resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = textMeasure;
 						}
@@ -292,8 +292,8 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 
 			// Sizes again once if the widths just applied changed whether the vertical scroll bar
 			// is shown.
-			if (allowSecondSizing && hadsv != lv.HasScrollBarEffective)
-				BFObjectListView<T>.ResizeColumnsToFitAutomaticallyDONOTUSE(lv, forceVerticalScrollBarGap, false);
+			if (allowSecondSizing && hadsv != lv.VerticalScrollBarVisible)
+				ej7o<Pj7G>.ResizeColumnsToFitAutomaticallyDONOTUSE(lv, forceVerticalScrollBarGap, false);
 		}
 		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
 	}
@@ -304,7 +304,7 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 			widthUsedAfterScaling += r.WidthCurrent;
 		return widthUsedAfterScaling;
 	}
-	private static int MeasureLabelTextAsWidth(BFObjectListView<T> lv, string text)
+	private static int MeasureLabelTextAsWidth(ej7o<Pj7G> lv, string text)
 	{
 		// Null or empty text measures 0, which is how blank columns are told apart when spare
 		// width is assigned.
@@ -312,7 +312,7 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 		BFParagraph paragraphLabel = new BFParagraph(BFParagraph.BFAlignEnum.Near, BFParagraph.BFAlignEnum.Near, BFParagraph.BFStyleEnum.SingleLine, BFParagraph.BFTrimmingCharacterEnum.None, false);
 		// The measured width is enlarged by 8 percent and truncated. For example, 100.0 becomes
 		// 108.
-		int x = (int)((decimal)BFTextMeasure.MeasureStringStatic(text, lv.NativeFont, paragraphLabel, false).Width * 1.08m);
+		int x = (int)((decimal)BFTextMeasure.MeasureStringStatic(text, lv.kjhX, paragraphLabel, false).Width * 1.08m);
 		return x;
 	}
 
@@ -337,13 +337,13 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 			this.Invalidate(true);
 			ThemeOrLanguageOrDpiChangedUITHREADONLY(BFMonitorScale);
 			BFPoint cursorPoint = BFControlTools.PointToClient(this, BFCursor.GetCursorPosition(true));
-            BFObjectListViewItem? lvi = (BFObjectListViewItem?)GetItemAt(cursorPoint.X, cursorPoint.Y);
+            AnT0? lvi = (AnT0?)GetItemAt(cursorPoint.X, cursorPoint.Y);
 			if (lvi == null) return;
-			BFObjectListViewSubItem? lvsi = lvi.GetSubItemAt(cursorPoint.X, cursorPoint.Y) as BFObjectListViewSubItem;
+			un2W? lvsi = lvi.GetSubItemAt(cursorPoint.X, cursorPoint.Y) as un2W;
 			if (lvsi == null) return;
             // A browser is opened only for a sub-item with a non-empty URL.
-            if (lvsi.SubItemURL.Length != 0)
-                BFBrowser.SafeOpenUrlString(BFSingletons.BFLog, lvsi.SubItemURL, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
+            if (lvsi.mn2M.Length != 0)
+                BFBrowser.SafeOpenUrlString(BFSingletons.BFLog, lvsi.mn2M, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
         }
 		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
 	}
@@ -353,15 +353,15 @@ public partial class BFObjectListView<T> : ListView, BFIMouseMoveInterceptor, BF
 		try
 		{
 			// An out-of-range index returns false and leaves checks and selection unchanged.
-			if (index < 0 || index >= this.ItemCount) return false;
+			if (index < 0 || index >= this.Qjhc) return false;
 			// Everything is cleared first, so only the indexed item ends up checked and selected.
-			foreach (var i in ObjectItems)
+			foreach (var i in bjhE)
 			{
 				i.Checked = false;
 				i.Selected = false;
 			}
-			this.ObjectItemList[index].Checked = true;
-			this.ObjectItemList[index].Selected = true;
+			this.wjJd(index).Checked = true;
+			this.wjJd(index).Selected = true;
 			return true;
 		}
 		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
