@@ -779,10 +779,11 @@ namespace nu
                 else
                 {
                     using (Gj7P.ej7o<CompareState>.Hn2k manageItems = listFiles.xjJ2())
-                        foreach (Gj7P.ej7o<CompareState>.AnT0 item in listFiles.djJz)
+                        foreach (Gj7P.ej7o<CompareState>.AnT0 item in new List<Gj7P.ej7o<CompareState>.AnT0>(listFiles.djJz))
                         {
                             // Removed from both lists so the row does not come back on the next
-                            // RepopulateList.
+                            // RepopulateList. djJz reads the selection as it goes, so the loop
+                            // walks a copy taken before the first removal.
                             allItems.Remove(item);
                             manageItems.Remove(item);
                         }
@@ -849,7 +850,9 @@ namespace nu
                     s += Path.DirectorySeparatorChar;
                 s += splitPathToArray[arrayCounter];
             }
-            return s;
+            // The split drops the separators a rooted path starts with ("/data" or
+            // "\\server\share"); they are put back so the result is still a prefix of both paths.
+            return s.Length > 0 ? path.Substring(0, path.Length - path.TrimStart(Path.DirectorySeparatorChar).Length) + s : s;
         }
 
         /// <summary>
