@@ -4,7 +4,7 @@ using static ElvoRio.BFNativeMethods;
 
 namespace Gj7P;
 
-public partial class ej7o<Pj7G> : ListView, BFIMouseMoveInterceptor, BFIControlWithoutWM_Paint, BFIRefreshOnNewMonitor
+public partial class ej7o<Pj7G> : ListView
 {
 	#region - Public methods -
 
