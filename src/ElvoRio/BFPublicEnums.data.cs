@@ -1,0 +1,50 @@
+using System;
+
+namespace ElvoRio
+{
+    /// <summary>
+    /// Enums of the data part (text, registry) that no file held.
+    /// </summary>
+    public partial class BFPublicEnums
+    {
+        /// <summary>
+        /// Options of the HTML-to-text conversion (qMW.QM4.RemoveHtmlTHROWS, jSu.BSW).
+        /// </summary>
+        [Flags]
+        public enum BFHtmlOptionsEnum
+        {
+            None = 0,
+            ReplaceBrTagsWithNewLine = 1,
+            FormatLinksWithSquareBrackets = 2,
+            NeverStripExtraLineBreaks = 4
+        }
+
+        /// <summary>
+        /// The registry hives the registry helpers open. LocalMachine32 and LocalMachine64 pin the
+        /// 32-bit or 64-bit view of HKEY_LOCAL_MACHINE; HKEY_LOCAL_MACHINE is the other name of
+        /// LocalMachine.
+        /// </summary>
+        public enum BFRegistryHiveEnum
+        {
+            ClassesRoot = 0,
+            CurrentUser = 1,
+            LocalMachine = 2,
+            Users = 3,
+            PerformanceData = 4,
+            CurrentConfig = 5,
+            LocalMachine32 = 6,
+            LocalMachine64 = 7,
+            HKEY_LOCAL_MACHINE = LocalMachine
+        }
+
+        /// <summary>
+        /// The answer of a registry existence check: NULL when the check itself failed.
+        /// </summary>
+        public enum BFRegistryExistsEnum
+        {
+            NULL = 0,
+            Exists = 1,
+            NotExists = 2
+        }
+    }
+}
