@@ -139,3 +139,4 @@ namespace BFClientToolsIpc { }
 namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }
+namespace ElvoRio.Controls.Helper { }

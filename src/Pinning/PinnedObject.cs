@@ -40,7 +40,7 @@ namespace Pinning
             }
             catch (Exception ex)
             {
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
                     InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -1159327194 ^ BnLs.inLf.pn4Q.Xn4b), InH5.AnHh.KnQX(746894496 ^ 308275119 ^ BnLs.inLf.pn4Q.Sn4H), 30);
             }
         }

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 
 using zcq;
 
-using Zkw = BFClientTools.BFPublicEnums;
+using Zkw = ElvoRio.BFPublicEnums;
 
 namespace GarneNix.Imaging
 {
