@@ -32,6 +32,7 @@ namespace RlNv { }
 namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
+namespace BFALICE2.Tables { }
 namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }

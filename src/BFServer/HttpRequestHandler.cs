@@ -5,7 +5,6 @@ using System.IO;
 using System.Net.Sockets;
 using System.Text;
 
-using dITI = BFClientTools.dITI;
 using static ElvoRio.BFPublicEnums;
 
 namespace BFServer
@@ -14,7 +13,7 @@ namespace BFServer
     {
         public readonly Guid ConnectionId;
         private readonly System.Net.Sockets.TcpClient tcpClient;
-        private readonly YI94.dI9L server;
+        private readonly YI94.HttpServer2 server;
         public readonly System.Uri BaseUri;
         public string Method, ProtocolVersion;
         private Stream inputStream;
@@ -27,7 +26,7 @@ namespace BFServer
         public SortedList<string, string> PostValues;
         public SortedList<string, string> QueryValues;
         public SortedList<string, string> QueryParameters;
-        public HttpRequestHandler(YI94.dI9L server, TcpClient client) {
+        public HttpRequestHandler(YI94.HttpServer2 server, TcpClient client) {
             FnLg.znLS.zY7Q();
             // Tags every log entry written for this connection.
             this.ConnectionId = oIjj.IIjI.sIjE();
@@ -183,10 +182,10 @@ namespace BFServer
 
         private void HandleGet() {
             try {
-                if (this.server.eI99 == null) {
+                if (this.server.MethodGet == null) {
                     throw new Exception(InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -549553692 ^ BnLs.inLf.pn4Q.fn4x));
                 }
-                this.server.eI99?.Invoke(this);
+                this.server.MethodGet?.Invoke(this);
             } finally {
                 // If the handler returns without writing a reply, not-found is sent.
                 if (!this.responseWritten) {
@@ -197,7 +196,7 @@ namespace BFServer
 
         private void HandlePost() {
             try {
-                if (this.server.mI9R == null) {
+                if (this.server.MethodPost == null) {
                     throw new Exception(InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 903426146 ^ BnLs.inLf.pn4Q.bn42));
                 }
                 using MemoryStream body = new MemoryStream();
@@ -244,9 +243,9 @@ namespace BFServer
                     string form = reader.ReadToEnd();
                     this.PostValues = ParseParameters(form, false, true);
                     this.FormValues = ParseParameters(form, false, true);
-                    this.server.mI9R(this, (StreamReader?)null);
+                    this.server.MethodPost(this, (StreamReader?)null);
                 } else {
-                    this.server.mI9R(this, new StreamReader(body));
+                    this.server.MethodPost(this, new StreamReader(body));
                 }
             } finally {
                 if (!this.responseWritten) {

@@ -129,3 +129,18 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public partial class BFPublicEnums
+    {
+        /// <summary>
+        /// Whether the thread manager starts a thread whose name is already running.
+        /// </summary>
+        public enum BFThreadManagerDuplicateModeEnum
+        {
+            AllowDuplicates = 0,
+            NoDuplicatesThrowException = 1
+        }
+    }
+}

@@ -6,7 +6,7 @@ using dITI;
 using o5T;
 using pI31;
 using XI11;
-using YI94.TI9O;
+using xI9K = BFServer.HttpRequestHandler;
 using zIfU;
 
 namespace YI94;

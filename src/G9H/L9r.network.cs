@@ -1,0 +1,32 @@
+using System.Globalization;
+
+namespace G9H
+{
+    /// <summary>
+    /// The conversions of L9r that the network files call.
+    /// </summary>
+    partial class L9r
+    {
+        /// <summary>
+        /// The text as a whole number (leading and trailing blanks allowed); 0 when it is null or
+        /// no number in int range.
+        /// </summary>
+        public static int A9B(string? text)
+        {
+            return int.TryParse(text?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out int value) ? value : 0;
+        }
+
+        /// <summary>
+        /// The bytes as Base64 text, broken into lines of 76 characters when insertLineBreaks is
+        /// set; "" for null.
+        /// </summary>
+        public static string ConvertToBase64String(byte[]? data, bool insertLineBreaks)
+        {
+            if (data == null)
+            {
+                return "";
+            }
+            return Convert.ToBase64String(data, insertLineBreaks ? Base64FormattingOptions.InsertLineBreaks : Base64FormattingOptions.None);
+        }
+    }
+}
