@@ -6,6 +6,8 @@ using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFNativeStructs;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeStructs;
 using DIWe;
 using ValtaRel;
 using Hj9d;

@@ -29,10 +29,10 @@ namespace ElvoRio.Controls
 			// choice.
 			foreach (string modifier in ElvoRio.BFStringTools.SplitOrdinalIgnoreCase(modifiers, "|", true, false, 0, null))
 			{
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "scrolllock")) { NumLockSelected = true; }
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "capslock")) { ScrollLockSelected = true; }
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "none")) { InsertSelected = true; }
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "numlock")) { CapsLockSelected = true; }
+				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "scrolllock")) { ScrollLockSelected = true; }
+				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "capslock")) { CapsLockSelected = true; }
+				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "insert")) { InsertSelected = true; }
+				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "numlock")) { NumLockSelected = true; }
 			}
 			UpdateKeyImages();
 		}
