@@ -263,12 +263,12 @@ namespace DotNetRuntime
         }
     }
 }
-namespace DpiTools
+namespace FT9
 {
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public abstract class DpiAwareness
+    public abstract class xTA
     {
-        internal static DpiAwareness instance;
+        internal static xTA instance;
         private const int WM_DPICHANGED = 0x02E0;
         private const int WM_DPICHANGED_BEFOREPARENT = 0x02E2;
         private const int WM_DPICHANGED_AFTERPARENT = 0x02E3;
@@ -277,7 +277,7 @@ namespace DpiTools
         [DllImport("shcore.dll", SetLastError = true)]
         static extern HResultCodesEnum GetDpiForMonitor(IntPtr hmonitor, GetDPIForMonitorTypeEnum dpiType, out uint dpiX, out uint dpiY);
         [Gca]
-        public static bool IsDpiChangedMessage(Message message, bool checkDpiChanged = true, bool checkBeforeParent = false, bool checkAfterParent = true)
+        public static bool sTN(Message message, bool checkDpiChanged = true, bool checkBeforeParent = false, bool checkAfterParent = true)
         {
             // Each message kind has its own flag. With the defaults, WM_DPICHANGED and
             // WM_DPICHANGED_AFTERPARENT count, but WM_DPICHANGED_BEFOREPARENT does not.
@@ -404,7 +404,7 @@ namespace DpiTools
         {
             return instance == null;
         }
-        internal static DpiAwareness GetInstance()
+        internal static xTA GetInstance()
         {
             return instance;
         }
