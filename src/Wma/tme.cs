@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ElvoRio;
 using BFClientTools.BFNativeStructs;
+using static ElvoRio.BFNativeStructs;
 using BFClientTools.BFPublicEnums;
 using zcq;
 
