@@ -183,5 +183,21 @@ namespace ElvoRio
             VK_PA1 = 0xFD,
             VK_OEM_CLEAR = 0xFE,
         }
+
+        /// <summary>
+        /// The key and button flags in the wParam of the mouse messages (MK_*).
+        /// </summary>
+        [System.Flags]
+        public enum WindowMessageVirtualKeyFlagsEnum : uint
+        {
+            None = 0x0000,
+            MK_LBUTTON = 0x0001,
+            MK_RBUTTON = 0x0002,
+            MK_SHIFT = 0x0004,
+            MK_CONTROL = 0x0008,
+            MK_MBUTTON = 0x0010,
+            MK_XBUTTON1 = 0x0020,
+            MK_XBUTTON2 = 0x0040
+        }
     }
 }

@@ -10,6 +10,7 @@ using zIfU;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using TmU;
 using DmL;
 using dITI;
