@@ -47,7 +47,7 @@ namespace BFServer
                 try {
                     return this.tcpClient == null ? "" : this.tcpClient.Client.RemoteEndPoint?.ToString()?.Split(':')[0] ?? "";
                 } catch (Exception ex) {
-                    _ = dITI.wITl.VITc(InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -116433312 ^ BnLs.inLf.pn4Q.Wn4G) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(-307839273 ^ -1833010774 ^ BnLs.inLf.pn4Q.xn4y), InH5.AnHh.KnQX(-189008690 ^ -190407584 ^ BnLs.inLf.pn4Q.VnWS), 60);
+                    dITI.wITl.VITc(InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -116433312 ^ BnLs.inLf.pn4Q.Wn4G) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-307839273 ^ -1833010774 ^ BnLs.inLf.pn4Q.xn4y), InH5.AnHh.KnQX(-189008690 ^ -190407584 ^ BnLs.inLf.pn4Q.VnWS), 60);
                     return "";
                 }
             }
@@ -59,7 +59,7 @@ namespace BFServer
                     // parse, gives null.
                     return this.tcpClient != null && System.Net.IPAddress.TryParse(this.RemoteIPAddress, out System.Net.IPAddress address) ? address.AddressFamily == AddressFamily.InterNetwork ? address.GetAddressBytes() : null : null;
                 } catch (Exception ex) {
-                    _ = dITI.wITl.VITc(InH5.AnHh.KnQX(746894496 ^ 1656448440 ^ BnLs.inLf.pn4Q.TnWW) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(681608544 >> 1 ^ 1320808086 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(1835433888 ^ -896263182 ^ -55052833 ^ BnLs.inLf.pn4Q.Yn4z), 82);
+                    dITI.wITl.VITc(InH5.AnHh.KnQX(746894496 ^ 1656448440 ^ BnLs.inLf.pn4Q.TnWW) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(681608544 >> 1 ^ 1320808086 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(1835433888 ^ -896263182 ^ -55052833 ^ BnLs.inLf.pn4Q.Yn4z), 82);
                     return null;
                 }
             }
@@ -67,7 +67,7 @@ namespace BFServer
 
         internal void HandleRequest() {
             try {
-                _ = dITI.wITl.VITc(InH5.AnHh.KnQX(~-830590478 ^ 956382440 ^ BnLs.inLf.pn4Q.NnL8) + ehG.zho.Ghz(this.ConnectionId) + InH5.AnHh.KnQX(1585541603 ^ 563721610 ^ BnLs.inLf.pn4Q.xn4y), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(-1862942099 ^ -1399236577 ^ BnLs.inLf.pn4Q.SnW4), InH5.AnHh.KnQX(2128409294 ^ 1377036743 ^ BnLs.inLf.pn4Q.knWf), 93);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(~-830590478 ^ 956382440 ^ BnLs.inLf.pn4Q.NnL8) + ehG.zho.Ghz(this.ConnectionId) + InH5.AnHh.KnQX(1585541603 ^ 563721610 ^ BnLs.inLf.pn4Q.xn4y), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1862942099 ^ -1399236577 ^ BnLs.inLf.pn4Q.SnW4), InH5.AnHh.KnQX(2128409294 ^ 1377036743 ^ BnLs.inLf.pn4Q.knWf), 93);
                 using Stream networkStream = this.tcpClient.GetStream();
                 // Input and output use separate buffers over the same network stream, so buffered
                 // reads and writes don't mix.
@@ -95,13 +95,13 @@ namespace BFServer
                         // Only the log entry is suppressed for a closed connection. The error
                         // reply is still attempted.
                         if (!IsConnectionClosed(ex)) {
-                            _ = dITI.wITl.VITc(InH5.AnHh.KnQX(2031472895 ^ 253211794 ^ BnLs.inLf.pn4Q.Rn47) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(520396443 >> 3 ^ 519041662 ^ BnLs.inLf.pn4Q.HnLV), InH5.AnHh.KnQX(-997252079 << 5 ^ -1193549838 ^ BnLs.inLf.pn4Q.Tn48), 122);
+                            dITI.wITl.VITc(InH5.AnHh.KnQX(2031472895 ^ 253211794 ^ BnLs.inLf.pn4Q.Rn47) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(520396443 >> 3 ^ 519041662 ^ BnLs.inLf.pn4Q.HnLV), InH5.AnHh.KnQX(-997252079 << 5 ^ -1193549838 ^ BnLs.inLf.pn4Q.Tn48), 122);
                         }
                         this.WriteServerError();
                     }
                 } catch (Exception ex) {
                     if (!IsConnectionClosed(ex)) {
-                        _ = dITI.wITl.VITc(InH5.AnHh.KnQX(-276942087 ^ -1302710135 ^ BnLs.inLf.pn4Q.Vn44) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(-364667116 >> 3 ^ -1482564602 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(-539085880 ^ -2097225970 ^ BnLs.inLf.pn4Q.Vn44), 130);
+                        dITI.wITl.VITc(InH5.AnHh.KnQX(-276942087 ^ -1302710135 ^ BnLs.inLf.pn4Q.Vn44) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-364667116 >> 3 ^ -1482564602 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(-539085880 ^ -2097225970 ^ BnLs.inLf.pn4Q.Vn44), 130);
                     }
                     this.WriteBadRequest();
                 }
@@ -116,7 +116,7 @@ namespace BFServer
                 this.OutputStream = null;
             } catch (Exception ex) {
                 if (!IsConnectionClosed(ex)) {
-                    _ = dITI.wITl.VITc(InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -730070200 ^ BnLs.inLf.pn4Q.SnW4) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -864785490 ^ BnLs.inLf.pn4Q.Wn4R), InH5.AnHh.KnQX(-1093591618 ^ -1281381284 ^ BnLs.inLf.pn4Q.Nn4J), 148);
+                    dITI.wITl.VITc(InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -730070200 ^ BnLs.inLf.pn4Q.SnW4) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -864785490 ^ BnLs.inLf.pn4Q.Wn4R), InH5.AnHh.KnQX(-1093591618 ^ -1281381284 ^ BnLs.inLf.pn4Q.Nn4J), 148);
                 }
             } finally {
                 try {
@@ -124,9 +124,9 @@ namespace BFServer
                     // failure here is logged only.
                     this.tcpClient?.Close();
                 } catch (Exception ex) {
-                    _ = dITI.wITl.VITc(InH5.AnHh.KnQX(-189008690 ^ -779316693 ^ BnLs.inLf.pn4Q.YnLz) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(556414773 ^ 105277638 ^ BnLs.inLf.pn4Q.wn4j), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 46800138 ^ BnLs.inLf.pn4Q.NnL8), 158);
+                    dITI.wITl.VITc(InH5.AnHh.KnQX(-189008690 ^ -779316693 ^ BnLs.inLf.pn4Q.YnLz) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(556414773 ^ 105277638 ^ BnLs.inLf.pn4Q.wn4j), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 46800138 ^ BnLs.inLf.pn4Q.NnL8), 158);
                 }
-                _ = dITI.wITl.VITc(InH5.AnHh.KnQX(1884340331 ^ 1830362274 ^ BnLs.inLf.pn4Q.Ln4p) + ehG.zho.Ghz(this.ConnectionId) + InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -1987255018 ^ BnLs.inLf.pn4Q.Nn4J), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(-1064210425 ^ -1088863187 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(-53543183 ^ -879690909 ^ BnLs.inLf.pn4Q.InWD), 161);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(1884340331 ^ 1830362274 ^ BnLs.inLf.pn4Q.Ln4p) + ehG.zho.Ghz(this.ConnectionId) + InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -1987255018 ^ BnLs.inLf.pn4Q.Nn4J), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1064210425 ^ -1088863187 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(-53543183 ^ -879690909 ^ BnLs.inLf.pn4Q.InWD), 161);
             }
         }
         private void ParseRequestLine() {
@@ -307,14 +307,14 @@ namespace BFServer
                 if (this.OutputWriter == null) {
                     throw new ArgumentNullException(InH5.AnHh.KnQX(1641767670 ^ 1293188263 ^ BnLs.inLf.pn4Q.knWf));
                 }
-                _ = dITI.wITl.VITc(InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -244254895 ^ BnLs.inLf.pn4Q.cnWU) + ehG.zho.Ghz(this.ConnectionId) + InH5.AnHh.KnQX(-1425942415 ^ -803196272 ^ BnLs.inLf.pn4Q.WnLy) + code, null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -1134755802 ^ BnLs.inLf.pn4Q.xnW0), InH5.AnHh.KnQX(1212185706 - 2020493549 ^ -510422235 ^ BnLs.inLf.pn4Q.bn42), 402);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -244254895 ^ BnLs.inLf.pn4Q.cnWU) + ehG.zho.Ghz(this.ConnectionId) + InH5.AnHh.KnQX(-1425942415 ^ -803196272 ^ BnLs.inLf.pn4Q.WnLy) + code, null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -1134755802 ^ BnLs.inLf.pn4Q.xnW0), InH5.AnHh.KnQX(1212185706 - 2020493549 ^ -510422235 ^ BnLs.inLf.pn4Q.bn42), 402);
                 this.responseWritten = true;
                 this.OutputWriter.WriteLine(InH5.AnHh.KnQX(1747777553 ^ 1839898520 ^ BnLs.inLf.pn4Q.LnL5) + code);
                 this.OutputWriter.WriteLine(InH5.AnHh.KnQX(27544828 ^ 1501914555 ^ BnLs.inLf.pn4Q.Xn4b));
                 this.OutputWriter.WriteLine("");
                 this.OutputWriter.WriteLine(code);
             } catch (Exception ex) {
-                _ = dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -1311071669 ^ BnLs.inLf.pn4Q.UnLk) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, lastExceptionExpected: true, stackVerified: true, InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1697624745 ^ BnLs.inLf.pn4Q.InWD), InH5.AnHh.KnQX(~-2047566632 ^ 1414185855 ^ BnLs.inLf.pn4Q.bn42), 412);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -1311071669 ^ BnLs.inLf.pn4Q.UnLk) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1697624745 ^ BnLs.inLf.pn4Q.InWD), InH5.AnHh.KnQX(~-2047566632 ^ 1414185855 ^ BnLs.inLf.pn4Q.bn42), 412);
             }
         }
 

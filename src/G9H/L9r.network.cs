@@ -28,5 +28,21 @@ namespace G9H
             }
             return Convert.ToBase64String(data, insertLineBreaks ? Base64FormattingOptions.InsertLineBreaks : Base64FormattingOptions.None);
         }
+
+        /// <summary>
+        /// The text itself, or "" for null.
+        /// </summary>
+        public static string ToString(string? text)
+        {
+            return text ?? "";
+        }
+
+        /// <summary>
+        /// The text as a Guid (any of the standard forms); Guid.Empty when it is none.
+        /// </summary>
+        public static Guid M9R(string? text)
+        {
+            return Guid.TryParse(text?.Trim(), out Guid value) ? value : Guid.Empty;
+        }
     }
 }

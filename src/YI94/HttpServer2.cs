@@ -11,6 +11,8 @@ using zIfU;
 
 namespace YI94;
 
+using wITl = dITI.wITl;
+
 /// <summary>
 /// Listens on every local address at the given port; each accepted client runs on its own request
 /// thread through the GET and POST callbacks.
@@ -65,7 +67,7 @@ public class HttpServer2
 		}
 		catch (Exception e)
 		{
-			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 		}
 	}
 
@@ -83,7 +85,7 @@ public class HttpServer2
 		}
 		catch (Exception e)
 		{
-			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 		}
 	}
 
@@ -91,7 +93,7 @@ public class HttpServer2
 	{
 		try
 		{
-			wITl.VITc("started", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc("started", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			_isRunning = true;
 			_listener = new TcpListener(IPAddress.Any, _port);
 			_listener.Start();
@@ -102,17 +104,17 @@ public class HttpServer2
 				// poll never stacks pending accepts.
 				if (_acceptsCompleted >= _acceptsRequested)
 				{
-					wITl.VITc("CloseTcpClient(false)", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+					wITl.VITc("CloseTcpClient(false)", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 					_listener.BeginAcceptTcpClient(HandleConnection, null);
 					_acceptsRequested++;
 				}
 				nI1k.Sleep(50u);
 			}
-			wITl.VITc("stopped", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc("stopped", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 		}
 		catch (Exception e)
 		{
-			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 		}
 		finally
 		{
@@ -128,7 +130,7 @@ public class HttpServer2
 			}
 			catch (Exception e2)
 			{
-				wITl.VITc(string.Empty, e2, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+				wITl.VITc(string.Empty, e2, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			}
 		}
 	}
@@ -144,7 +146,7 @@ public class HttpServer2
 			{
 				return;
 			}
-			wITl.VITc("StopIfNeeded", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc("StopIfNeeded", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			fI3k timer = new fI3k(abStartTimerNow: true);
 			while (true)
 			{
@@ -163,11 +165,11 @@ public class HttpServer2
 					throw new Exception("timer");
 				}
 			}
-			wITl.VITc("StopIfNeeded done", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc("StopIfNeeded done", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 		}
 		catch (Exception e)
 		{
-			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 		}
 	}
 
@@ -182,7 +184,7 @@ public class HttpServer2
 			{
 				throw new Exception("(_connection==null)");
 			}
-			wITl.VITc("HandleConnection", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+			wITl.VITc("HandleConnection", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			TcpClient c = _listener.EndAcceptTcpClient(ar);
 			// A connection accepted while stopping is ended but not handed to a request thread.
 			if (_isRunning)
@@ -196,7 +198,7 @@ public class HttpServer2
 			// exception; it is not logged then.
 			if (_isRunning)
 			{
-				wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, abThreadSafe_: true, abShowConsolePreWrite_: true);
+				wITl.VITc(string.Empty, e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			}
 		}
 	}
