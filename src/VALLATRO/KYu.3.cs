@@ -51,9 +51,9 @@ namespace VALLATRO
                 // reference so every step writes into the one result.
                 KYu.bc padding = new KYu.bc();
                 MeasureTransparentLeft(ref padding);
-                hYs(ref padding);
-                OYB(ref padding);
-                DYK(ref padding);
+                MeasureRightPadding(ref padding);
+                MeasureTopPadding(ref padding);
+                MeasureBottomPadding(ref padding);
                 return padding.padding;
             }
             catch (Exception ex)
