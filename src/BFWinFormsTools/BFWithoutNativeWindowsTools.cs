@@ -25,6 +25,7 @@ using BFData = zIfU.GIf2;
 using BFForm = ValtaRel.Mk7;
 using BFTimeout = FS5.cSh;
 using BFWebClient = FI8f.KI8N;
+using BFJsonWriter = iI6N.iI6R;
 
 namespace BFWinFormsTools
 {
@@ -503,7 +504,7 @@ namespace BFWinFormsTools
 
                     wc.AddHeaders(headers);
 
-                    return wc.CheckResponseDataForErrorTHROWS(wc.UploadJsonExt(url, json, httpRequestMethod));
+                    return wc.CheckResponseDataForErrorTHROWS(wc.pI8O(url, json, httpRequestMethod));
 				}
 			}
 			catch(Exception e)
@@ -560,7 +561,7 @@ namespace BFWinFormsTools
 
                     wc.AddHeaders(headers);
 
-                    return wc.CheckResponseDataForErrorTHROWS(wc.UploadJsonExt(url, json, HttpRequestMethodEnum.PUT));
+                    return wc.CheckResponseDataForErrorTHROWS(wc.pI8O(url, json, HttpRequestMethodEnum.PUT));
 				}
 			}
 			catch(Exception e)
@@ -733,7 +734,7 @@ namespace BFWinFormsTools
                         // The parts are added in order: the JSON string first, then the file bytes
                         // under fileName. A null fileData throws here and is wrapped like any
                         // other failure.
-                        mpfdc.Add(new StringContent(json.WriteToString())); //First item is the JSON string.
+                        mpfdc.Add(new StringContent(json.pI6B())); //First item is the JSON string.
                         mpfdc.Add(new ByteArrayContent(fileData!, 0, fileData!.Length), fileName); //Second item is the binary file.
 
 						// The multipart content is serialized to bytes and sent as the raw request

@@ -144,3 +144,29 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public partial class BFPublicEnums
+    {
+        /// <summary>
+        /// How a JSON writer lays out its text; both values write it without whitespace.
+        /// </summary>
+        public enum BFJSONWriterFormattingEnum
+        {
+            None = 0,
+            Minified = 1
+        }
+
+        /// <summary>
+        /// Which proxy the web requests go through: the system's (Internet Explorer) settings,
+        /// none, or the host and port set in the program.
+        /// </summary>
+        public enum BFProxyModeEnum
+        {
+            UseIESettings = 0,
+            Disabled = 1,
+            UseCustomSettings = 2
+        }
+    }
+}
