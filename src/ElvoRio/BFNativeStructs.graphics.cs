@@ -1,0 +1,21 @@
+using System.Runtime.InteropServices;
+
+namespace ElvoRio
+{
+    public static partial class BFNativeStructs
+    {
+        /// <summary>The Windows POINT structure.</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct POINT
+        {
+            public int X;
+            public int Y;
+
+            public POINT(int x, int y)
+            {
+                X = x;
+                Y = y;
+            }
+        }
+    }
+}
