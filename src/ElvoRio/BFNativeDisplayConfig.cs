@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security;
 using ElvoRio;
+using GarneNix.Extensions;
 
 namespace ElvoRio
 {

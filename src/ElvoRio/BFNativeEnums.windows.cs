@@ -91,3 +91,167 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>The flags of DISPLAYCONFIG_PATH_INFO.</summary>
+        [Flags]
+        public enum DISPLAYCONFIG_PATH_INFO_FlagsEnum : uint
+        {
+            NULL = 0x0,
+            DISPLAYCONFIG_PATH_ACTIVE = 0x1,
+            DISPLAYCONFIG_PATH_PREFERRED_UNSCALED = 0x4,
+            DISPLAYCONFIG_PATH_SUPPORT_VIRTUAL_MODE = 0x8
+        }
+
+        /// <summary>The statusFlags of DISPLAYCONFIG_PATH_SOURCE_INFO.</summary>
+        [Flags]
+        public enum DISPLAYCONFIG_PATH_SOURCE_INFO_StatusFlagsEnum : uint
+        {
+            NULL = 0x0,
+            DISPLAYCONFIG_SOURCE_IN_USE = 0x1
+        }
+
+        /// <summary>The statusFlags of DISPLAYCONFIG_PATH_TARGET_INFO.</summary>
+        [Flags]
+        public enum DISPLAYCONFIG_PATH_TARGET_INFO_StatusFlagsEnum : uint
+        {
+            NULL = 0x0,
+            DISPLAYCONFIG_TARGET_IN_USE = 0x1,
+            DISPLAYCONFIG_TARGET_FORCIBLE = 0x2,
+            DISPLAYCONFIG_TARGET_FORCED_AVAILABILITY_BOOT = 0x4,
+            DISPLAYCONFIG_TARGET_FORCED_AVAILABILITY_PATH = 0x8,
+            DISPLAYCONFIG_TARGET_FORCED_AVAILABILITY_SYSTEM = 0x10,
+            DISPLAYCONFIG_TARGET_IS_HMD = 0x20
+        }
+
+        /// <summary>The type of a DisplayConfigGetDeviceInfo / DisplayConfigSetDeviceInfo packet.</summary>
+        public enum DisplayConfigGetDeviceInfoFlagsEnum : int
+        {
+            DISPLAYCONFIG_DEVICE_INFO_SET_DPI_SCALE = -4,
+            DISPLAYCONFIG_DEVICE_INFO_GET_DPI_SCALE = -3,
+            DISPLAYCONFIG_DEVICE_INFO_GET_SOURCE_NAME = 1,
+            DISPLAYCONFIG_DEVICE_INFO_GET_TARGET_NAME = 2,
+            DISPLAYCONFIG_DEVICE_INFO_GET_TARGET_PREFERRED_MODE = 3,
+            DISPLAYCONFIG_DEVICE_INFO_GET_ADAPTER_NAME = 4,
+            DISPLAYCONFIG_DEVICE_INFO_SET_TARGET_PERSISTENCE = 5,
+            DISPLAYCONFIG_DEVICE_INFO_GET_TARGET_BASE_TYPE = 6
+        }
+
+        /// <summary>What a DISPLAYCONFIG_MODE_INFO holds.</summary>
+        public enum DisplayConfigModeInfoTypeEnum : uint
+        {
+            NULL = 0,
+            DISPLAYCONFIG_MODE_INFO_TYPE_SOURCE = 1,
+            DISPLAYCONFIG_MODE_INFO_TYPE_TARGET = 2,
+            DISPLAYCONFIG_MODE_INFO_TYPE_DESKTOP_IMAGE = 3
+        }
+
+        /// <summary>The connector of a display target.</summary>
+        public enum DisplayConfigOutputTechnologyEnum : uint
+        {
+            Other = 0xFFFFFFFF,
+            HD15 = 0,
+            SVideo = 1,
+            CompositeVideo = 2,
+            ComponentVideo = 3,
+            DVI = 4,
+            HDMI = 5,
+            LVDS = 6,
+            DJPN = 8,
+            SDI = 9,
+            DisplayPortExternal = 10,
+            DisplayPortEmbedded = 11,
+            UDIExternal = 12,
+            UDIEmbedded = 13,
+            SDTVDongle = 14,
+            Miracast = 15,
+            IndirectWired = 16,
+            IndirectVirtual = 17,
+            DisplayPortUsbTunnel = 18,
+            Internal = 0x80000000
+        }
+
+        /// <summary>The pixel format of a source mode.</summary>
+        public enum DisplayConfigPixelFormatEnum : uint
+        {
+            NULL = 0,
+            DISPLAYCONFIG_PIXELFORMAT_8BPP = 1,
+            DISPLAYCONFIG_PIXELFORMAT_16BPP = 2,
+            DISPLAYCONFIG_PIXELFORMAT_24BPP = 3,
+            DISPLAYCONFIG_PIXELFORMAT_32BPP = 4,
+            DISPLAYCONFIG_PIXELFORMAT_NONGDI = 5
+        }
+
+        /// <summary>The rotation of a display target.</summary>
+        public enum DisplayConfigRotationEnum : uint
+        {
+            NULL = 0,
+            DISPLAYCONFIG_ROTATION_IDENTITY = 1,
+            DISPLAYCONFIG_ROTATION_ROTATE90 = 2,
+            DISPLAYCONFIG_ROTATION_ROTATE180 = 3,
+            DISPLAYCONFIG_ROTATION_ROTATE270 = 4
+        }
+
+        /// <summary>The scaling of a display target. CUSTOM_NOCHANGE is the program's own value: keep what is set.</summary>
+        public enum DisplayConfigScalingEnum : uint
+        {
+            NULL = 0,
+            DISPLAYCONFIG_SCALING_IDENTITY = 1,
+            DISPLAYCONFIG_SCALING_CENTERED = 2,
+            DISPLAYCONFIG_SCALING_STRETCHED = 3,
+            DISPLAYCONFIG_SCALING_ASPECTRATIOCENTEREDMAX = 4,
+            DISPLAYCONFIG_SCALING_CUSTOM = 5,
+            DISPLAYCONFIG_SCALING_PREFERRED = 128,
+            DISPLAYCONFIG_SCALING_CUSTOM_NOCHANGE = 0xFFFFFFFE
+        }
+
+        /// <summary>The scan-line ordering of a video signal.</summary>
+        public enum DisplayConfigScanLineOrderingEnum : uint
+        {
+            DISPLAYCONFIG_SCANLINE_ORDERING_UNSPECIFIED = 0,
+            DISPLAYCONFIG_SCANLINE_ORDERING_PROGRESSIVE = 1,
+            DISPLAYCONFIG_SCANLINE_ORDERING_INTERLACED = 2,
+            DISPLAYCONFIG_SCANLINE_ORDERING_INTERLACED_UPPERFIELDFIRST = 2,
+            DISPLAYCONFIG_SCANLINE_ORDERING_INTERLACED_LOWERFIELDFIRST = 3
+        }
+
+        /// <summary>The flags of QueryDisplayConfig.</summary>
+        [Flags]
+        public enum QueryDisplayConfigFlagsEnum : uint
+        {
+            NULL = 0x0,
+            QDC_ALL_PATHS = 0x1,
+            QDC_ONLY_ACTIVE_PATHS = 0x2,
+            QDC_DATABASE_CURRENT = 0x4,
+            QDC_VIRTUAL_MODE_AWARE = 0x10,
+            QDC_INCLUDE_HMD = 0x20,
+            QDC_VIRTUAL_REFRESH_RATE_AWARE = 0x40
+        }
+
+        /// <summary>The flags of SetDisplayConfig.</summary>
+        [Flags]
+        public enum SetDisplayConfigFlagsEnum : uint
+        {
+            NULL = 0x0,
+            SDC_TOPOLOGY_INTERNAL = 0x1,
+            SDC_TOPOLOGY_CLONE = 0x2,
+            SDC_TOPOLOGY_EXTEND = 0x4,
+            SDC_TOPOLOGY_EXTERNAL = 0x8,
+            SDC_TOPOLOGY_SUPPLIED = 0x10,
+            SDC_USE_SUPPLIED_DISPLAY_CONFIG = 0x20,
+            SDC_VALIDATE = 0x40,
+            SDC_APPLY = 0x80,
+            SDC_NO_OPTIMIZATION = 0x100,
+            SDC_SAVE_TO_DATABASE = 0x200,
+            SDC_ALLOW_CHANGES = 0x400,
+            SDC_PATH_PERSIST_IF_REQUIRED = 0x800,
+            SDC_FORCE_MODE_ENUMERATION = 0x1000,
+            SDC_ALLOW_PATH_ORDER_CHANGES = 0x2000,
+            SDC_VIRTUAL_MODE_AWARE__Win10Minimum = 0x8000,
+            SDC_VIRTUAL_REFRESH_RATE_AWARE__Win11Minimum = 0x20000
+        }
+    }
+}

@@ -49,6 +49,9 @@ namespace ElvoRio
 
             public Rectangle ToRectangle() => Rectangle.FromLTRB(Left, Top, Right, Bottom);
 
+            /// <summary>Position and size, as the program writes rectangles in its logs.</summary>
+            public string ToStringBF() => $"X={Left}, Y={Top}, Width={Width}, Height={Height}";
+
             public override string ToString() => $"{{Left={Left},Top={Top},Right={Right},Bottom={Bottom}}}";
         }
 
