@@ -12,6 +12,7 @@ namespace NAudio.Dsp { }
 namespace NAudio.Wave { }
 namespace NH1.ScreenShotTools { }
 namespace oI7H { }
+namespace o5T { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace ElvoRio
@@ -11,6 +12,12 @@ namespace ElvoRio
         public static void AddValueC<T>(this SerializationInfo info, string name, T value)
         {
             info.AddValue(name, value, typeof(T));
+        }
+
+        /// <summary>The enum value whose number is value (a stored uint read back into its enum).</summary>
+        public static T bfParseEnum<T>(this uint value) where T : struct, Enum
+        {
+            return (T)Enum.ToObject(typeof(T), value);
         }
 
         /// <summary>True when the bit at position bitIndex (0 = lowest) is set.</summary>
