@@ -20,7 +20,5 @@ namespace ElvoRio
             /// </summary>
             public bool ExtendedKey => (value & 0x01000000u) != 0;
         }
-
-        }
     }
 }
