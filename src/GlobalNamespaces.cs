@@ -12,6 +12,7 @@ namespace NAudio.Dsp { }
 namespace NAudio.Wave { }
 namespace NH1.ScreenShotTools { }
 namespace oI7H { }
+namespace o5T { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
@@ -32,6 +33,7 @@ namespace RlNv { }
 namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
+namespace BFALICE2.Tables { }
 namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
@@ -139,3 +141,4 @@ namespace BFClientToolsIpc { }
 namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }
+namespace ElvoRio.Controls.Helper { }
