@@ -5,6 +5,8 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using TextUtilities;
 using StringUtilities;
+using qMW;
+using Annotations = JetBrains.Annotations;
 
 namespace EVDADOR
 {
@@ -12,7 +14,7 @@ namespace EVDADOR
     /// Extension helpers that write HTML fragments into a StringBuilder and edit its text in place;
     /// most return the same builder so calls can be chained.
     /// </summary>
-    public static class StringBuilderExtensions
+    public static partial class vZs
     {
 
         public static void AppendWithNewLine(this StringBuilder a, string b) { }
@@ -44,7 +46,7 @@ namespace EVDADOR
         /// <summary>
         /// Appends a bold HTML line with an optional text color and background color.
         /// </summary>
-        public static StringBuilder AppendBoldLine(this StringBuilder a, string b="",string c="",string d="")
+        public static StringBuilder xZh(this StringBuilder a, string b="",string c="",string d="")
         {
             if(c.Length>0) { //colorApply
                     c = "color: " + c + ";";
@@ -86,14 +88,14 @@ namespace EVDADOR
         /// Returns a new string with all leading and trailing white space removed.<br>
         /// A null StringBuilder gives an empty string.
         /// </summary>
-        [Annotations.Pure]public static string ToTrimmedString(this StringBuilder a)
+        [Annotations.Pure]public static string MZe(this StringBuilder a)
         {
             if(a == null) { return ""; }
             return a.ToString().Trim();
         }
 
         /// <summary>
-        /// A null builder gives an empty string, the same as ToTrimmedString.
+        /// A null builder gives an empty string, the same as MZe.
         /// </summary>
         [Annotations.Pure]public static string ToTrimmedEndString(this StringBuilder a) => a?.ToString().TrimEnd() ?? "";
 
@@ -196,7 +198,7 @@ namespace EVDADOR
         /// <summary>
         /// Remove all white space characters from a <see cref="System.Text.StringBuilder"/>.
         /// </summary>
-        public static StringBuilder RemoveWhiteSpace(this StringBuilder a)
+        public static StringBuilder zZ8(this StringBuilder a)
         {
             //Eliminates the white spaces
             var char_WhiteSpace = TextHelper.WhiteSpaceChars;
@@ -393,7 +395,7 @@ namespace EVDADOR
         /// <param name="a">The string that will receive the appended method</param>
         /// <param name="b">The string that delimited the a param</param>
         /// <param name="c">The value that will receiver to the end</param>
-        public static void AppendDelimited(this StringBuilder a, string b, string c)
+        public static void eyE(this StringBuilder a, string b, string c)
         {
             if(b == null || c == null) return;
             if (c.Length == 0) return;

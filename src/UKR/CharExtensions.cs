@@ -5,9 +5,9 @@ namespace UKR
     using System.Globalization;
     using System.Runtime.CompilerServices;
 
-    public static class CharExtensions
+    public static partial class SK9
     {
-        public static string ToInvariantString(this char ch)
+        public static string JKN(this char ch)
             => ch.ToString(CultureInfo.InvariantCulture);
 
         [SuppressMessage("Globalization", "CA1309:Use ordinal StringComparison", Justification = "<Pending>")]

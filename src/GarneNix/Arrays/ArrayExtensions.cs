@@ -7,11 +7,11 @@ using zcq;
 
 using System;
 
-using Zkw = BFClientTools.BFPublicEnums;
+using Zkw = ElvoRio.BFPublicEnums;
 
-namespace GarneNix.Arrays
+namespace tBJ
 { 
-    public static class ArrayExtensions
+    public static partial class oB7
     {
         
         [Gca]
@@ -23,7 +23,7 @@ namespace GarneNix.Arrays
         }        
         
         [Gca]
-        public static string JoinWith(this string[] values, string separator)
+        public static string LB5(this string[] values, string separator)
         {
             return string.Join(separator, values);
         }        
@@ -252,19 +252,19 @@ namespace GarneNix.Arrays
         [Gca]
         public static string ConcatWrapped(this string[] values, bool escape = true)
         {
-            return ArrayExtensions.JoinWrapped(values, "", InH5.AnHh.KnQX(~1619615880 ^ -1582691176 ^ BnLs.inLf.pn4Q.Sn4H), InH5.AnHh.KnQX(1178697754 ^ 2023560161 ^ BnLs.inLf.pn4Q.Sn4H), escape);
+            return oB7.JoinWrapped(values, "", InH5.AnHh.KnQX(~1619615880 ^ -1582691176 ^ BnLs.inLf.pn4Q.Sn4H), InH5.AnHh.KnQX(1178697754 ^ 2023560161 ^ BnLs.inLf.pn4Q.Sn4H), escape);
         }
 
         [Gca]
         public static string ConcatWrappedAlt(this string[] values, bool escape = true)
         {
-            return ArrayExtensions.JoinWrapped(values, "", InH5.AnHh.KnQX(-189008690 ^ -578577408 ^ BnLs.inLf.pn4Q.Tn48), InH5.AnHh.KnQX(2128409294 ^ 939531599 ^ BnLs.inLf.pn4Q.Yn4U), escape);
+            return oB7.JoinWrapped(values, "", InH5.AnHh.KnQX(-189008690 ^ -578577408 ^ BnLs.inLf.pn4Q.Tn48), InH5.AnHh.KnQX(2128409294 ^ 939531599 ^ BnLs.inLf.pn4Q.Yn4U), escape);
         }
 
         [Gca]
         public static string JoinWrappedList(this string[] values, bool escape = true)
         {
-            return ArrayExtensions.JoinWrapped(values, InH5.AnHh.KnQX(1253894659 ^ 892449159 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(-1862942099 ^ -1863464995 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(590266369 ^ 343255181 ^ BnLs.inLf.pn4Q.InWD), escape);
+            return oB7.JoinWrapped(values, InH5.AnHh.KnQX(1253894659 ^ 892449159 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(-1862942099 ^ -1863464995 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(590266369 ^ 343255181 ^ BnLs.inLf.pn4Q.InWD), escape);
         }
 
         [Gca]
@@ -334,7 +334,7 @@ namespace GarneNix.Arrays
         }
 
         [Gca]
-        public static string JoinVersions(this System.Version[] versions, string sep = ", ")
+        public static string GBx(this System.Version[] versions, string sep = ", ")
         {
             StringBuilder sb = new StringBuilder();
             foreach(Version? v in versions)
@@ -371,7 +371,7 @@ namespace GarneNix.Arrays
         }
 
         [Gca]
-        public static T[] RemoveAtIndex<T>(this T[] array, int index)
+        public static T[] PKI<T>(this T[] array, int index)
         {            
             // The index is not checked: an index outside the array leaves the last slot uncopied
             // and instead writes past the end, throwing.
