@@ -1,6 +1,3 @@
-using System.Drawing;
-using System.Runtime.InteropServices;
-
 namespace ElvoRio
 {
     public static partial class BFNativeStructs
@@ -22,38 +19,6 @@ namespace ElvoRio
             /// Enter, the arrow block).
             /// </summary>
             public bool ExtendedKey => (value & 0x01000000u) != 0;
-        }
-
-        /// <summary>The Windows RECT structure: the left, top, right and bottom edges.</summary>
-        [StructLayout(LayoutKind.Sequential)]
-        public struct RECT
-        {
-            public int Left;
-            public int Top;
-            public int Right;
-            public int Bottom;
-
-            public RECT(int left, int top, int right, int bottom)
-            {
-                Left = left;
-                Top = top;
-                Right = right;
-                Bottom = bottom;
-            }
-
-            public RECT(Rectangle rectangle)
-                : this(rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom)
-            {
-            }
-
-            public int Width => Right - Left;
-
-            public int Height => Bottom - Top;
-
-            public Rectangle ToRectangle()
-            {
-                return Rectangle.FromLTRB(Left, Top, Right, Bottom);
-            }
         }
     }
 }
