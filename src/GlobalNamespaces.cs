@@ -32,6 +32,7 @@ namespace RlNv { }
 namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
+namespace BFALICE2.Tables { }
 namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
@@ -139,3 +140,4 @@ namespace BFClientToolsIpc { }
 namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }
+namespace ElvoRio.Controls.Helper { }
