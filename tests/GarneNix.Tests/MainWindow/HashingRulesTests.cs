@@ -51,3 +51,25 @@ namespace GarneNix.Tests.MainWindow
         }
     }
 }
+
+namespace GarneNix.Tests.MainWindow
+{
+    public class CsvToTableTests
+    {
+        [Fact]
+        public void QuotedSeparatorsStayInTheField_AndFieldsAreTrimmed()
+        {
+            var row = CRC.CsvToTable.ParseRow(3, " a , \"b,c\" ,d");
+            Assert.Equal(3, row.RowNo);
+            Assert.Equal(new[] { "a", "b,c", "d" }, row.Fields);
+            Assert.Equal(new[] { "x", "y" }, CRC.CsvToTable.ProcessCsvTHROWS("x;y", 0, true, ';')[0].Fields);
+        }
+
+        [Fact]
+        public void OnlyHeaderRows_ThrowWhenDataIsRequired()
+        {
+            Assert.Throws<System.Exception>(() => CRC.CsvToTable.ProcessCsvTHROWS("name,value", 1, true));
+            Assert.Empty(CRC.CsvToTable.ProcessCsvTHROWS("name,value", 1, false));
+        }
+    }
+}
