@@ -46,5 +46,17 @@ namespace ElvoRio
             SeekToBeginning = 1,
             CheckStreamLengthAgainstReadLength = 2
         }
+
+        /// <summary>
+        /// Which image types an image file dialog offers beyond the common ones: icons, and the
+        /// types that need an installed codec.
+        /// </summary>
+        [System.Flags]
+        public enum ImageFileExtensionFlagsEnum
+        {
+            Normal = 0,
+            IncludeIcons = 1,
+            IncludeExtraExtensionsThatRequireCodecs = 2
+        }
     }
 }
