@@ -9,16 +9,16 @@ using TIpU;
 
 namespace IIeC
 {
-    public class ToolTipWindow : wI0H
+    public class pIeD : wI0H
     {
-        static ToolTipWindow()
+        static pIeD()
         {
             global::FnLg.znLS.zY7Q();
             // The default show delay is 500 ms, and the default grace period after the pointer
             // leaves is 100 ms.
-            DefaultDelayShow = cSh.OSi(500);
+            DIeR = cSh.OSi(500);
 
-            DefaultDelayMouseLeaveGrace = cSh.OSi(100);
+            CIeN = cSh.OSi(100);
 
             // This cached setting supplies the auto-close delay used when a popup is shown with
             // auto-close allowed.
@@ -40,9 +40,9 @@ namespace IIeC
         /// <summary>
         /// These defaults are used by the tool tips registered through SetToolTipOnControl.
         /// </summary>
-        public static readonly cSh DefaultDelayShow;
+        public static readonly cSh DIeR;
 
-        public static readonly cSh DefaultDelayMouseLeaveGrace;
+        public static readonly cSh CIeN;
 
         private static readonly cIya autoCloseAfterShowSetting;
 
@@ -790,7 +790,7 @@ namespace IIeC
                 // Controls use a gap of 1 and prefer the side above-left, falling back to
                 // below-left. They use the default delays, auto-close and topmost display, and
                 // never show the popup under the mouse.
-                OnMouseEnter(bFRectangle.ToSystemDrawingRectangle(), ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.WorkArea, ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_TopLeftOrBottomLeft, 1, DefaultDelayShow.mSb(), DefaultDelayMouseLeaveGrace.mSb(), allowToolTipShowOverMouse: false, allowAutoClose: true, allowTopMost: true, text, InH5.AnHh.KnQX(-1409282273 ^ -499624455 ^ BnLs.inLf.pn4Q.TnWW));
+                OnMouseEnter(bFRectangle.ToSystemDrawingRectangle(), ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.WorkArea, ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_TopLeftOrBottomLeft, 1, DIeR.mSb(), CIeN.mSb(), allowToolTipShowOverMouse: false, allowAutoClose: true, allowTopMost: true, text, InH5.AnHh.KnQX(-1409282273 ^ -499624455 ^ BnLs.inLf.pn4Q.TnWW));
             }
             catch (Exception ex)
             {
