@@ -4,10 +4,10 @@ using System.Windows.Forms;
 namespace WEYJ
 {
     /// <summary>
-    /// A query box. jE6N is the query typed in it, parsed for matching, or null while the box is
+    /// A query box, a text box of the framework. jE6N is the query typed in it, parsed for matching, or null while the box is
     /// empty. TextChanged tells the owner to filter again.
     /// </summary>
-    public partial class UEY7 : TextBox
+    public partial class UEY7 : oEd7.mEdO
     {
         private sIkz.UIkb query;
 

@@ -9,14 +9,14 @@ using BFLogLevelEnum = BFClientTools.BFPublicEnums.BFLogLevelEnum;
 
 namespace oEd7;
 
-public partial class BFTextBox
+public partial class mEdO
 {
 	/// <summary>
 	/// Ctrl+Backspace stops after these characters; other punctuation counts as part of a word.
 	/// </summary>
 	private static readonly char[] WordDelimiterChars = new char[] { ' ', '.', ',', '!', ':', ';' };
 
-	public BFTextBox()
+	public mEdO()
 	{
 		fontHandle						= IntPtr.Zero;
 		overriddenBackColor				= Color.Transparent;

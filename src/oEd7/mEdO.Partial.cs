@@ -22,7 +22,7 @@ namespace oEd7
 {
 
 #region BFTextBox
-	public partial class BFTextBox : TextBox, IBFMarginAndPaddingChanged, IBFControlScaleMode, IBFColourControls, IBFDontAllowCtrlAnyKeyBehaviours
+	public partial class mEdO : TextBox, IBFMarginAndPaddingChanged, IBFControlScaleMode, IBFColourControls, IBFDontAllowCtrlAnyKeyBehaviours
 	{
 		#region private/internal members
 			/// <summary>
@@ -52,7 +52,7 @@ namespace oEd7
 			private nint fontHandle;
 			protected Color overriddenBackColor;
 			protected Color overriddenForeColor;
-			private static BFTextBox instance;
+			private static mEdO instance;
 
 			[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 			[EditorBrowsable(EditorBrowsableState.Always)]
@@ -268,7 +268,7 @@ namespace oEd7
 				return instance == null;
 			}
 
-			internal static BFTextBox GetInstance()
+			internal static mEdO GetInstance()
 			{
 				return instance;
 			}
