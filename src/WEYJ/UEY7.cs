@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace WEYJ
 {
     /// <summary>
-    /// A query box, a text box of the framework. jE6N is the query typed in it, parsed for matching, or null while the box is
-    /// empty. TextChanged tells the owner to filter again.
+    /// A query box, one of the framework's text boxes. jE6N is the query typed in it, parsed for
+    /// matching, or null while the box is empty. TextChanged tells the owner to filter again.
     /// </summary>
     public partial class UEY7 : oEd7.mEdO
     {
