@@ -1959,7 +1959,7 @@ public static partial class QM4
     /// <param name="replacementChar">The character to replace spaces, dashes and underscores with.</param>
     /// <param name="extraCharactersAllowed">Any extra characters to allow in the string.</param>
     [Gca]
-    public static string ConvertToAlphaNumeric(this string s, char replacementChar, char[] extraCharactersAllowed = null)
+    public static string ConvertToAlphaNumeric(this string s, char replacementChar = '\0', char[] extraCharactersAllowed = null)
     {
         string result;
         try
@@ -2530,7 +2530,7 @@ public static partial class QM4
     /// </summary>
     [Gca]
     public static string uZf(this string url, string parameter, string value)
-        => xye.Fyp.tyP(new Uri(url, UriKind.Absolute), parameter, value).ToString();
+        => xye.Fyp.tyP(new Uri(url, UriKind.Absolute), parameter, value).AbsoluteUri;
 
     internal static bool Qnes()
     {

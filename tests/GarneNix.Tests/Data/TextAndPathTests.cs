@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Text;
+using qMW;
+using Xunit;
+
+namespace GarneNix.Tests.Data
+{
+    public class StringHelperTests
+    {
+        [Fact]
+        public void HashText_IsCleanedToPlainHexTheWayTheMainWindowReadsIt()
+        {
+            // nu.KW reads a pasted hash as ConvertToAlphaNumeric(t9D(hash).ToUpperInvariant()).
+            string cleaned = QM4.ConvertToAlphaNumeric(" d41d8cd9-8f00_b204 e980?0998ecf8427e ".ToUpperInvariant());
+            Assert.Equal("D41D8CD98F00B204E9800998ECF8427E", cleaned);
+        }
+
+        [Fact]
+        public void ConvertToAlphaNumeric_WithReplacement_CollapsesRunsAndDropsDiacritics()
+        {
+            Assert.Equal("WhY-Hello46-world", "WhY Hello46+  world?  ".ConvertToAlphaNumeric('-'));
+            Assert.Equal("cafe-creme", "café – crème".ConvertToAlphaNumeric('-'));
+            Assert.Equal("a.b", "a.b!".ConvertToAlphaNumeric('\0', new[] { '.' }));
+        }
+
+        [Fact]
+        public void Comparisons_IgnoreCase_AndSkipNullValues()
+        {
+            Assert.True("Hash.MD5".EqualsOrdinalIgnoreCase(null, "hash.md5"));
+            Assert.False(((string)null).EqualsOrdinalIgnoreCase("x"));
+            Assert.True("Report.SFV".EndsWithOrdinalIgnoreCase(".md5", ".sfv"));
+            Assert.True(@"C:\Program Files\App".StartsWithOrdinalIgnoreCase(null, @"c:\program files"));
+            Assert.True("Some Text".tMB("TEXT"));
+            Assert.False("Some Text".gMs("TEXT"));
+            Assert.Equal(2, "a.b.c".lMb("."));
+        }
+
+        [Fact]
+        public void Replace_IgnoresCase_AndNeverSearchesTheReplacement()
+        {
+            Assert.Equal("xx-xx", "ab-AB".OMi("ab", "xx"));
+            Assert.Equal("aab", "ab".OMi("a", "aa"));
+            Assert.Throws<Exception>(() => "abc".OMi("z", "y", true));
+        }
+
+        [Fact]
+        public void Split_TrimsAndDropsEmptyParts_UnlessAsked()
+        {
+            Assert.Equal(new[] { "a", "b" }, "a, ,b,".SplitOrdinalIgnoreCase(",", true));
+            Assert.Equal(new[] { "a", "", "b", "" }, "a, ,b,".SplitOrdinalIgnoreCase(",", true, true));
+            Assert.Equal(new[] { "a", "b,c" }, "a,b,c".SplitOrdinalIgnoreCase(",", true, false, 2));
+            Assert.Equal(new[] { "A", "C" }, "a,b,c".SplitOrdinalIgnoreCase(",", true, false, 0, v => v == "b" ? "" : v.ToUpperInvariant()));
+        }
+
+        [Fact]
+        public void Removal_TakesOutOnlyItsKindOfCharacter()
+        {
+            Assert.Equal("ab", "a\r\nb".gM1());
+            Assert.Equal("abc", " a\tb c ".oMw());
+            Assert.Equal("ab", "a\u200Bb".qMp());
+            Assert.Equal("ab c", "a\tb c".QM8());
+            Assert.Equal("a\r\nb", "a\t\r\nb".LMx(true));
+            Assert.Equal("ab", "a,b!".aMa());
+        }
+
+        [Fact]
+        public void HtmlAndUrlCoding_RoundTrip()
+        {
+            Assert.Equal("a &lt;b&gt; &amp; c", "a <b> & c".vMD());
+            Assert.Equal("a <b> & c", "a &lt;b&gt; &amp; c".MMC());
+            Assert.Equal("a b&c", "a b&c".BM0().qMA());
+            Assert.Equal("https://x.test/p?a=1&b=new%20v#f", "https://x.test/p?a=1&B=old#f".uZf("b", "new v"));
+        }
+    }
+
+    public class PathHelperTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "data-paths-" + Guid.NewGuid().ToString("N"));
+
+        public PathHelperTests()
+        {
+            Directory.CreateDirectory(Path.Combine(root, "b"));
+            Directory.CreateDirectory(Path.Combine(root, "a"));
+            File.WriteAllText(Path.Combine(root, "z.sfv"), "");
+            File.WriteAllText(Path.Combine(root, "a", "2.bin"), "12");
+            File.WriteAllText(Path.Combine(root, "b", "1.MD5"), "");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void GetFiles_WalksFoldersInNameOrder_AndStopsAtTheLimit()
+        {
+            var all = bIcc.lIcn.GetFiles(root, "*.*", true);
+            Assert.Equal(new[] { Path.Combine(root, "z.sfv"), Path.Combine(root, "a", "2.bin"), Path.Combine(root, "b", "1.MD5") }, all.ToArray());
+            Assert.Single(bIcc.lIcn.GetFiles(root, "*.*", true, 1));
+            Assert.Single(bIcc.lIcn.GetFiles(root, "*.*", false));
+            Assert.Empty(bIcc.lIcn.GetFiles(Path.Combine(root, "missing"), "*.*", true));
+        }
+
+        [Fact]
+        public void FileExtension_IsLowerCaseWithDot_AndComparesIgnoringCase()
+        {
+            HIep.tIew ext = bIcc.lIcn.GetFileExtension(Path.Combine(root, "b", "1.MD5"));
+            Assert.Equal(".md5", ext.CIeo);
+            Assert.Equal("*.md5", ext.pIez);
+            Assert.Equal("MD5", ext.bIeP);
+            Assert.True(ext.bIeq(new HIep.tIew("*.Md5", true)));
+            Assert.False(bIcc.lIcn.GetFileExtension("noext").MIe8);
+            Assert.False(new HIep.tIew().MIe8);
+        }
+
+        [Fact]
+        public void ExistenceChecks_ThrowOnlyWhenAsked()
+        {
+            string missing = Path.Combine(root, "missing.txt");
+            Assert.False(bIcc.lIcn.sIcU(missing, false));
+            Assert.Throws<FileNotFoundException>(() => bIcc.lIcn.sIcU(missing, true));
+            Assert.Throws<DirectoryNotFoundException>(() => bIcc.lIcn.dIcS(missing, true));
+            Assert.True(bIcc.lIcn.dIcS(root, true));
+        }
+
+        [Fact]
+        public void TextAndBytes_RoundTrip_AndReportFailures()
+        {
+            string file = bIcc.lIcn.Combine(root, "", "c", "t.txt");
+            Assert.True(bIcc.lIcn.CreateFolderIfNeeded(bIcc.lIcn.GetFileFolder(file)));
+            Assert.True(bIcc.lIcn.WriteAllText(file, "héllo", Encoding.Unicode, true));
+            Assert.True(bIcc.lIcn.ReadAllText(file, Encoding.Unicode, out string text));
+            Assert.Equal("héllo", text);
+            Assert.Equal(12, bIcc.lIcn.YIcQ(file));
+            Assert.Equal("t", bIcc.lIcn.GetFileNameNoExtension(file));
+            Assert.False(bIcc.lIcn.ReadAllText(Path.Combine(root, "none.txt"), Encoding.UTF8, out text));
+            Assert.Equal("", text);
+            Assert.False(bIcc.lIcn.WriteAllBytes(Path.Combine(root, "nofolder", "x.bin"), new byte[] { 1 }, out Exception error));
+            Assert.NotNull(error);
+            Assert.True(bIcc.lIcn.DeleteFileWithWait(file, 500m));
+            Assert.False(File.Exists(file));
+            Assert.Equal(DateTime.MinValue, bIcc.lIcn.mIcr(file));
+        }
+    }
+}
