@@ -18,5 +18,16 @@ namespace ElvoRio
             DownloadPage,
             Filename
         }
+
+        /// <summary>
+        /// How a control or form takes part in scaling for a new DPI: Auto (the value a new one
+        /// starts with) is scaled, ChildrenOnly has only its children scaled, Never is left out.
+        /// </summary>
+        public enum ControlScaleModeEnum
+        {
+            Auto,
+            ChildrenOnly,
+            Never
+        }
     }
 }
