@@ -29,5 +29,35 @@ namespace ElvoRio
             ChildrenOnly,
             Never
         }
+
+        /// <summary>
+        /// Whether a hot key takes a key besides its modifiers: ShowRequired needs one,
+        /// ShowNotAllowed hides the key row and takes modifiers only, None takes modifiers only.
+        /// </summary>
+        public enum BFHotKeyHelpersKeyCodeModeEnum
+        {
+            None,
+            ShowRequired,
+            ShowNotAllowed
+        }
+
+        /// <summary>
+        /// What the hot-key box records as the key: keystrokes, mouse buttons, or both.
+        /// </summary>
+        public enum BFHotKeyHelpersInputModeEnum
+        {
+            KeyboardOnly,
+            MouseOnly,
+            KeyboardAndMouse
+        }
+
+        /// <summary>
+        /// How a combination is checked against the ones Windows keeps for itself; AllowAnything
+        /// skips the check.
+        /// </summary>
+        public enum BFHotKeyHelpersCheckReservedModeEnum
+        {
+            AllowAnything
+        }
     }
 }
