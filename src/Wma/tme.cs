@@ -697,29 +697,6 @@ namespace Wma
         }
 
         [Gca]
-        public static string hks(byte[] values)
-        {
-            // Null gives an empty string, the same as an empty array; bytes are joined with ", "
-            // in decimal.
-            if (values == null)
-            {
-                return "";
-            }
-
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < values.Length; i++)
-            {
-                if (sb.Length > 0)
-                {
-                    sb.Append(", ");
-                }
-
-                sb.Append(zKD.SKu.LKC(values[i], null));
-            }
-            return EVDADOR.vZs.MZe(sb);
-        }
-
-        [Gca]
         public static string FormatVersionBF(string version, BFVersionFormatEnum format)
         {
             string result;
