@@ -181,7 +181,7 @@ namespace Wma
         }
 
         [Gca]
-        public static string Skl(nint a)
+        public static string Skl(IntPtr a)
         {
             // Zero prints as "0"; other values are padded to at least twelve hex digits, so 0x1F
             // shows as 0x00000000001F.
@@ -189,7 +189,7 @@ namespace Wma
         }
 
         [Gca]
-        public static string dkI(nuint a)
+        public static string dkI(UIntPtr a)
         {
             // Same layout as the signed form: zero as "0", others as at least twelve hex digits.
             return a == UIntPtr.Zero ? "0" : "0x" + a.ToUInt64().ToString("X12", CultureInfo.InvariantCulture);
