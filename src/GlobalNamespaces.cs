@@ -142,3 +142,6 @@ namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }
 namespace ElvoRio.Controls.Helper { }
+namespace Database { }
+namespace dIT_RemoteControl.Communication.Outbound { }
+namespace BFClientTools.Communication.Logs { }

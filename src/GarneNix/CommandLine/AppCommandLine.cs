@@ -13,12 +13,12 @@ using zcq;
 using static ElvoRio.BFPublicEnums;
 using Database;
 using dIT_RemoteControl;
-namespace GarneNix.CommandLine
+namespace cD9
 {
     /// <summary>
     ///     Represents the command-line arguments and their parameters.
     /// </summary>
-    public partial class AppCommandLine
+    public partial class HDA
     {
         /// <summary>
         ///     Generic, the raw command line.
@@ -47,12 +47,12 @@ namespace GarneNix.CommandLine
         private Dictionary<string, AppCommandLineArgs> CommandAndArgs { get; set; }
 
         [Gca]
-        public static AppCommandLine Create(string overrideNonCommandAsCommand = "", string commandLineOVERRIDE_TESTINGONLY = "")
+        public static HDA oDR(string overrideNonCommandAsCommand = "", string commandLineOVERRIDE_TESTINGONLY = "")
         {
-            return new AppCommandLine(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
+            return new HDA(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
         }
 
-        internal AppCommandLine(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
+        internal HDA(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
         {
             //Property Backing Initialization
             RawCommandLine    = "";
@@ -311,7 +311,7 @@ namespace GarneNix.CommandLine
         /// missing switch just returns false.
         /// </summary>
         [Gca]
-        public Boolean HasCommand(String command, Boolean throwIfMissing)
+        public Boolean bDN(String command, Boolean throwIfMissing)
         {
             if (CommandAndArgs.ContainsKey(command.Trim().ToLowerInvariant()))
                 return true;
@@ -328,7 +328,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public AppCommandLineArgs GetCommandArgs(String command, Boolean throwIfMissing)
         {
-            if (!HasCommand(command, throwIfMissing))
+            if (!bDN(command, throwIfMissing))
                 return null;
             return CommandAndArgs[command.Trim().ToLowerInvariant()];
         }
@@ -340,7 +340,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public List<String> GetArgList(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].Args;
             return new List<String>();
         }
@@ -350,9 +350,9 @@ namespace GarneNix.CommandLine
         /// and no throw was asked for.
         /// </summary>
         [Gca]
-        public String GetString(String command, Boolean throwIfMissing)
+        public String DDB(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].Value();
             return "";
         }
@@ -360,29 +360,29 @@ namespace GarneNix.CommandLine
         [Gca]
         public Guid GetGuid(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsGuid();
             return Guid.Empty;
         }
 
         [Gca]
-        public Int32 GetInt(String command, Boolean throwIfMissing)
+        public Int32 bDO(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsInt();
             return 0;
         }
 
         [Gca]
-        public Boolean GetBool(String command, Boolean throwIfMissing)
+        public Boolean KD7(String command, Boolean throwIfMissing)
         {
-            return HasCommand(command, throwIfMissing) && CommandAndArgs[command.Trim().ToLowerInvariant()].AsBool();
+            return bDN(command, throwIfMissing) && CommandAndArgs[command.Trim().ToLowerInvariant()].AsBool();
         }
 
         [Gca]
         public UInt32 GetUInt(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsUInt();
             return 0u;
         }
@@ -390,7 +390,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public Decimal GetDecimal(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsDecimal();
             return Decimal.Zero;
         }
@@ -398,7 +398,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public IntPtr GetIntPtr(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsIntPtr();
             return IntPtr.Zero;
         }

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using G9H;
 
-namespace GarneNix.CommandLine
+namespace cD9
 {
-    public partial class AppCommandLine
+    public partial class HDA
     {
         public class AppCommandLineArgs
         {
