@@ -61,7 +61,7 @@ namespace ElvoRio
             return new BFSize(Math.Max(minSize.Width, width), Math.Max(minSize.Height, height));
         }
 
-        public Size ToSize() => new Size(Width, Height);
+        public Size ToSystemDrawingSize() => new Size(Width, Height);
 
         public static implicit operator Size(BFSize size) => new Size(size.Width, size.Height);
 
@@ -78,6 +78,12 @@ namespace ElvoRio
         public override int GetHashCode() => unchecked(Width * 397 ^ Height);
 
         public override string ToString() => Width + "x" + Height;
+    }
+
+    public static partial class BFSizeExtensions
+    {
+        /// <summary>The System.Drawing size as the framework's Skia drawing code takes it.</summary>
+        public static BFSize ToBFClientToolsBFSize(this Size size) => new BFSize(size.Width, size.Height);
     }
 
     /// <summary>A width and height in fractions of a pixel, as text measuring gives them.</summary>
@@ -178,6 +184,10 @@ namespace ElvoRio
         public int Bottom => Y + Height;
 
         public BFSize Size => new BFSize(Width, Height);
+
+        public int WidthHalf => Width / 2;
+
+        public int HeightHalf => Height / 2;
 
         public BFPoint Location => new BFPoint(X, Y);
 

@@ -1,6 +1,6 @@
 using ElvoRio;
-using ElvoRio.BFPublicEnums;
-using BnLs.inLf;
+using static ElvoRio.BFPublicEnums;
+using static BnLs.inLf;
 using o5T;
 using System;
 using System.Drawing;

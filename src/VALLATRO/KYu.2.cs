@@ -44,7 +44,7 @@ namespace VALLATRO
             {
                 // Unlike the save methods, this one logs and then rethrows, wrapping the original
                 // exception.
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "ToGdiBitmapTHROWS");
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "ToGdiBitmapTHROWS");
                 throw new Exception("Failed to save to Gdi.Bitmap", ex);
             }
         }
@@ -59,7 +59,7 @@ namespace VALLATRO
                 }
                 catch (Exception ex)
                 {
-                    wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "SaveToFileAsPng");
+                    dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "SaveToFileAsPng");
                 }
                 return false;
             }
@@ -75,7 +75,7 @@ namespace VALLATRO
                 }
                 catch (Exception ex)
                 {
-                    wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "SaveToFileAsJpeg");
+                    dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "SaveToFileAsJpeg");
                 }
                 return false;
             }
@@ -118,7 +118,7 @@ namespace VALLATRO
             }
             catch (Exception ex)
             {
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "SaveToFile");
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "SaveToFile");
             }
             return false;
         }
@@ -134,7 +134,7 @@ namespace VALLATRO
                 }
                 catch (Exception ex)
                 {
-                    wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "ConvertToBase64String");
+                    dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "ConvertToBase64String");
                 }
                 return "";
             }
@@ -230,10 +230,10 @@ namespace VALLATRO
                     {
                         throw new Exception("Gah");
                     }
-                    wE3O[] hueBuckets = new wE3O[100];
+                    BucketHistogram[] hueBuckets = new BucketHistogram[100];
                     for (int k = 0; k < hueBuckets.Length; k++)
                     {
-                        hueBuckets[k] = new wE3O();
+                        hueBuckets[k] = new BucketHistogram();
                     }
                     for (int i = 0; i < Width; i++)
                     {
@@ -276,9 +276,9 @@ namespace VALLATRO
                             int bucket = Math.Min((int)(skColor.Hue * hueBuckets.Length / 360f), hueBuckets.Length - 1);
                             // Each accepted pixel adds one to the count of its hue bucket, and its
                             // saturation and value are passed to that bucket as well.
-                            hueBuckets[bucket].AE3i(hueBuckets[bucket].mE33() + 1);
-                            hueBuckets[bucket].lE3h(saturation);
-                            hueBuckets[bucket].kE35(max);
+                            hueBuckets[bucket].Count = hueBuckets[bucket].Count + 1;
+                            hueBuckets[bucket].AddFirst(saturation);
+                            hueBuckets[bucket].AddSecond(max);
                         }
                     }
                     // On a tie the lowest bucket index wins. If no pixel passed the filters, every
@@ -286,7 +286,7 @@ namespace VALLATRO
                     int best = 0;
                     for (int k = 0; k < hueBuckets.Length; k++)
                     {
-                        if (hueBuckets[k].mE33() > hueBuckets[best].mE33())
+                        if (hueBuckets[k].Count > hueBuckets[best].Count)
                         {
                             best = k;
                         }
@@ -294,7 +294,7 @@ namespace VALLATRO
                     // The returned hue is the lower edge of the winning bucket, so bucket 50 gives
                     // 180 degrees. The saturation and value come from that bucket's accumulated
                     // figures.
-                    color = d66.x6W((float)(best * 360) / hueBuckets.Length, hueBuckets[best].JE37(), hueBuckets[best].HE3J());
+                    color = d66.x6W((float)(best * 360) / hueBuckets.Length, hueBuckets[best].GetFirstPeak(), hueBuckets[best].GetSecondPeak());
                     // An unusable result still returns true, but the colour given back is the
                     // default.
                     if (!IsUsableColour(color, allowGreyscale))
@@ -306,7 +306,7 @@ namespace VALLATRO
             }
             catch (Exception ex)
             {
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "GetDominantImageColour");
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "GetDominantImageColour");
             }
             color = defaultColour;
             return false;
@@ -354,7 +354,7 @@ namespace VALLATRO
         }
 
         [Gca]
-        public rE3p CreateCanvas(SKColor? a = null)
+        public rE3p zYN(SKColor? a = null)
         {
             // The canvas draws onto this image. It is cleared only when a colour is passed.
             rE3p kYu = new(this);
@@ -376,18 +376,18 @@ namespace VALLATRO
                     return CloneTHROWS(allowDispose);
                 }
                 KYu kYu = FromNewBlankImage(Width, Height, allowDispose);
-                using (rE3p kYu2 = kYu.CreateCanvas())
+                using (rE3p kYu2 = kYu.zYN())
                 {
-                    SKColorFilter sKColorFilter2 = kYu2.fE3e(colourMode);
+                    SKColorFilter sKColorFilter2 = kYu2.CreateColourFilter(colourMode);
                     // The source is drawn through the colour filter onto a blank image of the same
                     // size.
-                    kYu2.DrawBitmap(this, null, null, drawAutoResizing: true, 0m, PE3w.Centre, sKColorFilter2, null, 1m, false);
+                    kYu2.DrawBitmap(this, null, null, true, 0m, PE3w.Centre, sKColorFilter2, null, 1m, false);
                     return kYu;
                 }
             }
             catch (Exception ex)
             {
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "AdjustColourMode");
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "AdjustColourMode");
             }
             // On any failure the caller gets dYC(true) instead of an exception.
             return dYC(true);
@@ -418,7 +418,7 @@ namespace VALLATRO
             }
             catch (Exception ex)
             {
-                wITl.VITc("Replacing bitmap colour:" + reason, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "ReplaceBitmapColour");
+                dITI.wITl.VITc("Replacing bitmap colour:" + reason, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "ReplaceBitmapColour");
             }
             return dYC(true);
         }
@@ -461,7 +461,7 @@ namespace VALLATRO
             }
             catch (Exception ex)
             {
-                wITl.VITc("Replacing bitmap colour:" + reason, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "ReplaceBitmapColour");
+                dITI.wITl.VITc("Replacing bitmap colour:" + reason, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "ReplaceBitmapColour");
             }
             return dYC(true);
         }
@@ -497,7 +497,7 @@ namespace VALLATRO
             }
             catch (Exception ex)
             {
-                wITl.VITc("Replacing bitmap colour:" + reason, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, writeToLogBypassMaxSize: true, flushBypassMaxSize: true, "Exception", "ReplaceBitmapColour");
+                dITI.wITl.VITc("Replacing bitmap colour:" + reason, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "Exception", "ReplaceBitmapColour");
             }
             return dYC(true);
         }

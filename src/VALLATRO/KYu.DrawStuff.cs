@@ -140,17 +140,17 @@ public partial class KYu
 
     public partial class rE3p : IDisposable
     {
-        private readonly KYu owner;
-        public readonly SKCanvas Canvas;
+        private readonly KYu rE3x;
+        public readonly SKCanvas XE3o;
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, decimal> valueCache;
         internal rE3p(KYu a)
         {
-            owner = a;
-            Canvas = new SKCanvas(owner.HYh());
+            rE3x = a;
+            XE3o = new SKCanvas(rE3x.HYh());
         }
         public bool Clear(SKColor colour)
         {
-            Canvas.Clear(colour);
+            XE3o.Clear(colour);
             return true;
         }
 
@@ -258,7 +258,7 @@ public partial class KYu
         /// </summary>
         public void Dispose()
         {
-            Canvas?.Dispose();
+            XE3o?.Dispose();
         }
         public void Flush()
         {
@@ -370,7 +370,7 @@ public partial class KYu
                     var rect2 = rect.ToSkiaRectangle();
                     rect2.Left += halfPixelOffset;
                     rect2.Top += halfPixelOffset;
-                    Canvas.DrawOval(rect2, skPint);
+                    XE3o.DrawOval(rect2, skPint);
                 }
 
             }
@@ -400,7 +400,7 @@ public partial class KYu
 
                 using (var skPint = CreatePaint(colour, SKPaintStyle.Fill, true, allowBlending, SKFilterQuality.High))
                 {
-                    Canvas.DrawOval(rect.ToSkiaRectangle(), skPint);
+                    XE3o.DrawOval(rect.ToSkiaRectangle(), skPint);
                     return true;
                 }
 
@@ -432,7 +432,7 @@ public partial class KYu
                         ))
                     {
                         skPint.Shader = skShaderTemp;
-                        Canvas.DrawRect(new SKRect(0, 0, rect.Width, rect.Height), skPint);
+                        XE3o.DrawRect(new SKRect(0, 0, rect.Width, rect.Height), skPint);
                     }
                 }
                 return true;
@@ -483,7 +483,7 @@ public partial class KYu
                     skPint.StrokeWidth = thickness;
                     if (roundedCornerRadius <= 0)
                     {
-                        Canvas.DrawRect(rect.X, rect.Y, rect.Width, rect.Height, skPint);
+                        XE3o.DrawRect(rect.X, rect.Y, rect.Width, rect.Height, skPint);
                     }
                     else
                     {
@@ -492,7 +492,7 @@ public partial class KYu
                         {
                             halfPixelOffset = 0.5f;
                         }
-                        Canvas.DrawRoundRect(rect.X + halfPixelOffset, rect.Y + halfPixelOffset, rect.Width, rect.Height, roundedCornerRadius, roundedCornerRadius, skPint);
+                        XE3o.DrawRoundRect(rect.X + halfPixelOffset, rect.Y + halfPixelOffset, rect.Width, rect.Height, roundedCornerRadius, roundedCornerRadius, skPint);
                     }
                     return true;
                 }
@@ -530,11 +530,11 @@ public partial class KYu
                 {
                     if (roundedCornerRadius <= 0)
                     {
-                        Canvas.DrawRect(rect.X, rect.Y, rect.Width, rect.Height, skPint);
+                        XE3o.DrawRect(rect.X, rect.Y, rect.Width, rect.Height, skPint);
                     }
                     else
                     {
-                        Canvas.DrawRoundRect(rect.X, rect.Y, rect.Width, rect.Height, roundedCornerRadius, roundedCornerRadius, skPint);
+                        XE3o.DrawRoundRect(rect.X, rect.Y, rect.Width, rect.Height, roundedCornerRadius, roundedCornerRadius, skPint);
                     }
                     return true;
                 }

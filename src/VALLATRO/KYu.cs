@@ -19,7 +19,7 @@ namespace VALLATRO
                 }
 
                 using var pfimStream = new MemoryStream(data);
-                using var pfimImage = Pfim.Pfimage.FromStream(pfimStream);
+                using var pfimImage = Pfim.Pfim.FromStream(pfimStream);
                 var colorType = SkiaSharp.SKColorType.Unknown;
                 byte[]? pixelDataToUse = pfimImage.Data;
                 int pixelDataLen = pfimImage.DataLen;
@@ -302,8 +302,8 @@ namespace VALLATRO
 
         public SkiaSharp.SKBitmap? WYJ
         {
-            get => r6n;
-            private set => r6n = value;
+            get => _bitmap;
+            private set => _bitmap = value;
         }
 
         public SkiaSharp.SKBitmap HYh()

@@ -125,7 +125,7 @@ public partial class KYu
 					thickness = 1;
 				}
 
-				using SkiaSharp.SKPaint pencil = sE3a(colour, SkiaSharp.SKPaintStyle.Stroke, true, allowBlending, SkiaSharp.SKFilterQuality.High);
+				using SkiaSharp.SKPaint pencil = CreatePaint(colour, SkiaSharp.SKPaintStyle.Stroke, true, allowBlending, SkiaSharp.SKFilterQuality.High);
 
 				pencil.StrokeWidth = thickness;
 
@@ -168,7 +168,7 @@ public partial class KYu
 					throw new Exception("Must have at least 3 points to make a polygon: " + points.Length.ToString());
 				}
 
-				using SkiaSharp.SKPaint pencil = sE3a(colour, SkiaSharp.SKPaintStyle.Fill, true, allowBlending, SkiaSharp.SKFilterQuality.High);
+				using SkiaSharp.SKPaint pencil = CreatePaint(colour, SkiaSharp.SKPaintStyle.Fill, true, allowBlending, SkiaSharp.SKFilterQuality.High);
 
 				using var path = new SkiaSharp.SKPath();
 
@@ -237,7 +237,7 @@ public partial class KYu
 					thickness = 1;
 				}
 
-				using SkiaSharp.SKPaint pencil = sE3a(colour, SkiaSharp.SKPaintStyle.Stroke, p1.X != p2.X && p1.Y != p2.Y, allowBlending, SkiaSharp.SKFilterQuality.High);
+				using SkiaSharp.SKPaint pencil = CreatePaint(colour, SkiaSharp.SKPaintStyle.Stroke, p1.X != p2.X && p1.Y != p2.Y, allowBlending, SkiaSharp.SKFilterQuality.High);
 
 				pencil.StrokeWidth = thickness;
 				XE3o.DrawLine(p1.X, p1.Y, p2.X, p2.Y, pencil);
@@ -382,7 +382,7 @@ public partial class KYu
 					resampleNeeded = false;
 				}
 
-				using SkiaSharp.SKPaint pencil = sE3a(null, SkiaSharp.SKPaintStyle.Fill, resampleNeeded, allowBlending, SkiaSharp.SKFilterQuality.High);
+				using SkiaSharp.SKPaint pencil = CreatePaint(null, SkiaSharp.SKPaintStyle.Fill, resampleNeeded, allowBlending, SkiaSharp.SKFilterQuality.High);
 
 				if (imageFilter != null)
 				{

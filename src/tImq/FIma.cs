@@ -125,7 +125,7 @@ namespace tImq
                 VALLATRO.KYu overlay = overlayImage.RenderSvgToBitmapSkiaWorkerCoreDONOTUSE(overlaySize, overlaySvgColourMode, false);
                 int x = overlayPosition == FEer.TopLeft || overlayPosition == FEer.BottomLeft ? 0 : size.Width - overlaySize.Width;
                 int y = overlayPosition == FEer.TopLeft || overlayPosition == FEer.TopRight ? 0 : size.Height - overlaySize.Height;
-                using (VALLATRO.KYu.rE3p canvas = image.CreateCanvas())
+                using (VALLATRO.KYu.rE3p canvas = image.zYN())
                 {
                     canvas.DrawBitmap(overlay, new ElvoRio.BFRectangle(x, y, overlaySize.Width, overlaySize.Height));
                 }

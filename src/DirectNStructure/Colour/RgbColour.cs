@@ -3,6 +3,8 @@ using System.Drawing;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.Theming.ColourSettings;
 using MessagePack;
+using Key = MessagePack.KeyAttribute;
+using IgnoreMember = MessagePack.IgnoreMemberAttribute;
 using Sentry;
 using SkiaSharp;
 using zcq;

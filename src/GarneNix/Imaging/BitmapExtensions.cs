@@ -6,9 +6,9 @@ using zcq;
 
 using Zkw = ElvoRio.BFPublicEnums;
 
-namespace GarneNix.Imaging
+namespace UKv
 {
-    public static class BitmapExtensions
+    public static class IKF
     {
         [Gca]
         public static bool IsDisposedBF(this Bitmap bmp)
