@@ -51,7 +51,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-680101930 << 1 ^ -2136375264 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(855390465 ^ 841387321 ^ BnLs.inLf.pn4Q.FnWl), 30);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-680101930 << 1 ^ -2136375264 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(855390465 ^ 841387321 ^ BnLs.inLf.pn4Q.FnWl), 30);
 
                 // Any failure counts as "not equal" so that a comparison error never passes as a
                 // match.
@@ -85,7 +85,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(~-966571984 ^ 1801845902 ^ BnLs.inLf.pn4Q.Wn4R), InH5.AnHh.KnQX(213156674 ^ 1110151458 ^ BnLs.inLf.pn4Q.Qn4F), 52);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(~-966571984 ^ 1801845902 ^ BnLs.inLf.pn4Q.Wn4R), InH5.AnHh.KnQX(213156674 ^ 1110151458 ^ BnLs.inLf.pn4Q.Qn4F), 52);
 
                 return false;
             }
@@ -124,7 +124,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-70070245 ^ -589539549 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(213156674 ^ 115150926 ^ BnLs.inLf.pn4Q.RnLG), 76);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-70070245 ^ -589539549 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(213156674 ^ 115150926 ^ BnLs.inLf.pn4Q.RnLG), 76);
 
                 return false;
             }
@@ -145,17 +145,17 @@ namespace wdv
             {
 		        // A missing file on either side gives false rather than an exception, so two
 		        // missing paths are not a match.
-		        if (!filename1.IOFileExists(false)) return false;
-                if (!filename2.IOFileExists(false)) return false;
+		        if (!lIcn.sIcU(filename1, false)) return false;
+                if (!lIcn.sIcU(filename2, false)) return false;
                 // Comparing sizes first skips reading both files whole when they cannot match.
-                if (filename1.IOFileLength() != filename2.IOFileLength()) return false;
+                if (lIcn.YIcQ(filename1) != lIcn.YIcQ(filename2)) return false;
                 // Both files are read fully into memory, so memory use grows with file size.
                 return CompareByteArrays(File.ReadAllBytes(filename1), File.ReadAllBytes(filename2));
             }
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1857822558 ^ -539167944 ^ BnLs.inLf.pn4Q.Qn4F), InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -680293638 ^ BnLs.inLf.pn4Q.RnLJ), 97);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1857822558 ^ -539167944 ^ BnLs.inLf.pn4Q.Qn4F), InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -680293638 ^ BnLs.inLf.pn4Q.RnLJ), 97);
                 return false;
             }
         }
@@ -202,7 +202,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-276942087 ^ -2091548504 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(-653108458 ^ -31662662 ^ BnLs.inLf.pn4Q.bnLO), 124);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-276942087 ^ -2091548504 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(-653108458 ^ -31662662 ^ BnLs.inLf.pn4Q.bnLO), 124);
 
                 // A failure here is logged and then retried by PNG encoding, so one encoder
                 // failure does not on its own give false.
@@ -239,7 +239,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(545061979 ^ 1609565675 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(~-966571984 ^ 871703747 ^ BnLs.inLf.pn4Q.RnLG), 154);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(545061979 ^ 1609565675 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(~-966571984 ^ 871703747 ^ BnLs.inLf.pn4Q.RnLG), 154);
                 // This is the last attempt, so a failure here means "not equal".
                 return false;
             }
@@ -294,7 +294,7 @@ namespace wdv
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
                 // ReSharper disable once RedundantStringFormatCall
-                ElvoRio.BFLog.PostIt(string.Format(InH5.AnHh.KnQX(~-342380375 ^ -925937868 ^ BnLs.inLf.pn4Q.anLK) + InH5.AnHh.KnQX(~-630252329 ^ 614056275 ^ BnLs.inLf.pn4Q.zn4m) + InH5.AnHh.KnQX(315147201 >> 2 ^ 706270253 ^ BnLs.inLf.pn4Q.UnLk) + InH5.AnHh.KnQX(~-1834480257 >> 2 ^ -1739037265 ^ BnLs.inLf.pn4Q.XnLw)), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-136196545 ^ -2051741093 ^ BnLs.inLf.pn4Q.hnWd), InH5.AnHh.KnQX(-831286611 ^ -2026789074 ^ BnLs.inLf.pn4Q.bnLO), 188);
+                dITI.wITl.VITc(string.Format(InH5.AnHh.KnQX(~-342380375 ^ -925937868 ^ BnLs.inLf.pn4Q.anLK) + InH5.AnHh.KnQX(~-630252329 ^ 614056275 ^ BnLs.inLf.pn4Q.zn4m) + InH5.AnHh.KnQX(315147201 >> 2 ^ 706270253 ^ BnLs.inLf.pn4Q.UnLk) + InH5.AnHh.KnQX(~-1834480257 >> 2 ^ -1739037265 ^ BnLs.inLf.pn4Q.XnLw)), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-136196545 ^ -2051741093 ^ BnLs.inLf.pn4Q.hnWd), InH5.AnHh.KnQX(-831286611 ^ -2026789074 ^ BnLs.inLf.pn4Q.bnLO), 188);
                 // An exception logs a formatted message and reports "not equal".
                 return false;
             }
@@ -336,7 +336,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1481407671 ^ 636612956 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -910244530 ^ BnLs.inLf.pn4Q.hnWd), 208);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1481407671 ^ 636612956 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -910244530 ^ BnLs.inLf.pn4Q.hnWd), 208);
                 // A failed conversion returns false, so AreValuesEqual moves on to the unsigned
                 // attempt.
                 valueReal = 0;
@@ -377,7 +377,7 @@ namespace wdv
             catch (Exception ex)
             {
                 // Inform the user about the EXCEPTION -----------------------------------------------------
-                ElvoRio.BFLog.PostIt(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1115737270 ^ 46380237 ^ BnLs.inLf.pn4Q.Wn49), InH5.AnHh.KnQX(unchecked(-(662641110 - 1611990537)) ^ 2079933751 ^ BnLs.inLf.pn4Q.Xn4b), 230);
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1115737270 ^ 46380237 ^ BnLs.inLf.pn4Q.Wn49), InH5.AnHh.KnQX(unchecked(-(662641110 - 1611990537)) ^ 2079933751 ^ BnLs.inLf.pn4Q.Xn4b), 230);
                 valueReal = 0;
                 return false;
             }
