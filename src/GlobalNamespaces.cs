@@ -33,6 +33,7 @@ namespace RlNv { }
 namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
+namespace BFALICE2.Tables { }
 namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
@@ -140,3 +141,4 @@ namespace BFClientToolsIpc { }
 namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }
+namespace ElvoRio.Controls.Helper { }
