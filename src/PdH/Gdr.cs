@@ -35,14 +35,14 @@ namespace PdH
         /// </summary>
         /// <param name="ex">The exception object</param>
         /// <param name="includeCurrentDateTime">true = prefix with current date/time, false otherwise</param>
-        public static void WriteException(Exception ex, bool includeCurrentDateTime = true)
+        public static void fdN(Exception ex, bool includeCurrentDateTime = true)
         {
             // Makes sure there is a blank separator before the red error block; this does nothing
             // if the last output was already blank.
             WriteLineBlank(false);
 
             // As its an exception i am not creating this exception, therefore no need to log it
-            WriteError(Melvorix.MsW.Es9(ex, false, true, true, 0), includeCurrentDateTime);
+            Xdf(Melvorix.MsW.Es9(ex, false, true, true, 0), includeCurrentDateTime);
             // Shows the closing prompt in red and waits for a key before returning.
             Write_WorkerInternal(ConsoleColor.Red, includeCurrentDateTime);
         }
@@ -62,8 +62,8 @@ namespace PdH
             // Writes two prompt lines in the given colour, then blocks on a key; when not
             // interactive, ConsoleReadKey returns at once.
             WriteLineBlank(false);
-            internalConsoleWriteLine(InH5.AnHh.KnQX(-476038363 ^ -1931944193 ^ BnLs.inLf.pn4Q.anLK), foreColour, ConsoleColor.Black, includeCurrentDateTime);
-            internalConsoleWriteLine(InH5.AnHh.KnQX(-962612217 ^ -1446516070 ^ BnLs.inLf.pn4Q.sn4E), foreColour, ConsoleColor.Black, includeCurrentDateTime);
+            udK(InH5.AnHh.KnQX(-476038363 ^ -1931944193 ^ BnLs.inLf.pn4Q.anLK), foreColour, ConsoleColor.Black, includeCurrentDateTime);
+            udK(InH5.AnHh.KnQX(-962612217 ^ -1446516070 ^ BnLs.inLf.pn4Q.sn4E), foreColour, ConsoleColor.Black, includeCurrentDateTime);
             ConsoleReadKey();
             WriteLineBlank(false);
         }
@@ -77,7 +77,7 @@ namespace PdH
             // Print the result *message*
             // ----------------------------
             WriteSeparator(color, false, includeCurrentDateTime);
-            internalConsoleWriteLine(text, color, ConsoleColor.Black, includeCurrentDateTime);
+            udK(text, color, ConsoleColor.Black, includeCurrentDateTime);
 
             // 2) Waits for user KEY!
             ConsoleReadKey();
@@ -92,7 +92,7 @@ namespace PdH
             if (surroundWithBlankLines)
                 WriteLineBlank(false);
 
-            internalConsoleWriteLine(InH5.AnHh.KnQX(181262066 >> 3 ^ 1538578190 ^ BnLs.inLf.pn4Q.enWF), color, ConsoleColor.Black, includeCurrentDateTime);
+            udK(InH5.AnHh.KnQX(181262066 >> 3 ^ 1538578190 ^ BnLs.inLf.pn4Q.enWF), color, ConsoleColor.Black, includeCurrentDateTime);
 
             // 2) Post-cursor blank
             if (surroundWithBlankLines)
@@ -120,18 +120,18 @@ namespace PdH
         {
             // Any key other than the expected one, including '\0' when not interactive, is taken
             // as "no".
-            internalConsoleWriteLine(additionalText + InH5.AnHh.KnQX(-1862942099 ^ -820070368 ^ BnLs.inLf.pn4Q.FnLq), ConsoleColor.White, ConsoleColor.Black);
+            udK(additionalText + InH5.AnHh.KnQX(-1862942099 ^ -820070368 ^ BnLs.inLf.pn4Q.FnLq), ConsoleColor.White, ConsoleColor.Black);
             var ret = ConsoleReadKey().EqualsOrdinalIgnoreCase(InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 1023152961 ^ BnLs.inLf.pn4Q.YnLz));
             // -------------------------------------------------
             // ALIGN the result *messages* (BEGIN)
             // -------------------------------------------------
             if (ret)
             {
-                internalConsoleWriteLine(InH5.AnHh.KnQX(50030686 ^ 636870950 ^ BnLs.inLf.pn4Q.bnLO), ConsoleColor.White, ConsoleColor.Black);
+                udK(InH5.AnHh.KnQX(50030686 ^ 636870950 ^ BnLs.inLf.pn4Q.bnLO), ConsoleColor.White, ConsoleColor.Black);
             }
             else
             {
-                internalConsoleWriteLine(InH5.AnHh.KnQX(1129887134 ^ 710737256 ^ BnLs.inLf.pn4Q.lnWs), ConsoleColor.White, ConsoleColor.Black);
+                udK(InH5.AnHh.KnQX(1129887134 ^ 710737256 ^ BnLs.inLf.pn4Q.lnWs), ConsoleColor.White, ConsoleColor.Black);
             }
             // -------------------------------------------------
             // ALIGN the result *messages* (END)
@@ -217,27 +217,27 @@ namespace PdH
         {
         }
 
-        public static void WriteErrorFromException(Exception ex, bool includeCurrentDateTime = true)
+        public static void qdQ(Exception ex, bool includeCurrentDateTime = true)
         {
-            WriteError(Melvorix.MsW.Es9(ex, false, true, true, 0), includeCurrentDateTime);
+            Xdf(Melvorix.MsW.Es9(ex, false, true, true, 0), includeCurrentDateTime);
         }
 
-        public static void WriteError(string text, bool includeCurrentDateTime = true)
+        public static void Xdf(string text, bool includeCurrentDateTime = true)
         {
-            internalConsoleWriteLine(text, ConsoleColor.Red, ConsoleColor.Black, includeCurrentDateTime);
+            udK(text, ConsoleColor.Red, ConsoleColor.Black, includeCurrentDateTime);
         }
 
-        public static void WriteWarning(string text, bool includeCurrentDateTime = true)
+        public static void ads(string text, bool includeCurrentDateTime = true)
         {
-            internalConsoleWriteLine(text, ConsoleColor.Yellow, ConsoleColor.Black, includeCurrentDateTime);
+            udK(text, ConsoleColor.Yellow, ConsoleColor.Black, includeCurrentDateTime);
         }
 
         public static void WriteSuccess(string text, bool includeCurrentDateTime = true)
         {
-            internalConsoleWriteLine(text, ConsoleColor.Green, ConsoleColor.Black, includeCurrentDateTime);
+            udK(text, ConsoleColor.Green, ConsoleColor.Black, includeCurrentDateTime);
         }
 
-        public static void internalConsoleWriteLine(string text, ConsoleColor foreColour = ConsoleColor.White, ConsoleColor backColor = ConsoleColor.Black, bool includeCurrentDateTime = true)
+        public static void udK(string text, ConsoleColor foreColour = ConsoleColor.White, ConsoleColor backColor = ConsoleColor.Black, bool includeCurrentDateTime = true)
         {
             WriteLineWORKER(text, foreColour, backColor, includeCurrentDateTime);
         }

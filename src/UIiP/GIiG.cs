@@ -5,7 +5,7 @@ namespace UIiP
 {
     /// <summary>
     /// A named lock: Lock(reason) waits for the lock up to the timeout and hands back a handle
-    /// that releases it when disposed. A wait that runs out throws, naming the lock, the reason
+    /// (IEeE) that releases it when disposed. A wait that runs out throws, naming the lock, the reason
     /// and the reason it is held for. The same thread may take it again (it is a Monitor).
     /// </summary>
     public partial class GIiG
@@ -35,7 +35,7 @@ namespace UIiP
         /// <summary>
         /// Takes the lock for the reason, waiting up to timeoutOverride (or the lock's own timeout).
         /// </summary>
-        public IDisposable Lock(string reason, FS5.cSh timeoutOverride = null)
+        public IEeE Lock(string reason, FS5.cSh timeoutOverride = null)
         {
             FS5.cSh wait = timeoutOverride ?? timeout;
             if (!Monitor.TryEnter(lockObject, wait.lgl()))
@@ -46,14 +46,14 @@ namespace UIiP
                     throw new System.TimeoutException(message);
                 }
                 dITI.wITl.VITc(message, null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-                return new Handle(null);
+                return new IEeE(null);
             }
             currentReason = reason ?? "";
             if (doLogging)
             {
                 dITI.wITl.VITc("Locked " + name + ": " + reason, null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, false, true);
             }
-            return new Handle(this);
+            return new IEeE(this);
         }
 
         private void Release()
@@ -66,11 +66,11 @@ namespace UIiP
             }
         }
 
-        private sealed class Handle : IDisposable
+        public sealed class IEeE : IDisposable
         {
             private GIiG owner;
 
-            internal Handle(GIiG owner)
+            internal IEeE(GIiG owner)
             {
                 this.owner = owner;
             }
