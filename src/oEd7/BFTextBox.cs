@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ElvoRio;
 using HI;
-using BFLogModeEnum = BFClientTools.BFPublicEnums.BFLogModeEnum;
-using BFLogLevelEnum = BFClientTools.BFPublicEnums.BFLogLevelEnum;
+using BFLogModeEnum = ElvoRio.BFPublicEnums.BFLogModeEnum;
+using BFLogLevelEnum = ElvoRio.BFPublicEnums.BFLogLevelEnum;
 
 namespace oEd7;
 

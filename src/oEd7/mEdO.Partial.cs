@@ -11,12 +11,12 @@ using vIkX;
 using UVn;
 using vUbc;
 using EC;
-using BFLogModeEnum = BFClientTools.BFPublicEnums.BFLogModeEnum;
-using BFLogLevelEnum = BFClientTools.BFPublicEnums.BFLogLevelEnum;
-using BFOSVersionEnum = BFClientTools.BFPublicEnums.BFOSVersionEnum;
-using ControlScaleModeEnum = BFClientTools.BFPublicEnums.ControlScaleModeEnum;
-using OverrideReturnValue = BFClientTools.BFPublicEnums.OverrideReturnValue;
-using BFColourControlsThemeEnum = BFClientTools.BFPublicEnums.BFColourControlsThemeEnum;
+using BFLogModeEnum = ElvoRio.BFPublicEnums.BFLogModeEnum;
+using BFLogLevelEnum = ElvoRio.BFPublicEnums.BFLogLevelEnum;
+using BFOSVersionEnum = ElvoRio.BFPublicEnums.BFOSVersionEnum;
+using ControlScaleModeEnum = ElvoRio.BFPublicEnums.ControlScaleModeEnum;
+using OverrideReturnValue = ElvoRio.BFPublicEnums.OverrideReturnValue;
+using BFColourControlsThemeEnum = ElvoRio.BFPublicEnums.BFColourControlsThemeEnum;
 
 namespace oEd7
 {
