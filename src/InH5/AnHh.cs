@@ -10,5 +10,13 @@ namespace InH5
         {
             return "#" + id;
         }
+
+        /// <summary>
+        /// The same for the strings whose id is itself a text.
+        /// </summary>
+        public static string KnQX(string id)
+        {
+            return "#" + id;
+        }
     }
 }
