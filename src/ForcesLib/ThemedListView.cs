@@ -12,7 +12,7 @@ namespace Gj7P
 		private IIeC.pIeD Cjhq;
 		private IntPtr vjhV;
 		private sILQ.bILH.wE1a Mjht;
-		private TIpU.wIp2 paintResource;
+		private TIpU.wIp2 Wjh8;
 		private readonly IComparer rjhx;
 		private Font mjho;
 		private ListViewItem TjhG;
@@ -37,9 +37,9 @@ namespace Gj7P
 		protected Color Vj5F;
 		private static object staticState;
 
-		public event bnTF PrimaryItemEvent;
+		public event bnTF Bjha;
 
-		public event UnTr SecondaryItemEvent;
+		public event UnTr Vjhe;
 
 		/// <summary>
 		/// BorderStyle is read-only and hidden from designers. Its value is set once in the
@@ -429,7 +429,7 @@ namespace Gj7P
 				// The cached font and paint resource are released before the base class disposes
 				// the handle.
 				STD.DTu.Dispose(ref this.mjho);
-				STD.DTu.Dispose(ref this.paintResource);
+				STD.DTu.Dispose(ref this.Wjh8);
 				base.Dispose(disposing);
 			}
 			catch (Exception ex)

@@ -16,8 +16,8 @@ using zIfU;
 
 namespace Gj7P {
 	public partial class ej7o<Pj7G> : ListView, mjn3, tjny, YjnM, Yjnk {
-		public delegate void ItemsHandler(List<AnT0> items);
-		public delegate void ItemsChangedHandler(List<AnT0> items);
+		public delegate void bnTF(List<AnT0> items);
+		public delegate void UnTr(List<AnT0> items);
 		public class ComparableItem : AnT0, IComparable<ComparableItem> {
 			public ComparableItem(string text = "", tImq.FIma imageSvg = null, Pj7G data = default)
 				: base(text, imageSvg, data){
