@@ -84,7 +84,9 @@ namespace cD9
                 RawCommandLine = "";
                 // GetCommandLineW returns the full line of this process, including the program
                 // name. A null pointer leaves the raw line empty rather than failing.
-                PP = BFNativeMethods.GetCommandLineW();
+                // Read only when no override is given: an override replaces the line anyway, and
+                // the Windows call is not there under Mono.
+                PP = commandLineOVERRIDE_TESTINGONLY.Length > 0 ? IntPtr.Zero : BFNativeMethods.GetCommandLineW();
 
                 if (PP != IntPtr.Zero)
                     RawCommandLine = (Marshal.PtrToStringUni(PP) ?? "").Trim();
@@ -284,7 +286,7 @@ namespace cD9
             {
                 // Parse errors are logged, not rethrown. The object keeps whatever was parsed
                 // before the failure.
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
                           AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1814706838 ^ BnLs.inLf.pn4Q.bnLO),
                           AnHh.KnQX(1208456493 ^ 1162780021 ^ BnLs.inLf.pn4Q.Nn4J), 218);
             }
