@@ -11,5 +11,16 @@ namespace ElvoRio
             HKEY_USERS = 0x80000003,
             HKEY_CURRENT_CONFIG = 0x80000005
         }
+
+        /// <summary>The uiAction of SystemParametersInfo: which system setting is read or written.</summary>
+        public enum SystemParametersInfoActionEnum : uint
+        {
+            SPI_GETSCREENSAVETIMEOUT = 0x000E,
+            SPI_SETSCREENSAVETIMEOUT = 0x000F,
+            SPI_GETHIGHCONTRAST = 0x0042,
+            SPI_GETSCREENSAVERRUNNING = 0x0072,
+            SPI_GETSCREENSAVESECURE_0600 = 0x0076,
+            SPI_SETSCREENSAVESECURE_0600 = 0x0077
+        }
     }
 }

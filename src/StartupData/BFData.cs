@@ -11,11 +11,12 @@ using System.Drawing.Drawing2D;
 
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 
 
-namespace StartupData
+namespace zIfU
 {
-    public partial class BFData : IDisposable
+    public partial class GIf2
     {
         public delegate void SystemParametersInfoHandler(SystemParametersInfoActionEnum action);
         public delegate void SaveProfileHandler(string filename);
@@ -25,13 +26,13 @@ namespace StartupData
         public delegate void FileNameHandler(string filename);
         public delegate void ConnectionConfigUpdateHandler(object data);
 
-        public delegate BFLicenseCheckListEnum SetupLicenseKeyListsHandler();
-        public delegate void SafeExitApplicationHandler();
-        public delegate System.Threading.Tasks.Task PublicDataStartAsyncHandler(BFData bfData);
+        public delegate BFLicenseCheckListEnum oEpg();
+        public delegate void sEpS();
+        public delegate System.Threading.Tasks.Task NEpB(GIf2 bfData);
 
         public delegate System.Threading.Tasks.Task FormInvokeGUIThreadHandler(object data);
 
-        public enum ExitRestartModeEnum
+        public enum OEpT
         {
             None = 0,
             RestartApp = 1,
