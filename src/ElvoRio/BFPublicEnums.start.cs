@@ -37,5 +37,141 @@ namespace ElvoRio
             EnterpriseLicense = 4,
             Steam = 5
         }
+
+        /// <summary>Whether a message box holds the caller until it is closed.</summary>
+        public enum BFMessageBlockModeEnum
+        {
+            Block = 0,
+            NoBlock = 1
+        }
+
+        /// <summary>What a message box does about focus when it opens.</summary>
+        public enum BFMessageFocusModeEnum
+        {
+            DoNothing = 0,
+            ForceFocusWindow = 1,
+            InputBox = 2
+        }
+
+        /// <summary>The kind of a message box: its icon and buttons.</summary>
+        public enum BFMessageModeEnum
+        {
+            Info = 0,
+            Question = 1
+        }
+
+        /// <summary>How a message box appears: at once, or with no mode set.</summary>
+        public enum BFMessageBoxModeEnum
+        {
+            None = 0,
+            Instant = 1
+        }
+
+        /// <summary>Logging switches a debug or test build forces on at startup.</summary>
+        [Flags]
+        public enum BFLogFlagsEnum
+        {
+            None = 0,
+            ForceInternalStringRedirect = 1,
+            ForceConsoleOutput = 2,
+            ForceMachineLevelLogging = 4
+        }
+
+        /// <summary>The environment a crash report or log is sent from.</summary>
+        public enum BFLogCrashHandlerEnvironmentEnum
+        {
+            local = 0,
+            dev = 1,
+            live = 2
+        }
+
+        /// <summary>The client application an API call is made for (product and platform).</summary>
+        public enum BFAPIAppIDEnum
+        {
+            NULL = 0,
+            ASPNETViewStateHelper_Windows = 1,
+            CalroRel_Windows = 2,
+            CheckCentral_ChromeExtension = 3,
+            CheckCentral_CustomerAPI = 4,
+            CheckCentral_Maui_Amazon_AzureHub = 5,
+            CheckCentral_Maui_AppleiOS_AzureHub = 6,
+            CheckCentral_Maui_GoogleAndroid_AzureHub = 7,
+            CheckCentral_Maui_WindowsUWP_AzureHub = 8,
+            CheckCentral_Native_AppleiOS = 9,
+            CheckCentral_Native_AppleiOS_AzureHub = 10,
+            CheckCentral_Native_GoogleAndroid = 11,
+            CheckCentral_Native_WindowsUWP = 12,
+            CheckCentral_Online = 13,
+            CheckCentral_Xamarin_AmazonFireTV_ADM = 14,
+            CheckCentral_Xamarin_AppleiOS_AppCenter = 15,
+            CheckCentral_Xamarin_GoogleAndroid_AppCenter = 16,
+            CheckCentral_Xamarin_GoogleAndroid_Firebase = 17,
+            CheckCentral_Xamarin_WindowsUWP_AppCenter = 18,
+            ClipboardFusion_ChromeExtension = 19,
+            ClipboardFusion_Native_AppleMacOS = 20,
+            ClipboardFusion_Native_AppleiOS = 21,
+            ClipboardFusion_Native_GoogleAndroid = 22,
+            ClipboardFusion_Native_Linux = 23,
+            ClipboardFusion_Native_Windows = 24,
+            ClipboardFusion_Native_WindowsUWP = 25,
+            ClipboardFusion_Online = 26,
+            ClipboardFusion_Xamarin_AmazonFireTV_AzureHub = 27,
+            ClipboardFusion_Xamarin_AppleiOS_AzureHub = 28,
+            ClipboardFusion_Xamarin_GoogleAndroid_AzureHub = 29,
+            ClipboardFusion_Xamarin_WindowsUWP_AzureHub = 30,
+            CloudShowManager_Xamarin_AmazonFire_AzureHub = 31,
+            CloudShowManager_Xamarin_AppleiOS_AzureHub = 32,
+            CloudShowManager_Xamarin_GoogleAndroid_AzureHub = 33,
+            CloudShowManager_Xamarin_WindowsUWP_AzureHub = 34,
+            CloudShow_APIGetFileContent = 35,
+            CloudShow_CustomerAPI = 36,
+            CloudShow_Native_AmazonFireTV_ADM = 37,
+            CloudShow_Native_AppleiOS = 38,
+            CloudShow_Native_GoogleAndroid = 39,
+            CloudShow_Native_GoogleAndroidTV = 40,
+            CloudShow_Native_GoogleChromeOS = 41,
+            CloudShow_NewClient_Linux = 42,
+            CloudShow_NewClient_Windows = 43,
+            CloudShow_Template = 44,
+            CloudShow_WebClient_SignalR = 45,
+            CloudShow_WindowsDotNet = 46,
+            CloudShow_Xamarin_AmazonFireTV_AzureHub = 47,
+            CloudShow_Xamarin_AppleMacOS_Unknown = 48,
+            CloudShow_Xamarin_AppleiOS_AzureHub = 49,
+            CloudShow_Xamarin_GoogleAndroidTV_AzureHub = 50,
+            CloudShow_Xamarin_GoogleAndroid_AzureHub = 51,
+            CloudShow_Xamarin_GoogleChromeOS_AzureHub = 52,
+            CloudShow_Xamarin_WindowsUWP_AzureHub = 53,
+            FileSeek_Windows = 54,
+            GarneNix_Windows = 55,
+            LockPic_WindowsPhone8 = 56,
+            LockPic_WindowsUWP = 57,
+            LogFusion_Windows = 58,
+            Test = 59,
+            TrayStatus_Windows = 60,
+            VoiceBot_Windows = 61,
+            WallpaperFusionAbstract_Android = 62,
+            WallpaperFusionCats_Android = 63,
+            WallpaperFusionDogs_Android = 64,
+            WallpaperFusionMacro_Android = 65,
+            WallpaperFusionPuzzles_AppleMacOS = 66,
+            WallpaperFusionPuzzles_AppleiOS = 67,
+            WallpaperFusionPuzzles_Generic = 68,
+            WallpaperFusionPuzzles_GoogleAndroid = 69,
+            WallpaperFusionPuzzles_Linux = 70,
+            WallpaperFusionPuzzles_UNKNOWN_600004 = 71,
+            WallpaperFusionPuzzles_UNKNOWN_600005 = 72,
+            WallpaperFusionPuzzles_WebPlayer = 73,
+            WallpaperFusionPuzzles_Windows = 74,
+            WallpaperFusionPuzzles_WindowsUWP = 75,
+            WallpaperFusionTimeOfDay_Android = 76,
+            WallpaperFusionWeather_Android = 77,
+            WallpaperFusion_AppleiOS = 78,
+            WallpaperFusion_GoogleAndroid = 79,
+            Website_WallpaperFusion = 80,
+            Website_WallpaperFusion_APITest = 81,
+            WindowInspector_Windows = 82,
+            iTunesFusion_Windows = 83,
+        }
     }
 }
