@@ -30,7 +30,7 @@ namespace G9H
         }
 
         /// <summary>The text with leading and trailing white space removed; "" for null.</summary>
-        public static string t9D(string text)
+        public static string t9D(this string text)
         {
             return text?.Trim() ?? "";
         }

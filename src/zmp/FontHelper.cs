@@ -27,7 +27,7 @@ public abstract class FontHelper {
 			}
 		}
 		catch (Exception ex) {
-			dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, commandFailed: true, showErrorDialog: true, InH5.AnHh.KnQX(~-830590478 ^ 2063561520 ^ BnLs.inLf.pn4Q.Bn4X), InH5.AnHh.KnQX(-1387356864 ^ -1490726938 ^ BnLs.inLf.pn4Q.RnLG), 27);
+			dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(~-830590478 ^ 2063561520 ^ BnLs.inLf.pn4Q.Bn4X), InH5.AnHh.KnQX(-1387356864 ^ -1490726938 ^ BnLs.inLf.pn4Q.RnLG), 27);
 			Font defaultFont = systemFont;
 			if (systemFont == null) {
 				defaultFont = SystemFonts.DefaultFont;
