@@ -1,6 +1,3 @@
-using System.Drawing;
-using System.Runtime.InteropServices;
-
 namespace ElvoRio
 {
     public static partial class BFNativeStructs

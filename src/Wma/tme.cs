@@ -181,7 +181,7 @@ namespace Wma
         }
 
         [Gca]
-        public static string Skl(nint a)
+        public static string Skl(IntPtr a)
         {
             // Zero prints as "0"; other values are padded to at least twelve hex digits, so 0x1F
             // shows as 0x00000000001F.
@@ -189,7 +189,7 @@ namespace Wma
         }
 
         [Gca]
-        public static string dkI(nuint a)
+        public static string dkI(UIntPtr a)
         {
             // Same layout as the signed form: zero as "0", others as at least twelve hex digits.
             return a == UIntPtr.Zero ? "0" : "0x" + a.ToUInt64().ToString("X12", CultureInfo.InvariantCulture);
@@ -694,29 +694,6 @@ namespace Wma
             else if (a == 1.0M)
                 return wOB.SOs.eOO(a, b, " " + e, c, false, numberFormat);
             return wOB.SOs.eOO(a, b, " " + f, c, false, numberFormat);
-        }
-
-        [Gca]
-        public static string hks(byte[] values)
-        {
-            // Null gives an empty string, the same as an empty array; bytes are joined with ", "
-            // in decimal.
-            if (values == null)
-            {
-                return "";
-            }
-
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < values.Length; i++)
-            {
-                if (sb.Length > 0)
-                {
-                    sb.Append(", ");
-                }
-
-                sb.Append(zKD.SKu.LKC(values[i], null));
-            }
-            return EVDADOR.vZs.MZe(sb);
         }
 
         [Gca]
