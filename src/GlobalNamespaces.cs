@@ -12,6 +12,7 @@ namespace NAudio.Dsp { }
 namespace NAudio.Wave { }
 namespace NH1.ScreenShotTools { }
 namespace oI7H { }
+namespace o5T { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
@@ -141,3 +142,6 @@ namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }
 namespace ElvoRio.Controls.Helper { }
+namespace Database { }
+namespace dIT_RemoteControl.Communication.Outbound { }
+namespace BFClientTools.Communication.Logs { }
