@@ -4,20 +4,20 @@ namespace mKB
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing;
     using System.Runtime.CompilerServices;
-    using iuB;
+    using tus = DirectNStructure.Colour.RgbColour;
 
-    public static class ColorExtensions
+    public static class UKs
     {
         public static string ToColourText(this Color colour)
-            => tus.zu7(colour).Sui;
+            => tus.FromColor(colour).Hex;
 
-        public static tus ToColourValue(this Color colour)
-            => tus.zu7(colour);
+        public static tus kKO(this Color colour)
+            => tus.FromColor(colour);
 
         /// <summary>
         /// Set the alpha value on a colour
         /// </summary>
-        public static Color WithAlpha(this Color targetColour, byte alpha)
+        public static Color gK7(this Color targetColour, byte alpha)
             => Color.FromArgb(alpha, targetColour.R, targetColour.G, targetColour.B);
 
         public static Color WithRed(this Color colour, byte red)
@@ -37,7 +37,7 @@ namespace mKB
             => Math.Abs(colour.R - other.R) < tolerance && Math.Abs(colour.G - other.G) < tolerance && Math.Abs(colour.B - other.B) < tolerance;
 
         public static string ToColourString(this Color colour)
-            => tus.zu7(colour).Sui;
+            => tus.FromColor(colour).Hex;
 
         public static string ToStringBF(this Color colour)
             => Wma.tme.ymz(colour);
@@ -62,10 +62,10 @@ namespace mKB
                 return colour.R == other.R && colour.G == other.G && colour.B == other.B;
         }
 
-        public static Color BlendWithWhite(this Color colour, decimal amount, bool flag)
+        public static Color IKZ(this Color colour, decimal amount, bool flag)
             => EW2.WWT.oWv(colour, Color.White, amount, flag);
 
-        public static Color BlendWithBlack(this Color colour, decimal amount, bool flag)
+        public static Color QKy(this Color colour, decimal amount, bool flag)
             => EW2.WWT.oWv(colour, Color.Black, amount, flag);
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace mKB
         /// <summary>
         /// The weights sum to 1, giving 0 for black up to 1 for white.
         /// </summary>
-        public static decimal PerceivedBrightness(this Color colour)
+        public static decimal PK1(this Color colour)
             => (0.299m * colour.R + 0.587m * colour.G + 0.114m * colour.B) / 255.0m;
     }
 }
