@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 
 using ElvoRio;
-using BFClientTools.BFNativeEnums;
-using BFClientTools.BFPublicEnums;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFPublicEnums;
 
 #endregion
 

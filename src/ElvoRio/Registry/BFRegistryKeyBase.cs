@@ -1,6 +1,6 @@
 using System;
 
-using ElvoRio.BFPublicEnums;
+using static ElvoRio.BFPublicEnums;
 
 using Microsoft.Win32;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace ElvoRio.Registry
 {
-    using ElvoRio.BFPublicEnums;
+    using static ElvoRio.BFPublicEnums;
 
     using Microsoft.Win32;
 
