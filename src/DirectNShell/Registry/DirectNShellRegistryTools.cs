@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 
 using ElvoRio;
-using static ElvoRio.BFNativeEnums;
-using static ElvoRio.BFPublicEnums;
+using BFClientTools.BFNativeEnums;
+using BFClientTools.BFPublicEnums;
 
 #endregion
 
