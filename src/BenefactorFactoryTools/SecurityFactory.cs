@@ -14,7 +14,7 @@ namespace BenefactorFactoryTools
         public static byte[] GenerateRandomSeed(int byteLength)
         {
             byte[] seed = new byte[byteLength];
-            RandomNumberGenerator.Fill(seed);
+            using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(seed);
             return seed;
         }
 
@@ -116,7 +116,7 @@ namespace BenefactorFactoryTools
                 }
 
                 byte[] rawData;
-                try { rawData = data.ConvertFromBase64StringToByteArrayTHROWS(); }
+                try { rawData = G9H.L9r.ConvertFromBase64StringToByteArrayTHROWS(data); }
                 catch { throw new Exception("Unable to decode Base64 input!"); }
 
                 if (Decrypt(
@@ -159,7 +159,7 @@ namespace BenefactorFactoryTools
                 using (var cryptoTransform = symmetricAlgorithm.CreateDecryptor())
                 using (var cryptoStream = new CryptoStream(memoryStream, cryptoTransform, CryptoStreamMode.Read))
                 {
-                    output = cryptoStream.ReadToEndOfStreamTHROWS(ReadToEndOfStreamFlagsEnum.None, 1048576, 0);
+                    output = nML.bMQ.ReadToEndOfStreamTHROWS(cryptoStream, ReadToEndOfStreamFlagsEnum.None, 1048576, 0);
                     return true;
                 }
             }
