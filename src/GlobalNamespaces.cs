@@ -13,6 +13,7 @@ namespace NAudio.Wave { }
 namespace NH1.ScreenShotTools { }
 namespace oI7H { }
 namespace o5T { }
+namespace IIL4 { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }

@@ -255,3 +255,19 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>The SL_GENUINE_STATE of SLIsGenuineLocal.</summary>
+        public enum SLIsGenuineLocalStateEnum
+        {
+            SL_GEN_STATE_IS_GENUINE = 0,
+            SL_GEN_STATE_INVALID_LICENSE = 1,
+            SL_GEN_STATE_TAMPERED = 2,
+            SL_GEN_STATE_OFFLINE = 3,
+            SL_GEN_STATE_LAST = 4
+        }
+    }
+}

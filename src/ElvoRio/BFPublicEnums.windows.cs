@@ -24,3 +24,22 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>A Windows release, in release order, so that an earlier release compares lower.</summary>
+        public enum BFOSVersionEnum
+        {
+            NULL = 0,
+            Unknown = 1,
+            Win7 = 2,
+            Win8 = 3,
+            Win81 = 4,
+            Win8_1 = Win81,
+            Win10 = 5,
+            Win11 = 6
+        }
+    }
+}
