@@ -7,6 +7,10 @@ using System.Text;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeInterfaces;
+using static ElvoRio.BFNativeInterfaces;
+using IPersistFile = ElvoRio.BFNativeInterfaces.IPersistFile;
+using static ElvoRio.BFNativeStructs;
+using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFNativeStructs;
 using TransferTools.Ingestion.Filter.Libraries;
 
@@ -341,7 +345,7 @@ namespace TransferTools.Ingestion.Filter
 				return null;
 			}
 			string text2 = this.ReadRegistryDefault(InH5.AnHh.KnQX(~1619615880 ^ -582349615 ^ BnLs.inLf.pn4Q.hnWd) + text + InH5.AnHh.KnQX(725043382 << 2 ^ -666503334 ^ BnLs.inLf.pn4Q.tnLM));
-			bool flag3 = string.IsNullOrEmpty(text);
+			bool flag3 = string.IsNullOrEmpty(text2);
 			string result;
 			if (flag3)
 			{
