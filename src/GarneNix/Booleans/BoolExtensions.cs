@@ -3,12 +3,12 @@ using System.Globalization;
 
 using zcq;
 
-namespace GarneNix.Booleans
+namespace zKH
 {
-    public static class BoolExtensions
+    public static class HKr
     {
         [Gca]
-        public static string ToInvariantString(this bool value)
+        public static string eKQ(this bool value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
@@ -18,7 +18,7 @@ namespace GarneNix.Booleans
         {
             // Formats through the invariant culture before lowering, giving text unaffected by the
             // current culture.
-            return value.ToInvariantString().ToLowerInvariant();
+            return value.eKQ().ToLowerInvariant();
         }
 
         [Gca]
