@@ -28,7 +28,7 @@ namespace Gj7P
         /// <summary>
         /// The font rows are drawn and measured with.
         /// </summary>
-        private Font kjhX => Font;
+        private Font kjhX => base.Font;
 
         /// <summary>
         /// Called by the constructor: the enable check of the controls that follow the selection
