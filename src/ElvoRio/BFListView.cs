@@ -41,11 +41,11 @@ namespace Gj7P
                     }
                 }
 
-                if (SmallImageList == null)
-                    SmallImageList = new ImageList();
+                if (base.SmallImageList == null)
+                    base.SmallImageList = new ImageList();
                 // The 19x19 base size is scaled by BFMonitorScale. This must happen after
                 // collecting the checked items and before restoring them.
-                SmallImageList.ImageSize = zIfU.GIf2.YIBH().EUT(BFMonitorScale, new Size(19, 19), true);
+                base.SmallImageList.ImageSize = zIfU.GIf2.YIBH().EUT(BFMonitorScale, new Size(19, 19), true);
 
                 if (CheckBoxes)
                 {
@@ -60,9 +60,9 @@ namespace Gj7P
                 // formatted value is null, so the message can always be built.
                 string boundsText = (firstItem != null ? wiC.RiD.ToStringBF(firstItem.Bounds) : null)
                     ?? InH5.AnHh.KnQX(-1064210425 ^ -604613556 ^ BnLs.inLf.pn4Q.qnWE);
-                string smallSizeText = (SmallImageList != null ? YMn.vME.ToStringBF(SmallImageList.ImageSize) : null)
+                string smallSizeText = (base.SmallImageList != null ? YMn.vME.ToStringBF(base.SmallImageList.ImageSize) : null)
                     ?? InH5.AnHh.KnQX(-1031070423 ^ -1376566915 ^ BnLs.inLf.pn4Q.anLK);
-                string largeSizeText = (LargeImageList != null ? YMn.vME.ToStringBF(LargeImageList.ImageSize) : null)
+                string largeSizeText = (base.LargeImageList != null ? YMn.vME.ToStringBF(base.LargeImageList.ImageSize) : null)
                     ?? InH5.AnHh.KnQX(520396443 >> 3 ^ 1537012827 ^ BnLs.inLf.pn4Q.An4B);
 
                 string message = InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1585080206 ^ BnLs.inLf.pn4Q.YnLz) + Name

@@ -149,11 +149,11 @@ namespace Gj7P
 			/// </summary>
 			public readonly Guid id = oIjj.IIjI.sIjE(null);
 
-			public bool sticky = true;
+			public bool on22 = true;
 
-			internal int originalIndex;
+			internal int Jn2U;
 
-			internal ListViewGroup? originalGroup;
+			internal ListViewGroup? An2S;
 
 			/// <summary>
 			/// This holds the item's vector and sized images. The constructors reset it before any

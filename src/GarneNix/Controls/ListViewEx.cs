@@ -73,7 +73,7 @@ namespace Gj7P
 
                 // Groups are shown once at least one exists. This is never set back to false here,
                 // even after GroupsClear.
-                ShowGroups = Groups.Count >= 1;
+                base.ShowGroups = Groups.Count >= 1;
 
                 output = listViewGroup;
             }

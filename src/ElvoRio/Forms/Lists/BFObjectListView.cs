@@ -319,7 +319,7 @@ public partial class ej7o<Pj7G> : ListView
 	public void ForceEnableGridLines(bool isEnabled)
 	{
 		try
-		{ this.GridLines = isEnabled; }
+		{ base.GridLines = isEnabled; }
 		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
 	}
 
