@@ -73,7 +73,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -240,7 +240,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -290,7 +290,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -406,7 +406,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -432,7 +432,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -462,7 +462,7 @@ namespace Gj7P
             }
             catch (Exception ex)
             {
-                LibLogger.Log(ex);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 

@@ -61,13 +61,13 @@ namespace Gj7P
                 {
                     lvGroup.iGroupId = groupId;
 
-                    nint nint = HWAPI.SendMessage(false, Handle, WindowsMessage.LVM_SETGROUPINFO, groupId, ref lvGroup);
+                    nint nint = HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_SETGROUPINFO, groupId, ref lvGroup);
 
                     // On success LVM_SETGROUPINFO returns the group id, so any other value is
                     // logged as a failure. The group stays in the list either way.
                     if (nint.ToInt64() != groupId)
                     {
-                        FunctionsM.Log("SendMessage failed to set the group's state to collapsible: " + text, null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc("SendMessage failed to set the group's state to collapsible: " + text, null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
 
@@ -79,7 +79,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 // The original exception is logged first and then replaced by this one, so callers
                 // see only the key and text.
                 throw new Exception("0k4:AddGroupWithLogging(key, text): key=" + key + ", text=" + text);
@@ -102,7 +102,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 output = null;
             }
 
@@ -131,7 +131,7 @@ namespace Gj7P
                         lvGroup.mask = LVGROUPMaskEnum.LVGF_HEADER;
                     }
 
-                    HWAPI.SendMessage(false, Handle, WindowsMessage.LVM_GETGROUPINFO, groupId, ref lvGroup);
+                    HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_GETGROUPINFO, groupId, ref lvGroup);
                 }
 
                 // Both the returned mask and the pointer are checked, because the control may not
@@ -147,7 +147,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 text = "";
             }
 
@@ -178,14 +178,14 @@ namespace Gj7P
                 // collapsible bit that AddGroupTHROWS sets.
                 lvGroup.stateMask = uint.MaxValue; // Set to get all states
 
-                HWAPI.SendMessage(false, Handle, WindowsMessage.LVM_GETGROUPINFO, groupId, ref lvGroup);
+                HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_GETGROUPINFO, groupId, ref lvGroup);
 
                 result = lvGroup.state;
 
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 result = default;
             }
 
@@ -208,11 +208,11 @@ namespace Gj7P
                 // The value 1 is passed as that selector and is not a coordinate.
                 rect.Top = 1;
 
-                return HWAPI.SendMessage(false, Handle, WindowsMessage.LVM_GETGROUPRECT, groupId, ref rect) != IntPtr.Zero ? rect.ToRectangle() : Rectangle.Empty;
+                return HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_GETGROUPRECT, groupId, ref rect) != IntPtr.Zero ? rect.ToRectangle() : Rectangle.Empty;
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 result = Rectangle.Empty;
             }
 
@@ -241,7 +241,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return null;
             }
         }
@@ -267,7 +267,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return null;
             }
         }
@@ -284,7 +284,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 result = null;
             }
             return result;
@@ -310,7 +310,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 result = null;
             }
             return result;
@@ -327,7 +327,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 flag = false;
             }
             return flag;
@@ -368,7 +368,7 @@ namespace Gj7P
             }
             catch (Exception e)
             {
-                FunctionsM.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 idResult = 0;
             }
 

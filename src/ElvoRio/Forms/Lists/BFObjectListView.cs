@@ -29,13 +29,13 @@ public partial class ej7o<Pj7G> : ListView
 				SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
 			}
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 	public void ScrollToItem(AnT0? item, ScrollToItemModeEnum mode)
 	{
 		try
 		{ if (item == null) return; ScrollToItem(item.Index, mode); }
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 	/// <summary>
 	/// Only toCenter is handled. Any other mode throws, and the exception is caught and logged, so
@@ -90,7 +90,7 @@ public partial class ej7o<Pj7G> : ListView
 				SendMessage(false, Handle, WindowsMessage.LVM_SCROLL, 0, offset);
 			}
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 
 	public int GetScrollOffset()
@@ -106,7 +106,7 @@ public partial class ej7o<Pj7G> : ListView
 
 			return si.nPos;
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 		// A failed read also returns 0, so callers cannot tell it apart from being at the top.
 		return 0;
 	}
@@ -131,7 +131,7 @@ public partial class ej7o<Pj7G> : ListView
 				SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
 			}
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 
 	public void MoveItemToIndex(AnT0? item, int indexNew, ListViewGroup? group)
@@ -153,7 +153,7 @@ public partial class ej7o<Pj7G> : ListView
 			if (group != null && this.ListViewItemSorter == null && this.Sorting == SortOrder.None)
 				this.ListViewItemSorter = rjhx;
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 
 	internal void ResizeColumnsToFitAutomaticallyDONOTUSE()
@@ -224,8 +224,8 @@ public partial class ej7o<Pj7G> : ListView
 					if (resizeObjList[columnIndex].WidthCurrent < resizeObjList[columnIndex].WidthMinimumPureBeforeScaling)
 						resizeObjList[columnIndex].WidthCurrent = resizeObjList[columnIndex].WidthMinimumPureBeforeScaling;
 
-					BFLog.Append($"{columnIndex}: BoxWidth={resizeObjList[columnIndex].WidthMinimumPureBeforeScaling}, CalculatedContentWidth={resizeObjList[columnIndex].WidthInnerContentIgnoringPadding}, Available={widthTotal}", null,
-						BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, wrapMessageInUserCodeStamp: true);
+					dITI.wITl.VITc($"{columnIndex}: BoxWidth={resizeObjList[columnIndex].WidthMinimumPureBeforeScaling}, CalculatedContentWidth={resizeObjList[columnIndex].WidthInnerContentIgnoringPadding}, Available={widthTotal}", null,
+						BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true);
 				}
 				{   // resize columns if proposed total width from auto-counting in previous step is more or less than widthTotal
 					int widthUsedAfterScaling = GetColumnWidthTotal(resizeObjList);
@@ -258,8 +258,8 @@ public partial class ej7o<Pj7G> : ListView
 							for (int colIndex = 0; colIndex < resizeObjList.Count; colIndex++)
 								if (resizeObjList[colIndex].WidthInnerContentIgnoringPadding > 0) // favour rightmost non-blank column
 									resizableColIndex = colIndex;
-							BFLog.Append($"{resizableColIndex} from width of {resizeObjList[resizableColIndex].WidthCurrent} to {widthToAdd}, widthTotal of {widthTotal}", null,
-								BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, wrapMessageInUserCodeStamp: true);
+							dITI.wITl.VITc($"{resizableColIndex} from width of {resizeObjList[resizableColIndex].WidthCurrent} to {widthToAdd}, widthTotal of {widthTotal}", null,
+								BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true);
 							resizeObjList[resizableColIndex].WidthCurrent += widthToAdd;
 						}
 					}
@@ -272,8 +272,8 @@ public partial class ej7o<Pj7G> : ListView
 							for (int colIndex = 0; colIndex < resizeObjList.Count; colIndex++)
 								if (resizeObjList[colIndex].WidthInnerContentIgnoringPadding > 0) // favour rightmost non-blank column
 									resizableColIndex = colIndex;
-							BFLog.Append($"{resizableColIndex} from width of {resizeObjList[resizableColIndex].WidthCurrent} to {widthToRemove}, widthTotal of {widthTotal}", null,
-								BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, wrapMessageInUserCodeStamp: true);
+							dITI.wITl.VITc($"{resizableColIndex} from width of {resizeObjList[resizableColIndex].WidthCurrent} to {widthToRemove}, widthTotal of {widthTotal}", null,
+								BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true);
 							resizeObjList[resizableColIndex].WidthCurrent -= widthToRemove;
 							// A removal never takes the column below 1 pixel.
 							if (resizeObjList[resizableColIndex].WidthCurrent < 1)
@@ -295,7 +295,7 @@ public partial class ej7o<Pj7G> : ListView
 			if (allowSecondSizing && hadsv != lv.VerticalScrollBarVisible)
 				ej7o<Pj7G>.ResizeColumnsToFitAutomaticallyDONOTUSE(lv, forceVerticalScrollBarGap, false);
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 	private static int GetColumnWidthTotal(List<BFResizeObj> resizeObjList)
 	{
@@ -320,7 +320,7 @@ public partial class ej7o<Pj7G> : ListView
 	{
 		try
 		{ base.GridLines = isEnabled; }
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 
 	protected override void OnMouseClick(MouseEventArgs e)
@@ -345,7 +345,7 @@ public partial class ej7o<Pj7G> : ListView
             if (lvsi.mn2M.Length != 0)
                 BFBrowser.SafeOpenUrlString(BFSingletons.BFLog, lvsi.mn2M, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
         }
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 
 	public bool ItemSelectByIndex(int index)
@@ -364,7 +364,7 @@ public partial class ej7o<Pj7G> : ListView
 			this.wjJd(index).Selected = true;
 			return true;
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 		return false;
 	}
 
@@ -376,7 +376,7 @@ public partial class ej7o<Pj7G> : ListView
 			if (this.IsDisposed)
 				return;
 		}
-		catch (Exception ex) { BFLog.Append("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, wrapMessageInUserCodeStamp: true); }
+		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
 	#endregion
 }
