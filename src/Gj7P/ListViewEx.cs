@@ -31,7 +31,7 @@ namespace Gj7P
         {
             try
             {
-                nint hHeader = HI46.iI4Y.SendMessage(Handle, WindowsMessage.LVM_GETHEADER, UIntPtr.Zero, IntPtr.Zero);
+                nint hHeader = HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_GETHEADER, UIntPtr.Zero, IntPtr.Zero);
 
                 for (uint x = 0; x <= Columns.Count - 1; x++)
                 {
@@ -40,7 +40,7 @@ namespace Gj7P
                         mask = HDITEMWMask.HDI_FORMAT,
                     };
 
-                    if (HI46.iI4Y.SendMessage(hHeader, (uint)HDMessage.HDM_GETITEMW, new UIntPtr(x),
+                    if (HI46.iI4Y.SendMessage(false, hHeader, (uint)HDMessage.HDM_GETITEMW, new UIntPtr(x),
                         ref hditem) == IntPtr.Zero)
                     {
                         throw new Win32Exception();
@@ -64,7 +64,7 @@ namespace Gj7P
                         hditem.fmt &= ~(HDITEMWFormat.HDF_SORTUP | HDITEMWFormat.HDF_SORTDOWN);
                     }
 
-                    if (HI46.iI4Y.SendMessage(hHeader, (uint)HDMessage.HDM_SETITEMW, new UIntPtr(x),
+                    if (HI46.iI4Y.SendMessage(false, hHeader, (uint)HDMessage.HDM_SETITEMW, new UIntPtr(x),
                         ref hditem) == IntPtr.Zero)
                     {
                         throw new Win32Exception();
@@ -457,7 +457,7 @@ namespace Gj7P
                     }
 
                     //send 'LVM_SCROLL' to change the scroll position, 'LVM_SCROLL' scrolls instantly
-                    HI46.iI4Y.SendMessage(Handle, WindowsMessage.LVM_SCROLL, 0, -si.nPos);
+                    HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_SCROLL, 0, -si.nPos);
                 }
             }
             catch (Exception ex)
