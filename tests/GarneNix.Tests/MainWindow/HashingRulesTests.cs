@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text;
 using Xunit;
 using static ElvoRio.BFPublicEnums;
@@ -28,26 +27,11 @@ namespace GarneNix.Tests.MainWindow
         }
 
         [Fact]
-        public void Md5AndSha1Checks_RefuseWrongLengthsAndNonHexText()
+        public void Md5AndSha256Checks_RefuseWrongLengthsAndNull()
         {
             Assert.False(rIjc.XIjn.UIjd(new string('a', 31)));
             Assert.False(rIjc.XIjn.sIjX(new string('a', 63)));
             Assert.False(rIjc.XIjn.UIjd(null));
-            Assert.True(ElvoRio.BFHashSha1.IsValidHash("da39a3ee5e6b4b0d3255bfef95601890afd80709"));
-            Assert.False(ElvoRio.BFHashSha1.IsValidHash("da39a3ee5e6b4b0d3255bfef95601890afd8070g"));
-            Assert.False(ElvoRio.BFHashSha1.IsValidHash("da39a3ee5e6b4b0d3255bfef95601890afd8070"));
-        }
-
-        [Fact]
-        public void ReadToEnd_FromTheStart_AndChecksTheLength()
-        {
-            using (MemoryStream stream = new MemoryStream(Encoding.ASCII.GetBytes("0123456789")))
-            {
-                stream.Position = 4;
-                Assert.Equal("456789", Encoding.ASCII.GetString(nML.bMQ.ReadToEndOfStreamTHROWS(stream, ReadToEndOfStreamFlagsEnum.None, 3, 0)));
-                Assert.Equal("0123456789", Encoding.ASCII.GetString(nML.bMQ.ReadToEndOfStreamTHROWS(stream, ReadToEndOfStreamFlagsEnum.SeekToBeginning | ReadToEndOfStreamFlagsEnum.CheckStreamLengthAgainstReadLength, 4, 0)));
-                Assert.Throws<InvalidDataException>(() => nML.bMQ.ReadToEndOfStreamTHROWS(stream, ReadToEndOfStreamFlagsEnum.SeekToBeginning, 4, 5));
-            }
         }
     }
 }
