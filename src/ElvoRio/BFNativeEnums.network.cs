@@ -73,5 +73,70 @@ namespace ElvoRio
             CHUNK_EOP = 3,
             CHUNK_EOC = 4
         }
+        /// <summary>
+        /// The state of an adapter (ifdef.h IF_OPER_STATUS).
+        /// </summary>
+        public enum IP_ADAPTER_ADDRESSESOperStatus
+        {
+            NET_IF_OPER_STATUS_UP = 1,
+            NET_IF_OPER_STATUS_DOWN = 2,
+            NET_IF_OPER_STATUS_TESTING = 3,
+            NET_IF_OPER_STATUS_UNKNOWN = 4,
+            NET_IF_OPER_STATUS_DORMANT = 5,
+            NET_IF_OPER_STATUS_NOT_PRESENT = 6,
+            NET_IF_OPER_STATUS_LOWER_LAYER_DOWN = 7
+        }
+
+        /// <summary>
+        /// The flags of an adapter (iptypes.h IP_ADAPTER_*).
+        /// </summary>
+        [Flags]
+        public enum IP_ADAPTER_ADDRESSESFlags : uint
+        {
+            NULL = 0,
+            DdnsEnabled = 0x1,
+            RegisterAdapterSuffix = 0x2,
+            DhcpEnabled = 0x4,
+            ReceiveOnly = 0x8,
+            NoMulticast = 0x10,
+            Ipv6OtherStatefulConfig = 0x20,
+            NetbiosOverTcpipEnabled = 0x40,
+            Ipv4Enabled = 0x80,
+            Ipv6Enabled = 0x100,
+            Ipv6ManagedAddressConfigurationSupported = 0x200
+        }
+
+        /// <summary>
+        /// The kind of an adapter (ipifcons.h IF_TYPE_*).
+        /// </summary>
+        public enum IP_ADAPTER_INFOType : uint
+        {
+            IF_TYPE_OTHER = 1,
+            IF_TYPE_ETHERNET_CSMACD = 6,
+            IF_TYPE_ISO88025_TOKENRING = 9,
+            IF_TYPE_PPP = 23,
+            IF_TYPE_SOFTWARE_LOOPBACK = 24,
+            IF_TYPE_ATM = 37,
+            IF_TYPE_FASTETHER = 62,
+            IF_TYPE_FASTETHER_FX = 69,
+            IF_TYPE_IEEE80211 = 71,
+            IF_TYPE_GIGABITETHERNET = 117,
+            IF_TYPE_TUNNEL = 131,
+            IF_TYPE_IEEE1394 = 144
+        }
+
+        /// <summary>
+        /// What WlanQueryInterface is asked for (wlanapi.h).
+        /// </summary>
+        public enum WLAN_INTF_OPCODE
+        {
+            wlan_intf_opcode_autoconf_enabled = 1,
+            wlan_intf_opcode_background_scan_enabled = 2,
+            wlan_intf_opcode_media_streaming_mode = 3,
+            wlan_intf_opcode_radio_state = 4,
+            wlan_intf_opcode_bss_type = 5,
+            wlan_intf_opcode_interface_state = 6,
+            wlan_intf_opcode_current_connection = 7
+        }
     }
 }

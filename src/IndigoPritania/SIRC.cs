@@ -9,9 +9,10 @@ using System.Threading.Tasks;
 using ElvoRio;
 using System.Security.Principal;
 using DirectNCore;
+using qMW;
 using System.Text;
 
-namespace IndigoPritania {
+namespace kIR0 {
     public abstract class SIRC {
         public class NetworkAdapter {
             public readonly BFNativeStructs.IP_ADAPTER_ADDRESSES DataForEthernetCardFromOperatingSystem;
@@ -39,7 +40,7 @@ namespace IndigoPritania {
             }
         }
         const string IPv4Loopback = "127.0.0.1";
-        public class NetworkInterface {
+        public class lEwJ {
             public readonly BFNativeStructs.IP_ADAPTER_INFO DataForEthernetCardFromOperatingSystem;
             public NetworkAdapter NetworkAdapter;
             public readonly List<BFNativeStructs.IP_ADDR_STRING> IpAddressList;
@@ -85,8 +86,8 @@ namespace IndigoPritania {
                     return string.Join("-", this.DataForEthernetCardFromOperatingSystem.Address.Take((int)this.DataForEthernetCardFromOperatingSystem.AddressLength).Select(x => x.ToString("X2")));
                 }
             }
-            public bool IsActiveConnection {
-                get {
+            public bool xEww() {
+                {
                     // Active means IPv4 or IPv6 enabled, at least one non-loopback address, at
                     // least one gateway, and wired or Wi-Fi type.
                     if (this.AdapterFlags.HasFlag(BFNativeEnums.IP_ADAPTER_ADDRESSESFlags.Ipv4Enabled) == false && this.AdapterFlags.HasFlag(BFNativeEnums.IP_ADAPTER_ADDRESSESFlags.Ipv6Enabled) == false) {
@@ -114,13 +115,13 @@ namespace IndigoPritania {
                     return this.DataForEthernetCardFromOperatingSystem.Type == BFNativeEnums.IP_ADAPTER_INFOType.IF_TYPE_IEEE80211;
                 }
             }
-            public NetworkInterface(BFNativeStructs.IP_ADAPTER_INFO memberData) {
+            public lEwJ(BFNativeStructs.IP_ADAPTER_INFO memberData) {
                 this.IpAddressList = new List<BFNativeStructs.IP_ADDR_STRING>();
                 this.GatewayList = new List<BFNativeStructs.IP_ADDR_STRING>();
                 this.DataForEthernetCardFromOperatingSystem = memberData;
                 try {
-                    this.IpAddressList = NetworkInterface.GetListFromIP_ADDR_STRING(this.DataForEthernetCardFromOperatingSystem.IpAddressListDONOTUSE);
-                    this.GatewayList = NetworkInterface.GetListFromIP_ADDR_STRING(this.DataForEthernetCardFromOperatingSystem.GatewayListDONOTUSE);
+                    this.IpAddressList = lEwJ.GetListFromIP_ADDR_STRING(this.DataForEthernetCardFromOperatingSystem.IpAddressListDONOTUSE);
+                    this.GatewayList = lEwJ.GetListFromIP_ADDR_STRING(this.DataForEthernetCardFromOperatingSystem.GatewayListDONOTUSE);
                 } catch (Exception ex) {
                     L.Log(ex);
                 }
@@ -169,14 +170,14 @@ namespace IndigoPritania {
                 }
             }
             public override string ToString() {
-                return this.DataForEthernetCardFromOperatingSystem.Description + @": " + @"(" + this.DataForEthernetCardFromOperatingSystem.Type.ToString() + @") IpAddress#: " + this.IpAddressList.Count.ToString() + @" Gateway#: " + this.GatewayList.Count.ToString() + @", " + this.DataForEthernetCardFromOperatingSystem.AdapterName + @" / " + this.Guid.ToString() + @", Is Active: " + this.IsActiveConnection.ToString() + @", Status: " + this.Status.ToString() + @", Is Ethernet: " + this.IsEthernet.ToString() + ", Is Wifi: " + this.IsWifi.ToString();
+                return this.DataForEthernetCardFromOperatingSystem.Description + @": " + @"(" + this.DataForEthernetCardFromOperatingSystem.Type.ToString() + @") IpAddress#: " + this.IpAddressList.Count.ToString() + @" Gateway#: " + this.GatewayList.Count.ToString() + @", " + this.DataForEthernetCardFromOperatingSystem.AdapterName + @" / " + this.Guid.ToString() + @", Is Active: " + this.xEww().ToString() + @", Status: " + this.Status.ToString() + @", Is Ethernet: " + this.IsEthernet.ToString() + ", Is Wifi: " + this.IsWifi.ToString();
             }
         }
         public static async Task<IPAddress[]> ResolveAddressToIpUsingDnsAsync(string address, bool retryWithDelayIfNeeded = true) {
             try {
                 // hostAddress is tried first, then hostName; an empty result from either falls
                 // through to the next try.
-                if (address.GetAddressParts(out _, out string hostAddress, out string hostName, out _, out _, out _, out string errorMessage) == false) {
+                if (uIt5.WIth.GetAddressParts(address, out _, out string hostAddress, out string hostName, out _, out _, out _, out string errorMessage) == false) {
                     throw new Exception(errorMessage);
                 }
                 Exception e1 = null;
@@ -222,7 +223,7 @@ namespace IndigoPritania {
         }
         public static IPAddress[] ResolveAddressToIpUsingDns(string address, out string errorMessage, bool retryWithDelayIfNeeded = true) {
             try {
-                if (address.GetAddressParts(out _, out string hostAddress, out string hostName, out _, out _, out _, out string erMessage) == false) {
+                if (uIt5.WIth.GetAddressParts(address, out _, out string hostAddress, out string hostName, out _, out _, out _, out string erMessage) == false) {
                     throw new Exception(erMessage);
                 }
                 Exception e1 = null;
@@ -373,7 +374,7 @@ namespace IndigoPritania {
                 return new List<string>();
             }
         }
-        public static List<NetworkInterface> GetNetworkInterfaces() {
+        public static List<lEwJ> GetNetworkInterfaces() {
             try {
                 // Extended state is read first so each legacy adapter entry can be matched to its
                 // state by adapter name below.
@@ -386,7 +387,7 @@ namespace IndigoPritania {
                 if (result != 111) {
                     throw new Exception("SIRC GetNetworkInterfaces: Cannot get adapters info: " + EnumExtensions.ToStringHeaderSpace(result));
                 }
-                List<NetworkInterface> adapters = new List<NetworkInterface>();
+                List<lEwJ> adapters = new List<lEwJ>();
                 // The buffer is sized from the first call; if adapters change between the two
                 // calls the second call can fail, and that ends in an empty list.
                 using (MarshalledPointer pointer = new MarshalledPointer(Marshal.AllocHGlobal((int)size))) {
@@ -399,7 +400,7 @@ namespace IndigoPritania {
                     IntPtr currentAdapterPointer = pointer.Pointer;
                     while (currentAdapterPointer != IntPtr.Zero) {
                         BFNativeStructs.IP_ADAPTER_INFO adapter = (BFNativeStructs.IP_ADAPTER_INFO)Marshal.PtrToStructure(currentAdapterPointer, typeof(BFNativeStructs.IP_ADAPTER_INFO));
-                        NetworkInterface newNetworkCard = new NetworkInterface(adapter);
+                        lEwJ newNetworkCard = new lEwJ(adapter);
                         foreach (NetworkAdapter state in states) {
                             if (state.Name.EqualsOrdinalIgnoreCase(adapter.AdapterName)) {
                                 newNetworkCard.NetworkAdapter = state;
@@ -408,7 +409,7 @@ namespace IndigoPritania {
                         }
                         // An unmatched adapter is still returned; its Status reads unknown, its
                         // flags NULL and its speed text says the adapter is null, so
-                        // IsActiveConnection is false for it.
+                        // xEww() is false for it.
                         if (newNetworkCard.NetworkAdapter == null) {
                             L.Log("SIRC GetNetworkInterfaces: Unable to find required matching extended info for this adapter: " + newNetworkCard.DataForEthernetCardFromOperatingSystem.AdapterName + " / " + newNetworkCard.DataForEthernetCardFromOperatingSystem.Description, null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important);
                         }
@@ -422,7 +423,7 @@ namespace IndigoPritania {
                 return adapters;
             } catch (Exception ex) {
                 L.Log("", ex);
-                return new List<NetworkInterface>();
+                return new List<lEwJ>();
             }
         }
         public static List<NetworkAdapter> GetAdapterStates() {
