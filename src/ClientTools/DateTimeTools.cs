@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ElvoRio;
-using BFClientTools.BFNativeStructs;
+using static ElvoRio.BFNativeStructs;
 using InH5;
 
 namespace ClientTools

@@ -46,5 +46,18 @@ namespace ElvoRio
             Exists = 1,
             NotExists = 2
         }
+
+        /// <summary>
+        /// How often dated entries come, as DateTimeTools estimates it from their dates.
+        /// </summary>
+        public enum DateIntervalEnum
+        {
+            Unknown = 0,
+            Daily = 1,
+            Weekly = 2,
+            Monthly = 3,
+            Quarterly = 4,
+            Yearly = 5
+        }
     }
 }

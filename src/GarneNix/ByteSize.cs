@@ -85,7 +85,7 @@ namespace GarneNix
 
 		public string ToBytesString(NumberFormatInfo numberFormat = null)
 		{
-			return CountText.Format(Bytes, "", "", "", numberFormat);
+			return G3e.r3p.O3q(Bytes, "", true, numberFormat);
 		}
 
 		public override string ToString() => ToBytesString();
@@ -103,7 +103,7 @@ namespace GarneNix
 
 		public string ToKilobytesString(UnitBase unitBase = UnitBase.Binary, NumberFormatInfo numberFormat = null)
 		{
-			return UnitText.Format(GetExactKilobytes(unitBase), 1, "", false, true, numberFormat);
+			return wOB.SOs.eOO(GetExactKilobytes(unitBase), 1, "", false, true, numberFormat);
 		}
 
 		public long GetMegabytes(UnitBase unitBase = UnitBase.Binary)
@@ -118,7 +118,7 @@ namespace GarneNix
 
 		public string ToMegabytesString(UnitBase unitBase = UnitBase.Binary, NumberFormatInfo numberFormat = null)
 		{
-			return UnitText.Format(GetExactMegabytes(unitBase), 2, "", false, true, numberFormat);
+			return wOB.SOs.eOO(GetExactMegabytes(unitBase), 2, "", false, true, numberFormat);
 		}
 
 		public long GetGigabytes(UnitBase unitBase = UnitBase.Binary)
@@ -133,7 +133,7 @@ namespace GarneNix
 
 		public string ToGigabytesString(UnitBase unitBase = UnitBase.Binary, NumberFormatInfo numberFormat = null)
 		{
-			return UnitText.Format(GetExactGigabytes(unitBase), 3, "", false, true, numberFormat);
+			return wOB.SOs.eOO(GetExactGigabytes(unitBase), 3, "", false, true, numberFormat);
 		}
 
 		public long GetTerabytes(UnitBase unitBase = UnitBase.Binary)
@@ -148,7 +148,7 @@ namespace GarneNix
 
 		public string ToTerabytesString(UnitBase unitBase = UnitBase.Binary, NumberFormatInfo numberFormat = null)
 		{
-			return UnitText.Format(GetExactTerabytes(unitBase), 4, "", false, true, numberFormat);
+			return wOB.SOs.eOO(GetExactTerabytes(unitBase), 4, "", false, true, numberFormat);
 		}
 
 

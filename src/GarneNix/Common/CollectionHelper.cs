@@ -81,7 +81,7 @@ namespace GarneNix.Common
             var r = new List<int>();
             // RemoveEmptyEntries drops empty pieces between separators, so "1,,2" yields two
             // items. An entry that is only whitespace is still kept and trimmed.
-            foreach (var a in text.Split(separator, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var a in text.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries))
             {
                 var b = G9H.L9r.A9B(a.Trim());
                 // Values outside minValue..maxValue are dropped without error, and both bounds are
