@@ -18,5 +18,46 @@ namespace ElvoRio
             DownloadPage,
             Filename
         }
+
+        /// <summary>
+        /// How a control or form takes part in scaling for a new DPI: Auto (the value a new one
+        /// starts with) is scaled, ChildrenOnly has only its children scaled, Never is left out.
+        /// </summary>
+        public enum ControlScaleModeEnum
+        {
+            Auto,
+            ChildrenOnly,
+            Never
+        }
+
+        /// <summary>
+        /// Whether a hot key takes a key besides its modifiers: ShowRequired needs one,
+        /// ShowNotAllowed hides the key row and takes modifiers only, None takes modifiers only.
+        /// </summary>
+        public enum BFHotKeyHelpersKeyCodeModeEnum
+        {
+            None,
+            ShowRequired,
+            ShowNotAllowed
+        }
+
+        /// <summary>
+        /// What the hot-key box records as the key: keystrokes, mouse buttons, or both.
+        /// </summary>
+        public enum BFHotKeyHelpersInputModeEnum
+        {
+            KeyboardOnly,
+            MouseOnly,
+            KeyboardAndMouse
+        }
+
+        /// <summary>
+        /// How a combination is checked against the ones Windows keeps for itself; AllowAnything
+        /// skips the check.
+        /// </summary>
+        public enum BFHotKeyHelpersCheckReservedModeEnum
+        {
+            AllowAnything
+        }
     }
 }

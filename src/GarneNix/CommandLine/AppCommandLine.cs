@@ -13,12 +13,12 @@ using zcq;
 using static ElvoRio.BFPublicEnums;
 using Database;
 using dIT_RemoteControl;
-namespace GarneNix.CommandLine
+namespace cD9
 {
     /// <summary>
     ///     Represents the command-line arguments and their parameters.
     /// </summary>
-    public partial class AppCommandLine
+    public partial class HDA
     {
         /// <summary>
         ///     Generic, the raw command line.
@@ -47,12 +47,12 @@ namespace GarneNix.CommandLine
         private Dictionary<string, AppCommandLineArgs> CommandAndArgs { get; set; }
 
         [Gca]
-        public static AppCommandLine Create(string overrideNonCommandAsCommand = "", string commandLineOVERRIDE_TESTINGONLY = "")
+        public static HDA oDR(string overrideNonCommandAsCommand = "", string commandLineOVERRIDE_TESTINGONLY = "")
         {
-            return new AppCommandLine(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
+            return new HDA(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
         }
 
-        internal AppCommandLine(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
+        internal HDA(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
         {
             //Property Backing Initialization
             RawCommandLine    = "";
@@ -84,7 +84,9 @@ namespace GarneNix.CommandLine
                 RawCommandLine = "";
                 // GetCommandLineW returns the full line of this process, including the program
                 // name. A null pointer leaves the raw line empty rather than failing.
-                PP = BFNativeMethods.GetCommandLineW();
+                // Read only when no override is given: an override replaces the line anyway, and
+                // the Windows call is not there under Mono.
+                PP = commandLineOVERRIDE_TESTINGONLY.Length > 0 ? IntPtr.Zero : BFNativeMethods.GetCommandLineW();
 
                 if (PP != IntPtr.Zero)
                     RawCommandLine = (Marshal.PtrToStringUni(PP) ?? "").Trim();
@@ -284,7 +286,7 @@ namespace GarneNix.CommandLine
             {
                 // Parse errors are logged, not rethrown. The object keeps whatever was parsed
                 // before the failure.
-                wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
                           AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1814706838 ^ BnLs.inLf.pn4Q.bnLO),
                           AnHh.KnQX(1208456493 ^ 1162780021 ^ BnLs.inLf.pn4Q.Nn4J), 218);
             }
@@ -311,7 +313,7 @@ namespace GarneNix.CommandLine
         /// missing switch just returns false.
         /// </summary>
         [Gca]
-        public Boolean HasCommand(String command, Boolean throwIfMissing)
+        public Boolean bDN(String command, Boolean throwIfMissing)
         {
             if (CommandAndArgs.ContainsKey(command.Trim().ToLowerInvariant()))
                 return true;
@@ -328,7 +330,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public AppCommandLineArgs GetCommandArgs(String command, Boolean throwIfMissing)
         {
-            if (!HasCommand(command, throwIfMissing))
+            if (!bDN(command, throwIfMissing))
                 return null;
             return CommandAndArgs[command.Trim().ToLowerInvariant()];
         }
@@ -340,7 +342,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public List<String> GetArgList(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].Args;
             return new List<String>();
         }
@@ -350,9 +352,9 @@ namespace GarneNix.CommandLine
         /// and no throw was asked for.
         /// </summary>
         [Gca]
-        public String GetString(String command, Boolean throwIfMissing)
+        public String DDB(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].Value();
             return "";
         }
@@ -360,29 +362,29 @@ namespace GarneNix.CommandLine
         [Gca]
         public Guid GetGuid(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsGuid();
             return Guid.Empty;
         }
 
         [Gca]
-        public Int32 GetInt(String command, Boolean throwIfMissing)
+        public Int32 bDO(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsInt();
             return 0;
         }
 
         [Gca]
-        public Boolean GetBool(String command, Boolean throwIfMissing)
+        public Boolean KD7(String command, Boolean throwIfMissing)
         {
-            return HasCommand(command, throwIfMissing) && CommandAndArgs[command.Trim().ToLowerInvariant()].AsBool();
+            return bDN(command, throwIfMissing) && CommandAndArgs[command.Trim().ToLowerInvariant()].AsBool();
         }
 
         [Gca]
         public UInt32 GetUInt(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsUInt();
             return 0u;
         }
@@ -390,7 +392,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public Decimal GetDecimal(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsDecimal();
             return Decimal.Zero;
         }
@@ -398,7 +400,7 @@ namespace GarneNix.CommandLine
         [Gca]
         public IntPtr GetIntPtr(String command, Boolean throwIfMissing)
         {
-            if (HasCommand(command, throwIfMissing))
+            if (bDN(command, throwIfMissing))
                 return CommandAndArgs[command.Trim().ToLowerInvariant()].AsIntPtr();
             return IntPtr.Zero;
         }
