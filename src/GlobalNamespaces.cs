@@ -146,3 +146,4 @@ namespace ElvoRio.Controls.Helper { }
 namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
+namespace MUK { }
