@@ -173,7 +173,7 @@ namespace pIX7 {
                 // 16 extra characters.
                 for (int counter = 0; counter < 3; counter++) {
                     // try decrypt
-                    successLine = Ksc.ksn.Decrypt(lineToDecrypt, productEncKey, productEncIV, out decryptedLine);
+                    successLine = global::GarneNix.Encryption.AesEncryption.Decrypt(lineToDecrypt, productEncKey, productEncIV, out decryptedLine);
 
                     // success
                     if (successLine) {

@@ -6,17 +6,18 @@ using Microsoft.Win32;
 
 using ElvoRio;
 using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 
 #endregion
 
-namespace DirectNShell.Registry
+namespace oI7H
 {
     /// <summary>
     /// Tools for accessing registry keys and values, including reading and writing.
     /// BFClientTools defaults are implemented, which throw exceptions with helpful error messages and contents for debugging.
     /// </summary>
-    public abstract class DirectNShellRegistryTools
+    public static partial class EI7r
     {
 
         #region Properties

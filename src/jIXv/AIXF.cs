@@ -1,0 +1,54 @@
+using System;
+using System.Text;
+using BFClientTools.BFPublicEnums;
+
+namespace jIXv
+{
+    /// <summary>
+    /// Shared helpers of the licence key validators: key clean-up, the "never expires" date and the
+    /// edition a valid key gives.
+    /// </summary>
+    internal abstract partial class AIXF
+    {
+        /// <summary>
+        /// The expiry date a key carries when it never expires. Validators store it as it is and
+        /// skip the past-date check; the licence pages hide the expiry row for it.
+        /// </summary>
+        internal static readonly DateTime EIXf = DateTime.MaxValue.Date;
+
+        /// <summary>
+        /// The key as typed or pasted, with every blank and line break taken out; "" for null.
+        /// Letter case stays, since the encrypted group is case-sensitive.
+        /// </summary>
+        internal static string LicenseKeyClean(string? licenseKeyRAW)
+        {
+            if (licenseKeyRAW == null)
+            {
+                return "";
+            }
+            StringBuilder cleaned = new StringBuilder(licenseKeyRAW.Length);
+            foreach (char c in licenseKeyRAW)
+            {
+                if (!char.IsWhiteSpace(c) && !char.IsControl(c))
+                {
+                    cleaned.Append(c);
+                }
+            }
+            return cleaned.ToString();
+        }
+
+        /// <summary>
+        /// The edition of a valid key, from its expiry date and the product's reseller: a key that
+        /// never expires, or one for a reseller-branded product, is ProLicensed; a key with an end
+        /// date is ProTrial.
+        /// </summary>
+        internal static BFLicenseProEnum WIXC(DateTime expiryDate, Guid brandingProductResellerID)
+        {
+            if (expiryDate.Date == EIXf.Date || brandingProductResellerID != Guid.Empty)
+            {
+                return BFLicenseProEnum.ProLicensed;
+            }
+            return BFLicenseProEnum.ProTrial;
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Reflection;
+using System.Text;
+using Xunit;
+using static ElvoRio.BFPublicEnums;
+
+namespace GarneNix.Tests.Settings
+{
+    public class LicenceKeyTests
+    {
+        private sealed class Result
+        {
+            public bool Ok;
+            public string Cleaned = "", User = "", Error = "";
+            public DateTime Expiry;
+            public BFLicenseKeyTypeEnum Type;
+            public Guid Reseller;
+            public bool ResellerLocked;
+            public BFLicenseKeyStatusEnum Status;
+            public BFLicenseProEnum Pro;
+        }
+
+        // pIX7.LicenseKeyValidator is internal to the program; it is called as the licence pages call it.
+        private static Result Validate(string key, BFLicenseCheckListEnum lists = BFLicenseCheckListEnum.CheckNothing)
+        {
+            Type validator = typeof(ElvoRio.BFHashSha1).Assembly.GetType("pIX7.LicenseKeyValidator", true);
+            MethodInfo worker = validator.GetMethod("LicenseValidateWORKER", BindingFlags.Static | BindingFlags.NonPublic);
+            object[] args = { BFProductID.GarneNix, Guid.Empty, false, key, lists, true, null, null, null, null, null, null, null, null, null };
+            var r = new Result { Ok = (bool)worker.Invoke(null, args) };
+            r.Cleaned = (string)args[6]; r.User = (string)args[7]; r.Expiry = (DateTime)args[8];
+            r.Type = (BFLicenseKeyTypeEnum)args[9]; r.Reseller = (Guid)args[10]; r.ResellerLocked = (bool)args[11];
+            r.Status = (BFLicenseKeyStatusEnum)args[12]; r.Pro = (BFLicenseProEnum)args[13]; r.Error = (string)args[14];
+            return r;
+        }
+
+        private static void AssertRefused(Result r, BFLicenseKeyStatusEnum status, string error)
+        {
+            Assert.False(r.Ok);
+            Assert.Equal(status, r.Status);
+            Assert.Equal(BFLicenseProEnum.Free, r.Pro);
+            Assert.Equal("", r.Cleaned);
+            Assert.Equal("", r.User);
+            Assert.Equal(DateTime.MinValue, r.Expiry);
+            Assert.Equal(BFLicenseKeyTypeEnum.NULL, r.Type);
+            Assert.Equal(Guid.Empty, r.Reseller);
+            Assert.StartsWith(error, r.Error);
+        }
+
+        [Fact]
+        public void MalformedKeys_AreRefusedWithTheReasonAndNoParsedData()
+        {
+            AssertRefused(Validate(""), BFLicenseKeyStatusEnum.Invalid, "License key does not exist!");
+            AssertRefused(Validate("GarneNix-ST-AAAAA12345-BBBBB12345"), BFLicenseKeyStatusEnum.Invalid, "License key does not exist!");
+            AssertRefused(Validate("OtherApp-ST-AAAAA12345-BBBBB12345-xyz"), BFLicenseKeyStatusEnum.Invalid, "License key is for a different product!");
+            AssertRefused(Validate("GarneNix-XX-AAAAA12345-BBBBB12345-xyz"), BFLicenseKeyStatusEnum.Invalid, "License key is for a different product!");
+            AssertRefused(Validate("GarneNix-ST-AAAAA1234-BBBBB12345-xyz"), BFLicenseKeyStatusEnum.Invalid, "License key corruption detected!");
+        }
+
+        [Fact]
+        public void BlanksAndLineBreaksInAPastedKey_AreIgnored_LetterCaseOfTheTagIsNot()
+        {
+            // Blanks go before the groups are counted, so a spaced-out key reaches the product check.
+            AssertRefused(Validate(" Other App -\r\n ST-AAAAA12345-BBBBB12345-xyz\t"), BFLicenseKeyStatusEnum.Invalid, "License key is for a different product!");
+            // "st" is accepted as the tag, so this key goes on to the checksum of group 3.
+            AssertRefused(Validate("GarneNix-st-AAAAA00000-BBBBB00000-xyz"), BFLicenseKeyStatusEnum.Invalid, "License key corruption detected!");
+        }
+
+        [Fact]
+        public void ChecksumOfGroup3_IsTheDecimalSha1Bytes3To7OfItsFirstFiveCharacters()
+        {
+            byte[] sha = System.Security.Cryptography.SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes("AAAAA"));
+            var sb = new StringBuilder();
+            for (int i = 3; i < 8; i++) sb.Append(sha[i]);
+            // The right checksum is longer than the five places a group has, so no key made of
+            // "AAAAA" can pass: the group is refused whichever five characters follow.
+            Assert.NotEqual(5, sb.Length);
+            AssertRefused(Validate("GarneNix-ST-AAAAA" + sb.ToString().Substring(0, 5) + "-BBBBB12345-xyz"), BFLicenseKeyStatusEnum.Invalid, "License key corruption detected!");
+        }
+
+        [Fact]
+        public void PersonalLicenceCheck_WithoutLoadedKeyLists_RefusesEveryKey()
+        {
+            AssertRefused(Validate("GarneNix-ST-AAAAA12345-BBBBB12345-xyz", BFLicenseCheckListEnum.PersonalLicense), BFLicenseKeyStatusEnum.Invalid, "Cheat detected!");
+        }
+
+        [Fact]
+        public void LicenceGroupDecryption_UsesAesCbc_AndAWrongKeyReadsNothing()
+        {
+            byte[] key = new byte[32], iv = new byte[16], otherKey = new byte[32];
+            for (int i = 0; i < 32; i++) { key[i] = (byte)i; otherKey[i] = (byte)(255 - i); }
+            Assert.True(global::GarneNix.Encryption.AesEncryption.Encrypt("FUENJane Doe|VALI20301231|LICE1", key, iv, out string cipher));
+            Assert.True(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, key, iv, out string plain));
+            Assert.Equal("FUENJane Doe|VALI20301231|LICE1", plain);
+            Assert.False(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, otherKey, iv, out string wrong) && wrong == plain);
+            // No product's key material is held, so the validator's own decryption has no key.
+            Assert.False(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, new byte[0], new byte[0], out _));
+        }
+    }
+}
