@@ -171,7 +171,7 @@ namespace QIES
 			else
 			{
 				// Any colour mode not listed here throws instead of drawing with a default matrix.
-				throw new Exception(QznbGm.fUcTQ(1380461165 ^ 1978878372 ^ 1504308436) + colourMode.ToString());
+				throw new Exception(InH5.AnHh.KnQX(1380461165 ^ 1978878372 ^ 1504308436) + colourMode.ToString());
 			}
 
 			// Only the alpha-scale entry changes, so the colour rows chosen above stay intact. For
@@ -255,7 +255,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(QznbGm.fUcTQ(-1580553670 >> 3 ^ -2009544757 ^ -1568674402) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				wITl.VITc(InH5.AnHh.KnQX(-1580553670 >> 3 ^ -2009544757 ^ -1568674402) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// The fallback keeps the same size rules as the null path, so a thrown error and a
 				// null result look alike to the caller.
 				if (height > 0 && width > 0)
@@ -282,15 +282,15 @@ namespace QIES
 				// and ends as null rather than propagating.
 				if (bmpSource == null)
 				{
-					throw new Exception(QznbGm.fUcTQ(418083856 >> 3 ^ 358404298 ^ 2110057900));
+					throw new Exception(InH5.AnHh.KnQX(418083856 >> 3 ^ 358404298 ^ 2110057900));
 				}
 				if (width <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(1330670072 >> 5 ^ 1473489541 ^ 1754043303) + width.ToString());
+					throw new Exception(InH5.AnHh.KnQX(1330670072 >> 5 ^ 1473489541 ^ 1754043303) + width.ToString());
 				}
 				if (height <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(1123502684 >> 2 ^ 989681168 ^ 334725829) + height.ToString());
+					throw new Exception(InH5.AnHh.KnQX(1123502684 >> 2 ^ 989681168 ^ 334725829) + height.ToString());
 				}
 				Bitmap purpose = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 				Graphics graphics = Graphics.FromImage(purpose);
@@ -371,7 +371,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(QznbGm.fUcTQ(-1898801937 >> 4 ^ -69707224 ^ -1292338729) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				wITl.VITc(InH5.AnHh.KnQX(-1898801937 >> 4 ^ -69707224 ^ -1292338729) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				return null;
 			}
 		}
@@ -383,11 +383,11 @@ namespace QIES
 			{
 				if (width <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(-57765696 >> 3 ^ -390023492 ^ -1822786023) + width.ToString());
+					throw new Exception(InH5.AnHh.KnQX(-57765696 >> 3 ^ -390023492 ^ -1822786023) + width.ToString());
 				}
 				if (height <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(1878852904 >> 3 ^ 168449473 ^ 1451137203) + height.ToString());
+					throw new Exception(InH5.AnHh.KnQX(1878852904 >> 3 ^ 168449473 ^ 1451137203) + height.ToString());
 				}
 				Bitmap bmp = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 				// The graphics object is disposed in the finally block before the caller uses the
@@ -406,7 +406,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(QznbGm.fUcTQ(-118151596 ^ -212568478 ^ 1502044120) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				wITl.VITc(InH5.AnHh.KnQX(-118151596 ^ -212568478 ^ 1502044120) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// On failure the caller still gets a blank bitmap, without the requested colour.
 				if (width > 0 && height > 0)
 				{
@@ -427,7 +427,7 @@ namespace QIES
 			{
 				if (bmpSource == null)
 				{
-					throw new Exception(QznbGm.fUcTQ(0 ^ -732483255 ^ 796782573));
+					throw new Exception(InH5.AnHh.KnQX(0 ^ -732483255 ^ 796782573));
 				}
 				// The copy always has the source's dimensions in 32bpp ARGB, whatever the source's
 				// pixel format.
@@ -470,7 +470,7 @@ namespace QIES
 			{
 				if (bmpSource == null)
 				{
-					throw new Exception(QznbGm.fUcTQ(28932864 ^ 1225292615 ^ 1267651391));
+					throw new Exception(InH5.AnHh.KnQX(28932864 ^ 1225292615 ^ 1267651391));
 				}
 				Bitmap purpose = new Bitmap(bmpSource.Width, bmpSource.Height, PixelFormat.Format32bppArgb);
 				Graphics graphics = purpose.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, Color.Transparent);
@@ -498,7 +498,7 @@ namespace QIES
 				wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// Unlike the Nullable variants, this method rethrows after logging and keeps the
 				// original exception as the inner exception.
-				throw new Exception(QznbGm.fUcTQ(1760706931 ^ 1604109800 ^ 1935415822), ex);
+				throw new Exception(InH5.AnHh.KnQX(1760706931 ^ 1604109800 ^ 1935415822), ex);
 			}
 		}
 
