@@ -4,9 +4,10 @@ namespace QIES
     using System;
     using System.Drawing;
     using System.Drawing.Imaging;
-    using BFImageColourModeEnum = BFClientTools.BFPublicEnums.BFImageColourModeEnum;
-    using BFLogLevelEnum = BFClientTools.BFPublicEnums.BFLogLevelEnum;
-    using BFLogModeEnum = BFClientTools.BFPublicEnums.BFLogModeEnum;
+    using BFImageColourModeEnum = ElvoRio.BFPublicEnums.BFImageColourModeEnum;
+    using BFLogLevelEnum = ElvoRio.BFPublicEnums.BFLogLevelEnum;
+    using BFLogModeEnum = ElvoRio.BFPublicEnums.BFLogModeEnum;
+    using BFBitmap = mIj5.gIjh;
 
     /// <summary>
     /// Provides utilities for rotating images using EXIF metadata, correcting bitmap alpha and drawing images.
@@ -45,7 +46,7 @@ namespace QIES
                         // here.
                         if (propertyItem.Value[0] == 8)
                         {
-                            BFLogger.Default.Log("Image rotated 270deg / 8 Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 229);
+                            dITI.wITl.VITc("Image rotated 270deg / 8 Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 229);
                             // RotateFlip changes the caller's bitmap in place, and its width and
                             // height swap for 90 and 270 degree turns.
                             image.RotateFlip(RotateFlipType.Rotate270FlipNone);
@@ -53,33 +54,33 @@ namespace QIES
                         }
                         if (propertyItem.Value[0] == 3)
                         {
-                            BFLogger.Default.Log("Image rotated 180deg / 3 Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 236);
+                            dITI.wITl.VITc("Image rotated 180deg / 3 Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 236);
                             image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             return true;
                         }
                         if (propertyItem.Value[0] == 6)
                         {
-                            BFLogger.Default.Log("Image rotated 90deg / 6 Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 243);
+                            dITI.wITl.VITc("Image rotated 90deg / 6 Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 243);
                             image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                             return true;
                         }
                         // An Orientation tag with any code other than 8, 3 or 6 is logged and
                         // still returns true without rotating, so the loop stops at the first
                         // Orientation tag found.
-                        BFLogger.Default.Log("EXIF Rotation failed to detect code: " + propertyItem.Value[0].ToString() + " Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 248);
+                        dITI.wITl.VITc("EXIF Rotation failed to detect code: " + propertyItem.Value[0].ToString() + " Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 248);
                         return true;
                     }
                     catch (System.Exception exception)
                     {
-                        BFLogger.Default.Log("RotateIfEXIFFlagSet: CAUGHT EXCEPTION @ " + num, exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 256);
+                        dITI.wITl.VITc("RotateIfEXIFFlagSet: CAUGHT EXCEPTION @ " + num, exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 256);
                     }
                 }
-                BFLogger.Default.Log("No EXIF rotation flag found: Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 260);
+                dITI.wITl.VITc("No EXIF rotation flag found: Filename: " + filenameLogOnly, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 260);
                 return false;
             }
             catch (System.Exception exception1)
             {
-                BFLogger.Default.Log("ProcessImageRotation Failed: " + filenameLogOnly, exception1, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 265);
+                dITI.wITl.VITc("ProcessImageRotation Failed: " + filenameLogOnly, exception1, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessImageRotation", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 265);
             }
             return false;
         }
@@ -175,7 +176,7 @@ namespace QIES
             }
             catch (System.Exception exception)
             {
-                BFLogger.Default.Log("FixBitmapAlpha - COULD NOT FIX BITMAP: " + reason, exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "FixBitmapAlpha", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 329);
+                dITI.wITl.VITc("FixBitmapAlpha - COULD NOT FIX BITMAP: " + reason, exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "FixBitmapAlpha", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 329);
                 if (throwOnError)
                 {
                     throw new System.Exception("FixBitmapAlpha - COULD NOT FIX BITMAP!");
@@ -205,7 +206,7 @@ namespace QIES
 
         public static bool DrawBFBitmap(bool useSleepThrottle, System.Drawing.Graphics g, BFBitmap bmpWrapper, System.Drawing.Rectangle? rectTargetNullable = null, System.Drawing.Rectangle? rectSourceNullable = null, System.Drawing.Imaging.ColorMatrix colorMatrix = null, System.Drawing.Imaging.ColorMatrixFlag colorMatrixFlag = ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType colorMatrixType = ColorAdjustType.Default, bool colorMatrixSetThreshold = false, bool callSetupGraphics = true, decimal rotationDegrees = 0M)
         {
-            if (bmpWrapper.IsNull())
+            if (bmpWrapper.wIjp())
             {
                 return false;
             }
@@ -267,7 +268,7 @@ namespace QIES
                 {
                     if (callSetupGraphics)
                     {
-                        GraphicsTools.SetupGraphics(g, GraphicsTools.GraphicsSetupMode.ImagesBlend, null);
+                        XIlm.RIly.SetupGraphics(g, XIlm.RIly.LEms.ImagesBlend);
                     }
                     g.DrawImage(bmpSource, rectTarget, rectSource.X, rectSource.Y, rectSource.Width, rectSource.Height, GraphicsUnit.Pixel);
                     return true;
@@ -276,7 +277,7 @@ namespace QIES
                 {
                     if (callSetupGraphics)
                     {
-                        GraphicsTools.SetupGraphics(g, GraphicsTools.GraphicsSetupMode.ImagesBlend, null);
+                        XIlm.RIly.SetupGraphics(g, XIlm.RIly.LEms.ImagesBlend);
                     }
                     // TileFlipXY makes samples taken past the image border mirror the edge pixels.
                     // Without it, scaled edges can blend with transparency and show a faint
@@ -319,13 +320,13 @@ namespace QIES
                 {
                     // Pauses 75 ms after each draw to give the processor time, when the caller
                     // asks for it.
-                    ThreadTools.Sleep(75u, false);
+                    XI11.nI1k.Sleep(75u, false);
                 }
                 flag = true;
             }
             catch (System.Exception exception)
             {
-                BFLogger.Default.Log("", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "DrawImageEdgeFixWorker", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 508);
+                dITI.wITl.VITc("", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "DrawImageEdgeFixWorker", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 508);
                 flag = false;
             }
             return flag;
@@ -340,7 +341,7 @@ namespace QIES
             g.DrawIcon(Icon, rectTarget);
             if (UseSleepThrottle)
             {
-                ThreadTools.Sleep(75u, false);
+                XI11.nI1k.Sleep(75u, false);
             }
         }
 
@@ -358,7 +359,7 @@ namespace QIES
             }
             catch (System.Exception exception)
             {
-                BFLogger.Default.Log("", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "BlendImageWithColour", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 541);
+                dITI.wITl.VITc("", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "BlendImageWithColour", "C:\\Users\\VSSADMIN\\Desktop\\FullSource\\BFClientToolsTests\\BFTesting.cs", 541);
             }
             // On failure a blank 1x1 bitmap is returned, so this method never returns null.
             return new System.Drawing.Bitmap(1, 1, System.Drawing.Imaging.PixelFormat.Format32bppArgb);

@@ -30,7 +30,7 @@ public static partial class RIEU
       // colour overlay.
       using (Graphics g = XIlm.RIly.zIlk(image, XIlm.RIly.LEms.LinesOverwrite, Color.Transparent))
       {
-        DIE4(useSleepThrottle, g, bmpSource, new Rectangle(0, 0, ((Image) bmpSource).Width, ((Image) bmpSource).Height), new Rectangle?(), null, ColorMatrixFlag.Default, ColorAdjustType.Default, false, true, Decimal.Zero);
+        DrawBitmap(useSleepThrottle, g, bmpSource, new Rectangle(0, 0, ((Image) bmpSource).Width, ((Image) bmpSource).Height), new Rectangle?(), null, ColorMatrixFlag.Default, ColorAdjustType.Default, false, true, Decimal.Zero);
         // Switches to blend mode so the fill below is drawn over the copied image rather than
         // replacing it; a colour with alpha 255 hides the image fully.
         XIlm.RIly.SetupGraphics(g, XIlm.RIly.LEms.LinesBlend);
@@ -83,7 +83,7 @@ public static partial class RIEU
       // The surface is first set to the colour, then the source is drawn on it, so transparent
       // source areas show the colour.
       using (Graphics graphics = XIlm.RIly.zIlk(image, XIlm.RIly.LEms.LinesBlend, colour))
-        DIE4(useSleepThrottle, graphics, bmpSource, new Rectangle(0, 0, ((Image) bmpSource).Width, ((Image) bmpSource).Height), new Rectangle?(), null, ColorMatrixFlag.Default, ColorAdjustType.Default, false, true, Decimal.Zero);
+        DrawBitmap(useSleepThrottle, graphics, bmpSource, new Rectangle(0, 0, ((Image) bmpSource).Width, ((Image) bmpSource).Height), new Rectangle?(), null, ColorMatrixFlag.Default, ColorAdjustType.Default, false, true, Decimal.Zero);
       if (useSleepThrottle)
         nI1k.Sleep(75U, false);
       return image;
@@ -280,7 +280,7 @@ public static partial class RIEU
       // Any mode other than Normal is turned into a colour matrix and handled by the matrix
       // overload.
       if (colourMode != BFImageColourModeEnum.Normal)
-        return RIEU.ProcessImageColours(useSleepThrottle, image, tIEg(colourMode, new Decimal(100), true), forceReturnNewImage, colorMatrixSetThreshold);
+        return RIEU.ProcessImageColours(useSleepThrottle, image, GetColorMatrix(colourMode, new Decimal(100), true), forceReturnNewImage, colorMatrixSetThreshold);
       // For Normal mode the source itself is returned unless a new image is forced.
       return forceReturnNewImage ? RIEU.GetBitmapFromBitmapARGB32THROWS(useSleepThrottle, image, BFImageColourModeEnum.Normal) : image;
     }
@@ -311,7 +311,7 @@ public static partial class RIEU
       // used only on the failure path.
       Bitmap image1 = new Bitmap(((Image) image).Width, ((Image) image).Height, PixelFormat.Format32bppArgb);
       using (Graphics graphics = XIlm.RIly.zIlk(image1, XIlm.RIly.LEms.LinesBlend, Color.Transparent))
-        xIEH(useSleepThrottle, graphics, image, new Rectangle(0, 0, ((Image) image).Width, ((Image) image).Height), new Rectangle(0, 0, ((Image) image).Width, ((Image) image).Height), matrix, colorMatrixSetThreshold, true, Decimal.Zero);
+        DrawImageWithColorMatrix(useSleepThrottle, graphics, image, new Rectangle(0, 0, ((Image) image).Width, ((Image) image).Height), new Rectangle(0, 0, ((Image) image).Width, ((Image) image).Height), matrix, colorMatrixSetThreshold, true, Decimal.Zero);
       return image1;
     }
     catch (Exception ex)

@@ -22,7 +22,6 @@ using JetBrains.Annotations;
 using UIiP;
 using mIj5;
 
-using static ElvoRio.BFPublicFunctions;
 
 
 namespace QIES
@@ -255,7 +254,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(InH5.AnHh.KnQX(-1580553670 >> 3 ^ -2009544757 ^ -1568674402) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-1580553670 >> 3 ^ -2009544757 ^ -1568674402) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// The fallback keeps the same size rules as the null path, so a thrown error and a
 				// null result look alike to the caller.
 				if (height > 0 && width > 0)
@@ -326,40 +325,40 @@ namespace QIES
 					// when scaling up is requested. Otherwise the source is drawn at its own size.
 					if (bmpSource.Width > width || bmpSource.Height > height || scaleUpIfNeeded)
 					{
-						scaleImageSize = PublicFunctions.GetScaledBytesSize(bmpSource.Size, purpose.Size, purpose.Size, 0, false);
+						scaleImageSize = new ElvoRio.BFSize(bmpSource.Size).ScaleSize(ElvoRio.BFSize.MinSize, purpose.Size);
 						scaleImageSize.Width += scaleSourceX;
 						scaleImageSize.Height += scaleSourceY;
-						DrawScaled(useSleepThrottle: useSleepThrottle,
-							graphics3: graphics,
-							image: bmpSource,
-							rectDestination: new Rectangle(shiftX + (width - scaleImageSize.Width) / 2,
+						DrawBitmap(useSleepThrottle: useSleepThrottle,
+							g: graphics,
+							bmpSource: bmpSource,
+							rectTargetNullable: new Rectangle(shiftX + (width - scaleImageSize.Width) / 2,
 								shiftY + (height - scaleImageSize.Height) / 2,
 								scaleImageSize.Width, scaleImageSize.Height),
-							rectSource: null,
-							imageAttributes: null,
-							flags: 0,
-							adjustType: 0
+							rectSourceNullable: null,
+							colorMatrix: null,
+							colorMatrixFlag: 0,
+							colorMatrixType: 0
 						);
 					}
 					else
 					{
-						DrawScaled(useSleepThrottle: useSleepThrottle,
-							graphics3: graphics,
-							image: bmpSource,
-							rectDestination: new Rectangle(shiftX + (purpose.Width - scaleImageSize.Width) / 2,
+						DrawBitmap(useSleepThrottle: useSleepThrottle,
+							g: graphics,
+							bmpSource: bmpSource,
+							rectTargetNullable: new Rectangle(shiftX + (purpose.Width - scaleImageSize.Width) / 2,
 								shiftY + (purpose.Height - scaleImageSize.Height) / 2,
 								scaleImageSize.Width, scaleImageSize.Height),
-							rectSource: null,
-							imageAttributes: null,
-							flags: 0,
-							adjustType: 0
+							rectSourceNullable: null,
+							colorMatrix: null,
+							colorMatrixFlag: 0,
+							colorMatrixType: 0
 						);
 					}
 					// The throttle pause runs after drawing but before the graphics object is
 					// disposed, and only on success.
 					if (useSleepThrottle)
 					{
-						Synchronizer.Sleep(75);
+						XI11.nI1k.Sleep(75U, false);
 					}
 				}
 				finally
@@ -371,7 +370,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(InH5.AnHh.KnQX(-1898801937 >> 4 ^ -69707224 ^ -1292338729) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-1898801937 >> 4 ^ -69707224 ^ -1292338729) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				return null;
 			}
 		}
@@ -391,9 +390,9 @@ namespace QIES
 				}
 				Bitmap bmp = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 				// The graphics object is disposed in the finally block before the caller uses the
-				// bitmap. The background fill has already been applied by BasicGraphicsSetup at
+				// bitmap. The background fill has already been applied by XIlm.RIly.zIlk at
 				// this point.
-				Graphics graphics = bmp.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, colorBackground);
+				Graphics graphics = XIlm.RIly.zIlk(bmp, RIly.LEms.LinesOverwrite, colorBackground);
 				try
 				{
 					return bmp;
@@ -406,7 +405,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(InH5.AnHh.KnQX(-118151596 ^ -212568478 ^ 1502044120) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-118151596 ^ -212568478 ^ 1502044120) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// On failure the caller still gets a blank bitmap, without the requested colour.
 				if (width > 0 && height > 0)
 				{
@@ -432,17 +431,17 @@ namespace QIES
 				// The copy always has the source's dimensions in 32bpp ARGB, whatever the source's
 				// pixel format.
 				Bitmap purpose = new Bitmap(bmpSource.Width, bmpSource.Height, PixelFormat.Format32bppArgb);
-				Graphics graphics = purpose.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, Color.Transparent);
+				Graphics graphics = XIlm.RIly.zIlk(purpose, RIly.LEms.LinesOverwrite, Color.Transparent);
 				try
 				{
-					DrawScaled(useSleepThrottle: useSleepThrottle,
-						graphics3: graphics,
-						image: bmpSource,
-						rectDestination: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
-						rectSource: null,
-						imageAttributes: null,
-						flags: 0,
-						adjustType: 0
+					DrawBitmap(useSleepThrottle: useSleepThrottle,
+						g: graphics,
+						bmpSource: bmpSource,
+						rectTargetNullable: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
+						rectSourceNullable: null,
+						colorMatrix: null,
+						colorMatrixFlag: 0,
+						colorMatrixType: 0
 					);
 				}
 				finally
@@ -452,14 +451,14 @@ namespace QIES
 				}
 				if (useSleepThrottle)
 				{
-					Synchronizer.Sleep(75);
+					XI11.nI1k.Sleep(75U, false);
 				}
 				return purpose;
 			}
 			catch (Exception ex)
 			{
 				// Failures, including a null source, are logged and turned into a null return.
-				wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				return null;
 			}
 		}
@@ -473,14 +472,14 @@ namespace QIES
 					throw new Exception(InH5.AnHh.KnQX(28932864 ^ 1225292615 ^ 1267651391));
 				}
 				Bitmap purpose = new Bitmap(bmpSource.Width, bmpSource.Height, PixelFormat.Format32bppArgb);
-				Graphics graphics = purpose.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, Color.Transparent);
+				Graphics graphics = XIlm.RIly.zIlk(purpose, RIly.LEms.LinesOverwrite, Color.Transparent);
 				try
 				{
-					DrawScaledAndReColour(useSleepThrottle, graphics, bmpSource,
-					newRect1: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
+					DrawImageWithColorMatrix(useSleepThrottle, graphics, bmpSource,
+					rectTarget: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
 					rectSource: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
-					imageAttributes: GetColorMatrix(colourMode, percentAlpha: 100, noiseIsWhiteNotColour: false),
-					doNotScaleImageIfTooLarge: false, track: true, offsetXY: 0);
+					colorMatrix: GetColorMatrix(colourMode, percentAlpha: 100, noiseIsWhiteNotColour: false),
+					colorMatrixSetThreshold: false, callSetupGraphics: true, rotationDegrees: 0);
 				}
 				finally
 				{
@@ -489,13 +488,13 @@ namespace QIES
 				}
 				if (useSleepThrottle)
 				{
-					Synchronizer.Sleep(75);
+					XI11.nI1k.Sleep(75U, false);
 				}
 				return purpose;
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// Unlike the Nullable variants, this method rethrows after logging and keeps the
 				// original exception as the inner exception.
 				throw new Exception(InH5.AnHh.KnQX(1760706931 ^ 1604109800 ^ 1935415822), ex);

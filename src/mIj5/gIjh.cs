@@ -11,7 +11,7 @@ namespace mIj5
     public partial class gIjh : IDisposable
     {
         private Bitmap bitmap;
-        private readonly bool ownsBitmap;
+        private bool ownsBitmap;
 
         /// <summary>An empty wrapper, holding no bitmap.</summary>
         public gIjh()
