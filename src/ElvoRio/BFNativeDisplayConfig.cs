@@ -1293,18 +1293,19 @@ namespace ElvoRio
                 adapterId = info.GetValue<BFNativeStructs.LUID>(nameof(adapterId));
 
                 // Only the member that matches infoType exists in the stored data; asking for any
-                // other name would fail.
+                // other name would fail. The three members share their bytes, so the stored one is
+                // written after the other two are cleared.
                 if (infoType == BFNativeEnums.DisplayConfigModeInfoTypeEnum.DISPLAYCONFIG_MODE_INFO_TYPE_SOURCE)
                 {
-                    sourceMode = info.GetValue<DISPLAYCONFIG_SOURCE_MODE>(nameof(sourceMode));
                     targetMode = default(DISPLAYCONFIG_TARGET_MODE);
                     desktopImageInfo = default(DISPLAYCONFIG_DESKTOP_IMAGE_INFO);
+                    sourceMode = info.GetValue<DISPLAYCONFIG_SOURCE_MODE>(nameof(sourceMode));
                 }
                 else if (infoType == BFNativeEnums.DisplayConfigModeInfoTypeEnum.DISPLAYCONFIG_MODE_INFO_TYPE_TARGET)
                 {
                     sourceMode = default(DISPLAYCONFIG_SOURCE_MODE);
-                    targetMode = info.GetValue<DISPLAYCONFIG_TARGET_MODE>(nameof(targetMode));
                     desktopImageInfo = default(DISPLAYCONFIG_DESKTOP_IMAGE_INFO);
+                    targetMode = info.GetValue<DISPLAYCONFIG_TARGET_MODE>(nameof(targetMode));
                 }
                 else if (infoType == BFNativeEnums.DisplayConfigModeInfoTypeEnum.DISPLAYCONFIG_MODE_INFO_TYPE_DESKTOP_IMAGE)
                 {

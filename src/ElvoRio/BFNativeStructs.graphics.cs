@@ -5,6 +5,7 @@ namespace ElvoRio
     public static partial class BFNativeStructs
     {
         /// <summary>The Windows POINT structure.</summary>
+        [System.Serializable]
         [StructLayout(LayoutKind.Sequential)]
         public struct POINT
         {
