@@ -6,10 +6,10 @@ namespace XE7s
 {
     public class BasicDisplayParameters : IEquatable<BasicDisplayParameters>
     {
-        private readonly LEJL.JEJQ _edid;
+        private readonly GarneNix.Display.Edid _edid;
         private readonly SEOP.SEOG _data;
 
-        internal BasicDisplayParameters(LEJL.JEJQ edid, SEOP.SEOG data)
+        internal BasicDisplayParameters(GarneNix.Display.Edid edid, SEOP.SEOG data)
         {
             _edid = edid;
             _data = data;
@@ -112,7 +112,7 @@ namespace XE7s
         {
             // From version 1.3 on a preferred timing is always present, so bit 1 of byte 24
             // changes meaning.
-            if (_edid.qEJC() >= new Version(1, 3))
+            if (_edid.GetVersion() >= new Version(1, 3))
             {
                 return true;
             }
@@ -123,7 +123,7 @@ namespace XE7s
         {
             // Before version 1.3 bit 1 of byte 24 means a preferred timing is included, not a
             // native format.
-            if (_edid.qEJC() < new Version(1, 3))
+            if (_edid.GetVersion() < new Version(1, 3))
             {
                 return false;
             }

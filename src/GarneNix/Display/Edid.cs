@@ -30,7 +30,7 @@ namespace GarneNix.Display {
 		/// Raw data block.
 		/// </summary>
 		private readonly SEOP.SEOG _data;
-		private readonly fE7f _details;
+		private readonly BasicDisplayParameters _details;
 
 		/// <summary>
 		/// Wraps the given bytes and validates length, header, checksum and version.
@@ -57,7 +57,7 @@ namespace GarneNix.Display {
 			if (GetVersion().Minor == 0)
 				throw new Exception(AnHh.KnQX(~-1843635351 ^ 244053558 ^ BnLs.inLf.pn4Q.LnLm));
 
-			_details = new XE7s.fE7f(this, _data);
+			_details = new BasicDisplayParameters(this, _data);
 		}
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace GarneNix.Display {
 			}
 		}
 
-		public fE7f GetDetails() {
+		public BasicDisplayParameters GetDetails() {
 			return _details;
 		}
 
