@@ -147,3 +147,9 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+namespace BFClientUtils { }
+namespace BFClientUtils.Structs { }
+namespace BFClientUtils.Structs.Engines { }
+namespace BFClientUtils.Extensions { }
+namespace BFUtils { }
+namespace BFUtils.Loggers.Routing { }

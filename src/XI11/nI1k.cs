@@ -23,5 +23,13 @@ namespace XI11
                 Thread.Sleep(Math.Min(10, (int)(milliseconds - watch.ElapsedMilliseconds)));
             }
         }
+        /// <summary>
+        /// The current thread's name, or its managed id when it has none ("Thread 7").
+        /// </summary>
+        public static string GetCurrentThreadName()
+        {
+            Thread thread = Thread.CurrentThread;
+            return string.IsNullOrEmpty(thread.Name) ? "Thread " + thread.ManagedThreadId.ToString(System.Globalization.CultureInfo.InvariantCulture) : thread.Name!;
+        }
     }
 }

@@ -3,7 +3,7 @@ namespace dITI
     /// <summary>
     /// The logger under the name that most files call it by; its body is ElvoRio.BFLogger.
     /// </summary>
-    public class wITl : ElvoRio.BFLogger
+    public partial class wITl : ElvoRio.BFLogger
     {
         /// <summary>
         /// The role of this process in what it logs.

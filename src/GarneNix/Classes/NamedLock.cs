@@ -50,7 +50,7 @@ namespace GarneNix.Classes
                 {
                     if (++_failedAttempts >= 10)
                     {
-                        dITI.wITl.VITc($"{"Warning! Lock has been locked more than 10 times so we're unlocking it to prevent App Lockup! It might be being used at the same time it's being unlocked we just can't tell. Refer to Previous To attempt to troubleshoot previous issue: "}{DescribeLock(reason)}", null, BFLogModeEnum.Fail, logLevel: BFLogLevelEnum.L1_Important, includeInLog: true, includeInErrorLog: true);
+                        dITI.wITl.VITc($"{"Warning! Lock has been locked more than 10 times so we're unlocking it to prevent App Lockup! It might be being used at the same time it's being unlocked we just can't tell. Refer to Previous To attempt to troubleshoot previous issue: "}{DescribeLock(reason)}", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
                         _lockObject = new object();
                     }
                     throw new Exception("Exception Locking has not been released for too long and we cannot continue");
@@ -65,7 +65,7 @@ namespace GarneNix.Classes
                     _currentReason = reason;
                     if (_doLogging && NIix.WIi8.eIio)
                     {
-                        dITI.wITl.VITc($"{"Locking: "}{DescribeLock(reason)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, logLevel: BFLogLevelEnum.L1_Important, includeInLog: true, includeInErrorLog: true);
+                        dITI.wITl.VITc($"{"Locking: "}{DescribeLock(reason)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
                 catch
@@ -77,7 +77,7 @@ namespace GarneNix.Classes
             }
             catch (Exception ex)
             {
-                if (_doLogging) dITI.wITl.VITc($"{"Error Occurred while Locking: "}{DescribeLock(reason)}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, logLevel: BFLogLevelEnum.L1_Important, includeInLog: true, includeInErrorLog: true);
+                if (_doLogging) dITI.wITl.VITc($"{"Error Occurred while Locking: "}{DescribeLock(reason)}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 throw new Exception($"{"Error Occurred while Locking: "}{DescribeLock(reason)}", ex);
             }
         }
@@ -100,7 +100,7 @@ namespace GarneNix.Classes
                     }
                     if (_doLogging && NIix.WIi8.eIio)
                     {
-                        dITI.wITl.VITc($"Unlocking: {DescribeLock(reason: "")}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, logLevel: BFLogLevelEnum.L1_Important, includeInLog: true, includeInErrorLog: true);
+                        dITI.wITl.VITc($"Unlocking: {DescribeLock(reason: "")}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
                 catch
@@ -110,7 +110,7 @@ namespace GarneNix.Classes
             }
             catch (Exception ex)
             {
-                if (_doLogging) dITI.wITl.VITc($"Error Occurred while unlocking: {DescribeLock(reason: "")}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, logLevel: BFLogLevelEnum.L1_Important, includeInLog: true, includeInErrorLog: true);
+                if (_doLogging) dITI.wITl.VITc($"Error Occurred while unlocking: {DescribeLock(reason: "")}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 throw new Exception($"{"Error Occurred while unlocking: "}{DescribeLock(reason: "")}", ex);
 
             }
