@@ -151,7 +151,7 @@ public class KI8N : WebClient
             return;
         }
         uIt5.WIth.LoadProxySettings();
-        switch (uIt5.WIth.RI8d)
+        switch (uIt5.WIth.ProxyMode)
         {
         case BFProxyModeEnum.UseIESettings:
             Proxy = WebRequest.DefaultWebProxy;
@@ -159,11 +159,11 @@ public class KI8N : WebClient
             Credentials = CredentialCache.DefaultNetworkCredentials;
             break;
         case BFProxyModeEnum.UseCustomSettings:
-            Proxy = new WebProxy(uIt5.WIth.KI8X, uIt5.WIth.bI8T);
-            if (uIt5.WIth.wI82.Length > 0 || uIt5.WIth.rI8U.Length > 0)
+            Proxy = new WebProxy(uIt5.WIth.ProxyHost, uIt5.WIth.ProxyPort);
+            if (uIt5.WIth.ProxyUsername.Length > 0 || uIt5.WIth.ProxyPassword.Length > 0)
             {
                 string domain = "";
-                string userName = uIt5.WIth.wI82;
+                string userName = uIt5.WIth.ProxyUsername;
                 try
                 {
                     int num = qMW.QM4.IndexOfOrdinalIgnoreCase(userName, ":", 0);
@@ -176,10 +176,10 @@ public class KI8N : WebClient
                 catch (Exception ex)
                 {
                     domain = "";
-                    userName = uIt5.WIth.wI82;
+                    userName = uIt5.WIth.ProxyUsername;
                     dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "<Edit>", "void BFWebClient(BFProductID bfProductID, [CallerFilePath] string? callerFilePath = null, System.Text.Encoding encoding = null, FS5.cSh? timeout = null, bool setDataCollectionLanguageToEnglish = true, bool addAutoDecompressionSupport = true, bool delayProxyLoading = false, BFPublicEnums.BFWebClientCertificateModeEnum certMode = BFPublicEnums.BFWebClientCertificateModeEnum.Secure, string referrerToUse = \"\")", 146);
                 }
-                Proxy.Credentials = new NetworkCredential(userName, uIt5.WIth.rI8U, domain);
+                Proxy.Credentials = new NetworkCredential(userName, uIt5.WIth.ProxyPassword, domain);
             }
             break;
         }
@@ -253,7 +253,7 @@ public class KI8N : WebClient
     [Gca]
     protected override WebRequest GetWebRequest(Uri address)
     {
-        uIt5.WIth.lIti(address);
+        uIt5.WIth.ValidateUrlAbsolute(address);
         lastRequest = (base.GetWebRequest(address) ?? throw new Exception("Unable to create the web request."));
         if (lastRequest is HttpWebRequest httpWebRequest)
         {

@@ -99,7 +99,7 @@ namespace ElvoRio.BFHttp
                 // This must come before Send, because the validation callback reads this field
                 // during the handshake.
                 this.certificateMode = certificateMode;
-                uIt5.WIth.hIt3(url, false);
+                uIt5.WIth.ValidateUrlAbsolute(url, false);
                 Uri uri = G9H.L9r.kRd(url, UriKind.Absolute);
                 // The URL must parse as an absolute URI. A relative or unparsable URL throws here,
                 // before any network activity.
@@ -196,15 +196,15 @@ namespace ElvoRio.BFHttp
                         // Proxy settings are reloaded on every call, so changes to them take
                         // effect on the next request.
                         uIt5.WIth.LoadProxySettings();
-                        if (uIt5.WIth.RI8d == BFProxyModeEnum.UseCustomSettings)
+                        if (uIt5.WIth.ProxyMode == BFProxyModeEnum.UseCustomSettings)
                         {
-                            this.httpClientHandler.Proxy = new WebProxy(uIt5.WIth.KI8X, uIt5.WIth.bI8T);
+                            this.httpClientHandler.Proxy = new WebProxy(uIt5.WIth.ProxyHost, uIt5.WIth.ProxyPort);
                             // Credentials are attached only when a user name or password is set.
                             // Otherwise the custom proxy is used without authentication.
-                            if (uIt5.WIth.wI82.Length > 0 || uIt5.WIth.rI8U.Length > 0)
+                            if (uIt5.WIth.ProxyUsername.Length > 0 || uIt5.WIth.ProxyPassword.Length > 0)
                             {
                                 string domain = "";
-                                string userName = uIt5.WIth.wI82;
+                                string userName = uIt5.WIth.ProxyUsername;
                                 try
                                 {
                                     // Text before the first separator becomes the domain, and the
@@ -223,13 +223,13 @@ namespace ElvoRio.BFHttp
                                     // If splitting fails, the raw stored user name is used with no
                                     // domain, so the proxy still receives credentials.
                                     domain = "";
-                                    userName = uIt5.WIth.wI82;
+                                    userName = uIt5.WIth.ProxyUsername;
                                     dITI.wITl.VITc(InH5.AnHh.KnQX(-997252079 << 5 ^ -1053411823 ^ BnLs.inLf.pn4Q.UnWX), proxyException, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1114268477 << 6 ^ -1379634966 ^ BnLs.inLf.pn4Q.InWD), InH5.AnHh.KnQX(-645596526 ^ -788375563 ^ BnLs.inLf.pn4Q.NnL8), 181);
                                 }
-                                this.httpClientHandler.Proxy.Credentials = new NetworkCredential(userName, uIt5.WIth.rI8U, domain);
+                                this.httpClientHandler.Proxy.Credentials = new NetworkCredential(userName, uIt5.WIth.ProxyPassword, domain);
                             }
                         }
-                        else if (uIt5.WIth.RI8d == BFProxyModeEnum.UseIESettings)
+                        else if (uIt5.WIth.ProxyMode == BFProxyModeEnum.UseIESettings)
                         {
                             // System proxy mode also switches the handler to the logged-on user's
                             // default credentials.

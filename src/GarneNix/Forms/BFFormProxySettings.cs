@@ -102,23 +102,23 @@ namespace GarneNix.Forms
 			// container, so at most one holds.
 			if (rdoNoProxy.Checked)
 			{
-				uIt5.WIth.RI8d = BFProxyModeEnum.Disabled;
+				uIt5.WIth.ProxyMode = BFProxyModeEnum.Disabled;
 			}
 			else if (rdoUseIESettings.Checked)
 			{
-				uIt5.WIth.RI8d = BFProxyModeEnum.UseIESettings;
+				uIt5.WIth.ProxyMode = BFProxyModeEnum.UseIESettings;
 			}
 			else if (rdoCustomSettings.Checked)
 			{
-				uIt5.WIth.RI8d = BFProxyModeEnum.UseCustomSettings;
+				uIt5.WIth.ProxyMode = BFProxyModeEnum.UseCustomSettings;
 			}
 
 			// Server, port, user name and password are stored even when the mode is not custom, so
 			// earlier custom values survive switching modes.
-			uIt5.WIth.KI8X = ((Control)txtServer).Text;
-			uIt5.WIth.bI8T = (int)numProxyPort.Value;
-			uIt5.WIth.wI82 = ((Control)txtUsername).Text;
-			uIt5.WIth.rI8U = ((Control)txtPassword).Text;
+			uIt5.WIth.ProxyHost = ((Control)txtServer).Text;
+			uIt5.WIth.ProxyPort = (int)numProxyPort.Value;
+			uIt5.WIth.ProxyUsername = ((Control)txtUsername).Text;
+			uIt5.WIth.ProxyPassword = ((Control)txtPassword).Text;
 			// Saving runs only after every field is assigned; reordering would persist a mix of
 			// old and new values.
 			uIt5.WIth.SaveProxySettings();
