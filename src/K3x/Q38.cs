@@ -15,5 +15,12 @@ namespace K3x
         {
             headers[header.ToString().Replace('_', '-')] = value;
         }
+        /// <summary>
+        /// Sets the header of that name to the value, replacing any value it had.
+        /// </summary>
+        public static void m3b(NameValueCollection headers, string name, string value)
+        {
+            headers[name] = value;
+        }
     }
 }

@@ -37,7 +37,7 @@ namespace ElvoRio.BFHttp
             this.httpClientHandler.AllowAutoRedirect = true;
             this.httpClientHandler.MaxAutomaticRedirections = 100;
             this.httpClientHandler.MaxConnectionsPerServer = 100;
-            this.httpClientHandler.AutomaticDecompression = DecompressionMethods.All;
+            this.httpClientHandler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             // Only these protocol versions are offered. A server that supports none of them fails
             // the handshake.
             this.httpClientHandler.SslProtocols = SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13;
@@ -262,7 +262,7 @@ namespace ElvoRio.BFHttp
                     // ResponseContentRead buffers the entire body before Send returns, so the
                     // timeout covers the download as well as the headers. Redirects are followed,
                     // so the status and headers come from the final response.
-                    using (HttpResponseMessage httpResponseMessage = this.httpClient.Send(httpRequestMessage, HttpCompletionOption.ResponseContentRead))
+                    using (HttpResponseMessage httpResponseMessage = this.httpClient.SendAsync(httpRequestMessage, HttpCompletionOption.ResponseContentRead).GetAwaiter().GetResult())
                     {
                         HttpStatusCode statusCode = httpResponseMessage.StatusCode;
                         HttpContentHeaders headers2 = httpResponseMessage.Content.Headers;
@@ -280,7 +280,7 @@ namespace ElvoRio.BFHttp
                             b = null;
                         }
                         BFHttpResponse result = new BFHttpResponse(statusCode, headers2, headers3, b ?? url);
-                        using (Stream stream = httpResponseMessage.Content.ReadAsStream())
+                        using (Stream stream = httpResponseMessage.Content.ReadAsStreamAsync().GetAwaiter().GetResult())
                         {
                             // The body is read only when the buffered stream is seekable.
                             // Otherwise Data stays null, and the helpers below turn a null Data
