@@ -1,18 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using BFSocket;
 using ElvoRio;
-using STD;
 
 using static ElvoRio.BFPublicEnums;
-using static SYTETOR.BFParser;
-using static ElvoRio.BFSocketHandler.MessageReceivedEventArgs;
-using static ElvoRio.BFSocketHandler;
-using static ElvoRio.BFAsyncTimedLockLevel;
-using static BFSocket.BFSocketHeader;
-using static STD.Methods;
-using static ElvoRio.BFClient;
 
 namespace SYTETOR
 {
@@ -20,7 +11,7 @@ namespace SYTETOR
 	/// Static-only tally of log keys, flushed by a one-second timer; counts are kept only while the
 	/// timer flag is set.
 	/// </summary>
-	public abstract class BFLog
+	public abstract class WFj
 	{
 		public static bool TimerEnabled
 		{
@@ -28,37 +19,37 @@ namespace SYTETOR
 			{
 				try
 				{
-					using (var lock6 = mutex.Lock())
+					using (var lock6 = mutex.Lock(nameof(TimerEnabled)))
 					{
 						if (value)
 						{
 							if (LogTimerFlushLog != null)
 							{
-								Misc.Log("Turning timer off - it was already on?", null, InfoUnlessExceptionThenFail);
+								Log("Turning timer off - it was already on?", null, InfoUnlessExceptionThenFail);
 
 								TimerFlushLogIsActive = true;
 								return;
 
 							}
 
-							Misc.Log("Turning timer on", null, InfoUnlessExceptionThenFail);
+							Log("Turning timer on", null, InfoUnlessExceptionThenFail);
 							// First tick comes one second after enabling, then every second until
 							// disposed.
-							LogTimerFlushLog = new Timer(TimerFlushLogCallback, null, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1));
+							LogTimerFlushLog = new System.Threading.Timer(TimerFlushLogCallback, null, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1));
 							TimerFlushLogIsActive = true;
 						}
 						else
 						{
 							if (LogTimerFlushLog == null)
 							{
-								Misc.Log("Timer is already off?", null, InfoUnlessExceptionThenFail);
+								Log("Timer is already off?", null, InfoUnlessExceptionThenFail);
 								TimerFlushLogIsActive = false;
 								return;
 							}
-							Misc.Log("Turning timer off", null, InfoUnlessExceptionThenFail);
+							Log("Turning timer off", null, InfoUnlessExceptionThenFail);
 							// Dispose takes the field by ref, so it can be reset here and a later
 							// enable creates a fresh timer.
-							Methods.Dispose(ref LogTimerFlushLog);
+							STD.DTu.Dispose(ref LogTimerFlushLog);
 							TimerFlushLogIsActive = false;
 
 						}
@@ -71,18 +62,27 @@ namespace SYTETOR
 			}
 		}
 
-		static BFLog()
+		static WFj()
 		{
-			BFClient.DefaultConstructorAndStatic();
 			TimerFlushLogIsActive = false;
 			logFlurryKeys = new Dictionary<string, int>();
-			mutex = new BFAsyncTimedLock(thisClassNameShort, null);
+			mutex = new UIiP.GIiG(thisClassNameShort, null, false, true);
 			LogTimerFlushLog = null;
 
 		}
+		private const string thisClassNameShort = nameof(WFj);
+		// The head line of a flush, and the text between a key's count and the key.
+		private const string m3To5 = "Log keys counted since the last flush:";
+		private const string m1NumberAndThenOpeningBracket = " (";
+
+		private static void Log(string message, Exception e = null, BFLogModeEnum logMode = InfoUnlessExceptionThenFail)
+		{
+			dITI.wITl.VITc(message, e, logMode, L1_Important);
+		}
+
 		private static readonly Dictionary<string, int> logFlurryKeys;
-		private static readonly BFAsyncTimedLock mutex;
-		private static Timer LogTimerFlushLog;
+		private static readonly UIiP.GIiG mutex;
+		private static System.Threading.Timer LogTimerFlushLog;
 
 		public static bool TimerFlushLogIsActive; //By setting this to public, I can get away with putting actions on specific events - like end of session rather than constantly polling
 
@@ -94,9 +94,9 @@ namespace SYTETOR
 				// empty tally writes nothing.
 				if (!TimerFlushLogIsActive || logFlurryKeys.Keys.Count == 0) return;
 
-				SetCurrentThreadName(thisClassNameShort);
+				if (Thread.CurrentThread.Name == null) Thread.CurrentThread.Name = thisClassNameShort;
 
-				using var lock6 = mutex.Lock();
+				using var lock6 = mutex.Lock(nameof(TimerFlushLogCallback));
 				Log(m3To5);
 				foreach (var key in logFlurryKeys.Keys)
 				{
@@ -122,7 +122,7 @@ namespace SYTETOR
 			if (!TimerFlushLogIsActive) return;
 			try
 			{
-				using var lock6 = mutex.Lock();
+				using var lock6 = mutex.Lock(nameof(Add));
 				if (!logFlurryKeys.ContainsKey(key))
 				{
 					logFlurryKeys.Add(key, 1);
