@@ -19,18 +19,18 @@ namespace zIfU
     public partial class GIf2
     {
         public delegate void SystemParametersInfoHandler(SystemParametersInfoActionEnum action);
-        public delegate void SaveProfileHandler(string filename);
+        public delegate void JEp2(string filename);
 
-        public delegate void RestartExplorerHandler(uint windowsExplorerNewProcessId);
+        public delegate void DEpv(uint windowsExplorerNewProcessId);
 
-        public delegate void FileNameHandler(string filename);
+        public delegate void sEpU(string filename);
         public delegate void ConnectionConfigUpdateHandler(object data);
 
         public delegate BFLicenseCheckListEnum oEpg();
         public delegate void sEpS();
         public delegate System.Threading.Tasks.Task NEpB(GIf2 bfData);
 
-        public delegate System.Threading.Tasks.Task FormInvokeGUIThreadHandler(object data);
+        public delegate System.Threading.Tasks.Task AEpH(object data);
 
         public enum OEpT
         {

@@ -149,7 +149,7 @@ namespace zIfU
 
         /// <summary>
         /// Network address and availability events both trigger a refresh, passing true, which
-        /// differs from the on-demand refresh in NetworkInterfaceCache.
+        /// differs from the on-demand refresh in iEpQ.
         /// </summary>
         private void OnNetworkAddressChanged(object sender, EventArgs e)
         {
@@ -217,11 +217,11 @@ namespace zIfU
 
         #endregion
 
-        public class AudioDeviceCache
+        public class VEwP
         {
             private List<rcz.Icb> playbackDevices;
             private List<rcz.Icb> recordingDevices;
-            internal static AudioDeviceCache instance;
+            internal static VEwP instance;
 
             internal List<rcz.Icb> PlaybackDevices
             {
@@ -264,7 +264,7 @@ namespace zIfU
                 throw new Exception(InH5.AnHh.KnQX(unchecked(-(-1639238368)) ^ 1681304561 ^ BnLs.inLf.pn4Q.LnL5) + mode.ToString());
             }
 
-            public AudioDeviceCache()
+            public VEwP()
             {
                 FnLg.znLS.zY7Q();
                 playbackDevices = new List<rcz.Icb>();
@@ -276,18 +276,18 @@ namespace zIfU
                 return instance == null;
             }
 
-            internal static AudioDeviceCache GetInstance()
+            internal static VEwP GetInstance()
             {
                 return instance;
             }
         }
 
-        private class AudioDeviceNotificationClient : ElvoRio.BFNativeInterfaces.IMMNotificationClient
+        private class WEp6 : ElvoRio.BFNativeInterfaces.IMMNotificationClient
         {
             private readonly GIf2 bfData;
-            internal static AudioDeviceNotificationClient instance;
+            internal static WEp6 instance;
 
-            internal AudioDeviceNotificationClient(GIf2 bfData)
+            internal WEp6(GIf2 bfData)
             {
                 FnLg.znLS.zY7Q();
                 // A null GIf2 throws at construction rather than failing later inside a device
@@ -334,17 +334,17 @@ namespace zIfU
                 return instance == null;
             }
 
-            internal static AudioDeviceNotificationClient GetInstance()
+            internal static WEp6 GetInstance()
             {
                 return instance;
             }
         }
 
-        public class NetworkInterfaceCache
+        public class iEpQ
         {
             private kIR0.SIRC.lEwJ[] interfaces;
             private kIR0.SIRC.lEwJ primaryInterface;
-            private static NetworkInterfaceCache instance;
+            private static iEpQ instance;
 
             internal kIR0.SIRC.lEwJ[] Interfaces
             {
@@ -370,7 +370,7 @@ namespace zIfU
                 return Interfaces;
             }
 
-            public NetworkInterfaceCache()
+            public iEpQ()
             {
                 FnLg.znLS.zY7Q();
                 interfaces = new kIR0.SIRC.lEwJ[0];
@@ -381,23 +381,23 @@ namespace zIfU
                 return instance == null;
             }
 
-            internal static NetworkInterfaceCache GetInstance()
+            internal static iEpQ GetInstance()
             {
                 return instance;
             }
         }
 
-        public class PushNotificationClient : IDisposable
+        public class eEp9 : IDisposable
         {
             private readonly GIf2 bfData;
             private PFZ.PFM pushNotifications;
-            private static PushNotificationClient instance;
+            private static eEp9 instance;
 
             /// <summary>
             /// bfData is not checked for null here; it is first used when SetupUITHREADONLY creates
             /// the client.
             /// </summary>
-            internal PushNotificationClient(GIf2 bfData)
+            internal eEp9(GIf2 bfData)
             {
                 FnLg.znLS.zY7Q();
                 this.bfData = bfData;
@@ -523,7 +523,7 @@ namespace zIfU
                 return instance == null;
             }
 
-            internal static PushNotificationClient GetInstance()
+            internal static eEp9 GetInstance()
             {
                 return instance;
             }
