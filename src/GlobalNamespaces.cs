@@ -147,3 +147,6 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+namespace BFNewsDownloaderApp { }
+namespace CommunitySDK { }
+namespace UnitTests { }

@@ -5,14 +5,14 @@ using CommunitySDK;
 using System.Windows.Forms;
 using UnitTests;
 
-namespace ThemedForms;
+namespace ValtaRel;
 
-public partial class ThemedForm : Form, IColors, ICustomizations, ILoggerCustomizations, IRunOn
+public partial class Mk7
 {
 	/// <summary>
 	/// Ways a window can be placed when it first appears.
 	/// </summary>
-	private enum StartupPlacement
+	private enum DEyz
 	{
 		TargetForm,
 		TargetMonitor,
@@ -30,5 +30,5 @@ public partial class ThemedForm : Form, IColors, ICustomizations, ILoggerCustomi
 	/// </summary>
 	public delegate bool MessageHandler(ref Message m);
 
-	private delegate void RunOnHandler(AsyncMethodCaller.AsyncMethod methodAsync, object data);
+	private delegate void eEyZ(zIfU.GIf2.AEpH methodAsync, object data);
 }
