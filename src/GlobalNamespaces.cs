@@ -145,3 +145,5 @@ namespace ElvoRio.Controls.Helper { }
 namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using JetBrains.Profiler.Api;
 using System.Security.Cryptography;
 using ElvoRio.BFPublicClasses;
-using BFPublicEnums = BFClientTools.BFPublicEnums;
+using BFPublicEnums = ElvoRio.BFPublicEnums;
 #nullable enable
 
 namespace gIXK
@@ -45,8 +45,8 @@ namespace gIXK
                 // 1. license key must be 6 groups: product, 4 groups of 4 characters, encrypted group
                 String licenseKeyCleanedLOC = jIXv.AIXF.LicenseKeyClean(licenseKeyRAW);
 
-                Evs.jvf groupKeyLOC = jsF.gsg.rsH(productID);
-                Evs.jvf groupPubXmlLOC = jsF.gsg.csQ(productID);
+                BenefactorFactoryTools.KeyHolder groupKeyLOC = jsF.gsg.rsH(productID);
+                BenefactorFactoryTools.KeyHolder groupPubXmlLOC = jsF.gsg.csQ(productID);
 
                 // The check lists are only consulted when asked for. If either list has not been
                 // loaded, the method throws, which ends in the Invalid result from the catch
@@ -154,12 +154,12 @@ namespace gIXK
                 // If the first decryption fails, it is retried with "-XXXX" appended. The cleaned
                 // key gets the same suffix, so the check lists below and the returned key both
                 // carry it.
-                if (!Isj.tsI.Decrypt(wordsLOC[5], groupKeyLOC, groupPubXmlLOC, out groupDecryptedLOC))
+                if (!BenefactorFactoryTools.AESDataEncrypter.Decrypt(wordsLOC[5], groupKeyLOC, groupPubXmlLOC, out groupDecryptedLOC))
                 {
                     licenseKeyCleanedLOC = licenseKeyCleanedLOC + "-XXXX";
 
                     // A second failure throws. The catch block then reports the key as Invalid.
-                    if (!Isj.tsI.Decrypt(String.Concat(wordsLOC[5], "-XXXX"), groupKeyLOC, groupPubXmlLOC,
+                    if (!BenefactorFactoryTools.AESDataEncrypter.Decrypt(String.Concat(wordsLOC[5], "-XXXX"), groupKeyLOC, groupPubXmlLOC,
                             out groupDecryptedLOC))
                         throw new Exception("Failed on Decryption of license key in group5");
                 }

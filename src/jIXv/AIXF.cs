@@ -38,6 +38,24 @@ namespace jIXv
         }
 
         /// <summary>
+        /// Whether a user name read from a key is one a licence can be made out to: it must hold
+        /// at least one letter or digit and no control characters.
+        /// </summary>
+        internal static bool zIXr(string username)
+        {
+            bool hasLetterOrDigit = false;
+            foreach (char c in username ?? "")
+            {
+                if (char.IsControl(c))
+                {
+                    return false;
+                }
+                hasLetterOrDigit |= char.IsLetterOrDigit(c);
+            }
+            return hasLetterOrDigit;
+        }
+
+        /// <summary>
         /// The edition of a valid key, from its expiry date and the product's reseller: a key that
         /// never expires, or one for a reseller-branded product, is ProLicensed; a key with an end
         /// date is ProTrial.

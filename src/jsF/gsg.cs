@@ -21,5 +21,17 @@ namespace jsF
         {
             return new byte[0];
         }
+
+        /// <summary>The product's key for the encrypted group of its older key format; holds no bytes.</summary>
+        internal static BenefactorFactoryTools.KeyHolder rsH(BFProductID productID)
+        {
+            return new BenefactorFactoryTools.KeyHolder(new byte[0]);
+        }
+
+        /// <summary>The second key of that format (the one the validator names its public part); holds no bytes.</summary>
+        internal static BenefactorFactoryTools.KeyHolder csQ(BFProductID productID)
+        {
+            return new BenefactorFactoryTools.KeyHolder(new byte[0]);
+        }
     }
 }

@@ -95,5 +95,31 @@ namespace GarneNix.Tests.Settings
             // No product's key material is held, so the validator's own decryption has no key.
             Assert.False(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, new byte[0], new byte[0], out _));
         }
+    
+        // gIXK.WIXB validates the older six-group key format: product, two value/checksum pairs, encrypted group.
+        private static (bool ok, BFLicenseKeyStatusEnum status, BFLicenseProEnum pro, string cleaned) ValidateOlderFormat(string key, BFLicenseCheckListEnum lists)
+        {
+            Type validator = typeof(ElvoRio.BFHashSha1).Assembly.GetType("gIXK.WIXB", true);
+            MethodInfo worker = validator.GetMethod("LicenseValidateWORKER", BindingFlags.Static | BindingFlags.NonPublic);
+            object[] args = { BFProductID.GarneNix, key, lists, null, null, null, null, null };
+            bool ok = (bool)worker.Invoke(null, args);
+            return (ok, (BFLicenseKeyStatusEnum)args[6], (BFLicenseProEnum)args[7], (string)args[3]);
+        }
+
+        [Fact]
+        public void OlderKeyFormat_RefusesMalformedKeys_AndWithoutLoadedListsEveryKey()
+        {
+            foreach (string key in new[] { "GARNENIX-AAAA-BBBB-CCCC-DDDD", "OTHER-AAAA-BBBB-CCCC-DDDD-xyz", "garnenix-AAA-BBBB-CCCC-DDDD-xyz", "GARNENIX-AAAA-BBBB-CCCC-DDDD-xyz" })
+            {
+                var r = ValidateOlderFormat(key, BFLicenseCheckListEnum.CheckNothing);
+                Assert.False(r.ok, key);
+                Assert.Equal(BFLicenseKeyStatusEnum.Invalid, r.status);
+                Assert.Equal(BFLicenseProEnum.Free, r.pro);
+                Assert.Equal("", r.cleaned);
+            }
+            var checkedKey = ValidateOlderFormat("GARNENIX-AAAA-BBBB-CCCC-DDDD-xyz", BFLicenseCheckListEnum.Check);
+            Assert.False(checkedKey.ok);
+            Assert.Equal(BFLicenseKeyStatusEnum.Invalid, checkedKey.status);
+        }
     }
 }
