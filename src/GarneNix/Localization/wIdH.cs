@@ -1,5 +1,5 @@
 using BFClientTools.BFPublicEnums;using bIcc;using oI7H;using System;using System.Collections.Generic;using System.Drawing;using System.Windows.Forms;using zIfU;
-namespace GarneNix.Localization{public class LanguageManager{
+namespace wIdH{public partial class VIdr{
 //----------------------------------------------------------------------------------------------------
 private bool showLanguageErrors;private vI6q.sI6a currentLanguage;public readonly List<vI6q.sI6a> Languages;private bool saveCultureCodeToRegistry;internal readonly Type CallerType;
 /// <summary>
@@ -7,7 +7,7 @@ private bool showLanguageErrors;private vI6q.sI6a currentLanguage;public readonl
 /// </summary>
 public delegate void LanguageSelectedHandler(vI6q.sI6a language);
 //----------------------------------------------------------------------------------------------------
-internal LanguageManager(Type caller){Languages=new List<vI6q.sI6a>();saveCultureCodeToRegistry=true;CallerType=caller;}
+internal VIdr(Type caller){Languages=new List<vI6q.sI6a>();saveCultureCodeToRegistry=true;CallerType=caller;}
 //----------------------------------------------------------------------------------------------------
 public string CurrentLanguageCode{get{return(currentLanguage==null?InH5.AnHh.KnQX(2134716651<<6^-235922118^BnLs.inLf.pn4Q.Gn4D):currentLanguage.wI6z);}}
 //----------------------------------------------------------------------------------------------------
@@ -183,25 +183,25 @@ return(true);}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-1387356864^-1640270284^BnLs.inLf.pn4Q.VnWg),InH5.AnHh.KnQX(1219370206>>2^1055214210^BnLs.inLf.pn4Q.knWf),631);return false;}}
 #region Smart GetString & SetValue
 //----------------------------------------------------------------------------------------------------
-public string WordOK{get{return(GetCommonString(ijx.Vj8.Key.Words_OK,new object[]{}));}}
-public string WordCancel{get{return(GetCommonString(ijx.Vj8.Key.Words_Cancel,new object[]{}));}}
-public string WordYes{get{return(GetCommonString(ijx.Vj8.Key.Words_Yes,new object[]{}));}}
-public string WordNo{get{return(GetCommonString(ijx.Vj8.Key.Words_No,new object[]{}));}}
-public string WordError{get{return(GetCommonString(ijx.Vj8.Key.Words_Error,new object[]{}));}}
-public string WordUnknown{get{return(GetCommonString(ijx.Vj8.Key.Words_Unknown,new object[]{}));}}
-public string FileTypeAllFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_AllFiles,new object[]{}));}}
-public string FileTypeApplicationFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_ApplicationFiles,new object[]{}));}}
-public string FileTypeHtmlFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_HTMLFiles,new object[]{}));}}
-public string FileTypeImageFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_ImageFiles,new object[]{}));}}
-public string FileTypeRegistryFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_RegistryFiles,new object[]{}));}}
-public string FileTypeSoundFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_SoundFiles,new object[]{}));}}
-public string FileTypeVideoFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_VideoFiles,new object[]{}));}}
-public string FileTypeZipFiles{get{return(GetCommonString(ijx.Vj8.Key.Words_FileTypes_ZipFiles,new object[]{}));}}
+public string WordOK{get{return(OIdD(ijx.Vj8.Key.Words_OK,new object[]{}));}}
+public string WordCancel{get{return(OIdD(ijx.Vj8.Key.Words_Cancel,new object[]{}));}}
+public string WordYes{get{return(OIdD(ijx.Vj8.Key.Words_Yes,new object[]{}));}}
+public string WordNo{get{return(OIdD(ijx.Vj8.Key.Words_No,new object[]{}));}}
+public string WordError{get{return(OIdD(ijx.Vj8.Key.Words_Error,new object[]{}));}}
+public string WordUnknown{get{return(OIdD(ijx.Vj8.Key.Words_Unknown,new object[]{}));}}
+public string FileTypeAllFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_AllFiles,new object[]{}));}}
+public string FileTypeApplicationFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_ApplicationFiles,new object[]{}));}}
+public string FileTypeHtmlFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_HTMLFiles,new object[]{}));}}
+public string FileTypeImageFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_ImageFiles,new object[]{}));}}
+public string FileTypeRegistryFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_RegistryFiles,new object[]{}));}}
+public string FileTypeSoundFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_SoundFiles,new object[]{}));}}
+public string FileTypeVideoFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_VideoFiles,new object[]{}));}}
+public string FileTypeZipFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_ZipFiles,new object[]{}));}}
 //----------------------------------------------------------------------------------------------------
-public string GetCommonString(ijx.Vj8.Key a,params object[] args){if(currentLanguage!=null){string text=GetStringWorker(a,true,false,false,args);if(text.Length>0)return(text);}
+public string OIdD(ijx.Vj8.Key a,params object[] args){if(currentLanguage!=null){string text=GetStringWorker(a,true,false,false,args);if(text.Length>0)return(text);}
 return(ijx.Vj8.xjo(a,args));}
 //----------------------------------------------------------------------------------------------------
-public string GetProductString(ijx.Vj8.KeyProductSpecific a,BFProductID b,params object[] args){if(currentLanguage!=null){string text=GetStringWorker(a,true,false,false,args);if(text.Length>0)return(text);}
+public string jIdC(ijx.Vj8.KeyProductSpecific a,BFProductID b,params object[] args){if(currentLanguage!=null){string text=GetStringWorker(a,true,false,false,args);if(text.Length>0)return(text);}
 return(ijx.Vj8.HjG(a,b,args));}
 //----------------------------------------------------------------------------------------------------
 public string GetString(object langKey){return(GetStringWorker(langKey,allowGetStringEN:true,false,false));}
