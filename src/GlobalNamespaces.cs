@@ -147,9 +147,17 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+<<<<<<< HEAD
 namespace BFClientUtils { }
 namespace BFClientUtils.Structs { }
 namespace BFClientUtils.Structs.Engines { }
 namespace BFClientUtils.Extensions { }
 namespace BFUtils { }
 namespace BFUtils.Loggers.Routing { }
+=======
+namespace BFNewsDownloaderApp { }
+namespace CommunitySDK { }
+namespace UnitTests { }
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }
+>>>>>>> part/start
