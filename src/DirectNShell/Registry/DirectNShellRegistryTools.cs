@@ -626,9 +626,8 @@ namespace oI7H
         /// <summary>
         /// Returns "segment\\key\\"
         /// </summary>
-        public static string SettingsKey
+        public static string zI77()
         {
-            get
             {
                 // Built from two parts supplied elsewhere, joined by fixed separators. The value
                 // changes whenever either of those calls returns something different.
@@ -636,9 +635,8 @@ namespace oI7H
             }
         }
 
-        public static string LocalMachineSettingsKey
+        public static string NI7h()
         {
-            get
             {
                 // Same layout as SettingsKey, with its own fixed prefix and separator.
                 return InH5.AnHh.KnQX(-745913582 ^ -619847415 ^ BnLs.inLf.pn4Q.NnL8) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -2060728112 ^ BnLs.inLf.pn4Q.Bn4X) + zIfU.GIf2.JIBu();
@@ -650,13 +648,13 @@ namespace oI7H
         /// writes its own subkey under SettingsKey. With false, every session shares one fixed
         /// subkey.
         /// </summary>
-        public static string GetSettingsKey(bool perSession)
+        public static string hI7W(bool perSession)
         {
             if (perSession)
             {
-                return SettingsKey + InH5.AnHh.KnQX(181262066 >> 3 ^ 928251344 ^ BnLs.inLf.pn4Q.znWL) + vyB.xys.hyK(aIRq.lIRa.GetSessionIdCurrent(), null);
+                return zI77() + InH5.AnHh.KnQX(181262066 >> 3 ^ 928251344 ^ BnLs.inLf.pn4Q.znWL) + vyB.xys.hyK(aIRq.lIRa.GetSessionIdCurrent(), null);
             }
-            return SettingsKey + InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -603064815 ^ BnLs.inLf.pn4Q.XnLw);
+            return zI77() + InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -603064815 ^ BnLs.inLf.pn4Q.XnLw);
         }
 
         public static string GlobalSettingsKey
@@ -786,13 +784,13 @@ namespace oI7H
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
         /// <returns></returns>
-        public static bool ReadValueBool(BFRegistryHiveEnum registryHive, string regPath, string regValueName, bool valueIfNotExistsOrError, bool logErrors)
+        public static bool EI7u(BFRegistryHiveEnum registryHive, string regPath, string regValueName, bool valueIfNotExistsOrError, bool logErrors)
         {
             // The default bool is converted to an int through the same helper used for stored
             // values, and the stored value is read as an int. Any nonzero result is true. A stored
             // string or other non-DWORD value becomes true or false depending on how G9H.L9r.A9B
             // converts it.
-            return ReadValueInt(registryHive, regPath, regValueName, G9H.L9r.A9B((object)valueIfNotExistsOrError), logErrors) != 0;
+            return JI7D(registryHive, regPath, regValueName, G9H.L9r.A9B((object)valueIfNotExistsOrError), logErrors) != 0;
         }
 
         /// <summary>
@@ -803,10 +801,10 @@ namespace oI7H
         /// <param name="regValueName">The reg value name to read</param>
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static int ReadValueInt(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, bool logErrors)
+        public static int JI7D(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, bool logErrors)
         {
             // Using the full int range as limits means no clamping takes place.
-            return ReadValueInt(registryHive, regPath, regValueName, valueIfNotExistsOrError, int.MinValue, int.MaxValue, logErrors);
+            return UI7C(registryHive, regPath, regValueName, valueIfNotExistsOrError, int.MinValue, int.MaxValue, logErrors);
         }
 
         /// <summary>
@@ -819,7 +817,7 @@ namespace oI7H
         /// <param name="minimumValue">performs a minimum</param>
         /// <param name="maximumValue">performs a maximum</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static int ReadValueInt(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, int minimumValue, int maximumValue, bool logErrors)
+        public static int UI7C(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, int minimumValue, int maximumValue, bool logErrors)
         {
             object value;
             // The return value is ignored. A failed read has already put the default into value,
@@ -850,7 +848,7 @@ namespace oI7H
         /// <param name="regValueName">The reg value name to read</param>
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static uint ReadValueUInt(BFRegistryHiveEnum registryHive, string regPath, string regValueName, uint valueIfNotExistsOrError, bool logErrors)
+        public static uint RI70(BFRegistryHiveEnum registryHive, string regPath, string regValueName, uint valueIfNotExistsOrError, bool logErrors)
         {
             // 0 to uint.MaxValue is the full range, so no clamping takes place.
             return ReadValueUInt(registryHive, regPath, regValueName, valueIfNotExistsOrError, 0u, uint.MaxValue, logErrors);
@@ -894,7 +892,7 @@ namespace oI7H
         /// <param name="regValueName">The reg value name to read</param>
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static long ReadValueLong(BFRegistryHiveEnum registryHive, string regPath, string regValueName, long valueIfNotExistsOrError, bool logErrors)
+        public static long aI79(BFRegistryHiveEnum registryHive, string regPath, string regValueName, long valueIfNotExistsOrError, bool logErrors)
         {
             // The full long range means no clamping takes place.
             return ReadValueLong(registryHive, regPath, regValueName, valueIfNotExistsOrError, long.MinValue, long.MaxValue, logErrors);
@@ -942,7 +940,7 @@ namespace oI7H
             // Read as a 64-bit value, then narrowed to the pointer size. In a 32-bit process, the
             // IntPtr constructor throws OverflowException for values outside the int range, and
             // nothing in this method catches it.
-            return new System.IntPtr(ReadValueLong(registryHive, regPath, regValueName, valueIfNotExistsOrError.ToInt64(), logErrors));
+            return new System.IntPtr(aI79(registryHive, regPath, regValueName, valueIfNotExistsOrError.ToInt64(), logErrors));
         }
 
         /// <summary>
@@ -953,7 +951,7 @@ namespace oI7H
         /// <param name="regValueName">The reg value name to read</param>
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static decimal ReadValueDecimal(BFRegistryHiveEnum registryHive, string regPath, string regValueName, decimal valueIfNotExistsOrError, bool logErrors)
+        public static decimal TI7f(BFRegistryHiveEnum registryHive, string regPath, string regValueName, decimal valueIfNotExistsOrError, bool logErrors)
         {
             // decimal.MinValue to decimal.MaxValue is the full range, so no clamping takes place.
             return ReadValueDecimal(registryHive, regPath, regValueName, valueIfNotExistsOrError, decimal.MinValue, decimal.MaxValue, logErrors);
@@ -1137,7 +1135,7 @@ namespace oI7H
         /// <param name="regValueName"></param>
         /// <param name="logErrors"></param>
         /// <returns></returns>
-        public static Guid ReadValueGuid(ElvoRio.BFPublicEnums.BFRegistryHiveEnum registryHive, string regPath, string regValueName, bool logErrors)
+        public static Guid bI7B(ElvoRio.BFPublicEnums.BFRegistryHiveEnum registryHive, string regPath, string regValueName, bool logErrors)
         {
             // A missing value reaches G9H.L9r.M9R as null. The result for that case, and for text
             // that is not a GUID, is whatever that helper returns.
