@@ -28,5 +28,75 @@ namespace ElvoRio
             ProTrial = 2,
             ProLicensed = 3
         }
+
+        /// <summary>Where a stored setting lives and when it is read: the registry on every read, the registry once with saves cached, or a file under the local app data folder.</summary>
+        public enum BFSettingModeEnum
+        {
+            Registry_RealTime = 0,
+            Registry_LoadSaveCached = 1,
+            HardDrive_LoadSavedCached = 2
+        }
+
+        /// <summary>How a stored setting's value is protected at rest.</summary>
+        public enum BFSettingEncryptionModeEnum
+        {
+            NotEncrypted = 0,
+            ProtectedCurrentUser = 1,
+            ProtectedLocalMachine = 2,
+            ProtectedAppEncryptionKey = 3
+        }
+
+        /// <summary>How long a real-time setting's value is cached; the value is the number of seconds.</summary>
+        public enum BFSettingCacheModeEnum : uint
+        {
+            NoCaching = 0,
+            Cache_1_Second = 1,
+            Cache_5_Seconds = 5,
+            Cache_10_Seconds = 10
+        }
+
+        /// <summary>Whether a setting reads its stored value while it is constructed.</summary>
+        public enum BFSettingLoadValueInConstructorEnum
+        {
+            NoAutoLoadValue = 0,
+            AutoLoadValue = 1
+        }
+
+        /// <summary>Where a setting's current value came from.</summary>
+        public enum BFSettingLoadedFromEnum
+        {
+            DefaultValue = 0,
+            HKLM_GPO,
+            HKCU_GPO,
+            HKLM_APP,
+            HKCU_APP,
+            HardDrive,
+            Ignore_MinWindowsVersion,
+            Ignore_NotAllowed,
+            Error
+        }
+
+        /// <summary>What a single-value cache's loader handed back.</summary>
+        public enum BFCacheSingleValueEnum
+        {
+            DefaultValue = 0,
+            ValueLoadedFromSource = 1
+        }
+
+        /// <summary>The load state of a language file.</summary>
+        public enum BFLanguageStatusEnum
+        {
+            NotLoaded = 0,
+            LoadedSuccessfully = 1,
+            LoadedForcedWithErrors = 2
+        }
+
+        /// <summary>Which language files the language manager loads at start.</summary>
+        public enum BFLoadLanguageModeEnum
+        {
+            AllLanguages = 0,
+            AllLanguagesIgnoreAlreadyLoaded = 1,
+            LastUsedLanguageOnly = 2
+        }
     }
 }
