@@ -41,14 +41,14 @@ namespace QIES
 			new float[] { 0.0f, 0.0f, 0.0f, 0.0f, 1.0f }
 		};
 		/// <summary>
-		/// The red and green columns sum to more than 1 (1.0 and 1.203), so bright pixels clip in
+		/// The red and green columns sum to more than 1 (1.351 and 1.203), so bright pixels clip in
 		/// those channels.
 		/// </summary>
 		private static readonly float[][] SEPIA_TONE =
 		{
-			new float[] { 0.299f, 0.349f, 0.272f, 0.0f, 0.0f },
-			new float[] { 0.587f, 0.686f, 0.534f, 0.0f, 0.0f },
-			new float[] { 0.114f, 0.168f, 0.131f, 0.0f, 0.0f },
+			new float[] { 0.393f, 0.349f, 0.272f, 0.0f, 0.0f },
+			new float[] { 0.769f, 0.686f, 0.534f, 0.0f, 0.0f },
+			new float[] { 0.189f, 0.168f, 0.131f, 0.0f, 0.0f },
 			new float[] { 0.0f, 0.0f, 0.0f, 1.0f, 0.0f },
 			new float[] { 0.0f, 0.0f, 0.0f, 0.0f, 1.0f }
 		};

@@ -54,6 +54,19 @@ namespace GarneNix.Tests.Graphics
         }
 
         [Fact]
+        public void Sepia_WarmsAGrey()
+        {
+            using (var source = Filled(2, 2, Color.FromArgb(255, 100, 100, 100)))
+            using (var sepia = RIEU.ProcessImageColours(false, source, BFImageColourModeEnum.SepiaTone, true, false))
+            {
+                Color pixel = sepia.GetPixel(0, 0);
+                Near(135, pixel.R);
+                Near(120, pixel.G);
+                Near(94, pixel.B);
+            }
+        }
+
+        [Fact]
         public void ColorMatrix_ScalesAlphaByThePercent_ClampedToHundred()
         {
             Assert.Equal(0.4f, RIEU.GetColorMatrix(BFImageColourModeEnum.Normal, 40m).Matrix33, 3);
