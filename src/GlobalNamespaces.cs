@@ -34,7 +34,6 @@ namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
 namespace BFALICE2.Tables { }
-namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
 namespace TCL3.hSmU { }

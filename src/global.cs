@@ -70,7 +70,6 @@ global using RlNv;
 global using sIgV;
 global using TIeT;
 global using uIt5;
-global using wITl;
 global using zIfU;
 global using wyvern;
 global using TCL3.hSmU;
