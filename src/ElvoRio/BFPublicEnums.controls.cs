@@ -59,5 +59,16 @@ namespace ElvoRio
         {
             AllowAnything
         }
+
+        /// <summary>
+        /// How a repeating timer (TIpU.wIp2) counts while its callback runs: PauseDuringCallbacks
+        /// waits for the callback to return before it counts the next interval, StayRunning keeps
+        /// its beat whatever the callback does.
+        /// </summary>
+        public enum BFTimerModeEnum
+        {
+            PauseDuringCallbacks,
+            StayRunning
+        }
     }
 }
