@@ -35,7 +35,6 @@ namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
 namespace BFALICE2.Tables { }
-namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
 namespace TCL3.hSmU { }
@@ -148,6 +147,7 @@ namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
 <<<<<<< HEAD
+<<<<<<< HEAD
 namespace BFClientUtils { }
 namespace BFClientUtils.Structs { }
 namespace BFClientUtils.Structs.Engines { }
@@ -161,3 +161,7 @@ namespace UnitTests { }
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
 >>>>>>> part/start
+=======
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }
+>>>>>>> part/controls
