@@ -14,6 +14,7 @@ namespace NH1.ScreenShotTools { }
 namespace oI7H { }
 namespace o5T { }
 namespace IIL4 { }
+namespace BFClientTools.BFNativeMethods { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
