@@ -147,3 +147,4 @@ namespace ElvoRio.Controls.Helper { }
 namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
+namespace MUK { }
