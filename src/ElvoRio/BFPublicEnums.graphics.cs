@@ -73,5 +73,41 @@ namespace ElvoRio
             Dark,
             Debug,
         }
+
+        /// <summary>Where an icon of a window or file was taken from.</summary>
+        public enum BFIconImageTypeEnum
+        {
+            NULL,
+            File,
+            Icon_Big,
+            Icon_Small,
+            Icon_Small2,
+            GCL_HIcon,
+            GCL_HIconSM,
+            Parent_Icon_Big,
+            Parent_Icon_Small,
+            Parent_Icon_Small2,
+            Parent_GCL_HIcon,
+            Parent_GCL_HIconSM,
+            UniversalAppWWA,
+            UniversalAppCustom1,
+        }
+
+        /// <summary>How an image's size was found: read from the header of its format, or by loading it.</summary>
+        public enum GetImageSizeModeUsedEnum
+        {
+            Error,
+            FastLoadBmp,
+            FastLoadGif1,
+            FastLoadGif2,
+            FastLoadPng,
+            FastLoadJpgSmallHeader,
+            FastLoadJpgSmallFile,
+            FastLoadJpgFullFile,
+            FastLoadWebP_VP8,
+            DFLoadImageFallback,
+            SlowFullFileLoad,
+            NotLoadedSlowMethodNotAllowed,
+        }
     }
 }
