@@ -13,6 +13,7 @@ namespace NAudio.Wave { }
 namespace NH1.ScreenShotTools { }
 namespace oI7H { }
 namespace o5T { }
+namespace IIL4 { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
@@ -146,3 +147,6 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+namespace BFNewsDownloaderApp { }
+namespace CommunitySDK { }
+namespace UnitTests { }
