@@ -12,5 +12,13 @@ namespace G9H
         {
             return value?.ToString() ?? "";
         }
+
+        /// <summary>
+        /// The flag as a number: 1 for true, 0 for false.
+        /// </summary>
+        public static int A9B(bool value)
+        {
+            return value ? 1 : 0;
+        }
     }
 }
