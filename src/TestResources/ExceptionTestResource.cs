@@ -1,5 +1,5 @@
 using ElvoRio;
-using BFClientTools.BFNativeStructs;
+using static ElvoRio.BFNativeStructs;
 using Padding = System.Windows.Forms.Padding;
 using Point = System.Drawing.Point;
 
