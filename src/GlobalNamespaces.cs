@@ -149,3 +149,5 @@ namespace MUK { }
 namespace BFNewsDownloaderApp { }
 namespace CommunitySDK { }
 namespace UnitTests { }
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }
