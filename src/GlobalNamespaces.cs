@@ -149,6 +149,7 @@ namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
 <<<<<<< HEAD
 <<<<<<< HEAD
+<<<<<<< HEAD
 namespace BFClientUtils { }
 namespace BFClientUtils.Structs { }
 namespace BFClientUtils.Structs.Engines { }
@@ -156,13 +157,18 @@ namespace BFClientUtils.Extensions { }
 namespace BFUtils { }
 namespace BFUtils.Loggers.Routing { }
 =======
+=======
+>>>>>>> part/graphics
 namespace BFNewsDownloaderApp { }
 namespace CommunitySDK { }
 namespace UnitTests { }
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
+<<<<<<< HEAD
 >>>>>>> part/start
 =======
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
 >>>>>>> part/controls
+=======
+>>>>>>> part/graphics
