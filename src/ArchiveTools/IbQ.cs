@@ -259,7 +259,7 @@ namespace ArchiveFiles
             var folderFull = Path.GetFullPath(folder);
             // The trailing separator keeps a sibling such as "data2" from matching the prefix
             // "data".
-            if (!Path.EndsInDirectorySeparator(folderFull))
+            if (!folderFull.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) && !folderFull.EndsWith(Path.AltDirectorySeparatorChar.ToString(), StringComparison.Ordinal))
                 folderFull += Path.DirectorySeparatorChar;
             var pathFull = Path.GetFullPath(path);
             // Comparison ignores case, as Windows paths do.

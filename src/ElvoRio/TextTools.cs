@@ -2,7 +2,7 @@ using System.Text;
 
 namespace ElvoRio;
 
-public static class TextTools
+public abstract partial class TextTools
 {
     /// <summary>
     /// These are char arrays, so we can use:
