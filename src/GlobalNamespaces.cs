@@ -14,6 +14,7 @@ namespace NH1.ScreenShotTools { }
 namespace oI7H { }
 namespace o5T { }
 namespace IIL4 { }
+namespace BFClientTools.BFNativeMethods { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
@@ -146,8 +147,28 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+<<<<<<< HEAD
+<<<<<<< HEAD
+<<<<<<< HEAD
+namespace BFClientUtils { }
+namespace BFClientUtils.Structs { }
+namespace BFClientUtils.Structs.Engines { }
+namespace BFClientUtils.Extensions { }
+namespace BFUtils { }
+namespace BFUtils.Loggers.Routing { }
+=======
+=======
+>>>>>>> part/graphics
 namespace BFNewsDownloaderApp { }
 namespace CommunitySDK { }
 namespace UnitTests { }
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
+<<<<<<< HEAD
+>>>>>>> part/start
+=======
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }
+>>>>>>> part/controls
+=======
+>>>>>>> part/graphics
