@@ -147,28 +147,14 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
-<<<<<<< HEAD
-<<<<<<< HEAD
-<<<<<<< HEAD
 namespace BFClientUtils { }
 namespace BFClientUtils.Structs { }
 namespace BFClientUtils.Structs.Engines { }
 namespace BFClientUtils.Extensions { }
 namespace BFUtils { }
 namespace BFUtils.Loggers.Routing { }
-=======
-=======
->>>>>>> part/graphics
 namespace BFNewsDownloaderApp { }
 namespace CommunitySDK { }
 namespace UnitTests { }
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
-<<<<<<< HEAD
->>>>>>> part/start
-=======
-namespace ElvoRio.BFPublicClasses { }
-namespace JetBrains.Profiler.Api { }
->>>>>>> part/controls
-=======
->>>>>>> part/graphics
