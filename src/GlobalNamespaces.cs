@@ -14,6 +14,7 @@ namespace NH1.ScreenShotTools { }
 namespace oI7H { }
 namespace o5T { }
 namespace IIL4 { }
+namespace BFClientTools.BFNativeMethods { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
@@ -35,7 +36,6 @@ namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
 namespace BFALICE2.Tables { }
-namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
 namespace TCL3.hSmU { }
@@ -146,3 +146,15 @@ namespace ElvoRio.Controls.Helper { }
 namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
+namespace MUK { }
+namespace BFClientUtils { }
+namespace BFClientUtils.Structs { }
+namespace BFClientUtils.Structs.Engines { }
+namespace BFClientUtils.Extensions { }
+namespace BFUtils { }
+namespace BFUtils.Loggers.Routing { }
+namespace BFNewsDownloaderApp { }
+namespace CommunitySDK { }
+namespace UnitTests { }
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }
