@@ -147,6 +147,12 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+namespace BFClientUtils { }
+namespace BFClientUtils.Structs { }
+namespace BFClientUtils.Structs.Engines { }
+namespace BFClientUtils.Extensions { }
+namespace BFUtils { }
+namespace BFUtils.Loggers.Routing { }
 namespace BFNewsDownloaderApp { }
 namespace CommunitySDK { }
 namespace UnitTests { }
