@@ -23,7 +23,7 @@ namespace xImb
 
         public override string CnWa() => key;
 
-        private mIj5.gIjh Pick(int side)
+        internal mIj5.gIjh Pick(int side)
         {
             mIj5.gIjh best = null;
             mIj5.gIjh smallest = null;
@@ -48,12 +48,5 @@ namespace xImb
             sizeReturnedImage = image.Size;
             return new mIj5.gIjh(image.LIjm, false);
         }
-
-#pragma warning disable CS0618 // The copy is what the caller owns.
-        public override VALLATRO.KYu RenderSvgToBitmapSkiaWorkerCoreDONOTUSE(ElvoRio.BFSize size, ElvoRio.BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride = ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, bool switchToLightIconForDarkTheme = false)
-        {
-            return VALLATRO.KYu.FromBFBitmap(Pick(System.Math.Min(size.Width, size.Height)));
-        }
-#pragma warning restore CS0618
     }
 }
