@@ -10,5 +10,9 @@ namespace ElvoRio
         [DllImport("kernel32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool FindClose(System.IntPtr hFindFile);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetScrollInfo(System.IntPtr hwnd, BFNativeEnums.GetScrollInfoBar fnBar, ref BFNativeStructs.SCROLLINFO lpsi);
     }
 }
