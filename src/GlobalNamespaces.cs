@@ -158,3 +158,5 @@ namespace CommunitySDK { }
 namespace UnitTests { }
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
+namespace QuaroMex.Yj70.XjuY { }
+namespace QuaroMex.zj7I.J06J { }
