@@ -58,5 +58,46 @@ namespace ElvoRio
             IncludeIcons = 1,
             IncludeExtraExtensionsThatRequireCodecs = 2
         }
+
+        /// <summary>
+        /// The area a tooltip is kept inside: the monitor's work area or its full bounds.
+        /// </summary>
+        public enum BFToolTipMonitorModeEnum
+        {
+            WorkArea = 0,
+            Bounds = 1
+        }
+
+        /// <summary>
+        /// Where a tooltip sits against what it describes: outside one of its sides or corners
+        /// (the "Or" values flip to the opposite side when there is no room), or inside a corner.
+        /// </summary>
+        public enum BFToolTipSideEnum
+        {
+            Outside_BottomLeft = 0,
+            Outside_BottomMiddle,
+            Outside_BottomMiddleOrTopMiddle,
+            Outside_TopLeft,
+            Outside_TopLeftOrBottomLeft,
+            Outside_TopMiddle,
+            Outside_TopMiddleOrBottomMiddle,
+            Outside_TopRight,
+            Outside_LeftMiddle,
+            Outside_LeftMiddleOrRightMiddle,
+            Outside_RightMiddle,
+            Outside_RightMiddleOrLeftMiddle,
+            Inside_TopLeft,
+            Inside_TopRight,
+            Inside_BottomLeft,
+            Inside_BottomRight
+        }
+
+        /// <summary>
+        /// The colours a tooltip takes: those of the app's windows.
+        /// </summary>
+        public enum BFToolTipColourThemeModeEnum
+        {
+            AppWindow = 0
+        }
     }
 }
