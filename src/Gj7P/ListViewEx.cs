@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ElvoRio;
 using static ElvoRio.BFNativeEnums;
 using static ElvoRio.BFNativeStructs;
+using WindowsMessage = sIbB.CIbs.WindowsMessage;
 using BFClientTools.BFPublicEnums;
 using QuaroMex.Yj70.XjuY;
 using QuaroMex.zj7I.J06J;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ElvoRio;
 using static ElvoRio.BFNativeEnums;
 using static ElvoRio.BFNativeStructs;
+using WindowsMessage = sIbB.CIbs.WindowsMessage;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFWinForms;
 using static System.Windows.Forms.ListView;

@@ -1,6 +1,9 @@
 using System.Runtime.InteropServices;
 using ElvoRio.Forms.Messages;
 using static ElvoRio.BFNativeMethods;
+using static ElvoRio.BFNativeStructs;
+using static ElvoRio.BFNativeEnums;
+using WindowsMessage = sIbB.CIbs.WindowsMessage;
 
 namespace Gj7P;
 
@@ -26,7 +29,7 @@ public partial class ej7o<Pj7G> : ListView
 				// LVM_SCROLL takes a relative distance, not a position. For example, nMax 500 and
 				// nPos 120 give a scroll of 380, and once at the end the offset is 0.
 				int offset = si.nMax - si.nPos;
-				SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
+				HI46.iI4Y.SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
 			}
 		}
 		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
@@ -57,7 +60,7 @@ public partial class ej7o<Pj7G> : ListView
 			// Stays 0 when the header handle or its rectangle cannot be read. Centering then uses
 			// the whole client height.
 			int headerHeight = 0;
-			IntPtr headerHandle = SendMessage(false, Handle, WindowsMessage.LVM_GETHEADER, 0, 0);
+			IntPtr headerHandle = HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_GETHEADER, 0, 0);
 			if (headerHandle != IntPtr.Zero && GetWindowRect(headerHandle, out Rectangle headerRect))
 				headerHeight = headerRect.Height;
 
@@ -87,7 +90,7 @@ public partial class ej7o<Pj7G> : ListView
 				}
 				else throw new Exception(BFStrings.Exception_InvalidParameter + ": " + mode.ToString());
 
-				SendMessage(false, Handle, WindowsMessage.LVM_SCROLL, 0, offset);
+				HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_SCROLL, 0, offset);
 			}
 		}
 		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
@@ -128,7 +131,7 @@ public partial class ej7o<Pj7G> : ListView
 				if (scrollOffsetY > si.nMax) scrollOffsetY = si.nMax;
 
 				int offset = scrollOffsetY - si.nPos;
-				SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
+				HI46.iI4Y.SendMessage(false, this.Handle, WindowsMessage.LVM_SCROLL, 0, offset);
 			}
 		}
 		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
