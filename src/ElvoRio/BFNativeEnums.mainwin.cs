@@ -168,5 +168,19 @@ namespace ElvoRio
             SB_VERT = 1,
             SB_CTL = 2
         }
+
+        /// <summary>The scroll request codes of WM_VSCROLL and WM_HSCROLL.</summary>
+        public enum WindowsMessageComCtlSb
+        {
+            SB_LINEUP = 0,
+            SB_LINEDOWN = 1,
+            SB_PAGEUP = 2,
+            SB_PAGEDOWN = 3,
+            SB_THUMBPOSITION = 4,
+            SB_THUMBTRACK = 5,
+            SB_TOP = 6,
+            SB_BOTTOM = 7,
+            SB_ENDSCROLL = 8
+        }
     }
 }

@@ -14,5 +14,8 @@ namespace ElvoRio
         [DllImport("user32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool GetScrollInfo(System.IntPtr hwnd, BFNativeEnums.GetScrollInfoBar fnBar, ref BFNativeStructs.SCROLLINFO lpsi);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern System.IntPtr SendMessage(System.IntPtr hWnd, uint msg, System.IntPtr wParam, System.IntPtr lParam);
     }
 }
