@@ -16,6 +16,6 @@ namespace ElvoRio
         public static extern bool GetScrollInfo(System.IntPtr hwnd, BFNativeEnums.GetScrollInfoBar fnBar, ref BFNativeStructs.SCROLLINFO lpsi);
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern System.IntPtr SendMessage(System.IntPtr hWnd, uint msg, System.IntPtr wParam, System.IntPtr lParam);
+        public static extern nint SendMessage(nint hWnd, uint msg, nint wParam, nint lParam);
     }
 }
