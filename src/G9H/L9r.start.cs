@@ -45,5 +45,107 @@ namespace G9H
         {
             return long.TryParse(text?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long value) ? new IntPtr(value) : IntPtr.Zero;
         }
+
+        /// <summary>
+        /// A value as read from the registry (int for DWORD, long for QWORD, string, bool) as an
+        /// int; 0 when it is null or no number in int range.
+        /// </summary>
+        public static int A9B(object? value)
+        {
+            if (value is string text)
+            {
+                return A9B(text);
+            }
+            try
+            {
+                return value == null ? 0 : Convert.ToInt32(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The same as a uint; a DWORD read back as a negative int keeps its bits.
+        /// </summary>
+        public static uint D9O(object? value)
+        {
+            if (value is string text)
+            {
+                return D9O(text);
+            }
+            if (value is int number)
+            {
+                return unchecked((uint)number);
+            }
+            try
+            {
+                return value == null ? 0u : Convert.ToUInt32(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0u;
+            }
+        }
+
+        /// <summary>
+        /// The same as a long; 0 when it is null or no number in long range.
+        /// </summary>
+        public static long n95(object? value)
+        {
+            if (value is string text)
+            {
+                return long.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long parsed) ? parsed : 0L;
+            }
+            try
+            {
+                return value == null ? 0L : Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0L;
+            }
+        }
+
+        /// <summary>
+        /// The same as a decimal, invariant culture; 0 when it is null or no number.
+        /// </summary>
+        public static decimal e9m(object? value)
+        {
+            if (value is string text)
+            {
+                return e9m(text);
+            }
+            try
+            {
+                return value == null ? 0m : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0m;
+            }
+        }
+
+        /// <summary>
+        /// The value as invariant text; "" for null.
+        /// </summary>
+        public static string ToString(object? value)
+        {
+            return value == null ? "" : Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
+        }
+
+        /// <summary>
+        /// A value as read from the registry as a Guid: a Guid itself, or its text in any of the
+        /// standard forms; Guid.Empty for null or anything else.
+        /// </summary>
+        public static Guid M9R(object? value)
+        {
+            if (value is Guid guid)
+            {
+                return guid;
+            }
+            return M9R(value as string);
+        }
     }
 }

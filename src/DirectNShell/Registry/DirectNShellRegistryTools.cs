@@ -626,14 +626,11 @@ namespace oI7H
         /// <summary>
         /// Returns "segment\\key\\"
         /// </summary>
-        public static string SettingsKey
+        public static string zI77()
         {
-            get
-            {
-                // Built from two parts supplied elsewhere, joined by fixed separators. The value
-                // changes whenever either of those calls returns something different.
-                return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
-            }
+            // Built from two parts supplied elsewhere, joined by fixed separators. The value
+            // changes whenever either of those calls returns something different.
+            return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
         }
 
         public static string LocalMachineSettingsKey
@@ -654,9 +651,9 @@ namespace oI7H
         {
             if (perSession)
             {
-                return SettingsKey + InH5.AnHh.KnQX(181262066 >> 3 ^ 928251344 ^ BnLs.inLf.pn4Q.znWL) + vyB.xys.hyK(aIRq.lIRa.GetSessionIdCurrent(), null);
+                return zI77() + InH5.AnHh.KnQX(181262066 >> 3 ^ 928251344 ^ BnLs.inLf.pn4Q.znWL) + vyB.xys.hyK(aIRq.lIRa.GetSessionIdCurrent(), null);
             }
-            return SettingsKey + InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -603064815 ^ BnLs.inLf.pn4Q.XnLw);
+            return zI77() + InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -603064815 ^ BnLs.inLf.pn4Q.XnLw);
         }
 
         public static string GlobalSettingsKey
@@ -786,13 +783,13 @@ namespace oI7H
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
         /// <returns></returns>
-        public static bool ReadValueBool(BFRegistryHiveEnum registryHive, string regPath, string regValueName, bool valueIfNotExistsOrError, bool logErrors)
+        public static bool EI7u(BFRegistryHiveEnum registryHive, string regPath, string regValueName, bool valueIfNotExistsOrError, bool logErrors)
         {
             // The default bool is converted to an int through the same helper used for stored
             // values, and the stored value is read as an int. Any nonzero result is true. A stored
             // string or other non-DWORD value becomes true or false depending on how G9H.L9r.A9B
             // converts it.
-            return ReadValueInt(registryHive, regPath, regValueName, G9H.L9r.A9B((object)valueIfNotExistsOrError), logErrors) != 0;
+            return JI7D(registryHive, regPath, regValueName, G9H.L9r.A9B((object)valueIfNotExistsOrError), logErrors) != 0;
         }
 
         /// <summary>
@@ -803,10 +800,10 @@ namespace oI7H
         /// <param name="regValueName">The reg value name to read</param>
         /// <param name="valueIfNotExistsOrError">If the value does not exist, or any error occurs considered not good, return this value.</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static int ReadValueInt(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, bool logErrors)
+        public static int JI7D(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, bool logErrors)
         {
             // Using the full int range as limits means no clamping takes place.
-            return ReadValueInt(registryHive, regPath, regValueName, valueIfNotExistsOrError, int.MinValue, int.MaxValue, logErrors);
+            return JI7D(registryHive, regPath, regValueName, valueIfNotExistsOrError, int.MinValue, int.MaxValue, logErrors);
         }
 
         /// <summary>
@@ -819,7 +816,7 @@ namespace oI7H
         /// <param name="minimumValue">performs a minimum</param>
         /// <param name="maximumValue">performs a maximum</param>
         /// <param name="logErrors">log to debug window (real time)</param>
-        public static int ReadValueInt(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, int minimumValue, int maximumValue, bool logErrors)
+        public static int JI7D(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, int minimumValue, int maximumValue, bool logErrors)
         {
             object value;
             // The return value is ignored. A failed read has already put the default into value,
