@@ -939,7 +939,7 @@ namespace oI7H
             // Read as a 64-bit value, then narrowed to the pointer size. In a 32-bit process, the
             // IntPtr constructor throws OverflowException for values outside the int range, and
             // nothing in this method catches it.
-            return new System.IntPtr(ReadValueLong(registryHive, regPath, regValueName, valueIfNotExistsOrError.ToInt64(), logErrors));
+            return new System.IntPtr(ReadValueLong(registryHive, regPath, regValueName, (long)valueIfNotExistsOrError, logErrors));
         }
 
         /// <summary>
