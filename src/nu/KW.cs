@@ -125,7 +125,8 @@ namespace nu
         {
             try
             {
-                string filePath = commandLine.DDB("filePath", false);
+                // Read under the name SingleInstanceHandlerCallbackAsync gives the lone file.
+                string filePath = commandLine.DDB(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), false);
                 // Only a path that passes one of the two checks is added. Any other value of
                 // filePath is ignored without a message.
                 if (bIcc.lIcn.sIcU(filePath, false) || bIcc.lIcn.dIcS(filePath, false))
