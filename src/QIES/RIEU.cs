@@ -22,7 +22,6 @@ using JetBrains.Annotations;
 using UIiP;
 using mIj5;
 
-using static ElvoRio.BFPublicFunctions;
 
 
 namespace QIES
@@ -42,14 +41,14 @@ namespace QIES
 			new float[] { 0.0f, 0.0f, 0.0f, 0.0f, 1.0f }
 		};
 		/// <summary>
-		/// The red and green columns sum to more than 1 (1.0 and 1.203), so bright pixels clip in
+		/// The red and green columns sum to more than 1 (1.351 and 1.203), so bright pixels clip in
 		/// those channels.
 		/// </summary>
 		private static readonly float[][] SEPIA_TONE =
 		{
-			new float[] { 0.299f, 0.349f, 0.272f, 0.0f, 0.0f },
-			new float[] { 0.587f, 0.686f, 0.534f, 0.0f, 0.0f },
-			new float[] { 0.114f, 0.168f, 0.131f, 0.0f, 0.0f },
+			new float[] { 0.393f, 0.349f, 0.272f, 0.0f, 0.0f },
+			new float[] { 0.769f, 0.686f, 0.534f, 0.0f, 0.0f },
+			new float[] { 0.189f, 0.168f, 0.131f, 0.0f, 0.0f },
 			new float[] { 0.0f, 0.0f, 0.0f, 1.0f, 0.0f },
 			new float[] { 0.0f, 0.0f, 0.0f, 0.0f, 1.0f }
 		};
@@ -171,7 +170,7 @@ namespace QIES
 			else
 			{
 				// Any colour mode not listed here throws instead of drawing with a default matrix.
-				throw new Exception(QznbGm.fUcTQ(1380461165 ^ 1978878372 ^ 1504308436) + colourMode.ToString());
+				throw new Exception(InH5.AnHh.KnQX(1380461165 ^ 1978878372 ^ 1504308436) + colourMode.ToString());
 			}
 
 			// Only the alpha-scale entry changes, so the colour rows chosen above stay intact. For
@@ -255,7 +254,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(QznbGm.fUcTQ(-1580553670 >> 3 ^ -2009544757 ^ -1568674402) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-1580553670 >> 3 ^ -2009544757 ^ -1568674402) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// The fallback keeps the same size rules as the null path, so a thrown error and a
 				// null result look alike to the caller.
 				if (height > 0 && width > 0)
@@ -282,15 +281,15 @@ namespace QIES
 				// and ends as null rather than propagating.
 				if (bmpSource == null)
 				{
-					throw new Exception(QznbGm.fUcTQ(418083856 >> 3 ^ 358404298 ^ 2110057900));
+					throw new Exception(InH5.AnHh.KnQX(418083856 >> 3 ^ 358404298 ^ 2110057900));
 				}
 				if (width <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(1330670072 >> 5 ^ 1473489541 ^ 1754043303) + width.ToString());
+					throw new Exception(InH5.AnHh.KnQX(1330670072 >> 5 ^ 1473489541 ^ 1754043303) + width.ToString());
 				}
 				if (height <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(1123502684 >> 2 ^ 989681168 ^ 334725829) + height.ToString());
+					throw new Exception(InH5.AnHh.KnQX(1123502684 >> 2 ^ 989681168 ^ 334725829) + height.ToString());
 				}
 				Bitmap purpose = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 				Graphics graphics = Graphics.FromImage(purpose);
@@ -326,40 +325,40 @@ namespace QIES
 					// when scaling up is requested. Otherwise the source is drawn at its own size.
 					if (bmpSource.Width > width || bmpSource.Height > height || scaleUpIfNeeded)
 					{
-						scaleImageSize = PublicFunctions.GetScaledBytesSize(bmpSource.Size, purpose.Size, purpose.Size, 0, false);
+						scaleImageSize = new ElvoRio.BFSize(bmpSource.Size).ScaleSize(ElvoRio.BFSize.MinSize, purpose.Size);
 						scaleImageSize.Width += scaleSourceX;
 						scaleImageSize.Height += scaleSourceY;
-						DrawScaled(useSleepThrottle: useSleepThrottle,
-							graphics3: graphics,
-							image: bmpSource,
-							rectDestination: new Rectangle(shiftX + (width - scaleImageSize.Width) / 2,
+						DrawBitmap(useSleepThrottle: useSleepThrottle,
+							g: graphics,
+							bmpSource: bmpSource,
+							rectTargetNullable: new Rectangle(shiftX + (width - scaleImageSize.Width) / 2,
 								shiftY + (height - scaleImageSize.Height) / 2,
 								scaleImageSize.Width, scaleImageSize.Height),
-							rectSource: null,
-							imageAttributes: null,
-							flags: 0,
-							adjustType: 0
+							rectSourceNullable: null,
+							colorMatrix: null,
+							colorMatrixFlag: 0,
+							colorMatrixType: 0
 						);
 					}
 					else
 					{
-						DrawScaled(useSleepThrottle: useSleepThrottle,
-							graphics3: graphics,
-							image: bmpSource,
-							rectDestination: new Rectangle(shiftX + (purpose.Width - scaleImageSize.Width) / 2,
+						DrawBitmap(useSleepThrottle: useSleepThrottle,
+							g: graphics,
+							bmpSource: bmpSource,
+							rectTargetNullable: new Rectangle(shiftX + (purpose.Width - scaleImageSize.Width) / 2,
 								shiftY + (purpose.Height - scaleImageSize.Height) / 2,
 								scaleImageSize.Width, scaleImageSize.Height),
-							rectSource: null,
-							imageAttributes: null,
-							flags: 0,
-							adjustType: 0
+							rectSourceNullable: null,
+							colorMatrix: null,
+							colorMatrixFlag: 0,
+							colorMatrixType: 0
 						);
 					}
 					// The throttle pause runs after drawing but before the graphics object is
 					// disposed, and only on success.
 					if (useSleepThrottle)
 					{
-						Synchronizer.Sleep(75);
+						XI11.nI1k.Sleep(75U, false);
 					}
 				}
 				finally
@@ -371,7 +370,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(QznbGm.fUcTQ(-1898801937 >> 4 ^ -69707224 ^ -1292338729) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-1898801937 >> 4 ^ -69707224 ^ -1292338729) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				return null;
 			}
 		}
@@ -383,17 +382,17 @@ namespace QIES
 			{
 				if (width <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(-57765696 >> 3 ^ -390023492 ^ -1822786023) + width.ToString());
+					throw new Exception(InH5.AnHh.KnQX(-57765696 >> 3 ^ -390023492 ^ -1822786023) + width.ToString());
 				}
 				if (height <= 0)
 				{
-					throw new Exception(QznbGm.fUcTQ(1878852904 >> 3 ^ 168449473 ^ 1451137203) + height.ToString());
+					throw new Exception(InH5.AnHh.KnQX(1878852904 >> 3 ^ 168449473 ^ 1451137203) + height.ToString());
 				}
 				Bitmap bmp = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 				// The graphics object is disposed in the finally block before the caller uses the
-				// bitmap. The background fill has already been applied by BasicGraphicsSetup at
+				// bitmap. The background fill has already been applied by XIlm.RIly.zIlk at
 				// this point.
-				Graphics graphics = bmp.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, colorBackground);
+				Graphics graphics = XIlm.RIly.zIlk(bmp, RIly.LEms.LinesOverwrite, colorBackground);
 				try
 				{
 					return bmp;
@@ -406,7 +405,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc(QznbGm.fUcTQ(-118151596 ^ -212568478 ^ 1502044120) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-118151596 ^ -212568478 ^ 1502044120) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// On failure the caller still gets a blank bitmap, without the requested colour.
 				if (width > 0 && height > 0)
 				{
@@ -427,22 +426,22 @@ namespace QIES
 			{
 				if (bmpSource == null)
 				{
-					throw new Exception(QznbGm.fUcTQ(0 ^ -732483255 ^ 796782573));
+					throw new Exception(InH5.AnHh.KnQX(0 ^ -732483255 ^ 796782573));
 				}
 				// The copy always has the source's dimensions in 32bpp ARGB, whatever the source's
 				// pixel format.
 				Bitmap purpose = new Bitmap(bmpSource.Width, bmpSource.Height, PixelFormat.Format32bppArgb);
-				Graphics graphics = purpose.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, Color.Transparent);
+				Graphics graphics = XIlm.RIly.zIlk(purpose, RIly.LEms.LinesOverwrite, Color.Transparent);
 				try
 				{
-					DrawScaled(useSleepThrottle: useSleepThrottle,
-						graphics3: graphics,
-						image: bmpSource,
-						rectDestination: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
-						rectSource: null,
-						imageAttributes: null,
-						flags: 0,
-						adjustType: 0
+					DrawBitmap(useSleepThrottle: useSleepThrottle,
+						g: graphics,
+						bmpSource: bmpSource,
+						rectTargetNullable: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
+						rectSourceNullable: null,
+						colorMatrix: null,
+						colorMatrixFlag: 0,
+						colorMatrixType: 0
 					);
 				}
 				finally
@@ -452,14 +451,14 @@ namespace QIES
 				}
 				if (useSleepThrottle)
 				{
-					Synchronizer.Sleep(75);
+					XI11.nI1k.Sleep(75U, false);
 				}
 				return purpose;
 			}
 			catch (Exception ex)
 			{
 				// Failures, including a null source, are logged and turned into a null return.
-				wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				return null;
 			}
 		}
@@ -470,17 +469,17 @@ namespace QIES
 			{
 				if (bmpSource == null)
 				{
-					throw new Exception(QznbGm.fUcTQ(28932864 ^ 1225292615 ^ 1267651391));
+					throw new Exception(InH5.AnHh.KnQX(28932864 ^ 1225292615 ^ 1267651391));
 				}
 				Bitmap purpose = new Bitmap(bmpSource.Width, bmpSource.Height, PixelFormat.Format32bppArgb);
-				Graphics graphics = purpose.BasicGraphicsSetup(RIly.LEms.LinesOverwrite, Color.Transparent);
+				Graphics graphics = XIlm.RIly.zIlk(purpose, RIly.LEms.LinesOverwrite, Color.Transparent);
 				try
 				{
-					DrawScaledAndReColour(useSleepThrottle, graphics, bmpSource,
-					newRect1: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
+					DrawImageWithColorMatrix(useSleepThrottle, graphics, bmpSource,
+					rectTarget: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
 					rectSource: new Rectangle(0, 0, bmpSource.Width, bmpSource.Height),
-					imageAttributes: GetColorMatrix(colourMode, percentAlpha: 100, noiseIsWhiteNotColour: false),
-					doNotScaleImageIfTooLarge: false, track: true, offsetXY: 0);
+					colorMatrix: GetColorMatrix(colourMode, percentAlpha: 100, noiseIsWhiteNotColour: false),
+					colorMatrixSetThreshold: false, callSetupGraphics: true, rotationDegrees: 0);
 				}
 				finally
 				{
@@ -489,16 +488,16 @@ namespace QIES
 				}
 				if (useSleepThrottle)
 				{
-					Synchronizer.Sleep(75);
+					XI11.nI1k.Sleep(75U, false);
 				}
 				return purpose;
 			}
 			catch (Exception ex)
 			{
-				wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				// Unlike the Nullable variants, this method rethrows after logging and keeps the
 				// original exception as the inner exception.
-				throw new Exception(QznbGm.fUcTQ(1760706931 ^ 1604109800 ^ 1935415822), ex);
+				throw new Exception(InH5.AnHh.KnQX(1760706931 ^ 1604109800 ^ 1935415822), ex);
 			}
 		}
 
