@@ -21,7 +21,7 @@ namespace GarneNix.Extensions
 
         [PublicAPI]
         [Pure]
-        public static string ToStringDataUnitsSize(this short value, string unitString = "", bool withUnitsSeparator = true, NumberFormatInfo numberFormat = null) => value.ConvertToDataUnitsSize(unitString, withUnitsSeparator, numberFormat);
+        public static string ToStringDataUnitsSize(this short value, string unitString = "", bool withUnitsSeparator = true, NumberFormatInfo numberFormat = null) => G3e.r3p.O3q(value, unitString, withUnitsSeparator, numberFormat);
 
         [PublicAPI]
         [Pure]

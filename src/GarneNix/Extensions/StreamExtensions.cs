@@ -73,7 +73,7 @@ namespace GarneNix.Extensions
                         break;
                     }
 
-                    buffer.AddRange(block.Slice(0, blockReadCount));
+                    buffer.AddRange(block.SubArray(0, blockReadCount));
                     readCount++;
                 }
 
@@ -89,9 +89,9 @@ namespace GarneNix.Extensions
                 if (flags.HasFlag(BFPublicEnums.ReadToEndOfStreamFlagsEnum.CheckStreamLengthAgainstReadLength) && buffer.Count != streamLength)
                 {
                     throw new Exception(AnHh.KnQX(-230338834 ^ -1989802233 ^ BnLs.inLf.pn4Q.rnWv)
-                                        + buffer.Count.Q5S("", true, null)
+                                        + o5T.t5X.Q5S(buffer.Count, "", true, null)
                                         + AnHh.KnQX(-307839273 ^ -1769605306 ^ BnLs.inLf.pn4Q.rnWv)
-                                        + streamLength.ConvertToDataUnitsSize("", true, null)
+                                        + G3e.r3p.O3q(streamLength, "", true, null)
                                         + AnHh.KnQX(1641767670 ^ 1683648447 ^ BnLs.inLf.pn4Q.LnL5));
                 }
 
