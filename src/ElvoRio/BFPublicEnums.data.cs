@@ -59,5 +59,23 @@ namespace ElvoRio
             Quarterly = 4,
             Yearly = 5
         }
+
+        /// <summary>
+        /// The server API functions the client calls; NULL is none. The cache keeps answers per function.
+        /// </summary>
+        public enum BFAPIFunctionEnum
+        {
+            NULL = 0,
+            Authenticate,
+            DeleteAllItems,
+            GetFunction,
+            GetFunctions,
+            GetItems,
+            GetLicenses,
+            GetTags,
+            ServiceCheck,
+            SyncItems,
+            UpdateCheck,
+        }
     }
 }
