@@ -13,7 +13,7 @@ using System.Windows.Forms;
 namespace GIle
 {
     // IMPORTANT: call SetupGraphics() when using the Graphics class, because it controls the different text modes and rendering quality.
-    public abstract class Graphics : IDisposable
+    public abstract class oIlp : IDisposable
     {
         private GraphicsTargetEnum _targetType;
 
