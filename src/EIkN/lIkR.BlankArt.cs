@@ -3,11 +3,11 @@ namespace EIkN
 	public static partial class lIkR
 	{
 		/// <summary>
-		/// An icon of the program whose SVG art is hidden: it carries no SVG data and no bitmaps,
-		/// so it draws as a blank placeholder of the size asked for. Its name and cache key are
-		/// its class name.
+		/// An icon of the program whose SVG art is hidden: there is no SVG data and no bitmap to
+		/// draw, so every rendering is a blank (transparent) placeholder of the size asked for.
+		/// Its name and cache key are its class name.
 		/// </summary>
-		public abstract class BlankArtIcon : TIkc.AIkn
+		public abstract partial class BlankArtIcon : tImq.FIma
 		{
 			protected BlankArtIcon()
 			{
@@ -24,25 +24,10 @@ namespace EIkN
 				return GetType().Name;
 			}
 
-			public override string PnDP()
+			public override mIj5.gIjh RenderSvgToBitmapWorkerCoreDONOTUSE(System.Drawing.Size size, out System.Drawing.Size sizeReturnedImage, ElvoRio.BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride = ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, bool switchToLightIconForDarkTheme = false)
 			{
-				return "";
-			}
-
-			public override ElvoRio.BFPublicEnums.BFSvgColourModeEnum onDb()
-			{
-				return ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NaturalColours;
-			}
-
-			public override System.Drawing.Bitmap DnDz => null;
-
-			public override System.Drawing.Bitmap XnCl => null;
-
-			public override System.Drawing.Bitmap DnCI => null;
-
-			public override bool CnCj()
-			{
-				return false;
+				sizeReturnedImage = size;
+				return new mIj5.gIjh(QIES.RIEU.GetBitmapFromColour(size.Width, size.Height, System.Drawing.Color.Transparent, GetType().Name), true);
 			}
 		}
 
