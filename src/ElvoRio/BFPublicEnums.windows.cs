@@ -43,3 +43,21 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Mouse buttons as flags; Primary and Secondary follow the user's swapped-buttons setting.</summary>
+        [Flags]
+        public enum BFMouseButtonsEnum
+        {
+            None = 0,
+            Primary = 1,
+            Secondary = 2,
+            Middle = 4,
+            XButton1 = 8,
+            XButton2 = 16
+        }
+    }
+}
