@@ -628,11 +628,9 @@ namespace oI7H
         /// </summary>
         public static string zI77()
         {
-            {
-                // Built from two parts supplied elsewhere, joined by fixed separators. The value
-                // changes whenever either of those calls returns something different.
-                return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
-            }
+            // Built from two parts supplied elsewhere, joined by fixed separators. The value
+            // changes whenever either of those calls returns something different.
+            return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
         }
 
         public static string NI7h()
