@@ -32,7 +32,7 @@ public class BFFramerateKeeper(string strName, int intFramesPerSecond, bool bUse
     {
         if (this.bUseMicroseconds)
         {
-            if (WatchTimeMicroseconds.HasMicrosecondsElapsed(SleepMilliseconds))
+            if (!WatchTimeMicroseconds.HasMicrosecondsElapsed(SleepMilliseconds))
             {
                 DebugLog.Messages.Add("Framerate keeper " + Name + " is not allowed yet.");
                 return false;
