@@ -146,7 +146,6 @@ namespace ElvoRio.Controls.Helper { }
 namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
-namespace MUK { }
 namespace BFClientUtils { }
 namespace BFClientUtils.Structs { }
 namespace BFClientUtils.Structs.Engines { }
