@@ -5,6 +5,15 @@ namespace MUK
     public static partial class DUB
     {
         /// <summary>
+        /// The program's company name (the assembly's company attribute), the first part of its
+        /// registry key; "" when there is none.
+        /// </summary>
+        public static string CUZ()
+        {
+            return Application.CompanyName ?? "";
+        }
+
+        /// <summary>
         /// The account name of the user this process runs as; "" when it cannot be read (logged).
         /// </summary>
         public static string GetCurrentUserAccountName()
