@@ -72,5 +72,25 @@ namespace XIlm
             g.Clear(colourClear);
             return g;
         }
+
+        /// <summary>The sides of a rectangle that a border is drawn on.</summary>
+        [Flags]
+        public enum IEmK
+        {
+            Top = 1,
+            Bottom = 2,
+            Left = 4,
+            Right = 8,
+            All = Top | Bottom | Left | Right,
+        }
+
+        /// <summary>Fills the rectangle with the colour, blending it over what is there.</summary>
+        public static void DrawFilledRectangle(Graphics g, Color colour, Rectangle rect)
+        {
+            using (var brush = new SolidBrush(colour))
+            {
+                g.FillRectangle(brush, rect);
+            }
+        }
     }
 }
