@@ -116,6 +116,20 @@ namespace GarneNix.Tests.Graphics
         }
 
         [Fact]
+        public void FillBackground_ShowsTheColourWhereTheImageIsTransparent()
+        {
+            using (var source = Filled(2, 1, Color.FromArgb(0, 0, 0, 0)))
+            {
+                source.SetPixel(1, 0, Color.FromArgb(255, 200, 0, 0));
+                using (var filled = RIEU.FillImageBackgroundWithColour(false, source, Color.FromArgb(255, 0, 0, 255)))
+                {
+                    Assert.Equal(Color.FromArgb(255, 0, 0, 255).ToArgb(), filled.GetPixel(0, 0).ToArgb());
+                    Assert.Equal(Color.FromArgb(255, 200, 0, 0).ToArgb(), filled.GetPixel(1, 0).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void Blur_SpreadsAPointEvenly_AndMakesEveryPixelOpaque()
         {
             using (var source = Filled(9, 9, Color.FromArgb(0, 0, 0, 0)))
