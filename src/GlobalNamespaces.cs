@@ -15,6 +15,8 @@ namespace oI7H { }
 namespace o5T { }
 namespace IIL4 { }
 namespace BFClientTools.BFNativeMethods { }
+namespace zStandardML.Core.MLAnnotations { }
+namespace DependencyRightsMLC { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
