@@ -98,5 +98,68 @@ namespace ElvoRio
             AllLanguagesIgnoreAlreadyLoaded = 1,
             LastUsedLanguageOnly = 2
         }
+
+        /// <summary>Whether a monitor list splits monitors into their configured parts.</summary>
+        public enum BFGetMonitorsSplitsModeEnum
+        {
+            NoSplits = 0,
+            WithSplitsIfNeeded = 1
+        }
+
+        /// <summary>What a monitor lookup gives when no monitor matches: nothing (null), an empty result, or the primary monitor.</summary>
+        public enum BFMonitorNoMatchModeEnum
+        {
+            Null = 0,
+            Empty = 1,
+            Primary = 2
+        }
+
+        /// <summary>Whether monitors that only show a wallpaper strangely are left out of a monitor list.</summary>
+        public enum BFGetMonitorsWeirdWallpaperOnlyModeEnum
+        {
+            NoWeirdWallpaperOnlyMonitors = 0
+        }
+
+        /// <summary>The order of a monitor list.</summary>
+        public enum BFGetMonitorsSortModeEnum
+        {
+            SortByDeviceID = 0,
+            SortByBounds = 1,
+            SortByPathIndex = 2,
+            SortByUniqueMonitorId = 3
+        }
+
+        /// <summary>Whether monitors with the same bounds as an earlier one stay in a monitor list.</summary>
+        public enum BFGetMonitorsBoundsModeEnum
+        {
+            AllMonitors = 0,
+            IgnoreDuplicateBounds = 1
+        }
+
+        /// <summary>Whether a monitor list holds only monitors attached to the desktop.</summary>
+        public enum BFGetMonitorsAttachedModeEnum
+        {
+            ShowAll = 0,
+            ShowAttachedOnly = 1
+        }
+
+        /// <summary>How the monitor list was last filled: not yet, through the Windows 10 display configuration, or after an error (empty, or a fallback list).</summary>
+        public enum BFMonitorLastUpdateModeEnum
+        {
+            None = 0,
+            Win10 = 1,
+            ErrorEmpty = 2,
+            ErrorFallback = 3
+        }
+
+        /// <summary>The outcome of enumerating the monitors.</summary>
+        public enum BFMonitorEnumResultEnum
+        {
+            NULL = 0,
+            Success_MonitorsNoChange = 1,
+            Success_MonitorsHaveChanged = 2,
+            DataExpired_NeedToClearAndTryAgain = 3,
+            Error = 4
+        }
     }
 }
