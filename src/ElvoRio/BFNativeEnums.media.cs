@@ -1,0 +1,93 @@
+using System;
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>The dwFlags of JOYINFOEX: which fields joyGetPosEx fills (mmsystem.h).</summary>
+        [Flags]
+        public enum JOYINFOEXFlagsEnum : uint
+        {
+            JOY_RETURNX = 0x00000001,
+            JOY_RETURNY = 0x00000002,
+            JOY_RETURNZ = 0x00000004,
+            JOY_RETURNR = 0x00000008,
+            JOY_RETURNU = 0x00000010,
+            JOY_RETURNV = 0x00000020,
+            JOY_RETURNPOV = 0x00000040,
+            JOY_RETURNBUTTONS = 0x00000080,
+            JOY_RETURNALL = JOY_RETURNX | JOY_RETURNY | JOY_RETURNZ | JOY_RETURNR | JOY_RETURNU | JOY_RETURNV | JOY_RETURNPOV | JOY_RETURNBUTTONS
+        }
+
+        /// <summary>The button bits of JOYINFOEX.dwButtons (mmsystem.h).</summary>
+        [Flags]
+        public enum JOYINFOEXButtonEnum : uint
+        {
+            JOY_BUTTON1 = 0x00000001,
+            JOY_BUTTON2 = 0x00000002,
+            JOY_BUTTON3 = 0x00000004,
+            JOY_BUTTON4 = 0x00000008,
+            JOY_BUTTON5 = 0x00000010,
+            JOY_BUTTON6 = 0x00000020,
+            JOY_BUTTON7 = 0x00000040,
+            JOY_BUTTON8 = 0x00000080,
+            JOY_BUTTON1CHG = 0x00000100,
+            JOY_BUTTON2CHG = 0x00000200,
+            JOY_BUTTON3CHG = 0x00000400,
+            JOY_BUTTON4CHG = 0x00000800,
+            JOY_BUTTON13 = 0x00001000,
+            JOY_BUTTON14 = 0x00002000,
+            JOY_BUTTON15 = 0x00004000,
+            JOY_BUTTON16 = 0x00008000,
+            JOY_BUTTON17 = 0x00010000,
+            JOY_BUTTON18 = 0x00020000,
+            JOY_BUTTON19 = 0x00040000,
+            JOY_BUTTON20 = 0x00080000,
+            JOY_BUTTON21 = 0x00100000,
+            JOY_BUTTON22 = 0x00200000,
+            JOY_BUTTON23 = 0x00400000,
+            JOY_BUTTON24 = 0x00800000,
+            JOY_BUTTON25 = 0x01000000,
+            JOY_BUTTON26 = 0x02000000,
+            JOY_BUTTON27 = 0x04000000,
+            JOY_BUTTON28 = 0x08000000,
+            JOY_BUTTON29 = 0x10000000,
+            JOY_BUTTON30 = 0x20000000,
+            JOY_BUTTON31 = 0x40000000,
+            JOY_BUTTON32 = 0x80000000
+        }
+
+        /// <summary>The login classes of EvtOpenSession (winevt.h).</summary>
+        public enum EVT_LOGIN_CLASS
+        {
+            EvtRpcLogin = 1
+        }
+
+        /// <summary>The authentication of EVT_RPC_LOGIN (winevt.h).</summary>
+        public enum EVT_RPC_LOGIN_FLAGS : uint
+        {
+            EvtRpcLoginAuthDefault = 0,
+            EvtRpcLoginAuthNegotiate = 1,
+            EvtRpcLoginAuthKerberos = 2,
+            EvtRpcLoginAuthNTLM = 3
+        }
+
+        /// <summary>What the path of EvtOpenLog names (winevt.h).</summary>
+        public enum EVT_OPEN_LOG_FLAGS : uint
+        {
+            EvtOpenChannelPath = 1,
+            EvtOpenFilePath = 2
+        }
+
+        /// <summary>What the path of EvtQuery names and the order of the results (winevt.h).</summary>
+        [Flags]
+        public enum EVT_QUERY_FLAGS : uint
+        {
+            EvtQueryChannelPath = 0x1,
+            EvtQueryFilePath = 0x2,
+            EvtQueryForwardDirection = 0x100,
+            EvtQueryReverseDirection = 0x200,
+            EvtQueryTolerateQueryErrors = 0x1000
+        }
+    }
+}
