@@ -9,7 +9,7 @@ public delegate void LanguageSelectedHandler(vI6q.sI6a language);
 //----------------------------------------------------------------------------------------------------
 internal VIdr(Type caller){Languages=new List<vI6q.sI6a>();saveCultureCodeToRegistry=true;CallerType=caller;}
 //----------------------------------------------------------------------------------------------------
-public string CurrentLanguageCode{get{return(currentLanguage==null?InH5.AnHh.KnQX(2134716651<<6^-235922118^BnLs.inLf.pn4Q.Gn4D):currentLanguage.wI6z);}}
+public string yId9(){return(currentLanguage==null?InH5.AnHh.KnQX(2134716651<<6^-235922118^BnLs.inLf.pn4Q.Gn4D):currentLanguage.wI6z);}
 //----------------------------------------------------------------------------------------------------
 public string LanguageCodeOrDefault{get{string savedCode=SavedLanguageCode;if(savedCode.Length>0)return(savedCode.ToLowerInvariant());return(InH5.AnHh.KnQX(2064452299<<3^-645766961^BnLs.inLf.pn4Q.SnW4).ToLowerInvariant());}}
 //----------------------------------------------------------------------------------------------------
@@ -183,17 +183,17 @@ return(true);}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-1387356864^-1640270284^BnLs.inLf.pn4Q.VnWg),InH5.AnHh.KnQX(1219370206>>2^1055214210^BnLs.inLf.pn4Q.knWf),631);return false;}}
 #region Smart GetString & SetValue
 //----------------------------------------------------------------------------------------------------
-public string WordOK{get{return(OIdD(ijx.Vj8.Key.Words_OK,new object[]{}));}}
-public string WordCancel{get{return(OIdD(ijx.Vj8.Key.Words_Cancel,new object[]{}));}}
+public string uIdB(){return(OIdD(ijx.Vj8.Key.Words_OK,new object[]{}));}
+public string WIdO(){return(OIdD(ijx.Vj8.Key.Words_Cancel,new object[]{}));}
 public string WordYes{get{return(OIdD(ijx.Vj8.Key.Words_Yes,new object[]{}));}}
 public string WordNo{get{return(OIdD(ijx.Vj8.Key.Words_No,new object[]{}));}}
-public string WordError{get{return(OIdD(ijx.Vj8.Key.Words_Error,new object[]{}));}}
-public string WordUnknown{get{return(OIdD(ijx.Vj8.Key.Words_Unknown,new object[]{}));}}
+public string tIdi(){return(OIdD(ijx.Vj8.Key.Words_Error,new object[]{}));}
+public string qIdZ(){return(OIdD(ijx.Vj8.Key.Words_Unknown,new object[]{}));}
 public string FileTypeAllFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_AllFiles,new object[]{}));}}
 public string FileTypeApplicationFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_ApplicationFiles,new object[]{}));}}
 public string FileTypeHtmlFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_HTMLFiles,new object[]{}));}}
-public string FileTypeImageFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_ImageFiles,new object[]{}));}}
-public string FileTypeRegistryFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_RegistryFiles,new object[]{}));}}
+public string fIda(){return(OIdD(ijx.Vj8.Key.Words_FileTypes_ImageFiles,new object[]{}));}
+public string MIdV(){return(OIdD(ijx.Vj8.Key.Words_FileTypes_RegistryFiles,new object[]{}));}
 public string FileTypeSoundFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_SoundFiles,new object[]{}));}}
 public string FileTypeVideoFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_VideoFiles,new object[]{}));}}
 public string FileTypeZipFiles{get{return(OIdD(ijx.Vj8.Key.Words_FileTypes_ZipFiles,new object[]{}));}}
