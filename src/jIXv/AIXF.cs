@@ -17,6 +17,15 @@ namespace jIXv
         internal static readonly DateTime EIXf = DateTime.MaxValue.Date;
 
         /// <summary>
+        /// True for the expiry date of a key that never expires (a purchased licence); the licence
+        /// pages then speak of Pro rather than of a trial.
+        /// </summary>
+        internal static bool GIXH(DateTime expiryDate)
+        {
+            return expiryDate.Date == EIXf.Date;
+        }
+
+        /// <summary>
         /// The key as typed or pasted, with every blank and line break taken out; "" for null.
         /// Letter case stays, since the encrypted group is case-sensitive.
         /// </summary>
@@ -62,7 +71,7 @@ namespace jIXv
         /// </summary>
         internal static BFLicenseProEnum WIXC(DateTime expiryDate, Guid brandingProductResellerID)
         {
-            if (expiryDate.Date == EIXf.Date || brandingProductResellerID != Guid.Empty)
+            if (GIXH(expiryDate) || brandingProductResellerID != Guid.Empty)
             {
                 return BFLicenseProEnum.ProLicensed;
             }
