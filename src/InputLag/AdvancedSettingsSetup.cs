@@ -9,7 +9,7 @@ using InputLag;
 using System.Windows;
 
 using GSIf2d = zIfU.GIf2;
-using LinkTagID = BFClientTools.BFPublicEnums.LinkTagID;
+using LinkTagID = ElvoRio.BFPublicEnums.LinkTagID;
 
 internal static class AdvancedSettingsSetup
 {
