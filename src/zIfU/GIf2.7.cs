@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
-using ijx.Vj8;
+using static ijx.Vj8;
 
 namespace zIfU
 {

@@ -8,8 +8,8 @@ using ValtaRel;
 using Microsoft.Win32;
 using Sentry;
 using tImq;
-using VEd.kE6;
-using yR9.wRA;
+using static VEd.kE6;
+using static yR9.wRA;
 
 namespace zIfU
 {
