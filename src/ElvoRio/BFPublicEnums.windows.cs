@@ -61,3 +61,63 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Windows of other programs that need their own handling; GenericAppWindow (0) is any other.</summary>
+        public enum BFWindowIDEnum
+        {
+            GenericAppWindow,
+            AdobeAcrobatReader,
+            AdobeDreamWeaver,
+            AdobeFireworks,
+            AdobeIllustrator,
+            AdobeInDesign,
+            AdobePhotoshopCC,
+            AdobePhotoshopCS4,
+            AdobePhotoshopCS5,
+            AdobePhotoshopCS6,
+            AdobePhotoshopUnknown,
+            AllMyNotesOrganizer,
+            AsSimpleAsPhotoshop,
+            AvastAntiVirus,
+            BluebeamRevu,
+            CitrixZenApp,
+            Console,
+            EAOrigin,
+            ElectaLiveMeeting,
+            FoxitPhantomPDF,
+            FoxitReader,
+            GoogleChrome,
+            Hamachi,
+            InternetExplorer,
+            MSOffice2013MainWindow,
+            MSOffice2016MainWindow,
+            MSOfficeCommunicator,
+            MinTTY,
+            MozillaFirefox,
+            MozillaThunderbird,
+            OperaMainWindow,
+            PaperPort,
+            Rdio,
+            Skype_VSSkype,
+            SmartDrawVP,
+            Spotify_ChildWindow,
+            Spotify_MainWindow,
+            TeamViewer,
+            TrillianAstra,
+            VLCMediaPlayer,
+            VMwarePlayer,
+            Wacup,
+            Winamp,
+            WindowsExplorer,
+            WindowsLiveMessenger,
+            WindowsMediaPlayer,
+            Zune,
+            eMClientSizableWindow,
+            iTunes
+        }
+    }
+}
