@@ -38,7 +38,6 @@ namespace sIgV { }
 namespace TIeT { }
 namespace uIt5 { }
 namespace BFALICE2.Tables { }
-namespace wITl { }
 namespace zIfU { }
 namespace wyvern { }
 namespace TCL3.hSmU { }
@@ -150,3 +149,14 @@ namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
 namespace MUK { }
+namespace BFClientUtils { }
+namespace BFClientUtils.Structs { }
+namespace BFClientUtils.Structs.Engines { }
+namespace BFClientUtils.Extensions { }
+namespace BFUtils { }
+namespace BFUtils.Loggers.Routing { }
+namespace BFNewsDownloaderApp { }
+namespace CommunitySDK { }
+namespace UnitTests { }
+namespace ElvoRio.BFPublicClasses { }
+namespace JetBrains.Profiler.Api { }
