@@ -12,6 +12,7 @@ using qMW;
 using UKR;
 using Melvorix;
 using zcq;
+using StringUtilities;
 
 namespace AIdU
 {
@@ -164,7 +165,7 @@ namespace AIdU
 				(idxEndOfCountryParentheses - idxStartOfCountryParentheses) - 1)
 			.Trim();
 
-			return name.Substring(0, idxStartOfCountryParentheses).Trim() + " (" + country;
+			return name.Substring(0, idxStartOfCountryParentheses).Trim() + " (" + country + ")";
 		}
 
 		/// <summary>
