@@ -338,3 +338,5 @@ namespace zBIv { }
 namespace zLMx { }
 namespace zSs6 { }
 namespace zZ6k { }
+namespace QuaroMex.Yj70.XjuY { }
+namespace QuaroMex.zj7I.J06J { }
