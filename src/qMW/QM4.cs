@@ -664,8 +664,17 @@ public static partial class QM4
                                 sb.Append(s.Substring(startIndex, index - startIndex));
                                 sb.Append(replace);
                                 // Searching resumes after the whole match, so matches never
-                                // overlap and the replacement text is never searched again.
-                                index += search.Length;
+                                // overlap and the replacement text is never searched again. An
+                                // empty match copies the next character and moves past it.
+                                if (search.Length == 0)
+                                {
+                                    if (index >= s.Length)
+                                        break;
+                                    sb.Append(s[index]);
+                                    index++;
+                                }
+                                else
+                                    index += search.Length;
                                 startIndex = index;
                                 index = s.IndexOf(search, index, comparison);
                             }
@@ -1580,10 +1589,9 @@ public static partial class QM4
                 if (maximumParts <= 0)
                     maximumParts = int.MaxValue;
                 var list = new List<string>();
-                // Uses string.Split, which is ordinal and case-sensitive despite the method name.
-                // With a part limit, the rest of the string stays in the last part, separators
-                // included.
-                var splitValues = s.Split(separators, maximumParts, stringSplitOptions);
+                // Separators match ordinally, ignoring case. With a part limit, the rest of the
+                // string stays in the last part, separators included.
+                var splitValues = SplitIgnoreCaseWORKER(s, separators, maximumParts, stringSplitOptions);
                 for (var j = 0; j < splitValues.Length; j++)
                 {
                     var v = splitValues[j];

@@ -41,6 +41,7 @@ namespace GarneNix.Tests.Data
         {
             Assert.Equal("xx-xx", "ab-AB".OMi("ab", "xx"));
             Assert.Equal("aab", "ab".OMi("a", "aa"));
+            Assert.Equal("-a-b-", "ab".OMi("", "-"));
             Assert.Throws<Exception>(() => "abc".OMi("z", "y", true));
         }
 
@@ -50,6 +51,8 @@ namespace GarneNix.Tests.Data
             Assert.Equal(new[] { "a", "b" }, "a, ,b,".SplitOrdinalIgnoreCase(",", true));
             Assert.Equal(new[] { "a", "", "b", "" }, "a, ,b,".SplitOrdinalIgnoreCase(",", true, true));
             Assert.Equal(new[] { "a", "b,c" }, "a,b,c".SplitOrdinalIgnoreCase(",", true, false, 2));
+            Assert.Equal(new[] { "a", "b", "c" }, "aXbxc".SplitOrdinalIgnoreCase("x", false));
+            Assert.Equal(new[] { "k", "v AND w" }, "k and v AND w".SplitOrdinalIgnoreCase(" AND ", true, false, 2));
             Assert.Equal(new[] { "A", "C" }, "a,b,c".SplitOrdinalIgnoreCase(",", true, false, 0, v => v == "b" ? "" : v.ToUpperInvariant()));
         }
 
