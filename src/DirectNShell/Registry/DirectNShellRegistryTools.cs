@@ -628,11 +628,9 @@ namespace oI7H
         /// </summary>
         public static string zI77()
         {
-            {
-                // Built from two parts supplied elsewhere, joined by fixed separators. The value
-                // changes whenever either of those calls returns something different.
-                return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
-            }
+            // Built from two parts supplied elsewhere, joined by fixed separators. The value
+            // changes whenever either of those calls returns something different.
+            return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
         }
 
         public static string NI7h()
@@ -940,7 +938,7 @@ namespace oI7H
             // Read as a 64-bit value, then narrowed to the pointer size. In a 32-bit process, the
             // IntPtr constructor throws OverflowException for values outside the int range, and
             // nothing in this method catches it.
-            return new System.IntPtr(aI79(registryHive, regPath, regValueName, valueIfNotExistsOrError.ToInt64(), logErrors));
+            return new System.IntPtr(aI79(registryHive, regPath, regValueName, (long)valueIfNotExistsOrError, logErrors));
         }
 
         /// <summary>
