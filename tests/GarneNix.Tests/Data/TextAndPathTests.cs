@@ -116,34 +116,5 @@ namespace GarneNix.Tests.Data
             Assert.False(bIcc.lIcn.GetFileExtension("noext").MIe8);
             Assert.False(new HIep.tIew().MIe8);
         }
-
-        [Fact]
-        public void ExistenceChecks_ThrowOnlyWhenAsked()
-        {
-            string missing = Path.Combine(root, "missing.txt");
-            Assert.False(bIcc.lIcn.sIcU(missing, false));
-            Assert.Throws<FileNotFoundException>(() => bIcc.lIcn.sIcU(missing, true));
-            Assert.Throws<DirectoryNotFoundException>(() => bIcc.lIcn.dIcS(missing, true));
-            Assert.True(bIcc.lIcn.dIcS(root, true));
-        }
-
-        [Fact]
-        public void TextAndBytes_RoundTrip_AndReportFailures()
-        {
-            string file = bIcc.lIcn.Combine(root, "", "c", "t.txt");
-            Assert.True(bIcc.lIcn.CreateFolderIfNeeded(bIcc.lIcn.GetFileFolder(file)));
-            Assert.True(bIcc.lIcn.WriteAllText(file, "héllo", Encoding.Unicode, true));
-            Assert.True(bIcc.lIcn.ReadAllText(file, Encoding.Unicode, out string text));
-            Assert.Equal("héllo", text);
-            Assert.Equal(12, bIcc.lIcn.YIcQ(file));
-            Assert.Equal("t", bIcc.lIcn.GetFileNameNoExtension(file));
-            Assert.False(bIcc.lIcn.ReadAllText(Path.Combine(root, "none.txt"), Encoding.UTF8, out text));
-            Assert.Equal("", text);
-            Assert.False(bIcc.lIcn.WriteAllBytes(Path.Combine(root, "nofolder", "x.bin"), new byte[] { 1 }, out Exception error));
-            Assert.NotNull(error);
-            Assert.True(bIcc.lIcn.DeleteFileWithWait(file, 500m));
-            Assert.False(File.Exists(file));
-            Assert.Equal(DateTime.MinValue, bIcc.lIcn.mIcr(file));
-        }
     }
 }

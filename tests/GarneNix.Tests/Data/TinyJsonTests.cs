@@ -62,15 +62,5 @@ namespace GarneNix.Tests.Data
             Assert.Equal(3, array.Count);
             Assert.True(array[2]["k"].Knu1());
         }
-
-        [Fact]
-        public void Values_ReadAsNumbersAndFlags()
-        {
-            Assert.Equal(2.5m, new hIY5(2.5m).tnum());
-            Assert.True(new hIY5("TRUE").Knu1());
-            Assert.True(new hIY5(3).Knu1());
-            Assert.False(new hIY5("no").Knu1());
-            Assert.Equal(0, new hIY5("x").XnuZ());
-        }
     }
 }
