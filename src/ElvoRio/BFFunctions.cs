@@ -694,7 +694,7 @@ namespace ElvoRio
 		/// first and falls back to the registry chain under the extension's ProgID. It returns an
 		/// empty string when neither works.
 		/// </summary>
-		public static string GetApplicationForFileExtension(BFFileExtensionStruct fileExtension)
+		public static string GetApplicationForFileExtension(HIep.tIew fileExtension)
 		{
 			//fileExtension example: ".jpgX"
 
@@ -703,7 +703,7 @@ namespace ElvoRio
 
 			try
 			{
-				if (!fileExtension.IsSet)
+				if (!fileExtension.MIe8)
 				{
 					throw new Exception("dfghsth09h354w3wetrh45");
 				}
@@ -715,7 +715,7 @@ namespace ElvoRio
 					string myProgId;
 
 					using BFUsingComInterface<BFNativeInterfaces.IApplicationAssociationRegistration> myReg = BFNativeInterfaceHelpers.GetIApplicationAssociationRegistration(true);
-					ErrorHelpers.CheckHResultSucceededOrThrowException(myReg.GetComInterface().QueryCurrentDefault(fileExtension.Extension, 0u, 1u, out myProgId), "97hwrf8e9w7f9", "");
+					ErrorHelpers.CheckHResultSucceededOrThrowException(myReg.GetComInterface().QueryCurrentDefault(fileExtension.CIeo, 0u, 1u, out myProgId), "97hwrf8e9w7f9", "");
 
 					myProgId = StringExtensions.ToString(myProgId).Trim();
 
@@ -744,13 +744,13 @@ namespace ElvoRio
 				}
 				catch (Exception ex)
 				{
-					Log("GetApplicationForFileExtension (IApplicationAssociationRegistration): " + fileExtension.Extension, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+					Log("GetApplicationForFileExtension (IApplicationAssociationRegistration): " + fileExtension.CIeo, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 				}
 
 				//fall back to the oldschool methods
 
 				//first, need to get the app executable from HKEY_CLASSES_ROOT\<ext>\@
-				myDefault = RegistryHelpers.ReadValueString(BFRegistryHiveEnum.ClassesRoot, fileExtension.Extension, "", true);
+				myDefault = RegistryHelpers.ReadValueString(BFRegistryHiveEnum.ClassesRoot, fileExtension.CIeo, "", true);
 
 				if (myDefault.Length == 0)
 				{
@@ -780,7 +780,7 @@ namespace ElvoRio
 			}
 			catch (Exception ex)
 			{
-				Log("GetApplicationForFileExtension: " + fileExtension.Extension, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+				Log("GetApplicationForFileExtension: " + fileExtension.CIeo, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 				output = "";
 			}
 
