@@ -159,6 +159,8 @@ namespace CommunitySDK { }
 namespace UnitTests { }
 namespace ElvoRio.BFPublicClasses { }
 namespace JetBrains.Profiler.Api { }
+namespace QuaroMex.Yj70.XjuY { }
+namespace QuaroMex.zj7I.J06J { }
 namespace ACqu { }
 namespace AIvp { }
 namespace AYcf { }

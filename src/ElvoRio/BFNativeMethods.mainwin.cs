@@ -14,5 +14,8 @@ namespace ElvoRio
         [DllImport("user32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool GetScrollInfo(System.IntPtr hwnd, BFNativeEnums.GetScrollInfoBar fnBar, ref BFNativeStructs.SCROLLINFO lpsi);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern nint SendMessage(nint hWnd, uint msg, nint wParam, nint lParam);
     }
 }
