@@ -15,6 +15,8 @@ namespace oI7H { }
 namespace o5T { }
 namespace IIL4 { }
 namespace BFClientTools.BFNativeMethods { }
+namespace zStandardML.Core.MLAnnotations { }
+namespace DependencyRightsMLC { }
 namespace sky { }
 namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
@@ -146,7 +148,6 @@ namespace ElvoRio.Controls.Helper { }
 namespace Database { }
 namespace dIT_RemoteControl.Communication.Outbound { }
 namespace BFClientTools.Communication.Logs { }
-namespace MUK { }
 namespace BFClientUtils { }
 namespace BFClientUtils.Structs { }
 namespace BFClientUtils.Structs.Engines { }
