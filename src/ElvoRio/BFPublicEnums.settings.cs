@@ -20,6 +20,12 @@ namespace ElvoRio
             InvalidReseller = 3
         }
 
+        /// <summary>The format version of a desktop licence key; NULL when the key gives none.</summary>
+        public enum BFLicenseKeyVersionEnum
+        {
+            NULL = 0
+        }
+
         /// <summary>The edition a licence gives: free, a pro trial, or pro bought.</summary>
         public enum BFLicenseProEnum
         {
