@@ -15,6 +15,7 @@ using System.IO;
 using System.Text;
 using tBJ;
 using zIfU;
+using ExtendedBitmap = mIj5.gIjh;
 
 public static partial class RIEU
 {
