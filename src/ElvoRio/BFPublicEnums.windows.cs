@@ -121,3 +121,18 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>A monitor's orientation as the user sees it (the path rotation 0, 90, 180, 270).</summary>
+        public enum BFMonitorOrientationEnum
+        {
+            Landscape = 0,
+            Portrait = 1,
+            LandscapeFlipped = 2,
+            PortraitFlipped = 3
+        }
+    }
+}
