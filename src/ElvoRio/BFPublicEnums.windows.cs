@@ -136,3 +136,65 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Where a monitor in the list came from.</summary>
+        public enum BFMonitorAddSource
+        {
+            NULL = 0,
+            NewApi = 1,
+            ClassicApi = 2,
+            FallbackErrorHandler = 3,
+            GetMonitorEmptyMatch = 4,
+            Server = 5
+        }
+
+        /// <summary>The kind of driver behind a monitor's adapter.</summary>
+        public enum BFMonitorDriverModeEnum
+        {
+            NULL = 0,
+            Builtin = 1,
+            OEM = 2,
+            VirtualDisplayAdapter = 3
+        }
+
+        /// <summary>What a display path is to the program; a wallpaper-only path is left out of the monitor setup.</summary>
+        public enum BFMonitorTypeEnum
+        {
+            NULL = 0,
+            Normal = 1,
+            WeirdWallpaperOnlyIgnoreForMonitorConfig = 2
+        }
+
+        /// <summary>
+        /// A display path's connector, in the order monitors are sorted by it: built-in panels first,
+        /// then digital connectors, then analog ones, then wireless and indirect ones.
+        /// </summary>
+        public enum BFMonitorOutputTechnologySortEnum : uint
+        {
+            Internal = 0,
+            DisplayPortEmbedded = 1,
+            UDIEmbedded = 2,
+            LVDS = 3,
+            DisplayPortExternal = 4,
+            DisplayPortUsbTunnel = 5,
+            HDMI = 6,
+            DVI = 7,
+            UDIExternal = 8,
+            DJPN = 9,
+            SDI = 10,
+            VGA = 11,
+            ComponentVideo = 12,
+            CompositeVideo = 13,
+            SVideo = 14,
+            SDTVDongle = 15,
+            Miracast = 16,
+            IndirectWired = 17,
+            IndirectVirtual = 18,
+            Other = 19
+        }
+    }
+}
