@@ -1,10 +1,10 @@
 using System.IO;
 using System.Text;
 
-namespace BinaryIO {
-    internal static class BinaryReaderExtensions {
+namespace qEf2 {
+    internal static class REfT {
 
-        public static string ReadFixedString (this BinaryReader reader,
+        public static string BEfU (this BinaryReader reader,
            Encoding encoding,
            int length)
         {
@@ -15,7 +15,7 @@ namespace BinaryIO {
             return new string(textReader.ReadChars(length));
         }
 
-        public static string ReadNullTerminatedString (this BinaryReader reader,
+        public static string pEfS (this BinaryReader reader,
            Encoding encoding)
         {
             // A new reader is needed to decode with the given encoding rather than the caller's;
@@ -47,7 +47,7 @@ namespace BinaryIO {
             }
         }
 
-        public static void ExpectUInt16 (this BinaryReader reader,
+        public static void QEfF (this BinaryReader reader,
            ushort expected)
         {
             if (reader.ReadUInt16() != expected) {
@@ -55,7 +55,7 @@ namespace BinaryIO {
             }
         }
 
-        public static void ExpectUInt32 (this BinaryReader reader,
+        public static void AEfv (this BinaryReader reader,
            uint expected)
         {
             if (reader.ReadUInt32() != expected) {
@@ -63,7 +63,7 @@ namespace BinaryIO {
             }
         }
 
-        public static void ExpectString (this BinaryReader reader,
+        public static void qEfr (this BinaryReader reader,
            string expected)
         {
             // Characters are decoded with the caller's reader encoding, so the bytes consumed

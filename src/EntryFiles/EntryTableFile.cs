@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using BinaryIO;
+using qEf2;
 using Entries;
 using EntryGroups;
 using EntrySets;
@@ -43,7 +43,7 @@ namespace EntryFiles {
                 var record = new EntryRecord(reader.ReadUInt16(), reader.ReadUInt16(), reader.ReadUInt16());
                 // Each entry record ends with a 16-bit field that must be zero; any other value
                 // aborts the read with InvalidDataException.
-                reader.ExpectUInt16(0);
+                reader.QEfF(0);
                 entryRecords.Add(record);
             }
 
@@ -76,7 +76,7 @@ namespace EntryFiles {
                 // StringOffset counts UTF-16 code units from the start of the string area, so it
                 // is doubled to get a byte position; offset 5 lands 10 bytes past stringBase.
                 reader.BaseStream.Seek(stringBase + value.StringOffset * 2u, SeekOrigin.Begin);
-                var text = reader.ReadNullTerminatedString(Encoding.Unicode);
+                var text = reader.pEfS(Encoding.Unicode);
                 // Offset is stored in thousandths, so a raw 2500 becomes 2.5. The entry's address
                 // is its position in the entry table.
                 entryList.Add(new Entry((ushort)i, value.Type, record.Priority, record.Offset / 1000f, text));
