@@ -22,7 +22,7 @@ namespace GarneNix
         {
             // Everything runs inside the callback given here, on the thread this call starts. Main
             // only awaits that startup.
-            await GIf2.StartWithNewThreadAsync(GIf2.BEpX.None, EIkN.lIkR.vEq5.QEq3(), null, null, Guid.Empty, InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), null, @or.Lv.SetupAdvancedSettings, ElvoRio.BFPublicEnums.BFLogFlagsEnum.None, ElvoRio.BFPublicEnums.LinkTagID.garnenix_oldversion, async bfData =>
+            await GIf2.StartWithNewThreadAsync(GIf2.BEpX.None, EIkN.lIkR.vEq5.QEq3(), null, null, Guid.Empty, InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), null, InputLag.AdvancedSettingsSetup.SetupAdvancedSettings, ElvoRio.BFPublicEnums.BFLogFlagsEnum.None, ElvoRio.BFPublicEnums.LinkTagID.garnenix_oldversion, async bfData =>
             {
                 // A true result means a menu command was handled or failed and has already been
                 // reported, so no window opens.
