@@ -1,0 +1,17 @@
+namespace pI31
+{
+    public partial class fI3k
+    {
+        /// <summary>Starts the measuring again from zero.</summary>
+        public void StartWithReset()
+        {
+            watch.Restart();
+        }
+
+        /// <summary>True while fewer than that many milliseconds have passed since the start.</summary>
+        public bool nI3t(long milliseconds)
+        {
+            return watch.ElapsedMilliseconds < milliseconds;
+        }
+    }
+}
