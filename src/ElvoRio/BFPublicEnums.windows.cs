@@ -43,3 +43,96 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Mouse buttons as flags; Primary and Secondary follow the user's swapped-buttons setting.</summary>
+        [Flags]
+        public enum BFMouseButtonsEnum
+        {
+            None = 0,
+            Primary = 1,
+            Secondary = 2,
+            Middle = 4,
+            XButton1 = 8,
+            XButton2 = 16
+        }
+    }
+}
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Windows of other programs that need their own handling; GenericAppWindow (0) is any other.</summary>
+        public enum BFWindowIDEnum
+        {
+            GenericAppWindow,
+            AdobeAcrobatReader,
+            AdobeDreamWeaver,
+            AdobeFireworks,
+            AdobeIllustrator,
+            AdobeInDesign,
+            AdobePhotoshopCC,
+            AdobePhotoshopCS4,
+            AdobePhotoshopCS5,
+            AdobePhotoshopCS6,
+            AdobePhotoshopUnknown,
+            AllMyNotesOrganizer,
+            AsSimpleAsPhotoshop,
+            AvastAntiVirus,
+            BluebeamRevu,
+            CitrixZenApp,
+            Console,
+            EAOrigin,
+            ElectaLiveMeeting,
+            FoxitPhantomPDF,
+            FoxitReader,
+            GoogleChrome,
+            Hamachi,
+            InternetExplorer,
+            MSOffice2013MainWindow,
+            MSOffice2016MainWindow,
+            MSOfficeCommunicator,
+            MinTTY,
+            MozillaFirefox,
+            MozillaThunderbird,
+            OperaMainWindow,
+            PaperPort,
+            Rdio,
+            Skype_VSSkype,
+            SmartDrawVP,
+            Spotify_ChildWindow,
+            Spotify_MainWindow,
+            TeamViewer,
+            TrillianAstra,
+            VLCMediaPlayer,
+            VMwarePlayer,
+            Wacup,
+            Winamp,
+            WindowsExplorer,
+            WindowsLiveMessenger,
+            WindowsMediaPlayer,
+            Zune,
+            eMClientSizableWindow,
+            iTunes
+        }
+    }
+}
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>A monitor's orientation as the user sees it (the path rotation 0, 90, 180, 270).</summary>
+        public enum BFMonitorOrientationEnum
+        {
+            Landscape = 0,
+            Portrait = 1,
+            LandscapeFlipped = 2,
+            PortraitFlipped = 3
+        }
+    }
+}
