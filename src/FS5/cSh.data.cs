@@ -32,8 +32,23 @@ namespace FS5
         /// <summary>No limit: a wait with this timeout waits as long as it takes.</summary>
         public static cSh rSa() => new cSh(Timeout.InfiniteTimeSpan);
 
+        /// <summary>No time at all.</summary>
+        public static cSh Empty => new cSh(TimeSpan.Zero);
+
         /// <summary>The length as a TimeSpan (Timeout.InfiniteTimeSpan for rSa), as Monitor.TryEnter takes it.</summary>
         public TimeSpan lgl() => span;
+
+        /// <summary>The length as a TimeSpan, as HttpClient.Timeout takes it.</summary>
+        public TimeSpan JgN() => span;
+
+        /// <summary>The length in milliseconds (-1 for rSa, as WaitOne takes it).</summary>
+        public decimal mSb() => span == Timeout.InfiniteTimeSpan ? -1m : (decimal)span.Ticks / TimeSpan.TicksPerMillisecond;
+
+        /// <summary>The length in whole seconds (-1 for rSa).</summary>
+        public int dgY() => span == Timeout.InfiniteTimeSpan ? -1 : (int)Math.Min(int.MaxValue, span.Ticks / TimeSpan.TicksPerSecond);
+
+        /// <summary>The length as text, for the log.</summary>
+        public string LgK() => ToString();
 
         public bool Equals(cSh other) => !(other is null) && span == other.span;
 
