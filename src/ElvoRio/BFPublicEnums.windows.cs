@@ -198,3 +198,18 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>The screen edge the Windows taskbar is docked to (ABE_LEFT, ABE_TOP, ABE_RIGHT, ABE_BOTTOM).</summary>
+        public enum TaskbarSideEnum
+        {
+            Left = 0,
+            Top = 1,
+            Right = 2,
+            Bottom = 3
+        }
+    }
+}

@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 
-namespace WindowHelper
+namespace vIPc
 {
-    public class WindowHandleCache
+    public class HIPn
     {
         #region CLASS VARIABLES
 
@@ -25,7 +25,7 @@ namespace WindowHelper
 
         #region CONSTRUCTION/DESTRUCTION
 
-        internal WindowHandleCache()
+        internal HIPn()
         {
 
             handleLock = new UIiP.GIiG("HIPnonFLock", null, false, true); //we don't lock application-wide on GIP s
