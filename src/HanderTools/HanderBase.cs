@@ -33,7 +33,7 @@ namespace HanderTools
                 }
                 else
                 {
-                    sUserAndHost = emailAddress.SplitOrdinalIgnoreCase("@");
+                    sUserAndHost = emailAddress.SplitOrdinalIgnoreCase("@", false);
                     if (sUserAndHost.Length != 2)
                     {
                         bRetVal = false;
@@ -76,7 +76,7 @@ namespace HanderTools
                     {
                         // The split covers the whole address, so dots in the user part count too.
                         // The last piece is always the text after the final dot.
-                        sHostnames = emailAddress.SplitOrdinalIgnoreCase(".");
+                        sHostnames = emailAddress.SplitOrdinalIgnoreCase(".", false);
                         if (sHostnames.Length < 2)
                         {
                             bRetVal = false;
