@@ -77,5 +77,15 @@ namespace ElvoRio
             SyncItems,
             UpdateCheck,
         }
+
+        /// <summary>
+        /// Whether a size is wider than tall (Landscape), taller than wide (Portrait) or neither.
+        /// </summary>
+        public enum BFOrientationEnum
+        {
+            Square = 0,
+            Landscape = 1,
+            Portrait = 2
+        }
     }
 }
