@@ -213,3 +213,16 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>How much a window's debug description tells.</summary>
+        public enum BFWindowDebugModeEnum
+        {
+            Normal = 0,
+            Full = 1
+        }
+    }
+}
