@@ -2,13 +2,14 @@ using System;
 using System.Runtime.InteropServices;
 using ElvoRio;
 using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 
 namespace ES6 {
     /// <summary>
     /// One named system-wide hot key, parsed from a semicolon-separated combination such as
     /// "Ctrl;Shift;K", where the last element is the key.
     /// </summary>
-    public class HotKeyBinding {
+    public class iSY {
         private static int s_lastHotKeyId;
 
         public readonly Guid Id;
@@ -20,9 +21,9 @@ namespace ES6 {
         internal readonly object Tag;
         internal int HotKeyId;
         private IntPtr _windowHandle = IntPtr.Zero;
-        private static HotKeyBinding s_instance;
+        private static iSY s_instance;
 
-        internal HotKeyBinding(Guid a, string name, string keys, object b, zIfU.GIf2.zEpr c, zIfU.GIf2.AEpH d) {
+        internal iSY(Guid a, string name, string keys, object b, zIfU.GIf2.zEpr c, zIfU.GIf2.AEpH d) {
             Id = Guid.Empty;
             Name = "";
             KeyCombination = "";
@@ -192,7 +193,7 @@ namespace ES6 {
             return s_instance == null;
         }
 
-        internal static HotKeyBinding GetInstance() {
+        internal static iSY GetInstance() {
             return s_instance;
         }
     }

@@ -89,5 +89,30 @@ namespace ElvoRio
             EvtQueryReverseDirection = 0x200,
             EvtQueryTolerateQueryErrors = 0x1000
         }
+
+        /// <summary>The direction of a DirectShow pin (strmif.h).</summary>
+        public enum PIN_DIRECTION
+        {
+            PINDIR_INPUT = 0,
+            PINDIR_OUTPUT = 1
+        }
+
+        /// <summary>The modifiers of RegisterHotKey (winuser.h).</summary>
+        [Flags]
+        public enum RegisterHotKeyFlags : uint
+        {
+            None = 0x0000,
+            MOD_ALT = 0x0001,
+            MOD_CONTROL = 0x0002,
+            MOD_SHIFT = 0x0004,
+            MOD_WIN = 0x0008,
+            MOD_NOREPEAT = 0x4000
+        }
+
+        /// <summary>The HRESULT as the unsigned number Windows documents it by (0x80040209 and the like).</summary>
+        public static uint AsUInt(HResultCodesEnum hResult)
+        {
+            return unchecked((uint)hResult);
+        }
     }
 }

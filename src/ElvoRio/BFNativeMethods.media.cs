@@ -25,5 +25,13 @@ namespace ElvoRio
         [DllImport("wevtapi.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool EvtClose(System.IntPtr handle);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool RegisterHotKey(System.IntPtr hWnd, int id, BFNativeEnums.RegisterHotKeyFlags fsModifiers, BFNativeEnums.VirtualKeysEnum vk);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool UnregisterHotKey(System.IntPtr hWnd, int id);
     }
 }

@@ -3,6 +3,7 @@ using BFClientTools.BFNativeInterfaces;
 using BFClientTools.BFPublicEnums;
 using System;
 using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeInterfaces;
 namespace BFGarneNix.DirectShow
 {
     /// <summary>
