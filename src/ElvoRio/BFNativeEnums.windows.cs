@@ -322,3 +322,28 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>The access rights OpenProcess asks for.</summary>
+        [Flags]
+        public enum OpenProcessFlagsEnum : uint
+        {
+            PROCESS_TERMINATE = 0x0001,
+            PROCESS_CREATE_THREAD = 0x0002,
+            PROCESS_VM_OPERATION = 0x0008,
+            PROCESS_VM_READ = 0x0010,
+            PROCESS_VM_WRITE = 0x0020,
+            PROCESS_DUP_HANDLE = 0x0040,
+            PROCESS_CREATE_PROCESS = 0x0080,
+            PROCESS_SET_QUOTA = 0x0100,
+            PROCESS_SET_INFORMATION = 0x0200,
+            PROCESS_QUERY_INFORMATION = 0x0400,
+            PROCESS_SUSPEND_RESUME = 0x0800,
+            PROCESS_QUERY_LIMITED_INFORMATION = 0x1000,
+            SYNCHRONIZE = 0x00100000
+        }
+    }
+}

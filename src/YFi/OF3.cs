@@ -8,8 +8,8 @@ using System.Diagnostics.CodeAnalysis;
 using Melvorix;
 using o5T;
 using zcq;
-using BFNativeEnums = BFClientTools.BFNativeEnums;
-using BFNativeMethods = BFClientTools.BFNativeMethods;
+using BFNativeEnums = ElvoRio.BFNativeEnums;
+using BFNativeMethods = ElvoRio.BFNativeMethods;
 
 namespace YFi;
 
