@@ -226,3 +226,24 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Why a window was taken for a full-screen one.</summary>
+        public enum BFFullScreenReasonEnum
+        {
+            NULL = 0,
+            FillsOneMonitorWindow = 1,
+            FillsOneMonitorClient = 2,
+            FillsAllMonitors = 3,
+            FillsOneMonitorUniversalAppFull1 = 4,
+            FillsOneMonitorUniversalAppFull2 = 5,
+            FillsOneMonitorUniversalAppFull3 = 6,
+            FillsOneMonitorUniversalAppSnapMedium = 7,
+            FromFullScreenShellHookDetection = 8,
+            CalroRelOverride = 9
+        }
+    }
+}
