@@ -206,14 +206,14 @@ namespace GarneNix.Structures
             var hash = new HashCode();
             // The hash uses the same 10 bytes as Equals, so instances that are equal always hash
             // alike.
-            hash.AddBytes(reader.GetBytes(25, 10));
+            foreach (byte b in reader.GetBytes(25, 10)) hash.Add(b);
             return hash.ToHashCode();
         }
 
         public override string ToString()
-            => $"Red: ({ghA.dhR(RedX, "0.000")}, {ghA.dhR(RedY, "0.000")}), " +
-               $"Green: ({ghA.dhR(GreenX, "0.000")}, {ghA.dhR(GreenY, "0.000")}), " +
-               $"Blue: ({ghA.dhR(BlueX, "0.000")}, {ghA.dhR(BlueY, "0.000")}), " +
-               $"White: ({ghA.dhR(WhiteX, "0.000")}, {ghA.dhR(WhiteY, "0.000")})";
+            => $"Red: ({ghA.FhN(RedX, 3, "", true, false, null)}, {ghA.FhN(RedY, 3, "", true, false, null)}), " +
+               $"Green: ({ghA.FhN(GreenX, 3, "", true, false, null)}, {ghA.FhN(GreenY, 3, "", true, false, null)}), " +
+               $"Blue: ({ghA.FhN(BlueX, 3, "", true, false, null)}, {ghA.FhN(BlueY, 3, "", true, false, null)}), " +
+               $"White: ({ghA.FhN(WhiteX, 3, "", true, false, null)}, {ghA.FhN(WhiteY, 3, "", true, false, null)})";
     }
 }
