@@ -114,5 +114,41 @@ namespace ElvoRio
         {
             return unchecked((uint)hResult);
         }
+
+        /// <summary>How the enhanced video renderer keeps the picture's shape (evr.h).</summary>
+        [Flags]
+        public enum MFVideoAspectRatioMode
+        {
+            None = 0x0,
+            PreservePicture = 0x1,
+            PreservePixel = 0x2,
+            NonLinearStretch = 0x4
+        }
+
+        /// <summary>The rendering preferences of the enhanced video renderer (evr.h).</summary>
+        [Flags]
+        public enum MFVideoRenderPrefs
+        {
+            DoNotRenderBorder = 0x1,
+            DoNotClipToDevice = 0x2,
+            AllowOutputThrottling = 0x4,
+            ForceOutputThrottling = 0x8,
+            ForceBatching = 0x10,
+            AllowBatching = 0x20,
+            ForceScaling = 0x40,
+            AllowScaling = 0x80,
+            DoNotRepaintOnStop = 0x100
+        }
+
+        /// <summary>The contexts CoCreateInstance may run the object in (wtypesbase.h).</summary>
+        [Flags]
+        public enum CoCreateInstanceContextFlags : uint
+        {
+            INPROC_SERVER = 0x1,
+            INPROC_HANDLER = 0x2,
+            LOCAL_SERVER = 0x4,
+            REMOTE_SERVER = 0x10,
+            ALL = INPROC_SERVER | INPROC_HANDLER | LOCAL_SERVER | REMOTE_SERVER
+        }
     }
 }

@@ -33,5 +33,8 @@ namespace ElvoRio
         [DllImport("user32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool UnregisterHotKey(System.IntPtr hWnd, int id);
+
+        [DllImport("ole32.dll", ExactSpelling = true, PreserveSig = true)]
+        public static extern BFNativeEnums.HResultCodesEnum CoCreateInstance([In, MarshalAs(UnmanagedType.LPStruct)] System.Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object? pUnkOuter, BFNativeEnums.CoCreateInstanceContextFlags dwClsContext, [In, MarshalAs(UnmanagedType.LPStruct)] System.Guid riid, [MarshalAs(UnmanagedType.IUnknown)] out object ppv);
     }
 }

@@ -4,12 +4,12 @@ using BFClientTools.BFPublicEnums;
 using System;
 using static ElvoRio.BFNativeEnums;
 using static ElvoRio.BFNativeInterfaces;
-namespace BFGarneNix.DirectShow
+namespace IfE
 {
     /// <summary>
     ///    Helper class for DirectX C# wrapper logic
     /// </summary>
-    internal abstract class DirectShowHelper
+    internal abstract class Wfj
     {
         /// <summary>
         ///    Drops the passed reference to a COM object, handling the case when it's null.
@@ -158,12 +158,12 @@ namespace BFGarneNix.DirectShow
                 return false;
             }
         }
-        private static DirectShowHelper instance;
+        private static Wfj instance;
         internal static bool IsInstanceNull()
         {
             return instance == null;
         }
-        internal static DirectShowHelper GetInstance()
+        internal static Wfj GetInstance()
         {
             return instance;
         }
