@@ -150,5 +150,15 @@ namespace ElvoRio
             REMOTE_SERVER = 0x10,
             ALL = INPROC_SERVER | INPROC_HANDLER | LOCAL_SERVER | REMOTE_SERVER
         }
+
+        /// <summary>The translation MapVirtualKey makes (winuser.h).</summary>
+        public enum MapVirtualKeyTypeEnum : uint
+        {
+            MAPVK_VK_TO_VSC = 0,
+            MAPVK_VSC_TO_VK = 1,
+            MAPVK_VK_TO_CHAR = 2,
+            MAPVK_VSC_TO_VK_EX = 3,
+            MAPVK_VK_TO_VSC_EX = 4
+        }
     }
 }

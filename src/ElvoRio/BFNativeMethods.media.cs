@@ -36,5 +36,11 @@ namespace ElvoRio
 
         [DllImport("ole32.dll", ExactSpelling = true, PreserveSig = true)]
         public static extern BFNativeEnums.HResultCodesEnum CoCreateInstance([In, MarshalAs(UnmanagedType.LPStruct)] System.Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object? pUnkOuter, BFNativeEnums.CoCreateInstanceContextFlags dwClsContext, [In, MarshalAs(UnmanagedType.LPStruct)] System.Guid riid, [MarshalAs(UnmanagedType.IUnknown)] out object ppv);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern uint MapVirtualKeyW(BFNativeEnums.VirtualKeysEnum uCode, BFNativeEnums.MapVirtualKeyTypeEnum uMapType);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern int GetKeyNameTextW(int lParam, System.Text.StringBuilder lpString, int cchSize);
     }
 }

@@ -4,11 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Text;
-using VirtualKeysEnum = BFClientTools.BFNativeEnums.VirtualKeysEnum;
+using VirtualKeysEnum = ElvoRio.BFNativeEnums.VirtualKeysEnum;
+using Key = ijx.Vj8.Key;
+using BFStringHelpers = ElvoRio.TextTools;
 
 namespace VALBEBEX
 {
-    public static class HotKeyHelpers
+    public static class zSr
     {
         #region Fields
 
@@ -30,14 +32,14 @@ namespace VALBEBEX
 
         #region Public Methods
 
-        public static string GetKeyName(ElvoRio.BFNativeHelpers.HotKeyInfo hotKey)
+        public static string USQ(DIWe.HIWp hotKey)
         {
             if (hotKey == null) return "";
 
             // These keys get fixed names rather than layout names, since mouse buttons, media keys
             // and browser keys have no usable scan code, and the left/right modifier variants
             // would otherwise share one name.
-            switch (hotKey.keyCode)
+            switch (hotKey.VIWV)
             {
                 case VirtualKeysEnum.VK_LBUTTON: return "PLACEHOLDER_LBUTTON";
                 case VirtualKeysEnum.VK_RBUTTON: return "PLACEHOLDER_RBUTTON";
@@ -74,15 +76,15 @@ namespace VALBEBEX
 
             // A zero scan code means the key has no keyboard mapping, so the enum name is used
             // instead of asking the keyboard layout.
-            uint scanCode = ElvoRio.BFNativeMethods.MapVirtualKeyW(hotKey.keyCode, ElvoRio.BFNativeEnums.MapVirtualKeyTypeEnum.MAPVK_VK_TO_VSC);
-            if (scanCode == 0) { return GetKeyNameFromVirtualKey(hotKey.keyCode); }
+            uint scanCode = ElvoRio.BFNativeMethods.MapVirtualKeyW(hotKey.VIWV, ElvoRio.BFNativeEnums.MapVirtualKeyTypeEnum.MAPVK_VK_TO_VSC);
+            if (scanCode == 0) { return GetKeyNameFromVirtualKey(hotKey.VIWV); }
 
             // Mark extended keys.
-            if (hotKey.isExtendedKey || hotKey.keyCode == VirtualKeysEnum.VK_LEFT || hotKey.keyCode == VirtualKeysEnum.VK_UP
-                || hotKey.keyCode == VirtualKeysEnum.VK_RIGHT || hotKey.keyCode == VirtualKeysEnum.VK_DOWN || hotKey.keyCode == VirtualKeysEnum.VK_PRIOR_PageUp
-                || hotKey.keyCode == VirtualKeysEnum.VK_NEXT_PageDown || hotKey.keyCode == VirtualKeysEnum.VK_END || hotKey.keyCode == VirtualKeysEnum.VK_HOME
-                || hotKey.keyCode == VirtualKeysEnum.VK_INSERT || hotKey.keyCode == VirtualKeysEnum.VK_DELETE || hotKey.keyCode == VirtualKeysEnum.VK_DIVIDE
-                || hotKey.keyCode == VirtualKeysEnum.VK_NUMLOCK)
+            if (hotKey.jIWt || hotKey.VIWV == VirtualKeysEnum.VK_LEFT || hotKey.VIWV == VirtualKeysEnum.VK_UP
+                || hotKey.VIWV == VirtualKeysEnum.VK_RIGHT || hotKey.VIWV == VirtualKeysEnum.VK_DOWN || hotKey.VIWV == VirtualKeysEnum.VK_PRIOR_PageUp
+                || hotKey.VIWV == VirtualKeysEnum.VK_NEXT_PageDown || hotKey.VIWV == VirtualKeysEnum.VK_END || hotKey.VIWV == VirtualKeysEnum.VK_HOME
+                || hotKey.VIWV == VirtualKeysEnum.VK_INSERT || hotKey.VIWV == VirtualKeysEnum.VK_DELETE || hotKey.VIWV == VirtualKeysEnum.VK_DIVIDE
+                || hotKey.VIWV == VirtualKeysEnum.VK_NUMLOCK)
             { scanCode |= 0x100; }
 
             // Get the key name and return it.
@@ -91,10 +93,10 @@ namespace VALBEBEX
             // so the value shifted left by 16 puts 0x100 at bit 24; for example scan code 0x4B
             // with the flag becomes 0x14B0000. A zero return falls back to the enum-derived name.
             if (ElvoRio.BFNativeMethods.GetKeyNameTextW((int)scanCode << 16, keyName, keyName.Capacity) != 0) { return keyName.ToString(); }
-            return GetKeyNameFromVirtualKey(hotKey.keyCode);
+            return GetKeyNameFromVirtualKey(hotKey.VIWV);
         }
         
-        public static string FormatHotKey(ElvoRio.BFDataElement bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode)
+        public static string FormatHotKey(zIfU.GIf2 bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode)
         {
             return FormatHotKey(bfData, ref keys, resetOnError, keyCodeMode, out bool hasHotKeyValue_, out _);
         }
@@ -104,7 +106,7 @@ namespace VALBEBEX
         /// key's display name. On failure the error is logged and returned in error, keys is
         /// cleared when resetOnError is set, and the output becomes the error marker text.
         /// </summary>
-        public static string FormatHotKey(ElvoRio.BFDataElement bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode, out bool hasHotKeyValue, out string error)
+        public static string FormatHotKey(zIfU.GIf2 bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode, out bool hasHotKeyValue, out string error)
         {
             string output = "";
             try
@@ -123,7 +125,7 @@ namespace VALBEBEX
                 const char DelimitChar = ';';
                 // RemoveEmptyEntries drops a trailing ';', so "MOD_CTRL;A;" yields two elements,
                 // not three.
-                keyValues = keys.Split(DelimitChar, StringSplitOptions.RemoveEmptyEntries);
+                keyValues = keys.Split(new[] { DelimitChar }, StringSplitOptions.RemoveEmptyEntries);
 
                 // Check keys string is a valid hotkey.
                 {
@@ -132,9 +134,9 @@ namespace VALBEBEX
                     {
                         // ShowRequired allows one more element than the other modes, up to 5
                         // instead of 4.
-                        if (keyValues.Length < 1 || keyValues.Length > 5) { throw new Exception(bfData?.GetTranslator()?.GetString(Key.BFHotKey_ErrorIncorrectNumberElements) ?? "HotKeys Error: Incorrect number of elements error trailing ';'."); }
+                        if (keyValues.Length < 1 || keyValues.Length > 5) { throw new Exception(bfData?.bIs1()?.OIdD(Key.BFHotKey_ErrorIncorrectNumberElements) ?? "HotKeys Error: Incorrect number of elements error trailing ';'."); }
                     }
-                    else if (keyValues.Length < 1 || keyValues.Length > 4) { throw new Exception(bfData?.GetTranslator()?.GetString(Key.BFHotKey_ErrorIncorrectNumberElements) ?? "HotKeys Error: Incorrect number of elements error."); }
+                    else if (keyValues.Length < 1 || keyValues.Length > 4) { throw new Exception(bfData?.bIs1()?.OIdD(Key.BFHotKey_ErrorIncorrectNumberElements) ?? "HotKeys Error: Incorrect number of elements error."); }
 
                     output = "";
                     // Modifiers are copied in their input order and repeats are not merged, so
@@ -164,27 +166,27 @@ namespace VALBEBEX
                         }
                     }
 
-                    if (counter > 4) { throw new Exception(bfData?.GetTranslator()?.GetString(Key.BFHotKey_ErrorTooManyModifiers) ?? "HotKeys Error: Too many modifiers"); }
+                    if (counter > 4) { throw new Exception(bfData?.bIs1()?.OIdD(Key.BFHotKey_ErrorTooManyModifiers) ?? "HotKeys Error: Too many modifiers"); }
 
                     // In None mode every element must be a modifier, so any unknown element is an
                     // error.
                     if (keyCodeMode == BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum.None)
                     {
-                        if (counter != keyValues.Length) { throw new Exception(bfData?.GetTranslator()?.GetString(Key.BFHotKey_ErrorIncorrectNumberKeyMods) ?? "HotKeys Error: Too many key items; a total of 4 modifiers and 1 key value are allowed."); }
+                        if (counter != keyValues.Length) { throw new Exception(bfData?.bIs1()?.OIdD(Key.BFHotKey_ErrorIncorrectNumberKeyMods) ?? "HotKeys Error: Too many key items; a total of 4 modifiers and 1 key value are allowed."); }
                     }
                     else
                     {
                         // Only the last element is parsed as the key. A non-modifier element
                         // elsewhere in the list is neither copied to output nor checked here.
-                        ElvoRio.BFNativeHelpers.HotKeyInfo keyInfo = new ElvoRio.BFNativeHelpers.HotKeyInfo(keyValues[keyValues.Length - 1]);
-                        if (keyInfo.keyCode == 0 && keyCodeMode == BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum.ShowRequired) { throw new Exception(bfData?.GetTranslator()?.GetString(Key.BFHotKey_ErrorIncorrectKeyValue) ?? "HotKeys Error: Incorrect key value parse attempt failed."); }
-                        if (keyInfo.keyCode != 0)
+                        DIWe.HIWp keyInfo = new DIWe.HIWp(keyValues[keyValues.Length - 1]);
+                        if (keyInfo.VIWV == 0 && keyCodeMode == BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum.ShowRequired) { throw new Exception(bfData?.bIs1()?.OIdD(Key.BFHotKey_ErrorIncorrectKeyValue) ?? "HotKeys Error: Incorrect key value parse attempt failed."); }
+                        if (keyInfo.VIWV != 0)
                         {
-                            BFStringHelpers.AppendWithSeparator(ref output, ";", GetKeyName(keyInfo));
+                            BFStringHelpers.AppendWithSeparator(ref output, ";", USQ(keyInfo));
                             // A parsed key is an error if every element was also counted as a
                             // modifier, because then the last element is a modifier, not a
                             // separate key.
-                            if (counter == keyValues.Length) { throw new Exception(bfData?.GetTranslator()?.GetString(Key.BFHotKey_ErrorIncorrectNumberKeyMods) ?? "HotKeys Error: Too many key items; a total of 4 modifiers and 1 key value are allowed."); }
+                            if (counter == keyValues.Length) { throw new Exception(bfData?.bIs1()?.OIdD(Key.BFHotKey_ErrorIncorrectNumberKeyMods) ?? "HotKeys Error: Too many key items; a total of 4 modifiers and 1 key value are allowed."); }
                         }
                     }
                 }
@@ -194,13 +196,13 @@ namespace VALBEBEX
             }
             catch (Exception ex)
             {
-                ElvoRio.BFLog.Write("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-                error = ex.ToBFExceptionStringLocal();
+                dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                error = Melvorix.MsW.Es9(ex) ?? "";
                 if (resetOnError) { keys = ""; }
                 hasHotKeyValue = false;
-                // bfData is checked with ?. but GetTranslator's result is not, so a null
+                // bfData is checked with ?. but bIs1's result is not, so a null
                 // translator throws here from inside the catch.
-                output = $"n{bfData?.GetTranslator().GetHotKeyErrorText()}q";
+                output = $"n{bfData?.bIs1().OIdD(Key.BFHotKey_ErrorInvalidKeyCombo)}q";
             }
 
             return output;
@@ -221,10 +223,10 @@ namespace VALBEBEX
                 // When DisableLockWorkstation exists under either hive, no combination from
                 // WindowsReservedCombos is reported as reserved; only AlwaysReservedCombos,
                 // checked before this, still applies.
-                if (ElvoRio.BFNativeHelpers.RegistryBFHelpers.RegistryKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation", false, false) || ElvoRio.BFNativeHelpers.RegistryBFHelpers.RegistryKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation", false, false)) { return false; }
+                if (oI7H.EI7r.CheckValueExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation") == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists || oI7H.EI7r.CheckValueExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation") == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists) { return false; }
 
                 // Combinations freed by the user's settings are not reserved.
-                string freedKeys = ElvoRio.BFNativeHelpers.RegistryBFHelpers.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, "PLACEHOLDER_REGISTRY_PATH", "PLACEHOLDER_VALUE_NAME", false);
+                string freedKeys = oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, "PLACEHOLDER_REGISTRY_PATH", "PLACEHOLDER_VALUE_NAME", false);
                 // Each character of the stored value names one freed key. A key counts as matching
                 // when its enum name ends in "_" plus that character, and the check only looks at
                 // the end of the text after "WIN+", so any combination ending that way is treated
@@ -234,7 +236,7 @@ namespace VALBEBEX
                     foreach (VirtualKeysEnum virtualKey in Enum.GetValues(typeof(VirtualKeysEnum)))
                     {
                         if (!virtualKey.ToString().EndsWithOrdinalIgnoreCase("_" + freedKey)) { continue; }
-                        if (keys.EndsWithOrdinalIgnoreCase("WIN+" + ElvoRio.BFNativeHelpers.KeyboardHelpers.GetKeyText((uint)virtualKey, null))) { return false; }
+                        if (keys.EndsWithOrdinalIgnoreCase("WIN+" + USQ(new DIWe.HIWp(virtualKey, false)))) { return false; }
                     }
                 }
 
@@ -244,7 +246,7 @@ namespace VALBEBEX
             }
             catch (Exception ex)
             {
-                ElvoRio.BFLog.Write("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
             // A failure during the check is logged and the combination is treated as not reserved,
             // so lookup errors never block a hotkey.
@@ -275,7 +277,7 @@ namespace VALBEBEX
                 {
                     // Every entry is checked against Win10 as the minimum, so on older versions
                     // nothing is reported as reserved.
-                    if (MatchesOnOsVersion(keys, prefix + ElvoRio.BFNativeHelpers.KeyboardHelpers.GetKeyText(virtualKey, null), ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10)) { return true; }
+                    if (MatchesOnOsVersion(keys, prefix + USQ(new DIWe.HIWp((VirtualKeysEnum)virtualKey, false)), ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10)) { return true; }
                 }
             }
             return false;
@@ -288,7 +290,7 @@ namespace VALBEBEX
         private static bool MatchesOnOsVersion(string keys, string combo, ElvoRio.BFPublicEnums.BFOSVersionEnum minimumVersion)
         {
             if (!keys.EqualsOrdinalIgnoreCase(combo)) { return false; }
-            return ((int)ElvoRio.BFNativeHelpers.WindowsVersionHelpers.GetVersion()) >= (int)minimumVersion;
+            return ((int)GarneNix.OS.GetWindowsVersion()) >= (int)minimumVersion;
         }
 
         #endregion

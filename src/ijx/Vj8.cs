@@ -98,6 +98,7 @@ namespace ijx
             BFHotKey_ErrorIncorrectNumberKeyMods,
             BFHotKey_ErrorInvalidKeyCombo,
             BFHotKey_ErrorSystemReserved,
+            BFHotKey_ErrorTooManyModifiers,
             BFMessage_btnCopy,
             BFMessage_btnMoreInformation,
             BFTextQuery_CaseSensitive,
