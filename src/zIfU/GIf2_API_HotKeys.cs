@@ -81,7 +81,7 @@ namespace zIfU
                 else
                 {
                     string name = hotkey.KeyName;
-                    hotkeyFormat = $"- {hotkey.Description}{Environment.NewLine}{HotKeyHelpers.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}{Environment.NewLine}";
+                    hotkeyFormat = $"- {hotkey.Description}{Environment.NewLine}{VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}{Environment.NewLine}";
 
                     // Reports the single failed key and passes its name on, so the user may choose
                     // to remove it.
@@ -137,7 +137,7 @@ namespace zIfU
                     {
                         string hotkeyFormat;
                         string name = hotkey.KeyName;
-                        hotkeyFormat = $"  - '{hotkey.Description}': {HotKeyHelpers.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}";
+                        hotkeyFormat = $"  - '{hotkey.Description}': {VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}";
                         errorText.AppendLine(hotkeyFormat);
                         keysToRemove.Add(hotkey.KeyName);
                     }
