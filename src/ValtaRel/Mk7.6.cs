@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
 using BFClientTools.BFNativeStructs;
+using static ElvoRio.BFNativeStructs;
 using BFClientTools.BFPublicEnums;
 using dITI;
 using ValtaRel;
