@@ -21,7 +21,6 @@ using Microsoft.Win32;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeEnums;
-using BFData = zIfU.GIf2;
 using BFForm = ValtaRel.Mk7;
 using BFTimeout = FS5.cSh;
 using BFWebClient = FI8f.KI8N;
