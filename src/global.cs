@@ -13,6 +13,8 @@ global using static DirectN.DirectN_Types;
 global using static TRJ0.mRJo;
 global using cosito = FS5.cSh;
 global using BFData = zIfU.GIf2;
+global using MonitorScale = hIgO.fIgK;
+global using IMonitorScale = hIgO.fIgK;
 global using System.Collections;
 global using System.Collections.Generic;
 global using System.ComponentModel;

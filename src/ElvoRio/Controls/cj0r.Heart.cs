@@ -104,7 +104,7 @@ namespace ElvoRio.Controls
 			// Messages that IsHandled reports as handled never reach the base WndProc.
 			if (!ElvoRio.BFWindowMessages.IsHandled(m, true, false, true)) { base.WndProc(ref m); }
 		}
-		public override ElvoRio.BFPublicEnums.OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(ElvoRio.MonitorScale monitorScale)
+		public override ElvoRio.BFPublicEnums.OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(hIgO.fIgK monitorScale)
 		{
 			ElvoRio.BFPublicEnums.OverrideReturnValue rtn;
 			try
