@@ -320,7 +320,7 @@ namespace BFClientWindowsTools
                     }
 
                     Bitmap bitmap = new Bitmap(imageTrimTransparentTHROWS.Width, imageTrimTransparentTHROWS.Height, PixelFormat.Format32bppArgb);
-                    using (BFGraphics graphics = BFGraphics.FromBitmap(bitmap, colourBG))
+                    using (GIle.oIlp graphics = Rendering.BitmapGraphics.FromBitmap(bitmap, colourBG))
                     {
                         graphics.DrawImage(imageTrimTransparentTHROWS, new Rectangle(0, 0, imageTrimTransparentTHROWS.Width, imageTrimTransparentTHROWS.Height));
                         // The border is drawn only over a solid background colour.

@@ -94,7 +94,7 @@ public class FPSCalculatorAndMaster
         }
     }
 
-    public void DrawFPS(BFGraphics g)
+    public void DrawFPS(GIle.oIlp g)
     {
         try
         {

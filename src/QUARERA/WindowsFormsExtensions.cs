@@ -197,7 +197,7 @@ namespace QUARERA
             return ret;
         }
 
-        public static void SetScaledDownFontToFitTextInGivenWidthUITHREADONLY(this IScaleDownNotTruncate control, System.Windows.Forms.Control controlRaw, BFGraphics g, string text, int maxWidth)
+        public static void SetScaledDownFontToFitTextInGivenWidthUITHREADONLY(this IScaleDownNotTruncate control, System.Windows.Forms.Control controlRaw, GIle.oIlp g, string text, int maxWidth)
         {
             try
             {

@@ -50,7 +50,7 @@ namespace bul
         /// spans the full container height from Y 0. arrowBounds returns that strip, for hit
         /// testing by the caller.
         /// </summary>
-        public static void vuE(MonitorScale monitorScale, BFGraphics graphics, Rectangle containerBounds, bool alignRight, bool enabled, bool controlHasFocus, bool mouseOver, ArrowDirection scrollArrowDirection, out Rectangle arrowBounds)
+        public static void vuE(MonitorScale monitorScale, GIle.oIlp graphics, Rectangle containerBounds, bool alignRight, bool enabled, bool controlHasFocus, bool mouseOver, ArrowDirection scrollArrowDirection, out Rectangle arrowBounds)
         {
             int arrowThickness = MonitorScaleController.Instance().ScaleThickness(monitorScale, 20, true);
             // The triangle is 40% of the thickness along its base and 30% along its point. Left
@@ -116,7 +116,7 @@ namespace bul
         /// with it, then paints the border and fill inside r. backColourOfControls returns that
         /// ancestor colour. Always returns true.
         /// </summary>
-        public static bool Nun(MonitorScale monitorScale, BFGraphics g, Control control, Rectangle r, Color backColour, Color borderColour, out Color backColourOfControls, bool getBackgroundFromParentControl = false, bool backGroundRoundnessEnabled = true)
+        public static bool Nun(MonitorScale monitorScale, GIle.oIlp g, Control control, Rectangle r, Color backColour, Color borderColour, out Color backColourOfControls, bool getBackgroundFromParentControl = false, bool backGroundRoundnessEnabled = true)
         {
             int roundness;
             if (backGroundRoundnessEnabled)
