@@ -1,0 +1,118 @@
+using System;
+using System.Globalization;
+
+namespace ElvoRio
+{
+    /// <summary>
+    /// Conversions of values read from the registry, settings and parsed data. A value that is null, of a
+    /// wrong format or out of range gives the type's empty value (0, false, "", Guid.Empty, null, NULL);
+    /// text is read with the invariant culture, as the registry helpers write it.
+    /// </summary>
+    public static partial class BFConvert
+    {
+        public static string ToString(object value)
+        {
+            return value == null ? "" : Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
+        }
+
+        public static string ToStringBF(object value)
+        {
+            return ToString(value);
+        }
+
+        public static string IntToString(int value, string format)
+        {
+            return value.ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        public static string BoolToText(bool value)
+        {
+            return value ? "True" : "False";
+        }
+
+        public static bool ToBool(object value)
+        {
+            if (value is bool b) return b;
+            if (value is string text)
+            {
+                text = text.Trim();
+                if (bool.TryParse(text, out bool parsed)) return parsed;
+                return long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out long number) && number != 0;
+            }
+            return ToLong(value) != 0;
+        }
+
+        public static int ToInt(object value)
+        {
+            long number = ToLong(value);
+            return number < int.MinValue || number > int.MaxValue ? 0 : (int)number;
+        }
+
+        public static uint ToUInt(object value)
+        {
+            if (value is string text)
+                return uint.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out uint parsed) ? parsed : 0U;
+            try
+            {
+                return value == null ? 0U : Convert.ToUInt32(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0U;
+            }
+        }
+
+        public static uint ToUInt32(object value)
+        {
+            return ToUInt(value);
+        }
+
+        public static long ToLong(object value)
+        {
+            if (value is string text)
+                return long.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long parsed) ? parsed : 0L;
+            try
+            {
+                return value == null ? 0L : Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0L;
+            }
+        }
+
+        public static decimal ToDecimal(object value)
+        {
+            if (value is string text)
+                return decimal.TryParse(text.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsed) ? parsed : 0M;
+            try
+            {
+                return value == null ? 0M : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return 0M;
+            }
+        }
+
+        public static Guid ToGuid(object value)
+        {
+            if (value is Guid guid) return guid;
+            return Guid.TryParse(ToString(value).Trim(), out Guid parsed) ? parsed : Guid.Empty;
+        }
+
+        /// <summary>The address as a Uri of the given kind; null when it is not one.</summary>
+        public static Uri ToUri(string address, UriKind kind)
+        {
+            return Uri.TryCreate(address ?? "", kind, out Uri uri) ? uri : null;
+        }
+
+        /// <summary>The product a name (as in a link tag's prefix) stands for, case ignored; NULL for none.</summary>
+        public static BFPublicEnums.BFProductID ToProductID(string name)
+        {
+            name = (name ?? "").Trim();
+            if (name.Length == 0 || int.TryParse(name, out _)) return BFPublicEnums.BFProductID.NULL;
+            return Enum.TryParse(name, true, out BFPublicEnums.BFProductID productId) ? productId : BFPublicEnums.BFProductID.NULL;
+        }
+    }
+}
