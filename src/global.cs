@@ -15,6 +15,7 @@ global using cosito = FS5.cSh;
 global using BFData = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
 global using IMonitorScale = hIgO.fIgK;
+global using BFRegistry = oI7H.EI7r;
 global using System.Collections;
 global using System.Collections.Generic;
 global using System.ComponentModel;
