@@ -25,6 +25,7 @@ using BFForm = ValtaRel.Mk7;
 using BFTimeout = FS5.cSh;
 using BFWebClient = FI8f.KI8N;
 using BFJsonWriter = iI6N.iI6R;
+using BFProcess = GarneNix.ProcessTools;
 
 namespace BFWinFormsTools
 {

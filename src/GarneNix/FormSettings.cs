@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using Microsoft.Win32;
+using BFProcess = GarneNix.ProcessTools;
 
 namespace GarneNix
 {

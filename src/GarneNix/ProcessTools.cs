@@ -21,7 +21,7 @@ namespace GarneNix
     /// Process-related tools.
     /// </summary>
     [SuppressUnmanagedCodeSecurityAttribute()]
-    public abstract class ProcessTools
+    public abstract partial class ProcessTools
     {
         #region Methods
         /// <summary>
