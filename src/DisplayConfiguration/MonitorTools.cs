@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ElvoRio;
 using BFDiagnostics;
-using ClientData;
 using CommonTools;
 using DisplayMonitors;
 using MonitorIdentity;
