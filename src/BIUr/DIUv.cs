@@ -1,6 +1,6 @@
 namespace BIUr;
 using PISU;
-using IISz.YISb;
+using static IISz.YISb;
 using BFClientTools.BFPublicEnums;
 using dITI;
 using static dITI.BFLog;
@@ -17,7 +17,7 @@ using Melvorix;
 /// Single-line input dialog. OK or Cancel closes it; an idle timer may close it too, and any key,
 /// text or mouse activity restarts that timer.
 /// </summary>
-class DIUv : Mk7
+partial class DIUv : Mk7
 {
 	/// <summary>You can read this if you DialogResult = Ok</summary>
 	internal string EIUC;
