@@ -4,7 +4,7 @@ using static o5T.t5X;
 
 namespace Jd3 
 {
-    public abstract class AppConstants
+    public abstract partial class zd5
     {
         public static readonly string CopyrightNotice;
 
@@ -15,11 +15,11 @@ namespace Jd3
 
         // Minimum Viable Size
         public static readonly Size MinimumViableSize;
-        public static readonly SizeF DefaultDpi;
+        public static readonly SizeF Sdk;
         public static readonly Guid KnownId3;
         public static readonly Guid KnownId4;
         public static readonly Guid KnownId5;
-        static AppConstants() {
+        static zd5() {
             FnLg.znLS.zY7Q();
             UndefinedBFPoint = new (int.MinValue, int.MinValue);
             // int.MinValue in both coordinates marks "no position", so a real screen point can
@@ -33,7 +33,7 @@ namespace Jd3
             KnownId2 = new (InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -159536201 ^ BnLs.inLf.pn4Q.UnLk));
             // This is the 96×96 base DPI. Dividing the current DPI by it gives the scale factor,
             // for example 144/96 = 1.5.
-            DefaultDpi = new (96, 96);
+            Sdk = new (96, 96);
             KnownId3 = new (InH5.AnHh.KnQX(2031472895 ^ 556809890 ^ BnLs.inLf.pn4Q.Xn4b));
             KnownId4 = new (InH5.AnHh.KnQX((-931778163) ^ -1038110733 ^ BnLs.inLf.pn4Q.RnLG));
             KnownId5 = new (InH5.AnHh.KnQX(-499308115 ^ -1455300998 ^ BnLs.inLf.pn4Q.Bn4X));
@@ -41,14 +41,14 @@ namespace Jd3
             MinimumViableSize = new (800, 600);
         }
         public static readonly ElvoRio.BFPoint UndefinedBFPoint;
-        internal static AppConstants instance;
+        internal static zd5 instance;
         /// <summary>
         /// instance is never assigned in this class, so this stays true until other code sets it.
         /// </summary>
         internal static bool HasNoInstance() {
             return instance == null;
         }
-        internal static AppConstants GetInstance() {
+        internal static zd5 GetInstance() {
             return instance;
         }
     }

@@ -257,7 +257,7 @@ namespace ValtaRel
                             $"{InH5.AnHh.KnQX(-246794088 ^ -729982143 ^ BnLs.inLf.pn4Q.YnLz)}{Name}{InH5.AnHh.KnQX(2134716651 << 6 ^ -1060168563 ^ BnLs.inLf.pn4Q.Fn4V)}{nameTarget}{InH5.AnHh.KnQX(921100232 ^ 1434832178 ^ BnLs.inLf.pn4Q.LnLm)}{nameCaller}",
                             null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                         SYTETOR.WFj.Add(nameTarget + InH5.AnHh.KnQX(-385063868 ^ -29183901 ^ BnLs.inLf.pn4Q.fn4x));
-                        return Invoke(func);
+                        return (T)Invoke(func);
 
                     case false: break;
                 }

@@ -7,6 +7,10 @@ using BFLogModeEnum = ElvoRio.BFPublicEnums.BFLogModeEnum;
 using RECT = ElvoRio.BFNativeStructs.RECT;
 using SIZE = ElvoRio.BFNativeStructs.SIZE;
 using Melvorix;
+using Telemetry = dITI.wITl;
+using Logger = SYTETOR.WFj;
+using StringComparisons = qMW.QM4;
+using NativeFunctions = HIo5.gIoh;
 using dITI;
 using G9H;
 using gILf;
@@ -37,7 +41,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		}
 		catch (Exception ex)
 		{
-			Telemetry.TrackSAFE("Unable to handle OnDpiChanged() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(OnDpiChanged), 1537);
+			Telemetry.VITc("Unable to handle OnDpiChanged() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(OnDpiChanged), 1537);
 		}
 	}
 
@@ -63,21 +67,21 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 				if (Gps == IntPtr.Zero)
 				{
 					Gps = m.HWnd;
-					Telemetry.TrackSAFE("Created window '" + Name + "' with handle ", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1332);
+					Telemetry.VITc("Created window '" + Name + "' with handle ", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1332);
 				}
 				else
 				{
 					Gps = m.HWnd;
-					Telemetry.TrackSAFE("Recreated window '" + Name + "' with handle " + NativeFormat.ToHexString(Gps), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1337);
+					Telemetry.VITc("Recreated window '" + Name + "' with handle " + Wma.tme.Skl(Gps), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1337);
 				}
 				// Per-monitor awareness and non-client scaling must be set during WM_NCCREATE,
 				// before the frame is laid out, so this runs ahead of base processing.
-				if (OsVersion.SupportsPerMonitorDpi())
+				if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(10, 0, 14393))
 				{
-					BFNativeMethods.SetThreadDpiAwarenessContext_WIN10_6017_OrHIGHER(NativeHelpers.GetPerMonitorAwareContext());
+					BFNativeMethods.SetThreadDpiAwarenessContext_WIN10_6017_OrHIGHER(new IntPtr(-3));
 					if (!BFNativeMethods.EnableNonClientDpiScaling_WIN10_6017_OrHIGHER(HandleCACHETHREADSAFE))
 					{
-						Telemetry.TrackSAFE("Unable to enable non-client DPI scaling for window '" + Name + "'", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1347);
+						Telemetry.VITc("Unable to enable non-client DPI scaling for window '" + Name + "'", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1347);
 					}
 				}
 				base.WndProc(ref m);
@@ -86,8 +90,8 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			// Zero means the shutdown message was never registered, so it can never match.
 			if (Npr > 0u && m.Msg == Npr)
 			{
-				Telemetry.TrackSAFE("Received shutdown message for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1358);
-				vpT.ExitApplicationSAFE("Shutdown requested through window '" + Name + "'", ClientSetup.ExitReason.None, "", false, true);
+				Telemetry.VITc("Received shutdown message for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1358);
+				vpT.ExitApplicationSAFE("Shutdown requested through window '" + Name + "'", zIfU.GIf2.OEpT.None, "", false, true);
 				return;
 			}
 			// 740 is WM_GETDPISCALEDSIZE. The new DPI arrives in WPARAM, so 144 gives a scale of
@@ -106,7 +110,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 					throw new Exception("[WM_GETDPISCALEDSIZE] LPARAM SIZE is missing");
 				}
 				SIZE size = (SIZE)sizeValue;
-				Telemetry.TrackSAFE($"[WM_GETDPISCALEDSIZE] parsed DPI of window '{Name}' as '{DecimalText.Format(scale, null)}', LPARAM SIZE was {size.ToString()}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1383);
+				Telemetry.VITc($"[WM_GETDPISCALEDSIZE] parsed DPI of window '{Name}' as '{scale.ToString(System.Globalization.CultureInfo.InvariantCulture)}', LPARAM SIZE was {size.ToString()}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1383);
 				return;
 			}
 			// 736 is WM_DPICHANGED. A DPI below 96 leaves the scale at 0. For example, 120 gives a
@@ -119,7 +123,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 				}
 				// Zero stays the value passed on when the DPI is below the 96 baseline.
 				decimal scale = default(decimal);
-				decimal dpi = (decimal)NativeHelpers.GetDpiFromWParam(m.WParam);
+				decimal dpi = (decimal)(m.WParam.ToInt64() & 0xFFFF);
 				if (dpi >= 96m)
 				{
 					scale = dpi / 96m;
@@ -138,7 +142,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			{
 				if (IsThreadCurrentlyBlockingUITHREADONLY)
 				{
-					Telemetry.TrackSAFE($"Thread blocking in '{Name}' with {((NativeConstants.WindowsMessage)(uint)m.Msg).ToString()} (WPARAM {NativeFormat.ToHexString(m.WParam)}, LPARAM {NativeFormat.ToHexString(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1416);
+					Telemetry.VITc($"Thread blocking in '{Name}' with {m.Msg} (WPARAM {Wma.tme.Skl(m.WParam)}, LPARAM {Wma.tme.Skl(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1416);
 					m.Result = IntPtr.Zero;
 					return;
 				}
@@ -146,23 +150,23 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 				{
 					// LPARAM may be null or name a setting. Only the matching name triggers a
 					// refresh. Base processing still runs afterwards either way.
-					if (m.LParam != IntPtr.Zero && StringComparisons.EqualsOrdinalIgnoreCase(TextUtil.ToString(Marshal.PtrToStringUni(m.LParam)), new string[] { "<setting-name>" }))
+					if (m.LParam != IntPtr.Zero && StringComparisons.EqualsOrdinalIgnoreCase(Marshal.PtrToStringUni(m.LParam) ?? "", new string[] { "<setting-name>" }))
 					{
-						Telemetry.TrackSAFE("Theme setting changed for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1426);
+						Telemetry.VITc("Theme setting changed for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1426);
 						ThemeOrLanguageOrDpiChangedBASE();
 					}
 				}
 				catch (Exception ex)
 				{
-					Telemetry.TrackSAFE("Unable to handle setting change for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1432);
+					Telemetry.VITc("Unable to handle setting change for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1432);
 				}
 				base.WndProc(ref m);
 				return;
 			}
 			// Blocking is only traced here, and the message is still handled normally.
-			if (MessageTracing.IsEnabled() && Telemetry.IsEnabled() && IsThreadCurrentlyBlockingUITHREADONLY)
+			if (BFLogger.GetLogLevel() >= BFLogLevelEnum.L2_Detailed && IsThreadCurrentlyBlockingUITHREADONLY)
 			{
-				Telemetry.TrackSAFE($"Thread blocking in '{Name}' with {((NativeConstants.WindowsMessage)(uint)m.Msg).ToString()} (WPARAM {NativeFormat.ToHexString(m.WParam)}, LPARAM {NativeFormat.ToHexString(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1441);
+				Telemetry.VITc($"Thread blocking in '{Name}' with {m.Msg} (WPARAM {Wma.tme.Skl(m.WParam)}, LPARAM {Wma.tme.Skl(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1441);
 			}
 			// 786 is WM_HOTKEY, and WPARAM is the registered hotkey ID. The first registered
 			// hotkey with that ID wins. An unknown ID throws, which ends up in the outer catch.
@@ -170,27 +174,27 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			{
 				if (vpT.AreHotkeysPaused())
 				{
-					Telemetry.TrackSAFE("Ignoring hotkey while hotkeys are paused for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1448);
+					Telemetry.VITc("Ignoring hotkey while hotkeys are paused for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1448);
 					return;
 				}
 				int hotkeyId = (int)m.WParam;
-				foreach (var hotkey in vpT.Hotkeys)
+				foreach (var hotkey in vpT.NIO8)
 				{
-					if (hotkeyId != hotkey.Id)
+					if (hotkeyId != hotkey.HotKeyId)
 					{
 						continue;
 					}
-					Telemetry.TrackSAFE($"Hotkey pressed in '{Name}': {hotkey.Name} ({hotkey.KeyCombination}) with ID {IntText.Format(hotkeyId, null)}.", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1458);
-					hotkey.Callback?.Invoke(hotkey.Tag);
-					if (hotkey.Owner != null)
+					Telemetry.VITc($"Hotkey pressed in '{Name}': {hotkey.Name} ({hotkey.KeyCombination}) with ID {o5T.t5X.e52(hotkeyId, null)}.", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1458);
+					hotkey.PrimaryHandler?.Invoke(hotkey.Tag);
+					if (hotkey.SecondaryHandler != null)
 					{
 						// The owner callback runs after the hotkey's own callback and only when an
 						// owner is set.
-						npc?.Invoke(hotkey.Owner, hotkey.Tag);
+						hotkey.SecondaryHandler(hotkey.Tag);
 					}
 					return;
 				}
-				throw new Exception("No hotkey registered with ID " + IntText.Format(hotkeyId, null));
+				throw new Exception("No hotkey registered with ID " + o5T.t5X.e52(hotkeyId, null));
 			}
 			// 561 and 562 are WM_ENTERSIZEMOVE and WM_EXITSIZEMOVE, which bracket an interactive
 			// move or resize.
@@ -243,7 +247,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		}
 		catch (Exception ex)
 		{
-			Telemetry.TrackSAFE("Unable to handle WndProc() so calling default handler for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1523);
+			Telemetry.VITc("Unable to handle WndProc() so calling default handler for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1523);
 		}
 	}
 
@@ -261,7 +265,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		{
 			return false;
 		}
-		return !NativeFunctions.IsWindowHung(form.HandleCACHETHREADSAFE);
+		return !NativeFunctions.IsWindowHung(form.vpT, form.HandleCACHETHREADSAFE, out _);
 	}
 
 	protected override bool ProcessDialogChar(char charCode)
@@ -270,7 +274,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		{
 			// Mnemonics are processed only while Alt is held. Plain characters are never consumed
 			// as dialog characters.
-			if (KeyHelper.HasModifier(Control.ModifierKeys, Keys.Alt))
+			if ((Control.ModifierKeys & Keys.Alt) == Keys.Alt)
 			{
 				return base.ProcessDialogChar(charCode);
 			}
@@ -278,7 +282,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		}
 		catch (Exception ex)
 		{
-			Telemetry.TrackSAFE("Unable to handle ProcessDialogChar() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(ProcessDialogChar), 1557);
+			Telemetry.VITc("Unable to handle ProcessDialogChar() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(ProcessDialogChar), 1557);
 			return false;
 		}
 	}
@@ -289,12 +293,12 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		{
 			// The name is built from the product ID, so every window of the same product registers
 			// the same message ID and can be closed together.
-			Npr = NativeHelpers.RegisterWindowMessageWrapper("DEA7A609-7E16-47F2-96A6-D38D2CCE1058_SHUTDOWN_" + TextTools.ToSafeName(vpT.ProductID, "", true).ToUpperInvariant() + "/{15FCF26DA620}", true);
-			Telemetry.TrackSAFE("Successfully setup messageID (for auto-closing) for Window '" + Name + "'", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1568);
+			Npr = BFNativeMethods.RegisterWindowMessage("DEA7A609-7E16-47F2-96A6-D38D2CCE1058_SHUTDOWN_" + vpT.ProductID.ToString().ToUpperInvariant() + "/{15FCF26DA620}");
+			Telemetry.VITc("Successfully setup messageID (for auto-closing) for Window '" + Name + "'", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1568);
 		}
 		catch (Exception ex)
 		{
-			Telemetry.TrackSAFE("Failed to setup messageID (for auto-closing) for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1572);
+			Telemetry.VITc("Failed to setup messageID (for auto-closing) for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1572);
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using AIkK;
 using ElvoRio;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeStructs;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFNativeStructs;
 using BFClientTools.BFPublicEnums;

@@ -144,7 +144,7 @@ namespace ValtaRel
 
                         zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, this, zms.LEyF.Regular, false, "Mk7.ScaleAllControlsIfNeeded " + Name + " [AfterScalingControls3].");
                     }
-                    ResizeWindowToControlDimensionsIfNeededNEEDSAUTOSCROLLDISABLED(here_check_controls_with_visible_false___fixes_issue_with_dock_fill_stuff___but_sometimes_breaks_windows_with_a_dynamically_created_tab_control: false, here_is_debug_and_keep_old_way_real_width_and_height: false, "Mk7.ScaleAllControlsIfNeededPRIVATE2");
+                    ResizeWindowToControlDimensionsIfNeededNEEDSAUTOSCROLLDISABLED(false, false, "Mk7.ScaleAllControlsIfNeededPRIVATE2");
 
                     if (YpH == jEyi.MostExceptTitleBar)
                     {

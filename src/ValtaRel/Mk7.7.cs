@@ -27,7 +27,7 @@ namespace ValtaRel
 				}
 				else if (!(this is cam.Bay))
 				{
-					dITI.wITl.VITc(InH5.AnHh.KnQX(-767846020 >> 6 ^ -746383642 ^ BnLs.inLf.pn4Q.knWf) + Name + InH5.AnHh.KnQX(-1862942099 ^ -1551405111 ^ BnLs.inLf.pn4Q.VnWg), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, useFormName: true, allowDuplicateNonExceptionMessages: true);
+					dITI.wITl.VITc(InH5.AnHh.KnQX(-767846020 >> 6 ^ -746383642 ^ BnLs.inLf.pn4Q.knWf) + Name + InH5.AnHh.KnQX(-1862942099 ^ -1551405111 ^ BnLs.inLf.pn4Q.VnWg), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: false);
 				}
 				// Returning here skips placement, icon, title and handle setup, but the finally
 				// block still runs.
@@ -48,7 +48,7 @@ namespace ValtaRel
 					// state on entry.
 					if (WindowState != FormWindowState.Maximized)
 					{
-						dITI.wITl.VITc(InH5.AnHh.KnQX(-252404653 ^ -2054351399 ^ BnLs.inLf.pn4Q.cn4i) + Name + InH5.AnHh.KnQX(~-966571984 ^ 1457927801 ^ BnLs.inLf.pn4Q.anLK), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, useFormName: true, allowDuplicateNonExceptionMessages: true);
+						dITI.wITl.VITc(InH5.AnHh.KnQX(-252404653 ^ -2054351399 ^ BnLs.inLf.pn4Q.cn4i) + Name + InH5.AnHh.KnQX(~-966571984 ^ 1457927801 ^ BnLs.inLf.pn4Q.anLK), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: false);
 					}
 					if (WindowState != nak.yaa)
 					{
@@ -186,8 +186,8 @@ namespace ValtaRel
 				npv = true;
 				// Reading Handle here makes sure the native window exists, so the window settings
 				// made above are already in place when it is created.
-				dITI.wITl.VITc($"{InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1847044323 ^ BnLs.inLf.pn4Q.Wn4R)}{Name}{InH5.AnHh.KnQX(1771785018 ^ 1765115174 ^ BnLs.inLf.pn4Q.anLi)}{Wma.tme.Skl(Handle)}{InH5.AnHh.KnQX(181262066 >> 3 ^ 21132866 ^ BnLs.inLf.pn4Q.VnWS)}{Wma.tme.jmx(windowTitle)}{InH5.AnHh.KnQX(-1107516937 ^ -1701474234 ^ BnLs.inLf.pn4Q.wn4j)}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, useFormName: true, allowDuplicateNonExceptionMessages: true);
-				CheckHandlesUITHREADONLY(isUiThread: true, InH5.AnHh.KnQX(1481407671 ^ 7074838 ^ BnLs.inLf.pn4Q.Xn4b));
+				dITI.wITl.VITc($"{InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1847044323 ^ BnLs.inLf.pn4Q.Wn4R)}{Name}{InH5.AnHh.KnQX(1771785018 ^ 1765115174 ^ BnLs.inLf.pn4Q.anLi)}{Wma.tme.Skl(Handle)}{InH5.AnHh.KnQX(181262066 >> 3 ^ 21132866 ^ BnLs.inLf.pn4Q.VnWS)}{Wma.tme.jmx(windowTitle)}{InH5.AnHh.KnQX(-1107516937 ^ -1701474234 ^ BnLs.inLf.pn4Q.wn4j)}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: false);
+				CheckHandlesUITHREADONLY(force: true, InH5.AnHh.KnQX(1481407671 ^ 7074838 ^ BnLs.inLf.pn4Q.Xn4b));
 				AddUnscaledControlToControlScalingCache(this);
 				// Messages keep being processed while waiting, polling every 25 ms. The loop ends
 				// only once CpX is true.
@@ -203,7 +203,7 @@ namespace ValtaRel
 				if (mode == Mk7.DEyz.Hidden)
 				{
 					SetupHiddenWindowPRIVATE();
-					CheckHandlesUITHREADONLY(isUiThread: true, InH5.AnHh.KnQX(-683474306 ^ -25494664 ^ BnLs.inLf.pn4Q.Tn48));
+					CheckHandlesUITHREADONLY(force: true, InH5.AnHh.KnQX(-683474306 ^ -25494664 ^ BnLs.inLf.pn4Q.Tn48));
 				}
 				else if (!hasBFCodeEditorControl)
 				{
@@ -253,7 +253,7 @@ namespace ValtaRel
 			}
 			catch (Exception ex)
 			{
-				dITI.wITl.VITc(InH5.AnHh.KnQX(-1409282273 ^ -152223699 ^ BnLs.inLf.pn4Q.enWF) + Name + InH5.AnHh.KnQX(-997252079 << 5 ^ -1567235168 ^ BnLs.inLf.pn4Q.VnWg), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, useFormName: true, allowDuplicateNonExceptionMessages: true);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-1409282273 ^ -152223699 ^ BnLs.inLf.pn4Q.enWF) + Name + InH5.AnHh.KnQX(-997252079 << 5 ^ -1567235168 ^ BnLs.inLf.pn4Q.VnWg), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: false);
 			}
 		}
 
@@ -285,7 +285,7 @@ namespace ValtaRel
 			}
 			catch (Exception ex)
 			{
-				dITI.wITl.VITc(InH5.AnHh.KnQX(-1949401866 >> 4 ^ -931021871 ^ BnLs.inLf.pn4Q.Un4d) + Name + InH5.AnHh.KnQX(unchecked(-(-59060572)) ^ 1542995998 ^ BnLs.inLf.pn4Q.An4B), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, useFormName: true, allowDuplicateNonExceptionMessages: true);
+				dITI.wITl.VITc(InH5.AnHh.KnQX(-1949401866 >> 4 ^ -931021871 ^ BnLs.inLf.pn4Q.Un4d) + Name + InH5.AnHh.KnQX(unchecked(-(-59060572)) ^ 1542995998 ^ BnLs.inLf.pn4Q.An4B), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: false);
 			}
 		}
 

@@ -100,7 +100,7 @@ namespace ValtaRel
                 zpg.Clear();
                 // Each cached entry is disposed by key; the dictionary itself is not cleared here.
                 foreach (var str in Upi.Keys) { STD.DTu.DisposeNeedSetNull(Upi[str]); }
-                STD.DTu.Dispose(ref QpB, 0u);
+                STD.DTu.Dispose(ref QpB);
                 STD.DTu.Dispose(ref VpJ);
                 // base.Dispose runs only when the form is not yet disposed; otherwise the cleanup
                 // above still runs and a warning is logged.

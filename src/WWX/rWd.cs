@@ -1,0 +1,7 @@
+namespace WWX
+{
+    /// <summary>A control that lays itself out: Mk7's right-to-left pass leaves it and its children alone.</summary>
+    public partial class rWd : UserControl
+    {
+    }
+}

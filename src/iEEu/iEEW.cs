@@ -1,0 +1,13 @@
+namespace iEEu
+{
+    /// <summary>A tab control whose tabs Mk7's right-to-left pass moves to the other side through qEE9.</summary>
+    public partial class iEEW : TabControl
+    {
+        /// <summary>Where the tabs sit.</summary>
+        public TabAlignment qEE9
+        {
+            get => Alignment;
+            set => Alignment = value;
+        }
+    }
+}

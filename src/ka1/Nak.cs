@@ -1,0 +1,21 @@
+namespace ka1
+{
+    /// <summary>
+    /// The base of the program's top-level windows (the main window nu.KW, LbS.CbU): a Mk7 that
+    /// opens in the window state yaa, which Mk7's setup applies.
+    /// </summary>
+    public partial class Nak : ValtaRel.Mk7
+    {
+        /// <summary>The state the window opens in.</summary>
+        internal FormWindowState yaa = FormWindowState.Normal;
+
+        [Obsolete("This is only here for the crappy VS designer.", true)]
+        public Nak() : base()
+        {
+        }
+
+        public Nak(zIfU.GIf2 bfData, string name, bool creationFlag) : base(bfData, name, creationFlag)
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace vek
+{
+    /// <summary>
+    /// A window that is never shown: Mk7 sets it up in Hidden mode (10x10, far off screen) and
+    /// keeps it off the taskbar.
+    /// </summary>
+    public partial class bem : ValtaRel.Mk7
+    {
+        public bem(zIfU.GIf2 bfData, string name) : base(bfData, name, false)
+        {
+        }
+
+        /// <summary>Keeps the window off the taskbar; with hide set, a visible window is hidden too.</summary>
+        public void CheckWindowHidden(bool hide)
+        {
+            ShowInTaskbar = false;
+            if (hide && Visible)
+            {
+                Visible = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace zIfU
+{
+    public partial class GIf2
+    {
+        /// <summary>The product this startup object runs; windows build their shutdown message name from it.</summary>
+        public BFProductID ProductID { get; set; }
+
+        /// <summary>
+        /// A window ignores WM_HOTKEY while this is true: once the program is shutting down
+        /// (MIBO), as HotKeysAddUITHREADONLY refuses new hotkeys then too.
+        /// </summary>
+        public bool AreHotkeysPaused()
+        {
+            return MIBO();
+        }
+    }
+}
