@@ -173,5 +173,11 @@ namespace ElvoRio
             WindowInspector_Windows = 82,
             iTunesFusion_Windows = 83,
         }
+
+        /// <summary>How much detail a debug-info report line belongs to.</summary>
+        public enum BFDebugInfoLevelEnum
+        {
+            Normal = 0
+        }
     }
 }
