@@ -160,5 +160,40 @@ namespace ElvoRio
             MAPVK_VSC_TO_VK_EX = 3,
             MAPVK_VK_TO_VSC_EX = 4
         }
+
+        /// <summary>The direction of an audio endpoint (mmdeviceapi.h EDataFlow).</summary>
+        public enum IMMDeviceEDataFlow
+        {
+            eRender = 0,
+            eCapture = 1,
+            eAll = 2
+        }
+
+        /// <summary>The role of a default audio endpoint (mmdeviceapi.h ERole).</summary>
+        public enum IMMDeviceERole
+        {
+            eConsole = 0,
+            eMultimedia = 1,
+            eCommunications = 2
+        }
+
+        /// <summary>The states of an audio endpoint (mmdeviceapi.h DEVICE_STATE_*).</summary>
+        [Flags]
+        public enum IMMDeviceEDeviceState : uint
+        {
+            Active = 0x1,
+            Disabled = 0x2,
+            NotPresent = 0x4,
+            Unplugged = 0x8,
+            All = 0xF
+        }
+
+        /// <summary>The state of an audio session (audiosessiontypes.h).</summary>
+        public enum AudioSessionState
+        {
+            AudioSessionStateInactive = 0,
+            AudioSessionStateActive = 1,
+            AudioSessionStateExpired = 2
+        }
     }
 }

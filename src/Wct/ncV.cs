@@ -6,6 +6,9 @@ namespace Wct
 	using BFClientTools.BFNativeInterfaceHelpers;
 	using BFClientTools.BFNativeInterfaces;
 	using BFClientTools.BFPublicEnums;
+	using static ElvoRio.BFNativeEnums;
+	using static ElvoRio.BFNativeInterfaces;
+	using static ElvoRio.BFNativeInterfaceHelpers;
 	using rcz;
 	using zIfU;
 
@@ -889,9 +892,9 @@ namespace Wct
 														throw new Exception("The audio session control doesn't support IAudioSessionControl2.");
 													}
 
-													// The system sounds session is not treated as an
+													// The system sounds session (S_OK, 0, from IsSystemSoundsSession) is not treated as an
 													// application using the microphone.
-													if (pAudioSessionControl2.IsSystemSoundsSession() != 0)
+													if (pAudioSessionControl2.IsSystemSoundsSession() == 0)
 													{
 														continue;
 													}
