@@ -1,8 +1,9 @@
 using NAudio.Wave;
+using GarneNix.Lib;
 
-namespace GarneNix.Lib.Media.Audio;
+namespace cYd;
 
-public abstract class AudioPlaybackEngine
+public abstract class PY6
 {
     /// <summary>
     /// Returns true once playback is queued on the interface thread; file and device errors inside
