@@ -16,9 +16,9 @@ using SkiaSharp;
 using zIfU;
 
 #nullable disable
-namespace TELVAVIO
+namespace ElvoRio
 {
-  public abstract class WmiTools
+  public abstract class WMIHelpers
   {
     public static ManagementObjectSearcher BuildSearcherTHROWS(
       GIf2 bfData,
