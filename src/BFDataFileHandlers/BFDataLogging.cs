@@ -11,11 +11,11 @@ using aIRq;
 using oIRR;
 using L = SIT3.ILT;
 
-namespace BFDataFileHandlers
+namespace SIT3
 {
-    public abstract class BFDataLogging
+    public abstract partial class IIT5
     {
-        static BFDataLogging()
+        static IIT5()
         {
             writeErrorCount = 0;
             isWriting = new ThreadLocal<bool>(() => false);
@@ -637,7 +637,7 @@ namespace BFDataFileHandlers
             return instance == null;
         }
 
-        internal static BFDataLogging GetInstance()
+        internal static IIT5 GetInstance()
         {
             return instance;
         }
@@ -658,6 +658,6 @@ namespace BFDataFileHandlers
 
         private static bool logBufferingEnabled;
 
-        private static BFDataLogging instance;
+        private static IIT5 instance;
     }
 }

@@ -1,0 +1,11 @@
+namespace SIT3
+{
+    public abstract partial class IIT5
+    {
+        /// <summary>Extended logging is on (log lines then carry the thread's block info).</summary>
+        public static bool FITt() => IsExtendedLogging;
+
+        /// <summary>Trims the log file at path, of the given length, to its last part (TrimLogFile).</summary>
+        public static void QITM(string path, long length) => TrimLogFile(path, length);
+    }
+}

@@ -1,0 +1,11 @@
+namespace SIT3
+{
+    /// <summary>
+    /// The log writer's (IIT5) hidden strings: T(id) is InH5.AnHh.KnQX(id), the placeholder
+    /// that carries the id.
+    /// </summary>
+    public static partial class ILT
+    {
+        public static string T(int id) => InH5.AnHh.KnQX(id);
+    }
+}
