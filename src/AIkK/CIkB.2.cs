@@ -150,7 +150,7 @@ namespace AIkK
         /// <param name="barValue">Bar position of the progress bar.</param>
         /// <param name="barMax">Bar maximum of the progress bar.</param>
         /// <param name="taskbarProgressState">Progress state to show.</param>
-        public static bool SetTaskbarProgressBar ( nint windowHandle, ulong barValue, ulong barMax, ElvoRio.BFNativeEnums.TaskbarProgressStateEnum taskbarProgressState ) => SetTaskbarProgressWithValue ( windowHandle, taskbarProgressState, barValue, barMax );
+        public static bool bIki ( nint windowHandle, ulong barValue, ulong barMax, ElvoRio.BFNativeEnums.TaskbarProgressStateEnum taskbarProgressState ) => SetTaskbarProgressWithValue ( windowHandle, taskbarProgressState, barValue, barMax );
         /// <summary>
         /// Set the current taskbar icon progress state with a progress bar value.
         /// </summary>
