@@ -25,7 +25,7 @@ namespace ElvoRio
 
         private static pIJO.AIJB<T> NewTaskbarList<T>(bool releaseOnDispose, Func<T, BFNativeEnums.HResultCodesEnum> hrInit) where T : class
         {
-            var holder = new pIJO.AIJB<T>(releaseOnDispose, typeof(T).Name, (T)new CTaskbarList());
+            var holder = new pIJO.AIJB<T>(releaseOnDispose, typeof(T).Name, (T)(object)new CTaskbarList());
             try
             {
                 Melvorix.MsW.RsC(hrInit(holder.kIJ3()), typeof(T).Name + ".HrInit", "");
