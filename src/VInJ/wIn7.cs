@@ -1,0 +1,10 @@
+namespace VInJ
+{
+    /// <summary>
+    /// Marks a dialog window: ValtaRel.Mk7 gives a form that carries it a taskbar button only
+    /// while its taskbar flag is set.
+    /// </summary>
+    public partial interface wIn7
+    {
+    }
+}

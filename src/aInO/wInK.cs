@@ -1,0 +1,9 @@
+namespace aInO
+{
+    /// <summary>
+    /// Marks the custom list view controls (ojB9.TjB0).
+    /// </summary>
+    public partial interface wInK
+    {
+    }
+}
