@@ -11,7 +11,7 @@ namespace nu
     /// the current filter. Every row must be added to both, because RepopulateList rebuilds the
     /// view from allItems alone.
     /// </summary>
-    public class KW : ka1.Nak
+    public partial class KW : ka1.Nak
     {
         /// <summary>
         /// These count files, not bytes. CalculateHashes sets the total to allItems.Count and adds
