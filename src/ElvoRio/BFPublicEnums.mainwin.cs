@@ -99,5 +99,23 @@ namespace ElvoRio
         {
             AppWindow = 0
         }
+    
+
+        /// <summary>A default font's size as a percent of the recommended size (12px × 110 / 100).</summary>
+        public enum BuildDefaultFontSizePercentEnum
+        {
+            Size_100_Percent = 100,
+            Size_110_Percent = 110,
+            Size_125_Percent = 125,
+            Size_150_Percent = 150,
+            Size_200_Percent = 200
+        }
+
+        /// <summary>Which default font family a control gets: the normal one or the monospaced one.</summary>
+        public enum BFFontModeEnum
+        {
+            Normal = 0,
+            Monospace = 1
+        }
     }
 }
