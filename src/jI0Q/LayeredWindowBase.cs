@@ -36,7 +36,7 @@ using static sIbB.CIbs;
 /// <summary>
 /// The base class of all windows (popup forms, normal non-resizable forms, and fully resizable forms)
 /// </summary>
-public abstract class LayeredWindowBase : vIW8
+public abstract partial class wI0H : vIW8
 {
     #region Public Subclasses
 
@@ -71,7 +71,7 @@ public abstract class LayeredWindowBase : vIW8
     /// A class that sets a flag on the child windows until it is disposed, so that UI code doesn't think a child window that is about to be removed is visible
     /// and thus needs to have the overall parent window re-drawn
     /// </summary>
-    public class ClosingScope : IDisposable
+    public class LEwC : IDisposable
     {
 
         /// <summary>
@@ -85,7 +85,7 @@ public abstract class LayeredWindowBase : vIW8
         /// </summary>
         /// <param name="window">The window whose children are marked.</param>
         /// <param name="reverseOrder">Mark the children from the last to the first</param>
-        public ClosingScope(LayeredWindowBase window, bool reverseOrder = false)
+        public LEwC(wI0H window, bool reverseOrder = false)
         {
             m_closingFlags = [];
             if (reverseOrder)
@@ -136,7 +136,7 @@ public abstract class LayeredWindowBase : vIW8
 
     #region Private Fields
 
-    private readonly List<LayeredWindowBase> m_childWindows;
+    private readonly List<wI0H> m_childWindows;
 
     /// <summary>
     /// Flag that is checked at start of DrawLayeredWindow() to stop multiple draws at the same time.
@@ -222,9 +222,9 @@ public abstract class LayeredWindowBase : vIW8
     /// <summary>
     /// Gets the count of child windows owned by this object. Further filters by window type.
     /// </summary>
-    /// <typeparam name="TWindow">The type of <see cref="LayeredWindowBase"/></typeparam>
+    /// <typeparam name="TWindow">The type of <see cref="wI0H"/></typeparam>
     [Gca]
-    public int GetChildWindowCount<TWindow>() where TWindow : LayeredWindowBase
+    public int MI04<TWindow>() where TWindow : wI0H
     {
         var count = 0;
         foreach (var childWindow in m_childWindows)
@@ -242,7 +242,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>List of child windows.</returns>
     [Gca]
-    public IEnumerable<LayeredWindowBase> GetChildWindows()
+    public IEnumerable<wI0H> GetChildWindows()
     {
         for (var index = 0; index < m_childWindows.Count; index++)
         {
@@ -255,7 +255,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>List of child windows.</returns>
     [Gca]
-    public IEnumerable<TWindow> GetChildWindows<TWindow>() where TWindow : LayeredWindowBase
+    public IEnumerable<TWindow> BI0D<TWindow>() where TWindow : wI0H
     {
         for (var index = 0; index < m_childWindows.Count; index++)
         {
@@ -271,7 +271,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>List of child windows in reverse order.</returns>
     [Gca]
-    public IEnumerable<LayeredWindowBase> GetChildWindowsReversed()
+    public IEnumerable<wI0H> GetChildWindowsReversed()
     {
         for (var index = m_childWindows.Count - 1; index >= 0; index--)
         {
@@ -284,7 +284,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>List of child windows in reverse order.</returns>
     [Gca]
-    public IEnumerable<TWindow> GetChildWindowsReversed<TWindow>() where TWindow : LayeredWindowBase
+    public IEnumerable<TWindow> YI0A<TWindow>() where TWindow : wI0H
     {
         for (var index = m_childWindows.Count - 1; index >= 0; index--)
         {
@@ -300,7 +300,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>The first child window, or null if there are none</returns>
     [Gca]
-    public LayeredWindowBase GetFirstChildWindow()
+    public wI0H GetFirstChildWindow()
     {
         if (m_childWindows.Count == 0)
         {
@@ -316,7 +316,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="methodGetWindowTypedCheck"></param>
     /// <returns></returns>
     [Gca]
-    public TWindow GetFirstChildWindow<TWindow>(ChildWindowCheck<TWindow> methodGetWindowTypedCheck = null) where TWindow : LayeredWindowBase
+    public TWindow QI0N<TWindow>(FEwA<TWindow> methodGetWindowTypedCheck = null) where TWindow : wI0H
     {
         if (m_childWindows.Count == 0)
         {
@@ -340,7 +340,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>The last window in the list of child windows</returns>
     [Gca]
-    public LayeredWindowBase GetLastChildWindow()
+    public wI0H GetLastChildWindow()
     {
         if (m_childWindows.Count == 0)
         {
@@ -356,7 +356,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="methodGetWindowTypedCheck"></param>
     /// <returns></returns>
     [Gca]
-    public TWindow GetLastChildWindow<TWindow>(ChildWindowCheck<TWindow> methodGetWindowTypedCheck = null) where TWindow : LayeredWindowBase
+    public TWindow oI0B<TWindow>(FEwA<TWindow> methodGetWindowTypedCheck = null) where TWindow : wI0H
     {
         if (m_childWindows.Count == 0)
         {
@@ -381,7 +381,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="window">The window to add.</param>
     /// <param name="makeShown">If adding to the list, show it at the same time?</param>
     /// <returns>The window that was added.</returns>
-    public LayeredWindowBase AddChildWindow(LayeredWindowBase window, bool makeShown = true)
+    public wI0H AddChildWindow(wI0H window, bool makeShown = true)
     {
         // Duplicates are not checked. The same window can be added twice and would then be shown
         // and drawn twice.
@@ -434,7 +434,7 @@ public abstract class LayeredWindowBase : vIW8
     /// Closes a window and removes it from the child window list if it is owned by this window.
     /// </summary>
     /// <param name="window">The window to remove.</param>
-    public void RemoveAndCloseChildWindow(LayeredWindowBase window)
+    public void RemoveAndCloseChildWindow(wI0H window)
     {
         // The window is closed even when it is not a child of this window.
         window.CloseWindow(5000u, AnHh.KnQX(~2087252623 ^ -1261833356 ^ pn4Q.InWD));
@@ -471,7 +471,7 @@ public abstract class LayeredWindowBase : vIW8
     /// Removes from ownership without closing the given child window.
     /// </summary>
     /// <param name="window">The window to remove.</param>
-    public void RemoveChildWindowWithoutClosing(LayeredWindowBase window)
+    public void RemoveChildWindowWithoutClosing(wI0H window)
     {
         if (m_childWindows.Contains(window))
         {
@@ -482,7 +482,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <summary>
     /// Insert window into child window list at specified index.
     /// </summary>
-    public void InsertChildWindow(int index, LayeredWindowBase window)
+    public void InsertChildWindow(int index, wI0H window)
     {
         m_childWindows.Insert(index, window);
     }
@@ -493,7 +493,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="index">The index of the window to get.</param>
     /// <returns>The window object at the specified index</returns>
     [Gca]
-    public LayeredWindowBase GetChildWindowAt(int index)
+    public wI0H GetChildWindowAt(int index)
     {
         if (index < 0 || index >= GetChildWindowCount())
         {
@@ -509,7 +509,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="window">Child window to get index for.</param>
     /// <returns>The index of the given child window.</returns>
     [Gca]
-    public int GetChildWindowIndex(LayeredWindowBase window)
+    public int GetChildWindowIndex(wI0H window)
     {
         return m_childWindows.IndexOf(window);
     }
@@ -519,7 +519,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <param name="window">The child window to start from.</param>
     [Gca]
-    public LayeredWindowBase GetPreviousChildWindow(LayeredWindowBase window)
+    public wI0H GetPreviousChildWindow(wI0H window)
     {
         if (window == null)
         {
@@ -539,7 +539,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <param name="window">The child window to start from.</param>
     [Gca]
-    public LayeredWindowBase GetNextChildWindow(LayeredWindowBase window)
+    public wI0H GetNextChildWindow(wI0H window)
     {
         if (window == null)
         {
@@ -561,7 +561,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="window">Child window to check.</param>
     /// <returns>Checked window state.</returns>
     [Gca]
-    public bool IsFirstChildWindow(LayeredWindowBase window)
+    public bool IsFirstChildWindow(wI0H window)
     {
         return m_childWindows.IndexOf(window) == 0;
     }
@@ -572,7 +572,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="window">Child window to check.</param>
     /// <returns>Checked window state.</returns>
     [Gca]
-    public bool IsLastChildWindow(LayeredWindowBase window)
+    public bool IsLastChildWindow(wI0H window)
     {
         // On an empty list, an unknown window gives -1 == -1, which returns true.
         return m_childWindows.IndexOf(window) == GetChildWindowCount() - 1;
@@ -584,7 +584,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <param name="window">Child window to check.</param>
     /// <returns>Checked window state.</returns>
     [Gca]
-    public bool ContainsChildWindow(LayeredWindowBase window)
+    public bool ContainsChildWindow(wI0H window)
     {
         return m_childWindows.Contains(window);
     }
@@ -604,7 +604,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <param name="window">The window to move.</param>
     /// <param name="index">The new index.</param>
-    public void MoveChildWindowToIndex(LayeredWindowBase window, int index)
+    public void MoveChildWindowToIndex(wI0H window, int index)
     {
         R50.h3R(m_childWindows, window, index);
     }
@@ -623,9 +623,9 @@ public abstract class LayeredWindowBase : vIW8
     /// Marks all child windows as closing until the returned object is disposed.
     /// </summary>
     [Gca]
-    public ClosingScope MarkChildWindowsClosing(bool reverseOrder = false)
+    public LEwC CI0q(bool reverseOrder = false)
     {
-        return new ClosingScope(this, reverseOrder);
+        return new LEwC(this, reverseOrder);
     }
 
     /// <summary>
@@ -633,7 +633,7 @@ public abstract class LayeredWindowBase : vIW8
     /// </summary>
     /// <returns>The window object at the specified point, or null if one wasn't found.</returns>
     [Gca]
-    public LayeredWindowBase GetChildWindowAtPoint(int x, int y, bool skipNotVisible = true)
+    public wI0H GetChildWindowAtPoint(int x, int y, bool skipNotVisible = true)
     {
         foreach (var childWindow in m_childWindows)
         {
@@ -657,7 +657,7 @@ public abstract class LayeredWindowBase : vIW8
     /// we need to skip any windows with a zero width or a zero height just for the mouse checking
     /// </remarks>
     [Gca]
-    public LayeredWindowBase GetChildWindowAtPointForMouse(int x, int y, bool skipNotVisible = true)
+    public wI0H GetChildWindowAtPointForMouse(int x, int y, bool skipNotVisible = true)
     {
         // Children are checked in list order, so the first match wins. Earlier entries act as the
         // top for hit testing.
@@ -927,7 +927,7 @@ public abstract class LayeredWindowBase : vIW8
             // A child of a hidden parent is not drawn now, only shown. Top-level windows always
             // draw first.
             var parentVisible = true;
-            if (bIuk() is LayeredWindowBase parent)
+            if (bIuk() is wI0H parent)
             {
                 parentVisible = parent.IsVisible;
             }
@@ -1218,7 +1218,7 @@ public abstract class LayeredWindowBase : vIW8
     }
 
     /// <param name="durationMs">Zero or less to set the values without animation</param>
-    public void SetWindowValuesAnimated(BFRectangle boundsTarget, byte alphaTarget, int durationMs, xTF.KEiY methodDoneSuccess = null)
+    public void SetWindowValuesAnimated(BFRectangle boundsTarget, byte alphaTarget, int durationMs, UTv.xTF.KEiY methodDoneSuccess = null)
     {
         try
         {
@@ -1268,7 +1268,7 @@ public abstract class LayeredWindowBase : vIW8
     /// <summary>
     /// Runs the animation of bounds and alpha until it is done, replaced by a newer animation or the window is hidden
     /// </summary>
-    private void SetWindowValuesAnimatedTHREAD(BFRectangle boundsTarget, byte alphaTarget, int durationMs, xTF.KEiY methodDoneSuccess)
+    private void SetWindowValuesAnimatedTHREAD(BFRectangle boundsTarget, byte alphaTarget, int durationMs, UTv.xTF.KEiY methodDoneSuccess)
     {
         try
         {
@@ -1545,7 +1545,7 @@ public abstract class LayeredWindowBase : vIW8
             // Children are flagged as closing while they move, so a move does not make the UI
             // think the parent needs a redraw per child. Scrolling down (negative delta) flags
             // them in reverse order.
-            using var closingScope = MarkChildWindowsClosing(deltaOffsetY < 0);
+            using var closingScope = CI0q(deltaOffsetY < 0);
             foreach (var childWindow in GetChildWindows())
             {
                 if (!childWindow.IsScrollableChild)
@@ -1851,7 +1851,7 @@ public abstract class LayeredWindowBase : vIW8
 
     #endregion
 
-    static LayeredWindowBase()
+    static wI0H()
     {
         znLS.zY7Q();
     }
@@ -1862,5 +1862,5 @@ public abstract class LayeredWindowBase : vIW8
     /// <typeparam name="TWindow"></typeparam>
     /// <param name="childWindow"></param>
     /// <returns></returns>
-    public delegate bool ChildWindowCheck<TWindow>(TWindow childWindow) where TWindow : LayeredWindowBase;
+    public delegate bool FEwA<TWindow>(TWindow childWindow) where TWindow : wI0H;
 }
