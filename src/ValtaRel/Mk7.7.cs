@@ -183,6 +183,8 @@ namespace ValtaRel
 					WindowState = FormWindowState.Normal;
 					FormBorderStyle = FormBorderStyle.FixedToolWindow;
 				}
+				// The scaling pass and the resize to the scaled controls read the setup mode as YpH.
+				YpH = mode == Mk7.DEyz.Hidden ? jEyi.Hidden : mode == Mk7.DEyz.DoNothingDisableFontScaling ? jEyi.DoNothingDisableFontScaling : jEyi.MostExceptTitleBar;
 				npv = true;
 				// Reading Handle here makes sure the native window exists, so the window settings
 				// made above are already in place when it is created.

@@ -12,7 +12,7 @@ namespace ValtaRel
     /// </summary>
     public partial class Mk7
     {
-        /// <summary>What the last scaling pass left the window as; Unset until one has run.</summary>
+        /// <summary>How the window takes part in scaling, from its setup mode (SetupFormPRIVATE); Unset until it is set up.</summary>
         protected enum jEyi
         {
             Unset,
@@ -57,10 +57,11 @@ namespace ValtaRel
         private Guid ap5;
         private jEyi YpH;
 
-        // Taskbar
+        // Taskbar: a form gets its button once it is set up (npv) and when it shows in the taskbar;
+        // a wIn7 tool window only while Jpu is set.
         private bool Jpu;
-        private bool s1f;
-        private bool GpD;
+        private bool s1f => ShowInTaskbar;
+        private bool GpD => npv;
 
         // Scaling
         private readonly Dictionary<Control, YEyy> bp3 = new Dictionary<Control, YEyy>();
