@@ -124,5 +124,33 @@ namespace ElvoRio
             public int nPos;
             public int nTrackPos;
         }
+
+        /// <summary>
+        /// A COLORREF (0x00BBGGRR) built from a colour's channels; ValueUNION is the packed value
+        /// the Windows calls take. The fourth channel lands in the top byte.
+        /// </summary>
+        [StructLayout(LayoutKind.Explicit)]
+        public struct COLORREF_RGBA
+        {
+            [FieldOffset(0)] public byte R;
+            [FieldOffset(1)] public byte G;
+            [FieldOffset(2)] public byte B;
+            [FieldOffset(3)] public byte A;
+            [FieldOffset(0)] public int ValueUNION;
+
+            public COLORREF_RGBA(byte r, byte g, byte b, byte a)
+            {
+                ValueUNION = 0;
+                R = r;
+                G = g;
+                B = b;
+                A = a;
+            }
+
+            public COLORREF_RGBA(System.Drawing.Color colour)
+                : this(colour.R, colour.G, colour.B, 0)
+            {
+            }
+        }
     }
 }

@@ -66,7 +66,7 @@ namespace Gj7P
 
                     // On success LVM_SETGROUPINFO returns the group id, so any other value is
                     // logged as a failure. The group stays in the list either way.
-                    if (nint.ToInt64() != groupId)
+                    if ((long)nint != groupId)
                     {
                         dITI.wITl.VITc("SendMessage failed to set the group's state to collapsible: " + text, null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
                     }
