@@ -117,5 +117,11 @@ namespace ElvoRio
             Normal = 0,
             Monospace = 1
         }
+
+        /// <summary>Where ScrollToItem puts the item: toCenter, the middle of the rows below the header.</summary>
+        public enum ScrollToItemModeEnum
+        {
+            toCenter = 0
+        }
     }
 }
