@@ -9,6 +9,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Threading;
 using System.Windows.Forms;
+using ControlAlignment = TIIC.xIID;
 
 namespace GIle
 {
@@ -401,9 +402,9 @@ namespace GIle
             return ImageDrawing.DrawResizedImage(false, GetGraphics(), bmp, colourClear, overrideAutoMode, colourBackgroundForAutoChange, autoR, colourSchemeModeResize, size, resizeMode, clearBackgroundWithColourClearTransparentIfThisEqualsColourBackgroundAndEmbedAlpha, extraPixelsRender, extraPixelsRenderOffset, circleCropScale, stretchFinerCentreScale, sharpnessPercentageTopLeftHorizontalOffset, sharpnessPercentageBottomRightVerticalOffset, rotationDegrees, invertCircle, isEXIFTakenJustNow, half_DesignedForMultiplesOf2_PixelsMissingBottomRightOnlyWhileScalingDown);
         }
 
-        public void DrawString(string text, Font font, Color colourForeground, Color? colourBackground, Rectangle rect, ControlAlignment.AlignmentEnum horizontalAlignment, ControlAlignment.AlignmentEnum verticalAlignment, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool callSetupGraphics = true)
+        public void DrawString(string text, Font font, Color colourForeground, Color? colourBackground, Rectangle rect, ControlAlignment.NEmO horizontalAlignment, ControlAlignment.NEmO verticalAlignment, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool callSetupGraphics = true)
         {
-            DrawString(text, font, colourForeground, colourBackground, rect, new ControlAlignment(horizontalAlignment, verticalAlignment, ControlAlignment.TextWrapEnum.SingleLineWithEllipsisEnd, ControlAlignment.HotkeyPrefixEnum.Show, false), forceTextMode, false, callSetupGraphics);
+            DrawString(text, font, colourForeground, colourBackground, rect, new ControlAlignment(horizontalAlignment, verticalAlignment, ControlAlignment.wEm7.SingleLineWithEllipsisEnd, ControlAlignment.cEmJ.Show, false), forceTextMode, false, callSetupGraphics);
         }
 
         /// <summary>

@@ -6,20 +6,20 @@ using ElvoRio;
 using DirectNCore;
 using Sentry;
 
-namespace Rendering
+namespace WIIq
 {
   /// <summary>
   /// Wraps one GDI+ Graphics. Surfaces built from a handle or bitmap belong to this object; a
   /// Graphics passed in stays with its creator.
   /// </summary>
-  public class GraphicsTarget : GIle.oIlp
+  public partial class xIIa : GIle.oIlp
   {
     private System.Drawing.Graphics graphics = null;
     private readonly bool usesExternalGraphics = false;
-    private static GraphicsTarget sharedInstance;
+    private static xIIa sharedInstance;
 
     // * Constructors
-    private GraphicsTarget( System.Nullable<System.Drawing.Color> colourBackground, System.Drawing.Graphics existingGraphics, ElvoRio.BFPublicEnums.GraphicsTargetEnum target )
+    private xIIa( System.Nullable<System.Drawing.Color> colourBackground, System.Drawing.Graphics existingGraphics, ElvoRio.BFPublicEnums.GraphicsTargetEnum target )
     {
       FnLg.znLS.zY7Q();
       // Records which factory made this target.
@@ -37,7 +37,7 @@ namespace Rendering
     /// Only one source is used, in priority order: hdc, then hwnd, then bitmap. A zero handle
     /// counts as absent. If all three are absent, graphics stays null and fnu9 throws.
     /// </summary>
-    private GraphicsTarget( System.Nullable<System.Drawing.Color> colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum target, System.Nullable<nint> hdc = null, System.Nullable<nint> hwnd = null, 
+    private xIIa( System.Nullable<System.Drawing.Color> colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum target, System.Nullable<nint> hdc = null, System.Nullable<nint> hwnd = null, 
       System.Drawing.Bitmap bmp = null )
     {
       FnLg.znLS.zY7Q();
@@ -60,59 +60,59 @@ namespace Rendering
       return this.graphics != null ? this.graphics : throw new System.Exception( InH5.AnHh.KnQX( 1781784353 ^ 395112996 ^ BnLs.inLf.pn4Q.Wn4G ) );
     }
 
-    public static GraphicsTarget FromGraphics( System.Drawing.Graphics existingGraphics, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromGraphics( System.Drawing.Graphics existingGraphics, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // The caller keeps ownership of existingGraphics. Disposing this target will not dispose it.
-      return new GraphicsTarget( colourBackground, existingGraphics, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromGraphics );
+      return new xIIa( colourBackground, existingGraphics, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromGraphics );
     }
 
-    public static GraphicsTarget FromPaintEventArgs( System.Windows.Forms.PaintEventArgs paintEventArgs, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromPaintEventArgs( System.Windows.Forms.PaintEventArgs paintEventArgs, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // The Graphics belongs to the paint event and is only valid while that event runs. This
       // target must not outlive the handler.
-      return new GraphicsTarget( colourBackground, paintEventArgs.Graphics, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromPaintEventArgs );
+      return new xIIa( colourBackground, paintEventArgs.Graphics, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromPaintEventArgs );
     }
 
-    public static GraphicsTarget FromHwnd( System.IntPtr hwnd, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromHwnd( System.IntPtr hwnd, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // Creates a surface from the window handle, owned and later disposed by this target.
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHwnd, new System.Nullable<nint>(), new System.Nullable<nint>( hwnd ), null );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHwnd, new System.Nullable<nint>(), new System.Nullable<nint>( hwnd ), null );
     }
 
-    public static GraphicsTarget FromNativeWindow( dIWx.vIW8 window, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromNativeWindow( dIWx.vIW8 window, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromNativeWindow, new System.Nullable<nint>(), new System.Nullable<nint>( window.fIuq() ), null );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromNativeWindow, new System.Nullable<nint>(), new System.Nullable<nint>( window.fIuq() ), null );
     }
 
-    public static GraphicsTarget FromForm( ValtaRel.Mk7 form, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromForm( ValtaRel.Mk7 form, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // Reads the form's cached handle instead of Control.Handle.
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromForm, new System.Nullable<nint>(), new System.Nullable<nint>( form.HandleCACHETHREADSAFE ), null );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromForm, new System.Nullable<nint>(), new System.Nullable<nint>( form.HandleCACHETHREADSAFE ), null );
     }
 
-    public static GraphicsTarget FromControl( System.Windows.Forms.Control control, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromControl( System.Windows.Forms.Control control, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // Control.Handle creates the window handle if it does not exist yet.
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromControl, new System.Nullable<nint>(), new System.Nullable<nint>( control.Handle ), null );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromControl, new System.Nullable<nint>(), new System.Nullable<nint>( control.Handle ), null );
     }
 
-    public static GraphicsTarget FromBitmap( System.Drawing.Bitmap bmp, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromBitmap( System.Drawing.Bitmap bmp, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // Drawing writes into bmp. The bitmap stays owned by the caller, and only the Graphics on it
       // is disposed.
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromBitmap, new System.Nullable<nint>(), new System.Nullable<nint>(), bmp );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromBitmap, new System.Nullable<nint>(), new System.Nullable<nint>(), bmp );
     }
 
-    public static GraphicsTarget FromHdc( System.IntPtr hdc, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromHdc( System.IntPtr hdc, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHdc, new System.Nullable<System.IntPtr>( hdc ), new System.Nullable<nint>(), null );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHdc, new System.Nullable<System.IntPtr>( hdc ), new System.Nullable<nint>(), null );
     }
 
-    public static GraphicsTarget FromHdc( UIntPtr hdc, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromHdc( UIntPtr hdc, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // Converts the unsigned handle to IntPtr and then follows the same path as the IntPtr
       // overload.
-      return new GraphicsTarget( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHdc, new System.Nullable<nint>( byZ.eyM.ToIntPtr( hdc ) ), new System.Nullable<nint>(), null );
+      return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHdc, new System.Nullable<nint>( byZ.eyM.ToIntPtr( hdc ) ), new System.Nullable<nint>(), null );
     }
 
     public override void Dispose()
@@ -137,12 +137,12 @@ namespace Rendering
 
     internal static bool HasNoInstance()
     {
-      return GraphicsTarget.sharedInstance == null;
+      return xIIa.sharedInstance == null;
     }
 
-    internal static GraphicsTarget GetInstance()
+    internal static xIIa GetInstance()
     {
-      return GraphicsTarget.sharedInstance;
+      return xIIa.sharedInstance;
     }
   }
 }
