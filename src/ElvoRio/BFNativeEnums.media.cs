@@ -89,5 +89,76 @@ namespace ElvoRio
             EvtQueryReverseDirection = 0x200,
             EvtQueryTolerateQueryErrors = 0x1000
         }
+
+        /// <summary>The direction of a DirectShow pin (strmif.h).</summary>
+        public enum PIN_DIRECTION
+        {
+            PINDIR_INPUT = 0,
+            PINDIR_OUTPUT = 1
+        }
+
+        /// <summary>The modifiers of RegisterHotKey (winuser.h).</summary>
+        [Flags]
+        public enum RegisterHotKeyFlags : uint
+        {
+            None = 0x0000,
+            MOD_ALT = 0x0001,
+            MOD_CONTROL = 0x0002,
+            MOD_SHIFT = 0x0004,
+            MOD_WIN = 0x0008,
+            MOD_NOREPEAT = 0x4000
+        }
+
+        /// <summary>The HRESULT as the unsigned number Windows documents it by (0x80040209 and the like).</summary>
+        public static uint AsUInt(HResultCodesEnum hResult)
+        {
+            return unchecked((uint)hResult);
+        }
+
+        /// <summary>How the enhanced video renderer keeps the picture's shape (evr.h).</summary>
+        [Flags]
+        public enum MFVideoAspectRatioMode
+        {
+            None = 0x0,
+            PreservePicture = 0x1,
+            PreservePixel = 0x2,
+            NonLinearStretch = 0x4
+        }
+
+        /// <summary>The rendering preferences of the enhanced video renderer (evr.h).</summary>
+        [Flags]
+        public enum MFVideoRenderPrefs
+        {
+            DoNotRenderBorder = 0x1,
+            DoNotClipToDevice = 0x2,
+            AllowOutputThrottling = 0x4,
+            ForceOutputThrottling = 0x8,
+            ForceBatching = 0x10,
+            AllowBatching = 0x20,
+            ForceScaling = 0x40,
+            AllowScaling = 0x80,
+            DoNotRepaintOnStop = 0x100
+        }
+
+        /// <summary>The contexts CoCreateInstance may run the object in (wtypesbase.h).</summary>
+        [Flags]
+        public enum CoCreateInstanceContextFlags : uint
+        {
+            INPROC_SERVER = 0x1,
+            INPROC_HANDLER = 0x2,
+            LOCAL_SERVER = 0x4,
+            REMOTE_SERVER = 0x10,
+            ALL = INPROC_SERVER | INPROC_HANDLER | LOCAL_SERVER | REMOTE_SERVER
+        }
+
+        /// <summary>The translation MapVirtualKey makes (winuser.h).</summary>
+        public enum MapVirtualKeyTypeEnum : uint
+        {
+            MAPVK_VK_TO_VSC = 0,
+            MAPVK_VSC_TO_VK = 1,
+            MAPVK_VK_TO_CHAR = 2,
+            MAPVK_VSC_TO_VK_EX = 3,
+            MAPVK_VK_TO_VSC_EX = 4
+        }
     }
 }

@@ -25,5 +25,22 @@ namespace ElvoRio
         [DllImport("wevtapi.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool EvtClose(System.IntPtr handle);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool RegisterHotKey(System.IntPtr hWnd, int id, BFNativeEnums.RegisterHotKeyFlags fsModifiers, BFNativeEnums.VirtualKeysEnum vk);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool UnregisterHotKey(System.IntPtr hWnd, int id);
+
+        [DllImport("ole32.dll", ExactSpelling = true, PreserveSig = true)]
+        public static extern BFNativeEnums.HResultCodesEnum CoCreateInstance([In, MarshalAs(UnmanagedType.LPStruct)] System.Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object? pUnkOuter, BFNativeEnums.CoCreateInstanceContextFlags dwClsContext, [In, MarshalAs(UnmanagedType.LPStruct)] System.Guid riid, [MarshalAs(UnmanagedType.IUnknown)] out object ppv);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern uint MapVirtualKeyW(BFNativeEnums.VirtualKeysEnum uCode, BFNativeEnums.MapVirtualKeyTypeEnum uMapType);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern int GetKeyNameTextW(int lParam, System.Text.StringBuilder lpString, int cchSize);
     }
 }
