@@ -1,0 +1,27 @@
+using System;
+using System.Windows.Forms;
+
+namespace GpV
+{
+    /// <summary>
+    /// Base of the app's dialogs: a ValtaRel.Mk7 window that its callers open with ShowDialog,
+    /// built with the data system, the window that opens it and whether it must stay on top.
+    /// </summary>
+    public partial class opq : ValtaRel.Mk7
+    {
+        [Obsolete("Only for the designer; a dialog is built with its data system, its owner and its top-most choice.")]
+        public opq()
+            : base()
+        {
+        }
+
+        public opq(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, bool needTopMost)
+            : base(bfData, nameof(opq), false)
+        {
+            Name = GetType().Name;
+            // A dialog opens over the window that opened it; without one, in the middle of the screen.
+            StartPosition = owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            TopMost = needTopMost;
+        }
+    }
+}
