@@ -43,6 +43,8 @@ namespace GarneNix
 
                     using (FormMain = new nu.KW(bfData))
                     {
+                        // Later copies hand their command line to this window.
+                        singleInstance.Handler = FormMain.SingleInstanceHandlerCallbackAsync;
                         // Setup has to finish before Run, because Run blocks until the form
                         // closes. This app sends no extra feature data, so the output stays empty.
                         await bfData.SetupMainFormAsyncUITHREADONLY(null, ElvoRio.BFPublicEnums.LinkTagID.garnenix_help_settings_internetconnection, "", ElvoRio.BFPublicEnums.BFAPIAppIDEnum.GarneNix_Windows, TcT.zcX.Oc0, FormMain.SafeExitApplication, (Dictionary<string, bool> features, out string featureExtraJSON) =>

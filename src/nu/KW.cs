@@ -90,7 +90,7 @@ namespace nu
         /// Runs when a second instance starts. The command line is parsed and handled as if it were
         /// this instance's own. The task result is true even after an error.
         /// </summary>
-        private System.Threading.Tasks.Task<bool> SingleInstanceHandlerCallbackAsync(string commandLineRaw)
+        internal System.Threading.Tasks.Task<bool> SingleInstanceHandlerCallbackAsync(string commandLineRaw)
         {
             try
             {
