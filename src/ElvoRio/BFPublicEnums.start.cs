@@ -57,7 +57,8 @@ namespace ElvoRio
         public enum BFMessageModeEnum
         {
             Info = 0,
-            Question = 1
+            Question = 1,
+            Error = 2
         }
 
         /// <summary>How a message box appears: at once, or with no mode set.</summary>

@@ -133,6 +133,33 @@ namespace MI2q
         }
 
         /// <summary>
+        /// The message sits above a row of the given buttons, right-aligned in the order given;
+        /// each button's Tag holds its kIS5. Closing any other way leaves the result Cancel.
+        /// </summary>
+        private eI2a(zIfU.GIf2 bfData, string message, System.Collections.Generic.List<kIS5> buttons) : base(bfData, nameof(eI2a), false)
+        {
+            InitializeComponent();
+            this.btnCancel.Visible = false;
+            this.Controls.Add(new Label { Location = new Point(8, 8), Size = new Size(498, 48), Text = message ?? "", AutoEllipsis = true });
+            int right = this.ClientSize.Width - 8;
+            for (int i = (buttons?.Count ?? 0) - 1; i >= 0; i--)
+            {
+                Ujd4 button = new Ujd4 { Text = buttons[i].Text, Tag = buttons[i], Size = new Size(buttons[i].Width, 24), TabIndex = 3 + i };
+                button.Location = new Point(right - button.Width, 64);
+                button.Click += this.Button_Click;
+                this.Controls.Add(button);
+                right = button.Left - 8;
+            }
+            fnxW = this;
+            this.FormClosed += (sender, e) => fnxW = null;
+        }
+
+        internal static eI2a Create(zIfU.GIf2 bfData, string message, System.Collections.Generic.List<kIS5> buttons)
+        {
+            return new eI2a(bfData, message, buttons);
+        }
+
+        /// <summary>
         /// True only while no instance has been set.
         /// </summary>
         internal static bool Xnxu()

@@ -232,6 +232,28 @@ namespace rI23
         }
 
         /// <summary>
+        /// The message sits above the buttons; the details, when given, wait in the hidden box
+        /// that More Information opens. While the dialog is open InxQ holds it.
+        /// </summary>
+        private QI25(zIfU.GIf2 bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode) : base(bfData, nameof(QI25), false)
+        {
+            InitializeComponent();
+            this.message = message ?? "";
+            this.messageMode = messageMode;
+            this.expandedHeight = this.Height + (this.txtExceptionInformation.Bottom + 8 - this.ClientSize.Height);
+            this.Controls.Add(new Label { Location = new Point(8, 8), Size = new Size(488, 48), Text = this.message, AutoEllipsis = true });
+            this.txtExceptionInformation.Text = details ?? "";
+            this.btnMoreInformation.Visible = this.txtExceptionInformation.Text.Length > 0;
+            InxQ = this;
+            this.FormClosed += (sender, e) => InxQ = null;
+        }
+
+        internal static QI25 Create(zIfU.GIf2 bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode)
+        {
+            return new QI25(bfData, message, details, messageMode);
+        }
+
+        /// <summary>
         /// True only while no instance has been set.
         /// </summary>
         internal static bool nnxL()
