@@ -127,6 +127,7 @@ namespace MI2q
         #endregion
 
         #region Singleton
+        [System.Obsolete("Designer only; use the constructor that takes the startup object.", true)]
         private eI2a()
         {
             InitializeComponent();

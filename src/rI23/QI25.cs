@@ -226,6 +226,7 @@ namespace rI23
         #endregion
 
         #region Singleton
+        [System.Obsolete("Designer only; use the constructor that takes the startup object.", true)]
         private QI25()
         {
             InitializeComponent();
