@@ -14,7 +14,8 @@ namespace ka1
         {
         }
 
-        public Nak(zIfU.GIf2 bfData, string name, bool creationFlag) : base(bfData, name, creationFlag)
+        /// <summary>The window takes its own Name when its InitializeComponent runs.</summary>
+        public Nak(zIfU.GIf2 bfData) : base(bfData, nameof(Nak), false)
         {
         }
     }
