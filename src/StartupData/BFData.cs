@@ -18,7 +18,7 @@ namespace zIfU
 {
     public partial class GIf2
     {
-        public delegate void SystemParametersInfoHandler(SystemParametersInfoActionEnum action);
+        public delegate void rEpF(SystemParametersInfoActionEnum action);
         public delegate void JEp2(string filename);
 
         public delegate void DEpv(uint windowsExplorerNewProcessId);
