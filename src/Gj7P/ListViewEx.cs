@@ -249,7 +249,7 @@ namespace Gj7P
         {
             try
             {
-                BFPoint mousePosition = BFMouse.GetCursorPosition();
+                BFPoint mousePosition = WFT.nFX.vFH(true);
 
                 Rectangle controlAbsoluteArea = RectangleToScreen(ClientRectangle);
 

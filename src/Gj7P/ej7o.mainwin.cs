@@ -10,5 +10,11 @@ namespace Gj7P
         {
             return !IsCurrentCursorNotSpecial();
         }
+
+        /// <summary>
+        /// A row's colour when nothing set one: an item that was never given a back colour reports
+        /// the list's own.
+        /// </summary>
+        private Color njhC => base.BackColor;
     }
 }

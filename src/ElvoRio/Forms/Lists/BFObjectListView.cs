@@ -172,8 +172,8 @@ public partial class ej7o<Pj7G> : ListView
 		{
 			if (lv.Columns.Count == 0) return;
 
-			BFIFontScaleMonitor? fontMonitor = lv.BFMonitorScale;
-			if (fontMonitor == null) fontMonitor = BFSingletons.GetFontScale().GetFontScaleMonitor(BFSingletons.GetLog(), lv, nameof(ResizeColumnsToFitAutomaticallyDONOTUSE));
+			hIgO.fIgK? fontMonitor = lv.BFMonitorScale;
+			if (fontMonitor == null) fontMonitor = zIfU.GIf2.YIBH().GetFontScaleMonitor(zIfU.GIf2.xIsT(), lv, nameof(ResizeColumnsToFitAutomaticallyDONOTUSE));
 
 			List<BFResizeObj> resizeObjList = new List<BFResizeObj>();
 			foreach (var colHeader in lv.Columns.Cast<ColumnHeader>())
@@ -209,7 +209,7 @@ public partial class ej7o<Pj7G> : ListView
 					if (lv.CheckBoxes && columnIndex == 0)	{ paddingOffset += 24; }
 					if (hasImageScaledColumn && columnIndex == 0)	{ paddingOffset += 24; }
 
-					resizeObjList[columnIndex].WidthMinimumPureBeforeScaling = BFSingletons.GetFontScale().GetSizeUINT_Scaled(fontMonitor, paddingOffset, true);
+					resizeObjList[columnIndex].WidthMinimumPureBeforeScaling = zIfU.GIf2.YIBH().IUE(fontMonitor, paddingOffset, true);
 					resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = ej7o<Pj7G>.MeasureLabelTextAsWidth(lv, resizeObjList[columnIndex].TitleTextLabel);
 
 					foreach (var lvi in lv.bjhE)
@@ -312,10 +312,10 @@ public partial class ej7o<Pj7G> : ListView
 		// Null or empty text measures 0, which is how blank columns are told apart when spare
 		// width is assigned.
 		if(text == null || text.Length == 0) return 0;
-		BFParagraph paragraphLabel = new BFParagraph(BFParagraph.BFAlignEnum.Near, BFParagraph.BFAlignEnum.Near, BFParagraph.BFStyleEnum.SingleLine, BFParagraph.BFTrimmingCharacterEnum.None, false);
+		TIIC.xIID paragraphLabel = new TIIC.xIID(TIIC.xIID.NEmO.Near, TIIC.xIID.NEmO.Near, TIIC.xIID.wEm7.SingleLine, TIIC.xIID.cEmJ.None, false);
 		// The measured width is enlarged by 8 percent and truncated. For example, 100.0 becomes
 		// 108.
-		int x = (int)((decimal)BFTextMeasure.MeasureStringStatic(text, lv.kjhX, paragraphLabel, false).Width * 1.08m);
+		int x = (int)((decimal)GIle.oIlp.MeasureStringStatic(text, lv.kjhX, paragraphLabel, false).Width * 1.08m);
 		return x;
 	}
 
@@ -334,19 +334,19 @@ public partial class ej7o<Pj7G> : ListView
 			if (this.IsDisposed) return;
 			base.OnMouseClick(e);
 
-			if (!GetWindowBounds(vjhV, out Rectangle windowRect))
+			if (!GetWindowRect(vjhV, out Rectangle windowRect))
 				throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
-			BFLog.Append(BFStrings.Exception_OSRefusedValidParameters + $": {BFMathCore.ToStringBF(windowRect)}, {BFMonitorScale?.ToStringBF() ?? BFStrings.BFMouseMoveInterceptor_CurrentFontBeingEnlargedBecauseWhiteSpaceExists}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+			BFLog.Append(BFStrings.Exception_OSRefusedValidParameters + $": {wiC.RiD.ToStringBF(windowRect)}, {BFMonitorScale?.ToStringBF() ?? BFStrings.BFMouseMoveInterceptor_CurrentFontBeingEnlargedBecauseWhiteSpaceExists}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 			this.Invalidate(true);
 			ThemeOrLanguageOrDpiChangedUITHREADONLY(BFMonitorScale);
-			BFPoint cursorPoint = BFControlTools.PointToClient(this, BFCursor.GetCursorPosition(true));
+			BFPoint cursorPoint = QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true));
             AnT0? lvi = (AnT0?)GetItemAt(cursorPoint.X, cursorPoint.Y);
 			if (lvi == null) return;
 			un2W? lvsi = lvi.GetSubItemAt(cursorPoint.X, cursorPoint.Y) as un2W;
 			if (lvsi == null) return;
             // A browser is opened only for a sub-item with a non-empty URL.
             if (lvsi.mn2M.Length != 0)
-                BFBrowser.SafeOpenUrlString(BFSingletons.BFLog, lvsi.mn2M, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
+                uIt5.WIth.SafeOpenUrlString(zIfU.GIf2.xIsT(), lvsi.mn2M, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
         }
 		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}
