@@ -7,10 +7,11 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
+using BFBrandingLogoHandler = UTv.xTF.KEiY;
 
-namespace BFClientWindowsTools
+namespace zIfU
 {
-    public partial class BrandingLogo : IDisposable
+    public partial class GIf2 : IDisposable
     {
         // Delegates and events
         public event BFBrandingLogoHandler ShowLicenceWindow
@@ -477,7 +478,7 @@ namespace BFClientWindowsTools
             }
         }
 
-        public static BrandingLogo StaticInstance
+        public static GIf2 StaticInstance
         {
             get
             {
@@ -489,7 +490,7 @@ namespace BFClientWindowsTools
             }
         }
 
-        public static BrandingLogo CurrentInstance
+        public static GIf2 CurrentInstance
         {
             get
             {
