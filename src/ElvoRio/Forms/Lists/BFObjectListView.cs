@@ -336,7 +336,7 @@ public partial class ej7o<Pj7G> : ListView
 
 			if (!GetWindowRect(vjhV, out Rectangle windowRect))
 				throw new Exception(BFStrings.Exception_OSRefusedValidParameters);
-			BFLog.Append(BFStrings.Exception_OSRefusedValidParameters + $": {wiC.RiD.ToStringBF(windowRect)}, {BFMonitorScale?.ToStringBF() ?? BFStrings.BFMouseMoveInterceptor_CurrentFontBeingEnlargedBecauseWhiteSpaceExists}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+			dITI.wITl.VITc(BFStrings.Exception_OSRefusedValidParameters + $": {wiC.RiD.ToStringBF(windowRect)}, {BFMonitorScale?.ToStringBF() ?? BFStrings.BFMouseMoveInterceptor_CurrentFontBeingEnlargedBecauseWhiteSpaceExists}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 			this.Invalidate(true);
 			ThemeOrLanguageOrDpiChangedUITHREADONLY(BFMonitorScale);
 			BFPoint cursorPoint = QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true));
