@@ -355,3 +355,4 @@ namespace GI5n { }
 namespace HI46 { }
 namespace I5A { }
 namespace JIJw { }
+namespace Utilities { }
