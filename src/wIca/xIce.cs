@@ -124,7 +124,15 @@ namespace wIca
                         {
                             commandLine = reader.ReadToEnd();
                         }
-                        Deliver(commandLine).Wait();
+                        try
+                        {
+                            Deliver(commandLine).Wait();
+                        }
+                        catch (Exception ex)
+                        {
+                            dITI.wITl.VITc("COMMANDLINE=" + commandLine, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                        }
+                        // This copy runs whatever its handler did, so the later one must exit.
                         stream.WriteByte(1);
                     }
                 }

@@ -39,5 +39,20 @@ namespace GarneNix.Tests.Program
                 Assert.False(afterSawOther);
             }
         }
+
+        [Fact]
+        public void SecondCopy_StillExits_WhenTheFirstCopysHandlerFails()
+        {
+            string name = "garnenix-test-" + Guid.NewGuid().ToString("N");
+            using (var first = new wIca.xIce(null, name, true, out _))
+            {
+                first.Handler = commandLine => throw new InvalidOperationException("handler failed");
+
+                using (new wIca.xIce(null, name, true, out bool secondSawOther))
+                {
+                    Assert.True(secondSawOther);
+                }
+            }
+        }
     }
 }
