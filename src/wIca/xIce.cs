@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -20,6 +21,8 @@ namespace wIca
         private readonly TcpListener listener;
         private Func<string, Task<bool>> handler;
         private SynchronizationContext handlerContext;
+        /// <summary>Command lines that came before a handler was set; the handler gets them first.</summary>
+        private readonly List<string> pending = new List<string>();
 
         /// <param name="bfData">Startup object of this copy.</param>
         /// <param name="name">Name of the guard; copies with the same name exclude each other.</param>
@@ -84,8 +87,18 @@ namespace wIca
             get { return handler; }
             set
             {
-                handlerContext = SynchronizationContext.Current;
-                handler = value;
+                string[] early;
+                lock (pending)
+                {
+                    handlerContext = SynchronizationContext.Current;
+                    handler = value;
+                    early = pending.ToArray();
+                    pending.Clear();
+                }
+                foreach (string commandLine in early)
+                {
+                    Deliver(commandLine);
+                }
             }
         }
 
@@ -145,12 +158,18 @@ namespace wIca
 
         private Task<bool> Deliver(string commandLine)
         {
-            Func<string, Task<bool>> call = handler;
-            SynchronizationContext context = handlerContext;
-            if (call == null)
+            Func<string, Task<bool>> call;
+            SynchronizationContext context;
+            lock (pending)
             {
-                dITI.wITl.VITc("No single-instance handler for COMMANDLINE=" + commandLine, null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-                return Task.FromResult(false);
+                call = handler;
+                context = handlerContext;
+                // The main window may not be there yet: the line waits for its handler.
+                if (call == null)
+                {
+                    pending.Add(commandLine);
+                    return Task.FromResult(true);
+                }
             }
             if (context == null)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -52,6 +53,29 @@ namespace GarneNix.Tests.Program
                 {
                     Assert.True(secondSawOther);
                 }
+            }
+        }
+
+        [Fact]
+        public void CommandLine_ThatComesBeforeTheHandler_ReachesItOnceSet()
+        {
+            string name = "garnenix-test-" + Guid.NewGuid().ToString("N");
+            var received = new List<string>();
+            using (var first = new wIca.xIce(null, name, true, out _))
+            {
+                using (new wIca.xIce(null, name, true, out bool secondSawOther))
+                {
+                    Assert.True(secondSawOther);
+                }
+
+                // Without a synchronization context the handler runs at once, on this thread.
+                SynchronizationContext.SetSynchronizationContext(null);
+                first.Handler = commandLine =>
+                {
+                    received.Add(commandLine);
+                    return Task.FromResult(true);
+                };
+                Assert.Equal(new[] { Environment.CommandLine }, received);
             }
         }
     }
