@@ -147,6 +147,10 @@ namespace wIca
                         }
                         // This copy runs whatever its handler did, so the later one must exit.
                         stream.WriteByte(1);
+                        // The later copy closes first, so no closed connection keeps this port
+                        // busy for the next copy that must hold it.
+                        client.ReceiveTimeout = 30000;
+                        stream.ReadByte();
                     }
                 }
                 catch (Exception ex)
