@@ -139,7 +139,11 @@ namespace wIca
                         }
                         try
                         {
-                            Deliver(commandLine).Wait();
+                            // A copy that sends no command line only learns that this one runs.
+                            if (commandLine.Length > 0)
+                            {
+                                Deliver(commandLine).Wait();
+                            }
                         }
                         catch (Exception ex)
                         {
