@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using DirectNCore;
-using FYD.KYu;
+using static VALLATRO.KYu;
 using SkiaSharp;
 
 namespace b0C

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using VALLATRO;
-using FYD.KYu;
+using static VALLATRO.KYu;
 using g6D;
 using sIbB.CIbs;
 using kW4;
