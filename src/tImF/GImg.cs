@@ -24,12 +24,12 @@ namespace tImF
 
         private static oIyp.CIyw Number(string name) => new oIyp.CIyw(Mode, null, "", name, 0, 0, 0, int.MaxValue, MinimumOS, Cache);
 
-        private static Lbrq Colour(string name) => new Lbrq(Mode, name);
+        private static ColourSetting Colour(string name) => new ColourSetting(Mode, name);
 
         /// <summary>Back colour of the list views; Transparent for the theme's own.</summary>
-        public static readonly Lbrq cImK = Colour(nameof(cImK));
+        public static readonly ColourSetting cImK = Colour(nameof(cImK));
         /// <summary>Text colour of the list views' rows; Transparent for the theme's own.</summary>
-        public static readonly Lbrq sImO = Colour(nameof(sImO));
+        public static readonly ColourSetting sImO = Colour(nameof(sImO));
         /// <summary>The default font's family name; empty for the system's.</summary>
         public static readonly DIml.FIyz cImi = Text(nameof(cImi));
         /// <summary>Monitor names (as the monitor list shows them) that the attached-only list keeps.</summary>
@@ -52,9 +52,9 @@ namespace tImF
         public static readonly YIyE.jIyj xIm3 = Switch(nameof(xIm3));
 
         /// <summary>A colour setting, stored as its ARGB value in hex ("FF102030").</summary>
-        public sealed partial class Lbrq : nIZY.BFSetting<Color>
+        public sealed partial class ColourSetting : nIZY.BFSetting<Color>
         {
-            public Lbrq(BFPublicEnums.BFSettingModeEnum settingMode, string valueName)
+            public ColourSetting(BFPublicEnums.BFSettingModeEnum settingMode, string valueName)
                 : base(settingMode, null, "", valueName, Color.Transparent, Color.Transparent, Color.Transparent, Color.Transparent, BFPublicEnums.BFSettingEncryptionModeEnum.NotEncrypted, MinimumOS, Cache, NoLoad)
             {
             }
