@@ -21,11 +21,11 @@ using Microsoft.Win32;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeEnums;
-using BFData = zIfU.GIf2;
 using BFForm = ValtaRel.Mk7;
 using BFTimeout = FS5.cSh;
 using BFWebClient = FI8f.KI8N;
 using BFJsonWriter = iI6N.iI6R;
+using BFProcess = GarneNix.ProcessTools;
 
 namespace BFWinFormsTools
 {

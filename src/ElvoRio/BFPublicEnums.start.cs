@@ -57,7 +57,8 @@ namespace ElvoRio
         public enum BFMessageModeEnum
         {
             Info = 0,
-            Question = 1
+            Question = 1,
+            Error = 2
         }
 
         /// <summary>How a message box appears: at once, or with no mode set.</summary>
@@ -172,6 +173,12 @@ namespace ElvoRio
             Website_WallpaperFusion_APITest = 81,
             WindowInspector_Windows = 82,
             iTunesFusion_Windows = 83,
+        }
+
+        /// <summary>How much detail a debug-info report line belongs to.</summary>
+        public enum BFDebugInfoLevelEnum
+        {
+            Normal = 0
         }
     }
 }
