@@ -348,7 +348,6 @@ namespace AIkK { }
 namespace nTH { }
 namespace VInJ { }
 namespace WFT { }
-namespace tImF.GImg { }
 namespace WmB { }
 namespace dIWx { }
 namespace GI5n { }

@@ -11,7 +11,7 @@ using BFClientTools.BFPublicEnums;
 using dITI;
 using ValtaRel;
 using MUK;
-using tImF.GImg;
+using static tImF.GImg;
 using TIeT;
 using UTv.xTF;
 using Wma;
