@@ -33,6 +33,9 @@ namespace GIle
 
         abstract public System.Drawing.Graphics GetGraphics();
 
+        /// <summary>The Graphics drawn on (GetGraphics under the name most callers use).</summary>
+        public System.Drawing.Graphics fnu9() => GetGraphics();
+
         abstract public void Dispose();
 
         #region BF Improved Graphics

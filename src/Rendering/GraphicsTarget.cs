@@ -35,7 +35,7 @@ namespace WIIq
 
     /// <summary>
     /// Only one source is used, in priority order: hdc, then hwnd, then bitmap. A zero handle
-    /// counts as absent. If all three are absent, graphics stays null and fnu9 throws.
+    /// counts as absent. If all three are absent, graphics stays null and GetGraphics throws.
     /// </summary>
     private xIIa( System.Nullable<System.Drawing.Color> colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum target, System.Nullable<nint> hdc = null, System.Nullable<nint> hwnd = null, 
       System.Drawing.Bitmap bmp = null )
@@ -54,7 +54,7 @@ namespace WIIq
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public override System.Drawing.Graphics fnu9()
+    public override System.Drawing.Graphics GetGraphics()
     {
       // Fails straight away, rather than returning null, when no surface could be created.
       return this.graphics != null ? this.graphics : throw new System.Exception( InH5.AnHh.KnQX( 1781784353 ^ 395112996 ^ BnLs.inLf.pn4Q.Wn4G ) );
