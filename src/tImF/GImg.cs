@@ -1,6 +1,4 @@
-using System;
 using System.Drawing;
-using System.Globalization;
 using ElvoRio;
 
 namespace tImF
@@ -24,12 +22,12 @@ namespace tImF
 
         private static oIyp.CIyw Number(string name) => new oIyp.CIyw(Mode, null, "", name, 0, 0, 0, int.MaxValue, MinimumOS, Cache);
 
-        private static ColourSetting Colour(string name) => new ColourSetting(Mode, name);
+        private static GarneNix.ColourSetting Colour(string name) => new GarneNix.ColourSetting(Mode, null, "", name, Color.Transparent, Color.Transparent, MinimumOS, Cache);
 
         /// <summary>Back colour of the list views; Transparent for the theme's own.</summary>
-        public static readonly ColourSetting cImK = Colour(nameof(cImK));
+        public static readonly GarneNix.ColourSetting cImK = Colour(nameof(cImK));
         /// <summary>Text colour of the list views' rows; Transparent for the theme's own.</summary>
-        public static readonly ColourSetting sImO = Colour(nameof(sImO));
+        public static readonly GarneNix.ColourSetting sImO = Colour(nameof(sImO));
         /// <summary>The default font's family name; empty for the system's.</summary>
         public static readonly DIml.FIyz cImi = Text(nameof(cImi));
         /// <summary>Monitor names (as the monitor list shows them) that the attached-only list keeps.</summary>
@@ -50,37 +48,5 @@ namespace tImF
         public static readonly YIyE.jIyj eImC = Switch(nameof(eImC));
         public static readonly YIyE.jIyj gIm4 = Switch(nameof(gIm4));
         public static readonly YIyE.jIyj xIm3 = Switch(nameof(xIm3));
-
-        /// <summary>A colour setting, stored as its ARGB value in hex ("FF102030").</summary>
-        public sealed partial class ColourSetting : nIZY.BFSetting<Color>
-        {
-            public ColourSetting(BFPublicEnums.BFSettingModeEnum settingMode, string valueName)
-                : base(settingMode, null, "", valueName, Color.Transparent, Color.Transparent, Color.Transparent, Color.Transparent, BFPublicEnums.BFSettingEncryptionModeEnum.NotEncrypted, MinimumOS, Cache, NoLoad)
-            {
-            }
-
-            protected override Color ParseValue(string text)
-            {
-                text = (text ?? "").Trim();
-                if (text.StartsWith("#", StringComparison.Ordinal))
-                    text = text.Substring(1);
-                if (text.Length == 6)
-                    text = "FF" + text;
-                if (text.Length == 8 && int.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int argb))
-                    return Color.FromArgb(argb);
-                return DefaultValue;
-            }
-
-            protected override string FormatValue(Color value) => value.ToArgb().ToString("X8", CultureInfo.InvariantCulture);
-
-            protected override Color NormalizeValue(Color value) => value;
-
-            protected override void OnValueChanged(Color value)
-            {
-            }
-
-            /// <summary>The colour (NotAllowedValue when the licence check refuses it).</summary>
-            public Color PnDx() => IsAllowed ? Value : NotAllowedValue;
-        }
     }
 }
