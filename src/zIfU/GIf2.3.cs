@@ -13,126 +13,129 @@ namespace zIfU
 {
     public partial class GIf2 : IDisposable
     {
+        /// <summary>The usage-data client the constructor starts (every mode past Helper).</summary>
+        private ElvoRio.Analytics.CountlyClient analyticsClient;
+
         /// <summary>
         /// Constructs the single main instance. Minimal mode returns after product identity and
         /// logo are set, and Helper mode returns after core services and advanced settings are set.
         /// Only the remaining modes reach COM, message queue, visual styles, startup and analytics
         /// setup. Every path that returns normally sets exitRequested to false.
         /// </summary>
-        internal GIf2(LaunchModeEnum launchMode, Imaging.SvgImage productLogoSvg, Type propertyReplacementType, UI.MainForm.ScalingInfo scalingInfo, Guid brandingId, string commandLineOverrideNonCommandAsCommand, LicenseCheckListHandler getLicenseCheckList, Config.AdvancedSettings.Options advancedSettings, BFLogFlagsEnum logFlags, LinkTagID linkTagId, bool isTemporaryInstance, Thread mainUiThread, out bool exitRequested)
+        internal GIf2(BEpX launchMode, tImq.FIma productLogoSvg, Type propertyReplacementType, yR9.wRA.PEZR scalingInfo, Guid brandingId, string commandLineOverrideNonCommandAsCommand, oEpg getLicenseCheckList, VEd.kE6.OE30 advancedSettings, BFLogFlagsEnum logFlags, LinkTagID linkTagId, bool isTemporaryInstance, Thread mainUiThread, out bool exitRequested)
         {
-            ClsMethodTester.Initialize();
-            RaceConditionInstanceNumber_Timer = new Values.TrackedValue<RaceConditionInfo>(InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1354876453 ^ BnLs.inLf.pn4Q.Pn4q), Conversions.NumberConverter.FromDecimal(5000m), false);
-            identityId_Source5P = Guid.Empty;
-            SFM_SETTINGS_EXE_LOCATION = "";
-            SFM_SETTINGS_EXE_INFO_VERSIONINFO_ProductVersion = "";
-            SFM_SETTINGS_EXE_INFO_VERSIONINFO_ProductName = "";
-            processPriorityClass = GetProcessPriorityClassEnumOrDefault();
-            loggingController = new Logging.StageLogger(true, InH5.AnHh.KnQX(-1844291292 ^ -1955446689 ^ BnLs.inLf.pn4Q.cnWU));
-            bindingListSelectedIndexDoCaptureNotControl = new Logging.StageLogger(true, InH5.AnHh.KnQX(-653108458 ^ -1691695796 ^ BnLs.inLf.pn4Q.hnWd));
-            LastCameraScreenRecordingDateTime = Guid.Empty;
-            LastCameraScreenRecordingInitialFilename = "";
-            refreshWindowsUxWhenInitialized = true;
-            currentLaunchMode = LaunchModeEnum.Minimal;
-            LanguageControlized = "";
-            settingRealTimeDBLoginAsProgrammaticAccount = new Settings.EncryptableSetting(BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(994190425 << 6 ^ -799955584 ^ BnLs.inLf.pn4Q.FnWl), "", "", BFSettingEncryptionModeEnum.NotEncrypted, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching);
-            settingWindowLocation_ForIfStartPageNEVER = new Settings.RegistrySetting(BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(1982361036 ^ 1833649527 ^ BnLs.inLf.pn4Q.qnWE), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
-            settingWindowLocation_ForRealStartPage = new Settings.RegistrySetting(BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(181262066 >> 3 ^ 2127690132 ^ BnLs.inLf.pn4Q.UnLk), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
-            fullLicenseControlized = "";
-            licenseExpirationDate = DateTime.MinValue;
-            returnedLicenseCheckListStatusEnum = BFLicenseCheckListEnum.CheckNothing;
-            settingLastUpgradeCheckOccurrenceDateTime = new Settings.RegistrySetting(BFSettingModeEnum.Registry_LoadSaveCached, null, "", InH5.AnHh.KnQX(-655652143 << 5 ^ 2115281832 ^ BnLs.inLf.pn4Q.LnLm), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
-            SettingOemName = new Settings.RegistrySetting(BFSettingModeEnum.Registry_LoadSaveCached, null, "", InH5.AnHh.KnQX(2039977383 ^ 278358301 ^ BnLs.inLf.pn4Q.lnWs), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
-            SettingsGlobal = LoadGlobalSettings();
-            settingsGlobalFilename = "";
-            ApplicationWindowsList = new List<WindowTools.ApplicationWindowLocation>();
-            prefsReplacementSetting = new Logging.StageLogger(true, "");
-            processEventHandler_LocalReferenceToProcess = new Values.TrackedValue<ProcessEventInfo>(InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -742082258 ^ BnLs.inLf.pn4Q.TnW9), null, false);
-            platformTaskSchedulerStackSizeDOESNTWORK = new Values.TrackedFlag(InH5.AnHh.KnQX(-706711971 ^ -2000620055 ^ BnLs.inLf.pn4Q.Vn44), null, false, true);
-            mMCESBackupDisabled = new Logging.StageLogger(true, "");
+            FnLg.znLS.zY7Q();
+            eIKJ = new hIMT.TIMd<VEwP>(InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1354876453 ^ BnLs.inLf.pn4Q.Pn4q), FS5.cSh.OSi(5000m), false);
+            brandingID = Guid.Empty;
+            brandingName = "";
+            brandingInfo = "";
+            brandingLogoAboutURL = "";
+            MIK8 = ProductIDCurrent;
+            eIKz = new pI31.fI3k(true, InH5.AnHh.KnQX(-1844291292 ^ -1955446689 ^ BnLs.inLf.pn4Q.cnWU));
+            RIOl = new pI31.fI3k(true, InH5.AnHh.KnQX(-653108458 ^ -1691695796 ^ BnLs.inLf.pn4Q.hnWd));
+            YIOj = Guid.Empty;
+            qIOY = "";
+            YIO6 = true;
+            cIOd = BEpX.FEph;
+            NIOU = "";
+            MIOs = new DIml.FIyz(BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(994190425 << 6 ^ -799955584 ^ BnLs.inLf.pn4Q.FnWl), "", "", BFSettingEncryptionModeEnum.NotEncrypted, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching);
+            jIOB = new YIyE.jIyj(BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(1982361036 ^ 1833649527 ^ BnLs.inLf.pn4Q.qnWE), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
+            QIOK = new YIyE.jIyj(BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(181262066 >> 3 ^ 2127690132 ^ BnLs.inLf.pn4Q.UnLk), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
+            uIOO = "";
+            IIO7 = DateTime.MinValue;
+            iIO5 = BFLicenseCheckListEnum.CheckNothing;
+            uIO3 = new YIyE.jIyj(BFSettingModeEnum.Registry_LoadSaveCached, null, "", InH5.AnHh.KnQX(-655652143 << 5 ^ 2115281832 ^ BnLs.inLf.pn4Q.LnLm), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
+            jIOi = new YIyE.jIyj(BFSettingModeEnum.Registry_LoadSaveCached, null, "", InH5.AnHh.KnQX(2039977383 ^ 278358301 ^ BnLs.inLf.pn4Q.lnWs), false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
+            zIOy = LoadGlobalSettings();
+            lIOm = "";
+            NIO8 = new List<ES6.iSY>();
+            XIOx = new pI31.fI3k(true, "");
+            WIOo = new hIMT.TIMd<iEpQ>(InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -742082258 ^ BnLs.inLf.pn4Q.TnW9), null, false);
+            BIOG = new UIiP.GIiG(InH5.AnHh.KnQX(-706711971 ^ -2000620055 ^ BnLs.inLf.pn4Q.Vn44), null, false, true);
+            lI7I = new pI31.fI3k(true, "");
 
-            // A second construction while CurrentInstance is set throws before any field beyond
-            // the defaults above is touched. Temporary instances never set CurrentInstance, so
+            // A second construction while TIsX is set throws before any field beyond
+            // the defaults above is touched. Temporary instances never set TIsX, so
             // they do not block a later main instance.
-            if (CurrentInstance != null)
+            if (TIsX != null)
             {
                 throw new Exception(InH5.AnHh.KnQX(1640334930 ^ 1157001483 ^ BnLs.inLf.pn4Q.YnLz));
             }
             // This flag is set only after the duplicate check passes, so a rejected second
             // instance never marks itself initialized.
-            instanceInitializedFlag.Value = true;
-            SetLaunchMode(launchMode);
+            cIKq.Value = true;
+            DIsv(launchMode);
             MainUiThread = mainUiThread;
-            roughTimer = TimerTools.TimerFactory.CreateTimer(TimerTools.TimerIntervals.Rough, TimerRoughCallback);
+            SIOI = new Timer(TimerRoughCallback, null, 0, Timeout.Infinite);
             // SEM_FAILCRITICALERRORS makes Windows return critical errors to the process instead
             // of showing system error dialogs, which would otherwise block start-up with no UI
             // ready.
             BFNativeMethods.SetErrorMode(ElvoRio.BFNativeEnums.SetErrorModeFlagsEnum.SEM_FAILCRITICALERRORS);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -969596911 ^ BnLs.inLf.pn4Q.XnLw), false, BFLogLevelEnum.L1_Important);
-            LastCameraScreenRecordingDateTime = IdTools.GuidGenerator.Create(default(DateTime?));
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -969596911 ^ BnLs.inLf.pn4Q.XnLw), false, BFLogLevelEnum.L1_Important);
+            YIOj = oIjj.IIjI.sIjE(default(DateTime?));
             // Upper bounds stop one below the type maximum, so with the bounds above the values
             // fall from 1 to 2147483646 and from 1 to 4294967294. Zero is kept out of both ranges.
-            randomInstanceId = GetRandomInt(1, 2147483646);
-            randomInstanceIdUnsigned = GetRandomUInt(1u, 4294967294u);
-            currentProcessId = ProcessTools.ProcessHelper.GetProcessIdCurrent();
-            ProcessTools.ProcessHelper.GetProcessLaunchedByUser(currentProcessId, out LastCameraScreenRecordingInitialFilename);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(2072922194 ^ 610371043 ^ BnLs.inLf.pn4Q.FnLq), false, BFLogLevelEnum.L1_Important);
+            pIOE = GetRandomInt(1, 2147483646);
+            NIOn = GetRandomUInt(1u, 4294967294u);
+            VIOc = aIRq.lIRa.GetProcessIdCurrent();
+            aIRq.lIRa.GetProcessLaunchedByUser(VIOc, out qIOY);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(2072922194 ^ 610371043 ^ BnLs.inLf.pn4Q.FnLq), false, BFLogLevelEnum.L1_Important);
 
             // The apartment check is only logged when no UI thread was passed in, because here the
             // constructing thread itself becomes the UI thread. Helper and Minimal launches skip
             // it.
-            if (GetLaunchMode() != LaunchModeEnum.Minimal && GetLaunchMode() != LaunchModeEnum.Helper && MainUiThread == null)
+            if (dIsF() != BEpX.FEph && dIsF() != BEpX.Helper && MainUiThread == null)
             {
-                Logging.AppLog.Write(string.Concat(InH5.AnHh.KnQX(873860987 ^ 1016229018 ^ BnLs.inLf.pn4Q.NnL8), TextTools.DisplayText.Format(ThreadTools.ThreadHelper.CheckThreadApartmentForUI(InH5.AnHh.KnQX(unchecked(-(1231780666)) ^ -377796399 ^ BnLs.inLf.pn4Q.FnLq)))), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(873860987 ^ 1016229018 ^ BnLs.inLf.pn4Q.NnL8), Wma.tme.jmx(XI11.nI1k.CheckThreadApartmentForUI(InH5.AnHh.KnQX(unchecked(-(1231780666)) ^ -377796399 ^ BnLs.inLf.pn4Q.FnLq)))), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
             // Helper mode still names the thread even though it skips the apartment log above.
-            if (GetLaunchMode() != LaunchModeEnum.Minimal && MainUiThread == null)
+            if (dIsF() != BEpX.FEph && MainUiThread == null)
             {
-                ThreadTools.ThreadHelper.SetCurrentThreadName(InH5.AnHh.KnQX(-1857822558 ^ -1348785033 ^ BnLs.inLf.pn4Q.Sn4H));
+                XI11.nI1k.SetCurrentThreadName(InH5.AnHh.KnQX(-1857822558 ^ -1348785033 ^ BnLs.inLf.pn4Q.Sn4H));
             }
             // The instance is published before product and registry checks, so an exception below
-            // still leaves CurrentInstance set to this object.
+            // still leaves TIsX set to this object.
             if (!isTemporaryInstance)
             {
-                CurrentInstance = this;
+                TIsX = this;
             }
 
             // A missing product ID is fatal outside Minimal mode. The detected product name is
             // only used to build the error text.
-            if (GetLaunchMode() != LaunchModeEnum.Minimal && ProductID == default(BFProductID))
+            if (dIsF() != BEpX.FEph && ProductID == default(BFProductID))
             {
-                ProductTools.ProductDetector.Detect(out string detectedProductName, out Guid detectedProductId);
+                BFLicenceTools.ReadProductIDFromLicence(out string detectedProductName, out Guid detectedProductId);
                 throw new Exception(string.Concat(InH5.AnHh.KnQX(2128409294 ^ 1740433801 ^ BnLs.inLf.pn4Q.cnWU), detectedProductName, InH5.AnHh.KnQX(-910786162 ^ -1496331504 ^ BnLs.inLf.pn4Q.anLK)));
             }
-            if (GetLaunchMode() != LaunchModeEnum.Minimal && GetRegistryKeyPath().Length == 0)
+            if (dIsF() != BEpX.FEph && oI7H.EI7r.zI77().Length == 0)
             {
                 throw new Exception(InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 1263479482 ^ BnLs.inLf.pn4Q.InWD));
             }
             // The filename is computed in every mode, but only non-Minimal modes treat an empty
             // result as fatal.
-            settingsGlobalFilename = Globals.AppGlobals.GetSettingsFilename(ProductID, InH5.AnHh.KnQX(-680101930 << 1 ^ -941015192 ^ BnLs.inLf.pn4Q.lnWs));
-            if (GetLaunchMode() != LaunchModeEnum.Minimal && settingsGlobalFilename.Length == 0)
+            lIOm = Globals.AppGlobals.GetSettingsFilename(ProductID, InH5.AnHh.KnQX(-680101930 << 1 ^ -941015192 ^ BnLs.inLf.pn4Q.lnWs));
+            if (dIsF() != BEpX.FEph && lIOm.Length == 0)
             {
                 throw new Exception(InH5.AnHh.KnQX(-1909027890 >> 1 ^ -1283096323 ^ BnLs.inLf.pn4Q.tnLM));
             }
-            GetRegistryKeyPath();
+            oI7H.EI7r.zI77();
             InitializeProductInfo();
             GetProductTitle();
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-1844291292 ^ -1936252155 ^ BnLs.inLf.pn4Q.xnW0), false, BFLogLevelEnum.L1_Important);
-            SetProductLogo(productLogoSvg);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-1844291292 ^ -1936252155 ^ BnLs.inLf.pn4Q.xnW0), false, BFLogLevelEnum.L1_Important);
+            aIBS(productLogoSvg);
             // Cross-thread control access checks are turned on for every mode except Helper,
             // including Minimal, and are process-wide.
-            if (GetLaunchMode() != LaunchModeEnum.Helper)
+            if (dIsF() != BEpX.Helper)
             {
                 Control.CheckForIllegalCrossThreadCalls = true;
             }
-            if (GetLaunchMode() == LaunchModeEnum.Minimal)
+            if (dIsF() == BEpX.FEph)
             {
                 exitRequested = false;
                 return;
             }
 
-            Logging.AppLog.Write(string.Concat(InH5.AnHh.KnQX(-1213342038 ^ -174767572 ^ BnLs.inLf.pn4Q.hnWd), SystemTools.OSVersionInfo.GetCurrentVersion().ToString()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+            dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(-1213342038 ^ -174767572 ^ BnLs.inLf.pn4Q.hnWd), SystemTools.OSVersionInfo.GetCurrentVersion().ToString()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             if (ProductID == BFProductID.CalroRel)
             {
                 // Debug switches apply only to this product, and only when one of the first three
@@ -150,56 +153,56 @@ namespace zIfU
                 }
             }
 
-            settingLastUpgradeCheckOccurrenceDateTime.LoadSetting();
-            SettingOemName.LoadSetting();
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-997252079 << 5 ^ -1497821560 ^ BnLs.inLf.pn4Q.InWD), false, BFLogLevelEnum.L1_Important);
+            uIO3.LoadSetting();
+            jIOi.LoadSetting();
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-997252079 << 5 ^ -1497821560 ^ BnLs.inLf.pn4Q.InWD), false, BFLogLevelEnum.L1_Important);
             // With no callback, the raw value 1 is cast to the enum, so the default depends on
             // that enum's numeric layout.
-            returnedLicenseCheckListStatusEnum = (BFLicenseCheckListEnum)(getLicenseCheckList != null ? (int)getLicenseCheckList() : 1);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-93504250 ^ -920995004 ^ BnLs.inLf.pn4Q.VnWg), false, BFLogLevelEnum.L1_Important);
+            iIO5 = (BFLicenseCheckListEnum)(getLicenseCheckList != null ? (int)getLicenseCheckList() : 1);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-93504250 ^ -920995004 ^ BnLs.inLf.pn4Q.VnWg), false, BFLogLevelEnum.L1_Important);
             // This guard is always true here, because Minimal mode returned earlier.
-            if (GetLaunchMode() != LaunchModeEnum.Minimal)
+            if (dIsF() != BEpX.FEph)
             {
                 ErrorHandling.GlobalErrorHandler.SetupGlobalErrorHandler_AppDomain();
             }
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-1064210425 ^ -889215663 ^ BnLs.inLf.pn4Q.RnLG), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-1064210425 ^ -889215663 ^ BnLs.inLf.pn4Q.RnLG), false, BFLogLevelEnum.L1_Important);
 
             // The AppUserModelID must be set before any window exists for shell grouping to take
             // effect. That is why it comes ahead of creating MainForm below.
-            if (GetLaunchMode() != LaunchModeEnum.Minimal && GetLaunchMode() != LaunchModeEnum.Helper)
+            if (dIsF() != BEpX.FEph && dIsF() != BEpX.Helper)
             {
-                Diagnostics.DiagnosticsManager.LoadLoggingEnabled(this, logFlags.HasFlag(BFLogFlagsEnum.ForceInternalStringRedirect), logFlags.HasFlag(BFLogFlagsEnum.ForceConsoleOutput), logFlags.HasFlag(BFLogFlagsEnum.ForceMachineLevelLogging));
-                Diagnostics.PerformanceTimer.TimerEnabled = Diagnostics.DiagnosticsManager.IsTimingEnabled();
+                SIT3.IIT5.LoadLoggingEnabled(this, logFlags.HasFlag(BFLogFlagsEnum.ForceInternalStringRedirect), logFlags.HasFlag(BFLogFlagsEnum.ForceConsoleOutput), logFlags.HasFlag(BFLogFlagsEnum.ForceMachineLevelLogging));
+                SYTETOR.WFj.TimerEnabled = SIT3.IIT5.IsTimerEnabled;
                 ShellTools.AppIdHelper.SetCurrentProcessAppId(ShellTools.AppIdHelper.BuildCurrentAppId());
-                Logging.AppLog.Write(string.Concat(InH5.AnHh.KnQX(2072922194 ^ 1589526617 ^ BnLs.inLf.pn4Q.YnLz), ShellTools.AppIdHelper.GetCurrentProcessAppId()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(2072922194 ^ 1589526617 ^ BnLs.inLf.pn4Q.YnLz), ShellTools.AppIdHelper.GetCurrentProcessAppId()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 DesktopTools.DesktopState.SetIsDesktopLockedStateByLookingAtLockAppDONOTUSE(null);
                 // The message name includes the product ID, so different products register
                 // different message IDs, while instances of one product share the same ID.
-                productWindowMessageId = NativeTools.WindowMessages.RegisterWindowMessageWrapper(string.Concat(InH5.AnHh.KnQX(-1909027890 >> 1 ^ -106611787 ^ BnLs.inLf.pn4Q.Gn4D), ProductID.ToString()), true);
+                BIOT = gILf.rILN.RegisterWindowMessageWrapper(string.Concat(InH5.AnHh.KnQX(-1909027890 >> 1 ^ -106611787 ^ BnLs.inLf.pn4Q.Gn4D), ProductID.ToString()), true);
             }
 
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(~-1914128872 ^ 2106685762 ^ BnLs.inLf.pn4Q.Fn4V), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(~-1914128872 ^ 2106685762 ^ BnLs.inLf.pn4Q.Fn4V), false, BFLogLevelEnum.L1_Important);
             // These services are created in order and receive this instance. The branding object
             // must exist before BrandingLoad fills it.
-            SetMainForm(new UI.MainForm(this, scalingInfo));
-            SetMessageHandler(new Messaging.MessageHandler(this));
-            SetProcessHelper(new ProcessTools.ProcessHelper(this));
-            SetPropertyReplacement(new Settings.FullPropertyReplacement(propertyReplacementType));
-            SetResourceProvider(ResourceTools.ResourceLoader.Create(this, InH5.AnHh.KnQX(263086578 ^ 1913956933 ^ BnLs.inLf.pn4Q.Wn4G)));
-            SetMessageWindow(new UI.MessageWindow());
-            SetUpdateManager(new Updates.UpdateManager(this));
-            SetCommandLineOptions(new CommandLineTools.CommandLineOptions(commandLineOverrideNonCommandAsCommand, ""));
-            SetBrandingInfo(new Branding.BrandingInfo());
+            iIs7(new yR9.wRA(this, scalingInfo));
+            LIsa(new Wgb.ugP(this));
+            kIsM(new aIRq.lIRa(this));
+            hIsw(new wIdH.VIdr(propertyReplacementType));
+            lIsm(aIvs.pIvf.Create(this, InH5.AnHh.KnQX(263086578 ^ 1913956933 ^ BnLs.inLf.pn4Q.Wn4G)));
+            gIsb(new vIPc.HIPn());
+            mIst(new dHj.dHI(this));
+            kIso(new cD9.HDA(commandLineOverrideNonCommandAsCommand, ""));
+            PIs5(new LI1q.HI1a());
             BrandingLoad(brandingId);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-385063868 ^ -977209429 ^ BnLs.inLf.pn4Q.knWf), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-385063868 ^ -977209429 ^ BnLs.inLf.pn4Q.knWf), false, BFLogLevelEnum.L1_Important);
             // Registering the code pages provider has to come first. Without it,
             // Encoding.GetEncoding(0) on .NET 8 cannot return the ANSI code page and falls back to
             // UTF-8.
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            SetDefaultEncoding(Encoding.GetEncoding(0));
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -1698005805 ^ BnLs.inLf.pn4Q.InWD), false, BFLogLevelEnum.L1_Important);
-            Config.AdvancedSettings.SetupAdvancedSettings(this, advancedSettings);
-            if (GetLaunchMode() == LaunchModeEnum.Helper)
+            vIsB(Encoding.GetEncoding(0));
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -1698005805 ^ BnLs.inLf.pn4Q.InWD), false, BFLogLevelEnum.L1_Important);
+            VEd.kE6.SetupAdvancedSettings(this, advancedSettings);
+            if (dIsF() == BEpX.Helper)
             {
                 exitRequested = false;
                 return;
@@ -207,28 +210,28 @@ namespace zIfU
 
             // Everything from here on is skipped in Helper mode.
             Interop.ComSetup.SetupComIfNeeded();
-            messageQueue = new Messaging.MessageQueue();
-            windowTracker = new WindowTools.WindowTracker(this);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -475050691 ^ BnLs.inLf.pn4Q.TnWW), false, BFLogLevelEnum.L1_Important);
-            if (GetLaunchMode() == LaunchModeEnum.Full)
+            WIBj = new UIa5.hIah();
+            qIBc = new IIaM.pIai(this);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -475050691 ^ BnLs.inLf.pn4Q.TnWW), false, BFLogLevelEnum.L1_Important);
+            if (dIsF() == BEpX.yepQ)
             {
                 SettingsExport.SettingsExporter.AutoExportIfNeeded(this);
                 // Update filenames are resolved for every update-check mode and for both EXE and
                 // MSI packages, and only in Full mode.
                 foreach (BFUpdateCheckLaunchModeEnum updateCheckLaunchMode in EnumTools.EnumHelper<BFUpdateCheckLaunchModeEnum>.GetValues())
                 {
-                    Updates.UpdateManager.GetUpdateFilename(this, true, true, updateCheckLaunchMode, BFDownloadFileTypeEnum.EXE, 0);
-                    Updates.UpdateManager.GetUpdateFilename(this, true, true, updateCheckLaunchMode, BFDownloadFileTypeEnum.MSI, 0);
+                    dHj.dHI.GetUpdateFilename(this, true, true, updateCheckLaunchMode, BFDownloadFileTypeEnum.EXE, 0);
+                    dHj.dHI.GetUpdateFilename(this, true, true, updateCheckLaunchMode, BFDownloadFileTypeEnum.MSI, 0);
                 }
             }
 
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-910786162 ^ -1078753243 ^ BnLs.inLf.pn4Q.Rn47), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-910786162 ^ -1078753243 ^ BnLs.inLf.pn4Q.Rn47), false, BFLogLevelEnum.L1_Important);
             // These three Application calls must run before the first window handle is created.
             // Windows Forms throws from SetCompatibleTextRenderingDefault once any window exists.
             Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -258662168 ^ BnLs.inLf.pn4Q.Tn48), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -258662168 ^ BnLs.inLf.pn4Q.Tn48), false, BFLogLevelEnum.L1_Important);
             // A non-public static field in another assembly is set to false through reflection. A
             // failure at any lookup step is only logged, and start-up continues.
             try
@@ -240,27 +243,27 @@ namespace zIfU
             }
             catch (Exception ex)
             {
-                Logging.AppLog.Write(InH5.AnHh.KnQX(-(931778163) ^ -2031196429 ^ BnLs.inLf.pn4Q.Qn4F), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(-(931778163) ^ -2031196429 ^ BnLs.inLf.pn4Q.Qn4F), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 1612749356 ^ BnLs.inLf.pn4Q.lnWs), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 1612749356 ^ BnLs.inLf.pn4Q.lnWs), false, BFLogLevelEnum.L1_Important);
 
             // The integrity check runs only for a saved account whose name has the given suffix.
             // In that case the listed commands need a High integrity process, and any other level
             // gets an error message. Start-up still continues after the message box.
-            if (Accounts.AccountStore.HasValidAuthenticatedDataSaved && TextTools.StringMatch.EndsWithOrdinalIgnoreCase(Accounts.AccountStore.GetSavedAccountName(), new string[] { InH5.AnHh.KnQX(263086578 ^ 829773373 ^ BnLs.inLf.pn4Q.Sn4H) }))
+            if (TcT.zcX.HasValidAuthenticatedDataSaved && qMW.QM4.EndsWithOrdinalIgnoreCase(TcT.zcX.WcD(), new string[] { InH5.AnHh.KnQX(263086578 ^ 829773373 ^ BnLs.inLf.pn4Q.Sn4H) }))
             {
                 try
                 {
-                    if (TextTools.StringMatch.EqualsOrdinalIgnoreCase(CommandLineTools.CommandLineSwitches.GetCommand(), new string[] { InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 383152926 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(693565282 ^ 1447977171 ^ BnLs.inLf.pn4Q.xn4y), InH5.AnHh.KnQX(2039977383 ^ 110035516 ^ BnLs.inLf.pn4Q.xn4y) })
+                    if (qMW.QM4.EqualsOrdinalIgnoreCase(CommandLineTools.CommandLineSwitches.GetCommand(), new string[] { InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 383152926 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(693565282 ^ 1447977171 ^ BnLs.inLf.pn4Q.xn4y), InH5.AnHh.KnQX(2039977383 ^ 110035516 ^ BnLs.inLf.pn4Q.xn4y) })
                         && Security.ProcessSecurity.GetProcessIntegrityLevel() != BFProcessIntegrityLevelEnum.High)
                     {
-                        Logging.AppLog.Write(InH5.AnHh.KnQX(1114268477 << 6 ^ -451709618 ^ BnLs.inLf.pn4Q.UnLk), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc(InH5.AnHh.KnQX(1114268477 << 6 ^ -451709618 ^ BnLs.inLf.pn4Q.UnLk), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
                         MessageBox.Show(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -1122002698 ^ BnLs.inLf.pn4Q.Wn4G), GetProductTitle(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logging.AppLog.Write(InH5.AnHh.KnQX(-476038363 ^ -1446239431 ^ BnLs.inLf.pn4Q.An4g), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                    dITI.wITl.VITc(InH5.AnHh.KnQX(-476038363 ^ -1446239431 ^ BnLs.inLf.pn4Q.An4g), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 }
             }
 
@@ -268,35 +271,35 @@ namespace zIfU
             // Unpackaged runs hook it before any later code loads dependent assemblies.
             if (Deployment.DeploymentInfo.Current.IsPackaged())
             {
-                Logging.AppLog.Write(InH5.AnHh.KnQX(1988732321 << 6 ^ -1427181077 ^ BnLs.inLf.pn4Q.NnL8), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(1988732321 << 6 ^ -1427181077 ^ BnLs.inLf.pn4Q.NnL8), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
             }
             else
             {
-                Logging.AppLog.Write(InH5.AnHh.KnQX(1114268477 << 6 ^ -1540967224 ^ BnLs.inLf.pn4Q.Gn4D), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(1114268477 << 6 ^ -1540967224 ^ BnLs.inLf.pn4Q.Gn4D), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
             }
-            Diagnostics.DiagnosticsManager.RunIfNeeded(this);
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1702348418 ^ BnLs.inLf.pn4Q.Wn4R), false, BFLogLevelEnum.L1_Important);
+            SIT3.IIT5.RunIfNeeded(this);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1702348418 ^ BnLs.inLf.pn4Q.Wn4R), false, BFLogLevelEnum.L1_Important);
 
             // When this option is present, no StartupController is created, and startupController
             // stays at its default.
-            if (GetCommandLineOptions().HasOption(InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 425756864 ^ BnLs.inLf.pn4Q.anLi), false))
+            if (gIsx().KD7(InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 425756864 ^ BnLs.inLf.pn4Q.anLi), false))
             {
-                Logging.AppLog.Write(InH5.AnHh.KnQX(-1373617747 ^ -668643406 ^ BnLs.inLf.pn4Q.Rn47), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(-1373617747 ^ -668643406 ^ BnLs.inLf.pn4Q.Rn47), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
             else
             {
-                startupController = new Startup.StartupController(this);
+                SIBd = new eEp9(this);
             }
-            if (GetLaunchMode() == LaunchModeEnum.Full)
+            if (dIsF() == BEpX.yepQ)
             {
-                mainModeHelper = new MainModeHelper(this);
+                fIB2 = new mITB.pITs(this);
             }
             // Analytics is created in every mode that reaches this point. The flag passed in is
             // true only for Full launches.
-            analyticsClient = new Analytics.AnalyticsClient(this, LogAnalytics_GetSystemData, GetLaunchMode() == LaunchModeEnum.Full);
+            analyticsClient = new ElvoRio.Analytics.CountlyClient(this, LogAnalytics_GetSystemData, dIsF() == BEpX.yepQ);
             exitRequested = false;
-            loggingController.LogMethodStage(InH5.AnHh.KnQX(-1387356864 ^ -697747659 ^ BnLs.inLf.pn4Q.rnWv), false, BFLogLevelEnum.L1_Important);
+            eIKz.LogMethodStage(InH5.AnHh.KnQX(-1387356864 ^ -697747659 ^ BnLs.inLf.pn4Q.rnWv), false, BFLogLevelEnum.L1_Important);
         }
     }
 }
