@@ -1,0 +1,57 @@
+using System;
+using System.Management;
+
+namespace aIRq
+{
+    public partial class lIRa
+    {
+        /// <summary>The startup object that made this helper (GIf2.wIsi()).</summary>
+        private readonly zIfU.GIf2 bfData;
+
+        public lIRa(zIfU.GIf2 bfData)
+        {
+            this.bfData = bfData;
+        }
+
+        /// <summary>
+        /// The account ("DOMAIN\user") that started the process: for this process the current
+        /// user, for another the owner Windows reports for it (WMI). False and "" when it cannot be
+        /// read; logged.
+        /// </summary>
+        public static bool GetProcessLaunchedByUser(uint processId, out string userName)
+        {
+            try
+            {
+                if (processId == GetProcessIdCurrent())
+                {
+                    userName = Environment.UserDomainName + "\\" + Environment.UserName;
+                    return true;
+                }
+
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Process WHERE ProcessId = " + processId.ToString(System.Globalization.CultureInfo.InvariantCulture)))
+                {
+                    foreach (ManagementObject process in searcher.Get())
+                    {
+                        using (process)
+                        {
+                            object[] owner = new object[2];
+                            if (Convert.ToInt32(process.InvokeMethod("GetOwner", owner)) == 0)
+                            {
+                                userName = owner[1] + "\\" + owner[0];
+                                return true;
+                            }
+                        }
+                    }
+                }
+                userName = "";
+                return false;
+            }
+            catch (Exception ex)
+            {
+                dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                userName = "";
+                return false;
+            }
+        }
+    }
+}
