@@ -86,7 +86,8 @@ namespace zIfU
             // it.
             if (dIsF() != BEpX.FEph && dIsF() != BEpX.Helper && MainUiThread == null)
             {
-                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(873860987 ^ 1016229018 ^ BnLs.inLf.pn4Q.NnL8), Wma.tme.jmx(XI11.nI1k.CheckThreadApartmentForUI(InH5.AnHh.KnQX(unchecked(-(1231780666)) ^ -377796399 ^ BnLs.inLf.pn4Q.FnLq)))), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                XI11.nI1k.CheckThreadApartmentForUI(InH5.AnHh.KnQX(unchecked(-(1231780666)) ^ -377796399 ^ BnLs.inLf.pn4Q.FnLq));
+                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(873860987 ^ 1016229018 ^ BnLs.inLf.pn4Q.NnL8), Wma.tme.jmx(Thread.CurrentThread.GetApartmentState().ToString())), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
             // Helper mode still names the thread even though it skips the apartment log above.
             if (dIsF() != BEpX.FEph && MainUiThread == null)
