@@ -4,15 +4,9 @@ using System.Windows.Forms;
 using System.Text;
 using Microsoft.Win32;
 using static ElvoRio.BFPublicEnums;
-using BFHotKeys;
-using static BFHotKeys.BFHotKeyTools;
-using BFLanguages;
-using BFMessages;
-using BFSettings;
-using BFLicensing;
-using BFRegistryTools;
-using BFConverters;
-using BF_MessageBlock = BFMessages.BFMessageBlockOwner;
+using BF_MessageBlock = ValtaRel.Mk7;
+using BF64_HotKey = ES6.iSY;
+using BF64_HotKeyRemoveFailedBindsMethod = UTv.xTF.eEir;
 
 namespace zIfU
 {
@@ -31,7 +25,7 @@ namespace zIfU
             bool returnTrueUseCommandsOrFalseToBreak;
             try
             {
-                DirectNCore.BFLogger.Write("Thread - Hotkeys - Unbind&Remove All Hotkeys, Reason: " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc("Thread - Hotkeys - Unbind&Remove All Hotkeys, Reason: " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 
                 // Must run before NIO8.Clear(), because it walks NIO8 to unbind each key.
                 HotKeysUnbindAllUITHREADONLY($"Hotkeys - Unbind&Remove All Hotkeys, Reason: {reason}");
@@ -40,7 +34,7 @@ namespace zIfU
             }
             catch (Exception ex)
             {
-                DirectNCore.BFLogger.Write($"Thread -  Hotkeys - Unbind&Remove All Hotkeys -  Hotkeys - Unbind&Remove All Hotkeys, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc($"Thread -  Hotkeys - Unbind&Remove All Hotkeys -  Hotkeys - Unbind&Remove All Hotkeys, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
                 returnTrueUseCommandsOrFalseToBreak = false;
             }
 
@@ -80,19 +74,19 @@ namespace zIfU
                 }
                 else
                 {
-                    string name = hotkey.KeyName;
-                    hotkeyFormat = $"- {hotkey.Description}{Environment.NewLine}{VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}{Environment.NewLine}";
+                    string name = hotkey.KeyCombination;
+                    hotkeyFormat = $"- {hotkey.Name}{Environment.NewLine}{VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}{Environment.NewLine}";
 
                     // Reports the single failed key and passes its name on, so the user may choose
                     // to remove it.
-                    HotKeysShowBindError(owner, hotkeyFormat, new List<string>() { hotkey.KeyName }, methodRemoveFailedBindings);
+                    HotKeysShowBindError(owner, hotkeyFormat, new List<string>() { hotkey.KeyCombination }, methodRemoveFailedBindings);
 
                     returnTrueUseCommandsOrFalseToBreak = false;
                 }
             }
             catch (Exception ex)
             {
-                DirectNCore.BFLogger.Write($"", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc($"", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
                 returnTrueUseCommandsOrFalseToBreak = false;
             }
 
@@ -114,16 +108,16 @@ namespace zIfU
             {
                 // Binding needs both a live object and the GUI-thread form, so either missing
                 // aborts before any key is touched.
-                if (IsDisposed())
+                if (MIBO())
                 {
-                    throw new Exception("Object Is Disposed");
+                    throw new Exception("Application Is Exiting");
                 }
                 else if (FormInvokeGUIThread == null)
                 {
                     throw new Exception("FormInvokeGUIThread Is Null");
                 }
 
-                DirectNCore.BFLogger.Write("Thread - HotKeys - Bindings All, Reason " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc("Thread - HotKeys - Bindings All, Reason " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 
                 StringBuilder errorText = new StringBuilder();
 
@@ -136,10 +130,10 @@ namespace zIfU
                     if (hotkey.Bind(this, FormInvokeGUIThread, reason) == false)
                     {
                         string hotkeyFormat;
-                        string name = hotkey.KeyName;
-                        hotkeyFormat = $"  - '{hotkey.Description}': {VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}";
+                        string name = hotkey.KeyCombination;
+                        hotkeyFormat = $"  - '{hotkey.Name}': {VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}";
                         errorText.AppendLine(hotkeyFormat);
-                        keysToRemove.Add(hotkey.KeyName);
+                        keysToRemove.Add(hotkey.KeyCombination);
                     }
                 }
 
@@ -156,7 +150,7 @@ namespace zIfU
             }
             catch (Exception ex)
             {
-                DirectNCore.BFLogger.Write($"Thread -  HotKeys - Bindings All -  Exception, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc($"Thread -  HotKeys - Bindings All -  Exception, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
                 errorMessage = "";
                 returnTrueUseCommandsOrFalseToBreak = false;
             }
@@ -197,7 +191,7 @@ namespace zIfU
             }
             catch(Exception ex)
             {
-                DirectNCore.BFLogger.Write($"Hotkeys Unbind, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc($"Hotkeys Unbind, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
                 returnTrueOrFalseToContinue = false;
             }
 
@@ -218,7 +212,7 @@ namespace zIfU
 
             try
             {
-                DirectNCore.BFLogger.Write($"Thread - HotKeys - Unbind All, reason: {reason}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc($"Thread - HotKeys - Unbind All, reason: {reason}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 
                 // An exception from one Unbind ends the loop. The remaining keys are left
                 // untouched and false is returned.
@@ -230,7 +224,7 @@ namespace zIfU
             }
             catch (Exception ex)
             {
-                DirectNCore.BFLogger.Write($"Thread -  HotKeys - Unbind All, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+                dITI.wITl.VITc($"Thread -  HotKeys - Unbind All, Reason: {reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
                 returnTrueOrFalseToContinue = false;
             }
             return returnTrueOrFalseToContinue;
@@ -248,29 +242,29 @@ namespace zIfU
         {
             try
             {
-                string md = Language().GetText(BFLanguage.Key.BFHotKey_ErrorHotKeyBindFailed);
+                string md = bIs1().OIdD(ijx.Vj8.Key.BFHotKey_ErrorHotKeyBindFailed);
 
                 md = md + Environment.NewLine + errorText;         
-                md = md + Environment.NewLine + Environment.NewLine + Language().GetText(BFLanguage.Key.BFHotKey_ErrorHotKeyComboInUse);
+                md = md + Environment.NewLine + Environment.NewLine + bIs1().OIdD(ijx.Vj8.Key.BFHotKey_ErrorHotKeyComboInUse);
 
                 // With no removal method there is nothing to offer, so a plain message without
                 // choices is shown.
                 if (methodRemoveFailedBindings == null)
                 {
-                    BFMessageBlock.Show(this, LinkTagID.NULL, owner, BFMessageBlockModeEnum.Block, md, BFMessageFocusModeEnum.DoNothing);
+                    PISU.TIS2.aIS9(this, LinkTagID.NULL, owner, BFMessageBlockModeEnum.Block, md, null, BFMessageFocusModeEnum.DoNothing);
                     return;
                 }
 
                 List<BFMessageBlockButton> buttons = new List<BFMessageBlockButton>();
                 // The cancel button's handler returns false and changes nothing.
-                buttons.Add(new BFMessageBlockButton(Language().ButtonCancelText(), DialogResult.OK, _ => { return false; }));
+                buttons.Add(new BFMessageBlockButton(bIs1().ButtonCancelText(), DialogResult.OK, _ => { return false; }));
                 // Removal is handed the key names collected by the caller. It is not given the
                 // hotkey objects.
-                buttons.Add(new BFMessageBlockButton(Language().GetText(BFLanguage.Key.BFHotKey_ButtonRemoveInvalidHotKey), DialogResult.No, _ => methodRemoveFailedBindings(bindErrorKeys)));
+                buttons.Add(new BFMessageBlockButton(bIs1().OIdD(ijx.Vj8.Key.BFHotKey_ButtonRemoveInvalidHotKey), DialogResult.No, _ => methodRemoveFailedBindings(bindErrorKeys)));
 
-                BFMessageBlockChoice.Show(this, owner, LinkTagID.NULL, md, buttons, BFMessageFocusModeEnum.DoNothing);
+                BIS1.VISk.Show(this, owner, LinkTagID.NULL, md, buttons, BFMessageFocusModeEnum.DoNothing);
             }
-            catch (Exception ex) { DirectNCore.BFLogger.Write("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true); }
+            catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true); }
         }
 
         #endregion
@@ -290,22 +284,22 @@ namespace zIfU
         {
             // The key is cleaned before it is stored, so the registry and the default check see
             // the normalised form.
-            licenseKey = BFLicenseTools.LicenseKeyClean(licenseKey);
+            licenseKey = jIXv.AIXF.LicenseKeyClean(licenseKey);
 
             MIOs.SetValue(licenseKey);
 
-            DirectNCore.BFLogger.Write("Thread - License Key - Set, Reason: " + reason + ", Is Default: " + BFConvert.BoolToText(MIOs.IsDefault()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+            dITI.wITl.VITc("Thread - License Key - Set, Reason: " + reason + ", Is Default: " + zKH.HKr.eKQ(MIOs.IsDefault()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 
             // When the stored value is the default, an empty string is written to the registry
             // instead of the default value.
             if (MIOs.IsDefault())
             {
-                BFRegistry.WriteValue(BFRegistryHiveEnum.CurrentUser, BFRegistry.ApplicationKeyPath(), "LicenseKey", "", RegistryValueKind.String);
+                oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "LicenseKey", "", RegistryValueKind.String);
             }
             else
             {
                 // The value is trimmed once more before it is written.
-                BFRegistry.WriteValue(BFRegistryHiveEnum.CurrentUser, BFRegistry.ApplicationKeyPath(), "LicenseKey", MIOs.GetValue().Trim(), RegistryValueKind.String);
+                oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "LicenseKey", MIOs.GetValue().Trim(), RegistryValueKind.String);
             }
 
             // The key is reloaded right after saving, so the free, trial and licensed properties
