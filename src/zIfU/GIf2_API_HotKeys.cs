@@ -106,8 +106,8 @@ namespace zIfU
             bool returnTrueUseCommandsOrFalseToBreak;
             try
             {
-                // Binding needs both a live object and the GUI-thread form, so either missing
-                // aborts before any key is touched.
+                // Binding needs a program that is not exiting and the GUI-thread form, so either
+                // failing aborts before any key is touched.
                 if (MIBO())
                 {
                     throw new Exception("Application Is Exiting");
