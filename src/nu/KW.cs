@@ -11,7 +11,7 @@ namespace nu
     /// the current filter. Every row must be added to both, because RepopulateList rebuilds the
     /// view from allItems alone.
     /// </summary>
-    public class KW : ka1.Nak
+    public partial class KW : ka1.Nak
     {
         /// <summary>
         /// These count files, not bytes. CalculateHashes sets the total to allItems.Count and adds
@@ -90,7 +90,7 @@ namespace nu
         /// Runs when a second instance starts. The command line is parsed and handled as if it were
         /// this instance's own. The task result is true even after an error.
         /// </summary>
-        private System.Threading.Tasks.Task<bool> SingleInstanceHandlerCallbackAsync(string commandLineRaw)
+        internal System.Threading.Tasks.Task<bool> SingleInstanceHandlerCallbackAsync(string commandLineRaw)
         {
             try
             {
