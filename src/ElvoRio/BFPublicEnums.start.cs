@@ -180,5 +180,31 @@ namespace ElvoRio
         {
             Normal = 0
         }
+
+        /// <summary>Where a downloaded update is kept: Default under the common program data, else under the user's local app data.</summary>
+        public enum BFUpdateCheckLaunchModeEnum
+        {
+            Default = 0,
+            Alternate_AppDataLocal = 1
+        }
+
+        /// <summary>The kind of file a download is, by its name.</summary>
+        public enum BFDownloadFileTypeEnum
+        {
+            NULL = 0,
+            EXE = 1,
+            MSI = 2,
+            ZIP = 3,
+            JPG = 4
+        }
+
+        /// <summary>What started an update check.</summary>
+        public enum BFUpdateReasonEnum
+        {
+            Auto_Startup = 0,
+            Auto_Timer = 1,
+            Manual_CheckNowButton = 2,
+            UserClicked_Menu = 3
+        }
     }
 }

@@ -124,7 +124,7 @@ namespace zIfU
 				// is set.
 				if (AIBm() == OEpT.None)
 				{
-					dHI.LaunchUpdateInstallerIfNeeded(this, BFUpdateCheckLaunchModeEnum.Default_ProgramDataCommon);
+					dHI.LaunchUpdateInstallerIfNeeded(this, BFUpdateCheckLaunchModeEnum.Default);
 				}
 				STD.DTu.Dispose(ref MIOb);
 				STD.DTu.DisposeNeedSetNull(RIf8);
