@@ -1,14 +1,11 @@
 using System;
-using System.Security.Cryptography;
-using System.Text;
 using ElvoRio;
 
 namespace DIml
 {
     /// <summary>
-    /// A text setting (registry or file, as nIZY.BFSetting keeps it). ProtectedCurrentUser and
-    /// ProtectedLocalMachine store it encrypted with the Windows data protection of that scope,
-    /// as base64.
+    /// A text setting (registry or file, and encrypted as its mode says, as nIZY.BFSetting keeps
+    /// it).
     /// </summary>
     public partial class FIyz : nIZY.BFSetting<string>
     {
@@ -17,48 +14,9 @@ namespace DIml
         {
         }
 
-        private DataProtectionScope? Scope
-        {
-            get
-            {
-                switch (EncryptionMode)
-                {
-                    case BFPublicEnums.BFSettingEncryptionModeEnum.ProtectedCurrentUser:
-                        return DataProtectionScope.CurrentUser;
-                    case BFPublicEnums.BFSettingEncryptionModeEnum.ProtectedLocalMachine:
-                        return DataProtectionScope.LocalMachine;
-                    default:
-                        return null;
-                }
-            }
-        }
+        protected override string ParseValue(string text) => text ?? "";
 
-        protected override string ParseValue(string text)
-        {
-            text ??= "";
-            DataProtectionScope? scope = Scope;
-            if (scope == null || text.Length == 0)
-                return text;
-            try
-            {
-                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(text), null, scope.Value));
-            }
-            catch (Exception ex)
-            {
-                // A value that does not decrypt (another user's, or damaged) reads as the default.
-                dITI.wITl.VITc("", ex);
-                return DefaultValue;
-            }
-        }
-
-        protected override string FormatValue(string value)
-        {
-            value ??= "";
-            DataProtectionScope? scope = Scope;
-            if (scope == null || value.Length == 0)
-                return value;
-            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, scope.Value));
-        }
+        protected override string FormatValue(string value) => value ?? "";
 
         protected override string NormalizeValue(string value) => value ?? "";
 
