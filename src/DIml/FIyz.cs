@@ -24,8 +24,8 @@ namespace DIml
         {
         }
 
-        /// <summary>The setting's value (NotAllowedValue when the licence check refuses it).</summary>
-        public string PnDx() => IsAllowed ? Value : NotAllowedValue;
+        /// <summary>The setting's value (loading gives NotAllowedValue when the licence check refuses it).</summary>
+        public string PnDx() => Value;
 
         public bool jIZh() => IsLocked;
 

@@ -31,8 +31,8 @@ namespace YIyE
         {
         }
 
-        /// <summary>The setting's value (NotAllowedValue when the licence check refuses it).</summary>
-        public bool PnDx() => IsAllowed ? Value : NotAllowedValue;
+        /// <summary>The setting's value (loading gives NotAllowedValue when the licence check refuses it).</summary>
+        public bool PnDx() => Value;
 
         /// <summary>Locked by an administrator policy (or the OS is older than the setting needs).</summary>
         public bool jIZh() => IsLocked;
