@@ -18,20 +18,20 @@ using HIep;
 using PISU;
 using tImF;
 
-namespace GarneNix.Registry
+namespace zI7Z
 {
-    public class RegistryExporter
+    public class HI7M
     {
         public readonly List<string> Problems;
         public readonly string Content;
         readonly StringBuilder builder = new StringBuilder();
-        internal static RegistryExporter Current;
+        internal static HI7M Current;
         
         /// <summary>
         /// Builds the full .reg text once, at construction. If the export throws, Content stays
         /// empty and the error is only logged; problems per key go into Problems.
         /// </summary>
-        public RegistryExporter(ElvoRio.BFPublicEnums.BFRegistryHiveEnum hive, string path)
+        public HI7M(ElvoRio.BFPublicEnums.BFRegistryHiveEnum hive, string path)
         {
             Problems = new List<string>();
             Content = "";
@@ -55,7 +55,7 @@ namespace GarneNix.Registry
         }
         
         [Gca]
-        public static string GetExportFolder(GIf2 bfData)
+        public static string cI7y(GIf2 bfData)
         {
             var cmdOutputFolderMask = new FIyz(BFSettingModeEnum.Registry_RealTime, null, "", "CmdOutputFolderMask", "", "", BFSettingEncryptionModeEnum.NotEncrypted, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching);
             
@@ -480,7 +480,7 @@ namespace GarneNix.Registry
                         }
                     }
 
-                    new RegistryExporter(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
+                    new HI7M(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
 
                     // The callback receives an empty filename when the save failed before the path
                     // was built.
@@ -507,7 +507,7 @@ namespace GarneNix.Registry
             return Current == null;
         }
 
-        internal static RegistryExporter GetCurrent()
+        internal static HI7M GetCurrent()
         {
             return Current;
         }
