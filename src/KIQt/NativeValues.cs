@@ -7,15 +7,15 @@ using System.Runtime.InteropServices;
 namespace KIQt
 {
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public abstract class NativeValues
+    public abstract class qIQV
     {
-        public static readonly Guid KnownGuid;
+        public static readonly Guid EIQ8;
         public static readonly nint ZeroHandle;
         public static readonly nint HandleOne;
         public static readonly nint HandleTwo;
         public static readonly nint HandleThree;
         public static readonly nint HandleFour;
-        public static readonly nint NegativeOneHandle;
+        public static readonly nint LILl;
         public static readonly nint NegativeOneHandleSecondary;
         public static readonly int NegativeOne;
 
@@ -37,17 +37,17 @@ namespace KIQt
 		public static readonly nint DpiAwarenessContextPerMonitorAwareV2;
 		public static readonly nint DpiAwarenessContextUnawareGdiScaled;
 
-		private static NativeValues instance;
+		private static qIQV instance;
 
 		/// <summary>
-		/// FnLg.znLS.zY7Q runs before any field is set, so KnownGuid's text lookup comes after it.
+		/// FnLg.znLS.zY7Q runs before any field is set, so EIQ8's text lookup comes after it.
 		/// </summary>
-		static NativeValues()
+		static qIQV()
         {
             FnLg.znLS.zY7Q();
             // The Guid constructor throws FormatException if the decoded text is not a valid GUID,
             // and that fails type initialization.
-            KnownGuid = new Guid(InH5.AnHh.KnQX(1381925561 ^ 1666803662 ^ BnLs.inLf.pn4Q.TnW9));
+            EIQ8 = new Guid(InH5.AnHh.KnQX(1381925561 ^ 1666803662 ^ BnLs.inLf.pn4Q.TnW9));
 
             ZeroHandle = new IntPtr(0);
 
@@ -61,7 +61,7 @@ namespace KIQt
 
             // -1 is kept as a pointer-sized value, so it stays all bits set on both 32-bit and
             // 64-bit processes.
-            NegativeOneHandle = new IntPtr(-1);
+            LILl = new IntPtr(-1);
 
             NegativeOneHandleSecondary = new IntPtr(-1);
 
@@ -113,7 +113,7 @@ namespace KIQt
             return instance == null;
         }
 
-        internal static NativeValues GetInstance()
+        internal static qIQV GetInstance()
         {
             return instance;
         }
