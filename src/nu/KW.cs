@@ -256,9 +256,10 @@ namespace nu
 
                 foreach (Gj7P.ej7o<CompareState>.AnT0 item in allItems)
                 {
-                    // A sidecar file next to the item, named after the item plus the hash type,
-                    // replaces any compare hash already in the row.
-                    string compareHashFile = item.Text + InH5.AnHh.KnQX(~-830590478 ^ 412293876 ^ BnLs.inLf.pn4Q.jn4w) + hashType.ToString();
+                    // A sidecar file next to the item, named after the item plus the lowercase
+                    // hash type (the name the create-hash-files option writes), replaces any
+                    // compare hash already in the row.
+                    string compareHashFile = item.Text + InH5.AnHh.KnQX(~-830590478 ^ 412293876 ^ BnLs.inLf.pn4Q.jn4w) + hashType.ToString().ToLowerInvariant();
                     if (bIcc.lIcn.sIcU(compareHashFile, false))
                     {
                         try
