@@ -295,8 +295,10 @@ namespace nu
                     {
                         if (hIW.iI4.pIC())
                             return false;
-                        progressBytesDone++;
+                        // The finished file is drawn as the current file at 100 percent before
+                        // it joins the done count, so it is counted once: 1 of 4 gives 25.
                         UpdateProgress(true, 1, 1);
+                        progressBytesDone++;
                         item.ToolTipText = (item.Text + Environment.NewLine + InH5.AnHh.KnQX(-539085880 ^ -1847543604 ^ BnLs.inLf.pn4Q.TnWW) + stopwatch.cIiY() + Environment.NewLine + hashDetails).Trim();
                         item.DnTB(1).Text = h.ToUpperInvariant();
                         item.BackColor = kW4.DWL.BW0(true, false, false);
