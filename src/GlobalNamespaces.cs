@@ -355,3 +355,4 @@ namespace HI46 { }
 namespace I5A { }
 namespace JIJw { }
 namespace Utilities { }
+namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }

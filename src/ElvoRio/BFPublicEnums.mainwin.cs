@@ -123,5 +123,13 @@ namespace ElvoRio
         {
             toCenter = 0
         }
+
+        /// <summary>
+        /// Holder of the enums the framework names by namespace; QUARERA's extensions import it
+        /// with "using static" and use none of it yet.
+        /// </summary>
+        public static partial class BFPublicNameSpaceEnums
+        {
+        }
     }
 }

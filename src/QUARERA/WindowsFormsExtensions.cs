@@ -3,6 +3,7 @@ using ElvoRio;
 using BFClientTools.BFNativeStructs;
 using BFClientTools.BFPublicEnums;
 using QUARERA_CMM_Control_Calendar_Month_SavedControls;
+using IScaleDownNotTruncate = OInB.DIns;
 using static ElvoRio.BFPublicEnums.BFPublicNameSpaceEnums;
 
 namespace QUARERA
@@ -129,7 +130,7 @@ namespace QUARERA
                 controlUsed = control;
                 return control.BackColor;
             }
-            else if (control is BFU.BFFormBase)
+            else if (control is ValtaRel.Mk7)
             {
                 controlUsed = control;
                 return control.BackColor;
@@ -171,11 +172,11 @@ namespace QUARERA
             }
         }
 
-        public static BFU.BFFormBase? FindFormAsBFFormBase(this System.Windows.Forms.Control control)
+        public static ValtaRel.Mk7? FindFormAsBFFormBase(this System.Windows.Forms.Control control)
         {
             try
             {
-                return control.FindForm() as BFU.BFFormBase;
+                return control.FindForm() as ValtaRel.Mk7;
             }
 
             catch (Exception ex)
@@ -186,7 +187,7 @@ namespace QUARERA
         }
 
 
-        public static BFU.BFFormBase qKo(this System.Windows.Forms.Control control)
+        public static ValtaRel.Mk7 qKo(this System.Windows.Forms.Control control)
         {
             var ret = FindFormAsBFFormBase(control);
 
