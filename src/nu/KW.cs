@@ -256,9 +256,10 @@ namespace nu
 
                 foreach (Gj7P.ej7o<CompareState>.AnT0 item in allItems)
                 {
-                    // A sidecar file next to the item, named after the item plus the hash type,
-                    // replaces any compare hash already in the row.
-                    string compareHashFile = item.Text + InH5.AnHh.KnQX(~-830590478 ^ 412293876 ^ BnLs.inLf.pn4Q.jn4w) + hashType.ToString();
+                    // A sidecar file next to the item, named after the item plus the lowercase
+                    // hash type (the name the create-hash-files option writes), replaces any
+                    // compare hash already in the row.
+                    string compareHashFile = item.Text + InH5.AnHh.KnQX(~-830590478 ^ 412293876 ^ BnLs.inLf.pn4Q.jn4w) + hashType.ToString().ToLowerInvariant();
                     if (bIcc.lIcn.sIcU(compareHashFile, false))
                     {
                         try
@@ -294,8 +295,10 @@ namespace nu
                     {
                         if (hIW.iI4.pIC())
                             return false;
-                        progressBytesDone++;
+                        // The finished file is drawn as the current file at 100 percent before
+                        // it joins the done count, so it is counted once: 1 of 4 gives 25.
                         UpdateProgress(true, 1, 1);
+                        progressBytesDone++;
                         item.ToolTipText = (item.Text + Environment.NewLine + InH5.AnHh.KnQX(-539085880 ^ -1847543604 ^ BnLs.inLf.pn4Q.TnWW) + stopwatch.cIiY() + Environment.NewLine + hashDetails).Trim();
                         item.DnTB(1).Text = h.ToUpperInvariant();
                         item.BackColor = kW4.DWL.BW0(true, false, false);
