@@ -1,7 +1,7 @@
 namespace ZENMEREN
 {
     using ElvoRio;
-    using BFPublicEnums = BFClientTools.BFPublicEnums;
+    using BFPublicEnums = ElvoRio.BFPublicEnums;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ElvoRio;
 using BFClientTools.CustomControls.ChatRichTextBox;
-using BFEnums = BFClientTools.BFPublicEnums;
+using BFEnums = ElvoRio.BFPublicEnums;
 
 namespace ZENMEREN
 {

@@ -6,7 +6,7 @@ namespace fz3
 	using System.Drawing;
 	using System.Threading.Tasks;
 	using System.Windows.Forms;
-	using BFPublicEnums = BFClientTools.BFPublicEnums;
+	using BFPublicEnums = ElvoRio.BFPublicEnums;
 
 	public class OurAppsSettingsTab : mjbn.LjbE.zngW
 	{
