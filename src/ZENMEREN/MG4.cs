@@ -365,7 +365,7 @@ namespace ZENMEREN
                 // widths are set only the first time.
                 using (var items = lvLang.xjJ2(BFEnums.BFListViewClearModeEnum.ClearItemsAndGroups, BFEnums.BFListViewResizeColumnsModeEnum.FirstTimeOnly))
                 {
-                    foreach (vI6q.sI6a x in vpT.bIs1().fIXI)
+                    foreach (vI6q.sI6a x in vpT.bIs1().Languages)
                     {
                         var y = x.AI6P;
                         // The second name is shown in parentheses only when it differs from the

@@ -232,7 +232,7 @@ namespace vI6q
                 // truncates, for example 37 of 120 gives 30.83, shown as 30%.
                 return TotalStrings == 0 || TranslatedStrings == 0
                     ? AnHh.KnQX(855390465 ^ 1196828730 ^ inLf.pn4Q.RnLJ)
-                    : ((int)((decimal)TranslatedStrings / TotalStrings * 100)).e52() + "%";
+                    : o5T.t5X.e52((int)((decimal)TranslatedStrings / TotalStrings * 100)) + "%";
             }
         }
 
@@ -360,10 +360,10 @@ namespace vI6q
                     FlagSvg = new csvgFile(string.Concat(AnHh.KnQX(-1436410827 ^ -453501211 ^ inLf.pn4Q.Qn4F), LanguageCode), uIkf.ProcessRawSvgData(FilePath, svgData.Trim()));
                 }
 
-                if (languageManager.uIXE != null)
+                if (languageManager.CallerType != null)
                 {
                     string missing = "";
-                    foreach (string name in Enum.GetNames(languageManager.uIXE))
+                    foreach (string name in Enum.GetNames(languageManager.CallerType))
                     {
                         if (name == null || QM4.EqualsOrdinalIgnoreCase(name, new string[] { AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -1819384483 ^ inLf.pn4Q.fn4x) }))
                         {
@@ -416,7 +416,7 @@ namespace vI6q
                 string lineInfo = "";
                 if (lineNumber > 0)
                 {
-                    lineInfo = string.Concat(AnHh.KnQX(-1844291292 ^ -1521646702 ^ inLf.pn4Q.InWD), lineNumber.e52(), Environment.NewLine);
+                    lineInfo = string.Concat(AnHh.KnQX(-1844291292 ^ -1521646702 ^ inLf.pn4Q.InWD), o5T.t5X.e52(lineNumber), Environment.NewLine);
                 }
                 Errors = string.Concat(Errors, lineInfo, MsW.Es9(ex, false, true, true, 0));
                 wITl.VITc(string.Concat(new string[] { AnHh.KnQX(-2009593143 ^ 29971554 ^ -819430710 ^ inLf.pn4Q.Yn4U), FilePath, AnHh.KnQX(-53543183 ^ -705659657 ^ inLf.pn4Q.Tn48), lineNumber.ToString(), Environment.NewLine, MsW.Es9(ex, false, true, true, 0) }), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-910786162 ^ -990275920 ^ inLf.pn4Q.Nn4J), AnHh.KnQX(1178697754 ^ 1870595904 ^ inLf.pn4Q.Tn48), 224);
@@ -504,7 +504,7 @@ namespace vI6q
 
                 // A placeholder problem is logged but does not stop the text being returned,
                 // unless the result is empty.
-                string text = zId2.TIdF(Entries[key], ignorePlaceholderErrors, out string placeholderError, args);
+                string text = zId2.FormatLangStr(Entries[key], ignorePlaceholderErrors, out string placeholderError, args);
                 if (placeholderError.Length > 0)
                 {
                     wITl.VITc(string.Concat(new string[] { placeholderError, AnHh.KnQX(~-1914128872 ^ 1096980275 ^ inLf.pn4Q.VnWg), FilePath, AnHh.KnQX(-1909027890 >> 1 ^ -299797341 ^ inLf.pn4Q.Tn48), langKey.ToString() }), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-1187095866 ^ -422563439 ^ inLf.pn4Q.FnLq), AnHh.KnQX(-93504250 ^ -2125938419 ^ inLf.pn4Q.rnWv), 292);
@@ -548,13 +548,13 @@ namespace vI6q
                 {
                     return AnHh.KnQX(-1107516937 ^ -444240045 ^ inLf.pn4Q.An4B);
                 }
-                if (languageManager.fIXI == null)
+                if (languageManager.Languages == null)
                 {
                     throw new Exception(AnHh.KnQX(1129887134 ^ 2105663173 ^ inLf.pn4Q.Sn4H));
                 }
                 // The first manager entry whose code matches is used. The looked-up text is
                 // wrapped between two fixed strings so fallback text can be told apart.
-                foreach (sI6a language in languageManager.fIXI)
+                foreach (sI6a language in languageManager.Languages)
                 {
                     if (QM4.EqualsOrdinalIgnoreCase(language.LanguageCode, new string[] { AnHh.KnQX(-53543183 ^ -60327707 ^ inLf.pn4Q.anLi) }))
                     {

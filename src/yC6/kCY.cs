@@ -166,13 +166,13 @@ namespace yC6
 				}
 
 				// A menu with only one language offers no choice, so the submenu is skipped.
-				if (allowSettings & allowLanguages && mINw.rIN1.FING(bfData.ProductID) && bfData.bIs1().fIXI.Count > 1) //don't show if only 1 language
+				if (allowSettings & allowLanguages && mINw.rIN1.FING(bfData.ProductID) && bfData.bIs1().Languages.Count > 1) //don't show if only 1 language
 				{
 					needSeparator = true;
 					B09.S0A mniLanguage = CreateItem(textLanguage, EIkN.lIkR.PEPk.lEP1(), false, null);
 					mniLanguage.nA2(new kCY(bfData, InH5.AnHh.KnQX(-1903482288 ^ -1061705858 ^ BnLs.inLf.pn4Q.TnWW)));
 
-					foreach (vI6q.sI6a language in bfData.bIs1().fIXI) //Languages!
+					foreach (vI6q.sI6a language in bfData.bIs1().Languages) //Languages!
 					{
 						// Each language keeps its own item from the last build. It is closed
 						// before the skip test below, so a language that has become hidden does
