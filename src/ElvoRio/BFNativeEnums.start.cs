@@ -22,5 +22,12 @@ namespace ElvoRio
             SPI_GETSCREENSAVESECURE_0600 = 0x0076,
             SPI_SETSCREENSAVESECURE_0600 = 0x0077
         }
+
+        /// <summary>SetErrorMode's flags.</summary>
+        [System.Flags]
+        public enum SetErrorModeFlagsEnum : uint
+        {
+            SEM_FAILCRITICALERRORS = 0x0001
+        }
     }
 }

@@ -229,7 +229,7 @@ namespace zIfU
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-910786162 ^ -1078753243 ^ BnLs.inLf.pn4Q.Rn47), false, BFLogLevelEnum.L1_Important);
             // These three Application calls must run before the first window handle is created.
             // Windows Forms throws from SetCompatibleTextRenderingDefault once any window exists.
-            Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+            SetHighDpiModePerMonitorV2();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -258662168 ^ BnLs.inLf.pn4Q.Tn48), false, BFLogLevelEnum.L1_Important);

@@ -29,6 +29,25 @@ namespace zIfU
         }
 
         /// <summary>
+        /// Application.SetHighDpiMode(PerMonitorV2) for .NET Framework, which lacks it: the process
+        /// is made per-monitor (v2) DPI aware through Windows before any window exists. Like
+        /// SetHighDpiMode it answers false rather than throwing when that cannot be done (an older
+        /// Windows, or no user32 at all).
+        /// </summary>
+        private static bool SetHighDpiModePerMonitorV2()
+        {
+            try
+            {
+                return BFNativeMethods.SetProcessDpiAwarenessContext(new IntPtr(-4));
+            }
+            catch (Exception ex)
+            {
+                dITI.wITl.VITc("", ex, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// The window program's setup, on the UI thread after its main form is made and before it
         /// is shown: the exit routine that ExitApplicationSAFE runs (the main form's safe exit),
         /// the hidden helper window that GUI-thread calls go through when no form is current
