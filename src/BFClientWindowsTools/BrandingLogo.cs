@@ -75,7 +75,8 @@ namespace zIfU
             }
         }
 
-        public event BFBrandingLogoHandler SplashTextRequested
+        /// <summary>Raised when the theme, the language or the DPI changed (RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY); each form and native window rescales and redraws.</summary>
+        public event BFBrandingLogoHandler fIKC
         {
             add
             {
@@ -103,7 +104,8 @@ namespace zIfU
             }
         }
 
-        public event BFBrandingLogoHandler BuyLicence
+        /// <summary>Raised when the monitors changed (RaiseMonitorsChangedEventUITHREADONLY); each form re-themes and rescales as for fIKC.</summary>
+        public event BFBrandingLogoHandler WIK9
         {
             add
             {
