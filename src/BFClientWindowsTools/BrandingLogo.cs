@@ -8,6 +8,7 @@ using System.Xml.XPath;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFBrandingLogoHandler = UTv.xTF.KEiY;
+using LogoLoadedHandler = zIfU.GIf2.rEpF;
 
 namespace zIfU
 {

@@ -206,5 +206,20 @@ namespace ElvoRio
             Manual_CheckNowButton = 2,
             UserClicked_Menu = 3
         }
+
+        /// <summary>The size of the branding logo a window shows.</summary>
+        public enum BFBrandingLogoModeEnum
+        {
+            Size200px = 0
+        }
+
+        /// <summary>The corner of its window the branding logo sits in.</summary>
+        public enum BFBrandingLogoCornerEnum
+        {
+            TopLeft = 0,
+            TopRight = 1,
+            BottomLeft = 2,
+            BottomRight = 3
+        }
     }
 }
