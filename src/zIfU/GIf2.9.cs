@@ -17,7 +17,7 @@ namespace zIfU
 	{
 		private sealed partial class ib
 		{
-			internal void QueryAudioDevices()
+			internal void aiv()
 			{
 				GIf2 owner = this.aiu;
 				string context = InH5.AnHh.KnQX(~-966571984 ^ 1638973556 ^ BnLs.inLf.pn4Q.Xn4b) + this.reason;
@@ -31,6 +31,36 @@ namespace zIfU
 				}
 				Wct.ncV.GetDevicesDONOTUSE(owner, BFAudioDeviceModeEnum.Playback, context, handleDevice_CALLBACK);
 				Wct.ncV.GetDevicesDONOTUSE(this.aiu, BFAudioDeviceModeEnum.Recording, InH5.AnHh.KnQX(693565282 ^ 525491706 ^ BnLs.inLf.pn4Q.znWL) + this.reason, GIf2.ia.aik ?? (GIf2.ia.aik = new Wct.ncV.RE3K(GIf2.ia.aii.aio)));
+			}
+
+			/// <summary>The startup object whose device cache is refreshed.</summary>
+			public GIf2 aiu;
+
+			/// <summary>Why the refresh runs, for the log.</summary>
+			public string reason;
+		}
+
+		/// <summary>
+		/// The device-list handlers of the audio refresh (ib.aiv): each stores the list it is given
+		/// in the device cache, under the cache's lock token, as playback (ain) or recording (aio)
+		/// devices. The delegates are made once and kept in aij and aik.
+		/// </summary>
+		private sealed class ia
+		{
+			public static readonly GIf2.ia aii = new GIf2.ia();
+
+			public static Wct.ncV.RE3K aij;
+
+			public static Wct.ncV.RE3K aik;
+
+			internal void ain(hIMT.TIMd<GIf2.VEwP>.rEec lockToken, List<rcz.Icb> audioDevices)
+			{
+				lockToken.hEe6().PlaybackDevices = audioDevices;
+			}
+
+			internal void aio(hIMT.TIMd<GIf2.VEwP>.rEec lockToken, List<rcz.Icb> audioDevices)
+			{
+				lockToken.hEe6().RecordingDevices = audioDevices;
 			}
 		}
 

@@ -140,7 +140,7 @@ namespace zIfU
             }
         }
 
-        private void InvokeCallback()
+        private void yIf4()
         {
             qIBe.Invoke();
         }
@@ -151,7 +151,7 @@ namespace zIfU
         /// Network address and availability events both trigger a refresh, passing true, which
         /// differs from the on-demand refresh in iEpQ.
         /// </summary>
-        private void OnNetworkAddressChanged(object sender, EventArgs e)
+        private void vIfW(object sender, EventArgs e)
         {
             UpdateCachedNetworkInterfacesDONOTUSE(
                 InH5.AnHh.KnQX(-1213342038 ^ -1087737833 ^ BnLs.inLf.pn4Q.NnL8),
@@ -159,7 +159,7 @@ namespace zIfU
                 );
         }
 
-        private void OnNetworkAvailabilityChanged(object sender, System.Net.NetworkInformation.NetworkAvailabilityEventArgs e)
+        private void rIfu(object sender, System.Net.NetworkInformation.NetworkAvailabilityEventArgs e)
         {
             UpdateCachedNetworkInterfacesDONOTUSE(
                 InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -237582276 ^ BnLs.inLf.pn4Q.sn4E),
@@ -171,7 +171,7 @@ namespace zIfU
         /// Takes the first interface for which xEww() is true as the primary one; if none
         /// qualifies, PrimaryInterface is cleared to null.
         /// </summary>
-        private void RefreshNetworkInterfacesCache()
+        private void uIfD()
         {
             // The interface list is built before the lock is taken, so the enumeration does not
             // hold the lock.
@@ -240,7 +240,7 @@ namespace zIfU
             /// devices of that kind refreshes on every call. Any mode other than Playback or
             /// Recording throws.
             /// </summary>
-            public List<rcz.Icb> GetAudioDevices(GIf2 bfData, ElvoRio.BFPublicEnums.BFAudioDeviceModeEnum mode)
+            public List<rcz.Icb> DEwb(GIf2 bfData, ElvoRio.BFPublicEnums.BFAudioDeviceModeEnum mode)
             {
                 if (mode == ElvoRio.BFPublicEnums.BFAudioDeviceModeEnum.Playback)
                 {
