@@ -1,5 +1,5 @@
 using ElvoRio;
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 using BnLs;
 using bIcc;
