@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 
 namespace XI11
@@ -17,6 +18,13 @@ namespace XI11
                 return;
             }
             dITI.wITl.VITc("Thread already named " + current.Name + ", not " + name, null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true);
+        }
+
+        /// <summary>Sleep for a time span (whole milliseconds, at most uint.MaxValue).</summary>
+        public static void Sleep(FS5.cSh time, bool abPumpMessages = false)
+        {
+            double ms = Math.Max(0d, Math.Min(uint.MaxValue, time.lgl().TotalMilliseconds));
+            Sleep((uint)ms, abPumpMessages);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Management;
 
 namespace aIRq
 {
-    public partial class lIRa
+    public partial class lIRa : IDisposable
     {
         /// <summary>The startup object that made this helper (GIf2.wIsi()).</summary>
         private readonly zIfU.GIf2 bfData;
@@ -11,6 +11,11 @@ namespace aIRq
         public lIRa(zIfU.GIf2 bfData)
         {
             this.bfData = bfData;
+        }
+
+        /// <summary>The helper holds no handles; the startup object disposes it at exit with its other services.</summary>
+        public void Dispose()
+        {
         }
 
         /// <summary>
