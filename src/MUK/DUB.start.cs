@@ -28,19 +28,5 @@ namespace MUK
                 return "";
             }
         }
-
-        /// <summary>
-        /// A new random generator seeded from the system's cryptographic generator, so generators
-        /// made at the same moment (two instances started together) still draw differently.
-        /// </summary>
-        public static Random GetRandomGenerator()
-        {
-            byte[] seed = new byte[4];
-            using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
-            {
-                rng.GetBytes(seed);
-            }
-            return new Random(BitConverter.ToInt32(seed, 0));
-        }
     }
 }
