@@ -172,7 +172,7 @@ namespace zIfU
                 appId = BFAPIAppIDEnum.NULL;
                 loginArea = hcf.icN.UcM;
                 appVersion = MUK.DUB.GetVersionCurrentString(BFVersionFormatEnum.Raw);
-                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
+                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
                 environment = GetSystemDataEnvironment();
             }
             catch (Exception ex)
@@ -181,7 +181,7 @@ namespace zIfU
                 appId = BFAPIAppIDEnum.NULL;
                 loginArea = hcf.icN.UcM;
                 appVersion = "";
-                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
+                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
                 environment = GetSystemDataEnvironment();
             }
         }
@@ -195,8 +195,8 @@ namespace zIfU
                 osName = "Windows";
                 osVersion = oIRR.hIR9.EIR5();
                 appVersion = MUK.DUB.GetVersionCurrentString(BFVersionFormatEnum.Raw);
-                deviceType = MUK.DUB.GetMachineMake() + " " + MUK.DUB.GetMachineModel();
-                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
+                deviceType = ElvoRio.BFFunctions.GetMachineMake() + " " + ElvoRio.BFFunctions.GetMachineModel();
+                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
                 environment = GetSystemDataEnvironment();
                 try
                 {
@@ -217,7 +217,7 @@ namespace zIfU
                 osVersion = "";
                 appVersion = "";
                 deviceType = "";
-                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
+                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
                 screenResolution = new BFSize(-1, -1);
                 environment = GetSystemDataEnvironment();
             }
