@@ -348,10 +348,11 @@ namespace AIkK { }
 namespace nTH { }
 namespace VInJ { }
 namespace WFT { }
-namespace tImF.GImg { }
 namespace WmB { }
 namespace dIWx { }
 namespace GI5n { }
 namespace HI46 { }
 namespace I5A { }
 namespace JIJw { }
+namespace Utilities { }
+namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }
