@@ -331,14 +331,11 @@ namespace zIfU
             }
         }
 
-        public bool LicenseIsPro
+        public bool QIBz()
         {
-            get
-            {
-                // Pro covers both the trial and the fully licensed state. Any other state,
-                // including Free, gives false.
-                return LicenseIsProTrial || LicenseIsProLicensed;
-            }
+            // Pro covers both the trial and the fully licensed state. Any other state,
+            // including Free, gives false.
+            return LicenseIsProTrial || LicenseIsProLicensed;
         }
 
         public bool LicenseIsProTrial
