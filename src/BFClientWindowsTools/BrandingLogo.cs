@@ -466,19 +466,16 @@ namespace zIfU
         /// Reads the licence only while the cached id equals the default value. If the licence
         /// itself yields the default, it is read again on every access.
         /// </summary>
-        public static BFProductID ProductIDCurrent
+        public static BFProductID pIsl()
         {
-            get
+            if (EIKt == default(BFProductID))
             {
-                if (EIKt == default(BFProductID))
-                {
-                    EIKt = BFLicenceTools.ReadProductIDFromLicence(out _, out Guid licenceStateGuid);
-                    // Side effect: LicenceStateGuidCurrent is set only here. Reading it before
-                    // ProductIDCurrent returns whatever was stored before.
-                    LicenceStateGuidCurrent = licenceStateGuid;
-                }
-                return EIKt;
+                EIKt = BFLicenceTools.ReadProductIDFromLicence(out _, out Guid licenceStateGuid);
+                // Side effect: LicenceStateGuidCurrent is set only here. Reading it before
+                // pIsl returns whatever was stored before.
+                LicenceStateGuidCurrent = licenceStateGuid;
             }
+            return EIKt;
         }
 
         public static GIf2 StaticInstance

@@ -30,7 +30,7 @@ namespace zIfU
             brandingName = "";
             brandingInfo = "";
             brandingLogoAboutURL = "";
-            MIK8 = ProductIDCurrent;
+            MIK8 = pIsl();
             eIKz = new pI31.fI3k(true, InH5.AnHh.KnQX(-1844291292 ^ -1955446689 ^ BnLs.inLf.pn4Q.cnWU));
             RIOl = new pI31.fI3k(true, InH5.AnHh.KnQX(-653108458 ^ -1691695796 ^ BnLs.inLf.pn4Q.hnWd));
             YIOj = Guid.Empty;
