@@ -8,6 +8,7 @@ using System.Xml.XPath;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFBrandingLogoHandler = UTv.xTF.KEiY;
+using LogoLoadedHandler = zIfU.GIf2.rEpF;
 
 namespace zIfU
 {
@@ -75,7 +76,8 @@ namespace zIfU
             }
         }
 
-        public event BFBrandingLogoHandler SplashTextRequested
+        /// <summary>Raised when the theme, the language or the DPI changed (RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY); each form and native window rescales and redraws.</summary>
+        public event BFBrandingLogoHandler fIKC
         {
             add
             {
@@ -103,7 +105,8 @@ namespace zIfU
             }
         }
 
-        public event BFBrandingLogoHandler BuyLicence
+        /// <summary>Raised when the monitors changed (RaiseMonitorsChangedEventUITHREADONLY); each form re-themes and rescales as for fIKC.</summary>
+        public event BFBrandingLogoHandler WIK9
         {
             add
             {

@@ -216,7 +216,7 @@ namespace zIfU
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -475050691 ^ BnLs.inLf.pn4Q.TnWW), false, BFLogLevelEnum.L1_Important);
             if (dIsF() == BEpX.yepQ)
             {
-                SettingsExport.SettingsExporter.AutoExportIfNeeded(this);
+                zI7Z.HI7M.AutoExportIfNeeded(this);
                 // Update filenames are resolved for every update-check mode and for both EXE and
                 // MSI packages, and only in Full mode.
                 foreach (BFUpdateCheckLaunchModeEnum updateCheckLaunchMode in EnumTools.EnumHelper<BFUpdateCheckLaunchModeEnum>.GetValues())
@@ -229,7 +229,7 @@ namespace zIfU
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-910786162 ^ -1078753243 ^ BnLs.inLf.pn4Q.Rn47), false, BFLogLevelEnum.L1_Important);
             // These three Application calls must run before the first window handle is created.
             // Windows Forms throws from SetCompatibleTextRenderingDefault once any window exists.
-            Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+            SetHighDpiModePerMonitorV2();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -258662168 ^ BnLs.inLf.pn4Q.Tn48), false, BFLogLevelEnum.L1_Important);
