@@ -8,6 +8,7 @@ using System.Xml.XPath;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFBrandingLogoHandler = UTv.xTF.KEiY;
+using LogoLoadedHandler = zIfU.GIf2.rEpF;
 
 namespace zIfU
 {
@@ -75,7 +76,8 @@ namespace zIfU
             }
         }
 
-        public event BFBrandingLogoHandler SplashTextRequested
+        /// <summary>Raised when the theme, the language or the DPI changed (RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY); each form and native window rescales and redraws.</summary>
+        public event BFBrandingLogoHandler fIKC
         {
             add
             {
@@ -103,7 +105,8 @@ namespace zIfU
             }
         }
 
-        public event BFBrandingLogoHandler BuyLicence
+        /// <summary>Raised when the monitors changed (RaiseMonitorsChangedEventUITHREADONLY); each form re-themes and rescales as for fIKC.</summary>
+        public event BFBrandingLogoHandler WIK9
         {
             add
             {
@@ -463,19 +466,16 @@ namespace zIfU
         /// Reads the licence only while the cached id equals the default value. If the licence
         /// itself yields the default, it is read again on every access.
         /// </summary>
-        public static BFProductID ProductIDCurrent
+        public static BFProductID pIsl()
         {
-            get
+            if (EIKt == default(BFProductID))
             {
-                if (EIKt == default(BFProductID))
-                {
-                    EIKt = BFLicenceTools.ReadProductIDFromLicence(out _, out Guid licenceStateGuid);
-                    // Side effect: LicenceStateGuidCurrent is set only here. Reading it before
-                    // ProductIDCurrent returns whatever was stored before.
-                    LicenceStateGuidCurrent = licenceStateGuid;
-                }
-                return EIKt;
+                EIKt = BFLicenceTools.ReadProductIDFromLicence(out _, out Guid licenceStateGuid);
+                // Side effect: LicenceStateGuidCurrent is set only here. Reading it before
+                // pIsl returns whatever was stored before.
+                LicenceStateGuidCurrent = licenceStateGuid;
             }
+            return EIKt;
         }
 
         public static GIf2 StaticInstance

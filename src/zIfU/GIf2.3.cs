@@ -30,7 +30,7 @@ namespace zIfU
             brandingName = "";
             brandingInfo = "";
             brandingLogoAboutURL = "";
-            MIK8 = ProductIDCurrent;
+            MIK8 = pIsl();
             eIKz = new pI31.fI3k(true, InH5.AnHh.KnQX(-1844291292 ^ -1955446689 ^ BnLs.inLf.pn4Q.cnWU));
             RIOl = new pI31.fI3k(true, InH5.AnHh.KnQX(-653108458 ^ -1691695796 ^ BnLs.inLf.pn4Q.hnWd));
             YIOj = Guid.Empty;
@@ -229,7 +229,7 @@ namespace zIfU
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-910786162 ^ -1078753243 ^ BnLs.inLf.pn4Q.Rn47), false, BFLogLevelEnum.L1_Important);
             // These three Application calls must run before the first window handle is created.
             // Windows Forms throws from SetCompatibleTextRenderingDefault once any window exists.
-            Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+            SetHighDpiModePerMonitorV2();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -258662168 ^ BnLs.inLf.pn4Q.Tn48), false, BFLogLevelEnum.L1_Important);
