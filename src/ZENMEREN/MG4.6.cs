@@ -125,7 +125,7 @@ namespace ZENMEREN
             }
         }
 
-        public delegate Task<bool> bEmA(bool forceReloadEverything, bool wasLanguageChanged, bool wasThemeChanged);
+        public delegate Task<bool> SaveMethodNOMAFDelegateAsync(bool forceReloadEverything, bool wasLanguageChanged, bool wasThemeChanged);
         /// <summary>
         /// Runs after the text size changes; the debug panel is rebuilt because its layout depends
         /// on the text size.

@@ -26,7 +26,7 @@ namespace hI2
         {
             // Only the layout, event 2 and event 3 callbacks are supplied; the async callback
             // always answers true.
-            CreateDialogWindow(parentMk7, Rectangle.Empty, "",
+            FormSetupConstructorOnly(parentMk7, Rectangle.Empty, "",
 
                 BFPublicEnums.BFAPIAppIDEnum.VoiceBot_Windows,
                 InitializeComponent, null,
