@@ -70,11 +70,11 @@ namespace VEd
 								{
 									if (isLocked)
 									{
-										section.TNv(setting.zjz + AnHh.KnQX(27544828 ^ 1036879076 ^ inLf.pn4Q.SnW4) + setting.BEl, value + AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -1734631110 ^ inLf.pn4Q.jn4w), 0);
+										section.SNX(setting.zjz + AnHh.KnQX(27544828 ^ 1036879076 ^ inLf.pn4Q.SnW4) + setting.BEl, value + AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -1734631110 ^ inLf.pn4Q.jn4w), 0);
 									}
 									else
 									{
-										section.TNv(setting.zjz + AnHh.KnQX(unchecked(-(-1381925561)) ^ 1574857520 ^ inLf.pn4Q.Fn4V) + setting.BEl, value, 0);
+										section.SNX(setting.zjz + AnHh.KnQX(unchecked(-(-1381925561)) ^ 1574857520 ^ inLf.pn4Q.Fn4V) + setting.BEl, value, 0);
 									}
 								}
 								else
