@@ -356,3 +356,4 @@ namespace I5A { }
 namespace JIJw { }
 namespace Utilities { }
 namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }
+namespace HOJk { }
