@@ -167,5 +167,19 @@ namespace ElvoRio
             DataExpired_NeedToClearAndTryAgain = 3,
             Error = 4
         }
+
+        /// <summary>Which of the system's folders GetSystemFolder (DUB.XUw) starts from.</summary>
+        public enum GetSystemFolderModeEnum
+        {
+            NULL = 0,
+            AppDataRoaming = 1,
+            AppDataLocal = 2,
+            CommonAppData = 3,
+            ProgramDataCommon = 4,
+            MyDocuments = 5,
+            MyPictures = 6,
+            ProgramFiles = 7,
+            ProgramFilesx86 = 8
+        }
     }
 }
