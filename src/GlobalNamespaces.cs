@@ -350,9 +350,10 @@ namespace VInJ { }
 namespace WFT { }
 namespace WmB { }
 namespace dIWx { }
-namespace GI5n { }
 namespace HI46 { }
 namespace I5A { }
-namespace JIJw { }
 namespace Utilities { }
 namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }
+namespace c7V { }
+namespace PCEngine.CDRom { }
+namespace VBA { }

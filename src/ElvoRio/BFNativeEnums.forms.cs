@@ -10,5 +10,15 @@ namespace ElvoRio
             CURSOR_SHOWING = 1,
             CURSOR_SUPPRESSED = 2
         }
+
+        /// <summary>The dwFlags of UpdateLayeredWindow.</summary>
+        [Flags]
+        public enum UpdateLayeredWindowFlagsEnum : uint
+        {
+            ULW_COLORKEY = 1,
+            ULW_ALPHA = 2,
+            ULW_OPAQUE = 4,
+            ULW_EX_NORESIZE = 8
+        }
     }
 }

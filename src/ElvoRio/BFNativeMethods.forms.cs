@@ -13,5 +13,12 @@ namespace ElvoRio
         [DllImport("user32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool GetCursorInfo(ref BFNativeStructs.CURSORINFO pci);
+
+        [DllImport("gdi32.dll", SetLastError = true)]
+        public static extern IntPtr SelectObject(IntPtr hdc, IntPtr h);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool UpdateLayeredWindow(IntPtr hwnd, IntPtr hdcDst, ref BFNativeStructs.POINT pptDst, ref BFNativeStructs.SIZE psize, IntPtr hdcSrc, ref BFNativeStructs.POINT pptSrc, uint crKey, ref BFNativeStructs.BLENDFUNCTION pblend, BFNativeEnums.UpdateLayeredWindowFlagsEnum dwFlags);
     }
 }

@@ -10,5 +10,15 @@ namespace ElvoRio
             public IntPtr hCursor;
             public POINT ptScreenPos;
         }
+
+        /// <summary>BLENDFUNCTION of UpdateLayeredWindow / AlphaBlend.</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct BLENDFUNCTION
+        {
+            public byte BlendOp;
+            public byte BlendFlags;
+            public byte SourceConstantAlpha;
+            public byte AlphaFormat;
+        }
     }
 }

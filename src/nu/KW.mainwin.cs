@@ -9,7 +9,7 @@ namespace nu
         public KW(zIfU.GIf2 bfData)
             : base(bfData)
         {
-            InitializeComponent();
+            Wk8(InitializeComponent);
             txtQuery.TextChanged += (sender, e) => txtQuery_Filter();
             ProcessCommandLine(bfData.gIsx());
         }

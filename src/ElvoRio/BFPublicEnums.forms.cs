@@ -1,0 +1,40 @@
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Whether a native window shows the mouse cursor over it.</summary>
+        public enum BFShowMouseCursorEnum
+        {
+            ShowMouseCursor,
+            HideMouseCursor
+        }
+
+        /// <summary>The hit-test codes of WM_NCHITTEST, as the non-client mouse messages carry them in wParam.</summary>
+        public enum BFHitTestResultEnum
+        {
+            HTERROR = -2,
+            HTTRANSPARENT = -1,
+            HTNOWHERE = 0,
+            HTCLIENT = 1,
+            HTCAPTION = 2,
+            HTSYSMENU = 3,
+            HTGROWBOX = 4,
+            HTMENU = 5,
+            HTHSCROLL = 6,
+            HTVSCROLL = 7,
+            HTMINBUTTON = 8,
+            HTMAXBUTTON = 9,
+            HTLEFT = 10,
+            HTRIGHT = 11,
+            HTTOP = 12,
+            HTTOPLEFT = 13,
+            HTTOPRIGHT = 14,
+            HTBOTTOM = 15,
+            HTBOTTOMLEFT = 16,
+            HTBOTTOMRIGHT = 17,
+            HTBORDER = 18,
+            HTCLOSE = 20,
+            HTHELP = 21
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace ElvoRio
+{
+    public partial struct BFRectangle
+    {
+        /// <summary>
+        /// The share of this rectangle's area that lies inside the other one: 1 when fully inside,
+        /// 0 when apart (or when this rectangle has no area).
+        /// </summary>
+        public decimal IntersectsWithPercent(BFRectangle other)
+        {
+            long area = (long)Width * Height;
+            if (area <= 0 || !IntersectsWith(other))
+            {
+                return decimal.Zero;
+            }
+            long width = System.Math.Min(Right, other.Right) - System.Math.Max(X, other.X);
+            long height = System.Math.Min(Bottom, other.Bottom) - System.Math.Max(Y, other.Y);
+            return (decimal)(width * height) / area;
+        }
+    }
+}

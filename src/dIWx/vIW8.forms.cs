@@ -1,0 +1,70 @@
+using System;
+using System.Threading;
+
+namespace dIWx
+{
+    public partial class vIW8
+    {
+        /// <summary>The parent window (GetParentWindow), under the name the layered windows call.</summary>
+        public vIW8 bIuk() => GetParentWindow();
+
+        /// <summary>A value scaled to the window's monitor (ScaleValue).</summary>
+        public int qIuI(int value, bool round = true) => ScaleValue(value, round);
+
+        /// <summary>Logs a failure of this window (LogFailure).</summary>
+        protected void NIWo(Exception exception) => LogFailure(exception);
+
+        /// <summary>The window's name, as the log lines show it.</summary>
+        public string WICk => windowName;
+
+        /// <summary>The application object the window belongs to (App).</summary>
+        public zIfU.GIf2 aIu2 => App;
+
+        /// <summary>Whether the window is disposed (IsDisposed).</summary>
+        public bool NIuB() => IsDisposed();
+
+        /// <summary>The window's bounds in its parent's client area (Bounds).</summary>
+        public ElvoRio.BFRectangle OICU() => Bounds;
+
+        /// <summary>Whether the window is inside a move or size loop (GetIsInSizeMove).</summary>
+        public bool hIDW() => GetIsInSizeMove();
+
+        /// <summary>How many xEwL flags mark this window as about to be closed.</summary>
+        private int closingFlagCount;
+
+        /// <summary>
+        /// Marks the window as about to be closed until the returned flag is disposed, so that
+        /// UI code does not take it for visible (the layered window base's LEwC keeps one per child).
+        /// </summary>
+        public xEwL JIuE()
+        {
+            return new xEwL(this);
+        }
+
+        /// <summary>True while at least one xEwL flag of this window is undisposed.</summary>
+        public bool IsAboutToClose => Volatile.Read(ref closingFlagCount) > 0;
+
+        /// <summary>
+        /// The about-to-be-closed flag of one window: set when made, cleared once on Dispose.
+        /// </summary>
+        public partial class xEwL : IDisposable
+        {
+            private vIW8 window;
+
+            public xEwL(vIW8 window)
+            {
+                this.window = window;
+                Interlocked.Increment(ref window.closingFlagCount);
+            }
+
+            public void Dispose()
+            {
+                vIW8 w = Interlocked.Exchange(ref window, null);
+                if (w != null)
+                {
+                    Interlocked.Decrement(ref w.closingFlagCount);
+                }
+            }
+        }
+    }
+}
