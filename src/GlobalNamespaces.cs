@@ -350,10 +350,11 @@ namespace VInJ { }
 namespace WFT { }
 namespace WmB { }
 namespace dIWx { }
-namespace GI5n { }
 namespace HI46 { }
 namespace I5A { }
-namespace JIJw { }
 namespace Utilities { }
 namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }
 namespace HOJk { }
+namespace c7V { }
+namespace PCEngine.CDRom { }
+namespace VBA { }
