@@ -20,5 +20,28 @@ namespace ElvoRio
         [DllImport("user32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool UpdateLayeredWindow(IntPtr hwnd, IntPtr hdcDst, ref BFNativeStructs.POINT pptDst, ref BFNativeStructs.SIZE psize, IntPtr hdcSrc, ref BFNativeStructs.POINT pptSrc, uint crKey, ref BFNativeStructs.BLENDFUNCTION pblend, BFNativeEnums.UpdateLayeredWindowFlagsEnum dwFlags);
+
+        [DllImport("user32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+        public static extern ushort RegisterClassExW(ref BFNativeStructs.WNDCLASSEXW lpwcx);
+
+        [DllImport("user32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool UnregisterClassW(string lpClassName, IntPtr hInstance);
+
+        [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode, EntryPoint = "GetModuleHandleW")]
+        public static extern IntPtr GetModuleHandle(string lpModuleName);
+
+        [DllImport("user32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+        public static extern IntPtr CreateWindowExW(uint dwExStyle, string lpClassName, IntPtr lpWindowName, uint dwStyle, int x, int y, int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, IntPtr lpParam);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        public static extern int MapWindowPoints(IntPtr hWndFrom, IntPtr hWndTo, ref BFNativeStructs.POINT lpPoints, uint cPoints);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        public static extern int SetWindowRgn(IntPtr hWnd, IntPtr hRgn, [MarshalAs(UnmanagedType.Bool)] bool bRedraw);
+
+        /// <summary>DefWindowProcW; only the window base's own default processing calls it.</summary>
+        [DllImport("user32.dll", EntryPoint = "DefWindowProcW")]
+        public static extern IntPtr DefWindowProcDONOTUSEDIRECTLY(IntPtr hWnd, sIbB.CIbs.WindowsMessage msg, UIntPtr wParam, IntPtr lParam);
     }
 }

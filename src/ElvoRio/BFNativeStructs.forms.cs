@@ -20,5 +20,17 @@ namespace ElvoRio
             public byte SourceConstantAlpha;
             public byte AlphaFormat;
         }
+
+        public partial struct POINT
+        {
+            /// <summary>The point as a BFPoint.</summary>
+            public BFPoint ToBFPoint() => new BFPoint(X, Y);
+        }
+
+        public partial struct RECT
+        {
+            /// <summary>The rectangle as a BFRectangle (left, top, width, height).</summary>
+            public BFRectangle ToBFRectangle() => new BFRectangle(Left, Top, Right - Left, Bottom - Top);
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace ElvoRio
         /// <summary>The Windows POINT structure.</summary>
         [System.Serializable]
         [StructLayout(LayoutKind.Sequential)]
-        public struct POINT
+        public partial struct POINT
         {
             public int X;
             public int Y;

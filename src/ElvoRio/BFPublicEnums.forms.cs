@@ -36,5 +36,18 @@ namespace ElvoRio
             HTCLOSE = 20,
             HTHELP = 21
         }
+
+        /// <summary>Whether the SetWindowPos wrapper widens the bounds by the window's outside (invisible) borders.</summary>
+        public enum BFSetWindowPosAdjustForBordersEnum
+        {
+            DoNotAdjustForOutsideBorders
+        }
+
+        /// <summary>Whether the SetWindowPos wrapper switches to the window's own thread for the call.</summary>
+        public enum BFSetWindowPosForceNonContextCallEnum
+        {
+            NoContextSwitchingNOTRECOMMENDED,
+            UseContextSwitching
+        }
     }
 }

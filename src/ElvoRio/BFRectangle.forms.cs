@@ -17,5 +17,11 @@ namespace ElvoRio
             long height = System.Math.Min(Bottom, other.Bottom) - System.Math.Max(Y, other.Y);
             return (decimal)(width * height) / area;
         }
+
+        /// <summary>The rectangle as a System.Drawing.Rectangle.</summary>
+        public System.Drawing.Rectangle ToSystemDrawingRectangle() => new System.Drawing.Rectangle(X, Y, Width, Height);
+
+        /// <summary>Whether the point lies inside (Contains for its X and Y).</summary>
+        public bool Contains(BFPoint point) => Contains(point.X, point.Y);
     }
 }

@@ -22,4 +22,10 @@ public abstract partial class wI0H
         m_alphaCurrent = byte.MaxValue;
         m_alphaTarget = byte.MaxValue;
     }
+
+    /// <summary>The off-screen bounds a hidden layered window is parked at (HiddenOffScreenBounds), as the window base reads it.</summary>
+    public static BFRectangle BIAk => HiddenOffScreenBounds;
+
+    /// <summary>The child windows in their order (GetChildWindows), as the window base walks them.</summary>
+    public IEnumerable<wI0H> NI0u() => GetChildWindows();
 }
