@@ -354,6 +354,7 @@ namespace HI46 { }
 namespace I5A { }
 namespace Utilities { }
 namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }
+namespace HOJk { }
 namespace c7V { }
 namespace PCEngine.CDRom { }
 namespace VBA { }
