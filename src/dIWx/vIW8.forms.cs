@@ -29,6 +29,17 @@ namespace dIWx
         /// <summary>Whether the window is inside a move or size loop (GetIsInSizeMove).</summary>
         public bool hIDW() => GetIsInSizeMove();
 
+        /// <summary>
+        /// Which coordinates a mouse message's lParam holds when the window base hands it on to a
+        /// child window: client coordinates (WM_MOUSEMOVE, the button messages) or screen
+        /// coordinates (WM_MOUSEWHEEL).
+        /// </summary>
+        public enum AEwD
+        {
+            ClientCoords,
+            ScreenCoords
+        }
+
         /// <summary>How many xEwL flags mark this window as about to be closed.</summary>
         private int closingFlagCount;
 

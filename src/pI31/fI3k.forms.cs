@@ -9,5 +9,11 @@ namespace pI31
         {
             return watch.Elapsed.TotalSeconds < seconds;
         }
+
+        /// <summary>True once more than that many milliseconds have passed since the start.</summary>
+        public bool WI3p(long milliseconds)
+        {
+            return watch.ElapsedMilliseconds > milliseconds;
+        }
     }
 }
