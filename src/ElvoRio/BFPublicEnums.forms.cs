@@ -49,5 +49,28 @@ namespace ElvoRio
             NoContextSwitchingNOTRECOMMENDED,
             UseContextSwitching
         }
+
+        /// <summary>
+        /// The window properties (GetProp/SetProp) the framework reads and writes; each member's
+        /// name is the property's name.
+        /// </summary>
+        public enum WindowPropEnum
+        {
+            __BFBorderSizeNormal__,
+            __BFIsContextMenu__,
+            __BFTreatAsFullScreenWindow__,
+            __DFBypassHook__,
+            __DFForceMaximizeShift__,
+            __DFIgnoreGetMsgProcessingInHooks__,
+            __DFRealShellDesktop__,
+            __DFStartScreenPos__,
+            __DFUniversalAppParentReal__,
+            __DFWorkAreaB__,
+            __DFWorkAreaL__,
+            __DFWorkAreaNoSplitID__,
+            __DFWorkAreaR__,
+            __DFWorkAreaT__,
+            __DFWorkAreaWithSplitID__
+        }
     }
 }
