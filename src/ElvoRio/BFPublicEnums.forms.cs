@@ -36,5 +36,41 @@ namespace ElvoRio
             HTCLOSE = 20,
             HTHELP = 21
         }
+
+        /// <summary>Whether the SetWindowPos wrapper widens the bounds by the window's outside (invisible) borders.</summary>
+        public enum BFSetWindowPosAdjustForBordersEnum
+        {
+            DoNotAdjustForOutsideBorders
+        }
+
+        /// <summary>Whether the SetWindowPos wrapper switches to the window's own thread for the call.</summary>
+        public enum BFSetWindowPosForceNonContextCallEnum
+        {
+            NoContextSwitchingNOTRECOMMENDED,
+            UseContextSwitching
+        }
+
+        /// <summary>
+        /// The window properties (GetProp/SetProp) the framework reads and writes; each member's
+        /// name is the property's name.
+        /// </summary>
+        public enum WindowPropEnum
+        {
+            __BFBorderSizeNormal__,
+            __BFIsContextMenu__,
+            __BFTreatAsFullScreenWindow__,
+            __DFBypassHook__,
+            __DFForceMaximizeShift__,
+            __DFIgnoreGetMsgProcessingInHooks__,
+            __DFRealShellDesktop__,
+            __DFStartScreenPos__,
+            __DFUniversalAppParentReal__,
+            __DFWorkAreaB__,
+            __DFWorkAreaL__,
+            __DFWorkAreaNoSplitID__,
+            __DFWorkAreaR__,
+            __DFWorkAreaT__,
+            __DFWorkAreaWithSplitID__
+        }
     }
 }
