@@ -67,33 +67,9 @@ namespace ElvoRio
             return ToUInt(value);
         }
 
-        public static long ToLong(object value)
-        {
-            if (value is string text)
-                return long.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long parsed) ? parsed : 0L;
-            try
-            {
-                return value == null ? 0L : Convert.ToInt64(value, CultureInfo.InvariantCulture);
-            }
-            catch (Exception)
-            {
-                return 0L;
-            }
-        }
+        public static long ToLong(object value) => G9H.L9r.n95(value);
 
-        public static decimal ToDecimal(object value)
-        {
-            if (value is string text)
-                return decimal.TryParse(text.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsed) ? parsed : 0M;
-            try
-            {
-                return value == null ? 0M : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
-            }
-            catch (Exception)
-            {
-                return 0M;
-            }
-        }
+        public static decimal ToDecimal(object value) => G9H.L9r.e9m(value);
 
         public static Guid ToGuid(object value)
         {
