@@ -6,7 +6,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace HIo5
 {
-    public abstract partial class WindowDebug
+    public abstract partial class gIoh
     {
         #region "1. IsWindowContextMenuThatOverlapsBounds"
         /// <summary>
@@ -268,7 +268,7 @@ namespace HIo5
             {
                 // Any failure is logged together with a description of the window, and the method
                 // returns false with the exception text in reason instead of throwing.
-                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 686528954 ^ BnLs.inLf.pn4Q.VnWg), GetWindowDebug(windowHandleToCheck, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(746894496 ^ 1962831710 ^ BnLs.inLf.pn4Q.An4B), InH5.AnHh.KnQX(-364667116 >> 3 ^ -1222303340 ^ BnLs.inLf.pn4Q.An4g), 239);
+                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 686528954 ^ BnLs.inLf.pn4Q.VnWg), vIoM(windowHandleToCheck, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(746894496 ^ 1962831710 ^ BnLs.inLf.pn4Q.An4B), InH5.AnHh.KnQX(-364667116 >> 3 ^ -1222303340 ^ BnLs.inLf.pn4Q.An4g), 239);
                 reason = string.Concat(InH5.AnHh.KnQX(1447085603 ^ 1294154418 ^ BnLs.inLf.pn4Q.qnWE), Melvorix.MsW.Es9(ex, false, true, true, 0));
                 result = false;
             }
@@ -337,7 +337,7 @@ namespace HIo5
 
         // Wrapper accepting UIntPtr
         [zcq.Gca]
-        public static string GetWindowDebug(nuint windowHandle, BFLogLevelEnum logLevel = BFLogLevelEnum.L1_Important, bool extended = false, BFWindowDebugModeEnum debugMode = BFWindowDebugModeEnum.Normal)
+        public static string vIoM(nuint windowHandle, BFLogLevelEnum logLevel = BFLogLevelEnum.L1_Important, bool extended = false, BFWindowDebugModeEnum debugMode = BFWindowDebugModeEnum.Normal)
         {
             // The unsigned handle is converted and passed on, so both overloads give the same
             // description.
@@ -346,7 +346,7 @@ namespace HIo5
 
         // Wrapper passing through IntPtr
         [zcq.Gca]
-        public static string GetWindowDebug(nint windowHandle, BFLogLevelEnum logLevel = BFLogLevelEnum.L1_Important, bool extended = false, BFWindowDebugModeEnum debugMode = BFWindowDebugModeEnum.Normal)
+        public static string vIoM(nint windowHandle, BFLogLevelEnum logLevel = BFLogLevelEnum.L1_Important, bool extended = false, BFWindowDebugModeEnum debugMode = BFWindowDebugModeEnum.Normal)
         {
             return GetWindowDebugWorker(windowHandle, logLevel, extended, debugMode);
         }

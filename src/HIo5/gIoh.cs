@@ -48,7 +48,7 @@ namespace HIo5
     using static yUh.yvHa;
     using static zKH.HKr;
     using static zS2.ALHJ;
-    using static zcq.Gca;
+    using static zcq.GcaAttribute;
     using static GI48.oWIv;
 
     using static GJsE.RJCA;
@@ -122,22 +122,22 @@ namespace HIo5
                             else
                             {
                                 String windowDebugText = s5L.D5Q.ToStringBF(windowHandle);
-                                windowDebugText += KnQX(unchecked(-1062859103 - 1971209275) ^ 1049248233 ^ BnLs.inLf.pn4Q.RnLJ) + GetWindowClassName(windowHandle) + KnQX(-70070245 ^ -591666774 ^ BnLs.inLf.pn4Q.wn4j);
+                                windowDebugText += KnQX(unchecked(-1062859103 - 1971209275) ^ 1049248233 ^ BnLs.inLf.pn4Q.RnLJ) + DIoZ(windowHandle) + KnQX(-70070245 ^ -591666774 ^ BnLs.inLf.pn4Q.wn4j);
                                 IIot(windowHandle, out Rectangle windowBounds);
                                 windowDebugText += KnQX(-1364189781 ^ -1255632961 ^ 1098115068 ^ BnLs.inLf.pn4Q.enWF) + wiC.RiD.ToStringBF(windowBounds);
                                 if (windowDebugMode == BFPublicEnums.BFWindowDebugModeEnum.Full)
                                 {
                                     GetWindowRectDWM(windowHandle, out Rectangle rectangle, out Boolean hasDWM);
-                                    windowDebugText += KnQX(1178697754 ^ 1630471621 ^ BnLs.inLf.pn4Q.wn4j) + wiC.RiD.ToStringBF(rectangle) + KnQX(-307839273 ^ -521480641 ^ BnLs.inLf.pn4Q.Nn4J) + eKQ(hasDWM) + KnQX(-185926398 ^ -902354513 ^ BnLs.inLf.pn4Q.Sn4H);
+                                    windowDebugText += KnQX(1178697754 ^ 1630471621 ^ BnLs.inLf.pn4Q.wn4j) + wiC.RiD.ToStringBF(rectangle) + KnQX(-307839273 ^ -521480641 ^ BnLs.inLf.pn4Q.Nn4J) + zKH.HKr.eKQ(hasDWM) + KnQX(-185926398 ^ -902354513 ^ BnLs.inLf.pn4Q.Sn4H);
                                     // The false argument lets GetWindowTextAuto choose by process
                                     // name, so the title may be fetched with a bounded message.
-                                    windowDebugText += KnQX(1640334930 ^ 603712520 ^ BnLs.inLf.pn4Q.hnWd) + GetWindowTextAuto(zIfU.GIf2.TIsX, windowHandle, false) + KnQX(1129887134 ^ 1830582488 ^ BnLs.inLf.pn4Q.bn42);
+                                    windowDebugText += KnQX(1640334930 ^ 603712520 ^ BnLs.inLf.pn4Q.hnWd) + yIo1(zIfU.GIf2.TIsX, windowHandle, false) + KnQX(1129887134 ^ 1830582488 ^ BnLs.inLf.pn4Q.bn42);
                                 }
                                 windowDebugText += KnQX(unchecked(-(1914406132)) ^ -1285619086 ^ BnLs.inLf.pn4Q.Gn4D) + FIb3.VIb5.gIbi(windowHandle).ToString();
                                 windowDebugText += KnQX(1208456493 ^ 1031416695 ^ BnLs.inLf.pn4Q.cn4i) + FIb3.VIb5.TIbm(windowHandle).ToString();
-                                windowDebugText += KnQX(-1364189781 ^ -1255632961 ^ 751062682 ^ BnLs.inLf.pn4Q.InWD) + eKQ(eIob(windowHandle));
-                                windowDebugText += KnQX(-1909027890 >> 1 ^ -194145435 ^ BnLs.inLf.pn4Q.VnWg) + eKQ(kIoz(windowHandle));
-                                windowDebugText += KnQX(~1619615880 ^ -719596641 ^ BnLs.inLf.pn4Q.An4g) + eKQ(IsWindowVisibleSimple(windowHandle));
+                                windowDebugText += KnQX(-1364189781 ^ -1255632961 ^ 751062682 ^ BnLs.inLf.pn4Q.InWD) + zKH.HKr.eKQ(eIob(windowHandle));
+                                windowDebugText += KnQX(-1909027890 >> 1 ^ -194145435 ^ BnLs.inLf.pn4Q.VnWg) + zKH.HKr.eKQ(kIoz(windowHandle));
+                                windowDebugText += KnQX(~1619615880 ^ -719596641 ^ BnLs.inLf.pn4Q.An4g) + zKH.HKr.eKQ(IsWindowVisibleSimple(windowHandle));
                                 windowDebugText += KnQX(-1969844227 ^ -1233633279 ^ 1691171405 ^ BnLs.inLf.pn4Q.Xn4b) + vyB.xys.hyK(aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.GIf2.TIsX, windowHandle, "", out UInt32 _, true, default(aIRq.lIRa.tEwG)), null);
                                 windowDebugText += KnQX(-655652143 << 5 ^ 1117736849 ^ BnLs.inLf.pn4Q.FnLq) + processFileName + KnQX(unchecked(459886330 + -286999969) ^ 1968415588 ^ BnLs.inLf.pn4Q.xn4y);
                                 returnText = windowDebugText;
@@ -276,13 +276,13 @@ namespace HIo5
         #region GetWindowClassName
 
         [zcq.Gca]
-        public static String GetWindowClassName(IntPtr windowHandle)
+        public static String DIoZ(IntPtr windowHandle)
         {
             try
             {
                 // This overload turns every failure, including a zero handle, into an empty
                 // string.
-                return GetWindowClassName(windowHandle, out String classNameString) ? classNameString : "";
+                return PIoy(windowHandle, out String classNameString) ? classNameString : "";
             }
             catch
             {
@@ -291,7 +291,7 @@ namespace HIo5
         }
 
         [zcq.Gca]
-        public static Boolean GetWindowClassName(IntPtr windowHandle, out String classNameString)
+        public static Boolean PIoy(IntPtr windowHandle, out String classNameString)
         {
             Boolean returnDidWork;
             try
@@ -379,7 +379,7 @@ namespace HIo5
         #region GetWindowTextAuto
 
         [zcq.Gca]
-        public static String GetWindowTextAuto(zIfU.GIf2 bfData, IntPtr windowHandle, Boolean useGetWindowText)
+        public static String yIo1(zIfU.GIf2 bfData, IntPtr windowHandle, Boolean useGetWindowText)
         {
             try
             {
@@ -669,7 +669,7 @@ namespace HIo5
         }
 
         [zcq.Gca]
-        public static IntPtr GetAncestorRoot(IntPtr windowHandle, IntPtr fallbackHandle)
+        public static IntPtr UIoq(IntPtr windowHandle, IntPtr fallbackHandle)
         {
             // GetAncestor with 2 (GA_ROOT) walks the parent chain. A desktop or zero result means
             // no usable root, so the caller's fallback is returned instead.
