@@ -347,3 +347,29 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>The indexes of GetWindowLong(Ptr)/SetWindowLong(Ptr).</summary>
+        public enum GetWindowLongIndexEnum
+        {
+            GWL_EXSTYLE = -20,
+            GWLP_HINSTANCE = -6,
+            GWLP_HWNDPARENT = -8,
+            GWLP_ID = -12,
+            GWL_STYLE = -16,
+            GWLP_USERDATA = -21,
+            GWLP_WNDPROC = -4
+        }
+
+        /// <summary>The window messages the window-text calls send, as the message numbers SendMessage takes.</summary>
+        public static class BFWindowsMessagesEnum
+        {
+            public const uint WM_SETTEXT = 0x000C;
+            public const uint WM_GETTEXT = 0x000D;
+            public const uint WM_GETTEXTLENGTH = 0x000E;
+        }
+    }
+}

@@ -37,6 +37,12 @@ namespace ElvoRio
             return IntPtr.Size == 8 ? GetWindowLongPtr64(hWnd, nIndex) : new IntPtr(GetWindowLong32(hWnd, nIndex));
         }
 
+        /// <summary>SetWindowLong(Ptr) with a signed value (a handle such as the owner, or a pointer).</summary>
+        public static IntPtr SetWindowLongWrapperSIGNED(IntPtr hWnd, int nIndex, IntPtr dwNewLong)
+        {
+            return IntPtr.Size == 8 ? SetWindowLongPtr64(hWnd, nIndex, dwNewLong) : new IntPtr(SetWindowLong32(hWnd, nIndex, dwNewLong.ToInt32()));
+        }
+
         /// <summary>SetWindowLong(Ptr) with a value given as its unsigned 32-bit pattern (a style).</summary>
         public static IntPtr SetWindowLongWrapperUNSIGNED(IntPtr hWnd, int nIndex, uint dwNewLong)
         {

@@ -314,7 +314,7 @@ namespace HIo5
         public static long yIGB(nint windowHandleResultM, string PropValueM)
         {
             var result = JIGf(windowHandleResultM, PropValueM);
-            return result.ToInt64();
+            return (long)result;
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace HIo5
         public static long NIG7(nint windowHandleResultM, WindowPropEnum PropM)
         {
             var result = eIGA(windowHandleResultM, PropM.ToString());
-            return result.ToInt64();
+            return (long)result;
         }
 
         /// <summary>
