@@ -7,14 +7,14 @@ using UIiP;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 
-namespace CalroRelHelperLib
+namespace DIl9
 {
-    public class BFFullScreenCheckEnum
+    public class kIlA
     {
         public delegate hIgO.fIgK[] GetMonitorsHandler();
-        public delegate bool CheckCompatibilityRulesHandler(BFFullScreenCheckEnum bfFullScreenCheckEnum, IntPtr windowHandle, string processPath, string windowClass, Rectangle monitorsFull);
+        public delegate bool CheckCompatibilityRulesHandler(kIlA bfFullScreenCheckEnum, IntPtr windowHandle, string processPath, string windowClass, Rectangle monitorsFull);
 
-        public static bool IsIgnoredWindowName(string windowName) => qMW.QM4.EqualsOrdinalIgnoreCase(windowName, new[]
+        public static bool fIlK(string windowName) => qMW.QM4.EqualsOrdinalIgnoreCase(windowName, new[]
         {
             "Windows Input Experience",
             "",
@@ -38,19 +38,19 @@ namespace CalroRelHelperLib
         private readonly hIgO.fIgK[] monitors;
 
         public readonly bool Success;
-        internal readonly List<wIlW.dIl4> FullScreenWindows;
+        internal readonly List<wIlW.dIl4> SIli;
         public Rectangle MonitorsFull;
         private readonly nint desktopWindow;
 
-        static BFFullScreenCheckEnum()
+        static kIlA()
         {
-            monitorsLock = new UIiP.GIiG(nameof(BFFullScreenCheckEnum), null, false, true);
+            monitorsLock = new UIiP.GIiG(nameof(kIlA), null, false, true);
             lastMonitors = null;
         }
 
-        public BFFullScreenCheckEnum(zIfU.GIf2 app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
+        public kIlA(zIfU.GIf2 app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
         {
-            FullScreenWindows = new List<wIlW.dIl4>();
+            SIli = new List<wIlW.dIl4>();
             MonitorsFull = Rectangle.Empty;
             desktopWindow = IntPtr.Zero;
             try
@@ -62,7 +62,7 @@ namespace CalroRelHelperLib
                     // A successful read is cached under the shared lock so a later instance whose
                     // read fails can fall back to it.
                     monitors = getMonitors();
-                    using (monitorsLock.Lock(nameof(BFFullScreenCheckEnum), null))
+                    using (monitorsLock.Lock(nameof(kIlA), null))
                     {
                         lastMonitors = monitors;
                     }
@@ -76,7 +76,7 @@ namespace CalroRelHelperLib
                         throw new Exception("Failed to retrieve monitor data.");
                     }
                     dITI.wITl.VITc("Failed to retrieve monitor data, using the previous monitor data.", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                    using (monitorsLock.Lock(nameof(BFFullScreenCheckEnum), null))
+                    using (monitorsLock.Lock(nameof(kIlA), null))
                     {
                         monitors = lastMonitors;
                     }
@@ -96,7 +96,7 @@ namespace CalroRelHelperLib
 
                 SYTETOR.WFj.Add("Checking windows for full screen.");
                 // EnumWindows calls TestWindow synchronously for each top-level window, so
-                // FullScreenWindows is complete when the constructor returns.
+                // SIli is complete when the constructor returns.
                 BFNativeMethods.EnumWindows(TestWindow, IntPtr.Zero);
 
                 // Success is set only after enumeration finishes; any exception before this point
@@ -169,7 +169,7 @@ namespace CalroRelHelperLib
                 return;
             }
             windowClass = HIo5.gIoh.DIoZ(windowHandle);
-            if (HIo5.gIoh.IsCommonWindowThatShouldAlwaysBeIgnored(app, windowHandle, true, processPath, windowClass, assumeWindowPositionRectMatchesMonitorRect: false, alreadyHasProcessPath: false, out _))
+            if (HIo5.gIoh.IsCommonWindowThatShouldAlwaysBeIgnored(app, windowHandle, true, processPath, windowClass, false, false, out _))
             {
                 isFullScreen = false;
                 return;
@@ -207,9 +207,9 @@ namespace CalroRelHelperLib
                 isFullScreen = true;
                 return;
             }
-            // This second ignore check runs with alreadyHasProcessPath true, after the override
+            // This second ignore check runs with checkUniversalWindowForRealHandle true, after the override
             // and "tkwindowclass" cases have been given a chance to apply.
-            if (HIo5.gIoh.IsCommonWindowThatShouldAlwaysBeIgnored(app, windowHandle, true, processPath, windowClass, assumeWindowPositionRectMatchesMonitorRect: false, alreadyHasProcessPath: true, out _))
+            if (HIo5.gIoh.IsCommonWindowThatShouldAlwaysBeIgnored(app, windowHandle, true, processPath, windowClass, false, true, out _))
             {
                 isFullScreen = false;
                 return;
@@ -443,7 +443,7 @@ namespace CalroRelHelperLib
                     return;
                 }
             }
-            FullScreenWindows.Add(new wIlW.dIl4(windowHandle, windowClass, rect, reason));
+            SIli.Add(new wIlW.dIl4(windowHandle, windowClass, rect, reason));
         }
 
         private bool RectFillsMonitor(Rectangle rect, Rectangle monitorRect, string windowClass)

@@ -9,16 +9,16 @@ namespace wIlW
     /// Immutable snapshot: every field is readonly and set once in the constructor, so a logged
     /// entry cannot change after capture.
     /// </summary>
-    public class WindowLastInfoHelper
+    public partial class dIl4
     {
-        public readonly IntPtr WindowHandle = IntPtr.Zero;
+        public readonly IntPtr jIlu = IntPtr.Zero;
         public readonly string WindowTitle = "";
         public readonly Rectangle WindowRect;
         public readonly BFPublicEnums.BFFullScreenReasonEnum Reason;
 
-        public WindowLastInfoHelper(IntPtr windowHandle, string windowTitle, Rectangle rect, BFPublicEnums.BFFullScreenReasonEnum reason)
+        public dIl4(IntPtr windowHandle, string windowTitle, Rectangle rect, BFPublicEnums.BFFullScreenReasonEnum reason)
         {
-            WindowHandle = windowHandle;
+            jIlu = windowHandle;
             WindowTitle = windowTitle;
             WindowRect = rect;
             Reason = reason;
@@ -27,7 +27,7 @@ namespace wIlW
         public string ToStringBF()
         {
             // Only the handle text and reason go into the line; title and rectangle are left out.
-            return $"{gIoh.vIoM(WindowHandle,BFPublicEnums.BFLogLevelEnum.L1_Important,false,BFPublicEnums.BFWindowDebugModeEnum.Normal)} {Reason.ToString()}";
+            return $"{gIoh.vIoM(jIlu,BFPublicEnums.BFLogLevelEnum.L1_Important,false,BFPublicEnums.BFWindowDebugModeEnum.Normal)} {Reason.ToString()}";
         }
     }
 }
