@@ -40,6 +40,7 @@ namespace hIgO
             monitor.hIvc = monitor.JIvY = monitor.wIvd = monitor.WIFz = screen.WorkingArea;
             monitor.QIFt = true;
             monitor.fIFV = monitor.hIFP = screen.Primary;
+            monitor.deviceName = screen.DeviceName;
             return monitor;
         }
     }
