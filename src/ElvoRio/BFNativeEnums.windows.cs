@@ -373,3 +373,49 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>The dwFlags of STARTUPINFO.</summary>
+        [Flags]
+        public enum StartupInfoFlagsEnum : uint
+        {
+            NULL = 0x0,
+            STARTF_USESHOWWINDOW = 0x1,
+            STARTF_USESIZE = 0x2,
+            STARTF_USEPOSITION = 0x4,
+            STARTF_USESTDHANDLES = 0x100
+        }
+
+        /// <summary>The dwCreationFlags of CreateProcess and CreateProcessWithLogonW.</summary>
+        [Flags]
+        public enum CreateProcessFlagsEnum : uint
+        {
+            NULL = 0x0,
+            CREATE_NEW_CONSOLE = 0x10,
+            CREATE_NEW_PROCESS_GROUP = 0x200,
+            CREATE_UNICODE_ENVIRONMENT = 0x400,
+            CREATE_NO_WINDOW = 0x8000000
+        }
+
+        /// <summary>The dwLogonFlags of CreateProcessWithLogonW.</summary>
+        public enum CreateProcessWithLogonLogonFlagsEnum : uint
+        {
+            NULL = 0x0,
+            LOGON_WITH_PROFILE = 0x1,
+            LOGON_NETCREDENTIALS_ONLY = 0x2
+        }
+
+        /// <summary>The fMask of SHELLEXECUTEINFO.</summary>
+        [Flags]
+        public enum ShellExecuteInfoMaskEnum : uint
+        {
+            NULL = 0x0,
+            SEE_MASK_NOCLOSEPROCESS = 0x40,
+            SEE_MASK_NOASYNC = 0x100,
+            SEE_MASK_FLAG_NO_UI = 0x400
+        }
+    }
+}

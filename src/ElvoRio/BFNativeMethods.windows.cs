@@ -180,3 +180,23 @@ namespace ElvoRio
         public static extern bool CloseHandle(IntPtr hObject);
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeMethods
+    {
+        [DllImport("kernel32.dll", EntryPoint = "CreateProcessW", CharSet = CharSet.Unicode, SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool CreateProcess(string lpApplicationName, string lpCommandLine, IntPtr lpProcessAttributes, IntPtr lpThreadAttributes, [MarshalAs(UnmanagedType.Bool)] bool bInheritHandles,
+            BFNativeEnums.CreateProcessFlagsEnum dwCreationFlags, IntPtr lpEnvironment, string lpCurrentDirectory, ref BFNativeStructs.STARTUPINFO lpStartupInfo, out BFNativeStructs.PROCESS_INFORMATION lpProcessInformation);
+
+        [DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool CreateProcessWithLogonW(string lpUsername, string lpDomain, string lpPassword, BFNativeEnums.CreateProcessWithLogonLogonFlagsEnum dwLogonFlags, string lpApplicationName, string lpCommandLine,
+            BFNativeEnums.CreateProcessFlagsEnum dwCreationFlags, IntPtr lpEnvironment, string lpCurrentDirectory, ref BFNativeStructs.STARTUPINFO lpStartupInfo, out BFNativeStructs.PROCESS_INFORMATION lpProcessInformation);
+
+        [DllImport("shell32.dll", EntryPoint = "ShellExecuteExW", CharSet = CharSet.Unicode, SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool ShellExecuteEx(ref BFNativeStructs.SHELLEXECUTEINFO lpExecInfo);
+    }
+}

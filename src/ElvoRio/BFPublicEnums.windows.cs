@@ -247,3 +247,21 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>The verb a shell start uses; NULL is the file's default action, the others are passed as their names in lower case.</summary>
+        public enum ShellExecuteVerbEnum
+        {
+            NULL,
+            open,
+            edit,
+            explore,
+            print,
+            properties,
+            runas
+        }
+    }
+}

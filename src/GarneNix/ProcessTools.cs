@@ -3,9 +3,9 @@ using System;
 using System.Text;
 using ElvoRio;
 using System.Runtime.InteropServices;
-using BFClientTools.BFNativeStructs;
-using BFClientTools.BFNativeEnums;
-using BFClientTools.BFNativeInterfaceClasses;
+using static ElvoRio.BFNativeStructs;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeInterfaces;
 using static ElvoRio.BFPublicEnums;
 using System.Windows.Forms;
 using System.Runtime.InteropServices.ComTypes;
@@ -14,6 +14,11 @@ using ElvoRio.BFPublicClasses;
 using System.Security;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
+using BFDebugger = DirectNCore.L;
+using NativeThreads = XI11.nI1k;
+using BFTimeSpan = FS5.cSh;
+using BFStopwatch = pI31.fI3k;
+using ProcessElevation = Trp.crw;
 
 namespace GarneNix
 {
@@ -52,7 +57,7 @@ namespace GarneNix
 
                     // The thread is STA, which the shell and COM calls inside the start path can
                     // need.
-                    bfData.GetIBFThreadManager().AddThreadSta(() => StartProcessSmartTHREAD(processPath, processArgs, blockWaitTimeout, true), "Start process smart", BFThreadManagerDuplicateModeEnum.AllowDuplicates, "", null, null, false);
+                    bfData.EIsh().AddThreadSta(() => StartProcessSmartTHREAD(processPath, processArgs, blockWaitTimeout, true), "Start process smart", BFThreadManagerDuplicateModeEnum.AllowDuplicates, "");
 
                     # endregion
                 }
@@ -89,7 +94,7 @@ namespace GarneNix
                     if (isRunningOnNewThread)
                     {
                         // The short pause only applies when running on a new thread.
-                        NativeThreads.Sleep(BFTimeSpan.FromMilliseconds(15m), false);
+                        NativeThreads.Sleep(BFTimeSpan.OSi(15m), false);
                     }
 
                     # region Method - Wait
@@ -211,7 +216,7 @@ namespace GarneNix
 
                     // A blank working folder defaults to the file's folder, or to the path itself
                     // when it is a folder, or to an empty string when neither exists.
-                    workingFolder = workingFolder.IsNullOrWhiteSpace() ? GetDirectoryName(file) : workingFolder;
+                    workingFolder = string.IsNullOrWhiteSpace(workingFolder) ? GetDirectoryName(file) : workingFolder;
 
                     # endregion
 
@@ -281,7 +286,7 @@ namespace GarneNix
                             {
                                 // The error code is read first, before the close call below can
                                 // overwrite the last Win32 error.
-                                HResultCodesEnum apiFailedResult = NativeErrors.GetLastWin32ErrorCode();
+                                HResultCodesEnum apiFailedResult = gILf.rILN.GILB();
 
                                 // Close.
                                 SafeFileHandle.BF_CloseHandle_Full(processINFORMATION.hProcess);
@@ -395,14 +400,14 @@ namespace GarneNix
 
             try
             {
-                string path = bfData.GetIBFExtensionProcessTools().GetProcessMainFileName(windowHandle, out uint processID, ProcessTools_GetProcessMainFileName_Mode.ProcessID);
+                string path = bfData.wIsi().GetProcessMainFileName(windowHandle, out uint processID, aIRq.lIRa.tEwG.Default);
 
                 if (path.Length == 0)
                 {
                     throw new Exception($"File cannot be empty.");
                 }
 
-                string appID = bfData.GetIBFExtensionProcessTools().GetProcessAppIdFromIAppResolver(processID);
+                string appID = bfData.wIsi().GetProcessAppIdFromIAppResolver(processID);
 
                 // A Store app host with a known app ID is relaunched by its ID instead of by its
                 // path.
@@ -411,7 +416,7 @@ namespace GarneNix
                     return StartUniversalAppById(appID, out _);
                 }
 
-                string arguments = bfData.GetIBFExtensionProcessTools().GetProcessCommandLineArgs(processID);
+                string arguments = bfData.wIsi().GetProcessCommandLineArgs(processID);
 
                 // Command-line args of the universal app host or of an application frame window
                 // are dropped, so a relaunch does not reuse them.
@@ -421,7 +426,7 @@ namespace GarneNix
                     arguments = "";
                 }
 
-                if (NativeWindows.GetWindowClassName(windowHandle).EqualsOrdinalIgnoreCase(L.windowClassApplicationFrame))
+                if (HIo5.gIoh.DIoZ(windowHandle).EqualsOrdinalIgnoreCase(L.windowClassApplicationFrame))
                 {
                     BFDebugger.Log("Arguments ignored for application frame window: " + arguments.QuoteString());
                     arguments = "";
@@ -484,7 +489,7 @@ namespace GarneNix
                     if (showErrorOnNonAdminWithUACDisabled && ProcessElevation.IsUacEnabled == false)
                     {
                         BFDebugger.Log("Not running as administrator and UAC is disabled.", null, BFLogModeEnum.Fail);
-                        BFMessages.ShowError(bfData, null, BFMessageBlockModeEnum.Block, bfData.GetIBFExtensionResourceString().GetString(ResourceString.Key.Words_ErrorNotAdminUACDisabled), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, default(Guid?), true);
+                        PISU.TIS2.ShowError(bfData, null, BFMessageBlockModeEnum.Block, bfData.bIs1().OIdD(ijx.Vj8.Key.Words_ErrorNotAdminUACDisabled), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
                     }
 
                     verbDotRunAsSet = ShellExecuteVerbEnum.runas;
@@ -520,7 +525,7 @@ namespace GarneNix
                 // int.MinValue marks failure. On success exitCode is always 0, because the child's
                 // real exit code is never read.
                 exitCode = int.MinValue;
-                error = ex.GetMessageDebuggingMode();
+                error = Melvorix.MsW.Es9(ex, false, true, true, 0);
                 return false;
             }
 
@@ -588,7 +593,7 @@ namespace GarneNix
 
                 if (BFNativeMethods.ShellExecuteEx(ref shellExecuteInfo) == false)
                 {
-                    HResultCodesEnum apiFailedResult = NativeErrors.GetLastWin32ErrorCode();
+                    HResultCodesEnum apiFailedResult = gILf.rILN.GILB();
 
                     // A failed call may still have set hProcess, so it is closed here to avoid
                     // leaking the handle.
@@ -667,7 +672,7 @@ namespace GarneNix
 
                 if (BFNativeMethods.ShellExecuteEx(ref shellExecuteInfo) == false)
                 {
-                    HResultCodesEnum apiFailedResult = NativeErrors.GetLastWin32ErrorCode();
+                    HResultCodesEnum apiFailedResult = gILf.rILN.GILB();
                     throw new Exception("ShellExecuteEx API failed. Code: " + apiFailedResult.ToString());
                 }
 
@@ -713,7 +718,7 @@ namespace GarneNix
 
                         // A failed HRESULT from QueryService throws, which makes the method return
                         // false so callers can fall back.
-                        ExceptionTools.ThrowIfFailedHResult(serviceProvider.Get().QueryService(ref SID_STopLevelBrowser, ref guidOfIShellBrowser, out shellBrowser.Instance), "QueryService", "");
+                        Melvorix.MsW.RsC(serviceProvider.Get().QueryService(ref SID_STopLevelBrowser, ref guidOfIShellBrowser, out shellBrowser.Instance), "QueryService", "");
 
                         #region Process with unelevated privileges
 
@@ -756,7 +761,7 @@ namespace GarneNix
 
                 CApplicationActivationManager pam = new CApplicationActivationManager();
 
-                ExceptionTools.ThrowIfFailed(pam.ActivateApplication(universalAppId, null, 0, out processId), "ActivateApplication", "");
+                Melvorix.MsW.RsC(pam.ActivateApplication(universalAppId, null, 0, out processId), "ActivateApplication", "");
 
                 // A zero process ID counts as failure even when the activation call itself
                 // succeeded.
@@ -765,7 +770,7 @@ namespace GarneNix
                     throw new Exception("Activated application but did not get pid.");
                 }
 
-                BFDebugger.Log("Started process 4 in " + stopwatch.GetElapsed() + ": " + universalAppId);
+                BFDebugger.Log("Started process 4 in " + stopwatch.WIid() + ": " + universalAppId);
 
                 return true;
             }

@@ -89,5 +89,61 @@ namespace aIRq
         {
             return GetProcessMainFileName(GetProcessIdByWindowHandle(bfData, windowHandle, "", out uint _, false, mode));
         }
+
+        /// <summary>The main file of the process that owns the window, with the process id; "" and 0 when they can't be read.</summary>
+        public string GetProcessMainFileName(System.IntPtr windowHandle, out uint processId, tEwG mode = tEwG.Default)
+        {
+            return GetProcessMainFileName(windowHandle, out processId, out uint _, mode);
+        }
+
+        /// <summary>The main file of the process that owns the window, with the process and thread ids; "" and 0 when they can't be read.</summary>
+        public string GetProcessMainFileName(System.IntPtr windowHandle, out uint processId, out uint threadId, tEwG mode = tEwG.Default)
+        {
+            processId = GetProcessIdByWindowHandle(bfData, windowHandle, "", out threadId, false, mode);
+            return GetProcessMainFileName(processId);
+        }
+
+        /// <summary>The app user model id the shell's resolver gives the process; "" when it has none or can't be asked (logged).</summary>
+        public string GetProcessAppIdFromIAppResolver(uint processId)
+        {
+            try
+            {
+                return processId == 0 ? "" : ElvoRio.BFNativeInterfaces.GetAppIdFromIAppResolver(System.IntPtr.Zero, processId);
+            }
+            catch (System.Exception ex)
+            {
+                dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// The arguments the process was started with: its command line (WMI Win32_Process) less
+        /// the program at its start, quoted or not. "" when it can't be read (logged).
+        /// </summary>
+        public string GetProcessCommandLineArgs(uint processId)
+        {
+            try
+            {
+                using (System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher("SELECT CommandLine FROM Win32_Process WHERE ProcessId = " + processId.ToString(System.Globalization.CultureInfo.InvariantCulture)))
+                using (System.Management.ManagementObjectCollection results = searcher.Get())
+                {
+                    foreach (System.Management.ManagementBaseObject result in results)
+                    {
+                        string commandLine = ((result["CommandLine"] as string) ?? "").TrimStart();
+                        int end = commandLine.StartsWith("\"", System.StringComparison.Ordinal)
+                            ? commandLine.IndexOf('"', 1)
+                            : commandLine.IndexOf(' ');
+                        return end < 0 ? "" : commandLine.Substring(end + 1).Trim();
+                    }
+                }
+                return "";
+            }
+            catch (System.Exception ex)
+            {
+                dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                return "";
+            }
+        }
     }
 }

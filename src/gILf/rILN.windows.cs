@@ -5,7 +5,7 @@ namespace gILf
         /// <summary>The error code the last Windows call of this thread left (GetLastError, for calls declared with SetLastError).</summary>
         public static ElvoRio.BFNativeEnums.HResultCodesEnum GILB()
         {
-            return (ElvoRio.BFNativeEnums.HResultCodesEnum)System.Runtime.InteropServices.Marshal.GetLastWin32Error();
+            return Melvorix.NativeErrors.GetLastErrorAsHResult() ?? ElvoRio.BFNativeEnums.HResultCodesEnum.SUCCESS;
         }
     }
 }

@@ -154,7 +154,8 @@ namespace ijx
             Words_ProOnlyNotice,
             Words_ProOnlyQuestion,
             Words_Unknown,
-            Words_Yes
+            Words_Yes,
+            Words_ErrorNotAdminUACDisabled
         }
 
         /// <summary>Texts worded per product.</summary>
