@@ -24,7 +24,7 @@ namespace AIkK
                         // The text box is the whole 16 x 16 bitmap, so digits that need more width
                         // than that will not fit. NoPrefix stops an ampersand being read as a
                         // mnemonic marker.
-                        System.Windows.Forms.TextRenderer.DrawText ( graphics, o5T.t5X.e52 ( number, null ), font, new ( 0, 0, overlayBitmap.Width, overlayBitmap.Height ), fore, back, System.Windows.Forms.TextFormatFlags.HorizontalCenter | System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.SingleLine | System.Windows.Forms.TextFormatFlags.NoPrefix );
+                        System.Windows.Forms.TextRenderer.DrawText ( graphics, o5T.t5X.e52 ( number, null ), font, new System.Drawing.Rectangle ( 0, 0, overlayBitmap.Width, overlayBitmap.Height ), fore, back, System.Windows.Forms.TextFormatFlags.HorizontalCenter | System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.SingleLine | System.Windows.Forms.TextFormatFlags.NoPrefix );
                         // The border is drawn after the text so it sits on top of it. The far
                         // edges use Width - 1 and Height - 1 (15) because pixel indices end there,
                         // and the fifth point closes the rectangle at the origin.
