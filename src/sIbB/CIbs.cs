@@ -62,7 +62,12 @@ namespace sIbB
             LVM_SETGROUPINFO = 0x1093,
             LVM_GETGROUPINFO = 0x1095,
             LVM_SETOUTLINECOLOR = 0x10B1,
-            TCM_SETCURSEL = 0x130C
+            TCM_SETCURSEL = 0x130C,
+            // The notify icon's callback messages (shellapi.h) under these names: NIN_SELECT,
+            // NIN_KEYSELECT and NIN_BALLOONUSERCLICK.
+            BL_GETCARETINDEX = 0x0400,
+            BL_GETCOUNT = 0x0401,
+            BL_GETCURSEL = 0x0405
         }
     }
 }
