@@ -3,6 +3,23 @@ namespace ElvoRio
     public partial class BFPublicEnums
     {
         /// <summary>
+        /// What a graphics target (WIIq.xIIa) was made from: a Graphics or paint event it borrows,
+        /// or a window, control, bitmap or device context it makes its own Graphics on.
+        /// </summary>
+        public enum GraphicsTargetEnum
+        {
+            NULL,
+            FromGraphics,
+            FromPaintEventArgs,
+            FromHwnd,
+            FromNativeWindow,
+            FromForm,
+            FromControl,
+            FromBitmap,
+            FromHdc,
+        }
+
+        /// <summary>
         /// Which colour an SVG icon's solid colours are replaced with. NULL keeps the icon's own
         /// colours (or, as an override, means "no override").
         /// </summary>

@@ -10,11 +10,24 @@ using System.Drawing.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ControlAlignment = TIIC.xIID;
+using GarneNix.Extensions;
+using UKv;
+using mKB;
+using GraphicsTools = XIlm.RIly;
+using BFSetting = YIyE.jIyj;
+using IWindow = dIWx.vIW8;
+using ThemeColours = kW4.DWL;
+using ImageDrawing = QIES.RIEU;
+using CachedImage = mIj5.gIjh;
+using BitmapGraphics = WIIq.xIIa;
+using DeviceContextHandle = DeviceContexts.DeviceContextHandle;
+using RECT = ElvoRio.BFNativeStructs.RECT;
+using NativeErrors = Melvorix.NativeErrors;
 
 namespace GIle
 {
     // IMPORTANT: call SetupGraphics() when using the Graphics class, because it controls the different text modes and rendering quality.
-    public abstract class oIlp : IDisposable
+    public abstract partial class oIlp : IDisposable
     {
         private GraphicsTargetEnum _targetType;
 
@@ -70,18 +83,18 @@ namespace GIle
             {
                 if (rect == null)
                 {
-                    if (ThemeTools.GetOSVersion() == BFOSVersionEnum.Win11)
+                    if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                     {
                         Clear(Color.FromArgb(1, 0, 0, 0));
                     }
-                    else if (ThemeTools.GetOSVersion() == BFOSVersionEnum.Win10)
+                    else if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win10)
                     {
                         Clear(Color.FromArgb(2, 0, 0, 0)); // MUST use 2 for Win10 - This is because 1 will bypass mouse events in Win11 but it will also make const.BorderTransparentColour.ToArgb() have to also be 1
                         // 2 does not work properly on Win11 because it causes colour blending instead of bypassing and it does not bypass like it is supposed to - it does not fix the mouse input problem unfortunately
                     }
                     else
                     {
-                        throw new Exception("Unknown Windows version: " + ThemeTools.GetOSVersion());
+                        throw new Exception("Unknown Windows version: " + oIRR.hIR9.tIRZ());
                     }
                 }
                 else
@@ -89,26 +102,26 @@ namespace GIle
                     // Overwrite mode makes the near-transparent fill replace the pixels below it
                     // instead of blending with them. Blending would leave the old content visible
                     // and change the alpha.
-                    SetupGraphics(GraphicsTools.GraphicsModeEnum.LinesOverwrite);
-                    if (ThemeTools.GetOSVersion() == BFOSVersionEnum.Win11)
+                    SetupGraphics(GraphicsTools.LEms.LinesOverwrite);
+                    if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                     {
                         // The radius is 0 and setup is skipped, so the overwrite mode set just
                         // above stays in effect for this fill.
                         DrawFilledRectangle(Color.FromArgb(1, 0, 0, 0), rect.Value, 0, false);
                     }
-                    else if (ThemeTools.GetOSVersion() == BFOSVersionEnum.Win10)
+                    else if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win10)
                     {
                         DrawFilledRectangle(Color.FromArgb(2, 0, 0, 0), rect.Value, 0, false);
                     }
                     else
                     {
-                        throw new Exception("Unknown Windows version: " + ThemeTools.GetOSVersion());
+                        throw new Exception("Unknown Windows version: " + oIRR.hIR9.tIRZ());
                     }
                 }
             }
             catch (Exception error)
             {
-                Logger.Log("", error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -126,14 +139,14 @@ namespace GIle
         /// Applies the rendering-quality and text mode presets. Most draw methods call it unless
         /// callSetupGraphics is false, and in that case whatever mode was last set stays in effect.
         /// </summary>
-        public void SetupGraphics(GraphicsTools.GraphicsModeEnum mode, Color? colourClear = null)
+        public void SetupGraphics(GraphicsTools.LEms mode, Color? colourClear = null)
         {
             GraphicsTools.SetupGraphics(GetGraphics(), mode, colourClear);
         }
 
         #region Selective Helper Methods
 
-        public void DrawBorderInside(Rectangle rect, int size, Color colourOutside, Color? colourInside = null, int offset = 0, DashStyle penDashStyle = DashStyle.Solid, bool callSetupGraphics = true, GraphicsTools.SideEnum sides = GraphicsTools.SideEnum.All)
+        public void DrawBorderInside(Rectangle rect, int size, Color colourOutside, Color? colourInside = null, int offset = 0, DashStyle penDashStyle = DashStyle.Solid, bool callSetupGraphics = true, GraphicsTools.IEmK sides = GraphicsTools.IEmK.All)
         {
             GraphicsTools.DrawBorderInside(GetGraphics(), rect, size, colourOutside, colourInside, offset, penDashStyle, callSetupGraphics, sides);
         }
@@ -154,7 +167,7 @@ namespace GIle
             {
                 if (callSetupGraphics)
                 {
-                    SetupGraphics(GraphicsTools.GraphicsModeEnum.LinesBlend);
+                    SetupGraphics(GraphicsTools.LEms.LinesBlend);
                 }
                 GetGraphics().DrawLine(pen, x1, y1, x2, y2);
             }
@@ -164,7 +177,7 @@ namespace GIle
         {
             if (callSetupGraphics)
             {
-                SetupGraphics(GraphicsTools.GraphicsModeEnum.LinesBlend);
+                SetupGraphics(GraphicsTools.LEms.LinesBlend);
             }
             GetGraphics().DrawLine(pen, x1, y1, x2, y2);
         }
@@ -233,7 +246,7 @@ namespace GIle
         {
             if (callSetupGraphics)
             {
-                SetupGraphics(GraphicsTools.GraphicsModeEnum.ImagesBlend);
+                SetupGraphics(GraphicsTools.LEms.ImagesBlend);
             }
             if (size < 1)
             {
@@ -257,7 +270,7 @@ namespace GIle
 
         public bool DrawCheckBox(IMonitorScale monitorScale, Rectangle rect, bool isEnabled, bool isChecked, bool isPressed, bool isHovered, decimal thicknessMultiplier = 1.0m, bool callSetupGraphics = true)
         {
-            return DrawCheckBox(monitorScale, rect, isChecked, ThemeColours.GetColourForeground(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), ThemeColours.GetColourBackground(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), thicknessMultiplier, callSetupGraphics);
+            return DrawCheckBox(monitorScale, rect, isChecked, ThemeColours.FWD(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), ThemeColours.BW0(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), thicknessMultiplier, callSetupGraphics);
         }
 
         /// <summary>
@@ -271,11 +284,11 @@ namespace GIle
             // Thickness is truncated to an int, so a multiplier that brings the scaled value below
             // 1 gives 0. With a thickness of 0, the boxes overlap exactly and the X is drawn with
             // a 1 px pen.
-            var thickness = (int)(MonitorScaling.GetInstance().ScaleHorizontal(monitorScale, 1, true) * thicknessMultiplier);
+            var thickness = (int)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true) * thicknessMultiplier);
             // The corner radius comes straight from the Windows-version scale factor times the
             // multiplier. At scale 1.0 the radius is 1, and any value below 1 falls back to square
             // corners.
-            var roundedCornerRadius = (int)(monitorScale.GetWindowsVersionScaleHorizontalDecimal() * thicknessMultiplier);
+            var roundedCornerRadius = (int)(monitorScale.BIgo() * thicknessMultiplier);
             DrawFilledRectangle(colourForeground, rect, roundedCornerRadius, callSetupGraphics);
             rect.X += thickness;
             rect.Y += thickness;
@@ -297,7 +310,7 @@ namespace GIle
 
         public bool DrawRadioButton(IMonitorScale monitorScale, Rectangle rect, bool isEnabled, bool isChecked, bool isPressed, bool isHovered, decimal thicknessMultiplier = 1.0m, bool callSetupGraphics = true)
         {
-            return DrawRadioButton(monitorScale, rect, isChecked, ThemeColours.GetColourForeground(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), ThemeColours.GetColourBackground(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), thicknessMultiplier, callSetupGraphics);
+            return DrawRadioButton(monitorScale, rect, isChecked, ThemeColours.FWD(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), ThemeColours.BW0(isEnabled, isPressed, isHovered, BFColourControlsThemeEnum.AutomaticDetection), thicknessMultiplier, callSetupGraphics);
         }
 
         /// <summary>
@@ -307,7 +320,7 @@ namespace GIle
         /// </summary>
         public bool DrawRadioButton(IMonitorScale monitorScale, Rectangle rect, bool isChecked, Color colourForeground, Color colourBackground, decimal thicknessMultiplier = 1.0m, bool callSetupGraphics = true)
         {
-            var thickness = (int)(MonitorScaling.GetInstance().ScaleHorizontal(monitorScale, 1, true) * thicknessMultiplier);
+            var thickness = (int)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true) * thicknessMultiplier);
             DrawFilledCircle(colourForeground, rect, callSetupGraphics);
             rect.X += thickness;
             rect.Y += thickness;
@@ -405,7 +418,7 @@ namespace GIle
             return ImageDrawing.DrawResizedImage(false, GetGraphics(), bmp, colourClear, overrideAutoMode, colourBackgroundForAutoChange, autoR, colourSchemeModeResize, size, resizeMode, clearBackgroundWithColourClearTransparentIfThisEqualsColourBackgroundAndEmbedAlpha, extraPixelsRender, extraPixelsRenderOffset, circleCropScale, stretchFinerCentreScale, sharpnessPercentageTopLeftHorizontalOffset, sharpnessPercentageBottomRightVerticalOffset, rotationDegrees, invertCircle, isEXIFTakenJustNow, half_DesignedForMultiplesOf2_PixelsMissingBottomRightOnlyWhileScalingDown);
         }
 
-        public void DrawString(string text, Font font, Color colourForeground, Color? colourBackground, Rectangle rect, ControlAlignment.NEmO horizontalAlignment, ControlAlignment.NEmO verticalAlignment, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool callSetupGraphics = true)
+        public void DrawString(string text, Font font, Color colourForeground, Color? colourBackground, Rectangle rect, ControlAlignment.NEmO horizontalAlignment, ControlAlignment.NEmO verticalAlignment, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default, bool callSetupGraphics = true)
         {
             DrawString(text, font, colourForeground, colourBackground, rect, new ControlAlignment(horizontalAlignment, verticalAlignment, ControlAlignment.wEm7.SingleLineWithEllipsisEnd, ControlAlignment.cEmJ.Show, false), forceTextMode, false, callSetupGraphics);
         }
@@ -417,7 +430,7 @@ namespace GIle
         /// goes through the colour-keyed transparent worker. In Debug theme mode, the finally block
         /// always outlines rect, even after an early return or an exception.
         /// </summary>
-        public void DrawString(string text, Font font, Color colourForeground, Color? colourBackground, Rectangle rect, ControlAlignment textFormat, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool allowOldGraphicsDrawStringEvenWithUnicodeCharacters = false, bool callSetupGraphics = true)
+        public void DrawString(string text, Font font, Color colourForeground, Color? colourBackground, Rectangle rect, ControlAlignment textFormat, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default, bool allowOldGraphicsDrawStringEvenWithUnicodeCharacters = false, bool callSetupGraphics = true)
         {
             try
             {
@@ -435,18 +448,18 @@ namespace GIle
                 {
                     return;
                 }
-                GraphicsTools.GraphicsModeEnum textMode = GraphicsTools.GraphicsModeEnum.TextBlendClearType;
-                if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendAntiAliasNoGridNODOTUSE)
+                GraphicsTools.LEms textMode = GraphicsTools.LEms.TextBlendClearType;
+                if (forceTextMode == GraphicsTools.NEmB.TextBlendAntiAliasNoGridNODOTUSE)
                 {
-                    textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasNoGridNODOTUSE;
+                    textMode = GraphicsTools.LEms.TextBlendAntiAliasNoGridNODOTUSE;
                 }
-                else if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendAntiAliasGridFitNODOTUSE)
+                else if (forceTextMode == GraphicsTools.NEmB.TextBlendAntiAliasGridFitNODOTUSE)
                 {
-                    textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasGridFitNODOTUSE;
+                    textMode = GraphicsTools.LEms.TextBlendAntiAliasGridFitNODOTUSE;
                 }
-                else if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendClearType)
+                else if (forceTextMode == GraphicsTools.NEmB.TextBlendClearType)
                 {
-                    textMode = GraphicsTools.GraphicsModeEnum.TextBlendClearType;
+                    textMode = GraphicsTools.LEms.TextBlendClearType;
                 }
                 // An anti-aliased GDI+ mode is forced on bitmap targets without an opaque
                 // background. ClearType subpixel colour needs a known solid background to blend
@@ -455,7 +468,7 @@ namespace GIle
                 {
                     if (colourBackground == null || colourBackground.Value.A < 255)
                     {
-                        textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasGridFitNODOTUSE;
+                        textMode = GraphicsTools.LEms.TextBlendAntiAliasGridFitNODOTUSE;
                     }
                 }
                 if (callSetupGraphics is true)
@@ -497,18 +510,18 @@ namespace GIle
                     // forced anti-alias grid-fit mode chosen above for bitmap targets.
                     if (callSetupGraphics is true)
                     {
-                        textMode = GraphicsTools.GraphicsModeEnum.TextBlendClearType;
-                        if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendAntiAliasNoGridNODOTUSE)
+                        textMode = GraphicsTools.LEms.TextBlendClearType;
+                        if (forceTextMode == GraphicsTools.NEmB.TextBlendAntiAliasNoGridNODOTUSE)
                         {
-                            textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasNoGridNODOTUSE;
+                            textMode = GraphicsTools.LEms.TextBlendAntiAliasNoGridNODOTUSE;
                         }
-                        else if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendAntiAliasGridFitNODOTUSE)
+                        else if (forceTextMode == GraphicsTools.NEmB.TextBlendAntiAliasGridFitNODOTUSE)
                         {
-                            textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasGridFitNODOTUSE;
+                            textMode = GraphicsTools.LEms.TextBlendAntiAliasGridFitNODOTUSE;
                         }
-                        else if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendClearType)
+                        else if (forceTextMode == GraphicsTools.NEmB.TextBlendClearType)
                         {
-                            textMode = GraphicsTools.GraphicsModeEnum.TextBlendClearType;
+                            textMode = GraphicsTools.LEms.TextBlendClearType;
                         }
                         SetupGraphics(textMode);
                     }
@@ -540,22 +553,22 @@ namespace GIle
         /// ClearType mode with "Hi" gives "2[Text_CLEARTYPE]Hi/2", which is what gets drawn. When
         /// the setting is off, the text is returned unchanged.
         /// </summary>
-        private static string GetFormatedTextDrawString(GraphicsTools.GraphicsModeEnum textMode, string text, int id)
+        private static string GetFormatedTextDrawString(GraphicsTools.LEms textMode, string text, int id)
         {
-            if (TextFixSetting.GetValueBool() is false)
+            if (TextFixSetting.GetValue() is false)
             {
                 return text;
             }
             string modeName;
             switch (textMode)
             {
-                case GraphicsTools.GraphicsModeEnum.TextBlendClearType:
+                case GraphicsTools.LEms.TextBlendClearType:
                     modeName = "Text_CLEARTYPE";
                     break;
-                case GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasNoGridNODOTUSE:
+                case GraphicsTools.LEms.TextBlendAntiAliasNoGridNODOTUSE:
                     modeName = "Text_AANoGrid";
                     break;
-                case GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasGridFitNODOTUSE:
+                case GraphicsTools.LEms.TextBlendAntiAliasGridFitNODOTUSE:
                     modeName = "Text_AAGridFit";
                     break;
                 default:
@@ -579,12 +592,12 @@ namespace GIle
                 // Alpha is forced to 255 before the key is built. Two foregrounds that differ only
                 // in alpha therefore share one cached bitmap, and the blend table below compares
                 // against opaque colours.
-                colourForeground = colourForeground.WithAlpha(255);
+                colourForeground = colourForeground.gK7(255);
                 Bitmap? bitmap = null;
                 // The cache key covers everything that changes the rendered pixels: text, font,
                 // box size, opaque colour and format flags. Position is left out because the
                 // bitmap is drawn unscaled at rect.Location.
-                var formattedText = $"{text}|{FontTools.GetFontKey(font)}|{rect.Size.ToStringBF()}|{colourForeground.ToArgb()}|{flags}";
+                var formattedText = $"{text}|{Wma.tme.zkg(font)}|{rect.Size.ToStringBF()}|{colourForeground.ToArgb()}|{flags}";
                 // Each thread has its own list, so no locking is needed. A bitmap created on one
                 // thread is never handed to GDI+ on another.
                 var cache = _cachedTextBitmaps.Value;
@@ -650,7 +663,7 @@ namespace GIle
                     // foreground at 0.51 (0.3 × 1.7) of its blend strength.
                     for (var amount = 0m; amount < 1m; amount += 0.001m)
                     {
-                        var colourBlended = ColourTools.Blend(colourBackgroundOppositeForReplace, colourForeground, amount, false);
+                        var colourBlended = EW2.WWT.oWv(colourBackgroundOppositeForReplace, colourForeground, amount, false);
                         if (colourBlended.IsSameColour(colourForeground, false) || colourBlended.IsSameColour(colourLast, false))
                         {
                             continue;
@@ -660,7 +673,7 @@ namespace GIle
                         // The 1.7 multiplier makes edge pixels more opaque than their raw blend
                         // amount. Amounts at or above about 0.59 go past 1.0, and how those are
                         // handled is left to ColourTools.Blend.
-                        replacementColours.Add(ColourTools.Blend(Color.Transparent, colourForeground, amount * 1.7m, true));
+                        replacementColours.Add(EW2.WWT.oWv(Color.Transparent, colourForeground, amount * 1.7m, true));
                     }
                     // GetPixel and SetPixel cost roughly width × height × shades, so this runs
                     // only on a cache miss. Fully opaque foreground pixels match no entry and are
@@ -703,7 +716,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("Unable to draw transparent text: " + text, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Unable to draw transparent text: " + text, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -714,12 +727,12 @@ namespace GIle
         /// gives a 100×20 bitmap, which becomes 20×100 after rotation. The temporary bitmap is
         /// disposed even if drawing throws.
         /// </summary>
-        public void DrawStringUsingBitmapVertical(string text, Font font, Color colourForeground, Color colourBackground, Rectangle rect, ControlAlignment flags, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool textFaceRight = false)
+        public void DrawStringUsingBitmapVertical(string text, Font font, Color colourForeground, Color colourBackground, Rectangle rect, ControlAlignment flags, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default, bool textFaceRight = false)
         {
             Bitmap? _fgBitmap;
             if (rect.Height <= 0 || rect.Width <= 0)
             {
-                Logger.Log("Invalid rectangle for vertical text: " + rect.ToStringBF(), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Invalid rectangle for vertical text: " + rect.ToStringBF(), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true);
                 return;
             }
             _fgBitmap = new Bitmap(rect.Height, rect.Width, PixelFormat.Format32bppArgb); // Vertical Text is Rotated
@@ -748,7 +761,7 @@ namespace GIle
             }
         }
 
-        public void DrawStringShadow(string text, Font font, Color colourForeground, Color colourBackground, Color? colourShadow, Rectangle rect, ControlAlignment flags, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default)
+        public void DrawStringShadow(string text, Font font, Color colourForeground, Color colourBackground, Color? colourShadow, Rectangle rect, ControlAlignment flags, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default)
         {
             // The shadow pass uses colourBackground as its text colour, offset by 1 px and shrunk
             // by 1 px so that it stays inside rect. The shadow colour is the background fill for
@@ -770,12 +783,12 @@ namespace GIle
             {
                 if (!string.IsNullOrWhiteSpace(text))
                 {
-                    SetupGraphics(GraphicsTools.GraphicsModeEnum.TextBlendClearType);
+                    SetupGraphics(GraphicsTools.LEms.TextBlendClearType);
                     using (var path = new GraphicsPath())
                     {
                         // The em size passed is in pixels, which keeps this path the same size as
                         // the one MeasureStringFancyStatic measures.
-                        path.AddString(text, font.FontFamily, (int)font.Style, font.ToPixels(), rect, sf);
+                        path.AddString(text, font.FontFamily, (int)font.Style, (float)WmB.zms.GetFontSizePixelsAsDecimal(font), rect, sf);
                         if (strokeWidth > 0)
                         {
                             using (var pen = new Pen(colourStroke, strokeWidth))
@@ -807,7 +820,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("", error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 pathBounds = new RectangleF(0, 0, 1, 1);
                 return false;
             }
@@ -829,7 +842,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Background Bitmap: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Background Bitmap: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -846,7 +859,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Background With Parent Bitmap: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Background With Parent Bitmap: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -863,7 +876,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Text Bitmap: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Text Bitmap: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -882,14 +895,14 @@ namespace GIle
                     using (var dcHandle = new DeviceContextHandle($"Theme Render Hdc: {themeClassName}: {reason}", GetGraphics()))
                     {
                         var rect = new RECT(bounds);
-                        NativeErrors.LogOnError(UxThemeNative.UxThemeDrawBackground(uxTheme._Handle, dcHandle._Hdc, partId, state, ref rect), $"Theme Unable To Draw Background: {themeClassName}: {reason}", "");
+                        NativeErrors.LogOnError(UxThemeNative.UxThemeDrawBackground(uxTheme._Handle, dcHandle.Hdc, partId, state, ref rect), $"Theme Unable To Draw Background: {themeClassName}: {reason}", "");
                     }
                 }
                 return true;
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Background Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Background Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -908,16 +921,16 @@ namespace GIle
                         // be wasted.
                         if (UxThemeNative.UxThemeIsThemeBackgroundPartiallyTransparent(uxTheme._Handle, partId, state))
                         {
-                            NativeErrors.LogOnError(UxThemeNative.UxThemeDrawParentBackground(windowHandle, dcHandle._Hdc, ref rect), $"Theme Unable To Draw Parent Background: {themeClassName}: {reason}", "");
+                            NativeErrors.LogOnError(UxThemeNative.UxThemeDrawParentBackground(windowHandle, dcHandle.Hdc, ref rect), $"Theme Unable To Draw Parent Background: {themeClassName}: {reason}", "");
                         }
-                        NativeErrors.LogOnError(UxThemeNative.UxThemeDrawBackground(uxTheme._Handle, dcHandle._Hdc, partId, state, ref rect), $"Theme Unable To Draw Background: {themeClassName}: {reason}", "");
+                        NativeErrors.LogOnError(UxThemeNative.UxThemeDrawBackground(uxTheme._Handle, dcHandle.Hdc, partId, state, ref rect), $"Theme Unable To Draw Background: {themeClassName}: {reason}", "");
                     }
                 }
                 return true;
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Background With Parent Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Background With Parent Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -936,7 +949,7 @@ namespace GIle
                         switch (UxThemeNative.UxThemeIsThemeBackgroundPartiallyTransparent(uxTheme._Handle, partId, state))
                         {
                             case true:
-                                NativeErrors.LogOnError(UxThemeNative.UxThemeDrawParentBackground(windowHandle, dcHandle._Hdc, ref rect), $"Theme Unable To Draw Parent Background: {themeClassName}: {reason}", "");
+                                NativeErrors.LogOnError(UxThemeNative.UxThemeDrawParentBackground(windowHandle, dcHandle.Hdc, ref rect), $"Theme Unable To Draw Parent Background: {themeClassName}: {reason}", "");
                                 break;
                         }
                     }
@@ -945,7 +958,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Parent Background Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Parent Background Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -960,25 +973,25 @@ namespace GIle
                     {
                         var rect = new RECT(bounds);
                         // The length is passed as a count of UTF-16 units.
-                        NativeErrors.LogOnError(UxThemeNative.UxThemeDrawText(uxTheme._Handle, dcHandle._Hdc, partId, state, text, text.Length, textFormatFlags, ref rect), $"Theme Unable To Draw Text: {themeClassName}: {reason}", "");
+                        NativeErrors.LogOnError(UxThemeNative.UxThemeDrawText(uxTheme._Handle, dcHandle.Hdc, partId, state, text, text.Length, textFormatFlags, ref rect), $"Theme Unable To Draw Text: {themeClassName}: {reason}", "");
                     }
                 }
                 return true;
             }
             catch (Exception error)
             {
-                Logger.Log("Theme Unable To Draw Text Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("Theme Unable To Draw Text Direct: " + themeClassName + ": " + reason, error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
 
-        public Size MeasureString(string text, Font font, ControlAlignment textFormat, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
+        public Size MeasureString(string text, Font font, ControlAlignment textFormat, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
         {
             // 99999 works as an unbounded layout box, so wrapping limits come only from the flags.
             return MeasureString(text, font, new Size(99999, 99999), textFormat, forceTextMode, inflateMeasuredSizeSmallAmount, callSetupGraphics);
         }
 
-        public Size MeasureString(string text, Font font, int size, ControlAlignment textFormat, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
+        public Size MeasureString(string text, Font font, int size, ControlAlignment textFormat, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
         {
             return MeasureString(text, font, new Size(size, size), textFormat, forceTextMode, inflateMeasuredSizeSmallAmount, callSetupGraphics);
         }
@@ -990,7 +1003,7 @@ namespace GIle
         /// multiplied by 1.02 and rounded up. Example: 100×15 becomes 102×16, since 15.3 rounds up
         /// to 16.
         /// </summary>
-        public Size MeasureString(string text, Font font, Size size, ControlAlignment textFormat, GraphicsTools.SimpleTextModeEnum forceTextMode = GraphicsTools.SimpleTextModeEnum.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
+        public Size MeasureString(string text, Font font, Size size, ControlAlignment textFormat, GraphicsTools.NEmB forceTextMode = GraphicsTools.NEmB.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
         {
             if (font == null)
             {
@@ -1013,18 +1026,18 @@ namespace GIle
 
             if (callSetupGraphics)
             {
-                var textMode = GraphicsTools.GraphicsModeEnum.TextBlendClearType;
-                if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendAntiAliasNoGridNODOTUSE)
+                var textMode = GraphicsTools.LEms.TextBlendClearType;
+                if (forceTextMode == GraphicsTools.NEmB.TextBlendAntiAliasNoGridNODOTUSE)
                 {
-                    textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasNoGridNODOTUSE;
+                    textMode = GraphicsTools.LEms.TextBlendAntiAliasNoGridNODOTUSE;
                 }
-                else if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendAntiAliasGridFitNODOTUSE)
+                else if (forceTextMode == GraphicsTools.NEmB.TextBlendAntiAliasGridFitNODOTUSE)
                 {
-                    textMode = GraphicsTools.GraphicsModeEnum.TextBlendAntiAliasGridFitNODOTUSE;
+                    textMode = GraphicsTools.LEms.TextBlendAntiAliasGridFitNODOTUSE;
                 }
-                else if (forceTextMode == GraphicsTools.SimpleTextModeEnum.TextBlendClearType)
+                else if (forceTextMode == GraphicsTools.NEmB.TextBlendClearType)
                 {
-                    textMode = GraphicsTools.GraphicsModeEnum.TextBlendClearType;
+                    textMode = GraphicsTools.LEms.TextBlendClearType;
                 }
                 SetupGraphics(textMode);
             }
@@ -1104,7 +1117,7 @@ namespace GIle
                 }
                 using (var graphicsPath = new GraphicsPath())
                 {
-                    graphicsPath.AddString(text, font.FontFamily, (int)font.Style, font.ToPixels(), new RectangleF(0, 0, 99999.0f, 99999.0f), sf); // DO NOT USE Graphics.MeasureString - This is Unreliable and Gives Inconsistent Size Widths, For Reliability You MUST Use AddString() as this gives you the exact width of the path that you may draw with
+                    graphicsPath.AddString(text, font.FontFamily, (int)font.Style, (float)WmB.zms.GetFontSizePixelsAsDecimal(font), new RectangleF(0, 0, 99999.0f, 99999.0f), sf); // DO NOT USE Graphics.MeasureString - This is Unreliable and Gives Inconsistent Size Widths, For Reliability You MUST Use AddString() as this gives you the exact width of the path that you may draw with
                     if (strokeWidth > 0)
                     {
                         using (var pen = new Pen(Color.Black, strokeWidth))
@@ -1122,7 +1135,7 @@ namespace GIle
             }
             catch (Exception error)
             {
-                Logger.Log("", error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 pathBounds = RectangleF.Empty;
                 return Size.Empty;
             }

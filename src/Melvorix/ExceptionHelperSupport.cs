@@ -87,7 +87,7 @@ namespace Melvorix
         public static string ToText(long hResult, IFormatProvider? provider) => "0x" + ((uint)hResult).ToString("X8", provider);
     }
 
-    public static class NativeErrors
+    public static partial class NativeErrors
     {
         /// <summary>
         /// The last Windows error of this thread as a result code; 0 is SUCCESS.

@@ -6,7 +6,7 @@ namespace mKB
     using System.Runtime.CompilerServices;
     using tus = DirectNStructure.Colour.RgbColour;
 
-    public static class UKs
+    public static partial class UKs
     {
         public static string ToColourText(this Color colour)
             => tus.FromColor(colour).Hex;
@@ -54,7 +54,7 @@ namespace mKB
         /// ARGB, which == does not.
         /// </summary>
         [SuppressMessage("BFT", "BF039:Operator overloads", Justification = "Only to be used in defrag")]
-        public static bool EqualsColour(this Color colour, Color other, bool compareAlpha = true)
+        public static bool IsSameColour(this Color colour, Color other, bool compareAlpha = true)
         {
             if (compareAlpha)
                 return colour.R == other.R && colour.A == other.A && colour.G == other.G && colour.B == other.B;

@@ -73,10 +73,10 @@ namespace GarneNix.Extensions
         #region STRING
 
         [UsedImplicitly]
-        public static string ToStringBF(this Rectangle rect) => rect.ToStringBFRectangle();
+        public static string ToStringBF(this Rectangle rect) => Wma.tme.vkT(rect);
 
         [UsedImplicitly]
-        public static string ToStringBF(this RectangleF rect) => rect.ToStringBFRectangle();
+        public static string ToStringBF(this RectangleF rect) => Wma.tme.Ok2(rect);
 
         #endregion STRING
         #region COORDINATES
@@ -240,7 +240,7 @@ namespace GarneNix.Extensions
         /// same text and therefore the same hash; (1,23,...) and (12,3,...) both begin "123".
         /// </summary>
         public static BFHashSha1 ToHashSha1(this Rectangle rect)
-            => BFHashSha1.HashValue(rect.X.ToStringBF() + rect.Y.ToStringBF() + rect.Width.ToStringBF() + rect.Height.ToStringBF());
+            => BFHashSha1.HashValue(o5T.t5X.e52(rect.X, null) + o5T.t5X.e52(rect.Y, null) + o5T.t5X.e52(rect.Width, null) + o5T.t5X.e52(rect.Height, null), null);
 
         #endregion HASH
     }

@@ -22,7 +22,7 @@ namespace GarneNix.Extensions
         #region STRING
 
         [UsedImplicitly]
-        public static string ToStringBF(this Size size) => size.ToStringBFSize();
+        public static string ToStringBF(this Size size) => tme.JkE(size);
 
         #endregion STRING
         #region GENERAL

@@ -12,7 +12,7 @@ namespace GarneNix.Extensions
         #region STRING
 
         [UsedImplicitly]
-        public static string ToStringBF(this SizeF size) => size.ToStringBFSize();
+        public static string ToStringBF(this SizeF size) => Wma.tme.mkn(size);
 
         #endregion STRING
         #region TRANSFORM
