@@ -11,5 +11,8 @@ namespace ElvoRio
         [DllImport("gdi32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool SetViewportOrgEx(System.IntPtr hdc, int x, int y, out BFNativeStructs.POINT lpPoint);
+
+        [DllImport("dwmapi.dll")]
+        public static extern BFNativeEnums.HResultCodesEnum DwmSetWindowAttribute(System.IntPtr hwnd, BFNativeEnums.DwmGetWindowAttributeEnum dwAttribute, ref int pvAttribute, uint cbAttribute);
     }
 }

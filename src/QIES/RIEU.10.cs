@@ -41,7 +41,7 @@ namespace QIES
 					gTarget.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
 				}
 				// draw the background image so the thumbnail panel is never transparent (i.e. shows picturebox background colour)
-				BFGraphicsUtils.DrawFilledRectangleGradient(gTarget, new Rectangle(0, 0, targetSize.Width, targetSize.Height), colourBG1, useColourGradient, colourBG2, colourBGGradientAngle, true);
+				XIlm.RIly.DrawFilledRectangleGradient(gTarget, new Rectangle(0, 0, targetSize.Width, targetSize.Height), colourBG1, useColourGradient, colourBG2, colourBGGradientAngle, true);
 
 				// With no source bitmap only the background is drawn, and the call still returns
 				// true.
@@ -49,10 +49,10 @@ namespace QIES
 				{
 					if (useSleepThrottle == true)
 					{
-						BFThreadUtils.Sleep(75, false);
+						XI11.nI1k.Sleep(75, false);
 					}
 
-					BFLog.Write($"Draw resized image, mode: {sizeMode.ToString()}, target: {targetSize.ToString()}, source: {bmpSource.Size.ToString()}, focal X: {Convert.ToString(percentFocalX)}, focal Y: {Convert.ToString(percentFocalY)}, scale: {Convert.ToString(percentScale)}", null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true);
+					dITI.wITl.VITc($"Draw resized image, mode: {sizeMode.ToString()}, target: {targetSize.ToString()}, source: {bmpSource.Size.ToString()}, focal X: {Convert.ToString(percentFocalX)}, focal Y: {Convert.ToString(percentFocalY)}, scale: {Convert.ToString(percentScale)}", null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true);
 
 					if (sizeMode == BFPublicEnums.BFImageResizeModeEnum.Tile)
 					{
@@ -67,7 +67,7 @@ namespace QIES
 
 					if (useSleepThrottle == true)
 					{
-						BFThreadUtils.Sleep(75, false);
+						XI11.nI1k.Sleep(75, false);
 					}
 				}
 
@@ -75,7 +75,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				BFLog.Write("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+				dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			}
 
 			// Any exception, including the tiling loop limit, is logged and reported as false
@@ -300,7 +300,7 @@ namespace QIES
 			if (rotateDegrees == 0 && !flipX && !flipY)
 			{
 				// draw resized image
-				drawImageDirect(threading, CurrentGraphic, bmpCurrent, targetArea, new Rectangle(0, 0, bmpCurrent.Width, bmpCurrent.Height), GetColourSet(colourMode, percentAlpha, true), false, true, 0);
+				DrawImageWithColorMatrix(threading, CurrentGraphic, bmpCurrent, targetArea, new Rectangle(0, 0, bmpCurrent.Width, bmpCurrent.Height), GetColorMatrix(colourMode, percentAlpha, true), false, true, 0);
 				return;
 			}
 
@@ -317,7 +317,7 @@ namespace QIES
 				// Set the matrix which was generated above
 				CurrentGraphic.Transform = matrix;
 
-				drawImageDirect(threading, CurrentGraphic, bmpCurrent, targetArea, new Rectangle(0, 0, bmpCurrent.Width, bmpCurrent.Height), GetColourSet(colourMode, percentAlpha, true), false, true, 0);
+				DrawImageWithColorMatrix(threading, CurrentGraphic, bmpCurrent, targetArea, new Rectangle(0, 0, bmpCurrent.Width, bmpCurrent.Height), GetColorMatrix(colourMode, percentAlpha, true), false, true, 0);
 
 				// remove to use global format on following draw operations
 				CurrentGraphic.ResetTransform();
@@ -399,7 +399,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				BFLog.Write("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+				dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			}
 
 			return false;
@@ -459,7 +459,7 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				BFLog.Write("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+				dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 			}
 
 			return false;

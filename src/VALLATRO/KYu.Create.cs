@@ -13,6 +13,7 @@ using VALLATRO;
 using System.Collections.Generic;
 using System.Linq;
 using Topten.RichTextKit;
+using GarneNix.Extensions;
 namespace VALLATRO
 {
     public partial class KYu : FIma, IDisposable
@@ -165,7 +166,7 @@ namespace VALLATRO
                     // Content sniffing overrides the extension, so SVG text saved under another
                     // name still renders as SVG. The whole buffer is decoded as UTF-8 for this
                     // check, even for binary formats.
-                    if (str.CaseInsensitiveContains(AnHh.KnQX(-120480108)) && str.CaseInsensitiveContains(AnHh.KnQX(1688795486))) isSvg = true;
+                    if (qMW.QM4.Contains(str, AnHh.KnQX(-120480108), StringComparison.OrdinalIgnoreCase) && qMW.QM4.Contains(str, AnHh.KnQX(1688795486), StringComparison.OrdinalIgnoreCase)) isSvg = true;
                     if (isSvg)
                     {
                         if (targetSizeForSvgs == null || targetSizeForSvgs.Value.Width <= 0 || targetSizeForSvgs.Value.Height <= 0)

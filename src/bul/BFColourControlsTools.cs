@@ -11,6 +11,13 @@ namespace bul
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
+    using static ElvoRio.BFNativeEnums;
+    using BFColourControlsController = kW4.DWL;
+    using BFColourControlsBackColour = VjnZ.YjnM;
+    using BFColourControlsForeColour = Ljn1.Yjnk;
+    using BaseForm2 = ValtaRel.Mk7;
+    using MainWindow = dIWx.vIW8;
+    using COLORREF_RGBA = ElvoRio.BFNativeStructs.COLORREF_RGBA;
 
     #endregion using...
 
@@ -24,9 +31,9 @@ namespace bul
         /// </summary>
         public static int vuI(MonitorScale monitorScale)
         {
-            if (OSVersion.OSVersion_Get() == BFOSVersionEnum.Win11)
+            if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
             {
-                return MonitorScaleController.Instance().ScaleThickness(monitorScale, 2, true);
+                return zIfU.GIf2.YIBH().IUE(monitorScale, 2, true);
             }
             else
             {
@@ -41,7 +48,7 @@ namespace bul
         /// </summary>
         public static int borderThicknessRight(MonitorScale monitorScale)
         {
-            return MonitorScaleController.Instance().ScaleThickness(monitorScale, 1, true);
+            return zIfU.GIf2.YIBH().IUE(monitorScale, 1, true);
         }
 
         /// <summary>
@@ -52,7 +59,7 @@ namespace bul
         /// </summary>
         public static void vuE(MonitorScale monitorScale, GIle.oIlp graphics, Rectangle containerBounds, bool alignRight, bool enabled, bool controlHasFocus, bool mouseOver, ArrowDirection scrollArrowDirection, out Rectangle arrowBounds)
         {
-            int arrowThickness = MonitorScaleController.Instance().ScaleThickness(monitorScale, 20, true);
+            int arrowThickness = zIfU.GIf2.YIBH().IUE(monitorScale, 20, true);
             // The triangle is 40% of the thickness along its base and 30% along its point. Left
             // and right arrows swap these so the base stays across the strip, e.g. with a
             // thickness of 20 an up arrow is 8 wide and 6 high.
@@ -68,14 +75,14 @@ namespace bul
             if (alignRight)
             {
                 arrowBounds = new Rectangle(containerBounds.Right - arrowThickness, 0, arrowThickness, containerBounds.Height);
-                imageBounds = new Rectangle(containerBounds.Right - arrowThickness, 0, NumberTools.Scale(arrowThickness, imageWidthProportion), NumberTools.Scale(arrowThickness, imageHeightProportion));
+                imageBounds = new Rectangle(containerBounds.Right - arrowThickness, 0, YgZ.qgM.KgV(arrowThickness * imageWidthProportion), YgZ.qgM.KgV(arrowThickness * imageHeightProportion));
             }
             else
             {
                 // This centring uses Width rather than Right, so it assumes the container starts
                 // at X 0.
                 arrowBounds = new Rectangle((containerBounds.Width - arrowThickness) / 2, 0, arrowThickness, containerBounds.Height);
-                imageBounds = new Rectangle((containerBounds.Width - arrowThickness) / 2, 0, NumberTools.Scale(arrowThickness, imageWidthProportion), NumberTools.Scale(arrowThickness, imageHeightProportion));
+                imageBounds = new Rectangle((containerBounds.Width - arrowThickness) / 2, 0, YgZ.qgM.KgV(arrowThickness * imageWidthProportion), YgZ.qgM.KgV(arrowThickness * imageHeightProportion));
             }
 
             // Centres the triangle in the strip: with a strip 20 wide and 30 high and a triangle 8
@@ -86,24 +93,24 @@ namespace bul
             // use the same fore colour.
             if (!enabled)
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeAccentColour(false, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.kWR(false, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
             else if (mouseOver)
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeAccentColour(true, true, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.kWR(true, true, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
             else if (controlHasFocus)
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeForeColour(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.FWD(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
             else
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeForeColour(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.FWD(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
 
             if (BFColourControlsController.ThemeMode(BFColourControlsThemeEnum.AutomaticDetection) == BFColourControlsThemeEnum.Debug)
             {
-                BFDebugDrawing.DrawDebugBounds(graphics, arrowBounds);
+                GIle.DebugDrawing.DrawDebugRectangle(graphics, arrowBounds);
             }
         }
 
@@ -127,7 +134,7 @@ namespace bul
             {
                 roundness = 0;
             }
-            backColourOfControls = ControlTools.FindParentControlWithBackColour(control, out var backgroundControl, getBackgroundFromParentControl);
+            backColourOfControls = QUARERA.HKq.FindParentControlWithBackColour(control, out var backgroundControl, getBackgroundFromParentControl);
             g.Clear(backColourOfControls);
             // With a transparent border, only the fill is drawn, at full size.
             if (borderColour == Color.Transparent)
@@ -149,7 +156,7 @@ namespace bul
             }
             else if (roundness <= 0)
             {
-                g.DrawBorderInside(r, borderThickness, borderColour, null, 0, DashStyle.Solid, true, BorderSidesEnum.All);
+                g.DrawBorderInside(r, borderThickness, borderColour, null, 0, DashStyle.Solid, true, XIlm.RIly.IEmK.All);
             }
             else
             {
@@ -191,7 +198,7 @@ namespace bul
             }
             catch (Exception ex)
             {
-                LogTools.Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
             }
         }
 
@@ -205,12 +212,12 @@ namespace bul
                 {
                     readonlyBackcolour = textBox.ReadOnly;
                 }
-                var BackColourOverride = BFColourControlsController.BFThemeBackColour(control.Enabled && !readonlyBackcolour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
+                var BackColourOverride = BFColourControlsController.BW0(control.Enabled && !readonlyBackcolour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
                 controlBack.BackColorOVERRIDE = BackColourOverride;
             }
             catch (Exception ex)
             {
-                LogTools.Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
             }
         }
 
@@ -224,12 +231,12 @@ namespace bul
                 {
                     readonlyForeColour = textbox.ReadOnly;
                 }
-                var ForeColourOverride = BFColourControlsController.BFThemeForeColour(control.Enabled && !readonlyForeColour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
+                var ForeColourOverride = BFColourControlsController.FWD(control.Enabled && !readonlyForeColour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
                 controlFore.ForeColorOVERRIDE = ForeColourOverride;
             }
             catch (Exception ex)
             {
-                LogTools.Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
             }
         }
 
@@ -253,7 +260,7 @@ namespace bul
             IntPtr windowHandle = IntPtr.Zero;
             if (window != null)
             {
-                windowHandle = window.GetWindowHandle();
+                windowHandle = window.GetHandle();
             }
             SetWindowThemeIfNeededWorker(windowHandle);
         }
@@ -271,18 +278,18 @@ namespace bul
                 {
                     return;
                 }
-                if (OSVersion.OSVersion_Get() == BFOSVersionEnum.Win11 && BFColourControlsController.ThemeMode(BFColourControlsThemeEnum.AutomaticDetection) == BFColourControlsThemeEnum.Dark)
+                if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11 && BFColourControlsController.ThemeMode(BFColourControlsThemeEnum.AutomaticDetection) == BFColourControlsThemeEnum.Dark)
                 {
-                    var backcolour = BFColourControlsController.BFThemeBackColour(true, false, false, BFColourControlsThemeEnum.AutomaticDetection);
+                    var backcolour = BFColourControlsController.BW0(true, false, false, BFColourControlsThemeEnum.AutomaticDetection);
                     // The fourth channel is passed as 0, packing the RGB into the COLORREF value
                     // the attribute expects.
                     COLORREF_RGBA backcolor2 = new COLORREF_RGBA(backcolour.R, backcolour.G, backcolour.B, 0);
-                    NativeTools.SafeSetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CAPTION_COLOR, ref backcolor2.ValueUNION, "DwmSetWindowAttribute");
+                    Melvorix.NativeErrors.LogOnError(BFNativeMethods.DwmSetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CAPTION_COLOR, ref backcolor2.ValueUNION, 4), "DwmSetWindowAttribute", "");
                 }
             }
             catch (Exception ex)
             {
-                LogTools.Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
             }
         }
 

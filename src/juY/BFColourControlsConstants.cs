@@ -6,6 +6,7 @@ namespace juY
 
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using BFColourControlsController = kW4.DWL;
 
     #endregion using...
 
@@ -25,22 +26,22 @@ namespace juY
         /// </summary>
         public static Pen BF_ORANGE_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
         {
-            return new Pen(BFColourControlsController.BFThemeBackColour(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.BW0(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
         public static Pen BF_BLACK_BORDER_PEN(bool mouseover = false)
         {
-            return new Pen(BFColourControlsController.BFThemeBorderColour(mouseover, false, false, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.tW9(mouseover, false, false, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
         public static Pen BF_WHITE_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
         {
-            return new Pen(BFColourControlsController.BFThemeAccentColour(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.kWR(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
         public static Pen BF_POS_GREEN_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
         {
-            return new Pen(BFColourControlsController.BFThemeForeColour(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.FWD(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
         #endregion methods
