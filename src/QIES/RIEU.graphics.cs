@@ -44,5 +44,38 @@ namespace QIES
         {
             return DrawImageWithColourMap(useSleepThrottle, g, bmpSource, destinationSize, sourceSize, colorMap, true, rotationDegrees);
         }
+        /// <summary>The icon drawn into the rectangle (scaled to it).</summary>
+        public static void dIED(bool useSleepThrottle, Graphics g, Icon icon, Rectangle rect)
+        {
+            if (useSleepThrottle)
+            {
+                XI11.nI1k.Sleep(75U, false);
+            }
+            g.DrawIcon(icon, rect);
+        }
+
+        /// <summary>
+        /// A bitmap copy of the icon behind the handle (the handle stays the caller's). A zero
+        /// handle gives null; with checkForValidHIconHandle a handle that is not a usable icon
+        /// gives null too, instead of the exception.
+        /// </summary>
+        public static Bitmap? zIEK(nint hIcon, bool checkForValidHIconHandle)
+        {
+            if (hIcon == System.IntPtr.Zero)
+            {
+                return null;
+            }
+            try
+            {
+                using (Icon icon = Icon.FromHandle(hIcon))
+                {
+                    return icon.ToBitmap();
+                }
+            }
+            catch (System.Exception) when (checkForValidHIconHandle)
+            {
+                return null;
+            }
+        }
     }
 }

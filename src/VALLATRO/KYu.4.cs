@@ -16,6 +16,7 @@ using U6d;
 using qMW;
 using PCEngine.CDRom;
 using DirectN;
+using AIdU;
 
 namespace VALLATRO
 {
@@ -47,7 +48,7 @@ namespace VALLATRO
                 catch (Exception e)
                 {
                     // Failures are logged and reported as false rather than thrown.
-                    BFLog.KEip("", e, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
+                    dITI.wITl.VITc("", e, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
                     return false;
                 }
             }
@@ -70,7 +71,7 @@ namespace VALLATRO
                 }
                 catch (Exception e)
                 {
-                    BFLog.KEip("", e, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
+                    dITI.wITl.VITc("", e, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
                     return false;
                 }
             }
@@ -120,7 +121,7 @@ namespace VALLATRO
                         // Newlines in every form are first mapped to one marker and then to a
                         // space, so a CRLF pair becomes one space rather than two, and lone CR or
                         // LF still become a space.
-                        text = ((text.Replace(Environment.NewLine, "[NEWLINE]", false)).Replace("\n", "[NEWLINE]", false).Replace("\r", "[NEWLINE]", false)).Replace("[NEWLINE]", " ", false);
+                        text = ((text.ReplaceText(Environment.NewLine, "[NEWLINE]", false)).ReplaceText("\n", "[NEWLINE]", false).ReplaceText("\r", "[NEWLINE]", false)).ReplaceText("[NEWLINE]", " ", false);
                     }
 
                     // This check runs after newline folding, so text made only of line breaks
@@ -253,7 +254,7 @@ namespace VALLATRO
                 {
                     // On failure the text is logged, a zero size is returned and the method
                     // returns false. Exceptions never reach the caller.
-                    BFLog.KEip("Ulr7evHgzyFaI5qyglvCFg This text caused the next exception: " + text, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
+                    dITI.wITl.VITc("Ulr7evHgzyFaI5qyglvCFg This text caused the next exception: " + text, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
                     textSize = new();
                     return false;
                 }
@@ -273,7 +274,7 @@ namespace VALLATRO
 
                     if (isSingleLine)
                     {
-                        text = ((text.Replace(Environment.NewLine, "[NEWLINE]", false)).Replace("\n", "[NEWLINE]", false).Replace("\r", "[NEWLINE]", false)).Replace("[NEWLINE]", " ", false);
+                        text = ((text.ReplaceText(Environment.NewLine, "[NEWLINE]", false)).ReplaceText("\n", "[NEWLINE]", false).ReplaceText("\r", "[NEWLINE]", false)).ReplaceText("[NEWLINE]", " ", false);
                     }
 
                     if (string.IsNullOrWhiteSpace(text))
@@ -333,7 +334,7 @@ namespace VALLATRO
                 }
                 catch (Exception ex)
                 {
-                    BFLog.KEip("2CVysMTNwUaRBJ8wgf2RRQ This text caused the next exception: " + text, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
+                    dITI.wITl.VITc("2CVysMTNwUaRBJ8wgf2RRQ This text caused the next exception: " + text, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
                     isTruncatedSingleLineOnly = false;
                     return BFSize.Empty;
                 }
@@ -432,7 +433,7 @@ namespace VALLATRO
                 }
                 catch (Exception ex)
                 {
-                    BFLog.KEip("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
+                    dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important);
                     throw new Exception("Unable to calculate the best font size", ex);
                 }
             }

@@ -235,7 +235,7 @@ namespace VALLATRO
 
                 // The temporary Bitmap is disposed on return, which is safe only because
                 // FromBitmap copies its pixels.
-                using var bitmap = QIES.RIEU.bIEf(hBitmap); // recreate .net Bitmap from handle
+                using var bitmap = QIES.RIEU.BitmapFromHbitmap(hBitmap); // recreate .net Bitmap from handle
                 return FromBitmap(bitmap); // create the resulting image by making a full copy of the "internal GDI Bitmap"
             }
             catch (Exception ex)

@@ -354,7 +354,7 @@ public partial class KYu
 		/// of 220 out of 255 darkens to about 86% black.
 		/// </summary>
 		public bool DrawDarkOverlay(BFRectangle area)
-			=> DrawFilledRectangle(new(0, 0, 0, 220), new(0, 0, area.Width, area.Height), 0, true);
+			=> DrawFilledRectangle(new(0, 0, 0, 220), new BFRectangle(0, 0, area.Width, area.Height), 0, true);
 
 		public bool DrawBitmap(KYu bmp, BFRectangle? rectTarget = null, BFRectangle? rectSource = null, bool allowBlending = true, decimal rotationDegrees = 0, PE3w rotationOrigin = PE3w.Centre, SkiaSharp.SKColorFilter colourFilter = null, SkiaSharp.SKImageFilter imageFilter = null, decimal opacity = 1, bool drawDebugDetails = false)
 		{
