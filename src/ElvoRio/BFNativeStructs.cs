@@ -246,7 +246,7 @@ namespace ElvoRio
             public IntPtr hIcon;
             public IntPtr hCursor;
             public IntPtr hbrBackground;
-            public string lpszMenuName;
+            public IntPtr lpszMenuName;
             public string lpszClassName;
             public IntPtr hIconSm;
         }

@@ -12,6 +12,14 @@ namespace InH5
         }
 
         /// <summary>
+        /// The same for the strings whose id is written as a long literal.
+        /// </summary>
+        public static string KnQX(long id)
+        {
+            return "#" + id;
+        }
+
+        /// <summary>
         /// The same for the strings whose id is itself a text.
         /// </summary>
         public static string KnQX(string id)

@@ -142,7 +142,7 @@ public partial class pqo : jI0Q.wI0H
         {
             // The message is registered by name so every process asking for the same name gets the
             // same id, letting one broadcast reach splash windows owned by other processes.
-            HI46.iI4Y.GI4d(ElvoRio.BFNativeMethods.RegisterWindowMessage(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987395296 ^ BnLs.inLf.pn4Q.LnL5)), nuint.Zero, nint.Zero);
+            HI46.iI4Y.GI4d(ElvoRio.BFNativeMethods.RegisterWindowMessage(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987395296 ^ BnLs.inLf.pn4Q.LnL5)), UIntPtr.Zero, IntPtr.Zero);
         }
         catch (Exception e)
         {

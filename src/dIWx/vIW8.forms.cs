@@ -11,6 +11,18 @@ namespace dIWx
         /// <summary>A value scaled to the window's monitor (ScaleValue).</summary>
         public int qIuI(int value, bool round = true) => ScaleValue(value, round);
 
+        /// <summary>The monitor the window is on, with its scale (GetMonitor).</summary>
+        public hIgO.fIgK IIuA() => GetMonitor();
+
+        /// <summary>Whether the mouse cursor is hidden over the window (GetHideCursor).</summary>
+        public bool SIDj() => GetHideCursor();
+
+        /// <summary>Hides or shows the mouse cursor over the window at once (SetHideCursor).</summary>
+        public void aIDE(bool value) => SetHideCursor(value);
+
+        /// <summary>Whether moving or sizing the window redraws it (SetRedrawOnMove).</summary>
+        public void MIDC(bool value) => SetRedrawOnMove(value);
+
         /// <summary>Logs a failure of this window (LogFailure).</summary>
         protected void NIWo(Exception exception) => LogFailure(exception);
 

@@ -28,4 +28,59 @@ public abstract partial class wI0H
 
     /// <summary>The child windows in their order (GetChildWindows), as the window base walks them.</summary>
     public IEnumerable<wI0H> NI0u() => GetChildWindows();
+
+    /// <summary>
+    /// For a borderless window: answers WM_NCHITTEST (lParam in screen coordinates) so that a
+    /// press inside the window resizes it at its 10-pixel edges (when allowResize) or moves it
+    /// as the caption would (when allowMove). True when the message was answered; result then
+    /// holds the hit-test code (HTCAPTION 2, HTLEFT 10 … HTBOTTOMRIGHT 17).
+    /// </summary>
+    protected bool WndProcProcessBorderlessFormMoveSizeIfNeeded(sIbB.CIbs.WindowsMessage message, nint lParam, bool allowMove, bool allowResize, out nint result)
+    {
+        result = IntPtr.Zero;
+        if (message != sIbB.CIbs.WindowsMessage.WM_NCHITTEST || (!allowMove && !allowResize))
+        {
+            return false;
+        }
+        BFRectangle bounds = GetAbsoluteBounds();
+        int x = gILf.rILN.BILe(lParam);
+        int y = gILf.rILN.YIL8(lParam);
+        if (!bounds.Contains(x, y))
+        {
+            return false;
+        }
+        if (allowResize)
+        {
+            bool left = x <= bounds.Left + 10;
+            bool right = x >= bounds.Right - 10;
+            int code = 0;
+            if (y <= bounds.Top + 10)
+            {
+                code = left ? 13 : right ? 14 : 12;
+            }
+            else if (y >= bounds.Bottom - 10)
+            {
+                code = left ? 16 : right ? 17 : 15;
+            }
+            else if (left)
+            {
+                code = 10;
+            }
+            else if (right)
+            {
+                code = 11;
+            }
+            if (code != 0)
+            {
+                result = new IntPtr(code);
+                return true;
+            }
+        }
+        if (allowMove)
+        {
+            result = new IntPtr(2);
+            return true;
+        }
+        return false;
+    }
 }

@@ -479,7 +479,7 @@ namespace dIWx
                 }
                 isMessageOnlyWindow = messageOnly;
                 SetParentWindow(windowParent);
-                SetThreadId(nI1k.GetCurrentThreadID());
+                SetThreadId((uint)nI1k.GetCurrentThreadID());
                 ThreadName = nI1k.GetCurrentThreadName();
                 initialUpdateMessageId = gILf.rILN.RegisterWindowMessageWrapper("NativeWindowBase.InitialUpdate", isFatalOnError: true);
                 if (enableDoubleClicks)
@@ -596,17 +596,17 @@ namespace dIWx
 
         protected void LogFailure(Exception exception, ElvoRio.BFPublicEnums.BFLogModeEnum logMode = ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum logLevel = ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, [CallerMemberName] string callerMemberName = "", [CallerFilePath] string callerFilePath = "", [CallerLineNumber] int callerLineNumber = 0)
         {
-            dITI.wITl.VITc("Everything failed on '" + windowName + "' from CLASS " + ehG.zho.Ghz(GetInstanceId()), exception, logMode, logLevel, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true, callerMemberName, callerFilePath, callerLineNumber);
+            dITI.wITl.VITc("Everything failed on '" + windowName + "' from CLASS " + ehG.zho.Ghz(GetInstanceId()), exception, logMode, logLevel, showAlertOnFail: true, trimDuplicateEntries: true, callerMemberName, callerFilePath, callerLineNumber);
         }
 
         protected void LogFailureWithContext(string message, Exception exception, ElvoRio.BFPublicEnums.BFLogModeEnum logMode = ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum logLevel = ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, [CallerMemberName] string callerMemberName = "", [CallerFilePath] string callerFilePath = "", [CallerLineNumber] int callerLineNumber = 0)
         {
-            dITI.wITl.VITc($"{message} [{windowName}] from CLASS [{ehG.zho.Ghz(GetInstanceId())}]", exception, logMode, logLevel, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true, callerMemberName, callerFilePath, callerLineNumber);
+            dITI.wITl.VITc($"{message} [{windowName}] from CLASS [{ehG.zho.Ghz(GetInstanceId())}]", exception, logMode, logLevel, showAlertOnFail: true, trimDuplicateEntries: true, callerMemberName, callerFilePath, callerLineNumber);
         }
 
         protected void LogInfo(string message, ElvoRio.BFPublicEnums.BFLogModeEnum logMode = ElvoRio.BFPublicEnums.BFLogModeEnum.Info, ElvoRio.BFPublicEnums.BFLogLevelEnum logLevel = ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, [CallerMemberName] string callerMemberName = "", [CallerFilePath] string callerFilePath = "", [CallerLineNumber] int callerLineNumber = 0)
         {
-            dITI.wITl.VITc($"{message} [{windowName}] from CLASS [{ehG.zho.Ghz(GetInstanceId())}]", null, logMode, logLevel, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true, callerMemberName, callerFilePath, callerLineNumber);
+            dITI.wITl.VITc($"{message} [{windowName}] from CLASS [{ehG.zho.Ghz(GetInstanceId())}]", null, logMode, logLevel, showAlertOnFail: true, trimDuplicateEntries: true, callerMemberName, callerFilePath, callerLineNumber);
         }
 
         public bool IsMouseOverWindow()
@@ -1329,7 +1329,7 @@ namespace dIWx
                 }
                 catch (Exception a2)
                 {
-                    dITI.wITl.VITc("NativeWindowBase.HideWindow.OnHidden", a2, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                    dITI.wITl.VITc("NativeWindowBase.HideWindow.OnHidden", a2, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
                 }
             }
         }
@@ -1589,7 +1589,7 @@ namespace dIWx
             }
             catch (Exception a)
             {
-                dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
             }
         }
 
@@ -1629,7 +1629,7 @@ namespace dIWx
             }
             catch (Exception a)
             {
-                dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
             }
         }
 
@@ -1640,7 +1640,7 @@ namespace dIWx
         {
             if (!IsOnWindowThread)
             {
-                dITI.wITl.VITc($"[{windowName}] !! WARNING TO DEVELOPER! You called method \"{dITI.wITl.DITX(callerMemberName, callerFilePath, callerLineNumber)}\" from the wrong thread (\"{nI1k.GetCurrentThreadName()}\" instead of \"{ThreadName}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc($"[{windowName}] !! WARNING TO DEVELOPER! You called method \"{dITI.wITl.DITX(callerMemberName, callerFilePath, callerLineNumber)}\" from the wrong thread (\"{nI1k.GetCurrentThreadName()}\" instead of \"{ThreadName}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
             }
         }
 
@@ -1665,7 +1665,7 @@ namespace dIWx
             }
             catch (Exception a)
             {
-                dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
                 section.SNX("Error", Melvorix.MsW.Es9(a, false, true, true, 0));
             }
         }
@@ -1713,7 +1713,7 @@ namespace dIWx
             }
             catch (Exception ex)
             {
-                dITI.wITl.VITc($"InvokeOnWindowThreadNoWait failed for {callerMemberName}:{o5T.t5X.e52(callerLineNumber, null)}@{callerFilePath}", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc($"InvokeOnWindowThreadNoWait failed for {callerMemberName}:{o5T.t5X.e52(callerLineNumber, null)}@{callerFilePath}", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
             }
         }
 
@@ -1764,7 +1764,7 @@ namespace dIWx
             }
             catch (Exception ex)
             {
-                dITI.wITl.VITc($"InvokeOnWindowThreadWithWait failed for \"{ToString()}\".{callerMemberName}:{o5T.t5X.e52(callerLineNumber, null)}@{callerFilePath}", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc($"InvokeOnWindowThreadWithWait failed for \"{ToString()}\".{callerMemberName}:{o5T.t5X.e52(callerLineNumber, null)}@{callerFilePath}", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
                 return false;
             }
         }
@@ -1792,7 +1792,7 @@ namespace dIWx
             }
             catch (Exception a)
             {
-                dITI.wITl.VITc("Everything failed running InvokeOnWindowProcessFromWndProc: " + Item, a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                dITI.wITl.VITc("Everything failed running InvokeOnWindowProcessFromWndProc: " + Item, a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
                 return new IntPtr(0);
             }
         }
@@ -2353,7 +2353,7 @@ namespace dIWx
                         {
                             if (!IsVisible)
                             {
-                                dITI.wITl.VITc("DPI change ignored for hidden window " + ToString() + ", bounds " + Bounds.ToString(), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                                dITI.wITl.VITc("DPI change ignored for hidden window " + ToString() + ", bounds " + Bounds.ToString(), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, showAlertOnFail: true, trimDuplicateEntries: true);
                                 return IntPtr.Zero;
                             }
                             // Child windows and windows with DPI handling turned off keep their
@@ -2361,18 +2361,18 @@ namespace dIWx
                             // ThemeOrLanguageOrDpiChangedBASE.
                             if (!GetHandleDpiChanges() || GetParentWindow() != null)
                             {
-                                dITI.wITl.VITc("DPI change not applied by " + ToString() + " (handled by the application or the parent window).", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                                dITI.wITl.VITc("DPI change not applied by " + ToString() + " (handled by the application or the parent window).", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, showAlertOnFail: true, trimDuplicateEntries: true);
                                 ThemeOrLanguageOrDpiChangedBASE();
                                 return IntPtr.Zero;
                             }
                             ElvoRio.BFNativeStructs.RECT suggestedRect = s5L.D5Q.o5W<ElvoRio.BFNativeStructs.RECT>(lParam);
                             if (!suggestedRect.HasValidWidthHeight)
                             {
-                                dITI.wITl.VITc("DPI change with invalid rectangle for " + ToString() + ": " + wiC.RiD.ToStringBF(suggestedRect.ToRectangle()), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                                dITI.wITl.VITc("DPI change with invalid rectangle for " + ToString() + ": " + wiC.RiD.ToStringBF(suggestedRect.ToRectangle()), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, showAlertOnFail: true, trimDuplicateEntries: true);
                                 ThemeOrLanguageOrDpiChangedBASE();
                                 return IntPtr.Zero;
                             }
-                            dITI.wITl.VITc($"DPI change for {ToString()} from {Bounds.ToString()} to {wiC.RiD.ToStringBF(suggestedRect.ToRectangle())}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                            dITI.wITl.VITc($"DPI change for {ToString()} from {Bounds.ToString()} to {wiC.RiD.ToStringBF(suggestedRect.ToRectangle())}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, showAlertOnFail: true, trimDuplicateEntries: true);
                             // Turns the DPI value into a scale factor relative to 96. For example,
                             // 144 gives 1.5 and 120 gives 1.25.
                             decimal num = (decimal)gILf.rILN.lILp(wParam) / 96m;
@@ -2381,7 +2381,7 @@ namespace dIWx
                             // and ignores the change.
                             if (!(num > decimal.Zero) || !(GetDpiScale() > decimal.Zero))
                             {
-                                dITI.wITl.VITc("Invalid DPI scale for " + ToString() + ": " + wOB.SOs.dOK(num, null), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                                dITI.wITl.VITc("Invalid DPI scale for " + ToString() + ": " + wOB.SOs.dOK(num, null), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
                                 return IntPtr.Zero;
                             }
                             // Children are scaled by the ratio of new to old scale, so this must
@@ -2456,7 +2456,7 @@ namespace dIWx
                 }
                 if (dITI.wITl.eITD())
                 {
-                    dITI.wITl.VITc($"Redirecting mouse message {message.ToString()} from [{ToString()}] to child {item.ToString()}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, bShowMsgBoxIfUserMode: true, bThrowIfCantShowMsgBox: true);
+                    dITI.wITl.VITc($"Redirecting mouse message {message.ToString()} from [{ToString()}] to child {item.ToString()}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
                 }
                 // lParam is passed through unchanged, so the child's handlers get coordinates
                 // relative to this window, not to the child. Default processing is turned off for
