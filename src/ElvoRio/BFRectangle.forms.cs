@@ -23,5 +23,8 @@ namespace ElvoRio
 
         /// <summary>Whether the point lies inside (Contains for its X and Y).</summary>
         public bool Contains(BFPoint point) => Contains(point.X, point.Y);
+
+        /// <summary>Whether the mouse cursor (screen coordinates) lies inside this screen rectangle.</summary>
+        public bool ContainsMouseCursor() => Contains(System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y);
     }
 }

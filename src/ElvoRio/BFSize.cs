@@ -183,13 +183,29 @@ namespace ElvoRio
 
         public int Bottom => Y + Height;
 
-        public BFSize Size => new BFSize(Width, Height);
+        public BFSize Size
+        {
+            get => new BFSize(Width, Height);
+            set
+            {
+                Width = value.Width;
+                Height = value.Height;
+            }
+        }
 
         public int WidthHalf => Width / 2;
 
         public int HeightHalf => Height / 2;
 
-        public BFPoint Location => new BFPoint(X, Y);
+        public BFPoint Location
+        {
+            get => new BFPoint(X, Y);
+            set
+            {
+                X = value.X;
+                Y = value.Y;
+            }
+        }
 
         public bool IsEmpty => Width == 0 && Height == 0 && X == 0 && Y == 0;
 

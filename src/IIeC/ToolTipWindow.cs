@@ -9,7 +9,7 @@ using TIpU;
 
 namespace IIeC
 {
-    public class pIeD : wI0H
+    public partial class pIeD : wI0H
     {
         static pIeD()
         {
@@ -108,7 +108,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -345808141 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -1713284924 ^ BnLs.inLf.pn4Q.WnLy));
+                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -345808141 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -1713284924 ^ BnLs.inLf.pn4Q.WnLy));
                 // If building the font fails, the error is logged and a font without a monitor is
                 // returned, so measuring and drawing can still go on.
                 return DmL.NmQ.BuildDefaultFont((hIgO.fIgK)null, true, TmU.Am2.LEyd.Regular, ElvoRio.BFPublicEnums.BuildDefaultFontSizePercentEnum.Size_100_Percent, 0m);
@@ -124,7 +124,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(556414773 ^ 102827263 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(855390465 ^ 2022767335 ^ BnLs.inLf.pn4Q.An4g));
+                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(556414773 ^ 102827263 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(855390465 ^ 2022767335 ^ BnLs.inLf.pn4Q.An4g));
                 // A failure returns null. Callers pass it on as "no monitor".
                 return null;
             }
@@ -144,7 +144,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1404431899 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(746894496 ^ 494980199 ^ BnLs.inLf.pn4Q.TnW9));
+                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1404431899 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(746894496 ^ 494980199 ^ BnLs.inLf.pn4Q.TnW9));
                 return base.DisposeWorker();
             }
         }
@@ -177,8 +177,8 @@ namespace IIeC
 
             // The text wraps at a width of 750 scaled for the monitor and is capped at a height of
             // 1000.
-            int maxWidth = zIfU.GIf2.YIBH().IUE(GetMonitor(controlBounds), 750, full_screen_use_max_space_available: true);
-            ElvoRio.BFSize textSize = global::VALLATRO.KYu.rE3p.MeasureStringStatic(text, GetToolTipFont(controlBounds), new ElvoRio.BFSize(maxWidth, 1000), fullShine_notFast: false, out var _);
+            int maxWidth = zIfU.GIf2.YIBH().IUE(GetMonitor(controlBounds), 750, true);
+            ElvoRio.BFSize textSize = global::VALLATRO.KYu.rE3p.MeasureStringStatic(text, GetToolTipFont(controlBounds), new ElvoRio.BFSize(maxWidth, 1000), false, out var _);
             // The popup is the measured text plus 8 for the text inset (4 per side), 2 for the
             // border (1 per side) and 2 for the shadow offset. DrawLayeredWindowWorker removes
             // these same amounts, so change both together. For example, text measuring 100 x 20
@@ -323,7 +323,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(~1698837438 ^ -323475480 ^ BnLs.inLf.pn4Q.Rn47), InH5.AnHh.KnQX(213156674 ^ 544788101 ^ BnLs.inLf.pn4Q.knWf));
+                global::dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(~1698837438 ^ -323475480 ^ BnLs.inLf.pn4Q.Rn47), InH5.AnHh.KnQX(213156674 ^ 544788101 ^ BnLs.inLf.pn4Q.knWf));
                 return default(bool);
             }
         }
@@ -376,7 +376,7 @@ namespace IIeC
                     return true;
                 }
 
-                global::dITI.wITl.VITc($"{WICk}{InH5.AnHh.KnQX(-1213342038 ^ -937000882 ^ BnLs.inLf.pn4Q.UnLk)}{qMW.QM4.aZS(text)}{InH5.AnHh.KnQX(1771785018 ^ 1589650562 ^ BnLs.inLf.pn4Q.InWD)}{reason}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, fail: true, monitor: true, InH5.AnHh.KnQX(-246794088 ^ -1171168397 ^ BnLs.inLf.pn4Q.Bn4X), InH5.AnHh.KnQX(1163787770 << 6 ^ 939527420 ^ BnLs.inLf.pn4Q.anLK));
+                global::dITI.wITl.VITc($"{WICk}{InH5.AnHh.KnQX(-1213342038 ^ -937000882 ^ BnLs.inLf.pn4Q.UnLk)}{qMW.QM4.aZS(text)}{InH5.AnHh.KnQX(1771785018 ^ 1589650562 ^ BnLs.inLf.pn4Q.InWD)}{reason}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true, InH5.AnHh.KnQX(-246794088 ^ -1171168397 ^ BnLs.inLf.pn4Q.Bn4X), InH5.AnHh.KnQX(1163787770 << 6 ^ 939527420 ^ BnLs.inLf.pn4Q.anLK));
 
                 // Entering again cancels any pending grace-period hide, so moving from one control
                 // to the next keeps the popup open.
@@ -395,7 +395,7 @@ namespace IIeC
                 // and monitor of these bounds.
                 Bounds = CalculateBounds(currentControlBounds, currentMonitorMode, currentSide, currentGap, currentText);
 
-                DrawLayeredWindow(InH5.AnHh.KnQX(1747777553 ^ 935340832 ^ BnLs.inLf.pn4Q.FnLq), includingSettingMinSize: false, emptyContent: true, forceDrawEmpty: true, postInvalidate: true, 0);
+                DrawLayeredWindow(InH5.AnHh.KnQX(1747777553 ^ 935340832 ^ BnLs.inLf.pn4Q.FnLq), false, true, true, true, 0);
 
                 // If the popup is already shown, the new content appears at once, with no show
                 // delay and no new auto-close timer.
@@ -414,14 +414,14 @@ namespace IIeC
                 }
                 else if (timerDelayShow == null)
                 {
-                    timerDelayShow = new wIp2(aIu2, InH5.AnHh.KnQX(unchecked(1386257124 - -533833881) ^ 1866207396 ^ BnLs.inLf.pn4Q.Ln4p), singleShotPeriodic_FalseTrue: true, cSh.OSi(delayShowMS), ElvoRio.BFPublicEnums.BFTimerModeEnum.StayRunning, TimerDelayShowCallback);
+                    timerDelayShow = new wIp2(aIu2, InH5.AnHh.KnQX(unchecked(1386257124 - -533833881) ^ 1866207396 ^ BnLs.inLf.pn4Q.Ln4p), true, cSh.OSi(delayShowMS), ElvoRio.BFPublicEnums.BFTimerModeEnum.StayRunning, TimerDelayShowCallback);
                 }
 
                 return true;
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-603801112 ^ -1896105421 ^ BnLs.inLf.pn4Q.Wn4R) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-385063868 ^ -1842420917 ^ BnLs.inLf.pn4Q.WnLy), InH5.AnHh.KnQX(282449369 ^ 937216587 ^ BnLs.inLf.pn4Q.bnLO));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-603801112 ^ -1896105421 ^ BnLs.inLf.pn4Q.Wn4R) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-385063868 ^ -1842420917 ^ BnLs.inLf.pn4Q.WnLy), InH5.AnHh.KnQX(282449369 ^ 937216587 ^ BnLs.inLf.pn4Q.bnLO));
                 return false;
             }
         }
@@ -431,7 +431,7 @@ namespace IIeC
             try
             {
                 LogIfNotOnCreationThread(InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -753165739 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -407975361 ^ BnLs.inLf.pn4Q.Pn4q));
-                global::dITI.wITl.VITc(WICk + InH5.AnHh.KnQX(~1022739090 ^ -733929618 ^ BnLs.inLf.pn4Q.fn4x) + reason, null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, fail: true, monitor: true, InH5.AnHh.KnQX(-53543183 ^ -1558041356 ^ BnLs.inLf.pn4Q.FnLq), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 1024678405 ^ BnLs.inLf.pn4Q.InWD));
+                global::dITI.wITl.VITc(WICk + InH5.AnHh.KnQX(~1022739090 ^ -733929618 ^ BnLs.inLf.pn4Q.fn4x) + reason, null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true, InH5.AnHh.KnQX(-53543183 ^ -1558041356 ^ BnLs.inLf.pn4Q.FnLq), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 1024678405 ^ BnLs.inLf.pn4Q.InWD));
 
                 // Leaving always cancels a pending show, even during the grace period.
                 global::STD.DTu.Dispose(ref timerDelayShow);
@@ -447,12 +447,12 @@ namespace IIeC
                 else
                 {
                     global::STD.DTu.Dispose(ref timerDelayMouseLeaveGrace);
-                    timerDelayMouseLeaveGrace = new wIp2(aIu2, InH5.AnHh.KnQX(590266369 ^ 1280412873 ^ BnLs.inLf.pn4Q.anLK), singleShotPeriodic_FalseTrue: true, delayMouseLeaveGrace, ElvoRio.BFPublicEnums.BFTimerModeEnum.StayRunning, TimerDelayMouseLeaveGraceCallback);
+                    timerDelayMouseLeaveGrace = new wIp2(aIu2, InH5.AnHh.KnQX(590266369 ^ 1280412873 ^ BnLs.inLf.pn4Q.anLK), true, delayMouseLeaveGrace, ElvoRio.BFPublicEnums.BFTimerModeEnum.StayRunning, TimerDelayMouseLeaveGraceCallback);
                 }
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-848854757 ^ -1070745673 ^ BnLs.inLf.pn4Q.Nn4J) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(1178697754 ^ 853302166 ^ BnLs.inLf.pn4Q.tnLM), InH5.AnHh.KnQX(-1425942415 ^ -1710907210 ^ BnLs.inLf.pn4Q.TnW9));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-848854757 ^ -1070745673 ^ BnLs.inLf.pn4Q.Nn4J) + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1178697754 ^ 853302166 ^ BnLs.inLf.pn4Q.tnLM), InH5.AnHh.KnQX(-1425942415 ^ -1710907210 ^ BnLs.inLf.pn4Q.TnW9));
             }
         }
 
@@ -497,11 +497,11 @@ namespace IIeC
                 global::STD.DTu.Dispose(ref timerAutoClose);
                 // The auto-close delay is read from the cached setting each time a popup is shown,
                 // so changes to the setting take effect on the next show.
-                if (autoCloseAllowed) timerAutoClose = new wIp2(aIu2, InH5.AnHh.KnQX(1114268477 << 6 ^ -1793188085 ^ BnLs.inLf.pn4Q.Fn4V), singleShotPeriodic_FalseTrue: true, autoCloseAfterShowSetting.PnDx(), ElvoRio.BFPublicEnums.BFTimerModeEnum.StayRunning, TimerDelayHideCallback);
+                if (autoCloseAllowed) timerAutoClose = new wIp2(aIu2, InH5.AnHh.KnQX(1114268477 << 6 ^ -1793188085 ^ BnLs.inLf.pn4Q.Fn4V), true, autoCloseAfterShowSetting.PnDx(), ElvoRio.BFPublicEnums.BFTimerModeEnum.StayRunning, TimerDelayHideCallback);
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -1495899401 ^ BnLs.inLf.pn4Q.lnWs) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-706711971 ^ -1605612548 ^ BnLs.inLf.pn4Q.RnLJ), InH5.AnHh.KnQX(-1064210425 ^ -576895944 ^ BnLs.inLf.pn4Q.HnLV));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -1495899401 ^ BnLs.inLf.pn4Q.lnWs) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-706711971 ^ -1605612548 ^ BnLs.inLf.pn4Q.RnLJ), InH5.AnHh.KnQX(-1064210425 ^ -576895944 ^ BnLs.inLf.pn4Q.HnLV));
             }
         }
 
@@ -516,7 +516,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(1641767670 ^ 1335761686 ^ BnLs.inLf.pn4Q.bn42) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-1425942415 ^ -449215233 ^ BnLs.inLf.pn4Q.TnWW), InH5.AnHh.KnQX(-653108458 ^ -642164210 ^ BnLs.inLf.pn4Q.anLi));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(1641767670 ^ 1335761686 ^ BnLs.inLf.pn4Q.bn42) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1425942415 ^ -449215233 ^ BnLs.inLf.pn4Q.TnWW), InH5.AnHh.KnQX(-653108458 ^ -642164210 ^ BnLs.inLf.pn4Q.anLi));
             }
         }
 
@@ -531,7 +531,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -234037422 ^ BnLs.inLf.pn4Q.UnWX) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(1249952090 ^ 832717965 ^ BnLs.inLf.pn4Q.WnLy), InH5.AnHh.KnQX(-1107516937 ^ -417965183 ^ BnLs.inLf.pn4Q.enWF));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -234037422 ^ BnLs.inLf.pn4Q.UnWX) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1249952090 ^ 832717965 ^ BnLs.inLf.pn4Q.WnLy), InH5.AnHh.KnQX(-1107516937 ^ -417965183 ^ BnLs.inLf.pn4Q.enWF));
             }
         }
 
@@ -588,7 +588,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(2128409294 ^ 1303127258 ^ BnLs.inLf.pn4Q.VnWg) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(unchecked(1386257124 - -533833881) ^ 883544708 ^ BnLs.inLf.pn4Q.Yn4U), InH5.AnHh.KnQX(-706711971 ^ -928120084 ^ BnLs.inLf.pn4Q.Ln4p));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(2128409294 ^ 1303127258 ^ BnLs.inLf.pn4Q.VnWg) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(1386257124 - -533833881) ^ 883544708 ^ BnLs.inLf.pn4Q.Yn4U), InH5.AnHh.KnQX(-706711971 ^ -928120084 ^ BnLs.inLf.pn4Q.Ln4p));
                 return false;
             }
         }
@@ -605,7 +605,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-1176472409 ^ -694646355 ^ BnLs.inLf.pn4Q.anLK) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-1857822558 ^ -1585891880 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(-910786162 ^ -1689758763 ^ BnLs.inLf.pn4Q.Wn4R));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-1176472409 ^ -694646355 ^ BnLs.inLf.pn4Q.anLK) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1857822558 ^ -1585891880 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(-910786162 ^ -1689758763 ^ BnLs.inLf.pn4Q.Wn4R));
                 return "";
             }
         }
@@ -618,7 +618,7 @@ namespace IIeC
                 if (control == null) throw new Exception(InH5.AnHh.KnQX(unchecked(-(1914406132)) ^ -1009238420 ^ BnLs.inLf.pn4Q.TnWW));
                 // The text is cleaned and rewritten before any check, so text that becomes empty
                 // removes the tool tip.
-                text = qMW.QM4.OMi(G9H.L9r.t9D(text), InH5.AnHh.KnQX(-298144049 << 2 ^ -845997352 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(-1176472409 ^ -1792302014 ^ BnLs.inLf.pn4Q.knWf), notFound_TrueFalse: false);
+                text = qMW.QM4.OMi(G9H.L9r.t9D(text), InH5.AnHh.KnQX(-298144049 << 2 ^ -845997352 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(-1176472409 ^ -1792302014 ^ BnLs.inLf.pn4Q.knWf), false);
                 if (text.Length == 0)
                 {
                     RemoveToolTipOnControl(control);
@@ -641,7 +641,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-1064210425 ^ -577057970 ^ BnLs.inLf.pn4Q.HnLV) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(2047571219 ^ 357859726 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(1988732321 << 6 ^ -649193459 ^ BnLs.inLf.pn4Q.rnWv));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-1064210425 ^ -577057970 ^ BnLs.inLf.pn4Q.HnLV) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(2047571219 ^ 357859726 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(1988732321 << 6 ^ -649193459 ^ BnLs.inLf.pn4Q.rnWv));
                 return false;
             }
         }
@@ -668,7 +668,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(2039977383 ^ 1859847806 ^ BnLs.inLf.pn4Q.fn4x) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(50030686 ^ 2005231814 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(1884340331 ^ 2099062599 ^ BnLs.inLf.pn4Q.Nn4J));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(2039977383 ^ 1859847806 ^ BnLs.inLf.pn4Q.fn4x) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(50030686 ^ 2005231814 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(1884340331 ^ 2099062599 ^ BnLs.inLf.pn4Q.Nn4J));
                 return false;
             }
         }
@@ -692,7 +692,7 @@ namespace IIeC
             {
                 unchecked
                 {
-                    global::dITI.wITl.VITc(InH5.AnHh.KnQX(1001908837 + 1976675840 ^ -2118844855 ^ BnLs.inLf.pn4Q.Un4d) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 158292396 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(459886330 + -286999969 ^ 994734494 ^ BnLs.inLf.pn4Q.TnW9));
+                    global::dITI.wITl.VITc(InH5.AnHh.KnQX(1001908837 + 1976675840 ^ -2118844855 ^ BnLs.inLf.pn4Q.Un4d) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 158292396 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(459886330 + -286999969 ^ 994734494 ^ BnLs.inLf.pn4Q.TnW9));
                 }
                 return false;
             }
@@ -790,11 +790,11 @@ namespace IIeC
                 // Controls use a gap of 1 and prefer the side above-left, falling back to
                 // below-left. They use the default delays, auto-close and topmost display, and
                 // never show the popup under the mouse.
-                OnMouseEnter(bFRectangle.ToSystemDrawingRectangle(), ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.WorkArea, ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_TopLeftOrBottomLeft, 1, DIeR.mSb(), CIeN.mSb(), allowToolTipShowOverMouse: false, allowAutoClose: true, allowTopMost: true, text, InH5.AnHh.KnQX(-1409282273 ^ -499624455 ^ BnLs.inLf.pn4Q.TnWW));
+                OnMouseEnter(bFRectangle.ToSystemDrawingRectangle(), ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.WorkArea, ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_TopLeftOrBottomLeft, 1, (uint)DIeR.mSb(), (uint)CIeN.mSb(), allowToolTipShowOverMouse: false, allowAutoClose: true, allowTopMost: true, text, InH5.AnHh.KnQX(-1409282273 ^ -499624455 ^ BnLs.inLf.pn4Q.TnWW));
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-680101930 << 1 ^ -1372172836 ^ BnLs.inLf.pn4Q.FnWl) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-1425942415 ^ -932759471 ^ BnLs.inLf.pn4Q.LnLm), InH5.AnHh.KnQX(873860987 ^ 70051361 ^ BnLs.inLf.pn4Q.Un4d));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-680101930 << 1 ^ -1372172836 ^ BnLs.inLf.pn4Q.FnWl) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1425942415 ^ -932759471 ^ BnLs.inLf.pn4Q.LnLm), InH5.AnHh.KnQX(873860987 ^ 70051361 ^ BnLs.inLf.pn4Q.Un4d));
             }
         }
 
@@ -806,7 +806,7 @@ namespace IIeC
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -20876489 ^ BnLs.inLf.pn4Q.wn4j) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(-706711971 ^ -1161846798 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(921100232 ^ 1088621533 ^ BnLs.inLf.pn4Q.Rn47));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -20876489 ^ BnLs.inLf.pn4Q.wn4j) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-706711971 ^ -1161846798 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(921100232 ^ 1088621533 ^ BnLs.inLf.pn4Q.Rn47));
             }
         }
 
@@ -815,7 +815,7 @@ namespace IIeC
             // After a theme, language or DPI change, the size and position are worked out again
             // from the stored request, because the font and scaling may have changed.
             Bounds = CalculateBounds(currentControlBounds, currentMonitorMode, currentSide, currentGap, currentText);
-            DrawLayeredWindow(InH5.AnHh.KnQX(2072922194 ^ 11323657 ^ BnLs.inLf.pn4Q.WnLy), includingSettingMinSize: false, emptyContent: true, forceDrawEmpty: true, postInvalidate: true, 0);
+            DrawLayeredWindow(InH5.AnHh.KnQX(2072922194 ^ 11323657 ^ BnLs.inLf.pn4Q.WnLy), false, true, true, true, 0);
             return base.ThemeOrLanguageOrDpiChangedUITHREADONLY(monitorScale);
         }
 
@@ -824,20 +824,20 @@ namespace IIeC
             try
             {
                 // The corner radius is 5, scaled for the monitor of the current bounds.
-                int radius = zIfU.GIf2.YIBH().IUE(GetMonitor(Bounds), 5, full_screen_use_max_space_available: true);
+                int radius = zIfU.GIf2.YIBH().IUE(GetMonitor(Bounds), 5, true);
                 // shadow
                 int shadowOffset = 2;
                 // The shadow is drawn three times, at offsets 2, 1 and 0, each with alpha 75. The
                 // layers stack, so the shadow is darkest where they overlap.
                 while (shadowOffset >= 0)
                 {
-                    g.DrawFilledRectangle(new SKColor(0, 0, 0, 75), new ElvoRio.BFRectangle(shadowOffset, shadowOffset, Width - 2, Height - 2), radius, antialias: true);
+                    g.DrawFilledRectangle(new SKColor(0, 0, 0, 75), new ElvoRio.BFRectangle(shadowOffset, shadowOffset, Width - 2, Height - 2), radius, true);
                     shadowOffset--;
                 }
 
                 // border
                 ElvoRio.BFRectangle rectChange = new ElvoRio.BFRectangle(0, 0, Width - 2, Height - 2);
-                g.DrawFilledRectangle(U6d.d66.b6T(kW4.DWL.tW9(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)), rectChange, radius, antialias: true);
+                g.DrawFilledRectangle(U6d.d66.b6T(kW4.DWL.tW9(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)), rectChange, radius, true);
                 // The inner rectangle is inset by 1 on each side, which leaves a 1-pixel border
                 // visible. The 2 pixels removed from width and height match the border part of the
                 // padding added in CalculateBounds.
@@ -848,17 +848,17 @@ namespace IIeC
 
                 // background
                 SKColor col = U6d.d66.b6T(kW4.DWL.BW0(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection));
-                g.DrawFilledRectangle(col, rectChange, radius, antialias: true);
+                g.DrawFilledRectangle(col, rectChange, radius, true);
 
                 // text
                 g.DrawString(
                     currentText, GetToolTipFont(Bounds), U6d.d66.b6T(kW4.DWL.FWD(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)),
                     new ElvoRio.BFRectangle(rectChange.X + 4, rectChange.Y + 4 - 1, rectChange.Width - 8, rectChange.Height - 8),
-                    new g6D.W6u(g6D.W6u.UE3P.Near, g6D.W6u.UE3P.Centre, g6D.W6u.uE3b.WrapTextIfNeeded, false), 0f, 1f, 0m, global::VALLATRO.KYu.PE3w.Centre, null, 1, 0f, 0f, null, fullShine_notFast: false);
+                    new g6D.W6u(g6D.W6u.UE3P.Near, g6D.W6u.UE3P.Centre, g6D.W6u.uE3b.WrapTextIfNeeded, false), 0f, 1f, 0m, global::VALLATRO.KYu.PE3w.Centre, null, 1, 0f, 0f, null, false);
             }
             catch (Exception ex)
             {
-                global::dITI.wITl.VITc(InH5.AnHh.KnQX(2072922194 ^ 695670143 ^ BnLs.inLf.pn4Q.Wn4R) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, fail: true, monitor: true, InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1825236752 ^ BnLs.inLf.pn4Q.Yn4z), InH5.AnHh.KnQX(~-966571984 ^ 119680571 ^ BnLs.inLf.pn4Q.Gn4D));
+                global::dITI.wITl.VITc(InH5.AnHh.KnQX(2072922194 ^ 695670143 ^ BnLs.inLf.pn4Q.Wn4R) + WICk, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1825236752 ^ BnLs.inLf.pn4Q.Yn4z), InH5.AnHh.KnQX(~-966571984 ^ 119680571 ^ BnLs.inLf.pn4Q.Gn4D));
             }
         }
     }

@@ -1,7 +1,7 @@
 namespace iEEu
 {
     /// <summary>A tab control whose tabs Mk7's right-to-left pass moves to the other side through qEE9.</summary>
-    public partial class iEEW : TabControl
+    public partial class iEEW : aEIz.LEIb
     {
         /// <summary>Where the tabs sit.</summary>
         public TabAlignment qEE9
