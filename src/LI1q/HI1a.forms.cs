@@ -33,5 +33,30 @@ namespace LI1q
             }
             return entry;
         }
+
+        public sealed partial class Qnnu
+        {
+            /// <summary>
+            /// Waits until the thread has ended or the timeout has passed, pumping this thread's
+            /// window messages meanwhile so that its windows stay responsive. True when the thread
+            /// ended; elapsedMs is how long the wait took.
+            /// </summary>
+            public bool ThreadWaitWithMessagePump(FS5.cSh timeout, out long elapsedMs)
+            {
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                decimal limitMs = timeout.mSb();
+                while (!this.Thread.Join(10))
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    if (limitMs >= 0 && watch.ElapsedMilliseconds >= limitMs)
+                    {
+                        elapsedMs = watch.ElapsedMilliseconds;
+                        return false;
+                    }
+                }
+                elapsedMs = watch.ElapsedMilliseconds;
+                return true;
+            }
+        }
     }
 }

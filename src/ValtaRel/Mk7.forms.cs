@@ -126,6 +126,9 @@ namespace ValtaRel
         /// <summary>True when the form is to be kept above the others.</summary>
         private bool awj() => base.TopMost;
 
+        /// <summary>Keeps the form above the others or not (TopMost); an owned dialog clears it and takes its owner's.</summary>
+        public void hkh(bool value) => base.TopMost = value;
+
         /// <summary>A call from another thread can be marshalled only once the window has a handle and is not disposed.</summary>
         internal bool C1e() => !IsDisposed && !Disposing && IsHandleCreated;
 
