@@ -5,7 +5,7 @@ using SkiaSharp;
 
 namespace b0C
 {
-    public class SelectionBorderWindow : jI0Q.wI0H
+    public partial class p0D : jI0Q.wI0H
     {
         private readonly yC6.kCY borderStyle;
 
@@ -17,7 +17,7 @@ namespace b0C
         {
             // Colour is resolved for the selected, unpressed state under automatic theme
             // detection.
-            g.DrawBorderInside( U6d.d66.b6T( kW4.DWL.tW9( selected:true, pressed:false, isabsolute:false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection ) ), 
+            g.DrawBorderInside( U6d.d66.b6T( kW4.DWL.tW9( enabled:true, pressed:false, hovered:false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection ) ), 
                 new ElvoRio.BFRectangle( 0, 0, Width, Height ), borderStyle.RCz() ) ;
         }
 

@@ -23,6 +23,18 @@ namespace dIWx
         /// <summary>Whether moving or sizing the window redraws it (SetRedrawOnMove).</summary>
         public void MIDC(bool value) => SetRedrawOnMove(value);
 
+        /// <summary>Whether the mouse cursor is over the shown window (IsMouseOverWindow).</summary>
+        public bool GIDv() => IsMouseOverWindow();
+
+        /// <summary>Logs when called off the thread that made the window (LogIfNotOnCreationThread).</summary>
+        public void MIun(string callerMemberName, string callerFilePath, int callerLineNumber) => LogIfNotOnCreationThread(callerMemberName, callerFilePath, callerLineNumber);
+
+        /// <summary>Sets the monitor the window scales for (SetMonitor).</summary>
+        public void WIu9(hIgO.fIgK value) => SetMonitor(value);
+
+        /// <summary>Half the window's width (GetHalfWidth).</summary>
+        public int BIDZ() => GetHalfWidth();
+
         /// <summary>Logs a failure of this window (LogFailure).</summary>
         protected void NIWo(Exception exception) => LogFailure(exception);
 

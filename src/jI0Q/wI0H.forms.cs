@@ -26,6 +26,21 @@ public abstract partial class wI0H
     /// <summary>The off-screen bounds a hidden layered window is parked at (HiddenOffScreenBounds), as the window base reads it.</summary>
     public static BFRectangle BIAk => HiddenOffScreenBounds;
 
+    /// <summary>Sets the window's current opacity (AlphaCurrent).</summary>
+    public void wI0z(byte alpha) => AlphaCurrent = alpha;
+
+    /// <summary>How many child windows there are (GetChildWindowCount).</summary>
+    public int MI0L() => GetChildWindowCount();
+
+    /// <summary>The child window at that index (GetChildWindowAt).</summary>
+    public wI0H JI0M(int index) => GetChildWindowAt(index);
+
+    /// <summary>Adds a child window, shown or not (AddChildWindow).</summary>
+    public wI0H KI0O(wI0H window, bool makeShown = true) => AddChildWindow(window, makeShown);
+
+    /// <summary>Inserts a child window at that index (InsertChildWindow).</summary>
+    public void UI0i(int index, wI0H window) => InsertChildWindow(index, window);
+
     /// <summary>The child windows in their order (GetChildWindows), as the window base walks them.</summary>
     public IEnumerable<wI0H> NI0u() => GetChildWindows();
 
