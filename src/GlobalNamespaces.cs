@@ -358,3 +358,9 @@ namespace HOJk { }
 namespace c7V { }
 namespace PCEngine.CDRom { }
 namespace VBA { }
+namespace HI { }
+namespace vIkX { }
+namespace UVn { }
+namespace vUbc { }
+namespace EC { }
+namespace SWG { }

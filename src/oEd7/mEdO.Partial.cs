@@ -17,6 +17,11 @@ using BFOSVersionEnum = ElvoRio.BFPublicEnums.BFOSVersionEnum;
 using ControlScaleModeEnum = ElvoRio.BFPublicEnums.ControlScaleModeEnum;
 using OverrideReturnValue = ElvoRio.BFPublicEnums.OverrideReturnValue;
 using BFColourControlsThemeEnum = ElvoRio.BFPublicEnums.BFColourControlsThemeEnum;
+// The text box's contracts under the names the other controls implement them (djYV lists them in this order).
+using IBFMarginAndPaddingChanged = Jjni.mjn3;
+using IBFControlScaleMode = Ujnm.tjny;
+using IBFColourControls = VjnZ.YjnM;
+using IBFDontAllowCtrlAnyKeyBehaviours = Ljn1.Yjnk;
 
 namespace oEd7
 {
