@@ -3,8 +3,8 @@ using System.Drawing;
 
 namespace zmp;
 
-public abstract class FontHelper {
-	internal static FontHelper _instance;
+public abstract class bmw {
+	internal static bmw _instance;
 
 	[zcq.Gca]
 	public static Font GetSystemFontNEEDSDISPOSE(Font systemFont) {
@@ -41,7 +41,7 @@ public abstract class FontHelper {
 		return _instance == null;
 	}
 
-	internal static FontHelper GetInstance() {
+	internal static bmw GetInstance() {
 		return _instance;
 	}
 }
