@@ -298,7 +298,7 @@ namespace oEd7
 			{
 				// Scaled 4 px left margin and 26 px right margin, leaving room for the clear
 				// button at the right.
-				return gILf.rILN.iILi(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 26, true));
+				return (int)gILf.rILN.iILi(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 26, true));
 			}
 		#endregion private/internal/protected accessor helper functions
 

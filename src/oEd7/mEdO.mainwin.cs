@@ -1,0 +1,19 @@
+using System;
+using ElvoRio;
+
+namespace oEd7
+{
+    /// <summary>
+    /// The text box takes its themed colours through bul.uWz (its constructor wires itself).
+    /// </summary>
+    public partial class mEdO : bul.BFColourControlsBackColour, bul.BFColourControlsForeColour
+    {
+        /// <summary>
+        /// The box's own log call: every catch of the text box logs through the app's log.
+        /// </summary>
+        private static void WriteToLog(string message, Exception ex, BFPublicEnums.BFLogModeEnum logMode, BFPublicEnums.BFLogLevelEnum logLevel)
+        {
+            dITI.wITl.VITc(message, ex, logMode, logLevel, true, true);
+        }
+    }
+}
