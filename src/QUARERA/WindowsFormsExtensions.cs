@@ -5,6 +5,10 @@ using BFClientTools.BFPublicEnums;
 using QUARERA_CMM_Control_Calendar_Month_SavedControls;
 using IScaleDownNotTruncate = OInB.DIns;
 using static ElvoRio.BFPublicEnums.BFPublicNameSpaceEnums;
+using WindowsMessage = sIbB.CIbs.WindowsMessage;
+using BFFormDialogBoxBase = GpV.opq;
+using IIncludeInBackColorSearch = VjnZ.YjnM;
+using BFTextFormatFlags = TIIC.xIID;
 
 namespace QUARERA
 {
@@ -216,7 +220,7 @@ namespace QUARERA
                 // start from the full size rather than from an earlier shrunk one.
                 var fontToSize = control.FontDefaultUnsized ?? controlRaw.Font;
 
-                var size = g.MeasureText(text, fontToSize, new BFTextFormatFlags(PublicEnums.BFHorizontalAlignmentEnum.Near, PublicEnums.BFVerticalAlignmentEnum.Near, PublicEnums.BFTextRenderingTextFormat.SingleLineNoClipping, PublicEnums.BFTextRenderingTrimmingEnum.Hide, false), 0, true, true);
+                var size = g.MeasureString(text, fontToSize, new BFTextFormatFlags(BFTextFormatFlags.NEmO.Near, BFTextFormatFlags.NEmO.Near, BFTextFormatFlags.wEm7.SingleLine, BFTextFormatFlags.cEmJ.Hide, false), 0, true, true);
 
                 decimal fontSize = (decimal)fontToSize.SizeInPoints;
                 decimal minFontSize = 7;
@@ -241,7 +245,7 @@ namespace QUARERA
                     {
                         fontSize -= 0.2m;
                         var newFont = new System.Drawing.Font(fontToSize.FontFamily, (float)fontSize, fontToSize.Style, System.Drawing.GraphicsUnit.Point, fontToSize.GdiCharSet, fontToSize.GdiVerticalFont);
-                        size = g.MeasureText(text, newFont, new BFTextFormatFlags(PublicEnums.BFHorizontalAlignmentEnum.Near, PublicEnums.BFVerticalAlignmentEnum.Near, PublicEnums.BFTextRenderingTextFormat.SingleLineNoClipping, PublicEnums.BFTextRenderingTrimmingEnum.Hide, false), 0, true, true);
+                        size = g.MeasureString(text, newFont, new BFTextFormatFlags(BFTextFormatFlags.NEmO.Near, BFTextFormatFlags.NEmO.Near, BFTextFormatFlags.wEm7.SingleLine, BFTextFormatFlags.cEmJ.Hide, false), 0, true, true);
 
                         if (size.Width <= maxWidth)
                         {
@@ -303,7 +307,7 @@ namespace QUARERA
 
         public static bool aKP(this System.Windows.Forms.Control control)
         {
-            return iKG(control) && BFStaticMouse.GetMouseState(BFMouseButtonsEnum.Primary, PublicEnums.BFMouseButtonQueryTypeEnum.IsPressedDown);
+            return iKG(control) && BFStaticMouse.GetMouseState(BFMouseButtonsEnum.Primary, BFMouseButtonQueryTypeEnum.IsPressedDown);
         }
 
 
