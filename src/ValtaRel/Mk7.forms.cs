@@ -96,7 +96,8 @@ namespace ValtaRel
 
         // Tooltip and cached resources
         private IIeC.pIeD QpB;
-        private readonly Dictionary<string, IDisposable> Upi = new Dictionary<string, IDisposable>();
+        // The window's font cache: WmB.zms builds each scaled font once per window and reuses it.
+        internal readonly Dictionary<string, Font> Upi = new Dictionary<string, Font>();
 
         // Message hooks: the window message hook and the system menu commands (restore, minimize, maximize)
         private MessageHandler lpn;
