@@ -364,3 +364,4 @@ namespace UVn { }
 namespace vUbc { }
 namespace EC { }
 namespace SWG { }
+namespace ElvoRio.Forms.Messages { }
