@@ -17,6 +17,11 @@ using BFOSVersionEnum = ElvoRio.BFPublicEnums.BFOSVersionEnum;
 using ControlScaleModeEnum = ElvoRio.BFPublicEnums.ControlScaleModeEnum;
 using OverrideReturnValue = ElvoRio.BFPublicEnums.OverrideReturnValue;
 using BFColourControlsThemeEnum = ElvoRio.BFPublicEnums.BFColourControlsThemeEnum;
+// The text box's contracts under the names the other controls implement them (djYV lists them in this order).
+using IBFMarginAndPaddingChanged = Jjni.mjn3;
+using IBFControlScaleMode = Ujnm.tjny;
+using IBFColourControls = VjnZ.YjnM;
+using IBFDontAllowCtrlAnyKeyBehaviours = Ljn1.Yjnk;
 
 namespace oEd7
 {
@@ -293,7 +298,7 @@ namespace oEd7
 			{
 				// Scaled 4 px left margin and 26 px right margin, leaving room for the clear
 				// button at the right.
-				return gILf.rILN.iILi(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 26, true));
+				return (int)gILf.rILN.iILi(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 26, true));
 			}
 		#endregion private/internal/protected accessor helper functions
 
