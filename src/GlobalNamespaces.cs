@@ -358,3 +358,6 @@ namespace HOJk { }
 namespace c7V { }
 namespace PCEngine.CDRom { }
 namespace VBA { }
+namespace VibrationSynchronizerClient.RsxLib { }
+namespace VibrationSynchronizerClient.Rsx { }
+namespace VibrationSynchronizerClient.LSx { }

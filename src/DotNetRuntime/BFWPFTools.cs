@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using BFClientTools.BFPublicEnums;
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using Melvorix;
 
 using qMW;

@@ -29,5 +29,21 @@ namespace ElvoRio
         {
             SEM_FAILCRITICALERRORS = 0x0001
         }
+
+        /// <summary>A process's DPI awareness as GetProcessDpiAwareness reports it (PROCESS_DPI_AWARENESS).</summary>
+        public enum ProcessDpiAwarenessEnum
+        {
+            Process_DPI_Unaware = 0,
+            Process_System_DPI_Aware = 1,
+            Process_Per_Monitor_DPI_Aware = 2
+        }
+
+        /// <summary>Which DPI GetDpiForMonitor returns (MONITOR_DPI_TYPE).</summary>
+        public enum GetDPIForMonitorTypeEnum
+        {
+            MDT_EFFECTIVE_DPI = 0,
+            MDT_ANGULAR_DPI = 1,
+            MDT_RAW_DPI = 2
+        }
     }
 }

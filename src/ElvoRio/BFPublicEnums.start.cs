@@ -221,5 +221,19 @@ namespace ElvoRio
             BottomLeft = 2,
             BottomRight = 3
         }
+
+        /// <summary>How a label fits its text: scale the text down, grow the label, or wrap the text.</summary>
+        public enum BFLabelSizeModeEnum
+        {
+            ScaleTextDownToFitLabel,
+            ResizeLabelToFitText,
+            WrapTextToMultipleLines_DontScaleOrResizeLabel
+        }
+
+        /// <summary>The kind of a push notification, read as one byte from the notification's JSON.</summary>
+        public enum BFPushServiceNotificationTypeEnum : byte
+        {
+            NULL = 0
+        }
     }
 }

@@ -1,18 +1,18 @@
 using System;
 using ElvoRio;
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 using SkiaSharp;
 
-namespace MenuControls
+namespace B09
 {
     /// <summary>
     /// One row of a popup menu, drawn by this class and owned by OwnerMenu. Its selection, submenu
     /// opening, clicks, tooltips and focus are all coordinated through that owner.
     /// </summary>
-    public class BFMenuItem : jI0Q.wI0H
+    public partial class S0A : jI0Q.wI0H
     {
-        public enum MenuItemTypeEnum
+        public enum tEZW
         {
             Normal,
 
@@ -23,7 +23,7 @@ namespace MenuControls
 
         public yC6.kCY OwnerMenu { get; private set; }
 
-        public MenuItemTypeEnum ItemType { get; private set; }
+        public tEZW ItemType { get; private set; }
 
         public bool IsHighlighted { get; set; }
 
@@ -83,7 +83,7 @@ namespace MenuControls
                 if (value && !this.IsSelectable)
                 {
                     this.isSelected = false;
-                    foreach (BFMenuItem item in this.OwnerMenu.BI0D<BFMenuItem>())
+                    foreach (S0A item in this.OwnerMenu.BI0D<S0A>())
                     {
                         if (item != this)
                         {
@@ -126,7 +126,7 @@ namespace MenuControls
                     }
                     // Only one item per owner menu may be selected. Setting this one clears all
                     // others, each through its own setter.
-                    foreach (BFMenuItem item in this.OwnerMenu.BI0D<BFMenuItem>())
+                    foreach (S0A item in this.OwnerMenu.BI0D<S0A>())
                     {
                         if (item != this)
                         {
@@ -340,7 +340,7 @@ namespace MenuControls
                 // The anchor rectangle is the item's OICU() bounds grown by RCz() on every side.
                 // For example, (10,20,100,24) with RCz 1 becomes (9,19,102,26).
                 BFRectangle bounds = new BFRectangle(this.OICU().X - this.OwnerMenu.RCz(), this.OICU().Y - this.OwnerMenu.RCz(), this.OICU().Width + this.OwnerMenu.RCz() * 2, this.OICU().Height + this.OwnerMenu.RCz() * 2);
-                this.SubMenu.ShowContextMenuUITHREADONLY(delayShow, bounds, this.OwnerMenu, yC6.kCY.IEZr.qEZC, yC6.kCY.cEZH.tEZg, false);
+                this.SubMenu.ShowContextMenuUITHREADONLY(delayShow, bounds, this.OwnerMenu, yC6.kCY.IEZr.NextToRectangle, yC6.kCY.cEZH.None, false);
             }
             catch (Exception ex)
             {

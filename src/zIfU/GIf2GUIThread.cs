@@ -244,7 +244,7 @@ namespace zIfU
         }
         return false;//Failed
     }
-    public void TrayIconShowMenuManuallyForMouseCursorUITHREADONLY(kCY menu, ElvoRio.BFPoint? pointOverride = default, kCY.IEZr positionMode = kCY.IEZr.Right, kCY.cEZH animationMode = kCY.cEZH.SlideInFromTop, bool focusAfterShow = true)
+    public void TrayIconShowMenuManuallyForMouseCursorUITHREADONLY(kCY menu, ElvoRio.BFPoint? pointOverride = default, kCY.IEZr positionMode = kCY.IEZr.NextToRectangle, kCY.cEZH animationMode = kCY.cEZH.SlideDown, bool focusAfterShow = true)
     {
         try
         {

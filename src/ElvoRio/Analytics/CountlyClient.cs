@@ -1,10 +1,10 @@
 using BFClientTools.BFPublicEnums;
-using ClientApi;
-using ClientJson;
-using ClientLogging;
+using APIServerLoginFormLayoutIDEnum = MI7E.DI7j.fEpK;
+using JsonWriter = vI6c.BI6n;
+using JsonBuffer = iI6N.iI6R;
 using ClientRuntime;
 using ClientServices;
-using ClientTiming;
+using Duration = FS5.cSh;
 using ClientWeb;
 using System;
 using System.Collections.Specialized;
@@ -31,7 +31,7 @@ namespace ElvoRio.Analytics
 
         public delegate void DeviceInfoProvider(out BFAPIAppIDEnum appId, out APIServerLoginFormLayoutIDEnum loginArea, out string osName, out string osVersion, out string appVersion, out string deviceType, out string deviceUniqueId, out BFSize screenResolution, out BFLogCrashHandlerEnvironmentEnum environment);
 
-        private static readonly Duration HeartbeatInterval = Duration.FromHours(24m);
+        private static readonly Duration HeartbeatInterval = Duration.MSZ(24m * 60m);
 
         private readonly ClientData bfData;
 
@@ -55,7 +55,7 @@ namespace ElvoRio.Analytics
                 {
                     // With the 24-hour interval, the heartbeat fires every 86,400,000 ms.
                     // Timers.Timer raises Elapsed on a pool thread, not on the UI thread.
-                    heartbeatTimer = new System.Timers.Timer(HeartbeatInterval.TotalMilliseconds());
+                    heartbeatTimer = new System.Timers.Timer((double)HeartbeatInterval.mSb());
                     heartbeatTimer.Elapsed += TimerHeartbeatCallback;
                     heartbeatTimer.Enabled = true;
 
@@ -64,7 +64,7 @@ namespace ElvoRio.Analytics
             }
             catch (Exception exception)
             {
-                Log.Write("", exception);
+                dITI.wITl.VITc("", exception);
             }
         }
 
@@ -79,7 +79,7 @@ namespace ElvoRio.Analytics
             }
             catch (Exception exception)
             {
-                Log.Write("", exception);
+                dITI.wITl.VITc("", exception);
             }
         }
 
@@ -94,7 +94,7 @@ namespace ElvoRio.Analytics
             }
             catch (Exception exception)
             {
-                Log.Write("", exception);
+                dITI.wITl.VITc("", exception);
             }
         }
 
@@ -124,7 +124,7 @@ namespace ElvoRio.Analytics
             }
             catch (Exception exception)
             {
-                Log.Write("", exception);
+                dITI.wITl.VITc("", exception);
             }
         }
 
@@ -169,7 +169,7 @@ namespace ElvoRio.Analytics
                 // Without an app key the server cannot attribute the request, so nothing is sent.
                 if (appKey.Length == 0)
                 {
-                    Log.Write("CountlyApi_CallAPI ERROR: missing appkey parameter", null, BFLogModeEnum.Warn);
+                    dITI.wITl.VITc("CountlyApi_CallAPI ERROR: missing appkey parameter", null, BFLogModeEnum.Warn);
                     return;
                 }
 
@@ -177,12 +177,12 @@ namespace ElvoRio.Analytics
 
                 using (JsonWriter writer = new(out metricsBuffer, BFJSONWriterFormattingEnum.Minified, true))
                 {
-                    writer.WriteStringNEW("_os", osName);
-                    writer.WriteStringNEW("_os_version", osVersion);
-                    writer.WriteStringNEW("_device", deviceType);
-                    writer.WriteStringNEW("app_version", appVersion);
+                    writer.Enuz("_os", osName);
+                    writer.Enuz("_os_version", osVersion);
+                    writer.Enuz("_device", deviceType);
+                    writer.Enuz("app_version", appVersion);
                     // The resolution is written as width "x" height, for example 1920x1080.
-                    writer.WriteStringNEW("_resolution", screenResolution.WidthString + "x" + screenResolution.HeightString);
+                    writer.Enuz("_resolution", screenResolution.WidthString + "x" + screenResolution.HeightString);
                 }
 
                 NameValueCollection headers = new();
@@ -191,7 +191,7 @@ namespace ElvoRio.Analytics
                 NameValueCollection parameters = new();
                 parameters.Add("app_key", appKey);
                 parameters.Add("device_id", deviceID);
-                parameters.Add("metrics", metricsBuffer.GetText());
+                parameters.Add("metrics", metricsBuffer.pI6B());
 
                 if (mode == ApiMode.SessionStart)
                 {
@@ -212,13 +212,13 @@ namespace ElvoRio.Analytics
 
                     using (JsonWriter writer = new(out eventBuffer, BFJSONWriterFormattingEnum.Minified, true))
                     {
-                        writer.WriteStringNEW("key", eventNameIfNeeded);
-                        writer.WriteIntegerNEW("viewed", 1);
+                        writer.Enuz("key", eventNameIfNeeded);
+                        writer.YnDd("viewed", 1);
                     }
 
                     // The events parameter expects a JSON array, so the single event object is
                     // wrapped in brackets, for example [{"key":"Open","viewed":1}].
-                    parameters.Add("events", "[" + eventBuffer.GetText() + "]");
+                    parameters.Add("events", "[" + eventBuffer.pI6B() + "]");
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace ElvoRio.Analytics
             }
             catch (Exception exception)
             {
-                Log.Write("", exception);
+                dITI.wITl.VITc("", exception);
             }
         }
 
@@ -261,13 +261,13 @@ namespace ElvoRio.Analytics
             {
                 // The response body is discarded; only success or failure matters. The 10-second
                 // timeout bounds how long blocking calls such as session end can stall the caller.
-                _ = WebDownloader.DownloadStringTHROWS(url, Encoding.UTF8, BFProductID.NULL, headers, Duration.FromSeconds(10m), BFWebClientCertificateModeEnum.Secure);
+                _ = WebDownloader.DownloadStringTHROWS(url, Encoding.UTF8, BFProductID.NULL, headers, Duration.QSM(10m), BFWebClientCertificateModeEnum.Secure);
             }
             catch (Exception exception)
             {
                 // The URL goes through the log formatter before it is written, rather than being
                 // logged raw.
-                Log.Write("Countly CallApi FAIL " + UrlFormatter.ForLog(url), exception);
+                dITI.wITl.VITc("Countly CallApi FAIL " + UrlFormatter.ForLog(url), exception);
             }
         }
     }
