@@ -45,5 +45,13 @@ namespace ElvoRio
             MDT_ANGULAR_DPI = 1,
             MDT_RAW_DPI = 2
         }
+
+        /// <summary>The wParam of WM_SYSCOMMAND: the window-menu command to carry out.</summary>
+        public enum WMSysCommandEnum : uint
+        {
+            SC_MINIMIZE = 0xF020,
+            SC_CLOSE = 0xF060,
+            SC_RESTORE = 0xF120
+        }
     }
 }

@@ -235,5 +235,13 @@ namespace ElvoRio
         {
             NULL = 0
         }
+
+        /// <summary>How a string read from another process's memory is encoded.</summary>
+        public enum BFReadProcessMemoryStringModeEnum
+        {
+            BStr,
+            Ansi,
+            Unicode
+        }
     }
 }
