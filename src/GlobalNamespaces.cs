@@ -338,8 +338,6 @@ namespace zBIv { }
 namespace zLMx { }
 namespace zSs6 { }
 namespace zZ6k { }
-namespace QuaroMex.Yj70.XjuY { }
-namespace QuaroMex.zj7I.J06J { }
 namespace gILf { }
 namespace mINw { }
 namespace oIRR { }
@@ -358,3 +356,13 @@ namespace HOJk { }
 namespace c7V { }
 namespace PCEngine.CDRom { }
 namespace VBA { }
+namespace HI { }
+namespace vIkX { }
+namespace UVn { }
+namespace vUbc { }
+namespace EC { }
+namespace SWG { }
+namespace ElvoRio.Forms.Messages { }
+namespace VibrationSynchronizerClient.RsxLib { }
+namespace VibrationSynchronizerClient.Rsx { }
+namespace VibrationSynchronizerClient.LSx { }
