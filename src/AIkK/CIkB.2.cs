@@ -382,7 +382,7 @@ namespace AIkK
         {
             // False is passed so a missing taskbar returns zero instead of throwing. Each later
             // step also returns zero on a miss.
-            nint windowsTaskbarHandle = GetWindowsTaskbarHandle ( false );
+            nint windowsTaskbarHandle = cIkm ( false );
             if ( windowsTaskbarHandle == System.IntPtr.Zero )
                 return System.IntPtr.Zero;
             // A zero child-after handle takes the first child of that class, and a zero window
@@ -445,7 +445,7 @@ namespace AIkK
         public static nint GetWindowsTaskbarStartButtonParentHandle ( bool shouldThrowIfNotFound )
         {
             // The throw flag is passed down, so with false every miss returns zero.
-            nint windowsTaskbarHandle = GetWindowsTaskbarHandle ( shouldThrowIfNotFound );
+            nint windowsTaskbarHandle = cIkm ( shouldThrowIfNotFound );
             if ( windowsTaskbarHandle == System.IntPtr.Zero )
                 return System.IntPtr.Zero;
             nint taskbarStartButtonParent = ElvoRio.BFNativeMethods.FindWindowEx ( windowsTaskbarHandle, System.IntPtr.Zero, InH5.AnHh.KnQX ( 1253894659 ^ 143079485 ^ BnLs.inLf.pn4Q.hnWd ), System.IntPtr.Zero );
@@ -477,7 +477,7 @@ namespace AIkK
         /// <param name="shouldThrowIfNotFound">Determines if an error is thrown if no Taskbar handle is found.</param>
         /// <returns>The Windows Taskbar Handle.</returns>
         [zcq.Gca]
-        public static nint GetWindowsTaskbarHandle ( bool shouldThrowIfNotFound )
+        public static nint cIkm ( bool shouldThrowIfNotFound )
         {
             // Only direct children of the desktop window are searched, and the first match is
             // returned.
@@ -499,7 +499,7 @@ namespace AIkK
             try
             {
                 // True is passed so a missing taskbar becomes a logged exception and a 0 result.
-                nint windowsTaskbarHandle = GetWindowsTaskbarHandle ( true );
+                nint windowsTaskbarHandle = cIkm ( true );
                 // Confirm Process Type
                 if ( qMW.QM4.EndsWithOrdinalIgnoreCase ( bfData.wIsi ().GetProcessMainFileName ( windowsTaskbarHandle, out uint processId, default ), InH5.AnHh.KnQX ( 2072922194 ^ 11429015 ^ BnLs.inLf.pn4Q.rnWv ) ) == false )
                     throw new System.Exception ( InH5.AnHh.KnQX ( -400762574 ^ -1167234375 ^ 1964953866 ^ BnLs.inLf.pn4Q.wn4j ) + HIo5.gIoh.vIoM ( windowsTaskbarHandle, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, false, ElvoRio.BFPublicEnums.BFWindowDebugModeEnum.Normal ) );
@@ -547,7 +547,7 @@ namespace AIkK
             {
                 // The handle is looked up on the calling thread with throwing on. A missing
                 // taskbar is logged here, and nothing is queued.
-                nint taskbarHandle = GetWindowsTaskbarHandle ( true );
+                nint taskbarHandle = cIkm ( true );
                 // The delegate captures the handle value found above, not a fresh lookup.
                 bfData.EIsh ().AddThreadPooled ( delegate { RefreshWindowsTaskbarHandle ( taskbarHandle ); }, InH5.AnHh.KnQX ( 1641767670 ^ 1221540717 ^ BnLs.inLf.pn4Q.jn4w ) );
             }

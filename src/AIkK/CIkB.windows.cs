@@ -8,6 +8,12 @@ namespace AIkK
         /// </summary>
         internal static DIml.FIyz sIk8;
 
+        /// <summary>Whether the taskbar strip is given back to the split monitors that don't hold the taskbar (a registry setting); made by the static constructor.</summary>
+        public static readonly YIyE.jIyj hIkx;
+
+        /// <summary>The start menu sub-setting the monitor and taskbar code checks; made by the static constructor.</summary>
+        public static readonly xQK.JQs<bool> XIkP;
+
         private const uint WM_SETTINGCHANGE = 0x001A;
 
         /// <summary>

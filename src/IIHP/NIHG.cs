@@ -170,12 +170,12 @@ namespace IIHP
         /// fallback path, plus any device path taken from source, identifies it, for use with
         /// HasSameFallbackPath.
         /// </summary>
-        public static NIHG CreateWithFallbackPath(GIf2 source, string fallbackDevicePath)
+        public static NIHG gIHb(GIf2 source, string fallbackDevicePath)
         {
             return new NIHG(source, 0u, "", "", "", "", 0u, 0u, 0m, fallbackDevicePath);
         }
 
-        public static NIHG Create(GIf2 source, uint monitorId, string devicePath, string serialNumber, string manufactureCode, string manufactureProductCode, uint manufactureYear, uint manufactureWeek, decimal displaySizeInches, string fallbackDevicePath)
+        public static NIHG PIHz(GIf2 source, uint monitorId, string devicePath, string serialNumber, string manufactureCode, string manufactureProductCode, uint manufactureYear, uint manufactureWeek, decimal displaySizeInches, string fallbackDevicePath)
         {
             return new NIHG(source, monitorId, devicePath, serialNumber, manufactureCode, manufactureProductCode, manufactureYear, manufactureWeek, displaySizeInches, fallbackDevicePath);
         }
@@ -186,7 +186,7 @@ namespace IIHP
             // A missing Monitor_ID reads as 1, while the Create paths pass the id straight
             // through. Every other missing field reads as empty or zero. These key names must stay
             // in step with WriteToJson.
-            NIHG result = new NIHG(source, node.ReadValueUInt("Monitor_ID", 1u), node.ReadValueString("Device_Path", "", true), node.ReadValueString("Serial_Number", "", true), node.ReadValueString("Manufacturer_Code", "", true), node.ReadValueString("Monitor_ProductCode", "", true), node.ReadValueUInt("Manufacturer_Year", 0u), node.ReadValueUInt("Manufacturer_Week", 0u), node.ReadValueDecimal("Display_Size_Inch", 0m), node.ReadValueString("Fallback_DevicePath", "", true));
+            NIHG result = new NIHG(source, node.ReadValueUInt("Monitor_ID", 1u), node.ReadValueString("Device_Path", ""), node.ReadValueString("Serial_Number", ""), node.ReadValueString("Manufacturer_Code", ""), node.ReadValueString("Monitor_ProductCode", ""), node.ReadValueUInt("Manufacturer_Year", 0u), node.ReadValueUInt("Manufacturer_Week", 0u), node.ReadValueDecimal("Display_Size_Inch", 0m), node.ReadValueString("Fallback_DevicePath", ""));
             return result;
         }
 
@@ -330,6 +330,12 @@ namespace IIHP
             // Equality means IsSameMonitor, so id and fallback path take no part in it.
             return IsSameMonitor(
                     obj as NIHG);
+        }
+
+        /// <summary>The monitor's name for logs and the layout panel: its maker and product codes ("" when neither is known).</summary>
+        public string WIQd()
+        {
+            return (ManufactureCode + " " + ManufactureProductCode).Trim();
         }
 
         [Gca]

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
-using BFClientTools.BFNativeDisplayConfig;
-using BFClientTools.BFNativeEnums;
-using BFClientTools.BFNativeStructs;
+using static ElvoRio.BFNativeDisplayConfig;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeStructs;
 using BFClientTools.BFPublicEnums;
 
 namespace rIHj
