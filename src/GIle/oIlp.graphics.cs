@@ -12,6 +12,9 @@ namespace GIle
         public bool xIl8(Bitmap image, Rectangle? destinationSize = null, Rectangle? imageSource = null, ColorMatrix? colorMatrix = null, ColorMatrixFlag colorMatrixFlags = ColorMatrixFlag.Default, ColorAdjustType colorAdjustType = ColorAdjustType.Default, bool useGraphicsHighQualitySettingsOnBitmapRenderingOnly = false, bool allowFallbackToGdi = true, decimal rotationDegrees = 0)
             => DrawImageHighQualityFallbackToGdiOnly(image, destinationSize, imageSource, colorMatrix, colorMatrixFlags, colorAdjustType, useGraphicsHighQualitySettingsOnBitmapRenderingOnly, allowFallbackToGdi, rotationDegrees);
 
+        public bool eIlx(Bitmap image, Rectangle? destinationSize = null, Rectangle? imageSource = null, ColorMatrix? colorMatrix = null, ColorMatrixFlag colorMatrixFlags = ColorMatrixFlag.Default, ColorAdjustType colorAdjustType = ColorAdjustType.Default, bool useGraphicsHighQualitySettingsOnBitmapRenderingOnly = false, bool allowFallbackToGdi = true, decimal rotationDegrees = 0)
+            => DrawImageHighQualityFallbackToGdiOnly(image, destinationSize, imageSource, colorMatrix, colorMatrixFlags, colorAdjustType, useGraphicsHighQualitySettingsOnBitmapRenderingOnly, allowFallbackToGdi, rotationDegrees);
+
         public bool xIl8(mIj5.gIjh image, Rectangle? destinationSize = null, Rectangle? imageSource = null, ColorMatrix? colorMatrix = null, ColorMatrixFlag colorMatrixFlags = ColorMatrixFlag.Default, ColorAdjustType colorAdjustType = ColorAdjustType.Default, bool useGraphicsHighQualitySettingsOnBitmapRenderingOnly = false, bool allowFallbackToGdi = true, decimal rotationDegrees = 0)
             => DrawImageHighQualityFallbackToGdiOnly(image, destinationSize, imageSource, colorMatrix, colorMatrixFlags, colorAdjustType, useGraphicsHighQualitySettingsOnBitmapRenderingOnly, allowFallbackToGdi, rotationDegrees);
 

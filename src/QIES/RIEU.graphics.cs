@@ -77,5 +77,8 @@ namespace QIES
                 return null;
             }
         }
+        /// <summary>The colour matrix for the colour mode and alpha (GetColorMatrix, under the name most callers use).</summary>
+        public static ColorMatrix tIEg(ElvoRio.BFPublicEnums.BFImageColourModeEnum colourMode, decimal percentAlpha = 100M, bool noiseIsWhiteNotColour = false)
+            => GetColorMatrix(colourMode, percentAlpha, noiseIsWhiteNotColour);
     }
 }

@@ -10,11 +10,11 @@ namespace juY
 
     #endregion using...
 
-    public abstract class BFColourControlsConstants
+    public abstract class xuc
     {
         #region properties
 
-        public static DashStyle BORDER_DASH_STYLE => DashStyle.Dot;
+        public static DashStyle wu2() => DashStyle.Dot;
 
         #endregion properties
 
@@ -29,12 +29,12 @@ namespace juY
             return new Pen(BFColourControlsController.BW0(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
-        public static Pen BF_BLACK_BORDER_PEN(bool mouseover = false)
+        public static Pen Xud(bool mouseover = false)
         {
             return new Pen(BFColourControlsController.tW9(mouseover, false, false, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
-        public static Pen BF_WHITE_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
+        public static Pen nuX(bool focused = true, bool mouseover = false, bool disabled = false)
         {
             return new Pen(BFColourControlsController.kWR(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
