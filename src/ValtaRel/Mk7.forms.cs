@@ -96,7 +96,8 @@ namespace ValtaRel
 
         // Tooltip and cached resources
         private IIeC.pIeD QpB;
-        private readonly Dictionary<string, IDisposable> Upi = new Dictionary<string, IDisposable>();
+        // The window's font cache: WmB.zms builds each scaled font once per window and reuses it.
+        internal readonly Dictionary<string, Font> Upi = new Dictionary<string, Font>();
 
         // Message hooks: the window message hook and the system menu commands (restore, minimize, maximize)
         private MessageHandler lpn;
@@ -125,6 +126,9 @@ namespace ValtaRel
 
         /// <summary>True when the form is to be kept above the others.</summary>
         private bool awj() => base.TopMost;
+
+        /// <summary>Keeps the form above the others or not (TopMost); an owned dialog clears it and takes its owner's.</summary>
+        public void hkh(bool value) => base.TopMost = value;
 
         /// <summary>A call from another thread can be marshalled only once the window has a handle and is not disposed.</summary>
         internal bool C1e() => !IsDisposed && !Disposing && IsHandleCreated;
