@@ -6,6 +6,6 @@ namespace Ljn1
         bool ForeColorIsOverridden { get; }
 
         /// <summary>The fore colour the caller set, used in place of the theme text colour.</summary>
-        Color ForeColorOVERRIDE { get; set; }
+        Color ForeColorOVERRIDE { get; }
     }
 }

@@ -12,7 +12,7 @@ namespace Melvorix
             {
                 return true;
             }
-            dITI.wITl.VITc(message + ": " + HResultText.ToText((long)result, null) + (string.IsNullOrEmpty(extra) ? "" : ": " + extra), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, false, true);
+            global::dITI.wITl.VITc(message + ": " + HResultText.ToText((long)result, null) + (string.IsNullOrEmpty(extra) ? "" : ": " + extra), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, false, true);
             return false;
         }
     }

@@ -6,6 +6,6 @@ namespace VjnZ
         bool BackColorIsOverridden { get; }
 
         /// <summary>The back colour the caller set, used in place of the theme colour.</summary>
-        Color BackColorOVERRIDE { get; set; }
+        Color BackColorOVERRIDE { get; }
     }
 }

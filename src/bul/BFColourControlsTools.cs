@@ -12,9 +12,6 @@ namespace bul
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using static ElvoRio.BFNativeEnums;
-    using BFColourControlsController = kW4.DWL;
-    using BFColourControlsBackColour = VjnZ.YjnM;
-    using BFColourControlsForeColour = Ljn1.Yjnk;
     using BaseForm2 = ValtaRel.Mk7;
     using MainWindow = dIWx.vIW8;
     using COLORREF_RGBA = ElvoRio.BFNativeStructs.COLORREF_RGBA;
@@ -93,19 +90,19 @@ namespace bul
             // use the same fore colour.
             if (!enabled)
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.kWR(false, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeAccentColour(false, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
             else if (mouseOver)
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.kWR(true, true, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeAccentColour(true, true, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
             else if (controlHasFocus)
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.FWD(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeForeColour(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
             else
             {
-                graphics.DrawFilledTriangle(BFColourControlsController.FWD(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
+                graphics.DrawFilledTriangle(BFColourControlsController.BFThemeForeColour(true, false, false, BFColourControlsThemeEnum.AutomaticDetection), imageBounds, scrollArrowDirection, false, true);
             }
 
             if (BFColourControlsController.ThemeMode(BFColourControlsThemeEnum.AutomaticDetection) == BFColourControlsThemeEnum.Debug)
@@ -212,7 +209,7 @@ namespace bul
                 {
                     readonlyBackcolour = textBox.ReadOnly;
                 }
-                var BackColourOverride = BFColourControlsController.BW0(control.Enabled && !readonlyBackcolour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
+                var BackColourOverride = BFColourControlsController.BFThemeBackColour(control.Enabled && !readonlyBackcolour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
                 controlBack.BackColorOVERRIDE = BackColourOverride;
             }
             catch (Exception ex)
@@ -231,7 +228,7 @@ namespace bul
                 {
                     readonlyForeColour = textbox.ReadOnly;
                 }
-                var ForeColourOverride = BFColourControlsController.FWD(control.Enabled && !readonlyForeColour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
+                var ForeColourOverride = BFColourControlsController.BFThemeForeColour(control.Enabled && !readonlyForeColour, false, false, BFColourControlsThemeEnum.AutomaticDetection);
                 controlFore.ForeColorOVERRIDE = ForeColourOverride;
             }
             catch (Exception ex)
@@ -280,7 +277,7 @@ namespace bul
                 }
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11 && BFColourControlsController.ThemeMode(BFColourControlsThemeEnum.AutomaticDetection) == BFColourControlsThemeEnum.Dark)
                 {
-                    var backcolour = BFColourControlsController.BW0(true, false, false, BFColourControlsThemeEnum.AutomaticDetection);
+                    var backcolour = BFColourControlsController.BFThemeBackColour(true, false, false, BFColourControlsThemeEnum.AutomaticDetection);
                     // The fourth channel is passed as 0, packing the RGB into the COLORREF value
                     // the attribute expects.
                     COLORREF_RGBA backcolor2 = new COLORREF_RGBA(backcolour.R, backcolour.G, backcolour.B, 0);

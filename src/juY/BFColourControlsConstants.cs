@@ -6,15 +6,14 @@ namespace juY
 
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using BFColourControlsController = kW4.DWL;
 
     #endregion using...
 
-    public abstract class xuc
+    public abstract class BFColourControlsConstants
     {
         #region properties
 
-        public static DashStyle wu2() => DashStyle.Dot;
+        public static DashStyle BORDER_DASH_STYLE => DashStyle.Dot;
 
         #endregion properties
 
@@ -26,22 +25,22 @@ namespace juY
         /// </summary>
         public static Pen BF_ORANGE_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
         {
-            return new Pen(BFColourControlsController.BW0(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.BFThemeBackColour(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
-        public static Pen Xud(bool mouseover = false)
+        public static Pen BF_BLACK_BORDER_PEN(bool mouseover = false)
         {
-            return new Pen(BFColourControlsController.tW9(mouseover, false, false, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.BFThemeBorderColour(mouseover, false, false, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
-        public static Pen nuX(bool focused = true, bool mouseover = false, bool disabled = false)
+        public static Pen BF_WHITE_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
         {
-            return new Pen(BFColourControlsController.kWR(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.BFThemeAccentColour(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
         public static Pen BF_POS_GREEN_BORDER_PEN(bool focused = true, bool mouseover = false, bool disabled = false)
         {
-            return new Pen(BFColourControlsController.FWD(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
+            return new Pen(BFColourControlsController.BFThemeForeColour(focused, mouseover, disabled, BFColourControlsThemeEnum.AutomaticDetection), 1);
         }
 
         #endregion methods
