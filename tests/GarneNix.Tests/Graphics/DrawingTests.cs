@@ -30,9 +30,9 @@ namespace GarneNix.Tests.Graphics
                 Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
                 Assert.Equal(Red.ToArgb(), bitmap.GetPixel(10, 1).ToArgb());
                 Assert.Equal(Red.ToArgb(), bitmap.GetPixel(2, 10).ToArgb());
-                // No bottom or right side, and the inside is filled.
-                Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(10, 17).ToArgb());
-                Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(17, 10).ToArgb());
+                // No bottom or right side; the inside (within the border's width) is filled.
+                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(10, 17).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(17, 10).ToArgb());
                 Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(10, 10).ToArgb());
             }
         }
