@@ -35,6 +35,9 @@ namespace dIWx
         /// <summary>Half the window's width (GetHalfWidth).</summary>
         public int BIDZ() => GetHalfWidth();
 
+        /// <summary>Whether the mouse is over the window, as its mouse messages tell (IsMouseHovered).</summary>
+        public bool DIuv() => IsMouseHovered;
+
         /// <summary>Logs a failure of this window (LogFailure).</summary>
         protected void NIWo(Exception exception) => LogFailure(exception);
 

@@ -29,6 +29,12 @@ public abstract partial class wI0H
     /// <summary>Sets the window's current opacity (AlphaCurrent).</summary>
     public void wI0z(byte alpha) => AlphaCurrent = alpha;
 
+    /// <summary>Removes a child window and closes it (RemoveAndCloseChildWindow).</summary>
+    public void LI0h(wI0H window) => RemoveAndCloseChildWindow(window);
+
+    /// <summary>Whether the window lies wholly inside its parent's client area (IsFullyInsideParent).</summary>
+    public bool CIAU() => IsFullyInsideParent;
+
     /// <summary>How many child windows there are (GetChildWindowCount).</summary>
     public int MI0L() => GetChildWindowCount();
 

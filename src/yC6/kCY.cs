@@ -1320,7 +1320,7 @@ namespace yC6
 					ItemText = item.d0V;
 				}
 
-				GetToolTip().OnMouseEnter(item.OICU().ToSystemDrawingRectangle(), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_TopMiddle, 2, IIeC.pIeD.DIeR.mSb(), IIeC.pIeD.CIeN.mSb(), false, true, true, ItemText, InH5.AnHh.KnQX(unchecked(-1902551000 + 1715495205) ^ -1957280589 ^ BnLs.inLf.pn4Q.UnLk));
+				GetToolTip().OnMouseEnter(item.OICU().ToSystemDrawingRectangle(), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_TopMiddle, 2, (uint)IIeC.pIeD.DIeR.mSb(), (uint)IIeC.pIeD.CIeN.mSb(), false, true, true, ItemText, InH5.AnHh.KnQX(unchecked(-1902551000 + 1715495205) ^ -1957280589 ^ BnLs.inLf.pn4Q.UnLk));
 			}
 			catch (System.Exception Error)
 			{
