@@ -65,12 +65,12 @@ namespace yC6
 		/// Convenience overload. It passes the localized captions and appends bfData.MIBA() to the
 		/// restart caption.
 		/// </summary>
-		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.FEmk methodLanguageChangedExtra, out B09.S0A mniSettings)
+		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, out B09.S0A mniSettings)
 		{
 			SetupCommonTrayMenuItems(bfData, productLogoIconOverrideCANBENULL, linkCompare, linkPurchase, linkHelp, methodEnterLicenseKey, methodSettings, methodAbout, methodLanguageChangedExtra, InH5.AnHh.KnQX(1835433888 ^ -896263182 ^ -86520700 ^ BnLs.inLf.pn4Q.Vn44), InH5.AnHh.KnQX(~1022739090 ^ -214514955 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(1585541603 ^ 724271056 ^ BnLs.inLf.pn4Q.RnLJ), InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1898279159 ^ BnLs.inLf.pn4Q.RnLG), InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1537457862 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(855390465 ^ 1157227405 ^ BnLs.inLf.pn4Q.KnWT) + bfData.MIBA(), InH5.AnHh.KnQX(1988732321 << 6 ^ -2122654306 ^ BnLs.inLf.pn4Q.Pn46), InH5.AnHh.KnQX(181262066 >> 3 ^ 1368172643 ^ BnLs.inLf.pn4Q.UnWX), InH5.AnHh.KnQX(181262066 >> 3 ^ 2055203897 ^ BnLs.inLf.pn4Q.WnLy), out mniSettings);
 		}
 
-		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.FEmk methodLanguageChangedExtra, string textFreeVsPro, string textBuyLicenseKey, string textEnterLicenseKey, string textSettings, string textLanguage, string textRestartApp, string textHelp, string textAbout, string textExit, out B09.S0A mniSettings)
+		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, string textFreeVsPro, string textBuyLicenseKey, string textEnterLicenseKey, string textSettings, string textLanguage, string textRestartApp, string textHelp, string textAbout, string textExit, out B09.S0A mniSettings)
 		{
 			try
 			{

@@ -10,5 +10,15 @@ namespace zIfU
         {
             return MIBO();
         }
+    
+        /// <summary>
+        /// True when the program runs under a full pro licence (LicenseIsProLicensed): the buy and
+        /// trial entries are then left out, and pro-only menu items are no longer dimmed. A trial
+        /// or a free licence gives false.
+        /// </summary>
+        public bool pIKE()
+        {
+            return LicenseIsProLicensed;
+        }
     }
 }
