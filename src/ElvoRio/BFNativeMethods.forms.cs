@@ -2,6 +2,10 @@ namespace ElvoRio
 {
     public static partial class BFNativeMethods
     {
+        /// <summary>Whether the user may be disturbed now (QUERY_USER_NOTIFICATION_STATE: 1 not present, 2 busy, 3 full-screen Direct3D, 4 presentation, 5 accepts notifications, 6 quiet time, 7 a Store app).</summary>
+        [DllImport("shell32.dll")]
+        public static extern int SHQueryUserNotificationState(out int state);
+
         // Windows 10 1607 (build 14393) or later.
         [DllImport("user32.dll", EntryPoint = "SetThreadDpiAwarenessContext")]
         public static extern IntPtr SetThreadDpiAwarenessContext_WIN10_6017_OrHIGHER(IntPtr dpiContext);
