@@ -15,11 +15,11 @@ namespace BIS1
         /// Shows the message with the given buttons and blocks until one is pressed. Closing the
         /// dialog any other way, or an error, answers Cancel.
         /// </summary>
-        public static DialogResult Show(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.LinkTagID linkTagID, string message, List<uIS3.kIS5> buttons, BFPublicEnums.BFMessageFocusModeEnum focusMode)
+        public static DialogResult Show(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.LinkTagID linkTagID, string message, List<uIS3.kIS5> buttons, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner = true)
         {
             try
             {
-                GarneNix.MessageBoxes.DialogPresenter presenter = new GarneNix.MessageBoxes.DialogPresenter(bfData, owner, BFPublicEnums.BFMessageBlockModeEnum.Block, focusMode, true, () => MI2q.eI2a.Create(bfData, message, buttons));
+                GarneNix.MessageBoxes.DialogPresenter presenter = new GarneNix.MessageBoxes.DialogPresenter(bfData, owner, BFPublicEnums.BFMessageBlockModeEnum.Block, focusMode, needTopMostNoOwner, () => MI2q.eI2a.Create(bfData, message, buttons));
                 return presenter.GetDialogResult();
             }
             catch (Exception ex)

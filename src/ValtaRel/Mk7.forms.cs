@@ -127,6 +127,9 @@ namespace ValtaRel
         /// <summary>True when the form is to be kept above the others.</summary>
         private bool awj() => base.TopMost;
 
+        /// <summary>The form's default tool tip, made when first asked for (GetDefaultToolTip).</summary>
+        public IIeC.pIeD lwl() => GetDefaultToolTip();
+
         /// <summary>Keeps the form above the others or not (TopMost); an owned dialog clears it and takes its owner's.</summary>
         public void hkh(bool value) => base.TopMost = value;
 
