@@ -130,7 +130,7 @@ namespace ValtaRel
         /// <summary>A call from another thread can be marshalled only once the window has a handle and is not disposed.</summary>
         internal bool C1e() => !IsDisposed && !Disposing && IsHandleCreated;
 
-        private void BeginInvokeCustomVoid(string nameTarget, UTv.xTF.KEiY method)
+        internal void BeginInvokeCustomVoid(string nameTarget, UTv.xTF.KEiY method)
         {
             try
             {
