@@ -338,8 +338,6 @@ namespace zBIv { }
 namespace zLMx { }
 namespace zSs6 { }
 namespace zZ6k { }
-namespace QuaroMex.Yj70.XjuY { }
-namespace QuaroMex.zj7I.J06J { }
 namespace gILf { }
 namespace mINw { }
 namespace oIRR { }
@@ -365,3 +363,6 @@ namespace vUbc { }
 namespace EC { }
 namespace SWG { }
 namespace ElvoRio.Forms.Messages { }
+namespace VibrationSynchronizerClient.RsxLib { }
+namespace VibrationSynchronizerClient.Rsx { }
+namespace VibrationSynchronizerClient.LSx { }
