@@ -3,10 +3,7 @@ using ElvoRio;
 
 namespace oEd7
 {
-    /// <summary>
-    /// The text box takes its themed colours through bul.uWz (its constructor wires itself).
-    /// </summary>
-    public partial class mEdO : bul.BFColourControlsBackColour, bul.BFColourControlsForeColour
+    public partial class mEdO
     {
         /// <summary>
         /// The box's own log call: every catch of the text box logs through the app's log.
