@@ -40,7 +40,7 @@ namespace TIIC
         private NEmO horizontal;
         private NEmO vertical;
         private wEm7 wrap;
-        private readonly cEmJ hotkeyPrefix;
+        private cEmJ hotkeyPrefix;
         private readonly bool rightToLeft;
 
         public xIID()
