@@ -56,6 +56,23 @@ namespace QUARERA
                 }
             }
 
+            [DllImport("user32.dll", EntryPoint = "WindowFromPoint")]
+            private static extern IntPtr WindowFromPointNative(Point point);
+
+            /// <summary>The window under a screen point; zero where the call is not there.</summary>
+            internal static IntPtr WindowFromPoint(BFPoint point)
+            {
+                try
+                {
+                    return WindowFromPointNative(point.ToSystemDrawingPoint());
+                }
+                catch (Exception ex)
+                {
+                    dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                    return IntPtr.Zero;
+                }
+            }
+
             internal static bool SetWindowTheme(IntPtr windowHandle, string themeName) => PIWF.hIWg.NIWv(windowHandle, themeName);
 
             internal static bool SetDarkTheme(IntPtr windowHandle) => PIWF.hIWg.NIWv(windowHandle, "DarkMode_Explorer");
@@ -101,7 +118,7 @@ namespace QUARERA
         {
             internal static BFPoint GetMousePoint() => new BFPoint(System.Windows.Forms.Cursor.Position);
 
-            internal static IntPtr GetWindowHandleFromPoint(BFPoint point) => HIo5.gIoh.WindowFromPoint(point);
+            internal static IntPtr GetWindowHandleFromPoint(BFPoint point) => NativeMethods.WindowFromPoint(point);
         }
 
         private static class PointLocation

@@ -21,7 +21,7 @@ using jsF;
 
 namespace nIZY
 {
-	public abstract class BFSetting<T>
+	public abstract partial class BFSetting<T>
 	{
 		public readonly BFPublicEnums.BFSettingModeEnum SettingMode;
 		public readonly BFPublicEnums.BFOSVersionEnum MinimumOSVersion;
@@ -260,6 +260,7 @@ namespace nIZY
 
 		public void LoadSetting(bool logRealTimeErrorMessageIfNeeded)
 		{
+			YIZt = true;
 			try
 			{
 				string a;
