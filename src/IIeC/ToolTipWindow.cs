@@ -310,7 +310,7 @@ namespace IIeC
             return OnMouseEnter(control, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.WorkArea, ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_TopMiddle, 0, 0u, 0u, true, false, HIo5.gIoh.IsWindowTopMost((Form)ownerForm), text, reason);
         }
 
-        public bool OnMouseEnter(Control control, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, uint delayShowMS, uint delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
+        public bool OnMouseEnter(Control control, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, decimal delayShowMS, decimal delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
         {
             try
             {
@@ -328,14 +328,14 @@ namespace IIeC
             }
         }
 
-        public bool OnMouseEnter(System.Drawing.Point point, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, uint delayShowMS, uint delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
+        public bool OnMouseEnter(System.Drawing.Point point, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, decimal delayShowMS, decimal delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
         {
             // A point is treated as a 1 x 1 rectangle, so it passes the size check and the popup
             // is placed around it.
             return OnMouseEnter(new System.Drawing.Rectangle(point.X, point.Y, 1, 1), monitorMode, side, gapUnscaled, delayShowMS, delayMouseLeaveGraceMS, allowToolTipShowOverMouse, allowAutoClose, allowTopMost, text, reason);
         }
 
-        public bool OnMouseEnter(System.Drawing.Rectangle controlBoundsScreen, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, uint delayShowMS, uint delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
+        public bool OnMouseEnter(System.Drawing.Rectangle controlBoundsScreen, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, decimal delayShowMS, decimal delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
         {
             try
             {
