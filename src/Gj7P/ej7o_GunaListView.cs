@@ -83,7 +83,7 @@ namespace Gj7P
                         // divider line can run to the right margin.
                         if (groupState.HasFlag(BFNativeEnums.LVGROUPStateEnum.LVGS_COLLAPSIBLE))
                         {
-                            TIkc.AIkn icon = EIkN.lIkR.qEtL.LEt4();
+                            tImq.FIma icon = EIkN.lIkR.qEtL.LEt4();
                             if (groupState.HasFlag(BFNativeEnums.LVGROUPStateEnum.LVGS_COLLAPSED))
                             {
                                 icon = EIkN.lIkR.wEtR.YEtN();
