@@ -95,7 +95,7 @@ namespace nu
             try
             {
                 dITI.wITl.VITc($"Second instance started with COMMANDLINE={commandLineRaw}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "SingleInstanceHandlerCallback(string commandLineRaw)", "KW.cs", 75);
-                ProcessCommandLine(cD9.HDA.oDR(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), commandLineRaw));
+                ProcessCommandLine(cD9.HDA.oDR(InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), commandLineRaw));
                 // Brings this window to the front so the user sees the file that was just added.
                 ElvoRio.BFNativeMethods.SetForegroundWindow(HandleCACHETHREADSAFE);
                 return System.Threading.Tasks.Task.FromResult(true);
@@ -126,7 +126,7 @@ namespace nu
             try
             {
                 // Read under the name SingleInstanceHandlerCallbackAsync gives the lone file.
-                string filePath = commandLine.DDB(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), false);
+                string filePath = commandLine.DDB(InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), false);
                 // Only a path that passes one of the two checks is added. Any other value of
                 // filePath is ignored without a message.
                 if (bIcc.lIcn.sIcU(filePath, false) || bIcc.lIcn.dIcS(filePath, false))
