@@ -125,7 +125,7 @@ namespace nu
         {
             try
             {
-                // Read under the name SingleInstanceHandlerCallbackAsync gives the lone file.
+                // Read under the name Program and SingleInstanceHandlerCallbackAsync give the lone file.
                 string filePath = commandLine.DDB(InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), false);
                 // Only a path that passes one of the two checks is added. Any other value of
                 // filePath is ignored without a message.
