@@ -259,7 +259,7 @@ namespace nu
                     // A sidecar file next to the item, named after the item plus the lowercase
                     // hash type (the name the create-hash-files option writes), replaces any
                     // compare hash already in the row.
-                    string compareHashFile = item.Text + InH5.AnHh.KnQX(~-830590478 ^ 412293876 ^ BnLs.inLf.pn4Q.jn4w) + hashType.ToString().ToLowerInvariant();
+                    string compareHashFile = item.Text + InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 1686497711 ^ BnLs.inLf.pn4Q.xn4y) + hashType.ToString().ToLowerInvariant();
                     if (bIcc.lIcn.sIcU(compareHashFile, false))
                     {
                         try
