@@ -54,7 +54,7 @@ namespace ValtaRel
 
         public System.Boolean IsWindowTopMost => HIo5.gIoh.IsWindowTopMost(this);
 
-        public IIeC.pIeD lwl()
+        public IIeC.pIeD GetDefaultToolTip()
         {
             // A new tooltip is built when none exists or when NIuB reports anything other than
             // false, so callers always get a usable instance.
