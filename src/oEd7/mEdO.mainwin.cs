@@ -3,7 +3,10 @@ using ElvoRio;
 
 namespace oEd7
 {
-    public partial class mEdO
+    /// <summary>
+    /// The text box takes its themed colours through bul.uWz (its constructor wires itself).
+    /// </summary>
+    public partial class mEdO : bul.BFColourControlsBackColour, bul.BFColourControlsForeColour
     {
         /// <summary>
         /// Ties a handler to the box's input activity: it runs on every change of the text (the
