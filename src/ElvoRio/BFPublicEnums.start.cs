@@ -243,5 +243,17 @@ namespace ElvoRio
             Ansi,
             Unicode
         }
+
+        /// <summary>A process's mandatory integrity level (its token's integrity label).</summary>
+        public enum BFProcessIntegrityLevelEnum
+        {
+            Unknown = 0,
+            Error,
+            Untrusted,
+            Low,
+            Medium,
+            High,
+            System
+        }
     }
 }

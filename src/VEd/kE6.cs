@@ -41,7 +41,7 @@ namespace VEd
 			{
 				methodSetupAdvancedSettings(bfData, rE2);
 			}
-			else if (!bfData.dIsF())
+			else if (bfData.dIsF() != GIf2.BEpX.Helper)
 			{
 				wITl.VITc(AnHh.KnQX(-335452966 ^ -1711097847 ^ inLf.pn4Q.Rn47), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-1382551077 ^ -653517627 ^ inLf.pn4Q.tnLM), AnHh.KnQX(679816319 << 6 ^ 2047594703 ^ inLf.pn4Q.Yn4z), 21);
 			}

@@ -41,6 +41,15 @@ namespace yR9
         }
 
         /// <summary>
+        /// Opens a section like qRK for a list of itemCount entries; with showItemCount the count
+        /// is added to the title, e.g. "Advanced settings (12)".
+        /// </summary>
+        public dRk.NRm oRO(bool showTitle, BFPublicEnums.BFDebugInfoLevelEnum level, string title, int itemCount, bool showItemCount)
+        {
+            return qRK(showTitle, level, showItemCount ? title + " (" + itemCount + ")" : title);
+        }
+
+        /// <summary>
         /// Builds the report afresh: the sections the program's builder adds, as plain text (a
         /// title line, then "name: value" lines) and as an HTML page of the same content.
         /// </summary>

@@ -66,7 +66,7 @@ namespace zIfU
             cIKq.Value = true;
             DIsv(launchMode);
             MainUiThread = mainUiThread;
-            SIOI = new Timer(TimerRoughCallback, null, 0, Timeout.Infinite);
+            SIOI = new System.Threading.Timer(TimerRoughCallback, null, 0, Timeout.Infinite);
             // SEM_FAILCRITICALERRORS makes Windows return critical errors to the process instead
             // of showing system error dialogs, which would otherwise block start-up with no UI
             // ready.

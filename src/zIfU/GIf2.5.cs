@@ -337,7 +337,7 @@ namespace zIfU
 					// Remove, so the enumerator is never advanced over the changed list.
 					if (current == hotkey)
 					{
-						dITI.wITl.VITc(AnHh.KnQX(-1160861851 << 1 ^ 1796988531 ^ inLf.pn4Q.xnW0) + reason + AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -1190260496 ^ inLf.pn4Q.NnL8) + current.bST, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-1231605120 ^ -1963444364 ^ inLf.pn4Q.SnW4), AnHh.KnQX(-1187095866 ^ -422412971 ^ inLf.pn4Q.FnLq), 55);
+						dITI.wITl.VITc(AnHh.KnQX(-1160861851 << 1 ^ 1796988531 ^ inLf.pn4Q.xnW0) + reason + AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -1190260496 ^ inLf.pn4Q.NnL8) + current.Name, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-1231605120 ^ -1963444364 ^ inLf.pn4Q.SnW4), AnHh.KnQX(-1187095866 ^ -422412971 ^ inLf.pn4Q.FnLq), 55);
 						hotkey.Unbind(AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -379607435 ^ inLf.pn4Q.bnLO) + reason);
 						NIO8.Remove(hotkey);
 						return true;

@@ -236,10 +236,10 @@ namespace ElvoRio.Analytics
                 }
                 else if (bfData != null)
                 {
-                    bfData.Threads().AddThreadPooled(() =>
+                    bfData.EIsh().AddThreadPooled(() =>
                     {
                         CallCountlyApiTHREAD(url, headers);
-                    });
+                    }, "Countly API call");
                 }
                 else
                 {

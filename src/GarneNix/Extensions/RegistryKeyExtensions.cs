@@ -16,9 +16,9 @@ namespace GarneNix.Extensions
     {
         #region GENERAL - READ
 
-        public static bool ReadValueBool(this RegistryKey regKey, string valueName, bool valueIfNotExists = false) => regKey.GetValue(valueName, valueIfNotExists).ToBFBool();
+        public static bool ReadValueBool(this RegistryKey regKey, string valueName, bool valueIfNotExists = false) => BFConvert.ToBool(regKey.GetValue(valueName, valueIfNotExists));
         public static int ReadValueInt(this RegistryKey regKey, string valueName, int valueIfNotExists = 0) => regKey.GetValue(valueName, valueIfNotExists).ToInt();
-        public static uint ReadValueUInt(this RegistryKey regKey, string valueName, uint valueIfNotExists = 0) => regKey.GetValue(valueName, valueIfNotExists).ToUInt();
+        public static uint ReadValueUInt(this RegistryKey regKey, string valueName, uint valueIfNotExists = 0) => BFConvert.ToUInt(regKey.GetValue(valueName, valueIfNotExists));
         public static string ReadValueString(this RegistryKey regKey, string valueName, string valueIfNotExists = "") => L9r.ToString(regKey.GetValue(valueName, valueIfNotExists));
         /// <summary>
         /// A value of another registry kind fails the as-cast and gives null, not the default.
@@ -60,7 +60,7 @@ namespace GarneNix.Extensions
             catch (Exception ex)
             {
                 wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-                error = ex.CompactMessage();
+                error = MsW.Es9(ex, false, true, true, 0);
 
                 return false;
             }
