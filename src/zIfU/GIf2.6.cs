@@ -299,7 +299,7 @@ namespace zIfU
                 // and it is never used concurrently.
                 using (this.BIOG.Lock(InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -484539474 ^ BnLs.inLf.pn4Q.knWf), null))
                 {
-                    if (DIOP == null) { DIOP = ElvoRio.BFFunctions.GetRandomGenerator(); }
+                    if (DIOP == null) { DIOP = MUK.DUB.GetRandomGenerator(); }
                     return DIOP.Next(minValue, maxValue);
                 }
             }
@@ -317,7 +317,7 @@ namespace zIfU
             {
                 using (this.BIOG.Lock(InH5.AnHh.KnQX(-185926398 ^ -361997729 ^ BnLs.inLf.pn4Q.xnW0), null))
                 {
-                    if (DIOP == null) { DIOP = ElvoRio.BFFunctions.GetRandomGenerator(); }
+                    if (DIOP == null) { DIOP = MUK.DUB.GetRandomGenerator(); }
                     // The uint bounds widen to long, and the result stays below maxValue, so
                     // casting back to uint cannot overflow.
                     return (uint)DIOP.NextInt64(minValue, maxValue);
@@ -337,7 +337,7 @@ namespace zIfU
             {
                 using (this.BIOG.Lock(InH5.AnHh.KnQX(1641767670 ^ 601891674 ^ BnLs.inLf.pn4Q.hnWd), null))
                 {
-                    if (DIOP == null) { DIOP = ElvoRio.BFFunctions.GetRandomGenerator(); }
+                    if (DIOP == null) { DIOP = MUK.DUB.GetRandomGenerator(); }
                     return DIOP.NextInt64(minValue, maxValue);
                 }
             }
@@ -361,7 +361,7 @@ namespace zIfU
                 // into the array.
                 using (BIOG.Lock(InH5.AnHh.KnQX(1249952090 ^ 1325729911 ^ BnLs.inLf.pn4Q.LnL5), null))
                 {
-                    if (DIOP == null) { DIOP = ElvoRio.BFFunctions.GetRandomGenerator(); }
+                    if (DIOP == null) { DIOP = MUK.DUB.GetRandomGenerator(); }
                     byte[] result = new byte[count];
                     for (int i = 0; i < count; ++i)
                     {
@@ -384,7 +384,7 @@ namespace zIfU
             {
                 using (this.BIOG.Lock(InH5.AnHh.KnQX(693565282 ^ 704449254 ^ BnLs.inLf.pn4Q.anLi), null))
                 {
-                    if (DIOP == null) { DIOP = ElvoRio.BFFunctions.GetRandomGenerator(); }
+                    if (DIOP == null) { DIOP = MUK.DUB.GetRandomGenerator(); }
                     // The result lies in [0.0, 1.0).
                     return DIOP.NextDouble();
                 }
@@ -403,7 +403,7 @@ namespace zIfU
             {
                 using (this.BIOG.Lock(InH5.AnHh.KnQX(1647785640 << 5 ^ 963463170 ^ BnLs.inLf.pn4Q.UnLk), null))
                 {
-                    if (DIOP == null) { DIOP = ElvoRio.BFFunctions.GetRandomGenerator(); }
+                    if (DIOP == null) { DIOP = MUK.DUB.GetRandomGenerator(); }
                     // The double lies in [0, 1), so the cast to decimal cannot overflow. Precision
                     // is still that of a double.
                     return (decimal)DIOP.NextDouble();

@@ -172,7 +172,7 @@ namespace zIfU
                 appId = BFAPIAppIDEnum.NULL;
                 loginArea = hcf.icN.UcM;
                 appVersion = MUK.DUB.GetVersionCurrentString(BFVersionFormatEnum.Raw);
-                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
+                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
                 environment = GetSystemDataEnvironment();
             }
             catch (Exception ex)
@@ -181,7 +181,7 @@ namespace zIfU
                 appId = BFAPIAppIDEnum.NULL;
                 loginArea = hcf.icN.UcM;
                 appVersion = "";
-                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
+                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
                 environment = GetSystemDataEnvironment();
             }
         }
@@ -195,8 +195,8 @@ namespace zIfU
                 osName = "Windows";
                 osVersion = oIRR.hIR9.EIR5();
                 appVersion = MUK.DUB.GetVersionCurrentString(BFVersionFormatEnum.Raw);
-                deviceType = ElvoRio.BFFunctions.GetMachineMake() + " " + ElvoRio.BFFunctions.GetMachineModel();
-                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
+                deviceType = MUK.DUB.GetMachineMake() + " " + MUK.DUB.GetMachineModel();
+                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
                 environment = GetSystemDataEnvironment();
                 try
                 {
@@ -217,7 +217,7 @@ namespace zIfU
                 osVersion = "";
                 appVersion = "";
                 deviceType = "";
-                deviceUniqueId = ElvoRio.BFFunctions.GetUniqueMachineIdentifier();
+                deviceUniqueId = MUK.DUB.GetUniqueMachineIdentifier();
                 screenResolution = new BFSize(-1, -1);
                 environment = GetSystemDataEnvironment();
             }
