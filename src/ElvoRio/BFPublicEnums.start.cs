@@ -255,5 +255,15 @@ namespace ElvoRio
             High,
             System
         }
+
+        /// <summary>A processor architecture (of the system, or of the code a process runs).</summary>
+        public enum ArchitectureEnum
+        {
+            Unknown = 0,
+            x86,
+            x64,
+            ARM,
+            ARM64
+        }
     }
 }

@@ -1,0 +1,68 @@
+using RuntimeArchitecture = System.Runtime.InteropServices.Architecture;
+
+namespace aIRq
+{
+    public partial class lIRa
+    {
+        /// <summary>The architecture this process runs as (x86 for a 32-bit process on a 64-bit system).</summary>
+        public static ElvoRio.BFPublicEnums.ArchitectureEnum GetProcessArchitectureCurrent(bool logErrors)
+        {
+            return ToArchitecture(() => RuntimeInformation.ProcessArchitecture, logErrors);
+        }
+
+        /// <summary>The operating system's architecture.</summary>
+        public static ElvoRio.BFPublicEnums.ArchitectureEnum GetSystemArchitecture(bool logErrors)
+        {
+            return ToArchitecture(() => RuntimeInformation.OSArchitecture, logErrors);
+        }
+
+        /// <summary>
+        /// The system's processor architecture as the system itself names it (the native
+        /// PROCESSOR_ARCHITEW6432, else PROCESSOR_ARCHITECTURE, e.g. "AMD64", "ARM64"); "" when
+        /// it names none.
+        /// </summary>
+        public static string GetSystemArchitectureRAW(bool logErrors)
+        {
+            try
+            {
+                string value = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432");
+                if (string.IsNullOrEmpty(value))
+                {
+                    value = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE");
+                }
+                return value ?? "";
+            }
+            catch (Exception ex)
+            {
+                if (logErrors)
+                {
+                    dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                }
+                return "";
+            }
+        }
+
+        private static ElvoRio.BFPublicEnums.ArchitectureEnum ToArchitecture(Func<RuntimeArchitecture> read, bool logErrors)
+        {
+            try
+            {
+                switch (read())
+                {
+                    case RuntimeArchitecture.X86: return ElvoRio.BFPublicEnums.ArchitectureEnum.x86;
+                    case RuntimeArchitecture.X64: return ElvoRio.BFPublicEnums.ArchitectureEnum.x64;
+                    case RuntimeArchitecture.Arm: return ElvoRio.BFPublicEnums.ArchitectureEnum.ARM;
+                    case RuntimeArchitecture.Arm64: return ElvoRio.BFPublicEnums.ArchitectureEnum.ARM64;
+                    default: return ElvoRio.BFPublicEnums.ArchitectureEnum.Unknown;
+                }
+            }
+            catch (Exception ex)
+            {
+                if (logErrors)
+                {
+                    dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                }
+                return ElvoRio.BFPublicEnums.ArchitectureEnum.Unknown;
+            }
+        }
+    }
+}
