@@ -265,5 +265,20 @@ namespace ElvoRio
             ARM,
             ARM64
         }
+
+        /// <summary>Which API servers the program talks to: the live ones or the development ones.</summary>
+        public enum BFServerModeApiTargetEnum
+        {
+            LIVE = 0,
+            DEV
+        }
+
+        /// <summary>Which servers the program as a whole uses: live, development, or ones on this machine.</summary>
+        public enum BFServerModeGlobalEnum
+        {
+            LIVE = 0,
+            DEV,
+            LOCAL
+        }
     }
 }

@@ -29,14 +29,14 @@ namespace Jd3
             // The year comes from UtcNow once, on first access to the type, so a session running
             // past New Year keeps the earlier year.
             CopyrightNotice = InH5.AnHh.KnQX(-539085880 ^ -1597884421 ^ BnLs.inLf.pn4Q.xn4y) + e52(DateTime.UtcNow.Year, null) + InH5.AnHh.KnQX(1901625209 >> 3 ^ 2015973088 ^ BnLs.inLf.pn4Q.Rn47);
-            KnownId1 = new (InH5.AnHh.KnQX(-997252079 << 5 ^ -1292455862 ^ BnLs.inLf.pn4Q.Pn46));
-            KnownId2 = new (InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -159536201 ^ BnLs.inLf.pn4Q.UnLk));
+            KnownId1 = G9H.L9r.M9R(InH5.AnHh.KnQX(-997252079 << 5 ^ -1292455862 ^ BnLs.inLf.pn4Q.Pn46));
+            KnownId2 = G9H.L9r.M9R(InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -159536201 ^ BnLs.inLf.pn4Q.UnLk));
             // This is the 96×96 base DPI. Dividing the current DPI by it gives the scale factor,
             // for example 144/96 = 1.5.
             Sdk = new (96, 96);
-            KnownId3 = new (InH5.AnHh.KnQX(2031472895 ^ 556809890 ^ BnLs.inLf.pn4Q.Xn4b));
-            KnownId4 = new (InH5.AnHh.KnQX((-931778163) ^ -1038110733 ^ BnLs.inLf.pn4Q.RnLG));
-            KnownId5 = new (InH5.AnHh.KnQX(-499308115 ^ -1455300998 ^ BnLs.inLf.pn4Q.Bn4X));
+            KnownId3 = G9H.L9r.M9R(InH5.AnHh.KnQX(2031472895 ^ 556809890 ^ BnLs.inLf.pn4Q.Xn4b));
+            KnownId4 = G9H.L9r.M9R(InH5.AnHh.KnQX((-931778163) ^ -1038110733 ^ BnLs.inLf.pn4Q.RnLG));
+            KnownId5 = G9H.L9r.M9R(InH5.AnHh.KnQX(-499308115 ^ -1455300998 ^ BnLs.inLf.pn4Q.Bn4X));
             // The window must not shrink below 800×600.
             MinimumViableSize = new (800, 600);
         }

@@ -12,6 +12,15 @@ namespace cIgu
         /// </summary>
         public static UTv.xTF.KEiY oIgR;
 
+        /// <summary>True while a balloon shown by UIgD is up (until it is clicked).</summary>
+        public static bool IsBalloonShown { get; private set; }
+
+        /// <summary>The balloon was clicked: it is no longer up.</summary>
+        public static void SIg0()
+        {
+            IsBalloonShown = false;
+        }
+
         /// <summary>
         /// Shows the message as a balloon of the program's tray icon, titled with the program's
         /// name; a click on the balloon runs onClick (none: the click does nothing). Without a tray
@@ -28,6 +37,7 @@ namespace cIgu
                 }
                 oIgR = onClick;
                 bfData.MIOb.ShowBalloonTip(bfData.MIBA(), message, icon);
+                IsBalloonShown = true;
             }
             catch (Exception ex)
             {

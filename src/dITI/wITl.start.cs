@@ -29,5 +29,11 @@ namespace dITI
         {
             VITc(owner != null ? owner + ": " + messageToWrite : messageToWrite, exceptionCanBeNull, logMode, logLevel, showAlertOnFail, trimDuplicateEntries, userComment, callingMethodName, callingMethodLineNumber);
         }
+
+        /// <summary>A detailed-level log line about a part of the program (category), e.g. ("PushNotification", "Pull").</summary>
+        public static void qIT6(string category, string message)
+        {
+            VITc(category + ": " + message, null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true);
+        }
     }
 }

@@ -14,5 +14,11 @@ namespace pI31
                 StartWithReset();
             }
         }
+
+        /// <summary>True once more than that many minutes have passed since the start.</summary>
+        public bool JI3q(long minutes)
+        {
+            return watch.Elapsed.TotalMinutes > minutes;
+        }
     }
 }

@@ -474,7 +474,7 @@ namespace zIfU
                     {
                         throw new Exception(InH5.AnHh.KnQX(unchecked(-(-59060572)) ^ 516247635 ^ BnLs.inLf.pn4Q.Ln4p));
                     }
-                    return pushNotifications.mFp();
+                    return pushNotifications.mClientIDGetOrGuidNone();
                 }
                 catch (Exception ex)
                 {
@@ -492,7 +492,7 @@ namespace zIfU
                     {
                         throw new Exception(InH5.AnHh.KnQX(-1176472409 ^ -2055096583 ^ BnLs.inLf.pn4Q.SnW4));
                     }
-                    return pushNotifications.mF1();
+                    return pushNotifications.mPositionIDGet();
                 }
                 catch (Exception ex)
                 {

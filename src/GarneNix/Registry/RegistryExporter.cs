@@ -70,6 +70,23 @@ namespace zI7Z
                 bfData.QIBC() + @"\DownloadsHashService\DCFolder");
         }
 
+        /// <summary>The folder settings are exported to: the program's output folder (cI7y).</summary>
+        [Gca]
+        public static string GetExportFolder(GIf2 bfData)
+        {
+            return cI7y(bfData);
+        }
+
+        /// <summary>
+        /// The name of the settings backup that a restore reads back: a fixed name (no time or
+        /// version in it), so the same file is found again.
+        /// </summary>
+        [Gca]
+        public static string sI7k()
+        {
+            return (GIf2.TIsX?.QIBC() ?? "") + "_Settings.reg";
+        }
+
         [Gca]
         public static string GetExportFileName(GIf2 bfData, string tag)
         {
@@ -108,7 +125,7 @@ namespace zI7Z
                     output.AppendLine($"[{uh3.dh5.qhm(registryHive)}]");
                 }
             
-                using (var hiveKey = oI7H.EI7r.LI7Q(registryHive))
+                using (var hiveKey = oI7H.EI7r.GetRegistryKey(registryHive))
                 {
                     using (var key = hiveKey.OpenSubKey(regPath, RegistryKeyPermissionCheck.ReadSubTree))
                     {

@@ -1,0 +1,11 @@
+namespace oI7H
+{
+    public static partial class EI7r
+    {
+        /// <summary>The key whose values start programs when the user signs in (each value a command line), under the current user.</summary>
+        public static string mI73()
+        {
+            return @"Software\Microsoft\Windows\CurrentVersion\Run";
+        }
+    }
+}
