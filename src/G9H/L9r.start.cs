@@ -147,5 +147,19 @@ namespace G9H
             }
             return M9R(value as string);
         }
+
+        /// <summary>
+        /// A UTC time stored as its ticks (a number, or text holding one); DateTime.MinValue for
+        /// nothing, 0, or a number outside the range of a date.
+        /// </summary>
+        public static DateTime h9e(object? value)
+        {
+            long ticks = ElvoRio.BFConvert.ToLong(value);
+            if (ticks <= 0 || ticks > DateTime.MaxValue.Ticks)
+            {
+                return DateTime.MinValue;
+            }
+            return new DateTime(ticks, DateTimeKind.Utc);
+        }
     }
 }

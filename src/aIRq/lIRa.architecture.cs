@@ -64,5 +64,34 @@ namespace aIRq
                 return ElvoRio.BFPublicEnums.ArchitectureEnum.Unknown;
             }
         }
+
+        /// <summary>
+        /// How many other running processes have a main file matching the pattern (a regular
+        /// expression; excludeCurrent leaves this process out). pauseState is what they report of
+        /// a requested pause: this build has no channel for it, so 0 (not paused).
+        /// </summary>
+        public int KIRV(bool excludeCurrent, string mainFilePattern, out int pauseState)
+        {
+            pauseState = 0;
+            int count = 0;
+            uint currentId = GetProcessIdCurrent();
+            Regex pattern = new Regex(mainFilePattern, RegexOptions.IgnoreCase);
+            foreach (Process process in Process.GetProcesses())
+            {
+                using (process)
+                {
+                    if (excludeCurrent && (uint)process.Id == currentId)
+                    {
+                        continue;
+                    }
+                    string mainFile = GetProcessMainFileName((uint)process.Id);
+                    if (mainFile.Length > 0 && pattern.IsMatch(mainFile))
+                    {
+                        count++;
+                    }
+                }
+            }
+            return count;
+        }
     }
 }

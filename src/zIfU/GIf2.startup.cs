@@ -80,5 +80,14 @@ namespace zIfU
                 SetBrandingID(Guid.Empty);
             }
         }
+
+        /// <summary>
+        /// The id of the program's notification-area icon, by which the shell keeps the icon's
+        /// place and settings; read from the program's settings (Guid.Empty when none is kept).
+        /// </summary>
+        private Guid LIfP()
+        {
+            return G9H.L9r.M9R(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "TrayIconGuid", false));
+        }
     }
 }

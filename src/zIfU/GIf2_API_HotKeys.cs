@@ -139,7 +139,7 @@ namespace zIfU
 
                 // The dialog appears only when asked for, when silent mode is off, and when at
                 // least one key failed. errorMessage is filled either way.
-                if (showErrorMessageIfNeeded && BFAppSettings.Current.SilentMode.GetValue() == false && errorText.Length > 0)
+                if (showErrorMessageIfNeeded && BFAppSettings.Current.SilentMode.PnDx() == false && errorText.Length > 0)
                 {
                     HotKeysShowBindError(ownerErrorMessageBox, errorText.ToString(), keysToRemove, methodRemoveFailedBindings);
                 }
@@ -255,12 +255,12 @@ namespace zIfU
                     return;
                 }
 
-                List<BFMessageBlockButton> buttons = new List<BFMessageBlockButton>();
-                // The cancel button's handler returns false and changes nothing.
-                buttons.Add(new BFMessageBlockButton(bIs1().ButtonCancelText(), DialogResult.OK, _ => { return false; }));
+                List<uIS3.kIS5> buttons = new List<uIS3.kIS5>();
+                // The cancel button has no action and changes nothing.
+                buttons.Add(new uIS3.kIS5(bIs1().OIdD(ijx.Vj8.Key.Words_Cancel), DialogResult.OK, null, 128));
                 // Removal is handed the key names collected by the caller. It is not given the
                 // hotkey objects.
-                buttons.Add(new BFMessageBlockButton(bIs1().OIdD(ijx.Vj8.Key.BFHotKey_ButtonRemoveInvalidHotKey), DialogResult.No, _ => methodRemoveFailedBindings(bindErrorKeys)));
+                buttons.Add(new uIS3.kIS5(bIs1().OIdD(ijx.Vj8.Key.BFHotKey_ButtonRemoveInvalidHotKey), DialogResult.No, () => { methodRemoveFailedBindings(bindErrorKeys); }, 128));
 
                 BIS1.VISk.Show(this, owner, LinkTagID.NULL, md, buttons, BFMessageFocusModeEnum.DoNothing);
             }
