@@ -449,13 +449,13 @@ namespace B09
 
         protected override void DrawLayeredWindowWorker(VALLATRO.KYu.rE3p g, string reason)
         {
-            if (this.ItemType == MenuItemTypeEnum.SeparatorNoText)
+            if (this.ItemType == tEZW.SeparatorNoText)
             {
                 g.Clear(U6d.d66.b6T(kW4.DWL.BW0(true, false, false, BFColourControlsThemeEnum.AutomaticDetection)));
                 g.DrawLine(U6d.d66.b6T(kW4.DWL.tW9(true, false, false, BFColourControlsThemeEnum.AutomaticDetection)), new BFPoint(this.OwnerMenu.HC8(), this.Height / 2), new BFPoint(this.Width - this.OwnerMenu.HC8(), this.Height / 2), 1, true);
                 return;
             }
-            if (this.ItemType == MenuItemTypeEnum.SeparatorWithText)
+            if (this.ItemType == tEZW.SeparatorWithText)
             {
                 g.Clear(U6d.d66.b6T(kW4.DWL.BW0(true, false, false, BFColourControlsThemeEnum.AutomaticDetection)));
                 // Caption must not be null here. An empty caption draws a plain separator line
@@ -473,7 +473,7 @@ namespace B09
                 g.DrawLine(U6d.d66.b6T(kW4.DWL.tW9(true, false, false, BFColourControlsThemeEnum.AutomaticDetection)), new BFPoint(this.OwnerMenu.HC8() + bfsize.Width + this.OwnerMenu.HC8(), this.Height / 2), new BFPoint(this.Width - this.OwnerMenu.HC8(), this.Height / 2), 1, true);
                 return;
             }
-            if (this.ItemType != MenuItemTypeEnum.Normal)
+            if (this.ItemType != tEZW.Normal)
             {
                 return;
             }

@@ -16,6 +16,12 @@ namespace pIJO
         /// </summary>
         public T? qIJZ;
 
+        /// <summary>
+        /// The object held, for calls that hand it out untyped (an out object, as COM's Activate
+        /// does); kIJ3 and UIJ5 give it as T.
+        /// </summary>
+        public object? WIJy;
+
         public AIJB(bool releaseOnDispose, string name, T? value = null)
         {
             this.releaseOnDispose = releaseOnDispose;
@@ -26,20 +32,21 @@ namespace pIJO
         /// <summary>
         /// The object held, or null.
         /// </summary>
-        public T? UIJ5 => this.qIJZ;
+        public T? UIJ5 => this.qIJZ ?? this.WIJy as T;
 
         /// <summary>
         /// The object held; throws when there is none.
         /// </summary>
         public T kIJ3()
         {
-            return this.qIJZ ?? throw new NullReferenceException("No COM object held: " + this.Name);
+            return this.qIJZ ?? this.WIJy as T ?? throw new NullReferenceException("No COM object held: " + this.Name);
         }
 
         public void Dispose()
         {
-            T? value = this.qIJZ;
+            object? value = (object?)this.qIJZ ?? this.WIJy;
             this.qIJZ = null;
+            this.WIJy = null;
             if (this.releaseOnDispose && value != null)
             {
                 lIJf.yIJN.fIJs(value);
