@@ -64,6 +64,19 @@ namespace cD9
             Parse(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
         }
 
+        /// <summary>GetCommandLineW's line; IntPtr.Zero where the call is not there.</summary>
+        private static IntPtr GetCommandLinePointer()
+        {
+            try
+            {
+                return BFNativeMethods.GetCommandLineW();
+            }
+            catch (Exception)
+            {
+                return IntPtr.Zero;
+            }
+        }
+
         private void Parse(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
         {
             try
@@ -83,13 +96,16 @@ namespace cD9
 
                 RawCommandLine = "";
                 // GetCommandLineW returns the full line of this process, including the program
-                // name. A null pointer leaves the raw line empty rather than failing.
+                // name. Without it (a null pointer) the framework's Environment.CommandLine is used.
                 // Read only when no override is given: an override replaces the line anyway, and
                 // the Windows call is not there under Mono.
-                PP = commandLineOVERRIDE_TESTINGONLY.Length > 0 ? IntPtr.Zero : BFNativeMethods.GetCommandLineW();
+                PP = commandLineOVERRIDE_TESTINGONLY.Length > 0 ? IntPtr.Zero : GetCommandLinePointer();
 
                 if (PP != IntPtr.Zero)
                     RawCommandLine = (Marshal.PtrToStringUni(PP) ?? "").Trim();
+                // Where the Windows call is missing (under Mono), the framework gives the same line.
+                else if (commandLineOVERRIDE_TESTINGONLY.Length == 0)
+                    RawCommandLine = (Environment.CommandLine ?? "").Trim();
                 // A non-empty override replaces the process line entirely. An empty override never
                 // does, so callers pass "" to use the real line.
                 if (commandLineOVERRIDE_TESTINGONLY.Length > 0)
