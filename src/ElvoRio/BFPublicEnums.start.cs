@@ -243,5 +243,42 @@ namespace ElvoRio
             Ansi,
             Unicode
         }
+
+        /// <summary>A process's mandatory integrity level (its token's integrity label).</summary>
+        public enum BFProcessIntegrityLevelEnum
+        {
+            Unknown = 0,
+            Error,
+            Untrusted,
+            Low,
+            Medium,
+            High,
+            System
+        }
+
+        /// <summary>A processor architecture (of the system, or of the code a process runs).</summary>
+        public enum ArchitectureEnum
+        {
+            Unknown = 0,
+            x86,
+            x64,
+            ARM,
+            ARM64
+        }
+
+        /// <summary>Which API servers the program talks to: the live ones or the development ones.</summary>
+        public enum BFServerModeApiTargetEnum
+        {
+            LIVE = 0,
+            DEV
+        }
+
+        /// <summary>Which servers the program as a whole uses: live, development, or ones on this machine.</summary>
+        public enum BFServerModeGlobalEnum
+        {
+            LIVE = 0,
+            DEV,
+            LOCAL
+        }
     }
 }
