@@ -489,7 +489,7 @@ namespace GarneNix
                     if (showErrorOnNonAdminWithUACDisabled && ProcessElevation.IsUacEnabled == false)
                     {
                         BFDebugger.Log("Not running as administrator and UAC is disabled.", null, BFLogModeEnum.Fail);
-                        PISU.TIS2.ShowError(bfData, null, BFMessageBlockModeEnum.Block, bfData.bIs1().OIdD(ijx.Vj8.Key.Words_ErrorNotAdminUACDisabled), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                        PISU.TIS2.ShowError(bfData, null, BFMessageBlockModeEnum.Block, bfData.bIs1().OIdD(ijx.Vj8.Key.Words_ErrorNotAdminUACDisabled), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, default(Guid?), true);
                     }
 
                     verbDotRunAsSet = ShellExecuteVerbEnum.runas;
