@@ -181,7 +181,7 @@ namespace DIl9
             {
                 if (HIo5.gIoh.IIot(windowHandle, out Rectangle treatedWindowRect))
                 {
-                    hIgO.fIgK treatedMonitor = app.NIsy().GetMonitor(treatedWindowRect, alwaysMatchToNearest: false, BFMonitorNoMatchModeEnum.Null, BFGetMonitorsSplitsModeEnum.NoSplits);
+                    hIgO.fIgK treatedMonitor = app.NIsy().GetMonitor(treatedWindowRect, rectMatchBoundsExact: false, BFMonitorNoMatchModeEnum.Null, BFGetMonitorsSplitsModeEnum.NoSplits);
                     if (treatedMonitor != null)
                     {
                         AddFullScreenWindow(windowHandle, windowClass, treatedMonitor.zIvn, false, BFFullScreenReasonEnum.CalroRelOverride);

@@ -7,7 +7,7 @@ using zcq;
 using zIfU;
 namespace IIHP
 {
-    public class NIHG : CI6p
+    public partial class NIHG : CI6p
     {
         private uint _monitorId;
         private string _devicePath;

@@ -41,7 +41,7 @@ namespace RIrG
 
 					if (bfMonitorEnumResult == BFMonitorEnumResultEnum.Error)
 					{
-						dITI.wITl.VITc($"GetMonitorsUITHREADONLY() is using new JIra....GetMonitors() failed, so try the fallback direct enum!; reason={reason}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, memberName: nameof(GetMonitorsUITHREADONLY), lineNumber: 47);
+						dITI.wITl.VITc($"GetMonitorsUITHREADONLY() is using new JIra....GetMonitors() failed, so try the fallback direct enum!; reason={reason}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, callingMethodName: nameof(GetMonitorsUITHREADONLY), callingMethodLineNumber: 47);
 
 						// Starting the stopwatch switches later calls straight to the
 						// Screen.AllScreens fallback, skipping JIra, until the wait below has
@@ -74,7 +74,7 @@ namespace RIrG
 				// the fallback.
 				if (stopwatchEnumMonitors.WI3p(5000L))
 				{
-					dITI.wITl.VITc($"[MonitorEnumHelper.cs] GetMonitorsUITHREADONLY() fallback wait is over, going to try JIra again; reason={reason}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, memberName: nameof(GetMonitorsUITHREADONLY), lineNumber: 70);
+					dITI.wITl.VITc($"[MonitorEnumHelper.cs] GetMonitorsUITHREADONLY() fallback wait is over, going to try JIra again; reason={reason}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, callingMethodName: nameof(GetMonitorsUITHREADONLY), callingMethodLineNumber: 70);
 
 					stopwatchEnumMonitors.StopWithReset();
 				}
@@ -100,7 +100,7 @@ namespace RIrG
 			}
 			catch (Exception ex)
 			{
-				dITI.wITl.VITc($"[MonitorEnumHelper.cs] Issue with GetMonitorsUITHREADONLY(), reason={reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, memberName: nameof(GetMonitorsUITHREADONLY), lineNumber: 87);
+				dITI.wITl.VITc($"[MonitorEnumHelper.cs] Issue with GetMonitorsUITHREADONLY(), reason={reason}", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, callingMethodName: nameof(GetMonitorsUITHREADONLY), callingMethodLineNumber: 87);
 
 				try
 				{
@@ -149,7 +149,7 @@ namespace RIrG
 				}
 				catch (Exception ex2)
 				{
-					dITI.wITl.VITc($"[MonitorEnumHelper.cs] Issue with GetMonitorsUITHREADONLY(), in the Screen.AllScreens fallback! reason={reason}", ex2, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, memberName: nameof(GetMonitorsUITHREADONLY), lineNumber: 130);
+					dITI.wITl.VITc($"[MonitorEnumHelper.cs] Issue with GetMonitorsUITHREADONLY(), in the Screen.AllScreens fallback! reason={reason}", ex2, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, callingMethodName: nameof(GetMonitorsUITHREADONLY), callingMethodLineNumber: 130);
 
 					// Both enumeration paths failed. Return Error with empty outputs, matching the
 					// state set at the top of the try.

@@ -13,31 +13,7 @@ namespace SIQ3
     {
         private const decimal HalfStep = 0.5m;
 
-        private static bool testFlag = false;
-
-        private static bool setMonitorConfigInProgress = false;
-
         internal static uIQ5 defaultInstance;
-
-        public static bool LIQy()
-        {
-            return testFlag;
-        }
-
-        public static void BIQm(bool value)
-        {
-            testFlag = value;
-        }
-
-        public static bool oIQ1()
-        {
-            return setMonitorConfigInProgress;
-        }
-
-        private static void eIQw(bool value)
-        {
-            setMonitorConfigInProgress = value;
-        }
 
         /// <summary>
         /// This applies the per-monitor settings through the older display-settings API and must

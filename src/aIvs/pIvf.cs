@@ -130,7 +130,7 @@ namespace aIvs
                 // On a server, except under WebDeploy, the real displays are never read. A single
                 // attached, primary 1920x1080 monitor at scale 1 is used instead, and splits and
                 // the cache are reset.
-                if (dITI.wITl.IITU() == dITI.wITl.rEm1.Server && dITI.wITl.kITH() != hcf.icN.RE3f.WebDeploy)
+                if (dITI.wITl.IITU() == dITI.wITl.rEm1.Server && dITI.wITl.kITH() != GarneNix.General.Satellite.LicenseManagerID.LicenseManagerIDEnum.WebDeploy)
                 {
                     hIgO.fIgK serverMonitor = new hIgO.fIgK(owner, IIHP.NIHG.PIHz(owner, 1u, "Default", "Default Monitor", "Default", "Default", (uint)DateTime.UtcNow.Year, 1u, decimal.One, "Default Monitor"), null, 1U, 0U, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.Server, "", 0U, default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), BFNativeEnums.DisplayConfigScalingEnum.NULL);
                     serverMonitor.QIFt = true;
@@ -1269,6 +1269,39 @@ namespace aIvs
         public hIgO.fIgK GetMonitorTHROWS(RECT relativeTo, bool rectMatchBoundsExact, BFMonitorNoMatchModeEnum monitorNoMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) { return GetMonitor(relativeTo, rectMatchBoundsExact, monitorNoMatchMode, splitsMode) ?? throw new Exception("Could not find monitor contains point with relaxed requirements"); }
         public hIgO.fIgK? GetMonitor(RECT rect, bool rectMatchBoundsExact, BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) { return GetMonitor(rect.ToRectangle(), rectMatchBoundsExact, noMatchMode, splitsMode); }
         public hIgO.fIgK GetMonitorTHROWS(Rectangle a, bool b, BFMonitorNoMatchModeEnum c, BFGetMonitorsSplitsModeEnum d) { return GetMonitor(a, b, c, d) ?? throw new Exception("Could not find monitor contains point with relaxed requirements"); }
+        public hIgO.fIgK? GetMonitor(Rectangle rect, bool rectMatchBoundsExact, BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode)
+        {
+            try
+            {
+                hIgO.fIgK[]? monitors = GetMonitorsTHROWS(BFGetMonitorsSortModeEnum.SortByDeviceID, BFGetMonitorsBoundsModeEnum.IgnoreDuplicateBounds, splitsMode, BFGetMonitorsAttachedModeEnum.ShowAttachedOnly, BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors);
+                // Exact: the first attached monitor whose bounds equal the rectangle. Otherwise the
+                // one that holds the largest part of it; the first in device-ID order wins a tie.
+                hIgO.fIgK? best = null;
+                long bestArea = 0;
+                for (int a = 0; a < monitors.Length; a++)
+                {
+                    hIgO.fIgK mi = monitors[a];
+                    if (rectMatchBoundsExact)
+                    {
+                        if (mi.zIvn == rect) return mi;
+                        continue;
+                    }
+                    Rectangle overlap = Rectangle.Intersect(mi.zIvn, rect);
+                    long area = (long)overlap.Width * overlap.Height;
+                    if (area > bestArea)
+                    {
+                        best = mi;
+                        bestArea = area;
+                    }
+                }
+                return best ?? GetNoMatchMonitor(noMatchMode, splitsMode);
+            }
+            catch (Exception ex)
+            {
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "aIvs", "GetMonitor");
+                return GetNoMatchMonitor(noMatchMode, splitsMode);
+            }
+        }
         public hIgO.fIgK GetMonitorTHROWS(uint monitorID, BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) { return GetMonitor(monitorID, noMatchMode, splitsMode) ?? throw new Exception("Could not find monitor by ID with relaxed requirements"); }
         public hIgO.fIgK? GetMonitor(uint monitorID, BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode)
         {

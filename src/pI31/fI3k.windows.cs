@@ -8,6 +8,12 @@ namespace pI31
             watch.Restart();
         }
 
+        /// <summary>Stops the measuring and sets it back to zero.</summary>
+        public void StopWithReset()
+        {
+            watch.Reset();
+        }
+
         /// <summary>True while fewer than that many milliseconds have passed since the start.</summary>
         public bool nI3t(long milliseconds)
         {

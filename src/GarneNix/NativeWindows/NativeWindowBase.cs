@@ -1610,8 +1610,8 @@ namespace dIWx
                 {
                     return;
                 }
-                SetMonitor(App.NIsy().GetMonitor(GetAbsoluteBounds().ToSystemDrawingRectangle(), bGetFallBackIfNotExactMatch: false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.NoSplits) ?? throw new Exception("Impossible for PrimaryMonitor lookup to fail"));
-                SetMonitorWithSplits(App.NIsy().GetMonitor(GetAbsoluteBounds().ToSystemDrawingRectangle(), bGetFallBackIfNotExactMatch: false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded) ?? throw new Exception("Impossible for PrimaryMonitor lookup to fail"));
+                SetMonitor(App.NIsy().GetMonitor(GetAbsoluteBounds().ToSystemDrawingRectangle(), rectMatchBoundsExact: false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.NoSplits) ?? throw new Exception("Impossible for PrimaryMonitor lookup to fail"));
+                SetMonitorWithSplits(App.NIsy().GetMonitor(GetAbsoluteBounds().ToSystemDrawingRectangle(), rectMatchBoundsExact: false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded) ?? throw new Exception("Impossible for PrimaryMonitor lookup to fail"));
                 if (GetDpiScale() == decimal.Zero)
                 {
                     SetDpiScale(GetMonitor().BIgo());
