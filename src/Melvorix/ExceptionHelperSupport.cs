@@ -47,11 +47,11 @@ namespace Melvorix
             Server = 1
         }
 
-        public static ProcessRole GetProcessRole() => dITI.wITl.IITU() == dITI.wITl.rEm1.Server ? ProcessRole.Server : ProcessRole.Client;
+        public static ProcessRole GetProcessRole() => global::dITI.wITl.IITU() == global::dITI.wITl.rEm1.Server ? ProcessRole.Server : ProcessRole.Client;
 
         public static void Write(string message, Exception? ex, BFLogModeEnum mode, BFLogLevelEnum level, bool showAlertOnFail, bool trimDuplicateEntries)
         {
-            dITI.wITl.VITc(message, ex, mode, level, showAlertOnFail, trimDuplicateEntries);
+            global::dITI.wITl.VITc(message, ex, mode, level, showAlertOnFail, trimDuplicateEntries);
         }
     }
 
