@@ -673,7 +673,8 @@ namespace GIle
                         // The 1.7 multiplier makes edge pixels more opaque than their raw blend
                         // amount. Amounts at or above about 0.59 go past 1.0, and how those are
                         // handled is left to ColourTools.Blend.
-                        replacementColours.Add(EW2.WWT.oWv(Color.Transparent, colourForeground, amount * 1.7m, true));
+                        // The amount is a fraction (as in the blend above), not a percentage.
+                        replacementColours.Add(EW2.WWT.oWv(Color.Transparent, colourForeground, amount * 1.7m, false));
                     }
                     // GetPixel and SetPixel cost roughly width × height × shades, so this runs
                     // only on a cache miss. Fully opaque foreground pixels match no entry and are
