@@ -28,5 +28,25 @@ namespace PISU
         {
             ShowError(bfData, owner, blockMode, message, "", linkTagID, focusMode, ex);
         }
+    
+        /// <summary>
+        /// ShowError in the twelve-argument form: errorReportGuid, when given, is the id of the
+        /// error report sent for this error and goes into the details for the user to quote;
+        /// detailsBehindMoreInformation false puts the details into the message itself instead of
+        /// behind More Information.
+        /// </summary>
+        public static void ShowError(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, string message, string details, BFPublicEnums.LinkTagID linkTagID, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex, bool needTopMostNoOwner, bool logError, Guid? errorReportGuid, bool detailsBehindMoreInformation)
+        {
+            if (errorReportGuid.HasValue)
+            {
+                details = ((details ?? "") + Environment.NewLine + errorReportGuid.Value.ToString()).Trim();
+            }
+            if (!detailsBehindMoreInformation && !string.IsNullOrEmpty(details))
+            {
+                message = message + Environment.NewLine + Environment.NewLine + details;
+                details = "";
+            }
+            ShowError(bfData, owner, blockMode, message, details, linkTagID, focusMode, ex, needTopMostNoOwner, logError);
+        }
     }
 }
