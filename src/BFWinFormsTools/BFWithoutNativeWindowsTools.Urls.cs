@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Diagnostics.CodeAnalysis;
 using ElvoRio;
 using BFLog = DirectNCore.L;
@@ -137,6 +138,136 @@ namespace BFWinFormsTools
 			catch(Exception e)
 			{
 				BFLog.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+			}
+		}
+
+		/// <summary>The starts of the messages GetAddressParts gives back for an address it refuses.</summary>
+		private const string InvParams_l = "Invalid parameters: ";
+		private const string IllFormed = "The address is not a web address (it starts with neither http nor www.)!";
+
+        ///<summary>Returns false and sets 'errorMessage' if the address could not be parsed.
+		///When true is returned, 'urlHost' is never empty.</summary>
+		public static bool GetAddressParts(string? address, out string urlScheme, out string urlHost, out string urlHostFromIdnAsciiMapping, out int urlPort, out string urlPath, out string urlQuery, out string errorMessage)
+		{
+			try
+			{
+				address = address!.Trim();
+				if(address.Length <= 0)
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = InvParams_l + "CB623ZUpFR";
+					return false;
+				}
+
+				if(address.ContainsWhitespace())
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = "The address contains spaces!";
+					return false;
+				}
+
+				if(!address.StartsWithOrdinal("http") && !address.StartsWithOrdinal("www."))
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = IllFormed;
+					return false;
+				}
+
+				if(!address.StartsWithOrdinal("http")) address = "http://" + address;
+
+				var uri = BFConvert.ToUri(address, UriKind.Absolute);
+				if(uri == null)
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = "The address could not be parsed!";
+					return false;
+				}
+
+				urlScheme = uri.Scheme.Trim().ToLowerInvariant();
+				if(urlScheme.Length <= 0)
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = "The address has no scheme!";
+					return false;
+				}
+
+				urlHost = uri.Host.Trim().ToLowerInvariant();
+				if(urlHost.Length <= 0)
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = "The address has no host!";
+					return false;
+				}
+
+				// IdnMapping converts non-ASCII host labels to their ASCII "xn--" form. A host
+				// that is already ASCII comes back unchanged.
+				urlHostFromIdnAsciiMapping = new IdnMapping().GetAscii(urlHost);
+				if(urlHostFromIdnAsciiMapping.Length <= 0)
+				{
+					urlScheme = "";
+					urlHost = "";
+					urlHostFromIdnAsciiMapping = "";
+					urlPort = 0;
+					urlPath = "";
+					urlQuery = "";
+					errorMessage = "The address host could not be mapped!";
+					return false;
+				}
+
+				// Uri reports the scheme's default port when none is given (80 for http, 443 for
+				// https). 443 is used only when the reported value falls outside 1..65535.
+				urlPort = uri.Port;
+				if(urlPort <= 0) urlPort = 443;
+				if(urlPort > 65535) urlPort = 443;
+
+				// AbsolutePath starts with '/', and Query keeps its leading '?' or is "" when
+				// there is none.
+				urlPath = uri.AbsolutePath;
+				urlQuery = uri.Query;
+				errorMessage = "";
+				return true;
+            }
+			catch(Exception e)
+			{
+				BFLog.Log("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+				urlScheme = "";
+				urlHost = "";
+				urlHostFromIdnAsciiMapping = "";
+				urlPort = 0;
+				urlPath = "";
+				urlQuery = "";
+				errorMessage = e.Message;
+				return false;
 			}
 		}
 	}
