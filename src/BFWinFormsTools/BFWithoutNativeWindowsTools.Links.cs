@@ -12,7 +12,7 @@ namespace BFWinFormsTools
 	/// </summary>
 	public abstract partial class BFWithoutNativeWindowsTools
 	{
-		public static string BuildLink(LinkTagID linkTagId)
+		public static string AI8n(LinkTagID linkTagId)
 		{
 			return BuildLinkWorker(null, linkTagId, false, out _);
 		}
