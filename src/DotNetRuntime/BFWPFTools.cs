@@ -353,7 +353,7 @@ namespace FT9
                     dpiY = 1;
                     return false; //not supported
                 }
-                MsW.RsC(GetDpiForMonitor(hMonitor, dpiType, out dpiX, out dpiY), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorIntPtrHmonitorCallFailed2 + hMonitor.ToStringBF() + RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorDebugInfo + debugInfo, "");
+                MsW.RsC(GetDpiForMonitor(hMonitor, dpiType, out dpiX, out dpiY), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorIntPtrHmonitorCallFailed2 + D5Q.ToStringBF(hMonitor) + RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorDebugInfo + debugInfo, "");
                 return true;
             }
             catch (Exception ex)

@@ -89,11 +89,5 @@ namespace zIfU
         {
             return G9H.L9r.M9R(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "TrayIconGuid", false));
         }
-
-        /// <summary>True while the program runs with pro features: a pro licence or a pro trial (jIOJ, as the licence check set it).</summary>
-        public bool pIKE()
-        {
-            return jIOJ == ElvoRio.BFPublicEnums.BFLicenseProEnum.ProLicensed || jIOJ == ElvoRio.BFPublicEnums.BFLicenseProEnum.ProTrial;
-        }
     }
 }
