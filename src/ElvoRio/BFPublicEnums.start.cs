@@ -280,5 +280,13 @@ namespace ElvoRio
             DEV,
             LOCAL
         }
+
+        /// <summary>How reading a JSON reply went: NoError, or why it failed.</summary>
+        public enum BFJsonNodeErrorEnum
+        {
+            NoError = 0,
+            InvalidJson,
+            EmptyReply
+        }
     }
 }

@@ -93,5 +93,11 @@ namespace aIRq
             }
             return count;
         }
+
+        /// <summary>True when this process runs as a 64-bit process.</summary>
+        public static bool IsProcessArchitectureCurrent64bit()
+        {
+            return Environment.Is64BitProcess;
+        }
     }
 }

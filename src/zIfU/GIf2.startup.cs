@@ -89,5 +89,11 @@ namespace zIfU
         {
             return G9H.L9r.M9R(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "TrayIconGuid", false));
         }
+
+        /// <summary>True while the program runs on a pro trial (jIOJ, as the licence check set it).</summary>
+        public bool XIKI()
+        {
+            return jIOJ == ElvoRio.BFPublicEnums.BFLicenseProEnum.ProTrial;
+        }
     }
 }
