@@ -50,7 +50,7 @@ namespace zIfU
         {
             var me = new GIf2();
 
-            Task threadTask = new Task(
+            Task<Task> threadTask = new Task<Task>(
                 async delegate
                 {
                     await me.NewThreadEntryDelegateMethodAsync(
@@ -70,7 +70,8 @@ namespace zIfU
                 },
                 TaskCreationOptions.LongRunning);
             threadTask.Start();
-            await threadTask;
+            // The outer task only starts the async body; the inner one ends with the UI thread.
+            await threadTask.Unwrap();
         }
 
         private static void InstallWebView2IfNeeded(GIf2 bfData, BEpX setupMode)

@@ -158,23 +158,25 @@ namespace zIfU
 					runner.launcher = this;
 					runner.isDispatcherDone = false;
 					runner.exDispatcher = null;
-					// Invoke runs RunAsync synchronously only up to its first incomplete await, so
-					// the Task it returns is not awaited here. Anything that failed or finished
-					// before that point is already recorded in exDispatcher and isDispatcherDone.
-					Dispatcher.CurrentDispatcher.Invoke<Task>(new Func<Task>(runner.RunAsync));
+					// RunAsync runs synchronously up to its first incomplete await (its continuations
+					// come back to this thread through the UI thread context), so the Task it
+					// returns is not awaited here. Anything that failed or finished before that
+					// point is already recorded in exDispatcher and isDispatcherDone.
+					runner.uiContext = GIf2.UiThreadContext.InstallOnCurrentThread();
+					runner.RunAsync();
 					if (runner.exDispatcher != null)
 					{
 						throw runner.exDispatcher;
 					}
-					// Pump the dispatcher only if RunAsync is still pending; its finally block
-					// calls ExitAllFrames, which ends this loop once the rest of the startup
+					// Pump the UI thread context only if RunAsync is still pending; its finally
+					// block calls Complete, which ends this loop once the rest of the startup
 					// completes.
 					if (!runner.isDispatcherDone)
 					{
-						Dispatcher.Run();
+						runner.uiContext.RunUntilCompleted();
 					}
 					// Checked again because failures after the first await are recorded only while
-					// Dispatcher.Run is pumping.
+					// the context is pumping.
 					if (runner.exDispatcher != null)
 					{
 						throw runner.exDispatcher;
@@ -310,16 +312,18 @@ namespace zIfU
 				}
 				finally
 				{
-					// Set before ExitAllFrames so a synchronous completion stops Run from being
-					// entered at all, which would otherwise never be exited.
+					// Set before Complete so a synchronous completion stops the pump from being
+					// entered at all.
 					this.isDispatcherDone = true;
-					Dispatcher.ExitAllFrames();
+					this.uiContext?.Complete();
 				}
 			}
 
 			public Exception exDispatcher;
 
 			public bool isDispatcherDone;
+
+			public GIf2.UiThreadContext uiContext;
 
 			public GIf2.LauncherState launcher;
 		}
