@@ -95,5 +95,26 @@ namespace zIfU
         {
             return jIOJ == ElvoRio.BFPublicEnums.BFLicenseProEnum.ProTrial;
         }
+
+        /// <summary>Guards the subscriber lists of the events below.</summary>
+        private readonly object eventsLock = new object();
+
+        /// <summary>
+        /// Raised when the theme, the language or the DPI changed
+        /// (RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY): each form and native window
+        /// rescales and redraws. Subscribing is safe from any thread.
+        /// </summary>
+        public event UTv.xTF.KEiY fIKC
+        {
+            add { lock (eventsLock) { WIKp += value; } }
+            remove { lock (eventsLock) { WIKp -= value; } }
+        }
+
+        /// <summary>Raised when the monitors changed (RaiseMonitorsChangedEventUITHREADONLY); each form re-themes and rescales as for fIKC.</summary>
+        public event UTv.xTF.KEiY WIK9
+        {
+            add { lock (eventsLock) { OIKe += value; } }
+            remove { lock (eventsLock) { OIKe -= value; } }
+        }
     }
 }
