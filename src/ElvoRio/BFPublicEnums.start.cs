@@ -288,5 +288,23 @@ namespace ElvoRio
             InvalidJson,
             EmptyReply
         }
+
+        /// <summary>How a download through the download window ended (CompletedOkay is Success under its other name).</summary>
+        public enum BFFormDownloadStatusEnum
+        {
+            NULL = 0,
+            Success = 1,
+            CompletedOkay = Success,
+            Error = 2,
+            Cancelled = 3
+        }
+
+        /// <summary>How a download window's request is sent: a GET, or a POST of form values or of raw data.</summary>
+        public enum BFHTTPMethodEnum
+        {
+            GET = 0,
+            POSTValues = 1,
+            POSTData = 2
+        }
     }
 }
