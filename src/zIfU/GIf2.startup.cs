@@ -89,5 +89,32 @@ namespace zIfU
         {
             return G9H.L9r.M9R(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "TrayIconGuid", false));
         }
+
+        /// <summary>True while the program runs on a pro trial (jIOJ, as the licence check set it).</summary>
+        public bool XIKI()
+        {
+            return jIOJ == ElvoRio.BFPublicEnums.BFLicenseProEnum.ProTrial;
+        }
+
+        /// <summary>Guards the subscriber lists of the events below.</summary>
+        private readonly object eventsLock = new object();
+
+        /// <summary>
+        /// Raised when the theme, the language or the DPI changed
+        /// (RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY): each form and native window
+        /// rescales and redraws. Subscribing is safe from any thread.
+        /// </summary>
+        public event UTv.xTF.KEiY fIKC
+        {
+            add { lock (eventsLock) { WIKp += value; } }
+            remove { lock (eventsLock) { WIKp -= value; } }
+        }
+
+        /// <summary>Raised when the monitors changed (RaiseMonitorsChangedEventUITHREADONLY); each form re-themes and rescales as for fIKC.</summary>
+        public event UTv.xTF.KEiY WIK9
+        {
+            add { lock (eventsLock) { OIKe += value; } }
+            remove { lock (eventsLock) { OIKe -= value; } }
+        }
     }
 }
