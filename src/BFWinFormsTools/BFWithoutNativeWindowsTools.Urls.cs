@@ -141,9 +141,12 @@ namespace BFWinFormsTools
 			}
 		}
 
-		/// <summary>The starts of the messages GetAddressParts gives back for an address it refuses.</summary>
-		private const string InvParams_l = "Invalid parameters: ";
-		private const string IllFormed = "The address is not a web address (it starts with neither http nor www.)!";
+		/// <summary>
+		/// The messages GetAddressParts gives back: an empty address is reported by its error code
+		/// alone, an address that is not a web address with the parse failure's text.
+		/// </summary>
+		private const string InvParams_l = "";
+		private const string IllFormed = "The address could not be parsed!";
 
         ///<summary>Returns false and sets 'errorMessage' if the address could not be parsed.
 		///When true is returned, 'urlHost' is never empty.</summary>
