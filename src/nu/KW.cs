@@ -95,7 +95,7 @@ namespace nu
             try
             {
                 dITI.wITl.VITc($"Second instance started with COMMANDLINE={commandLineRaw}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "SingleInstanceHandlerCallback(string commandLineRaw)", "KW.cs", 75);
-                ProcessCommandLine(cD9.HDA.oDR(InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), commandLineRaw));
+                ProcessCommandLine(cD9.HDA.oDR(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), commandLineRaw));
                 // Brings this window to the front so the user sees the file that was just added.
                 ElvoRio.BFNativeMethods.SetForegroundWindow(HandleCACHETHREADSAFE);
                 return System.Threading.Tasks.Task.FromResult(true);
@@ -125,8 +125,8 @@ namespace nu
         {
             try
             {
-                // Read under the name Program and SingleInstanceHandlerCallbackAsync give the lone file.
-                string filePath = commandLine.DDB(InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), false);
+                // Read under the name SingleInstanceHandlerCallbackAsync gives the lone file.
+                string filePath = commandLine.DDB(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), false);
                 // Only a path that passes one of the two checks is added. Any other value of
                 // filePath is ignored without a message.
                 if (bIcc.lIcn.sIcU(filePath, false) || bIcc.lIcn.dIcS(filePath, false))
@@ -259,7 +259,7 @@ namespace nu
                     // A sidecar file next to the item, named after the item plus the lowercase
                     // hash type (the name the create-hash-files option writes), replaces any
                     // compare hash already in the row.
-                    string compareHashFile = item.Text + InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 1686497711 ^ BnLs.inLf.pn4Q.xn4y) + hashType.ToString().ToLowerInvariant();
+                    string compareHashFile = item.Text + InH5.AnHh.KnQX(~-830590478 ^ 412293876 ^ BnLs.inLf.pn4Q.jn4w) + hashType.ToString().ToLowerInvariant();
                     if (bIcc.lIcn.sIcU(compareHashFile, false))
                     {
                         try
