@@ -281,14 +281,6 @@ namespace ElvoRio
             LOCAL
         }
 
-        /// <summary>How reading a JSON reply went: NoError, or why it failed.</summary>
-        public enum BFJsonNodeErrorEnum
-        {
-            NoError = 0,
-            InvalidJson,
-            EmptyReply
-        }
-
         /// <summary>How a download through the download window ended (CompletedOkay is Success under its other name).</summary>
         public enum BFFormDownloadStatusEnum
         {

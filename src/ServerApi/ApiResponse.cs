@@ -2,17 +2,19 @@ using System;
 using System.Text;
 using ElvoRio;
 using BFWin.StaticHelpers;
+using WebTools = Melvorix.WebErrors;
+using BFJsonConverter = GarneNix.BattleFrontierUtil4.JsonUtil;
 using static ElvoRio.BFPublicEnums;
 using System.Diagnostics.CodeAnalysis;
 
-namespace ServerApi
+namespace ynb
 {
     /// <summary>
     /// Holds the service reply's status, message, user and timing.
     /// </summary>
-    public class ApiResponse
+    public partial class OnP
     {
-        public readonly BFPublicEnums.BFAPIResponseStatusEnum ResponseStatus;
+        public readonly BFPublicEnums.BFAPIResponseStatusEnum PcI;
         public readonly string ResponseMessage;
         public readonly System.TimeSpan ServerTimeSpan;
         internal bool UserInformed;
@@ -27,24 +29,24 @@ namespace ServerApi
         /// <summary>
         /// Status-only reply. ServerTimeSpan is MaxValue whenever the reply carries no timing.
         /// </summary>
-        internal ApiResponse(BFPublicEnums.BFAPIResponseStatusEnum response)
+        internal OnP(BFPublicEnums.BFAPIResponseStatusEnum response)
         {
-            this.ResponseStatus = response;
+            this.PcI = response;
             this.ResponseMessage = "";
             this.ServerTimeSpan = TimeSpan.MaxValue;
             this.RequestName = "";
             this.User = new BFAPIUser("", 0, Guid.Empty);
 
-            BFLogger.VITc(zcq.Bo0.vpo("Wn") + this.ResponseStatus, logLevel: BFPublicEnums.BFLogLevelEnum.L2_Detailed, logMode: BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, showAlertOnFail: true);
+            BFLogger.VITc(zcq.Bo0.vpo("Wn") + this.PcI, logLevel: BFPublicEnums.BFLogLevelEnum.L2_Detailed, logMode: BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, showAlertOnFail: true);
         }
 
         /// <summary>
         /// A null exception yields ErrorUnknown. A non-empty message from an API exception sets
         /// UserInformed, which later suppresses ShowErrorIfNeeded dialogs.
         /// </summary>
-        internal ApiResponse(Exception? ex)
+        internal OnP(Exception? ex)
         {
-            this.ResponseStatus = BFPublicEnums.BFAPIResponseStatusEnum.OK;
+            this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.OK;
             this.ResponseMessage = "";
             this.ServerTimeSpan = TimeSpan.MaxValue;
             this.RequestName = "";
@@ -63,11 +65,11 @@ namespace ServerApi
                         this.ResponseMessage = apiException.xnu;
                     }
                     this.UserInformed = string.IsNullOrEmpty(this.ResponseMessage) == false;
-                    this.ResponseStatus = apiException.UnW;
+                    this.PcI = apiException.UnW;
                 }
                 else
                 {
-                    this.ResponseStatus = BFPublicEnums.BFAPIResponseStatusEnum.ErrorUnknown;
+                    this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.ErrorUnknown;
 
                     response = WebTools.ReadWebExceptionResponseStreamString(ex);
                     if (response.Length > 0)
@@ -75,7 +77,7 @@ namespace ServerApi
                         BFJsonNode? responseJson = BFJsonConverter.Parse(response);
                         if (responseJson != null)
                         {
-                            this.ResponseStatus = responseJson.ReadValueEnumInt<BFPublicEnums.BFAPIResponseStatusEnum>("ResponseStatus", BFPublicEnums.BFAPIResponseStatusEnum.ErrorUnknown);
+                            this.PcI = responseJson.ReadValueEnumInt<BFPublicEnums.BFAPIResponseStatusEnum>("ResponseStatus", BFPublicEnums.BFAPIResponseStatusEnum.ErrorUnknown);
                             this.ResponseMessage = responseJson.ReadValueStringBase64("ResponseMessageBase64");
                         }
                     }
@@ -90,18 +92,18 @@ namespace ServerApi
                     this.ResponseMessage = Melvorix.MsW.Es9(ex, true, true, true, 0);
                 }
 
-                BFLogger.VITc("Response error: " + this.ResponseStatus + " - " + this.ResponseMessage, logLevel : BFPublicEnums.BFLogLevelEnum.L2_Detailed, logMode: BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, showAlertOnFail: true);
+                BFLogger.VITc("Response error: " + this.PcI + " - " + this.ResponseMessage, logLevel : BFPublicEnums.BFLogLevelEnum.L2_Detailed, logMode: BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, showAlertOnFail: true);
             }
             else
             {
-                this.ResponseStatus = BFPublicEnums.BFAPIResponseStatusEnum.ErrorUnknown;
+                this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.ErrorUnknown;
                 this.ResponseMessage = zcq.Bo0.vpo("W9q");
             }
         }
 
-        internal ApiResponse(Yn7.UnO responseCode, BFJsonNode? responseJson, string requestName)
+        internal OnP(Yn7.UnO responseCode, BFJsonNode? responseJson, string requestName)
         {
-            this.ResponseStatus = BFPublicEnums.BFAPIResponseStatusEnum.OK;
+            this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.OK;
             this.ResponseMessage = "";
             this.ServerTimeSpan = TimeSpan.MaxValue;
             this.RequestName = "";
@@ -117,15 +119,15 @@ namespace ServerApi
             BFJsonNode? statusNode = this.responseNode.GetChildNodeNullable("Response");
             if (statusNode != null)
             {
-                this.ResponseStatus = G9H.L9r.W9W(statusNode.ReadValueInt("ResponseStatus", 0));
+                this.PcI = G9H.L9r.W9W(statusNode.ReadValueInt("ResponseStatus", 0));
                 this.ResponseMessage = statusNode.ReadValueStringBase64("ResponseMessageBase64");
                 // Any non-empty message forces ErrorCustomMessage, whatever status the reply gave.
                 if (this.ResponseMessage.Length > 0)
                 {
-                    this.ResponseStatus = BFPublicEnums.BFAPIResponseStatusEnum.ErrorCustomMessage;
+                    this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.ErrorCustomMessage;
                 }
 
-                if (this.ResponseStatus != BFPublicEnums.BFAPIResponseStatusEnum.OK)
+                if (this.PcI != BFPublicEnums.BFAPIResponseStatusEnum.OK)
                 {
                     if (this.ResponseMessage.Length == 0)
                     {
@@ -134,7 +136,7 @@ namespace ServerApi
 
                     StringBuilder builder = new StringBuilder();
                     builder.Append(zcq.Bo0.vpo("W9^.KK"));
-                    builder.Append(this.ResponseStatus);
+                    builder.Append(this.PcI);
                     builder.Append(zcq.Bo0.vpo("Wr^[c0x3"));
                     builder.Append(this.ResponseMessage);
                     builder.Append(" | ");
@@ -162,14 +164,14 @@ namespace ServerApi
 
             // On bad credentials the user is signed out. Login values are stored only for an OK
             // reply with a loaded user.
-            if (this.ResponseStatus == BFPublicEnums.BFAPIResponseStatusEnum.ErrorLoginFailedBadCredentials)
+            if (this.PcI == BFPublicEnums.BFAPIResponseStatusEnum.ErrorLoginFailedBadCredentials)
             {
-                EES.yEU.Logout(false, zcq.Bo0.vpo("Wp") + this.ResponseStatus.ToString());
+                EES.yEU.Logout(false, zcq.Bo0.vpo("Wp") + this.PcI.ToString());
             }
 
-            if (this.ResponseStatus == BFPublicEnums.BFAPIResponseStatusEnum.OK && this.User.IsUserLoaded == true)
+            if (this.PcI == BFPublicEnums.BFAPIResponseStatusEnum.OK && this.User.IsUserLoaded == true)
             {
-                TcT.zcX.SetLoginValues(TcT.zcX.Kcg(), TcT.zcX.Wcv(), TcT.zcX.XcH(), this.User.IDGuid, this.User.IDInt, this.User.Alias, zcq.Bo0.vpo("xs4Ug") + this.ResponseStatus.ToString());
+                TcT.zcX.SetLoginValues(TcT.zcX.Kcg(), TcT.zcX.Wcv(), TcT.zcX.XcH(), this.User.IDGuid, this.User.IDInt, this.User.Alias, zcq.Bo0.vpo("xs4Ug") + this.PcI.ToString());
             }
 
             BFJsonNode? timingNode = this.responseNode.GetChildNodeNullable("Timing");
@@ -186,7 +188,7 @@ namespace ServerApi
         }
 
         [zcq.Gca]
-        public BFJsonNode GetChildNode(string childName)
+        public BFJsonNode Vnz(string childName)
         {
             if (this.responseNode == null)
             {
@@ -235,12 +237,12 @@ namespace ServerApi
                 {
                     ownerMightBeDifferentThread.InvokeCustom("ShowError", zcq.Bo0.vpo("xAc1EC4.aB"), FS5.cSh.rSa(), true, () =>
                     {
-                        PISU.TIS2.ShowError(bfData, ownerMightBeDifferentThread, BFPublicEnums.BFMessageBlockModeEnum.Block, message, "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.ForceFocusWindow, reason: null, allowRateAppAfterwards: true, skipMotherForms:false, withVersion:default, useInfiniteExtraWidth:true);
+                        PISU.TIS2.ShowError(bfData, ownerMightBeDifferentThread, BFPublicEnums.BFMessageBlockModeEnum.Block, message, "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.ForceFocusWindow, null);
                     });
                 }
                 else
                 {
-                    PISU.TIS2.ShowError(bfData!, null, BFPublicEnums.BFMessageBlockModeEnum.Block, message, "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.ForceFocusWindow, reason: null, allowRateAppAfterwards: true, skipMotherForms: false, withVersion: default, useInfiniteExtraWidth: true);
+                    PISU.TIS2.ShowError(bfData!, null, BFPublicEnums.BFMessageBlockModeEnum.Block, message, "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.ForceFocusWindow, null);
                 }
             }
             catch (Exception e)

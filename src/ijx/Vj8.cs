@@ -23,6 +23,7 @@ namespace ijx
             BFAPI_ErrorTrialExpiredPrompt,
             BFAPI_ErrorUnknownProPurchasedLicenseKey,
             BFAPI_PromptTwoFactor,
+            BFAPI_ErrorCommunicatingWithServer,
             BFFormAPIMyLicenses_Strings_ConfirmUseLicense,
             BFFormAPIMyLicenses_Strings_ErrorSelectLicense,
             BFFormAPIMyLicenses_Strings_ShowNeedLicenseWarning,

@@ -1,0 +1,62 @@
+namespace TcT
+{
+    public static partial class zcX
+    {
+        private static string savedMachineIsDirty = "";
+        private static string savedMachineStateBadReason = "";
+        private static string savedLogonArgs = "";
+
+        /// <summary>The saved machine parameter "machine is dirty" (Y/N) sent with each request; "" when none.</summary>
+        public static string Kcg()
+        {
+            lock (loginSync)
+            {
+                return savedMachineIsDirty;
+            }
+        }
+
+        /// <summary>The saved reason why the machine state is bad; "" when none.</summary>
+        public static string Wcv()
+        {
+            lock (loginSync)
+            {
+                return savedMachineStateBadReason;
+            }
+        }
+
+        /// <summary>The saved logon arguments; "" when none.</summary>
+        public static string XcH()
+        {
+            lock (loginSync)
+            {
+                return savedLogonArgs;
+            }
+        }
+
+        /// <summary>Saves a signed-in account (and the machine parameters sent with it), logging why.</summary>
+        public static void SetLoginValues(string machineIsDirty, string machineStateBadReason, string logonArgs, Guid idGuid, int idInt, string alias, string reason)
+        {
+            lock (loginSync)
+            {
+                savedMachineIsDirty = machineIsDirty ?? "";
+                savedMachineStateBadReason = machineStateBadReason ?? "";
+                savedLogonArgs = logonArgs ?? "";
+                savedIdGuid = idGuid;
+                savedIdInt = idInt;
+                savedAlias = alias ?? "";
+            }
+            dITI.wITl.VITc("Login values saved: " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed);
+        }
+
+        /// <summary>Forgets the saved account.</summary>
+        public static void ClearLoginValues()
+        {
+            lock (loginSync)
+            {
+                savedIdGuid = Guid.Empty;
+                savedIdInt = 0;
+                savedAlias = "";
+            }
+        }
+    }
+}
