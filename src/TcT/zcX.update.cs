@@ -60,3 +60,26 @@ namespace TcT
         }
     }
 }
+namespace TcT
+{
+    public static partial class zcX
+    {
+        /// <summary>
+        /// The setting that says where the service is: the base address that every product's API
+        /// path lies under. It points at this machine; the maker's server is not reached from here.
+        /// </summary>
+        public static string ApiServerBaseUrl = ElvoRio.BFWebConstants.Website_Base + "api";
+
+        /// <summary>The API path of a product's service functions: the base address and the product's name.</summary>
+        public static string vc2(BFProductID productId)
+        {
+            return ApiServerBaseUrl.TrimEnd('/') + "/" + productId.ToString().ToLowerInvariant();
+        }
+
+        /// <summary>True when a reply may be cached: cache parameters are given and were made for this function.</summary>
+        public static bool qcU(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters)
+        {
+            return cacheParameters != null && cacheParameters.ApiFunction == function.ToString();
+        }
+    }
+}

@@ -106,7 +106,7 @@ namespace GarneNix.Shared
         [zcq.Gca]
         public static string ReadCacheItemWithExpiry(zIfU.GIf2 bfData, string cacheName, ElvoRio.BFPublicEnums.BFAPIFunctionEnum apiFunction, string cacheKey, uint cacheOverrideTimeMinutes)
         {
-            return ReadCacheItemWithExpiry(bfData, new CacheParameters(apiFunction, cacheKey, cacheName, cacheOverrideTimeMinutes));
+            return ReadCacheItemWithExpiry(bfData, new CacheParameters(apiFunction.ToString(), cacheKey, cacheName, cacheOverrideTimeMinutes));
         }
 
         /// <summary>
