@@ -89,6 +89,8 @@ namespace ijx
             BFFormSupportRequest_Strings_TooLongEmailAddress,
             BFFormSupportRequest_Strings_TooLongName,
             BFFormUpdateInvalidLicense_btnBuyNow,
+            BFFormUpdateInvalidLicense_Strings_Message,
+            BFFormUpdate_Controls_btnSkipVersion,
             BFFormUpdate_Strings_DownloadFailedSave,
             BFFormUpdate_Strings_ErrorDownload,
             BFHelpButton_Controls_mniDiscussions,
