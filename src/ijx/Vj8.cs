@@ -43,6 +43,7 @@ namespace ijx
             BFFormProxySettings_Strings_EnterServerAddress,
             BFFormProxySettings_Strings_EnterServerPort,
             BFFormProxySettings_Strings_PasswordsNotMatch,
+            BFFormProxySettings_Strings_PasswordDecryptionFailed,
             BFFormSettingsAdvanced_Strings_ErrorSaving,
             BFFormSettings_Controls_btnBackupSettings,
             BFFormSettings_Controls_btnLanguageHelp,

@@ -6,7 +6,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace GarneNix.Forms
 {
-	public class BFFormProxySettings : GpV.opq, VInJ.wIn7
+	public partial class BFFormProxySettings : GpV.opq, VInJ.wIn7
 	{
 		#region Variables
 

@@ -1,0 +1,8 @@
+namespace zIfU
+{
+    public partial class GIf2
+    {
+        /// <summary>The language database (bIs1), under the name the readable framework files call.</summary>
+        public wIdH.VIdr GetLanguage() => bIs1();
+    }
+}
