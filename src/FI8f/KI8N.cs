@@ -18,7 +18,7 @@ namespace FI8f;
 /// <para>I made this class to save me some time from justing repeating this everywhere.</para>
 /// <para>Automatic GZip and Deflate decompression support enabled.</para>
 /// </summary>
-public class KI8N : WebClient
+public partial class KI8N : WebClient
 {
     public static readonly FS5.cSh tIxb = FS5.cSh.MSZ((decimal)5);
 
@@ -391,7 +391,7 @@ public class KI8N : WebClient
         }
         if (httpStatusCode != HttpStatusCode.OK)
         {
-            throw new aB0.jBC(requestInfo, "", new HttpRequestException("", null, httpStatusCode), "", null);
+            throw new aB0.jBC(requestInfo, "", new HttpRequestException(((int)httpStatusCode).ToString(), null), "", null);
         }
         return response;
     }

@@ -133,7 +133,7 @@ namespace zIfU
                         true,
                         "MicrosoftWebView2RuntimeInstaller",
                         urls,
-                        trimWhitespace: false,
+                        needTopMost: false,
                         Encoding.UTF8,
                         bfData.ProductID,
                         BFHTTPMethodEnum.GET);

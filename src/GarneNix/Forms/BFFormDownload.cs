@@ -8,9 +8,9 @@ using System.Runtime.Versioning;
 using System.Net;
 using System.Drawing;
 
-namespace GarneNix.Forms
+namespace oVP
 {
-	public partial class BFFormDownload : GpV.opq
+	public partial class hVG : GpV.opq
 	{
 		/// <summary>
 		/// Shown without taking focus so the download window does not pull input away from other
@@ -18,37 +18,37 @@ namespace GarneNix.Forms
 		/// </summary>
 		protected override bool ShowWithoutActivation { get { return true; } } //Prevents Form for having focus when shown [No focus-stealing under Windows*]
 		
-		public class DownloadResult
+		public class kEmT
 		{
-			public readonly byte[] DownloadedData;
+			public readonly byte[] LEmS;
 			public readonly ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum FileType;
-			public readonly ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum Status;
-			public readonly System.Collections.Specialized.NameValueCollection ResponseHeaders = new System.Collections.Specialized.NameValueCollection();
+			public readonly ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum lEmF;
+			public readonly System.Collections.Specialized.NameValueCollection gEmv = new System.Collections.Specialized.NameValueCollection();
 			public readonly System.Text.Encoding ContentEncoding = System.Text.Encoding.UTF8;
 #nullable enable
 			public readonly string ResponseUrl = "";
 			/// <summary>
 			/// False for both null and zero-length data.
 			/// </summary>
-			public bool HasData { get { return DownloadedData != null && DownloadedData.Length != 0; } }
-			public DownloadResult(byte[]? downloadedData, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum fileType, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum status, System.Collections.Specialized.NameValueCollection responseHeaders, System.Text.Encoding contentEncoding, string responseUrl) {
-				DownloadedData = downloadedData;
-				FileType = fileType; Status = status;
-				ResponseHeaders = responseHeaders;
+			public bool HasData { get { return LEmS != null && LEmS.Length != 0; } }
+			public kEmT(byte[]? downloadedData, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum fileType, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum status, System.Collections.Specialized.NameValueCollection responseHeaders, System.Text.Encoding contentEncoding, string responseUrl) {
+				LEmS = downloadedData;
+				FileType = fileType; lEmF = status;
+				gEmv = responseHeaders;
 				ContentEncoding = contentEncoding;
 				ResponseUrl = responseUrl;
 			}
 			public string? GetDownloadedStringFromData() {
 				// Any decode failure is logged and reported as null instead of being thrown.
-				try { if (DownloadedData == null) { throw new System.Exception("Null passed!"); } return G9H.L9r.ToString(ContentEncoding.GetString(DownloadedData)); } catch (Exception ex) { dITI.wITl.VITc("", ex); return null; }
+				try { if (LEmS == null) { throw new System.Exception("Null passed!"); } return G9H.L9r.ToString(ContentEncoding.GetString(LEmS)); } catch (Exception ex) { dITI.wITl.VITc("", ex); return null; }
 			}
 		}
-		internal delegate BFFormDownload.DownloadResult DownloadResultCallback();
+		internal delegate hVG.kEmT DownloadResultCallback();
 		
 		/// <summary>
 		/// Null while the request runs; set only by a successful completion.
 		/// </summary>
-		private BFFormDownload.DownloadResult? downloadResult; //null-until-finished; non-null = finished
+		private hVG.kEmT? downloadResult; //null-until-finished; non-null = finished
 		private FI8f.KI8N? webClient;
 		
 		private readonly string downloadUrl; //URL
@@ -178,7 +178,7 @@ namespace GarneNix.Forms
 					else if (qMW.QM4.EndsWithOrdinalIgnoreCase(downloadUrl, new string[] { ".jpg" })) { bffiletype = ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.JPG; }
 					// A successful result may still hold null or empty data; callers should check
 					// HasData.
-					downloadResult = new DownloadResult(result, bffiletype, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Success, webClient?.ResponseHeaders ?? new System.Net.WebHeaderCollection(), webClient?.GetContentEncoding() ?? System.Text.Encoding.UTF8, urlWithoutParams); //responseheaders only not null if succesful!
+					downloadResult = new kEmT(result, bffiletype, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Success, webClient?.ResponseHeaders ?? new System.Net.WebHeaderCollection(), webClient?.GetContentEncoding() ?? System.Text.Encoding.UTF8, urlWithoutParams); //responseheaders only not null if succesful!
 					dITI.wITl.VITc("Download completed. URL = " + urlWithoutParams + "; filetype = " + bffiletype.ToString());
 				}
 			} catch (Exception ex) {
@@ -336,29 +336,29 @@ namespace GarneNix.Forms
 		#region Downloadfile
 		
 		[zcq.Gca]
-		public static DownloadResult DoFileDownload(zIfU.GIf2 bfData, ValtaRel.Mk7? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? headers = null, byte[]? postData = null, NameValueCollection? postValues = null, string? postString = null, uint minimumSizeBytes = 0, bool retryWithNoRefererForMinSizeFail = false, FS5.cSh timeout = default, bool showStatusLabel = true) {
+		public static kEmT DoFileDownload(zIfU.GIf2 bfData, ValtaRel.Mk7? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? headers = null, byte[]? postData = null, NameValueCollection? postValues = null, string? postString = null, uint minimumSizeBytes = 0, bool retryWithNoRefererForMinSizeFail = false, FS5.cSh timeout = default, bool showStatusLabel = true) {
 			try {
 				// The dialog must be shown on the window thread of the owner, or of bfData's form
 				// when no owner is given.
 				ValtaRel.Mk7? invokeForm = owner ?? bfData.FormInvokeGUIThread;
 				if (invokeForm == null) { throw new Exception("Can only skip GIfTHREADSAFE in ShowObjFormModal overload if owner not null!"); }
 				if (((Control)invokeForm).IsHandleCreated == false) { throw new Exception("Can only skip GIfTHREADSAFE in ShowObjFormModal overload if owner IsHandleCreated == true!"); }
-				DownloadResult? c;
+				kEmT? c;
 				if (invokeForm.IsOnWindowThread) {
 					dITI.wITl.VITc("Caller is on windowsthread! Downloading directly...");
 					c = DoFileDownloadPRIVATE(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel);
 				} else {
 					dITI.wITl.VITc("Caller is not on windowsthread! Invoking via ...InvokeCustom...");
-					c = invokeForm.InvokeCustomWithReturnValue<DownloadResult>(
-						nameof(DoFileDownload), nameof(BFFormDownload), FS5.cSh.rSa(), true,
+					c = invokeForm.InvokeCustomWithReturnValue<kEmT>(
+						nameof(DoFileDownload), nameof(hVG), FS5.cSh.rSa(), true,
 						() => DoFileDownloadPRIVATE(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel));
 				}
 				if (c == null) { throw new Exception("Null returned!"); }
 				// A minimum of 0 turns the size check off; null data is returned as is and not
 				// treated as too small.
 				if (minimumSizeBytes <= 0) { return c; }
-				if (c.DownloadedData == null) { return c; }
-				if (c.DownloadedData.Length < minimumSizeBytes) {
+				if (c.LEmS == null) { return c; }
+				if (c.LEmS.Length < minimumSizeBytes) {
 					// Retries once only: the nested call passes a NULL product id and false for
 					// retry, so it cannot recurse again.
 					if (retryWithNoRefererForMinSizeFail && productID_ForReferrer != ElvoRio.BFPublicEnums.BFProductID.NULL) {
@@ -370,21 +370,21 @@ namespace GarneNix.Forms
 					}
 					// Thrown here and caught below, so a too-small download comes back as an Error
 					// result rather than an exception.
-					throw new Exception("Download failed; Download size = " + o5T.t5X.e52(c.DownloadedData.Length, null) + " bytes [too small to be correct!]. Expected min " + vyB.xys.hyK(minimumSizeBytes, null) + " bytes. URL: " + url);
+					throw new Exception("Download failed; Download size = " + o5T.t5X.e52(c.LEmS.Length, null) + " bytes [too small to be correct!]. Expected min " + vyB.xys.hyK(minimumSizeBytes, null) + " bytes. URL: " + url);
 				}
 				return c;
 			} catch (Exception ex) {
 				dITI.wITl.VITc("", ex);
 				// Every failure path ends here, so callers always get a non-null result with Error
 				// status.
-				return new DownloadResult(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Error, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
+				return new kEmT(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Error, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
 			}
 		}
 		
 		[zcq.Gca]
-		private static DownloadResult DoFileDownloadPRIVATE(zIfU.GIf2 bfData, ValtaRel.Mk7? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
+		private static kEmT DoFileDownloadPRIVATE(zIfU.GIf2 bfData, ValtaRel.Mk7? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
 			try {
-				using (BFFormDownload cd = new BFFormDownload(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel)) {
+				using (hVG cd = new hVG(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel)) {
 					System.Windows.Forms.DialogResult dlg;
 
 					if (ValtaRel.Mk7.CkZ(owner)) {
@@ -403,13 +403,13 @@ namespace GarneNix.Forms
 					} else if (dlg == System.Windows.Forms.DialogResult.Cancel) {
 						// Cancel covers both the user cancelling and the error branch closing with
 						// Cancel when the finally block did not override it.
-						return new DownloadResult(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Cancelled, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
+						return new kEmT(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Cancelled, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
 					}
-					return new DownloadResult(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Error, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
+					return new kEmT(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Error, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
 				}
 			} catch (Exception ex) {
 				dITI.wITl.VITc("", ex);
-				return new DownloadResult(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Error, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
+				return new kEmT(null, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL, ElvoRio.BFPublicEnums.BFFormDownloadStatusEnum.Error, new System.Collections.Specialized.NameValueCollection(), System.Text.Encoding.UTF8, "");
 			}
 		}
 		#endregion
