@@ -14,7 +14,7 @@ namespace uIt5
         public static string WIta(string text) => WebUtility.HtmlDecode(text ?? "");
 
         /// <summary>The text escaped for a URL ("a b" gives "a+b"); "" for null.</summary>
-        public static string AItx(string text) => WebUtility.UrlEncode(text ?? "");
+        public static string AItx(string text) => OAuth.OAuthHelper.URLEncode(text);
 
         /// <summary>A URL-escaped text decoded ("a+b" and "a%20b" give "a b"); "" for null.</summary>
         public static string tItP(string text) => WebUtility.UrlDecode(text ?? "");
