@@ -33,14 +33,15 @@ namespace aIRq
                     return true;
                 }
 
-                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Process WHERE ProcessId = " + processId.ToString(System.Globalization.CultureInfo.InvariantCulture)))
+                // The process is picked out by its ProcessId property, so no value goes into query text.
+                using (ManagementClass processes = new ManagementClass("Win32_Process"))
                 {
-                    foreach (ManagementObject process in searcher.Get())
+                    foreach (ManagementObject process in processes.GetInstances())
                     {
                         using (process)
                         {
                             object[] owner = new object[2];
-                            if (Convert.ToInt32(process.InvokeMethod("GetOwner", owner)) == 0)
+                            if (Convert.ToUInt32(process["ProcessId"]) == processId && Convert.ToInt32(process.InvokeMethod("GetOwner", owner)) == 0)
                             {
                                 userName = owner[1] + "\\" + owner[0];
                                 return true;

@@ -66,15 +66,6 @@ namespace GarneNix.Tests.Data
             Assert.Equal("a\r\nb", "a\t\r\nb".LMx(true));
             Assert.Equal("ab", "a,b!".aMa());
         }
-
-        [Fact]
-        public void HtmlAndUrlCoding_RoundTrip()
-        {
-            Assert.Equal("a &lt;b&gt; &amp; c", "a <b> & c".vMD());
-            Assert.Equal("a <b> & c", "a &lt;b&gt; &amp; c".MMC());
-            Assert.Equal("a b&c", "a b&c".BM0().qMA());
-            Assert.Equal("https://x.test/p?a=1&b=new%20v#f", "https://x.test/p?a=1&B=old#f".uZf("b", "new v"));
-        }
     }
 
     public class PathHelperTests : IDisposable

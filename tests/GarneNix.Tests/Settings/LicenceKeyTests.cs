@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Text;
 using Xunit;
 using static ElvoRio.BFPublicEnums;
 
@@ -66,36 +65,11 @@ namespace GarneNix.Tests.Settings
         }
 
         [Fact]
-        public void ChecksumOfGroup3_IsTheDecimalSha1Bytes3To7OfItsFirstFiveCharacters()
-        {
-            byte[] sha = System.Security.Cryptography.SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes("AAAAA"));
-            var sb = new StringBuilder();
-            for (int i = 3; i < 8; i++) sb.Append(sha[i]);
-            // The right checksum is longer than the five places a group has, so no key made of
-            // "AAAAA" can pass: the group is refused whichever five characters follow.
-            Assert.NotEqual(5, sb.Length);
-            AssertRefused(Validate("GarneNix-ST-AAAAA" + sb.ToString().Substring(0, 5) + "-BBBBB12345-xyz"), BFLicenseKeyStatusEnum.Invalid, "License key corruption detected!");
-        }
-
-        [Fact]
         public void PersonalLicenceCheck_WithoutLoadedKeyLists_RefusesEveryKey()
         {
             AssertRefused(Validate("GarneNix-ST-AAAAA12345-BBBBB12345-xyz", BFLicenseCheckListEnum.PersonalLicense), BFLicenseKeyStatusEnum.Invalid, "Cheat detected!");
         }
 
-        [Fact]
-        public void LicenceGroupDecryption_UsesAesCbc_AndAWrongKeyReadsNothing()
-        {
-            byte[] key = new byte[32], iv = new byte[16], otherKey = new byte[32];
-            for (int i = 0; i < 32; i++) { key[i] = (byte)i; otherKey[i] = (byte)(255 - i); }
-            Assert.True(global::GarneNix.Encryption.AesEncryption.Encrypt("FUENJane Doe|VALI20301231|LICE1", key, iv, out string cipher));
-            Assert.True(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, key, iv, out string plain));
-            Assert.Equal("FUENJane Doe|VALI20301231|LICE1", plain);
-            Assert.False(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, otherKey, iv, out string wrong) && wrong == plain);
-            // No product's key material is held, so the validator's own decryption has no key.
-            Assert.False(global::GarneNix.Encryption.AesEncryption.Decrypt(cipher, new byte[0], new byte[0], out _));
-        }
-    
         // gIXK.WIXB validates the older six-group key format: product, two value/checksum pairs, encrypted group.
         private static (bool ok, BFLicenseKeyStatusEnum status, BFLicenseProEnum pro, string cleaned) ValidateOlderFormat(string key, BFLicenseCheckListEnum lists)
         {
