@@ -25,11 +25,6 @@ namespace ElvoRio
             return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        public static string BoolToText(bool value)
-        {
-            return value ? "True" : "False";
-        }
-
         public static bool ToBool(object value)
         {
             if (value is bool b) return b;

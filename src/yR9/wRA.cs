@@ -41,10 +41,11 @@ namespace yR9
         }
 
         /// <summary>
-        /// Builds the report afresh: the sections the program's builder adds, as plain text (a
-        /// title line, then "name: value" lines) and as an HTML page of the same content.
+        /// Builds the report afresh: the sections the program's builder adds, up to the asked
+        /// level, as plain text (a title line, then "name: value" lines) and as an HTML page of
+        /// the same content. The support form (won.GoE) calls it so.
         /// </summary>
-        public void BuildReport(out string text, out string html)
+        public void GetDebugInfoHtml(BFPublicEnums.BFDebugInfoLevelEnum level, out string text, out string html)
         {
             lock (sections)
             {
@@ -66,6 +67,8 @@ namespace yR9
             {
                 foreach (dRk.NRm section in sections)
                 {
+                    if (section.Level > level)
+                        continue;
                     if (section.ShowTitle)
                     {
                         sbText.AppendLine("[" + section.Title + "]");

@@ -25,7 +25,7 @@ namespace GarneNix.Tests.Start
                 }
             });
 
-            report.BuildReport(out string text, out string html);
+            report.GetDebugInfoHtml(BFPublicEnums.BFDebugInfoLevelEnum.Normal, out string text, out string html);
 
             Assert.True(text.IndexOf("[Paths]", StringComparison.Ordinal) < text.IndexOf("Data: /tmp/data", StringComparison.Ordinal));
             Assert.True(text.IndexOf("/tmp/data/a<b>.txt", StringComparison.Ordinal) < text.IndexOf("Language: en", StringComparison.Ordinal));
@@ -45,8 +45,8 @@ namespace GarneNix.Tests.Start
                 kept.Dispose();
             });
 
-            report.BuildReport(out _, out _);
-            report.BuildReport(out string text, out _);
+            report.GetDebugInfoHtml(0, out _, out _);
+            report.GetDebugInfoHtml(0, out string text, out _);
 
             Assert.Equal(2, text.Split(new[] { "[Once]" }, StringSplitOptions.None).Length);
             Assert.Throws<ObjectDisposedException>(() => kept.SNX("Late", "2", 0));
