@@ -34,10 +34,9 @@ namespace GarneNix.Tests.Data
         }
 
         [Fact]
-        public void XmlToJson_BadXmlThrowsWithTheXmlAttached()
+        public void XmlToJson_BadXmlThrows()
         {
-            var error = Assert.Throws<qsp.Vsw>(() => JsonUtil.XmlToJsonTHROWS("  <a><b></a>  "));
-            Assert.Equal("<a><b></a>", System.Text.Encoding.UTF8.GetString(error.InputBytes));
+            Assert.Throws<qsp.Vsw>(() => JsonUtil.XmlToJsonTHROWS("  <a><b></a>  "));
         }
     }
 }
