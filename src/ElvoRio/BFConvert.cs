@@ -10,10 +10,7 @@ namespace ElvoRio
     /// </summary>
     public static partial class BFConvert
     {
-        public static string ToString(object value)
-        {
-            return value == null ? "" : Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
-        }
+        public static string ToString(object value) => G9H.L9r.ToString(value);
 
         public static string ToStringBF(object value)
         {
@@ -43,19 +40,7 @@ namespace ElvoRio
             return number < int.MinValue || number > int.MaxValue ? 0 : (int)number;
         }
 
-        public static uint ToUInt(object value)
-        {
-            if (value is string text)
-                return uint.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out uint parsed) ? parsed : 0U;
-            try
-            {
-                return value == null ? 0U : Convert.ToUInt32(value, CultureInfo.InvariantCulture);
-            }
-            catch (Exception)
-            {
-                return 0U;
-            }
-        }
+        public static uint ToUInt(object value) => G9H.L9r.D9O(value);
 
         public static uint ToUInt32(object value)
         {
@@ -66,11 +51,7 @@ namespace ElvoRio
 
         public static decimal ToDecimal(object value) => G9H.L9r.e9m(value);
 
-        public static Guid ToGuid(object value)
-        {
-            if (value is Guid guid) return guid;
-            return Guid.TryParse(ToString(value).Trim(), out Guid parsed) ? parsed : Guid.Empty;
-        }
+        public static Guid ToGuid(object value) => G9H.L9r.M9R(value);
 
         /// <summary>The address as a Uri of the given kind; null when it is not one.</summary>
         public static Uri ToUri(string address, UriKind kind)
