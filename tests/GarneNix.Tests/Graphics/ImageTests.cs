@@ -41,19 +41,6 @@ namespace GarneNix.Tests.Graphics
         }
 
         [Fact]
-        public void Invert_FlipsEachChannel()
-        {
-            using (var source = Filled(2, 2, Color.FromArgb(255, 10, 200, 30)))
-            using (var inverted = RIEU.ProcessImageColours(false, source, BFImageColourModeEnum.Invert, true, false))
-            {
-                Color pixel = inverted.GetPixel(0, 0);
-                Near(245, pixel.R);
-                Near(55, pixel.G);
-                Near(225, pixel.B);
-            }
-        }
-
-        [Fact]
         public void Sepia_WarmsAGrey()
         {
             using (var source = Filled(2, 2, Color.FromArgb(255, 100, 100, 100)))

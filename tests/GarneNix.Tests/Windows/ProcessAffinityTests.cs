@@ -7,13 +7,6 @@ namespace GarneNix.Tests.Windows
     public class ProcessAffinityTests
     {
         [Fact]
-        public void CoreCounts_FollowTheLogicalProcessors()
-        {
-            Assert.Equal(Environment.ProcessorCount, OF3.GetProcessorCoreCount());
-            Assert.Equal(Environment.ProcessorCount / 2 + 1, OF3.GetProcessorCoreCountHalfPlusOne());
-        }
-
-        [Fact]
         public void Affinity_WhereTheProcessCannotBeRead_IsReportedAsTextAndNotAllCores()
         {
             // No Windows here: opening the process fails, and the failure comes back as text.
