@@ -81,7 +81,7 @@ namespace ElvoRio
         private static string GetCurrentThreadDescription()
         {
             Thread t = Thread.CurrentThread;
-            return string.IsNullOrWhiteSpace(t.Name) ? "T" + t.ManagedThreadId : t.Name;
+            return string.IsNullOrWhiteSpace(t.Name) ? "T" + t.ManagedThreadId : t.Name + " T" + t.ManagedThreadId;
         }
 
         private static string GetTidOnly() => Environment.CurrentManagedThreadId.ToString();
