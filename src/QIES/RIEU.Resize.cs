@@ -34,9 +34,10 @@ namespace QIES
             {
                 // Create output bitmap
                 Bitmap bmp = new Bitmap(targetSize.Width, targetSize.Height, PixelFormat.Format32bppArgb);
-                // The source DPI is copied so the output keeps its physical size. A null source
-                // leaves the default resolution.
-                if (bmpSource != null)
+                // The source DPI is copied so the output keeps its physical size. A null source,
+                // or one without a resolution (an in-memory bitmap under libgdiplus reports 0,
+                // which SetResolution refuses), leaves the default resolution.
+                if (bmpSource != null && bmpSource.HorizontalResolution > 0 && bmpSource.VerticalResolution > 0)
                     bmp.SetResolution(bmpSource.HorizontalResolution, bmpSource.VerticalResolution);
 
                 using (Graphics gTarget = XIlm.RIly.zIlk(bmp, XIlm.RIly.LEms.ImagesBlend, Color.Transparent))

@@ -46,7 +46,7 @@ namespace GarneNix.Tests.Graphics
                 {
                     using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap, Color.White))
                     {
-                        Assert.True(g.DrawCheckBox(new hIgO.fIgK(), new Rectangle(0, 0, 20, 20), isChecked, Red, Blue, 2m, true));
+                        Assert.True(g.DrawCheckBox(new iUl.C2z("test").GetFontScaleMonitor(null, null, "test"), new Rectangle(0, 0, 20, 20), isChecked, Red, Blue, 2m, true));
                     }
                     Assert.Equal(Red.ToArgb(), bitmap.GetPixel(10, 0).ToArgb());
                     Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(4, 10).ToArgb());
@@ -123,11 +123,11 @@ namespace GarneNix.Tests.Graphics
             using (Bitmap source = NewBitmap(100, 50))
             using (Bitmap target = NewBitmap(40, 40))
             {
-                using (Graphics s = Graphics.FromImage(source))
+                using (System.Drawing.Graphics s = System.Drawing.Graphics.FromImage(source))
                 {
                     s.Clear(Red);
                 }
-                using (Graphics g = Graphics.FromImage(target))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(target))
                 {
                     Assert.True(RIEU.DrawResizedImage(false, g, source, Blue, BFImageColourModeEnum.Normal, new Size(40, 40), BFImageResizeModeEnum.FitBestMaintainNoClip, false, false));
                 }
@@ -143,7 +143,7 @@ namespace GarneNix.Tests.Graphics
         {
             using (Bitmap source = NewBitmap(10, 10))
             {
-                using (Graphics s = Graphics.FromImage(source))
+                using (System.Drawing.Graphics s = System.Drawing.Graphics.FromImage(source))
                 {
                     s.Clear(Red);
                 }
