@@ -175,5 +175,71 @@ namespace GarneNix.Tests.Graphics
                 }
             }
         }
+        [Fact]
+        public void Target_DisposeLeavesABorrowedGraphics_AndEndsItsOwn()
+        {
+            using (Bitmap bitmap = NewBitmap(4, 4))
+            using (System.Drawing.Graphics borrowed = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                WIIq.xIIa onBorrowed = WIIq.xIIa.nIIV(borrowed);
+                Assert.Same(borrowed, onBorrowed.fnu9());
+                onBorrowed.Dispose();
+                borrowed.Clear(Red);
+
+                WIIq.xIIa own = WIIq.xIIa.FromBitmap(bitmap, Blue);
+                System.Drawing.Graphics ownGraphics = own.fnu9();
+                own.Dispose();
+                Assert.ThrowsAny<Exception>(() => ownGraphics.Clear(Red));
+                Assert.ThrowsAny<Exception>(() => own.fnu9());
+                Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(1, 1).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void DrawString_WithCharactersOutsideTheBasicPlane_GoesThroughTheTransparentWorker()
+        {
+            var format = new TIIC.xIID(TIIC.xIID.NEmO.Near, TIIC.xIID.NEmO.Near, TIIC.xIID.wEm7.SingleLine);
+            using (var font = new Font(FontFamily.GenericSansSerif, 16f, GraphicsUnit.Pixel))
+            {
+                int[] drawnCounts = new int[2];
+                for (int pass = 0; pass < 2; pass++)
+                {
+                    using (Bitmap bitmap = NewBitmap(120, 30))
+                    {
+                        using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap))
+                        {
+                            // The second pass is served from the per-thread cache of rendered text.
+                            g.DrawString("WW \U0001F600", font, Color.Black, null, new Rectangle(0, 0, 120, 30), format);
+                            // The worker copies its bitmap unscaled and leaves that mode behind.
+                            Assert.Equal(System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor, g.fnu9().InterpolationMode);
+                        }
+                        for (int y = 0; y < bitmap.Height; y++)
+                        {
+                            for (int x = 0; x < bitmap.Width; x++)
+                            {
+                                Color pixel = bitmap.GetPixel(x, y);
+                                if (pixel.A > 0)
+                                {
+                                    drawnCounts[pass]++;
+                                    // The key colour (white, the opposite of black) was made transparent.
+                                    Assert.False(pixel.A == 255 && pixel.R == 255 && pixel.G == 255 && pixel.B == 255);
+                                }
+                            }
+                        }
+                        Assert.Equal(0, bitmap.GetPixel(119, 29).A);
+                    }
+                }
+                Assert.True(drawnCounts[0] > 0);
+                Assert.Equal(drawnCounts[0], drawnCounts[1]);
+            }
+        }
+
+        [Fact]
+        public void SizeText_CountsWholeBytesInBinaryUnits()
+        {
+            // A fraction of a byte is dropped before the size is put in its unit.
+            Assert.Equal("1.5", Wma.tme.ukO(1536.7m, LXn.xXE.hEil.KiB, null));
+            Assert.Equal(GarneNix.ByteSize.FromBytes(1535).ToReadableString(GarneNix.UnitBase.Binary, null), Wma.tme.ukO(1535.9m));
+        }
     }
 }
