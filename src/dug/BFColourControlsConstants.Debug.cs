@@ -6,6 +6,9 @@ namespace dug
 
     using System;
     using System.Drawing;
+    using ImageTools = QIES.RIEU;
+    using DisposeTools = STD.DTu;
+    using U6d;
 
     #endregion using...
 
@@ -95,7 +98,7 @@ namespace dug
 
             public override string ToString()
             {
-                return NumberTools.FormatWithGroupSeparators(Count, null);
+                return Count.ToString("N0", System.Globalization.CultureInfo.CurrentCulture);
             }
 
             #endregion methods
@@ -264,7 +267,7 @@ namespace dug
                 }
 
                 // The hue is the bucket's lower edge, e.g. bucket 55 gives 198 degrees.
-                color = ColourTools.FromHsv((float)(biggestBucket * 360) / (float)arr.Length, arr[biggestBucket].GetApproximateSaturation(), arr[biggestBucket].GetApproximateValue());
+                color = d66.x6W((float)(biggestBucket * 360) / (float)arr.Length, arr[biggestBucket].GetApproximateSaturation(), arr[biggestBucket].GetApproximateValue()).h62();
 
                 if (!IsUsableDominantColour(color, allowGreyscale))
                 {
@@ -277,7 +280,7 @@ namespace dug
             }
             catch (Exception ex)
             {
-                LogTools.Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
                 color = defaultColour;
                 return false;
             }

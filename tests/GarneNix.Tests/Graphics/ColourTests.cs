@@ -48,5 +48,43 @@ namespace GarneNix.Tests.Graphics
             Assert.Equal((1m, 0m, 1m), (colour.Hue, colour.Saturation, colour.Lightness));
             Assert.Equal(Color.FromArgb(255, 255, 255, 255), colour.ToColor(255));
         }
+        private static Bitmap Stripes(int width, int height, Color left, Color right, int leftColumns)
+        {
+            var bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            for (int x = 0; x < width; x++)
+            {
+                for (int y = 0; y < height; y++)
+                {
+                    bitmap.SetPixel(x, y, x < leftColumns ? left : right);
+                }
+            }
+            return bitmap;
+        }
+
+        [Fact]
+        public void DominantColour_TheLargestHueBucketWins()
+        {
+            using (Bitmap bitmap = Stripes(20, 10, Color.FromArgb(255, 0, 0, 255), Color.FromArgb(255, 255, 0, 0), 14))
+            {
+                Assert.True(dug.BFDominantColourTools.GetDominantImageColour(bitmap, false, Color.Green, out Color colour));
+                Assert.True(colour.B > 200 && colour.R < 60 && colour.G < 60, colour.ToString());
+            }
+        }
+
+        [Fact]
+        public void DominantColour_GreyOrTransparentOrMissing_GivesTheDefault()
+        {
+            using (Bitmap grey = Stripes(10, 10, Color.FromArgb(255, 128, 128, 128), Color.FromArgb(255, 140, 140, 140), 5))
+            using (Bitmap clear = Stripes(10, 10, Color.Transparent, Color.Transparent, 5))
+            {
+                // Grey pixels fail the saturation test; transparent ones count as white.
+                Assert.True(dug.BFDominantColourTools.GetDominantImageColour(grey, false, Color.Green, out Color fromGrey));
+                Assert.Equal(Color.Green, fromGrey);
+                Assert.True(dug.BFDominantColourTools.GetDominantImageColour(clear, true, Color.Green, out Color fromClear));
+                Assert.Equal(Color.Green, fromClear);
+            }
+            Assert.False(dug.BFDominantColourTools.GetDominantImageColour(null, true, Color.Green, out Color fromNothing));
+            Assert.Equal(Color.Green, fromNothing);
+        }
     }
 }
