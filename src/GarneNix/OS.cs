@@ -578,6 +578,9 @@ namespace GarneNix
             int major = oI7H.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(unchecked(-(-1381925561)) ^ 2082011527 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(~1619615880 ^ -1612784231 ^ BnLs.inLf.pn4Q.anLi), 0, false);
             int minor = oI7H.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(679816319 << 6 ^ 738358596 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1942554090 ^ BnLs.inLf.pn4Q.NnL8), 0, false);
 
+            // Off Windows (Mono) the registry holds no Windows version: the runtime's own OS version is read instead.
+            if (major == 0 && Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return Qm6.nmY.ymd(Environment.OSVersion.Version);
             // A major version of zero means the numeric value was missing or unreadable. In that
             // case the version is parsed from a text value split into parts instead.
             if (major == 0)
