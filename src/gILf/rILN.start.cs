@@ -6,8 +6,8 @@ namespace gILf
     {
         /// <summary>
         /// The id Windows gives the named window message (the same for every process that
-        /// registers the name). A failure throws when isFatalOnError, otherwise it is logged and 0
-        /// is returned.
+        /// registers the name). A failure throws when isFatalOnError, otherwise (or where the call
+        /// does not exist) it is logged and 0 is returned.
         /// </summary>
         public static uint RegisterWindowMessageWrapper(string name, bool isFatalOnError)
         {
@@ -26,7 +26,8 @@ namespace gILf
                 return id;
             }
             string message = "RegisterWindowMessage failed for " + name;
-            if (isFatalOnError)
+            // Where the system has no RegisterWindowMessage (Mono off Windows) the failure is logged, not fatal.
+            if (isFatalOnError && !(error is EntryPointNotFoundException || error is DllNotFoundException))
             {
                 throw new Exception(message, error);
             }
