@@ -30,14 +30,17 @@ namespace ValtaRel;
 
 public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 {
-	protected override void OnDpiChanged(DpiChangedEventArgs e)
+	// A handler of DpiChanged (which Form.OnDpiChanged raises before it scales), not an override:
+	// Mono's WinForms has no DpiChangedEventArgs, and an override of it stops Mk7 loading there.
+	private void SubscribeDpiChanged() => DpiChanged += OnDpiChanged;
+
+	private void OnDpiChanged(object sender, DpiChangedEventArgs e)
 	{
 		try
 		{
 			// Cancelling leaves the automatic form scaling to the WM_DPICHANGED handling in
 			// WndProc.
 			e.Cancel = true;
-			base.OnDpiChanged(e);
 		}
 		catch (Exception ex)
 		{

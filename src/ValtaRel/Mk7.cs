@@ -45,6 +45,7 @@ namespace ValtaRel
             vpT.fIKC += ThemeOrLanguageOrDpiChangedBASE;
             vpT.WIK9 += Pkm;
             rwG += RwGDefaultHandler;
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) SubscribeDpiChanged();
         }
 
         public override string ToString()
