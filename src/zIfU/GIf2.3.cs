@@ -200,7 +200,9 @@ namespace zIfU
             // Encoding.GetEncoding(0) on .NET 8 cannot return the ANSI code page and falls back to
             // UTF-8.
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            vIsB(Encoding.GetEncoding(0));
+            // On .NET Framework the ANSI code page is Encoding.Default (the provider's own lookup of
+            // it is a kernel32 call, which is not there under Mono).
+            vIsB(Encoding.Default);
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -1698005805 ^ BnLs.inLf.pn4Q.InWD), false, BFLogLevelEnum.L1_Important);
             VEd.kE6.SetupAdvancedSettings(this, advancedSettings);
             if (dIsF() == BEpX.Helper)
