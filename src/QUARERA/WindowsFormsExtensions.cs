@@ -320,7 +320,9 @@ namespace QUARERA
                     if (control is IScaleDownNotTruncate notTruncate) { notTruncate.FontDefaultUnsized = font; }
                 }
 
-                control.Font = font;
+                // .NET Framework's setter ignores an equal font; Mono's repaints for any new Font
+                // object, and this runs from OnPaint, so an equal font is not set again.
+                if (!font.Equals(control.Font)) control.Font = font;
 
                 // Also writes the non-public FontHandle property and calls
                 // InvalidateMeasureAndPaint by reflection so the new font is remeasured and
