@@ -2,32 +2,19 @@
 // of one yet, this empty declaration lets the using line compile; it adds nothing else.
 // The BFClientTools.* names stand for the ElvoRio side (ElvoRio.BFPublicEnums and the like):
 // their types live there, and a file that names one of them through BFClientTools points at ElvoRio.
-namespace DirectN { }
-namespace FS5 { }
-namespace hIgO { }
-namespace hIql { }
 namespace ISL3 { }
 namespace MDl.HttpPostTools { }
-namespace NAudio.Dsp { }
-namespace NAudio.Wave { }
 namespace NH1.ScreenShotTools { }
-namespace oI7H { }
-namespace o5T { }
 namespace IIL4 { }
 namespace BFClientTools.BFNativeMethods { }
-namespace zStandardML.Core.MLAnnotations { }
 namespace DependencyRightsMLC { }
 namespace sky { }
-namespace Topten.RichTextKit { }
 namespace TTr.WVb { }
 namespace UD41 { }
-namespace UTv.xTF { }
 namespace WindowsDashboardInterfaces { }
 namespace WindowsDashboardInterfaces.Lib { }
 namespace WindowsDashboardUI { }
 namespace WpfLibrary { }
-namespace bIcc { }
-namespace dIn9 { }
 namespace FXF1 { }
 namespace JCY.fIL2 { }
 namespace lT6f { }
@@ -35,10 +22,7 @@ namespace lt9D { }
 namespace PBr.dYhZ { }
 namespace RlNv { }
 namespace sIgV { }
-namespace TIeT { }
-namespace uIt5 { }
 namespace BFALICE2.Tables { }
-namespace zIfU { }
 namespace wyvern { }
 namespace TCL3.hSmU { }
 namespace DbCruncher { }
@@ -94,7 +78,6 @@ namespace org.os1.lZwI { }
 namespace pc_hooks3.Win32.DDE { }
 namespace org.emoflon.eNUE.ovzh { }
 namespace org.emoflon.org13.ovzhth { }
-namespace DirectNCore { }
 namespace Shell32 { }
 namespace wyvern_customform.TrayApp.Entities { }
 namespace wyvern_customform.TrayApp.Enums { }
@@ -341,14 +324,9 @@ namespace zZ6k { }
 namespace gILf { }
 namespace mINw { }
 namespace oIRR { }
-namespace uiF { }
 namespace AIkK { }
 namespace nTH { }
-namespace VInJ { }
-namespace WFT { }
-namespace WmB { }
 namespace dIWx { }
-namespace HI46 { }
 namespace I5A { }
 namespace Utilities { }
 namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }
