@@ -1,3 +1,6 @@
+// gIoh.cs names these types in `using static` lines and calls none of their members: each is an
+// empty static class so that those lines compile. Melvorix.dITI hides the dITI namespace inside
+// namespace Melvorix, so code there names the logger as global::dITI.
 namespace B7fH { public static class KdRd {} }
 namespace GD38 { public static class mIR9 {} }
 namespace MgE { public static class USQ {} }
