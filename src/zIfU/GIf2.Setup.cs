@@ -78,7 +78,8 @@ namespace zIfU
                 if (VIOt == null)
                 {
                     VIOt = new XtK.CtB(this, "SyncingHelperMessageWindow");
-                    VIOt.CreateControl();
+                    // Reading Handle makes the window; CreateControl makes none for a hidden form.
+                    _ = VIOt.Handle;
                 }
 
                 LicenseKeyLoad(owner, true, iIO5, BFMessageBoxModeEnum.Instant, null, null, "SetupMainForm " + licenseReason, out _, out _);
