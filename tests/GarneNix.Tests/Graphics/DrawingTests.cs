@@ -46,7 +46,7 @@ namespace GarneNix.Tests.Graphics
                 {
                     using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap, Color.White))
                     {
-                        Assert.True(g.DrawCheckBox(new hIgO.fIgK(), new Rectangle(0, 0, 20, 20), isChecked, Red, Blue, 2m, true));
+                        Assert.True(g.DrawCheckBox(new iUl.C2z("test").GetFontScaleMonitor(null, null, "test"), new Rectangle(0, 0, 20, 20), isChecked, Red, Blue, 2m, true));
                     }
                     Assert.Equal(Red.ToArgb(), bitmap.GetPixel(10, 0).ToArgb());
                     Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(4, 10).ToArgb());
@@ -123,11 +123,11 @@ namespace GarneNix.Tests.Graphics
             using (Bitmap source = NewBitmap(100, 50))
             using (Bitmap target = NewBitmap(40, 40))
             {
-                using (Graphics s = Graphics.FromImage(source))
+                using (System.Drawing.Graphics s = System.Drawing.Graphics.FromImage(source))
                 {
                     s.Clear(Red);
                 }
-                using (Graphics g = Graphics.FromImage(target))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(target))
                 {
                     Assert.True(RIEU.DrawResizedImage(false, g, source, Blue, BFImageColourModeEnum.Normal, new Size(40, 40), BFImageResizeModeEnum.FitBestMaintainNoClip, false, false));
                 }
@@ -143,7 +143,7 @@ namespace GarneNix.Tests.Graphics
         {
             using (Bitmap source = NewBitmap(10, 10))
             {
-                using (Graphics s = Graphics.FromImage(source))
+                using (System.Drawing.Graphics s = System.Drawing.Graphics.FromImage(source))
                 {
                     s.Clear(Red);
                 }
@@ -174,6 +174,72 @@ namespace GarneNix.Tests.Graphics
                     }
                 }
             }
+        }
+        [Fact]
+        public void Target_DisposeLeavesABorrowedGraphics_AndEndsItsOwn()
+        {
+            using (Bitmap bitmap = NewBitmap(4, 4))
+            using (System.Drawing.Graphics borrowed = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                WIIq.xIIa onBorrowed = WIIq.xIIa.nIIV(borrowed);
+                Assert.Same(borrowed, onBorrowed.fnu9());
+                onBorrowed.Dispose();
+                borrowed.Clear(Red);
+
+                WIIq.xIIa own = WIIq.xIIa.FromBitmap(bitmap, Blue);
+                System.Drawing.Graphics ownGraphics = own.fnu9();
+                own.Dispose();
+                Assert.ThrowsAny<Exception>(() => ownGraphics.Clear(Red));
+                Assert.ThrowsAny<Exception>(() => own.fnu9());
+                Assert.Equal(Blue.ToArgb(), bitmap.GetPixel(1, 1).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void DrawString_WithCharactersOutsideTheBasicPlane_GoesThroughTheTransparentWorker()
+        {
+            var format = new TIIC.xIID(TIIC.xIID.NEmO.Near, TIIC.xIID.NEmO.Near, TIIC.xIID.wEm7.SingleLine);
+            using (var font = new Font(FontFamily.GenericSansSerif, 16f, GraphicsUnit.Pixel))
+            {
+                int[] drawnCounts = new int[2];
+                for (int pass = 0; pass < 2; pass++)
+                {
+                    using (Bitmap bitmap = NewBitmap(120, 30))
+                    {
+                        using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap))
+                        {
+                            // The second pass is served from the per-thread cache of rendered text.
+                            g.DrawString("WW \U0001F600", font, Color.Black, null, new Rectangle(0, 0, 120, 30), format);
+                            // The worker copies its bitmap unscaled and leaves that mode behind.
+                            Assert.Equal(System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor, g.fnu9().InterpolationMode);
+                        }
+                        for (int y = 0; y < bitmap.Height; y++)
+                        {
+                            for (int x = 0; x < bitmap.Width; x++)
+                            {
+                                Color pixel = bitmap.GetPixel(x, y);
+                                if (pixel.A > 0)
+                                {
+                                    drawnCounts[pass]++;
+                                    // The key colour (white, the opposite of black) was made transparent.
+                                    Assert.False(pixel.A == 255 && pixel.R == 255 && pixel.G == 255 && pixel.B == 255);
+                                }
+                            }
+                        }
+                        Assert.Equal(0, bitmap.GetPixel(119, 29).A);
+                    }
+                }
+                Assert.True(drawnCounts[0] > 0);
+                Assert.Equal(drawnCounts[0], drawnCounts[1]);
+            }
+        }
+
+        [Fact]
+        public void SizeText_CountsWholeBytesInBinaryUnits()
+        {
+            // A fraction of a byte is dropped before the size is put in its unit.
+            Assert.Equal("1.5", Wma.tme.ukO(1536.7m, LXn.xXE.hEil.KiB, null));
+            Assert.Equal(GarneNix.ByteSize.FromBytes(1535).ToReadableString(GarneNix.UnitBase.Binary, null), Wma.tme.ukO(1535.9m));
         }
     }
 }
