@@ -344,3 +344,10 @@ namespace ElvoRio.Forms.Messages { }
 namespace VibrationSynchronizerClient.RsxLib { }
 namespace VibrationSynchronizerClient.Rsx { }
 namespace VibrationSynchronizerClient.LSx { }
+namespace CAT_WinFormTools { }
+namespace CAT_WinFormTools.Tools { }
+namespace DA_Tools { }
+namespace DA_Trace_Tools { }
+namespace DotNetApps { }
+namespace WinFormTools { }
+namespace WinFormTools2 { }

@@ -573,11 +573,10 @@ namespace ZENMEREN
                             lnkUpdateAudioEffectPreview.SoundLocation = InfoBase.AudioEffectNotificationDingWAV;
                             lnkUpdateAudioEffectPreview2.SoundLocation = InfoBase.AudioEffectNotificationDingWAV;
                             break;
-                        // The grid and full-row settings are applied again each time this tab is
-                        // selected.
+                        // The grid lines are applied again each time this tab is selected (the
+                        // list view always selects full rows, and sets its grid lines only so).
                         case nameof(tabLanguageFOCUS):
-                            lvLang.GridLines = BFListViewGridLines.Both;
-                            lvLang.FullRowSelect = true;
+                            lvLang.ForceEnableGridLines(true);
                             break;
                         case nameof(tabBrowsers):
                             // This work is queued and not awaited, so the handler returns before

@@ -16,11 +16,11 @@ namespace hI2
     /// Dialog with two buttons that add or remove the "change language" entry in the file
     /// explorer's right-click menu, each through an elevated helper process.
     /// </summary>
-    public class oIT : MG4
+    public class oIT : ZENMEREN.MG4
     {
         private System.ComponentModel.IContainer components;
 
-        public oIT(GIf2 parentForm, Mk7 parentMk7, bool
+        public oIT(GIf2 parentForm, ValtaRel.Mk7 parentMk7, bool
 
             forceTopMost) : base(parentForm, null, false, false, false, forceTopMost)
         {
@@ -63,17 +63,17 @@ namespace hI2
                 // A false return from the elevated start is turned into an exception. That way a
                 // refused or failed start takes the same logging and error-display path as any
                 // thrown error.
-                if (!ApTools.StartProcessAsAdministrator(mParentMk7, WindowsOtherPaths.GetTempPath(), sysCon.GetStr(-603795128), MathTools.SetPrecision(15, 0), true, out int exitCode, out string standardOutput))
+                if (!cINy.lINZ.StartProcessAsAdministrator(mParentMk7, System.IO.Path.GetTempPath(), InH5.AnHh.KnQX(-603795128), FS5.cSh.QSM(15m), true, out int exitCode, out string standardOutput))
                 {
-                    throw new Exception(sysStr.GetStr(-665416313));
+                    throw new Exception(InH5.AnHh.KnQX(-665416313));
                 }
             }
             catch (Exception ex)
             {
                 // The failure is logged before the message is shown, so the log entry exists
                 // whatever the user does with the message.
-                Trace.AddException("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, sysStr.GetStr(-499312041), sysStr.GetStr(-539081657));
-                WinFormTools3.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Exceptions.GetCompleteExceptionText(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-499312041), InH5.AnHh.KnQX(-539081657));
+                PISU.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
             }
         }
         private void btnContextMenuRemove_Click(object sender, EventArgs e)
@@ -81,15 +81,15 @@ namespace hI2
             try
             {
                 // Mirrors the set handler; only the helper command and the message keys differ.
-                if (!ApTools.StartProcessAsAdministrator(mParentMk7, WindowsOtherPaths.GetTempPath(), sysCon.GetStr(-706708021), MathTools.SetPrecision(15, 0), true, out int exitCode, out string standardOutput))
+                if (!cINy.lINZ.StartProcessAsAdministrator(mParentMk7, System.IO.Path.GetTempPath(), InH5.AnHh.KnQX(-706708021), FS5.cSh.QSM(15m), true, out int exitCode, out string standardOutput))
                 {
-                    throw new Exception(sysStr.GetStr(1458668752));
+                    throw new Exception(InH5.AnHh.KnQX(1458668752));
                 }
             }
             catch (Exception ex)
             {
-                Trace.AddException("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, sysStr.GetStr(-886068800), sysStr.GetStr(-270371126));
-                WinFormTools3.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Exceptions.GetCompleteExceptionText(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-886068800), InH5.AnHh.KnQX(-270371126));
+                PISU.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
             }
         }
         
@@ -214,7 +214,7 @@ namespace hI2
             // 
             // oIT
             // 
-            ClientSize = new Size(905, 673);
+            ((Form)this).ClientSize = new Size(905, 673);
             Location = new Point(0, 0);
             Name = "FormGarneNix_BasicWindow";
             Text = "GarneNix - Jan Muster, Musterfirma AG";
