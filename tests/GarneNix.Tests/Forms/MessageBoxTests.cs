@@ -58,7 +58,8 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void BoxWithButtons_GivesTheResultOfTheButtonPressed()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.aIfv();
+            // One startup object per process: the program's own once the start test has run.
+            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
             var buttons = new List<uIS3.kIS5>
             {
                 new uIS3.kIS5("yes", DialogResult.Yes, null, 80),
@@ -75,7 +76,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void ErrorBox_ShowsTheMessage_WithDetailsAndTheExceptionBehindMoreInformation()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.aIfv();
+            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
             PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, new InvalidOperationException("the failure"));
@@ -89,7 +90,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void ErrorBox_InTheTwelveArgumentForm_PutsDetailsIntoTheMessage_WhenNotBehindMoreInformation()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.aIfv();
+            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
             PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, false);
