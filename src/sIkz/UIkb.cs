@@ -1182,17 +1182,16 @@ namespace sIkz
 
 
 			/// <summary>
-			/// The first character of a bare word may be a digit or a hyphen, and later characters
-			/// may be ASCII letters, digits or underscore; a backslash escapes any single
-			/// character. Inside quotes only digits and escapes continue a phrase after the first
-			/// character.
+			/// A bare word starts with an ASCII letter, digit, underscore or hyphen, and later
+			/// characters may be ASCII letters, digits or underscore; a backslash escapes any single
+			/// character. Inside quotes any character but the closing quote continues a phrase.
 			/// </summary>
 			private readonly Regex wordStartRegex = new Regex(
-				"^(|-|)(\\d*)$", RegexOptions.IgnoreCase );
+				"^[a-zA-Z_0-9-]$", RegexOptions.IgnoreCase );
 			private readonly Regex wordCharRegex = new Regex(
 				"^[a-zA-Z_0-9]$", RegexOptions.IgnoreCase );
 			private readonly Regex phraseCharRegex = new Regex(
-				"\\d", RegexOptions.IgnoreCase );
+				"^[^\"\\x00]$", RegexOptions.IgnoreCase );
 
 
 			internal Parser( UIkb owner )
