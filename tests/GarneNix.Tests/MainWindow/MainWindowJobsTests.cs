@@ -238,6 +238,23 @@ namespace GarneNix.Tests.MainWindow
                 Assert.NotEqual(HashOf(a), HashOf(b));
         }
 
+        [Fact]
+        public void Cancel_DuringARun_StopsIt_AndGivesTheControlsBack()
+        {
+            string[] files = Enumerable.Range(1, 4).Select(i => MakeFile("k" + i + ".bin", "file " + i)).ToArray();
+            Drop(files);
+            // Both go to the window thread in order; the Cancel click runs inside the run's first
+            // progress update (the run pumps messages between files while Cancel is enabled).
+            IAsyncResult hashing = w.BeginInvoke(new Action(() => Field<Button>("btnSHA256").PerformClick()));
+            IAsyncResult cancel = w.BeginInvoke(new Action(() => Field<Button>("btnCancel").PerformClick()));
+            Assert.True(hashing.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)) && cancel.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)));
+            Assert.All(files, f => Assert.Equal("", HashOf(f)));
+            Assert.True(run.OnWindow(() => Field<Button>("btnSHA256").Enabled && !Field<Button>("btnCancel").Enabled));
+            // The next run is not cancelled by the old click.
+            Press("btnSHA256");
+            Assert.All(files, f => Assert.Equal(Expected(f, "SHA256"), HashOf(f)));
+        }
+
         // ---- 4. compare ----
 
         static Color Pass => kW4.DWL.rWs(true, false, false);
