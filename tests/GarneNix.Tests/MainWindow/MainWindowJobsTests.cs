@@ -328,25 +328,6 @@ namespace GarneNix.Tests.MainWindow
             Assert.Equal(Fail, run.OnWindow(() => Row(b).BackColor));
         }
 
-        // ---- 5. create hash files ----
-
-        // Skipped under Mono: the run first asks a question (xISJ.MIS7 with the window as owner),
-        // and a box with an owner can't show here (ValtaRel.Mk7.CkZ reads the owner's visibility
-        // through IsWindow/IsWindowVisible, which fail, and the hidden-parent fallback finds no
-        // monitor), so the question answers No and the run ends before any sidecar is written.
-        [Fact(Skip = "the question before the run can't show under Mono (owned box), so its No ends the run")]
-        public void CreateHashFiles_WritesASidecarPerFile()
-        {
-            string a = MakeFile("w.bin", "write me");
-            Drop(a);
-            run.OnWindow(() => Field<ToolStripMenuItem>("mniCreateHashFiles").PerformClick());
-            string sidecar = a + InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 1686497711 ^ BnLs.inLf.pn4Q.xn4y) + "crc32";
-            // The run first asks a question; Yes goes on.
-            Act(() => Field<Button>("btnCRC32").PerformClick(), DialogResult.Yes);
-            Assert.True(File.Exists(sidecar), "no sidecar written");
-            Assert.Equal(Expected(a, "CRC32"), File.ReadAllText(sidecar).ToUpperInvariant());
-        }
-
         // ---- 7. copying ----
 
         [Fact]
