@@ -80,7 +80,7 @@ public class KVA : GpV.opq, VInJ.wIn7
 				// The licence is accepted without asking when it matches the "UserName" value
 				// under the current-user registry key. Both sides are trimmed before the ordinal
 				// Equals, so case still matters.
-				if (oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "UserName", bInTree: false).Trim()
+				if (oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), "UserName", logErrors: false).Trim()
 					.Equals(selectedLicense))
 				{
 					base.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -150,7 +150,7 @@ public class KVA : GpV.opq, VInJ.wIn7
 				// already visible behind the message.
 				if (showNeedLicenseWarning)
 				{
-					PISU.TIS2.GISD(vpT, ElvoRio.BFPublicEnums.LinkTagID.NULL, bCreateSnapshot: true, ElvoRio.BFPublicEnums.BFMessageModeEnum.Info, this, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormAPIMyLicenses_Strings_ShowNeedLicenseWarning), ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
+					PISU.TIS2.GISD(vpT, ElvoRio.BFPublicEnums.LinkTagID.NULL, needTopMostNoOwner: true, ElvoRio.BFPublicEnums.BFMessageModeEnum.Info, this, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormAPIMyLicenses_Strings_ShowNeedLicenseWarning), ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
 				}
 			}
 			catch (Exception x)
