@@ -14,6 +14,12 @@ public class uINR : IEquatable<uINR>
     public readonly uint ProcessId;
     public readonly string Text;
 
+    /// <summary>The text as a process list (aIRq.lIRa.bIN6) fills it: the process's main file path.</summary>
+    public string MINs => Text;
+
+    /// <summary>The process id.</summary>
+    public uint zINf => ProcessId;
+
     public uINR(uint processId, string text)
     {
         // Text starts as an empty string and is then overwritten by the argument, which may still
