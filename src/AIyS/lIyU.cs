@@ -39,6 +39,6 @@ namespace AIyS
         }
 
         /// <summary>The setting's value (NotAllowedValue when the licence check refuses it).</summary>
-        public decimal PnDx() => IsAllowed ? Value : NotAllowedValue;
+        public override decimal PnDx() => IsAllowed ? Value : NotAllowedValue;
     }
 }

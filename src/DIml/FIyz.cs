@@ -24,15 +24,6 @@ namespace DIml
         {
         }
 
-        /// <summary>The setting's value (loading gives NotAllowedValue when the licence check refuses it).</summary>
-        public string PnDx() => Value;
-
-        public bool jIZh() => IsLocked;
-
-        public bool XIZk() => IsAllowed;
-
-        public BFPublicEnums.BFOSVersionEnum bIZp => MinimumOSVersion;
-
         public string GetValue() => PnDx();
 
         public bool IsDefault() => Value == DefaultValue;

@@ -37,6 +37,6 @@ namespace GarneNix
         }
 
         /// <summary>The colour (NotAllowedValue when the licence check refuses it).</summary>
-        public Color PnDx() => IsAllowed ? Value : NotAllowedValue;
+        public override Color PnDx() => IsAllowed ? Value : NotAllowedValue;
     }
 }

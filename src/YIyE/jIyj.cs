@@ -31,18 +31,6 @@ namespace YIyE
         {
         }
 
-        /// <summary>The setting's value (loading gives NotAllowedValue when the licence check refuses it).</summary>
-        public bool PnDx() => Value;
-
-        /// <summary>Locked by an administrator policy (or the OS is older than the setting needs).</summary>
-        public bool jIZh() => IsLocked;
-
-        /// <summary>The licence check allows the setting.</summary>
-        public bool XIZk() => IsAllowed;
-
-        /// <summary>The oldest OS the setting works on.</summary>
-        public BFPublicEnums.BFOSVersionEnum bIZp => MinimumOSVersion;
-
         public bool GetValue() => PnDx();
 
         public bool IsDefault() => Value == DefaultValue;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using VALLATRO;
 using static VALLATRO.KYu;
 using g6D;
-using sIbB.CIbs;
+using static sIbB.CIbs;
 using kW4;
 using nIZY;
 using zIfU;
@@ -56,7 +56,7 @@ namespace kjno
         Am2 fontBold = null;
         Vjn8<T>.CnY7 selectedItemChangedMethod = null;
         UTv.xTF.nEiQ enabledExtraMethod = null;
-        KIZn<T> settingControl = null;
+        nIZY.BFSetting<T> settingControl = null;
         /// <summary>
         /// Starts true, and nothing shown here sets it to false, so the "not set up" check in
         /// SelectItemAtPoint never throws from this code alone.
@@ -112,7 +112,7 @@ namespace kjno
         /// <param name="methodEnabledExtra">Gets the extra enabled states (optional).</param>
         /// <param name="recommendedValueToHighlight">The value whose text is marked as recommended.</param>
         public void SetupRealTime(string textPrefix, string textSuffix, List<T> items, List<T> itemsToDrawORNullForDrawAll,
-            bool isTextVertical, KIZn<T> setting, Hj9d.Nj96 lblUserNotification, Vjn8<T>.CnY7 methodSelectedItemChanged, nEiQ methodEnabledExtra = null, T recommendedValueToHighlight = default(T))
+            bool isTextVertical, nIZY.BFSetting<T> setting, Hj9d.Nj96 lblUserNotification, Vjn8<T>.CnY7 methodSelectedItemChanged, nEiQ methodEnabledExtra = null, T recommendedValueToHighlight = default(T))
         {
             try
             {

@@ -33,6 +33,6 @@ namespace oIyp
         }
 
         /// <summary>The setting's value (NotAllowedValue when the licence check refuses it).</summary>
-        public int PnDx() => IsAllowed ? Value : NotAllowedValue;
+        public override int PnDx() => IsAllowed ? Value : NotAllowedValue;
     }
 }

@@ -42,6 +42,6 @@ namespace oIyq
         }
 
         /// <summary>The setting's value (NotAllowedValue when the licence check refuses it).</summary>
-        public cSh PnDx() => IsAllowed ? Value : NotAllowedValue;
+        public override cSh PnDx() => IsAllowed ? Value : NotAllowedValue;
     }
 }

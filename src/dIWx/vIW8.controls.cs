@@ -1,0 +1,8 @@
+namespace dIWx
+{
+    public partial class vIW8
+    {
+        /// <summary>Whether the left mouse button is held down over the window (IsLeftButtonDown).</summary>
+        public bool wIuH() => IsLeftButtonDown();
+    }
+}
