@@ -65,6 +65,7 @@ global using WpfLibrary;
 global using bIcc;
 global using BnLs;
 global using Debug = BFClientTools.BFTraceTools;
+global using Trace = BFClientTools.BFTraceTools;
 global using dIn9;
 global using dITI;
 global using FXF1;

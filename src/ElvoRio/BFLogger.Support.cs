@@ -55,7 +55,7 @@ namespace ElvoRio
             }
             if (showAlertOnFail && IsFailMode(record.logMode, record.exceptionCanBeNull))
             {
-                Trace.TraceError(text);
+                System.Diagnostics.Trace.TraceError(text);
             }
         }
 
