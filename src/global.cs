@@ -66,6 +66,7 @@ global using bIcc;
 global using BnLs;
 global using Debug = BFClientTools.BFTraceTools;
 global using Trace = BFClientTools.BFTraceTools;
+global using DisposeHelper = STD.DTu;
 global using dIn9;
 global using dITI;
 global using FXF1;
