@@ -15,6 +15,21 @@ namespace CommonFormsAndControls
         private bjpW.Njp4 lblMessage;
 
         /// <summary>
+        /// Shows the form over a running job: it stays up, its bar moving, while the watched
+        /// thread lives, and closes itself on the first timer tick after the thread has ended
+        /// (TimerUpdateCallback). Close ends the wait early.
+        /// </summary>
+        public frmKeyMessage(zIfU.GIf2 bfData, LI1q.HI1a.Qnnu watchedThread)
+            : base(bfData, nameof(frmKeyMessage), false)
+        {
+            this.watchedThread = watchedThread;
+            this.InitializeComponent();
+            // Made on the UI thread, so its ticks run there and may close the form.
+            this.updateTimer = new TIpU.wIp2(bfData, nameof(frmKeyMessage) + ".UpdateTimer", false, FS5.cSh.JS3(), BFTimerModeEnum.PauseDuringCallbacks, this.TimerUpdateCallback);
+            this.updateTimer.Start(false);
+        }
+
+        /// <summary>
         /// The timer is disposed before base cleanup so no tick runs against a disposed form.
         /// </summary>
         protected override OverrideReturnValue DisposeWorker()
