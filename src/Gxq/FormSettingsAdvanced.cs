@@ -16,6 +16,15 @@ using hIgO;
 using BnLs;
 using InH5;
 using xjb;
+using DarkForm = GpV.opq;
+using IThemeAware = VInJ.wIn7;
+using Settings = xjb.MjP;
+using DarkButton = ujYt.djYV;
+using DarkLabel = Hj9d.Nj96;
+using DarkRadioButton = Sjab.XjaP;
+using DarkSmallStyledGroupBox = EjdW.Ujd4;
+using MessageTools = PISU.TIS2;
+using LanguageStrings = ijx.Vj8;
 
 namespace Gxq;
 
@@ -78,7 +87,7 @@ internal class FormSettingsAdvanced : DarkForm, IThemeAware
 		}
 		catch (Exception item)
 		{
-			MessageTools.ShowMessage(MessageWindow, setting.Owner, this, BFMessageBlockModeEnum.Block, MessageWindow.GetLanguage().GetString(LanguageStrings.Key.BFFormSettingsAdvanced_Strings_ErrorSaving), item, BFMessageFocusModeEnum.DoNothing);
+			MessageTools.aIS9(vpT, setting.WEI, this, BFMessageBlockModeEnum.Block, vpT.GetLanguage().OIdD(LanguageStrings.Key.BFFormSettingsAdvanced_Strings_ErrorSaving), item, BFMessageFocusModeEnum.DoNothing);
 		}
 	}
 
@@ -129,7 +138,7 @@ internal class FormSettingsAdvanced : DarkForm, IThemeAware
 		lblDescription.Size = new Size(600, 24);
 		lblDescription.TabIndex = 0;
 		lblDescription.Text = InH5.AnHh.KnQX(556414773 ^ 1580472252 ^ BnLs.inLf.pn4Q.xn4y);
-		lblDescription.TextAlignment = ContentAlignment.MiddleLeft;
+		lblDescription.uj9v = ContentAlignment.MiddleLeft;
 		rbDefault.Location = new Point(24, 32);
 		rbDefault.Name = InH5.AnHh.KnQX(2134716651 << 6 ^ -1406184992 ^ BnLs.inLf.pn4Q.LnLm);
 		rbDefault.Size = new Size(584, 24);
