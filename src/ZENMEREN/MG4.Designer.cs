@@ -2,12 +2,21 @@ namespace ZENMEREN
 {
     public partial class MG4 : GpV.opq
     {
-        // The controls that the settings window's files (MG4.cs, hI2/oIT.cs) place, order and
-        // read. The first commit's designer part was empty; here they are created plainly: the
-        // page containers, the columns, and the rows each container holds.
-        protected System.Windows.Forms.Panel YPq, gPa, HPw, gPt, tPA, KP1, vP8, MPV;
+        // The controls that the settings window's files (MG4.cs, MG4.UITHREADONLY.cs, hI2/oIT.cs)
+        // place, order and read. The first commit's designer part was empty; here they are
+        // created plainly: the tab control and its pages (troubleshooting YPq, about gPa,
+        // languages gPt, licence MPV, dPb), the columns, and the rows each container holds.
+        protected iEEu.iEEW HPw;
+        protected AEn9.nEnA YPq, gPa, gPt, MPV, dPb;
+        protected System.Windows.Forms.Panel tPA, KP1, vP8;
         protected IjFq.GjFa bPJ, FPh, nP5;
-        protected System.Windows.Forms.Control FP3, WPM, dPy, HPm, mPk, CPO, cPK, xPB, iPs, wPf, dPN, PPR, HP0, vPx, jPz, rPZ, rPi;
+        protected System.Windows.Forms.Control FP3, WPM, mPk, CPO, cPK, xPB, iPs, wPf, dPN, PPR, HP0, vPx, jPz, rPZ, rPi, JPH, XbY, pbc;
+        // The automatic update check boxes (dH2, LHU), the notice label (trial, locked settings),
+        // the branding's system name, the theme list and the log level list.
+        protected pj23.pj25 HPm, dPy;
+        protected Hj9d.Nj96 SPL, SP9;
+        protected XjLL.bjLQ hbd;
+        protected ojLN.BjL9<ElvoRio.BFPublicEnums.BFLogLevelEnum> HPW;
         protected Fjug.EjuS lnklblApply_Restart2, linkLblApply_NoRestart2;
         protected Hj9d.Nj96 licenceKeyLBLStatusRec;
         protected System.Media.SoundPlayer lnkUpdateAudioEffectPreview, lnkUpdateAudioEffectPreview2;
@@ -19,18 +28,29 @@ namespace ZENMEREN
             tipMain = new System.Windows.Forms.ToolTip(components);
             lnkUpdateAudioEffectPreview = new System.Media.SoundPlayer();
             lnkUpdateAudioEffectPreview2 = new System.Media.SoundPlayer();
-            System.Windows.Forms.Panel[] panels = { YPq = new(), gPa = new(), HPw = new(), gPt = new(), tPA = new(), KP1 = new(), vP8 = new(), MPV = new() };
+            HPw = new iEEu.iEEW();
+            AEn9.nEnA[] pages = { YPq = new(), gPa = new(), gPt = new(), MPV = new(), dPb = new() };
+            System.Windows.Forms.Panel[] panels = { tPA = new(), KP1 = new(), vP8 = new() };
             bPJ = new IjFq.GjFa(); FPh = new IjFq.GjFa(); nP5 = new IjFq.GjFa();
-            System.Windows.Forms.Control[] rows = { FP3 = new(), WPM = new(), dPy = new(), HPm = new(), mPk = new(), CPO = new(), cPK = new(), xPB = new(), iPs = new(), wPf = new(), dPN = new(), PPR = new(), HP0 = new(), vPx = new(), jPz = new(), rPZ = new(), rPi = new() };
+            System.Windows.Forms.Control[] rows = { FP3 = new(), WPM = new(), mPk = new(), CPO = new(), cPK = new(), xPB = new(), iPs = new(), wPf = new(), dPN = new(), PPR = new(), HP0 = new(), vPx = new(), jPz = new(), rPZ = new(), rPi = new(), JPH = new(), XbY = new(), pbc = new() };
+            HPm = new pj23.pj25();
+            dPy = new pj23.pj25();
+            SPL = new Hj9d.Nj96();
+            SP9 = new Hj9d.Nj96();
+            hbd = new XjLL.bjLQ();
+            HPW = new ojLN.BjL9<ElvoRio.BFPublicEnums.BFLogLevelEnum>();
+            tPA.Controls.Add(SP9);
+            YPq.Controls.Add(HPW);
             lnklblApply_Restart2 = new Fjug.EjuS();
             linkLblApply_NoRestart2 = new Fjug.EjuS();
             licenceKeyLBLStatusRec = new Hj9d.Nj96();
-            MPV.Controls.AddRange(new System.Windows.Forms.Control[] { CPO, cPK, xPB, iPs, wPf, dPN, PPR, tPA, HP0, vPx, jPz, WPM, dPy, HPm, mPk });
-            vP8.Controls.AddRange(new System.Windows.Forms.Control[] { rPZ, rPi, FP3, KP1, YPq, gPa, HPw, gPt });
+            MPV.Controls.AddRange(new System.Windows.Forms.Control[] { CPO, cPK, xPB, iPs, wPf, dPN, PPR, tPA, HP0, vPx, jPz, WPM, dPy, HPm, mPk, XbY, pbc });
+            HPw.TabPages.AddRange(pages);
+            HPw.Dock = System.Windows.Forms.DockStyle.Fill;
+            SPL.Dock = System.Windows.Forms.DockStyle.Top;
+            vP8.Controls.AddRange(new System.Windows.Forms.Control[] { rPZ, rPi, FP3, KP1, JPH, hbd, HPw, SPL });
             vP8.Dock = System.Windows.Forms.DockStyle.Fill;
-            MPV.Dock = System.Windows.Forms.DockStyle.Bottom;
             Controls.Add(vP8);
-            Controls.Add(MPV);
         }
     }
 }

@@ -8,15 +8,30 @@ namespace ZENMEREN
     public partial class MG4
     {
         /// <summary>
-        /// The settings window for its owner; the three flags are the caller's page choices, which
-        /// the built part of the window does not read.
+        /// The settings window for its owner; the first two flags are the caller's page choices:
+        /// the languages page (XGG) and the licence page (yGP). The third is not read.
         /// </summary>
         public MG4(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
         {
+            XGG = flag1;
+            yGP = flag2;
             licenseKeyDefault = "";
             TemporaryDebugChangeVersionModeThree = "";
             lastUrlSucceeded = "";
         }
+
+        /// <summary>Whether the caller wants the languages page (XGG) and the licence page (yGP).</summary>
+        private readonly bool XGG, yGP;
+
+        /// <summary>
+        /// What the last load left: the languages page (LGz), the licence page (CPl) and the
+        /// troubleshooting page (vPI) are in use; JPn: the user chose to go back to the free
+        /// version (the key box was cleared).
+        /// </summary>
+        private bool LGz, CPl, vPI, JPn;
+
+        /// <summary>The caller's load step (FormSetupConstructorOnly's methodLoadUITHREADONLY), told whether this is the first load.</summary>
+        private UTv.xTF.pEiX oGw => methodLoadUITHREADONLY;
 
         /// <summary>The program's startup object, which the dialogs of this window are shown for.</summary>
         protected zIfU.GIf2 mParentMk7 => vpT;
