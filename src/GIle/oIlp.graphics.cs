@@ -20,5 +20,8 @@ namespace GIle
 
         public Size pIIl(string text, Font font, TIIC.xIID textFormat, XIlm.RIly.NEmB forceTextMode = XIlm.RIly.NEmB.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
             => MeasureString(text, font, textFormat, forceTextMode, inflateMeasuredSizeSmallAmount, callSetupGraphics);
+
+        /// <summary>Darkens the target with the black overlay (FillWithTransparentBlackOverlay), as a disabled monitor box is drawn.</summary>
+        public void QIlq(Rectangle screenSize) => FillWithTransparentBlackOverlay(screenSize);
     }
 }

@@ -34,5 +34,11 @@ namespace IIHP
         {
             return IsSameMonitor(other);
         }
+
+        /// <summary>The device path as the given add source names it (GetDevicePathForSource); the layout panel shows it as the monitor's name.</summary>
+        public string pIQI(ElvoRio.BFPublicEnums.BFMonitorAddSource source)
+        {
+            return GetDevicePathForSource(source);
+        }
     }
 }

@@ -1003,6 +1003,9 @@ namespace aIvs
             else throw new Exception("monitors are empty");
         }
 
+        /// <summary>The size of the desktop all the monitors span, with its top-left and bottom-right corners (GetSizeForAllMonitors).</summary>
+        public static Size EIvm(hIgO.fIgK[] monitors, out Point topLeftPoint, out Point bottomRightPoint) => GetSizeForAllMonitors(monitors, out topLeftPoint, out bottomRightPoint);
+
         public static List<MonitorRaw> GetDisplayMonitorsRawStructsDONOTUSE()
         {
             try
@@ -1198,6 +1201,9 @@ namespace aIvs
                 return new hIgO.fIgK(owner, IIHP.NIHG.gIHb(owner, "X DO NOT USE X"), null, 0U, 0U, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.GetMonitorEmptyMatch, "", 9999U, default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), BFNativeEnums.DisplayConfigScalingEnum.NULL);
             }
         }
+
+        /// <summary>The primary monitor (GetMonitorForPrimaryTHROWS); the layout panel shows it alone when it is set to a single monitor.</summary>
+        public hIgO.fIgK jIvw(BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) => GetMonitorForPrimaryTHROWS(noMatchMode, splitsMode);
 
         public hIgO.fIgK GetMonitorForMouseCursorTHROWS(BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) { return GetMonitorForMouseCursor(noMatchMode, splitsMode) ?? throw new Exception("Could not find monitor within GetMonitorForMouseCursor with relaxed requirements"); }
         public hIgO.fIgK? GetMonitorForMouseCursor(BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode)

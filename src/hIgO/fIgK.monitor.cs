@@ -35,6 +35,12 @@ namespace hIgO
         /// <summary>The padding a split keeps inside its bounds; empty for a whole monitor.</summary>
         internal Padding splitPadding = Padding.Empty;
 
+        /// <summary>The splits the monitor is divided into (in its own pixels); the layout panel sorts and draws them, a saved monitor copies them.</summary>
+        public System.Collections.Generic.List<BFMonitorEnumSplitSub> PIvI = new System.Collections.Generic.List<BFMonitorEnumSplitSub>();
+
+        /// <summary>How the monitor was found (the add source); the device path it is named by depends on it.</summary>
+        public BFMonitorAddSource MIFo => addSource;
+
         /// <summary>What kind of monitor the display path reports (a real one, or one that only carries wallpaper).</summary>
         public BFMonitorTypeEnum gIF8;
 
