@@ -109,7 +109,7 @@ internal class HINQ
         }
         else if (!eIob(hWnd) && !kIoz(hWnd))
         {
-            if (!IIot(hWnd, out var minimumWindowSize))
+            if (!IIot(hWnd, out Size minimumWindowSize))
                 return true;
 
             if (minimumWindowSize.Width <= 500 || minimumWindowSize.Height <= 500)
@@ -133,7 +133,7 @@ internal class HINQ
         if (_requireNoOwner && GetWindowOwner(hWnd) != IntPtr.Zero)
             return true;
 
-        if (!IIot(hWnd, out var rect))
+        if (!IIot(hWnd, out Rectangle rect))
             return true;
 
         // Even a window that passed every other filter is rejected at 10 or fewer in width or

@@ -1,0 +1,27 @@
+namespace pI31
+{
+    public partial class fI3k
+    {
+        /// <summary>
+        /// True while the time since the start is still within the timeout (always for a timeout
+        /// without limit); the loop of a wait runs while this holds.
+        /// </summary>
+        public bool DI3V(FS5.cSh timeout)
+        {
+            return !MI3w(timeout);
+        }
+
+        /// <summary>
+        /// True once the time since the start is past the timeout (never for a timeout without
+        /// limit).
+        /// </summary>
+        public bool MI3w(FS5.cSh timeout)
+        {
+            if (timeout.lgl() == System.Threading.Timeout.InfiniteTimeSpan)
+            {
+                return false;
+            }
+            return watch.Elapsed > timeout.lgl();
+        }
+    }
+}
