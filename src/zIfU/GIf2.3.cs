@@ -174,8 +174,8 @@ namespace zIfU
             {
                 SIT3.IIT5.LoadLoggingEnabled(this, logFlags.HasFlag(BFLogFlagsEnum.ForceInternalStringRedirect), logFlags.HasFlag(BFLogFlagsEnum.ForceConsoleOutput), logFlags.HasFlag(BFLogFlagsEnum.ForceMachineLevelLogging));
                 SYTETOR.WFj.TimerEnabled = SIT3.IIT5.IsTimerEnabled;
-                ShellTools.AppIdHelper.SetCurrentProcessAppId(ShellTools.AppIdHelper.BuildCurrentAppId());
-                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(2072922194 ^ 1589526617 ^ BnLs.inLf.pn4Q.YnLz), ShellTools.AppIdHelper.GetCurrentProcessAppId()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                GarneNix.Lib.Windows.WinAppIds.SetCurrentProcessAppId(GarneNix.Lib.Windows.WinAppIds.BuildCurrentAppId());
+                dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(2072922194 ^ 1589526617 ^ BnLs.inLf.pn4Q.YnLz), GarneNix.Lib.Windows.WinAppIds.GetCurrentProcessAppId()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 DesktopTools.DesktopState.SetIsDesktopLockedStateByLookingAtLockAppDONOTUSE(null);
                 // The message name includes the product ID, so different products register
                 // different message IDs, while instances of one product share the same ID.

@@ -1,0 +1,43 @@
+namespace GarneNix.Lib;
+
+public static partial class LibExtensions
+{
+    /// <summary>
+    /// The product's name and the running program's version as one text ("Name 1.2.3.4"), then
+    /// suffix; without allowSpaces the spaces are taken out (as mINw.rIN1.iIfc does for names that
+    /// must be one word).
+    /// </summary>
+    public static string GetAppVersionString(this BFProductID productId, string suffix, bool allowSpaces)
+    {
+        string text = mINw.rIN1.iIfc(productId, "", true) + " " + Application.ProductVersion + (suffix ?? "");
+        return allowSpaces ? text : text.Replace(" ", "");
+    }
+
+    /// <summary>
+    /// The text without the space characters at its start and end: every Unicode white space and
+    /// separator, and the zero-width spaces and byte order mark that string.Trim leaves.
+    /// </summary>
+    public static string TrimAllSpaceCharactersExtended(this string text)
+    {
+        if (text == null)
+        {
+            return "";
+        }
+        int start = 0;
+        int end = text.Length - 1;
+        while (start <= end && IsSpaceCharacterExtended(text[start]))
+        {
+            start++;
+        }
+        while (end >= start && IsSpaceCharacterExtended(text[end]))
+        {
+            end--;
+        }
+        return text.Substring(start, end - start + 1);
+    }
+
+    private static bool IsSpaceCharacterExtended(char c)
+    {
+        return char.IsWhiteSpace(c) || char.IsSeparator(c) || c == '\u200B' || c == '\u200C' || c == '\u200D' || c == '\u2060' || c == '\uFEFF';
+    }
+}
