@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using ElvoRio;
-using BFClientTools.BFNativeEnums;
-using BFClientTools.BFNativeInterfaces;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeInterfaces;
 using BFClientTools.BFPublicEnums;
 using dITI;
 
@@ -94,7 +94,7 @@ namespace GarneNix.Locations
 
                 Melvorix.MsW.esD(shellLibrary.kIJ3().LoadLibraryFromItem(shellItem, 0u), "", "");
 
-                Guid riid = new Guid(BFNativeConstants.Guid_IShellItem);
+                Guid riid = new Guid(BFNativeConstants.Guid_IShellItemArray);
                 Melvorix.MsW.esD(shellLibrary.kIJ3().GetFolders(1u, ref riid, out IShellItemArray ppv), "", "");
 
                 if (ppv == null)
