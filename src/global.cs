@@ -16,6 +16,7 @@ global using BFData = zIfU.GIf2;
 global using ClientData = zIfU.GIf2;
 global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
+global using BFMonitor = hIgO.fIgK;
 global using IMonitorScale = hIgO.fIgK;
 global using BFRegistry = oI7H.EI7r;
 global using BFColourControlsController = kW4.DWL;

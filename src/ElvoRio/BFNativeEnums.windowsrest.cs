@@ -16,3 +16,19 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeEnums
+    {
+        /// <summary>Why a window is cloaked (DWMWA_CLOAKED's value, dwmapi.h); NULL when it is not or it can't be read.</summary>
+        [Flags]
+        public enum DwmWindowAttributeCloakedEnum : uint
+        {
+            NULL = 0,
+            DWM_CLOAKED_APP = 0x00000001,
+            DWM_CLOAKED_SHELL = 0x00000002,
+            DWM_CLOAKED_INHERITED = 0x00000004
+        }
+    }
+}

@@ -72,7 +72,7 @@ namespace Melvorix
             }
         }
         [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "<Pending>")]
-        public static bool ReturnFalseOnError(ElvoRio.BFNativeEnums.HResultCodesEnum? hr, string method)
+        public static bool ReturnFalseOnError(ElvoRio.BFNativeEnums.HResultCodesEnum? hr, string method = "")
         {
             return ReturnFalseOnError(hr, method, "");
         }

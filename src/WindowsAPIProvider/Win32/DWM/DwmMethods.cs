@@ -274,7 +274,7 @@ public abstract class DwmMethods {
     public static bool SafeExcludeWindowFromAeroPeek(nint windowHandle, string reason) {
         try {
             // A zero handle returns false straight away, without any call and without logging.
-            if (windowHandle == nint.Zero)
+            if (windowHandle == IntPtr.Zero)
                 return false;
             
             // The value 2 is what this helper passes for the exclude-from-peek attribute. Changing
@@ -311,7 +311,7 @@ public abstract class DwmMethods {
         try {
             LogWriteLocalInfo(nameof(SafeInvokeAeroPeekWindowDisable), @"SafeInvokeAeroPeekSpecificWindowDisable: " + reason);
             // Disable Aero Peek
-            return SafeActivateLivePreview(0, nint.Zero, nint.Zero, 3, @"SafeInvokeAeroPeekSpecificWindowDisable > " + reason);
+            return SafeActivateLivePreview(0, IntPtr.Zero, IntPtr.Zero, 3, @"SafeInvokeAeroPeekSpecificWindowDisable > " + reason);
         }
         catch (Exception ex) {
             LogWriteLocalErrorNoWindow(nameof(SafeInvokeAeroPeekWindowDisable), reason, ex, BFLogLevelEnum.L1_Important);
@@ -330,7 +330,7 @@ public abstract class DwmMethods {
                 LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"Failed due to registry key AlwaysHibernateThumbnails not existing. Creating "+@"SafeInvokeAeroPeek: " + reason);
                 // Mode 1 with no target window is the desktop preview. It pairs with the mode-1
                 // disable below.
-                return SafeActivateLivePreview(enabled: 1, nint.Zero, hTaskbar, mode: 1, @"SafeInvokeAeroPeek: " + reason);
+                return SafeActivateLivePreview(enabled: 1, IntPtr.Zero, hTaskbar, mode: 1, @"SafeInvokeAeroPeek: " + reason);
             }
             LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"Registry key AlwaysHibernateThumbnails exists.");
             return true;
@@ -345,7 +345,7 @@ public abstract class DwmMethods {
         try {
             LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopDisable), @"SafeInvokeAeroPeekDesktopDisable: " + reason);
             // Mode 1 here must match the mode used when enabling the desktop preview.
-            return SafeActivateLivePreview(0, nint.Zero, nint.Zero, 1, @"SafeInvokeAeroPeek: " + reason);
+            return SafeActivateLivePreview(0, IntPtr.Zero, IntPtr.Zero, 1, @"SafeInvokeAeroPeek: " + reason);
         }
         catch (Exception ex) {
             LogWriteLocalErrorNoWindow(nameof(SafeInvokeAeroPeekDesktopDisable), reason, ex, BFLogLevelEnum.L1_Important);
@@ -408,7 +408,7 @@ public abstract class DwmMethods {
         catch (Exception ex) {
             // Errors are logged against the source window, not the destination.
             LogWriteLocalError(nameof(SafeDwmRegisterThumbnail), windowHandleSource, @"", ex, BFLogLevelEnum.L2_Detailed);
-            phThumbnailId = nint.Zero;
+            phThumbnailId = IntPtr.Zero;
             return false;
         }
     }
