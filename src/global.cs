@@ -196,3 +196,4 @@ global using static ElvoRio.HighPerformanceCounter;
 global using System.Diagnostics.Tracing;
 global using System.Text.Unicode;
 global using WinMan_Manage7.Win32;
+global using ShowWindowEnum = ElvoRio.BFNativeEnums.ShowWindowEnum;

@@ -20,5 +20,8 @@ namespace GIle
 
         public Size pIIl(string text, Font font, TIIC.xIID textFormat, XIlm.RIly.NEmB forceTextMode = XIlm.RIly.NEmB.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
             => MeasureString(text, font, textFormat, forceTextMode, inflateMeasuredSizeSmallAmount, callSetupGraphics);
+
+        public Size cIIj(string text, Font font, Size size, TIIC.xIID textFormat, XIlm.RIly.NEmB forceTextMode = XIlm.RIly.NEmB.Default, bool inflateMeasuredSizeSmallAmount = true, bool callSetupGraphics = true)
+            => MeasureString(text, font, size, textFormat, forceTextMode, inflateMeasuredSizeSmallAmount, callSetupGraphics);
     }
 }

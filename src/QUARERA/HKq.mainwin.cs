@@ -27,6 +27,9 @@ namespace QUARERA
     /// </summary>
     public static partial class HKq
     {
+        /// <summary>ApplyThemeToComboBox under the name its callers use.</summary>
+        public static void UOl(this System.Windows.Forms.ComboBox comboBox) => ApplyThemeToComboBox(comboBox);
+
         /// <summary>The Windows calls the extensions make.</summary>
         private static class NativeMethods
         {

@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-using ElvoRio.BFPublicEnums;
+using static ElvoRio.BFPublicEnums;
 
 namespace ElvoRio.BFControls;
 
