@@ -466,17 +466,8 @@ namespace ElvoRio
 
 		public static void ForceGarbageCollection(string reason)
 		{
-			try
-			{
-				Log("Running ForceGarbageCollection for " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				// This collects all generations. The call blocks while it runs, so it should only
-				// be used at chosen points.
-				GC.Collect(GC.MaxGeneration);
-			}
-			catch (Exception ex)
-			{
-				Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-			}
+			// The collection and its log line live in MUK.DUB (the name most callers use).
+			MUK.DUB.ForceGarbageCollection(reason);
 		}
 
 		/// <summary>

@@ -19,6 +19,7 @@ using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
 using SkiaSharp;
 using JetBrains.Profiler.Api;
+using LayoutGraphics = WIIq.xIIa;
 
 namespace ojB9;
 
@@ -60,7 +61,7 @@ public partial class TjB0<KjBA> : Control
                     bnT2 = value;
                     // Sends the parent list an invalidation tagged as a value change. The bar
                     // itself is not repainted here.
-                    EnTI?.InvalidateNowIfNeeded(valueChanged: true, nameof(Value));
+                    EnTI?.InvalidateNowIfNeeded(animateImmediately: true, nameof(Value));
                 }
             }
         }
@@ -321,7 +322,7 @@ public partial class TjB0<KjBA> : Control
             }
             catch (Exception ex)
             {
-                DebugTrace.DebugTraceCatch("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, writeToLog: true, writeToBuffer: true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -381,7 +382,7 @@ public partial class TjB0<KjBA> : Control
             }
             catch (Exception ex)
             {
-                DebugTrace.DebugTraceCatch("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, writeToLog: true, writeToBuffer: true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -396,7 +397,7 @@ public partial class TjB0<KjBA> : Control
             }
             catch (Exception ex)
             {
-                DebugTrace.DebugTraceCatch("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, writeToLog: true, writeToBuffer: true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -504,7 +505,7 @@ public partial class TjB0<KjBA> : Control
             }
             catch (Exception ex)
             {
-                DebugTrace.DebugTraceCatch("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, writeToLog: true, writeToBuffer: true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
     }

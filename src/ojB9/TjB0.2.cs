@@ -15,7 +15,7 @@ namespace ojB9
     /// <summary>
     /// BetterListView - big ListView replacement for Windows Forms
     /// </summary>
-    public partial class TjB0<Type_Content> : System.Windows.Forms.Control, TIn5.fInh, aInO.wInK, VjnZ.YjnM, Ujnm.tjny, Jjni.mjn3, Ljn1.Yjnk
+    public partial class TjB0<KjBA> : System.Windows.Forms.Control, TIn5.fInh, aInO.wInK, VjnZ.YjnM, Ujnm.tjny, Jjni.mjn3, Ljn1.Yjnk
     {
         private void ListViewHitTest(
             ElvoRio.BFPoint position,
@@ -343,9 +343,9 @@ namespace ojB9
         /// <summary>
         /// Invalidates the BetterListView if there were any external updates of the data object (for example if an item is deleted in the database)
         /// </summary>
-        public void InvalidateNowIfNeeded(bool flag_repaint, string msg)
+        public void InvalidateNowIfNeeded(bool animateImmediately, string msg)
         {
-            if (flag_repaint == true)
+            if (animateImmediately == true)
             {
                 // The repaint request is remembered, so that it survives until painting is
                 // allowed.

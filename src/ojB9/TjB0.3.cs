@@ -405,19 +405,19 @@ namespace ojB9
 				// plain form copies all rows when none are selected.
 				if (e.KeyCode == Keys.C && e.Control && e.Shift)
 				{
-					CopySelectedRowsToClipboardUITHREADONLY(copyAllIfNoneSelected: false);
+					CopySelectedRowsToClipboardUITHREADONLY(includeFirstColumnText: false);
 					e.Handled = true;
 					return;
 				}
 				if (e.KeyCode == Keys.C && e.Control)
 				{
-					CopySelectedRowsToClipboardUITHREADONLY(copyAllIfNoneSelected: true);
+					CopySelectedRowsToClipboardUITHREADONLY(includeFirstColumnText: true);
 					e.Handled = true;
 					return;
 				}
 				if (e.KeyCode == Keys.Insert && e.Control)
 				{
-					CopySelectedRowsToClipboardUITHREADONLY(copyAllIfNoneSelected: true);
+					CopySelectedRowsToClipboardUITHREADONLY(includeFirstColumnText: true);
 					e.Handled = true;
 					return;
 				}

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
+using WmB;
 
 namespace ojB9;
 
@@ -51,7 +52,7 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
         {
             // The starting size is 12 passed through vmK at 100 percent. A positive override below
             // replaces it entirely.
-            decimal defaultFontSizePt = new decimal(12).vmK(ElvoRio.BFPublicEnums.BuildDefaultFontSizePercentEnum.Size_100_Percent);
+            decimal defaultFontSizePt = WmB.zms.vmK(new decimal(12), ElvoRio.BFPublicEnums.BuildDefaultFontSizePercentEnum.Size_100_Percent);
 
             #region requested size
 
@@ -569,7 +570,7 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
             textColor,
             null,
             rectCell,
-            column.Wn6K().hyd(),
+            iy6.vyY.hyd(column.Wn6K()),
             default(XIlm.RIly.NEmB),
             false,
             true

@@ -29,7 +29,7 @@ namespace ojB9
         /// <summary>
         /// Adds items in a batch; sorting and redrawing happen when disposed.
         /// </summary>
-        public class ItemsUpdate : IDisposable
+        public class Cn6F : IDisposable
         {
             private readonly TjB0<KjBA> owner;
 
@@ -37,7 +37,7 @@ namespace ojB9
             /// Create one with a using block; rows added through it are sorted and shown only when
             /// it is disposed.
             /// </summary>
-            internal ItemsUpdate(TjB0<KjBA> owner)
+            internal Cn6F(TjB0<KjBA> owner)
             {
                 this.owner = owner;
                 // Clears the owner flag for the life of the batch; Dispose sets it back to true
@@ -71,9 +71,9 @@ namespace ojB9
             }
         }
 
-        internal class FillerControl : Control, oIni.VIn3
+        internal class cn6H : Control, oIni.VIn3
         {
-            internal FillerControl()
+            internal cn6H()
             {
                 this.SetStyle(ControlStyles.UserPaint |
                     ControlStyles.Opaque |
@@ -108,7 +108,7 @@ namespace ojB9
             }
         }
 
-        public class Column : IDisposable
+        public partial class Tn6L : IDisposable
         {
             private readonly TjB0<KjBA> owner;
             internal readonly bool Sortable;
@@ -120,7 +120,7 @@ namespace ojB9
             private string text = "";
             private readonly StringFormat headerStringFormat = new StringFormat();
 
-            internal Column(TjB0<KjBA> owner, string text, int width, bool sortable, HorizontalAlignment alignment, ItemComparison comparer = null)
+            internal Tn6L(TjB0<KjBA> owner, string text, int width, bool sortable, HorizontalAlignment alignment, ItemComparison comparer = null)
             {
                 this.owner = owner;
                 this.Text = text;
@@ -277,13 +277,13 @@ namespace ojB9
             public delegate int ItemComparison(int columnIndex, undU x, undU y);
         }
 
-        public class ColumnCollection : IDisposable
+        public partial class un61 : IDisposable
         {
             private readonly TjB0<KjBA> owner;
-            private readonly List<Column> columns = new List<Column>();
+            private readonly List<Tn6L> columns = new List<Tn6L>();
             private int totalWidth;
 
-            public ColumnCollection(TjB0<KjBA> owner)
+            public un61(TjB0<KjBA> owner)
             {
                 this.owner = owner;
                 this.TotalWidth = 0;
@@ -295,7 +295,7 @@ namespace ojB9
                 {
                     // Disposing a column only drops its comparer; it does not remove the column
                     // from the list.
-                    foreach (Column column in this.columns)
+                    foreach (Tn6L column in this.columns)
                     {
                         column.Dispose();
                     }
@@ -306,12 +306,12 @@ namespace ojB9
                 }
             }
 
-            public Column this[int index]
+            public Tn6L this[int index]
             {
                 get { return this.columns[index]; }
             }
 
-            public IEnumerable<Column> Columns
+            public IEnumerable<Tn6L> Columns
             {
                 get { return this.columns; }
             }
@@ -327,14 +327,14 @@ namespace ojB9
                 private set { this.totalWidth = value; }
             }
 
-            public Column Add(string text, int width, bool sortable, HorizontalAlignment alignment, Column.ItemComparison comparer = null)
+            public Tn6L Add(string text, int width, bool sortable, HorizontalAlignment alignment, Tn6L.ItemComparison comparer = null)
             {
                 // Columns can change only while there are no rows, because each row sizes its text
                 // and icon arrays to the column count when it is created.
                 if (this.owner.Ej7v.EnX4() > 0)
                     throw new Exception(InH5.AnHh.KnQX(1253894659 ^ 1470355940 ^ BnLs.inLf.pn4Q.HnLV));
 
-                Column column = new Column(this.owner, text, width, sortable, alignment, comparer);
+                Tn6L column = new Tn6L(this.owner, text, width, sortable, alignment, comparer);
                 this.columns.Add(column);
                 this.RecalculateTotalWidth();
                 this.owner.InvalidateNowIfNeeded(true, InH5.AnHh.KnQX(-696440947 >> 6 ^ -433469359 ^ BnLs.inLf.pn4Q.cnWU));
@@ -365,7 +365,7 @@ namespace ojB9
                 this.owner.InvalidateNowIfNeeded(true, InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -2066780478 ^ BnLs.inLf.pn4Q.VnWS));
             }
 
-            public int IndexOf(Column column)
+            public int IndexOf(Tn6L column)
             {
                 return this.columns.IndexOf(column);
             }

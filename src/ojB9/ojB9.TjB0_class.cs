@@ -94,7 +94,7 @@ namespace ojB9
 
 		private TjB0<KjBA>.fndY Hj7K;
 
-		private TjB0<KjBA>.fndd Aj7O = (TjB0<KjBA>.fndd)1;
+		private TjB0<KjBA>.BFGridLinesMode Aj7O = (TjB0<KjBA>.BFGridLinesMode)1;
 
 		private bool ej77 = true;
 
@@ -379,7 +379,7 @@ namespace ojB9
 			// on once a double-click can no longer follow. Pausing during callbacks keeps ticks
 			// from overlapping.
 			Ij7g = new TIpU.wIp2(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(1747777553 ^ 706117467 ^ BnLs.inLf.pn4Q.hnWd), false, FS5.cSh.OSi(SystemInformation.DoubleClickTime), BFTimerModeEnum.PauseDuringCallbacks, new KEiY(MouseSingleClickTimerTick));
-			SetupFontsUITHREADONLY(null, bold: false, "", 0m, true);
+			SetupFontsUITHREADONLY(null, scaleFont: false, "", 0m, true);
 			base.TabStop = true;
 
 			// SuspendLayout is called twice here but ResumeLayout only once, so the layout suspend
@@ -457,7 +457,11 @@ namespace ojB9
 			}
 			catch (Exception exception)
 			{
-				dITI.wITl.VITc(InH5.AnHh.KnQX((int)(0xA034C943L ^ 0xF673D26L ^ 0x243D1C91L ^ BnLs.inLf.pn4Q.hnWd)), exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-185926398 ^ -2098446030 ^ BnLs.inLf.pn4Q.KnWT), InH5.AnHh.KnQX(-230338834 ^ -2076073725 ^ BnLs.inLf.pn4Q.Rn47), 215);
+				// The id's constant arithmetic wraps past int's range, so it is evaluated unchecked.
+				unchecked
+				{
+					dITI.wITl.VITc(InH5.AnHh.KnQX((int)(0xA034C943L ^ 0xF673D26L ^ 0x243D1C91L ^ BnLs.inLf.pn4Q.hnWd)), exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-185926398 ^ -2098446030 ^ BnLs.inLf.pn4Q.KnWT), InH5.AnHh.KnQX(-230338834 ^ -2076073725 ^ BnLs.inLf.pn4Q.Rn47), 215);
+				}
 			}
 		}
 

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using BFClientTools.BFPublicEnums;
 using qMW;
 
-namespace WinFormsControls.BFLists
+namespace ojB9
 {
-public partial class ListView<TListViewItem> : Control, TIn5.fInh, INotifyEvents, IBFDisposable, INotifyCanForceClearArrowKeyCache, INotifyCanDragSelect, INotifyCanMapF2ToRenameSelectedItems
+public partial class TjB0<KjBA> : Control
 {
 private void SetColumnSortIndexUITHREADONLY(int columnIndex, bool isShiftDown)
 {
@@ -86,12 +86,12 @@ private void SetColumnSortIndexUITHREADONLY(int columnIndex, bool isShiftDown)
             }
             Ej7v.Sort_DONOTUSE(true);
         }
-    }catch(Exception e){BFConsole.WriteExceptionUnlessAborting("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"Failed to set column sort index");}  finally {
+    }catch(Exception e){dITI.wITl.VITc("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"Failed to set column sort index");}  finally {
         // This sits in finally so the callback runs after every path: a clear, the early return
         // above, or an exception.
         try {
             UjOb?.Invoke();
-        }catch(Exception e){BFConsole.WriteExceptionUnlessAborting("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"	__RunCallback_AfterChangedRecordSelection_IfChanged()_JK  Failed to run callback: onSelectionSetInUIUITHREADONLY");}
+        }catch(Exception e){dITI.wITl.VITc("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"	__RunCallback_AfterChangedRecordSelection_IfChanged()_JK  Failed to run callback: onSelectionSetInUIUITHREADONLY");}
     }
 }
 
@@ -101,13 +101,13 @@ public void RestoreSavedColumnWidths(string name, bool allowResizeColumnsToFitAu
         Xj7Q=name;
         // Only the key for column 0 is checked. If it exists, the loop below runs even when keys
         // for other columns are absent.
-        if (allowResizeColumnsToFitAutomaticallyIfNotSaved && (BFRegistry.CheckValueExists(BFRegistryHiveEnum.CurrentUser,BFRegistry.GetListingWithNameKeyPostfix(),"ListColumnWidth_"+Xj7Q+"_0")==BFRegistryExistsEnum.NotExists))
+        if (allowResizeColumnsToFitAutomaticallyIfNotSaved && (BFRegistry.CheckValueExists(BFRegistryHiveEnum.CurrentUser,BFRegistry.zI77(),"ListColumnWidth_"+Xj7Q+"_0")==BFRegistryExistsEnum.NotExists))
         {
             ResizeColumnsToFitAutomatically(fndY.AutomaticallyFillOtherColumnsIfAnyColumnIsMaxed,true);
         }
         else for (var i=0;i<Lj7F.In6G();i++)
         {
-            int w = BFRegistry.JI7D(BFRegistryHiveEnum.CurrentUser,BFRegistry.GetListingWithNameKeyPostfix(),"ListColumnWidth_"+Xj7Q+"_"+i,0,false);
+            int w = BFRegistry.JI7D(BFRegistryHiveEnum.CurrentUser,BFRegistry.zI77(),"ListColumnWidth_"+Xj7Q+"_"+i,0,false);
             // Widths of 5 or less are skipped. This includes the default 0 returned for a missing
             // key, so those columns keep their current width.
             if (w > 5)
@@ -115,7 +115,7 @@ public void RestoreSavedColumnWidths(string name, bool allowResizeColumnsToFitAu
                 Lj7F[i].Width = w;
             }
         }
-    }catch(Exception e){BFConsole.WriteExceptionUnlessAborting("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"m");}
+    }catch(Exception e){dITI.wITl.VITc("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"m");}
 }
 
 private void SaveColumnWidths()
@@ -126,23 +126,23 @@ private void SaveColumnWidths()
         if (Xj7Q.Length>0)
         for (var i=0;i<Lj7F.In6G();i++)
         {
-            BFRegistry.WriteValue(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetListingWithNameKeyPostfix(), "ListColumnWidth_" + Xj7Q + "_" + i, Lj7F[i].Width.ToString(), Microsoft.Win32.RegistryValueKind.String);
+            BFRegistry.WriteValue(BFRegistryHiveEnum.CurrentUser, BFRegistry.zI77(), "ListColumnWidth_" + Xj7Q + "_" + i, Lj7F[i].Width.ToString(), Microsoft.Win32.RegistryValueKind.String);
         }
-    }catch(Exception e){BFConsole.WriteExceptionUnlessAborting("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
+    }catch(Exception e){dITI.wITl.VITc("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
 }
 
 private void ScrollBarVAdvanced_ScrolledPastBottom()
 {
     try {
         TjOz?.Invoke();
-    }catch(Exception e){BFConsole.WriteExceptionUnlessAborting("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"_JK FAILED TO RUN CALLBACK: OnScrolledPastBottom");}
+    }catch(Exception e){dITI.wITl.VITc("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"_JK FAILED TO RUN CALLBACK: OnScrolledPastBottom");}
 }
 
 private void ScrollBarVSimple_ScrolledPastBottom()
 {
     try {
         TjOz?.Invoke();
-    }catch(Exception e){BFConsole.WriteExceptionUnlessAborting("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"_JK FAILED TO RUN CALLBACK: OnScrolledPastBottom");}
+    }catch(Exception e){dITI.wITl.VITc("",e,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"_JK FAILED TO RUN CALLBACK: OnScrolledPastBottom");}
 }
 
 public virtual OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(hIgO.fIgK monitorScale)
@@ -157,7 +157,7 @@ public virtual OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(hIgO.
         this.ResizeColumnsToFitAutomatically(AutoSizeColumnsMode,true);
         InvalidateNowIfNeeded(true,"Theme/Language changed in list");
     } catch (Exception e) {
-        BFConsole.WriteExceptionUnlessAborting("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+        dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
     }
     return OverrideReturnValue.NotFromBaseCall;
 }
@@ -169,7 +169,7 @@ protected override void OnSizeChanged(EventArgs e)
         // On a size change, columns are refitted without filling. Scrollbars and repaint are
         // handled in OnResize.
         ResizeColumnsToFitAutomatically(fndY.DoNotFill,true);
-    }catch(Exception e1){BFConsole.WriteExceptionUnlessAborting("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
+    }catch(Exception e1){dITI.wITl.VITc("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
 }
 
 protected override void OnResize(EventArgs e)
@@ -178,7 +178,7 @@ protected override void OnResize(EventArgs e)
         base.OnResize(e);
         UpdateScrollBars();
         InvalidateNowIfNeeded(true,"Resize");
-    }catch(Exception e1){BFConsole.WriteExceptionUnlessAborting("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
+    }catch(Exception e1){dITI.wITl.VITc("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
 }
 
 protected override void OnMouseMove(MouseEventArgs e)
@@ -255,13 +255,13 @@ protected override void OnMouseMove(MouseEventArgs e)
                 r.X=0;
             ToolTip.OnMouseEnter(RectangleToScreen(r),
                 BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_TopLeftOrBottomLeft,0,750,
-                0, false, true, true, t.TruncateLongEnd(400));
+                0, false, true, true, t.TruncateLongEnd(400), "");
         } else if (Dj7r!=-1 || dj7H!=-1) {
             ToolTip.OnMouseLeave("BFListView_OnMouseMove",false);
             Dj7r=-1;
             dj7H=-1;
         }
-    }catch(Exception e1){BFConsole.WriteExceptionUnlessAborting("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"cursor");}
+    }catch(Exception e1){dITI.wITl.VITc("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"cursor");}
 }
 
 protected override void OnMouseLeave(EventArgs e)
@@ -274,7 +274,7 @@ protected override void OnMouseLeave(EventArgs e)
         dj7H=-1;
         Vj7j=null;
         InvalidateNowIfNeeded(true,"mouse leave");
-    }catch(Exception e1){BFConsole.WriteExceptionUnlessAborting("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
+    }catch(Exception e1){dITI.wITl.VITc("",e1,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,"");}
 }
 }
 }

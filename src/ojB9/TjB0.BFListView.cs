@@ -5,9 +5,9 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace JaltaNia_User_Interface_Library_Full_Source_Code.BFUI
+namespace ojB9
 {
-	public partial class BFListView<T> : Control, IBFFontLock, IBFFontLockSupport, IBFISizeable, IBFIBackColorable, IBFIForeColorable, IBFIBackColorableChangeable
+	public partial class TjB0<KjBA> : Control
 	{
 		private void OnPaintGridLines(GIle.oIlp g, Rectangle rect)
 		{
@@ -68,7 +68,7 @@ namespace JaltaNia_User_Interface_Library_Full_Source_Code.BFUI
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[ReadOnly(true)]
 		[Bindable(false)]
-		public BFShowHighlightedItemsMode ShowHighlightedItemsMode
+		public andT ShowHighlightedItemsMode
 		{
 			get
 			{
@@ -150,7 +150,7 @@ namespace JaltaNia_User_Interface_Library_Full_Source_Code.BFUI
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Bindable(false)]
-		public BFAutoSizeColumnsMode AutoSizeColumnsMode
+		public fndY AutoSizeColumnsMode
 		{
 			get
 			{
@@ -345,7 +345,7 @@ namespace JaltaNia_User_Interface_Library_Full_Source_Code.BFUI
 		[ReadOnly(true)]
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		private BFColumn ColumnHover
+		private Tn6L ColumnHover
 		{
 			get
 			{
@@ -353,7 +353,7 @@ namespace JaltaNia_User_Interface_Library_Full_Source_Code.BFUI
 			}
 			set
 			{
-				// This compares references, so any overloaded equality on BFColumn is bypassed.
+				// This compares references, so any overloaded equality on Tn6L is bypassed.
 				if ((object)wj7i == (object)value)
 				{
 					return;
@@ -368,7 +368,7 @@ namespace JaltaNia_User_Interface_Library_Full_Source_Code.BFUI
 		[ReadOnly(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Bindable(false)]
-		private BFColumn ColumnPress
+		private Tn6L ColumnPress
 		{
 			get
 			{
