@@ -18,6 +18,8 @@ global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
 global using IMonitorScale = hIgO.fIgK;
 global using BFRegistry = oI7H.EI7r;
+global using RegistryHelpers = oI7H.EI7r;
+global using BFStopwatch = pI31.fI3k;
 global using BFColourControlsController = kW4.DWL;
 global using System.Collections;
 global using System.Collections.Generic;

@@ -414,7 +414,7 @@ namespace EVDADOR
         [Annotations.Pure]
         public static string Substring(this StringBuilder a,int startIndex, int length)
         {
-            return StringExtensions.SafeSubstring(a.ToString(), startIndex, length);
+            return StringUtilities.StringExtensions.SafeSubstring(a.ToString(), startIndex, length);
         }
 
         /// <summary>

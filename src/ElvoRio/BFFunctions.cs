@@ -44,7 +44,7 @@ namespace ElvoRio
 			if ((OSVersionHelpers.IsWindows10_1903_OrHigher(0.0M) == true) || (OSVersionHelpers.IsWindows11_21H2_RTM_OrHigher(0.0M) == true))
 			{
 				//0=dark theme, 1=light theme
-				if (RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", true, false) == true)
+				if (RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", true, false) == true)
 				{
 					returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 					returnedExtraInfo = "";
@@ -77,7 +77,7 @@ namespace ElvoRio
 			if ((OSVersionHelpers.IsWindows10_1903_OrHigher(0.0M) == true) || (OSVersionHelpers.IsWindows11_21H2_RTM_OrHigher(0.0M) == true))
 			{
 				//0=dark theme, 1=light theme
-				if (RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false) == true)
+				if (RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false) == true)
 				{
 					returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 					returnedExtraInfo = "";
@@ -112,7 +112,7 @@ namespace ElvoRio
 			{
 				returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 				returnedExtraInfo = "";
-				return RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false);
+				return RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false);
 			}
 
 			returnedValueMode = BFCacheSingleValueEnum.DefaultValue;
@@ -136,7 +136,7 @@ namespace ElvoRio
 			{
 				returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 				returnedExtraInfo = "";
-				return RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", false, false);
+				return RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", false, false);
 			}
 
 			returnedValueMode = BFCacheSingleValueEnum.DefaultValue;

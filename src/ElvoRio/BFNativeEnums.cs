@@ -9,6 +9,7 @@ namespace ElvoRio
         {
             SUCCESS = 0,
             ERROR_SUCCESS = 0,
+            S_OK = 0,
             ERROR_INSUFFICIENT_BUFFER = 122,
             ERROR_ELEVATION_REQUIRED = 740,
             ERROR_TIMEOUT = 1460

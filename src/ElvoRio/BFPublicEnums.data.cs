@@ -87,5 +87,30 @@ namespace ElvoRio
             Landscape = 1,
             Portrait = 2
         }
+
+        /// <summary>
+        /// The layout of a formatted date (jOF.UOg.QO4): MonthDayYearWords writes the month as a
+        /// word, e.g. "March 5, 2024".
+        /// </summary>
+        public enum DateFormattingFormatEnum
+        {
+            MonthDayYearWords = 0
+        }
+
+        /// <summary>
+        /// How much of the moment a formatted date shows: Day is the date without the time.
+        /// </summary>
+        public enum DateFormattingModeEnum
+        {
+            Day = 0
+        }
+
+        /// <summary>
+        /// Whether a formatted date names its day of the week: None leaves it out.
+        /// </summary>
+        public enum DayOfWeekOptionEnum
+        {
+            None = 0
+        }
     }
 }

@@ -3,7 +3,7 @@ using System.Drawing;
 using ElvoRio;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
-using HResult = BFClientTools.BFNativeEnums.HResultCodesEnum;
+using HResult = ElvoRio.BFNativeEnums.HResultCodesEnum;
 
 namespace GarneNix;
 

@@ -17,7 +17,6 @@ using System.Runtime.CompilerServices;
 using BFDebugger = DirectNCore.L;
 using NativeThreads = XI11.nI1k;
 using BFTimeSpan = FS5.cSh;
-using BFStopwatch = pI31.fI3k;
 using ProcessElevation = Trp.crw;
 
 namespace GarneNix

@@ -1,0 +1,26 @@
+namespace ElvoRio
+{
+    /// <summary>
+    /// String helpers the ElvoRio tools call by the class name.
+    /// </summary>
+    public static partial class StringExtensions
+    {
+        /// <summary>The text, or "" for null, so that Trim and the like can be called on it.</summary>
+        public static string ToString(string? text)
+        {
+            return text ?? "";
+        }
+
+        /// <summary>The text as a version with all four parts (G9H.L9r.tRj): 0.0.0.0 when it is no version.</summary>
+        public static Version VersionParseString(string? text)
+        {
+            return G9H.L9r.tRj(text);
+        }
+
+        /// <summary>True when both texts are equal, ignoring case (ordinal comparison).</summary>
+        public static bool EqualsOrdinalIgnoreCase(string? text, string? other)
+        {
+            return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}
