@@ -5,10 +5,10 @@ namespace ElvoRio
     /// </summary>
     public static partial class StringExtensions
     {
-        /// <summary>The text, or "" for null, so that Trim and the like can be called on it.</summary>
+        /// <summary>The text, or "" for null (G9H.L9r.ToString), so that Trim and the like can be called on it.</summary>
         public static string ToString(string? text)
         {
-            return text ?? "";
+            return G9H.L9r.ToString(text);
         }
 
         /// <summary>The text as a version with all four parts (G9H.L9r.tRj): 0.0.0.0 when it is no version.</summary>

@@ -8,6 +8,14 @@ namespace G9H
     partial class L9r
     {
         /// <summary>
+        /// The address as a Uri of the given kind; null when it is not one (ElvoRio.BFConvert.ToUri).
+        /// </summary>
+        public static Uri kRd(string address, UriKind kind)
+        {
+            return ElvoRio.BFConvert.ToUri(address, kind);
+        }
+
+        /// <summary>
         /// The text as a whole number (leading and trailing blanks allowed); 0 when it is null or
         /// no number in int range.
         /// </summary>
