@@ -351,3 +351,5 @@ namespace DA_Trace_Tools { }
 namespace DotNetApps { }
 namespace WinFormTools { }
 namespace WinFormTools2 { }
+namespace Tyuiop { }
+namespace DI_ApplicationDO.UDO.Commands { }
