@@ -366,3 +366,5 @@ namespace WinFormTools { }
 namespace WinFormTools2 { }
 namespace Opis { }
 namespace GarneNix.Helper { }
+namespace Tyuiop { }
+namespace DI_ApplicationDO.UDO.Commands { }
