@@ -364,3 +364,7 @@ namespace DA_Trace_Tools { }
 namespace DotNetApps { }
 namespace WinFormTools { }
 namespace WinFormTools2 { }
+namespace Opis { }
+namespace GarneNix.Helper { }
+namespace Tyuiop { }
+namespace DI_ApplicationDO.UDO.Commands { }
