@@ -7,7 +7,7 @@ namespace EIkN
 		/// draw, so every rendering is a blank (transparent) placeholder of the size asked for.
 		/// Its name and cache key are its class name.
 		/// </summary>
-		public abstract partial class BlankArtIcon : tImq.FIma
+		public abstract partial class BlankArtIcon : TIkc.AIkn
 		{
 			protected BlankArtIcon()
 			{

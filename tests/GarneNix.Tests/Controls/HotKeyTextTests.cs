@@ -33,3 +33,36 @@ namespace GarneNix.Tests.Controls
         }
     }
 }
+
+namespace GarneNix.Tests.Controls
+{
+    using System.Linq;
+    using ElvoRio;
+
+    // The hot-key box itself: a stored combination is shown as its key's name in the box and its
+    // modifiers pressed in on the modifier keys; Remove clears both.
+    public class HotKeyBoxTests
+    {
+        [Fact]
+        public void StoredCombination_ShowsItsKeyAndModifiers_RemoveClearsThem()
+        {
+            using (var box = new FjDY.GjDc())
+            {
+                box.Setup(null, BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum.ShowRequired, BFPublicEnums.BFHotKeyHelpersInputModeEnum.MouseOnly, BFPublicEnums.BFHotKeyHelpersCheckReservedModeEnum.AllowAnything, "CTRL + SHIFT + 1", "Hot key", "Remove");
+
+                var text = box.Controls.OfType<oEd7.mEdO>().Single();
+                var modifiers = box.Controls.OfType<kj0H.cj0r>().Single();
+                // Key number 1 is the left mouse button, which has a fixed name.
+                Assert.Equal(VALBEBEX.zSr.USQ(new DIWe.HIWp(VirtualKeysEnum.VK_LBUTTON, false)), text.Text);
+                Assert.True(modifiers.DjAY);
+                Assert.True(modifiers.gjAd);
+                Assert.False(modifiers.RjA6);
+                Assert.False(modifiers.jjAX);
+
+                box.Controls.OfType<ujYt.djYV>().Single(b => b.Text == "Remove").PerformClick();
+                Assert.Equal("", text.Text);
+                Assert.False(modifiers.DjAY || modifiers.gjAd || modifiers.RjA6 || modifiers.jjAX);
+            }
+        }
+    }
+}
