@@ -24,5 +24,14 @@ namespace MEvS
                 }
             }
         }
+
+        /// <summary>An item with the text and the image that runs onClick when clicked.</summary>
+        public kEvU(string text, tImq.FIma image, System.EventHandler onClick) : this(text, image)
+        {
+            if (onClick != null)
+            {
+                Click += onClick;
+            }
+        }
     }
 }

@@ -21,6 +21,7 @@ namespace XjHZ
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
+            ApplyMenuAppearance();
             fjH1?.Show(this, new Point(0, Height));
         }
     }

@@ -421,31 +421,31 @@ namespace zIfU
         #region Activated Product Enums
 
         /// <summary>
-        /// These properties are not cached. Every read resolves the tag again from ProductID.
+        /// These are not cached. Every call resolves the tag again from ProductID.
         /// </summary>
-        public LinkTagID pIKc
+        public LinkTagID pIKc()
         {
-            get => uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(556414773 ^ 569894629 ^ BnLs.inLf.pn4Q.FnWl));
+            return uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(556414773 ^ 569894629 ^ BnLs.inLf.pn4Q.FnWl));
         }
 
-        public LinkTagID WIK6
+        public LinkTagID WIK6()
         {
-            get => uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(-910786162 ^ -1516611787 ^ BnLs.inLf.pn4Q.Pn4q));
+            return uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(-910786162 ^ -1516611787 ^ BnLs.inLf.pn4Q.Pn4q));
         }
 
-        public LinkTagID JIKX
+        public LinkTagID JIKX()
         {
-            get => uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(-276942087 ^ -274472013 ^ BnLs.inLf.pn4Q.FnWl));
+            return uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(-276942087 ^ -274472013 ^ BnLs.inLf.pn4Q.FnWl));
         }
 
-        public LinkTagID MIK2
+        public LinkTagID MIK2()
         {
-            get => uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(-230338834 ^ -988225080 ^ BnLs.inLf.pn4Q.InWD));
+            return uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(-230338834 ^ -988225080 ^ BnLs.inLf.pn4Q.InWD));
         }
 
-        public LinkTagID lIKS
+        public LinkTagID lIKS()
         {
-            get => uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(1249952090 ^ 146507320 ^ BnLs.inLf.pn4Q.hnWd));
+            return uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(ProductID, InH5.AnHh.KnQX(1249952090 ^ 146507320 ^ BnLs.inLf.pn4Q.hnWd));
         }
 
         #endregion
