@@ -18,6 +18,7 @@ global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
 global using IMonitorScale = hIgO.fIgK;
 global using BFRegistry = oI7H.EI7r;
+global using BFFiles = bIcc.lIcn;
 global using BFColourControlsController = kW4.DWL;
 global using System.Collections;
 global using System.Collections.Generic;
