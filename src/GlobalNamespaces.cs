@@ -25,6 +25,19 @@ namespace sIgV { }
 namespace BFALICE2.Tables { }
 namespace wyvern { }
 namespace TCL3.hSmU { }
+namespace TS.TSPublicEnumsDefs { }
+namespace TS.TSPublicEnums { }
+namespace YNef { }
+namespace AdS5 { }
+namespace Hen4 { }
+namespace Win5 { }
+namespace Util7 { }
+namespace sEnd { }
+namespace CJt5 { }
+namespace oK7m { }
+namespace hxB3 { }
+namespace maB8 { }
+namespace BFMI { }
 namespace DbCruncher { }
 namespace ITr1 { }
 namespace wIhA { }
@@ -351,3 +364,7 @@ namespace DA_Trace_Tools { }
 namespace DotNetApps { }
 namespace WinFormTools { }
 namespace WinFormTools2 { }
+namespace Opis { }
+namespace GarneNix.Helper { }
+namespace Tyuiop { }
+namespace DI_ApplicationDO.UDO.Commands { }
