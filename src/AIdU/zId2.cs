@@ -16,7 +16,7 @@ using StringUtilities;
 
 namespace AIdU
 {
-	public abstract class zId2
+	public abstract partial class zId2
 	{
         [Gca]
         public static string GetLanguageMuiTwoLetterCode()

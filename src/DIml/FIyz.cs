@@ -30,12 +30,5 @@ namespace DIml
 
         /// <summary>Sets the value unless the setting is locked; false when it is.</summary>
         public bool CIZK(string value) => TrySetValue(value);
-
-        /// <summary>Sets the value even when locked and saves it at once.</summary>
-        public void aIZf(string value)
-        {
-            SetValue(value);
-            SaveSetting(false);
-        }
     }
 }

@@ -310,7 +310,7 @@ namespace IIeC
             return OnMouseEnter(control, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.WorkArea, ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_TopMiddle, 0, 0u, 0u, true, false, HIo5.gIoh.IsWindowTopMost((Form)ownerForm), text, reason);
         }
 
-        public bool OnMouseEnter(Control control, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, decimal delayShowMS, decimal delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason)
+        public bool OnMouseEnter(Control control, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum monitorMode, ElvoRio.BFPublicEnums.BFToolTipSideEnum side, int gapUnscaled, decimal delayShowMS, decimal delayMouseLeaveGraceMS, bool allowToolTipShowOverMouse, bool allowAutoClose, bool allowTopMost, string text, string reason = "")
         {
             try
             {

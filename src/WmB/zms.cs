@@ -526,7 +526,7 @@ public static partial class zms
 	/// system menu font, then three named fallbacks, then the system default font.
 	/// </summary>
 	[BFCallableMethod]
-	public static Font BuildDefaultFont(hIgO.fIgK monitor, bool scaleFontSize, FontStyle fontStyle = FontStyle.Regular, BuildDefaultFontSizePercentEnum fontSizePercent = BuildDefaultFontSizePercentEnum.Size_100_Percent, decimal fontSizeOverridePx = 0m)
+	public static Font BuildDefaultFont(hIgO.fIgK monitor, bool scaleFontSize = true, FontStyle fontStyle = FontStyle.Regular, BuildDefaultFontSizePercentEnum fontSizePercent = BuildDefaultFontSizePercentEnum.Size_100_Percent, decimal fontSizeOverridePx = 0m)
 	{
 		string fontNameOut = "";
 		return BuildDefaultFont(monitor, scaleFontSize, out fontNameOut, fontStyle, fontSizePercent, fontSizeOverridePx);

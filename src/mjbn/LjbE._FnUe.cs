@@ -132,7 +132,7 @@ namespace mjbn
 							var otherButton = control as FnUe;
 							if (otherButton == null || control == this)
 								continue;
-							if (!HIo5.gIoh.IIot(control.Handle, out var otherBounds))
+							if (!HIo5.gIoh.IIot(control.Handle, out Rectangle otherBounds))
 								continue;
 
 							// The swap happens once the cursor passes the middle of the other
