@@ -37,11 +37,12 @@ namespace kW4
 
         /// <summary>
         /// The theme to draw with: a given theme as it is, AutomaticDetection resolved to the
-        /// Windows app theme.
+        /// theme the user picked (hWe, as xWW last applied it) or, without a pick, the Windows app
+        /// theme.
         /// </summary>
         public static ElvoRio.BFPublicEnums.BFColourControlsThemeEnum ThemeMode(ElvoRio.BFPublicEnums.BFColourControlsThemeEnum theme)
         {
-            return theme == ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection ? HWu() : theme;
+            return theme == ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection ? AppliedTheme() : theme;
         }
 
         private static bool IsDark(ElvoRio.BFPublicEnums.BFColourControlsThemeEnum theme)

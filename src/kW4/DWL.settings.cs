@@ -10,6 +10,29 @@ namespace kW4
         /// </summary>
         public static readonly ThemeSetting hWe = new ThemeSetting(ElvoRio.BFPublicEnums.BFSettingModeEnum.Registry_RealTime, null, "", "ColourTheme", ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection, ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10, ElvoRio.BFPublicEnums.BFSettingCacheModeEnum.NoCaching);
 
+        /// <summary>The picked theme as xWW last applied it; read from hWe on first use.</summary>
+        private static ElvoRio.BFPublicEnums.BFColourControlsThemeEnum? appliedTheme;
+
+        private static ElvoRio.BFPublicEnums.BFColourControlsThemeEnum AppliedTheme()
+        {
+            if (!appliedTheme.HasValue)
+            {
+                appliedTheme = hWe.Value;
+            }
+            return appliedTheme.Value == ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection ? HWu() : appliedTheme.Value;
+        }
+
+        /// <summary>
+        /// Applies the theme stored in hWe: colours asked for with automatic detection follow it
+        /// from now on. The control given (with its children) is repainted at once; with null the
+        /// caller announces the change (RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY).
+        /// </summary>
+        public static void xWW(System.Windows.Forms.Control root)
+        {
+            appliedTheme = hWe.Value;
+            root?.Invalidate(true);
+        }
+
         /// <summary>A theme setting, stored as the theme's name; a name that is no theme reads as the default.</summary>
         public sealed class ThemeSetting : nIZY.BFSetting<ElvoRio.BFPublicEnums.BFColourControlsThemeEnum>
         {
