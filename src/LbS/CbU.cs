@@ -9,7 +9,7 @@ using ElvoRio;
 
 namespace LbS
 {
-    public class CbU : ka1.Nak
+    public partial class CbU : ka1.Nak
     {
         #region variables
         #region internal
@@ -135,11 +135,11 @@ namespace LbS
         {
             try
             {
-                var loginPageControl = MainControl.gjb6<bzI.Mzl>();
+                var loginPageControl = MainControl.gjb6<CalroRel.Tab_License>();
                 MainControl.SelectPage(loginPageControl);
-                loginPageControl.szv.Text = licenseKey;
-                loginPageControl.szv.Focus();
-                loginPageControl.szv.SelectAll();
+                loginPageControl.tbrtLicenseKeyText.Text = licenseKey;
+                loginPageControl.tbrtLicenseKeyText.Focus();
+                loginPageControl.tbrtLicenseKeyText.SelectAll();
                 loginPageControl.ValidateLicenseKeyAndShowErrors(true);
                 if (LicenseLoadedEventToRaise != null)
                 {

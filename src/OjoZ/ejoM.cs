@@ -1,7 +1,10 @@
 namespace OjoZ
 {
-    /// <summary>The settings window's error timer (errorTimer).</summary>
-    public partial class ejoM : System.Windows.Forms.Timer
+    /// <summary>
+    /// The settings base form's footer control (CbU's footerControl, placed at the bottom between
+    /// the help button and the help text; MG4 keeps one as errorTimer).
+    /// </summary>
+    public partial class ejoM : System.Windows.Forms.Panel
     {
     }
 }

@@ -146,7 +146,7 @@ namespace wz4
         {
             try
             {
-                using (B8B.f8s fm = new B8B.f8s(qngO(), this.ingJ(), HIo5.gIoh.IsWindowTopMost((Form)this.ingJ()), uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(qngO().ProductID, "BFGuiSystem-ProxyForm")))
+                using (GarneNix.Forms.BFFormProxySettings fm = new GarneNix.Forms.BFFormProxySettings(qngO(), this.ingJ(), HIo5.gIoh.IsWindowTopMost((Form)this.ingJ()), uIt5.WIth.GetLinkTagFromStringLMSERVERCODEONLY(qngO().ProductID, "BFGuiSystem-ProxyForm")))
                 {
                     fm.ShowDialog(this);
                 }
