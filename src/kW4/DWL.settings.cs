@@ -6,9 +6,10 @@ namespace kW4
     {
         /// <summary>
         /// The colour theme the user picked on the settings window (Light or Dark; automatic
-        /// detection until one is picked), kept in the program's registry settings.
+        /// detection until one is picked), kept in the program's registry settings; it works on
+        /// every OS (no minimum version).
         /// </summary>
-        public static readonly ThemeSetting hWe = new ThemeSetting(ElvoRio.BFPublicEnums.BFSettingModeEnum.Registry_RealTime, null, "", "ColourTheme", ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection, ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10, ElvoRio.BFPublicEnums.BFSettingCacheModeEnum.NoCaching);
+        public static readonly ThemeSetting hWe = new ThemeSetting(ElvoRio.BFPublicEnums.BFSettingModeEnum.Registry_RealTime, null, "", "ColourTheme", ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection, ElvoRio.BFPublicEnums.BFOSVersionEnum.NULL, ElvoRio.BFPublicEnums.BFSettingCacheModeEnum.NoCaching);
 
         /// <summary>The picked theme as xWW last applied it; read from hWe on first use.</summary>
         private static ElvoRio.BFPublicEnums.BFColourControlsThemeEnum? appliedTheme;
