@@ -5,9 +5,10 @@ namespace EIkN
 		/// <summary>
 		/// An icon of the program whose SVG art is hidden: there is no SVG data and no bitmap to
 		/// draw, so every rendering is a blank (transparent) placeholder of the size asked for.
-		/// Its name and cache key are its class name.
+		/// Its name and cache key are its class name. It is an icon of the program's kind
+		/// (TIkc.AIkn), as the pages and buttons that show these icons type them.
 		/// </summary>
-		public abstract partial class BlankArtIcon : tImq.FIma
+		public abstract partial class BlankArtIcon : TIkc.AIkn
 		{
 			protected BlankArtIcon()
 			{
@@ -22,6 +23,27 @@ namespace EIkN
 			public override string CnWa()
 			{
 				return GetType().Name;
+			}
+
+			/// <summary>No SVG data: the art is hidden.</summary>
+			public override string PnDP()
+			{
+				return "";
+			}
+
+			public override ElvoRio.BFPublicEnums.BFSvgColourModeEnum onDb()
+			{
+				return ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL;
+			}
+
+			// No fixed-size bitmaps either.
+			public override System.Drawing.Bitmap DnDz => null;
+			public override System.Drawing.Bitmap XnCl => null;
+			public override System.Drawing.Bitmap DnCI => null;
+
+			public override bool CnCj()
+			{
+				return false;
 			}
 
 			public override mIj5.gIjh RenderSvgToBitmapWorkerCoreDONOTUSE(System.Drawing.Size size, out System.Drawing.Size sizeReturnedImage, ElvoRio.BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride = ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, bool switchToLightIconForDarkTheme = false)
