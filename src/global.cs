@@ -19,6 +19,7 @@ global using MonitorScale = hIgO.fIgK;
 global using BFMonitor = hIgO.fIgK;
 global using IMonitorScale = hIgO.fIgK;
 global using BFRegistry = oI7H.EI7r;
+global using BFFiles = bIcc.lIcn;
 global using RegistryHelpers = oI7H.EI7r;
 global using BFStopwatch = pI31.fI3k;
 global using BFColourControlsController = kW4.DWL;
