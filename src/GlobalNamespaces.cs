@@ -368,3 +368,11 @@ namespace Opis { }
 namespace GarneNix.Helper { }
 namespace Tyuiop { }
 namespace DI_ApplicationDO.UDO.Commands { }
+namespace BFDiagnostics { }
+namespace CommonTools { }
+namespace DisplayMonitors { }
+namespace MonitorIdentity { }
+namespace NativeTools { }
+namespace BDO { }
+namespace BFClientManagedCode { }
+namespace BFClientManagedCodePInvoke { }

@@ -6,11 +6,11 @@ using CommonTools;
 using DisplayMonitors;
 using MonitorIdentity;
 using NativeTools;
-using TextTools;
+using static ElvoRio.TextTools;
 
-namespace DisplayConfiguration
+namespace SIQ3
 {
-    public abstract partial class MonitorTools
+    public abstract partial class uIQ5
     {
         /// <summary>
         /// Finds the enumerated monitor that matches a saved id, trying stricter identifiers first.
@@ -19,15 +19,15 @@ namespace DisplayConfiguration
         /// UniqueId, "[1]" DeviceId, "[2]" FallbackDevicePath, "[9]" raw id, "[-1]" none. It
         /// returns null when nothing matches.
         /// </summary>
-        [KeepMethod]
-        private static EnumeratedMonitor GetMonitor(EnumeratedMonitor[] monitorsFromEnum, MonitorUniqueId monitorUniqueId, uint monitorDeviceIdRaw, out string debugInfo, string reason)
+        [zcq.Gca]
+        private static hIgO.fIgK GetMonitor(hIgO.fIgK[] monitorsFromEnum, IIHP.NIHG monitorUniqueId, uint monitorDeviceIdRaw, out string debugInfo, string reason)
         {
             int matchCount = 0;
-            EnumeratedMonitor resultMonitor = null;
+            hIgO.fIgK resultMonitor = null;
             for (int i = 0; i < monitorsFromEnum.Length; ++i)
             {
-                EnumeratedMonitor monitorFromEnum = monitorsFromEnum[i];
-                if (monitorFromEnum.UniqueId.MatchesUniqueId(monitorUniqueId))
+                hIgO.fIgK monitorFromEnum = monitorsFromEnum[i];
+                if (monitorFromEnum.oIFK.IsSameMonitorWithId(monitorUniqueId))
                 {
                     matchCount++;
                     resultMonitor = monitorFromEnum;
@@ -44,7 +44,7 @@ namespace DisplayConfiguration
                     return resultMonitor;
                 }
 
-                BFDebug.Log("GetMonitor error: more than one monitor matched using UniqueId. reason=" + reason + ". monitorIdAttempted=" + monitorUniqueId, null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("GetMonitor error: more than one monitor matched using UniqueId. reason=" + reason + ". monitorIdAttempted=" + monitorUniqueId, null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
 
             // Both counters are reset because the UniqueId loop may have left a duplicate match in
@@ -53,8 +53,8 @@ namespace DisplayConfiguration
             resultMonitor = null;
             for (int i = 0; i < monitorsFromEnum.Length; ++i)
             {
-                EnumeratedMonitor monitorFromEnum = monitorsFromEnum[i];
-                if (monitorFromEnum.UniqueId.MatchesDeviceId(monitorUniqueId))
+                hIgO.fIgK monitorFromEnum = monitorsFromEnum[i];
+                if (monitorFromEnum.oIFK.IsSameMonitor(monitorUniqueId))
                 {
                     matchCount++;
                     resultMonitor = monitorFromEnum;
@@ -71,7 +71,7 @@ namespace DisplayConfiguration
                     return resultMonitor;
                 }
 
-                BFDebug.Log("GetMonitor error: more than one monitor matched using DeviceId. (should be rare) reason=" + reason + ". attempted monitorId=" + monitorUniqueId, null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("GetMonitor error: more than one monitor matched using DeviceId. (should be rare) reason=" + reason + ". attempted monitorId=" + monitorUniqueId, null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
 
             // An empty fallback path would make this tier meaningless, so it runs only when the
@@ -81,10 +81,10 @@ namespace DisplayConfiguration
             {
                 for (int i = 0; i < monitorsFromEnum.Length; ++i)
                 {
-                    EnumeratedMonitor monitorFromEnum = monitorsFromEnum[i];
-                    if (monitorFromEnum.UniqueId.MatchesFallbackDevicePath(monitorUniqueId))
+                    hIgO.fIgK monitorFromEnum = monitorsFromEnum[i];
+                    if (monitorFromEnum.oIFK.HasSameFallbackPath(monitorUniqueId))
                     {
-                        BFDebug.Log($"GetMonitor matched using FallbackDevicePath, reason=\"{reason}\", monitorId={monitorUniqueId.ToString()}, found={monitorFromEnum.ToString()}", null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc($"GetMonitor matched using FallbackDevicePath, reason=\"{reason}\", monitorId={monitorUniqueId.ToString()}, found={monitorFromEnum.ToString()}", null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                         debugInfo = "[2]";
                         return monitorFromEnum;
                     }
@@ -98,25 +98,25 @@ namespace DisplayConfiguration
             {
                 for (int i = 0; i < monitorsFromEnum.Length; ++i)
                 {
-                    EnumeratedMonitor monitorFromEnum = monitorsFromEnum[i];
-                    if (monitorFromEnum.GetDeviceIdRaw() == monitorDeviceIdRaw)
+                    hIgO.fIgK monitorFromEnum = monitorsFromEnum[i];
+                    if (monitorFromEnum.YIg3() == monitorDeviceIdRaw)
                     {
                         // Every enumerated UniqueId goes into the warning so the log shows why the
                         // stronger tiers missed.
                         string iteratedValues = "";
                         for (int j = 0; j < monitorsFromEnum.Length; ++j)
                         {
-                            StringTools.AppendWithSeparator(ref iteratedValues, " ", monitorsFromEnum[j].UniqueId.ToString());
+                            iv8.uvt.LvP(ref iteratedValues, " ", monitorsFromEnum[j].oIFK.ToString());
                         }
 
-                        BFDebug.Log($"GetMonitor error matched using index. (should be rare) reason={reason}. monitorIdAttempted={monitorUniqueId.ToString()}. found={monitorFromEnum.ToString()}. iterated values: {iteratedValues}", null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc($"GetMonitor error matched using index. (should be rare) reason={reason}. monitorIdAttempted={monitorUniqueId.ToString()}. found={monitorFromEnum.ToString()}. iterated values: {iteratedValues}", null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                         debugInfo = "[9]";
                         return monitorFromEnum;
                     }
                 }
             }
 
-            BFDebug.Log("GetMonitor error: no monitor matched. reason=" + reason + ". attempted monitorId=" + monitorUniqueId, null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+            dITI.wITl.VITc("GetMonitor error: no monitor matched. reason=" + reason + ". attempted monitorId=" + monitorUniqueId, null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             debugInfo = "[-1]";
             return null;
         }
@@ -124,18 +124,18 @@ namespace DisplayConfiguration
         #region CloneGroups
         #region CloneGroups - GetMonitorsFromMonitorEnum
         /// <summary>
-        /// Builds one MonitorSettings per monitor that is enumerated now, in enumeration order. The
+        /// Builds one kE1U per monitor that is enumerated now, in enumeration order. The
         /// paths and modes that come back are discarded.
         /// </summary>
-        [KeepMethod]
-        public static List<MonitorSettings> GetMonitorsFromMonitorEnum(BFData bfData)
+        [zcq.Gca]
+        public static List<kE1U> GetMonitorsFromMonitorEnum(BFData bfData)
         {
-            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, null, out EnumeratedMonitor[] monitors, out var _, out var _2, "GetMonitorsFromMonitorEnum::e.1");
+            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, null, out hIgO.fIgK[] monitors, out var _, out var _2, "GetMonitorsFromMonitorEnum::e.1");
 
-            List<MonitorSettings> monitorSettingsAll = new List<MonitorSettings>();
-            foreach (EnumeratedMonitor monitorFromEnum in monitors)
+            List<kE1U> monitorSettingsAll = new List<kE1U>();
+            foreach (hIgO.fIgK monitorFromEnum in monitors)
             {
-                monitorSettingsAll.Add(new MonitorSettings(monitorFromEnum));
+                monitorSettingsAll.Add(new kE1U(monitorFromEnum));
             }
 
             return monitorSettingsAll;
@@ -151,7 +151,7 @@ namespace DisplayConfiguration
         {
             try
             {
-                SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, null, out EnumeratedMonitor[] monitorsFromEnum, out BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, "EnableMonitorUITHREADONLY::e.1");
+                SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, null, out hIgO.fIgK[] monitorsFromEnum, out BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, "EnableMonitorUITHREADONLY::e.1");
 
                 bool monitorWasFound = false;
                 // The index must belong to an enumerated monitor before it is used as a position
@@ -159,7 +159,7 @@ namespace DisplayConfiguration
                 // could be written.
                 for (int j = 0; j < monitorsFromEnum.Length; j++)
                 {
-                    if (monitorsFromEnum[j].GetPathInfoIndex() == monitorPathInfoIndex)
+                    if (monitorsFromEnum[j].TIFE() == monitorPathInfoIndex)
                     {
                         monitorWasFound = true;
                         break;
@@ -172,13 +172,13 @@ namespace DisplayConfiguration
                 // Only the ACTIVE bit is added here. The other flags on the path are kept.
                 displayConfigPaths[monitorPathInfoIndex].flags |= BFNativeEnums.DISPLAYCONFIG_PATH_INFO_FlagsEnum.DISPLAYCONFIG_PATH_ACTIVE;
 
-                HResultTools.CheckResult(SetDisplayConfigRawUITHREADONLY(bfData, SetMonitorConfigModeEnum.ApplyAndSaveSettings, displayConfigPaths, displayConfigModes, BFNativeEnums.SetDisplayConfigFlagsEnum.NULL, "EnableMonitorUITHREADONLY::e.2"), "EnableMonitorUITHREADONLY::e.3", "");
+                Melvorix.MsW.RsC(SetDisplayConfigRawUITHREADONLY(bfData, iE1T.ApplyAndSaveSettings, displayConfigPaths, displayConfigModes, BFNativeEnums.SetDisplayConfigFlagsEnum.NULL, "EnableMonitorUITHREADONLY::e.2"), "EnableMonitorUITHREADONLY::e.3", "");
 
                 return true;
             }
             catch (Exception ex)
             {
-                BFDebug.Log("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                 return false;
             }
         }
@@ -189,11 +189,11 @@ namespace DisplayConfiguration
         /// result of the step before it. Any exception switches to the older apply routine for the
         /// same settings.
         /// </summary>
-        private static void SetMonitorConfig_EnableDisableCloneUncloneMonitorsUITHREADONLY(BFData bfData, SetMonitorConfigModeEnum setMonitorConfigMode, List<MonitorSettings> monitorsToSet, ref bool settingsChanged)
+        private static void SetMonitorConfig_EnableDisableCloneUncloneMonitorsUITHREADONLY(BFData bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, ref bool settingsChanged)
         {
             try
             {
-                SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out EnumeratedMonitor[] monitorsFromEnum, out var _, out var _2, "SetMonitorConfig_EnableDisableCloneUncloneMonitorsUITHREADONLY::e.1");
+                SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out var _, out var _2, "SetMonitorConfig_EnableDisableCloneUncloneMonitorsUITHREADONLY::e.1");
 
                 LogMonitorsToSetAndFromEnum(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_EnableDisableCloneUncloneMonitorsUITHREADONLY");
 
@@ -213,7 +213,7 @@ namespace DisplayConfiguration
             }
             catch (Exception ex)
             {
-                BFDebug.Log("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 
                 SetMonitorConfig_ApplySettingsOldApiUITHREADONLY(bfData, monitorsToSet, out var _4);
             }
@@ -225,11 +225,11 @@ namespace DisplayConfiguration
         /// all. The second checks whether any cloned monitor is changing. Only then are paths
         /// matched and unclone edits made. An unchanged setup returns without applying anything.
         /// </summary>
-        private static void SetMonitorConfig_UncloneMonitorsUITHREADONLY(BFData bfData, SetMonitorConfigModeEnum setMonitorConfigMode, List<MonitorSettings> monitorsToSet, ref bool settingsChanged)
+        private static void SetMonitorConfig_UncloneMonitorsUITHREADONLY(BFData bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, ref bool settingsChanged)
         {
             SetMonitorConfig_UncloneMonitorsUITHREADONLY_RetryParams retryParams = new SetMonitorConfig_UncloneMonitorsUITHREADONLY_RetryParams();
 
-            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out EnumeratedMonitor[] monitorsFromEnum, out retryParams.displayConfigPaths, out var _, "SetMonitorConfig_UncloneMonitorsUITHREADONLY::e.1");
+            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out retryParams.displayConfigPaths, out var _, "SetMonitorConfig_UncloneMonitorsUITHREADONLY::e.1");
 
             LogMonitorsToSetAndFromEnum(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_UncloneMonitorsUITHREADONLY");
 
@@ -248,7 +248,7 @@ namespace DisplayConfiguration
             retryParams.displayConfigPaths = SetMonitorConfig_AttemptToMatchPaths(monitorsToSet, monitorsFromEnum, retryParams.displayConfigPaths, false);
             retryParams.needsApply = false;
             retryParams.needsApplyReason = "";
-            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_UncloneMonitorsUITHREADONLY::3/3", retryParams.SetMonitorConfig_UncloneMonitorsUITHREADONLY_ActionRetry_TryUnclone, out List<EnumeratedMonitor> monitorsFromEnumUnmatched);
+            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_UncloneMonitorsUITHREADONLY::3/3", retryParams.SetMonitorConfig_UncloneMonitorsUITHREADONLY_ActionRetry_TryUnclone, out List<hIgO.fIgK> monitorsFromEnumUnmatched);
 
             // Cleanup runs before the apply decision because it can set needsApply by itself, for
             // example when an active primary monitor has no match.
@@ -256,7 +256,7 @@ namespace DisplayConfiguration
             if (retryParams.needsApply)
             {
                 settingsChanged = true;
-                ApplyDisplayConfigPathsUITHREADONLY(bfData, setMonitorConfigMode, retryParams.displayConfigPaths, false, "SetMonitorConfig_UncloneMonitorsUITHREADONLY::e.2" + retryParams.needsApplyReason);
+                ApplyDisplayConfigPathsWithFallbackUITHREADONLY(bfData, setMonitorConfigMode, retryParams.displayConfigPaths, false, "SetMonitorConfig_UncloneMonitorsUITHREADONLY::e.2" + retryParams.needsApplyReason);
             }
         }
         #endregion
@@ -266,33 +266,33 @@ namespace DisplayConfiguration
         /// disable edits, then cleans up. The apply is the only one of the three that passes true
         /// as its fourth argument.
         /// </summary>
-        private static void SetMonitorConfig_EnableDisableMonitorsUITHREADONLY(BFData bfData, SetMonitorConfigModeEnum setMonitorConfigMode, List<MonitorSettings> monitorsToSet, ref bool settingsChanged)
+        private static void SetMonitorConfig_EnableDisableMonitorsUITHREADONLY(BFData bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, ref bool settingsChanged)
         {
-            SetMonitorConfig_EnableDisableMonitorsUITHREADONLY_RetryParams retryParams = new SetMonitorConfig_EnableDisableMonitorsUITHREADONLY_RetryParams();
+            gx retryParams = new gx();
 
-            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out EnumeratedMonitor[] monitorsFromEnum, out retryParams.displayConfigPaths, out var _, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY::e.1");
+            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out retryParams.displayConfigPaths, out var _, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY::e.1");
 
             LogMonitorsToSetAndFromEnum(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY");
 
             retryParams.displayConfigPaths = SetMonitorConfig_AttemptToMatchPaths(monitorsToSet, monitorsFromEnum, retryParams.displayConfigPaths, true);
             retryParams.needsApply = false;
             retryParams.needsApplyReason = "";
-            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY::2/2", retryParams.SetMonitorConfig_EnableDisableMonitorsUITHREADONLY_ActionRetry, out List<EnumeratedMonitor> monitorsFromEnumUnmatched);
+            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY::2/2", retryParams.afw, out List<hIgO.fIgK> monitorsFromEnumUnmatched);
 
             retryParams.displayConfigPaths = SetMonitorConfig_CleanupAfterUITHREADONLY(monitorsFromEnumUnmatched, monitorsToSet, monitorsFromEnum, retryParams.displayConfigPaths, ref retryParams.needsApply, ref retryParams.needsApplyReason);
             if (retryParams.needsApply)
             {
                 settingsChanged = true;
-                ApplyDisplayConfigPathsUITHREADONLY(bfData, setMonitorConfigMode, retryParams.displayConfigPaths, true, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY::e.2" + retryParams.needsApplyReason);
+                ApplyDisplayConfigPathsWithFallbackUITHREADONLY(bfData, setMonitorConfigMode, retryParams.displayConfigPaths, true, "SetMonitorConfig_EnableDisableMonitorsUITHREADONLY::e.2" + retryParams.needsApplyReason);
             }
         }
         #endregion
         #region CloneGroups - setting config to monitors - SetMonitorConfig_CloneMonitorsUITHREADONLY
-        private static void SetMonitorConfig_CloneMonitorsUITHREADONLY(BFData bfData, SetMonitorConfigModeEnum setMonitorConfigMode, List<MonitorSettings> monitorsToSet, ref bool settingsChanged, out BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPathsModified)
+        private static void SetMonitorConfig_CloneMonitorsUITHREADONLY(BFData bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, ref bool settingsChanged, out BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPathsModified)
         {
-            SetMonitorConfig_CloneMonitorsUITHREADONLY_RetryParams retryParams = new SetMonitorConfig_CloneMonitorsUITHREADONLY_RetryParams();
+            gy retryParams = new gy();
 
-            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out EnumeratedMonitor[] monitorsFromEnum, out retryParams.displayConfigPaths, out var _, "SetMonitorConfig_CloneMonitorsUITHREADONLY::e.1");
+            SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out retryParams.displayConfigPaths, out var _, "SetMonitorConfig_CloneMonitorsUITHREADONLY::e.1");
 
             LogMonitorsToSetAndFromEnum(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_CloneMonitorsUITHREADONLY");
 
@@ -301,7 +301,7 @@ namespace DisplayConfiguration
             retryParams.needsApplyReason = "";
             // A new set for each call, so clone sources from an earlier run are never reused.
             retryParams.cloneSources = new();
-            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_CloneMonitorsUITHREADONLY::3/3", retryParams.SetMonitorConfig_CloneMonitorsUITHREADONLY_ActionRetryAction, out List<EnumeratedMonitor> monitorsFromEnumUnmatched);
+            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_CloneMonitorsUITHREADONLY::3/3", retryParams.afx, out List<hIgO.fIgK> monitorsFromEnumUnmatched);
 
             retryParams.displayConfigPaths = SetMonitorConfig_CleanupAfterUITHREADONLY(monitorsFromEnumUnmatched, monitorsToSet, monitorsFromEnum, retryParams.displayConfigPaths, ref retryParams.needsApply, ref retryParams.needsApplyReason);
 
@@ -312,7 +312,7 @@ namespace DisplayConfiguration
             if (retryParams.needsApply)
             {
                 settingsChanged = true;
-                ApplyDisplayConfigPathsUITHREADONLY(bfData, setMonitorConfigMode, retryParams.displayConfigPaths, false, "SetMonitorConfig_CloneMonitorsUITHREADONLY::e.2" + retryParams.needsApplyReason);
+                ApplyDisplayConfigPathsWithFallbackUITHREADONLY(bfData, setMonitorConfigMode, retryParams.displayConfigPaths, false, "SetMonitorConfig_CloneMonitorsUITHREADONLY::e.2" + retryParams.needsApplyReason);
             }
         }
         #endregion
@@ -322,15 +322,15 @@ namespace DisplayConfiguration
         /// cloneGroupIdx, which starts at 0, carries from one monitor to the next. It returns the
         /// edited path array. The list of unmatched monitors is ignored here.
         /// </summary>
-        [KeepMethod]
-        private static BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] SetMonitorConfig_AttemptToMatchPaths(List<MonitorSettings> monitorsToSetRaw, EnumeratedMonitor[] monitorsFromEnum, BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, bool useMonitorToSetForIsAttached)
+        [zcq.Gca]
+        private static BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] SetMonitorConfig_AttemptToMatchPaths(List<kE1U> monitorsToSetRaw, hIgO.fIgK[] monitorsFromEnum, BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, bool useMonitorToSetForIsAttached)
         {
-            SetMonitorConfig_AttemptToMatchPaths_RetryParams retryParams = new SetMonitorConfig_AttemptToMatchPaths_RetryParams();
+            gz retryParams = new gz();
             retryParams.displayConfigPaths = displayConfigPaths;
             retryParams.useMonitorToSetForIsAttached = useMonitorToSetForIsAttached;
 
             retryParams.cloneGroupIdx = 0;
-            ForEachMonitorToSet(monitorsToSetRaw, monitorsFromEnum, "SetMonitorConfig_CloneMonitorsUITHREADONLY_ActionRetryAction::3/3", retryParams.SetMonitorConfig_AttemptToMatch, out List<EnumeratedMonitor> monitorsFromEnumUnmatched);
+            ForEachMonitorToSet(monitorsToSetRaw, monitorsFromEnum, "SetMonitorConfig_CloneMonitorsUITHREADONLY_ActionRetryAction::3/3", retryParams.afy, out List<hIgO.fIgK> monitorsFromEnumUnmatched);
 
             return retryParams.displayConfigPaths;
         }
@@ -341,38 +341,38 @@ namespace DisplayConfiguration
         /// off and forces an apply. Any other active monitor is only logged. Inactive ones are left
         /// alone. A final pass then lets each matched monitor make its own cleanup edits.
         /// </summary>
-        [KeepMethod]
-        private static BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] SetMonitorConfig_CleanupAfterUITHREADONLY(List<EnumeratedMonitor> monitorsFromEnumUnmatched, List<MonitorSettings> monitorsToSet, EnumeratedMonitor[] monitorsFromEnum, BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, ref bool needsApply, ref string needsApplyReason)
+        [zcq.Gca]
+        private static BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] SetMonitorConfig_CleanupAfterUITHREADONLY(List<hIgO.fIgK> monitorsFromEnumUnmatched, List<kE1U> monitorsToSet, hIgO.fIgK[] monitorsFromEnum, BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, ref bool needsApply, ref string needsApplyReason)
         {
-            SetMonitorConfig_CleanupAfterUITHREADONLY_RetryParams retryParams = new SetMonitorConfig_CleanupAfterUITHREADONLY_RetryParams();
+            ha retryParams = new ha();
 
             retryParams.displayConfigPaths = displayConfigPaths;
-            foreach (EnumeratedMonitor monitorFromEnum in monitorsFromEnumUnmatched)
+            foreach (hIgO.fIgK monitorFromEnum in monitorsFromEnumUnmatched)
             {
-                if(monitorFromEnum.IsActive)
+                if(monitorFromEnum.QIFt)
                 {
-                    if (monitorFromEnum.IsPrimary())
+                    if (monitorFromEnum.fIFV)
                     {
                         SetNeedsApplyReasonAlwaysApply(ref needsApply, ref needsApplyReason, "CleanupAfter(PrimaryButNotMatched)", "PrimaryButNotMatched", null, "", "", "");
                         // The path index comes from enumeration and may be stale against this
                         // array, so a bad index is logged and skipped instead of throwing.
-                        if (ArrayTools.IsValidIndex(monitorFromEnum.GetPathInfoIndex(), retryParams.displayConfigPaths))
+                        if (vyB.xys.ayJ(monitorFromEnum.TIFE(), retryParams.displayConfigPaths))
                         {
-                            retryParams.displayConfigPaths[monitorFromEnum.GetPathInfoIndex()].flags = BFNativeEnums.DISPLAYCONFIG_PATH_INFO_FlagsEnum.NULL;//Setting flags to zero will turn off the monitor.
+                            retryParams.displayConfigPaths[monitorFromEnum.TIFE()].flags = BFNativeEnums.DISPLAYCONFIG_PATH_INFO_FlagsEnum.NULL;//Setting flags to zero will turn off the monitor.
                         }
                         else
                         {
-                            BFDebug.Log("SetMonitorConfig_CleanupAfterUITHREADONLY: Could not CLEANUP monitor path info - index out of bounds. monitorFromEnum=" + monitorFromEnum.ToString() + " | " + monitorFromEnum.ToStringBF(), null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                            dITI.wITl.VITc("SetMonitorConfig_CleanupAfterUITHREADONLY: Could not CLEANUP monitor path info - index out of bounds. monitorFromEnum=" + monitorFromEnum.ToString() + " | " + monitorFromEnum.ToStringBF(), null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                         }
                     }
                     else
                     {
-                        BFDebug.Log("FUBDPQUIEFPIHQUWF: ForEachMonitorToSet WildCardEnabled_Unmatched!!!: " + monitorFromEnum.ToString(), null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc("FUBDPQUIEFPIHQUWF: ForEachMonitorToSet WildCardEnabled_Unmatched!!!: " + monitorFromEnum.ToString(), null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
             }
 
-            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_CleanupAfterUITHREADONLY::3/3", retryParams.SetMonitorConfig_AttemptToSetCleanup, out var _);
+            ForEachMonitorToSet(monitorsToSet, monitorsFromEnum, "SetMonitorConfig_CleanupAfterUITHREADONLY::3/3", retryParams.afz, out var _);
 
             return retryParams.displayConfigPaths;
         }

@@ -55,6 +55,15 @@ namespace ElvoRio
             return child == null ? null : new BFJsonNode(child);
         }
 
+        /// <summary>
+        /// The child of that name; a missing child reads as an empty object, so its values read
+        /// as their defaults and it has no children.
+        /// </summary>
+        public BFJsonNode GetChildNode(string name)
+        {
+            return this.GetChildNodeNullable(name) ?? new BFJsonNode(new JObject());
+        }
+
         public BFJsonNode? Vnz(string name)
         {
             return this.GetChildNodeNullable(name);

@@ -32,6 +32,13 @@ namespace ElvoRio
             SplitPadding = splitPadding;
         }
 
+        /// <summary>A part as vI6c.BI6n.uI66 writes it; missing values read as 0.</summary>
+        public BFMonitorEnumSplitSub(BFJsonNode node)
+        {
+            SplitBounds = new Rectangle(node.ReadValueInt("x", 0), node.ReadValueInt("y", 0), node.ReadValueInt("width", 0), node.ReadValueInt("height", 0));
+            SplitPadding = new Padding(node.ReadValueInt("paddingLeft", 0), node.ReadValueInt("paddingTop", 0), node.ReadValueInt("paddingRight", 0), node.ReadValueInt("paddingBottom", 0));
+        }
+
         /// <summary>A new list of copies of the parts; null gives an empty list.</summary>
         public static List<BFMonitorEnumSplitSub> CopySplits(List<BFMonitorEnumSplitSub> splits)
         {

@@ -12,7 +12,7 @@ namespace ElvoRio
     /// Provides Access to native DisplayConfig functions.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    public abstract class BFNativeDisplayConfig
+    public abstract partial class BFNativeDisplayConfig
     {
         /// <summary>
         /// If the virtual screen position is not set, calling SetDisplayConfig after changing the display topology (SDC_TOPOLOGY_SUPPLIED is set) repositions the top-left corner of the monitor to the virtual screen's  coordinate (0,0).<br/>

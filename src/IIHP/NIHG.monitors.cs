@@ -35,6 +35,12 @@ namespace IIHP
             return IsSameMonitor(other);
         }
 
+        /// <summary>A monitor identity read from JSON (FromJson).</summary>
+        public static NIHG dIQl(zIfU.GIf2 source, ElvoRio.BFJsonNode node)
+        {
+            return FromJson(source, node);
+        }
+
         /// <summary>The device path as the given add source names it (GetDevicePathForSource); the layout panel shows it as the monitor's name.</summary>
         public string pIQI(ElvoRio.BFPublicEnums.BFMonitorAddSource source)
         {

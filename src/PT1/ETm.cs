@@ -13,6 +13,17 @@ namespace PT1
         /// </summary>
         public static T PTo(int value, T fallback, bool throwIfUndefined)
         {
+            return FromNumber(value, fallback, throwIfUndefined);
+        }
+
+        /// <summary>The same as PTo for an unsigned number.</summary>
+        public static T wTb(uint value, T fallback, bool throwIfUndefined)
+        {
+            return FromNumber(value, fallback, throwIfUndefined);
+        }
+
+        private static T FromNumber(long value, T fallback, bool throwIfUndefined)
+        {
             bool defined;
             if (typeof(T).IsDefined(typeof(FlagsAttribute), false))
             {

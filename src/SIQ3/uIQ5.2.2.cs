@@ -16,7 +16,9 @@ using BFClientTools.BFPublicPrimitives;
 using BFClientTools.BFPublicStructs;
 using BFClientTools.BFPublicStructs.v2.BFCapabilityAccess;
 using BFClientTools.BFUtilities;
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
+using GarneNix.Extensions;
+using ViU;
 using BFClientTools.BFNativeStructs;
 
 using static ElvoRio.BFNativeUser32;
@@ -57,6 +59,8 @@ namespace SIQ3
 {
     public abstract partial class uIQ5 : uIQ
     {
+        private sealed partial class hc
+        {
         /// <summary>
         /// Compares the monitor to set with the enumerated monitor, records every difference in needsApply/needsApplyReason
         /// and writes the wanted values into displayConfigModes and displayConfigPaths.
@@ -76,7 +80,7 @@ namespace SIQ3
             }
 
             /*01*/
-            if (Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.SourceModeIndex(), displayConfigModes))
+            if (vyB.xys.ayJ(monitorFromEnum.SourceModeIndex(), displayConfigModes))
             {
                 // The source pixel format is always forced to 32 bpp whenever the source mode
                 // exists, independent of any other difference found for this monitor.
@@ -102,19 +106,19 @@ namespace SIQ3
                 // Source and target mode indexes are checked separately; a missing entry only
                 // skips that table's write with a warning, while the apply reason above has
                 // already been recorded.
-                if (Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.SourceModeIndex(), displayConfigModes))
+                if (vyB.xys.ayJ(monitorFromEnum.SourceModeIndex(), displayConfigModes))
                 {
                     displayConfigModes[monitorFromEnum.SourceModeIndex()].sourceMode.width = monitorToSet.Bounds.Width;
                     displayConfigModes[monitorFromEnum.SourceModeIndex()].sourceMode.height = monitorToSet.Bounds.Height;
                 }
                 else
                 {
-                    myX.bfLog.WriteLn("Source mode not found, size not applied for monitor: " + monitorToSet.ToString()
+                    dITI.wITl.VITc("Source mode not found, size not applied for monitor: " + monitorToSet.ToString()
                         , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                         , myClassName, nameof(SetDisplayConfigModel), 55);
                 }
 
-                if (Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.TargetModeIndex(), displayConfigModes))
+                if (vyB.xys.ayJ(monitorFromEnum.TargetModeIndex(), displayConfigModes))
                 {
                     // Both active and total signal size are set to the wanted resolution, so the
                     // written total size does not keep any blanking from the previous mode.
@@ -125,7 +129,7 @@ namespace SIQ3
                 }
                 else
                 {
-                    myX.bfLog.WriteLn("Target mode not found, size not applied for monitor: " + monitorToSet.ToString()
+                    dITI.wITl.VITc("Target mode not found, size not applied for monitor: " + monitorToSet.ToString()
                         , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                         , myClassName, nameof(SetDisplayConfigModel), 67);
                 }
@@ -141,14 +145,14 @@ namespace SIQ3
                         " !DsplCfg_SourceMode_Pos",
                         monitorToSet.Bounds.Location.ToStringBF(), monitorFromEnum.Bounds.Location.ToStringBF());
 
-                if (Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.SourceModeIndex(), displayConfigModes))
+                if (vyB.xys.ayJ(monitorFromEnum.SourceModeIndex(), displayConfigModes))
                 {
                     displayConfigModes[monitorFromEnum.SourceModeIndex()].sourceMode.position.X = monitorToSet.Bounds.Location.X;
                     displayConfigModes[monitorFromEnum.SourceModeIndex()].sourceMode.position.Y = monitorToSet.Bounds.Location.Y;
                 }
                 else
                 {
-                    myX.bfLog.WriteLn("Source mode not found, position not applied for monitor: " + monitorToSet.ToString()
+                    dITI.wITl.VITc("Source mode not found, position not applied for monitor: " + monitorToSet.ToString()
                         , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                         , myClassName, nameof(SetDisplayConfigModel), 83);
                 }
@@ -193,7 +197,7 @@ namespace SIQ3
                     }
                     else
                     {
-                        myX.bfLog.WriteLn("An actual bug in BFClientLib.  orientation is neg, pls fix; we are just exiting buddy.   for monitorToSet =" + monitorToSet.ToString()
+                        dITI.wITl.VITc("An actual bug in BFClientLib.  orientation is neg, pls fix; we are just exiting buddy.   for monitorToSet =" + monitorToSet.ToString()
                             , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                             , myClassName, nameof(SetDisplayConfigModel), 123);
                     }
@@ -227,7 +231,7 @@ namespace SIQ3
                     }
                     else
                     {
-                        myX.bfLog.WriteLn("An actual bug in BFClientLib.  orientation is neg, pls fix; we are just exiting buddy.   for monitorToSet =" + monitorToSet.ToString()
+                        dITI.wITl.VITc("An actual bug in BFClientLib.  orientation is neg, pls fix; we are just exiting buddy.   for monitorToSet =" + monitorToSet.ToString()
                             , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                             , myClassName, nameof(SetDisplayConfigModel), 106);
                     }
@@ -242,13 +246,13 @@ namespace SIQ3
                 // logged and no apply reason is recorded.
                 if (monitorToSet.DisplayConfigScaling == DisplayConfigScalingEnum.DISPLAYCONFIG_SCALING_CUSTOM_NOCHANGE)
                 {
-                    myX.bfLog.WriteLn("(this results with monitor orienation/rotation NOT applied):" + monitorToSet.ToString()
+                    dITI.wITl.VITc("(this results with monitor orienation/rotation NOT applied):" + monitorToSet.ToString()
                         , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                         , myClassName, nameof(SetDisplayConfigModel), 134);
                 }
-                else if (!Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.PathIndex(), displayConfigPaths))
+                else if (!vyB.xys.ayJ(monitorFromEnum.PathIndex(), displayConfigPaths))
                 {
-                    myX.bfLog.WriteLn("MONITOR NEEDS ATTN IF CUSTSCALE FAILS: " + monitorToSet.ToString()
+                    dITI.wITl.VITc("MONITOR NEEDS ATTN IF CUSTSCALE FAILS: " + monitorToSet.ToString()
                         , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                         , myClassName, nameof(SetDisplayConfigModel), 156);
                 }
@@ -294,7 +298,7 @@ namespace SIQ3
                 && monitorToSet.RefreshRateRational().IsInterlaced() == monitorFromEnum.RefreshRateRational().IsInterlaced()
                 && Math.Abs(monitorToSet.RefreshRateRational().ToDecimalHz() - monitorFromEnum.RefreshRateRational().ToDecimalHz()) < 0.5m)
             {
-                myX.bfLog.WriteLn(
+                dITI.wITl.VITc(
                     $"Refresh rate difference below {0.5m.ToStringTrimmed(null)} Hz is not applied, from {monitorFromEnum.RefreshRateRational().ToStringBF(true)} to {monitorToSet.RefreshRateRational().ToStringBF(true)} for monitor: {monitorToSet.ToString()}"
                     , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                     , myClassName, nameof(SetDisplayConfigModel), 168);
@@ -308,7 +312,7 @@ namespace SIQ3
                         myX.bfMessageS.Laex9 + myX.bfMessageS.mhzChg,
                         monitorToSet.RefreshRateRational().ToString(), monitorFromEnum.RefreshRateRational().ToString());
 
-            if (Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.TargetModeIndex(), displayConfigModes))
+            if (vyB.xys.ayJ(monitorFromEnum.TargetModeIndex(), displayConfigModes))
             {
                 // The vsync numerator and denominator are copied from the wanted rational; for
                 // interlaced modes the numerator is then doubled below, so the target mode carries
@@ -329,12 +333,12 @@ namespace SIQ3
             }
             else
             {
-                myX.bfLog.WriteLn("Target mode not found, refresh rate not applied for monitor: " + monitorToSet.ToString()
+                dITI.wITl.VITc("Target mode not found, refresh rate not applied for monitor: " + monitorToSet.ToString()
                     , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                     , myClassName, nameof(SetDisplayConfigModel), 191);
             }
 
-            if (Helper_DictionaryIndexerDoesContainsIndex.ContainsIndex(monitorFromEnum.PathIndex(), displayConfigPaths))
+            if (vyB.xys.ayJ(monitorFromEnum.PathIndex(), displayConfigPaths))
             {
                 // The path's refresh rate gets the same treatment as the target mode: the wanted
                 // rational is written first and the numerator is doubled afterwards when
@@ -353,7 +357,7 @@ namespace SIQ3
             }
             else
             {
-                myX.bfLog.WriteLn("ThE SPARGO TrY_FaIL_DeDug_MBI" + monitorToSet.ToString()
+                dITI.wITl.VITc("ThE SPARGO TrY_FaIL_DeDug_MBI" + monitorToSet.ToString()
                     , null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true
                     , myClassName, nameof(SetDisplayConfigModel), 211);
             }
@@ -361,6 +365,7 @@ namespace SIQ3
             // Every path through this method returns true; problems are only reported through
             // warnings in the log.
             return true;
+        }
         }
     }
 }

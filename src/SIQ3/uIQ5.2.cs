@@ -76,7 +76,7 @@ namespace SIQ3
             }
         }
 
-        private static void SetMonitorConfig_GetMonitorDataUITHREADONLY(zIfU.GIf2 bfData, List<uIQ5.kE1U> monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, string reason)
+        private static void SetMonitorConfig_GetMonitorDataUITHREADONLY(zIfU.GIf2 bfData, List<uIQ5.kE1U> monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, string reason = "")
         {
             monitorsFromEnum = bfData.NIsy().GetMonitorsTHROWS(ElvoRio.BFPublicEnums.BFGetMonitorsSortModeEnum.SortByPathIndex, ElvoRio.BFPublicEnums.BFGetMonitorsBoundsModeEnum.AllMonitors, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.NoSplits, ElvoRio.BFPublicEnums.BFGetMonitorsAttachedModeEnum.ShowAll, ElvoRio.BFPublicEnums.BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors);
             displayConfigPaths = bfData.NIsy().zIrW();
@@ -307,7 +307,7 @@ namespace SIQ3
         /// equal, and then logs them as unchanged. A null monitorToSet is allowed and logged as the
         /// multi-monitor marker.
         /// </summary>
-        private static void SetNeedsApplyReasonAlwaysApply(ref bool needsApply, ref string needsApplyReason, string method, string reason, uIQ5.kE1U monitorToSet, string type, string valueNew, string valueCurrent)
+        private static void SetNeedsApplyReasonAlwaysApply(ref bool needsApply, ref string needsApplyReason, string method = "", string reason = "", uIQ5.kE1U monitorToSet = null, string type = "", string valueNew = "", string valueCurrent = "")
         {
             string valueOldToLog = "(unchanged " + valueCurrent + ")";
             // Ordinal comparison, so values differing only by case count as a change.
@@ -322,7 +322,7 @@ namespace SIQ3
             dITI.wITl.VITc($"{method} was caused by {reason}: {type} {valueOldToLog} applied to {monitorToSet?.ToString() ?? "MULTIMULTIMULTI"}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
         }
 
-        private static void LogMonitorsToSetAndFromEnum(List<uIQ5.kE1U> monitorsToSet, hIgO.fIgK[] monitorsFromEnumFORLOGGING, string reason)
+        private static void LogMonitorsToSetAndFromEnum(List<uIQ5.kE1U> monitorsToSet, hIgO.fIgK[] monitorsFromEnumFORLOGGING, string reason = "")
         {
             foreach (var monitorToSet in monitorsToSet)
                 dITI.wITl.VITc("CheckMonitorsValid() - '" + reason + "' - (top version of monitorToSet after merge = " + monitorToSet.ToString(), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);

@@ -2,7 +2,7 @@ using BDO;
 using BFClientManagedCode;
 using BFClientManagedCodePInvoke;
 using ElvoRio;
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 using Microsoft.Win32;
 using System.Collections.Generic;
@@ -16,8 +16,8 @@ using System.Runtime.Versioning;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Speech.Synthesis;
-using DISPLAYCONFIG_MODE_INFO = BFClientTools.BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO;
-using DISPLAYCONFIG_PATH_INFO = BFClientTools.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO;
+using DISPLAYCONFIG_MODE_INFO = ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO;
+using DISPLAYCONFIG_PATH_INFO = ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO;
 
 namespace SIQ3
 {

@@ -1,4 +1,4 @@
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 
 using System;
@@ -129,12 +129,12 @@ namespace SIQ3
             }
         }
 
-        public enum DpiSettingsMode
+        public enum iE1T
         {
             ApplyAndSaveSettings,
             TestSettings,
         }
 
-        private delegate bool MonitorDpiHandler(kE1U monitorToSet, hIgO.fIgK monitorFromEnum);
+        private delegate bool QE12(kE1U monitorToSet, hIgO.fIgK monitorFromEnum);
     }
 }

@@ -20,7 +20,7 @@ namespace SIQ3
         /// run on the UI thread. It returns false only when an exception occurs. settingsChanged
         /// reports whether anything was staged and committed.
         /// </summary>
-        private static bool SetMonitorConfig_ApplySettingsOldApiUITHREADONLY(BFData bfData, List<MonitorConfig> monitorsToSet, out bool settingsChanged)
+        private static bool SetMonitorConfig_ApplySettingsOldApiUITHREADONLY(BFData bfData, List<kE1U> monitorsToSet, out bool settingsChanged)
         {
             settingsChanged = false;
             try
@@ -56,7 +56,7 @@ namespace SIQ3
                     }
 
                     // The cached monitors are refreshed only when something was applied.
-                    bfData.NIsy().ForceUpdateMonitorsUITHREADONLY(BFCommon.BFPublicEnums.NIStrategyEnum.Long, InH5.AnHh.KnQX(-53543183 ^ -705622271 ^ BnLs.inLf.pn4Q.Tn48));
+                    bfData.NIsy().ForceUpdateMonitorsUITHREADONLY(aIvs.pIvf.wEkd.ForceRefresh, InH5.AnHh.KnQX(-53543183 ^ -705622271 ^ BnLs.inLf.pn4Q.Tn48));
                 }
 
                 return true;
@@ -73,7 +73,7 @@ namespace SIQ3
         /// the differences found, and an empty string means no change is needed.
         /// </summary>
         [zcq.Gca]
-        private static bool SetMonitorConfig_AreAnyChangesRequired(BFData bfData, List<MonitorConfig> monitorsToSet, out string changeReason)
+        private static bool SetMonitorConfig_AreAnyChangesRequired(BFData bfData, List<kE1U> monitorsToSet, out string changeReason)
         {
             try
             {
@@ -123,7 +123,7 @@ namespace SIQ3
         /// <summary>
         /// Moves the monitors and sets the DPI. If changes are already applied, does nothing.
         /// </summary>
-        public static bool SetMonitorConfigUITHREADONLY(BFData bfData, MultiMonitorToolModeEnum setMonitorConfigMode, List<MonitorConfig> monitorsToSet, bool forceApply, string reason, out bool settingsChangedMain)
+        public static bool SetMonitorConfigUITHREADONLY(BFData bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, bool forceApply, string reason, out bool settingsChangedMain)
         {
             try
             {
@@ -147,7 +147,7 @@ namespace SIQ3
                     // Detached monitors get empty bounds and a scaling value of 1 before the
                     // comparison. This keeps their stale saved geometry from counting as a needed
                     // change or being applied.
-                    foreach (MonitorConfig monitorsToSetLoop in monitorsToSet)
+                    foreach (kE1U monitorsToSetLoop in monitorsToSet)
                     {
                         if (monitorsToSetLoop.IsAttached == false)
                         {
@@ -213,7 +213,7 @@ namespace SIQ3
                         // after the apply. If they are identical, the apply had no visible effect,
                         // so this is logged as a warning and the loop ends rather than retrying
                         // the same thing.
-                        if (MultiMonitorTool.EqualsOrdinal(Serialization.SerializeToJson(CurrentDisplayConfigPathsAll, false, false), Serialization.SerializeToJson(PostSetDisplayConfigPathsAll, false, false)) && MultiMonitorTool.EqualsOrdinal(Serialization.SerializeToJson(CurrentDisplayConfigModes, false, false), Serialization.SerializeToJson(PostSetDisplayConfigDisplayConfigModes, false, false)))
+                        if (qMW.QM4.EqualsOrdinal(rIZj.sIZI.SerializeToJson(CurrentDisplayConfigPathsAll, false, false), rIZj.sIZI.SerializeToJson(PostSetDisplayConfigPathsAll, false, false)) && qMW.QM4.EqualsOrdinal(rIZj.sIZI.SerializeToJson(CurrentDisplayConfigModes, false, false), rIZj.sIZI.SerializeToJson(PostSetDisplayConfigDisplayConfigModes, false, false)))
                         {
                             dITI.wITl.VITc(InH5.AnHh.KnQX(-910786162 ^ -1829523249 ^ BnLs.inLf.pn4Q.Yn4z) + reason + InH5.AnHh.KnQX(263086578 ^ 1914142747 ^ BnLs.inLf.pn4Q.Wn4G), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(888436872 << 4 ^ 740468090 ^ BnLs.inLf.pn4Q.LnLm), InH5.AnHh.KnQX(1178697754 ^ 2049817210 ^ BnLs.inLf.pn4Q.SnW4), 98);
                             settingsChangedMain = true;
@@ -233,7 +233,7 @@ namespace SIQ3
                 {
                     eIQw(false);
                     bfData.UpdateCachedAudioDevicesDONOTUSE(InH5.AnHh.KnQX(-680101930 << 1 ^ -443254711 ^ BnLs.inLf.pn4Q.Bn4X), false, true);
-                    bfData.NIsy().ForceUpdateMonitorsUITHREADONLY(BFCommon.BFPublicEnums.NIStrategyEnum.Regular, InH5.AnHh.KnQX(855390465 ^ 1792913430 ^ BnLs.inLf.pn4Q.Xn4b));
+                    bfData.NIsy().ForceUpdateMonitorsUITHREADONLY(aIvs.pIvf.wEkd.RefreshLikeNormal, InH5.AnHh.KnQX(855390465 ^ 1792913430 ^ BnLs.inLf.pn4Q.Xn4b));
                     dITI.wITl.VITc(InH5.AnHh.KnQX(1988732321 << 6 ^ -1056160284 ^ BnLs.inLf.pn4Q.LnLm) + reason + InH5.AnHh.KnQX(725043382 << 2 ^ -1646614031 ^ BnLs.inLf.pn4Q.TnW9), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1409282273 ^ -193416989 ^ BnLs.inLf.pn4Q.An4B), InH5.AnHh.KnQX(-1436410827 ^ -1922501081 ^ BnLs.inLf.pn4Q.bnLO), 118);
                 }
 
@@ -254,19 +254,19 @@ namespace SIQ3
         /// Lowest level monitor config changes.
         /// </summary>
         [zcq.Gca]
-        public static HResultCodesEnum SetDisplayConfigRawUITHREADONLY(BFData bfData, MultiMonitorToolModeEnum setMonitorConfigMode, DISPLAYCONFIG_PATH_INFO[] displayConfigPathsAll, DISPLAYCONFIG_MODE_INFO[] displayConfigModes, SetDisplayConfigFlagsEnum flagsOverride, string reason)
+        public static HResultCodesEnum SetDisplayConfigRawUITHREADONLY(BFData bfData, iE1T setMonitorConfigMode, DISPLAYCONFIG_PATH_INFO[] displayConfigPathsAll, DISPLAYCONFIG_MODE_INFO[] displayConfigModes, SetDisplayConfigFlagsEnum flagsOverride, string reason)
         {
             dITI.wITl.VITc(InH5.AnHh.KnQX(-539085880 ^ -324363946 ^ BnLs.inLf.pn4Q.VnWg) + reason + InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 1622792891 ^ BnLs.inLf.pn4Q.rnWv), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(681608544 >> 1 ^ 1030732424 ^ BnLs.inLf.pn4Q.Tn48), InH5.AnHh.KnQX(-189008690 ^ -62962733 ^ BnLs.inLf.pn4Q.NnL8), 139);
 
             SetDisplayConfigFlagsEnum flags;
             switch (setMonitorConfigMode)
             {
-                case MultiMonitorToolModeEnum.Reset:
+                case iE1T.ApplyAndSaveSettings:
                     // The Reset mode applies the supplied configuration and also saves it to the
                     // database, so the result persists.
                     flags = SetDisplayConfigFlagsEnum.SDC_USE_SUPPLIED_DISPLAY_CONFIG | SetDisplayConfigFlagsEnum.SDC_APPLY | SetDisplayConfigFlagsEnum.SDC_SAVE_TO_DATABASE | SetDisplayConfigFlagsEnum.SDC_ALLOW_CHANGES;
                     break;
-                case MultiMonitorToolModeEnum.TestSettings:
+                case iE1T.TestSettings:
                     // The TestSettings mode only validates the supplied configuration. Nothing is
                     // applied.
                     flags = SetDisplayConfigFlagsEnum.SDC_USE_SUPPLIED_DISPLAY_CONFIG | SetDisplayConfigFlagsEnum.SDC_VALIDATE | SetDisplayConfigFlagsEnum.SDC_ALLOW_CHANGES;
@@ -313,7 +313,7 @@ namespace SIQ3
             // The cached monitors are refreshed and all of them are logged, including detached
             // ones, so the log shows the state after the call. The HRESULT is returned without
             // being checked, and the result is left for the caller to judge.
-            bfData.NIsy().ForceUpdateMonitorsUITHREADONLY(BFCommon.BFPublicEnums.NIStrategyEnum.Long, InH5.AnHh.KnQX(-767846020 >> 6 ^ -787879393 ^ BnLs.inLf.pn4Q.bn42) + reason);
+            bfData.NIsy().ForceUpdateMonitorsUITHREADONLY(aIvs.pIvf.wEkd.ForceRefresh, InH5.AnHh.KnQX(-767846020 >> 6 ^ -787879393 ^ BnLs.inLf.pn4Q.bn42) + reason);
 
             hIgO.fIgK[] monitors = bfData.NIsy().GetMonitorsTHROWS(ElvoRio.BFPublicEnums.BFGetMonitorsSortModeEnum.SortByBounds, ElvoRio.BFPublicEnums.BFGetMonitorsBoundsModeEnum.AllMonitors, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.NoSplits, ElvoRio.BFPublicEnums.BFGetMonitorsAttachedModeEnum.ShowAll, ElvoRio.BFPublicEnums.BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors);
 

@@ -50,6 +50,10 @@ namespace aIvs
         /// </summary>
         public DISPLAYCONFIG_PATH_INFO[] PathInfos { get { using (displayConfigLock.Lock("pIvf.PathInfos", null)) { return rIZj.sIZI.DeserializeFromJson<DISPLAYCONFIG_PATH_INFO[]>(PathsJson, true, new DISPLAYCONFIG_PATH_INFO[0]); } } }
         public DISPLAYCONFIG_MODE_INFO[] ModeInfos { get { using (displayConfigLock.Lock("pIvf.ModeInfos", null)) { return rIZj.sIZI.DeserializeFromJson<DISPLAYCONFIG_MODE_INFO[]>(ModesJson, true, new DISPLAYCONFIG_MODE_INFO[0]); } } }
+        /// <summary>A copy of the display configuration's paths from the last enumeration (PathInfos).</summary>
+        public DISPLAYCONFIG_PATH_INFO[] zIrW() => PathInfos;
+        /// <summary>A copy of the display configuration's modes from the last enumeration (ModeInfos).</summary>
+        public DISPLAYCONFIG_MODE_INFO[] fIrD() => ModeInfos;
         public BFMonitorLastUpdateModeEnum LastUpdateMode { get { return lastUpdateMode; } private set { lastUpdateMode = value; } }
 
         public static pIvf Create(zIfU.GIf2 r, string key)

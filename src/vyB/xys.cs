@@ -24,5 +24,14 @@ namespace vyB
         {
             return value.ToString(provider ?? CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// True when the number is a valid index into the array (the array is there and longer
+        /// than the number).
+        /// </summary>
+        public static bool ayJ<T>(uint index, T[] array)
+        {
+            return array != null && index < (uint)array.Length;
+        }
     }
 }
