@@ -56,14 +56,22 @@ namespace JIra
                     DISPLAYCONFIG_SOURCE_MODE source = modes[path.sourceInfo.sourceModeInfo.Union1_ModeInfoIdx].sourceMode;
                     Rectangle bounds = new Rectangle(source.position.X, source.position.Y, source.width, source.height);
 
-                    hIgO.fIgK monitor = new hIgO.fIgK(bfData, IIHP.NIHG.gIHb(bfData, "DISPLAY" + (i + 1)), null, i + 1, i, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.NewApi, "", 0u, path.sourceInfo.id, path.sourceInfo.adapterId, default(ID), default(BFNativeStructs.LUID), default(ID), default(BFNativeStructs.LUID), path.targetInfo.id, path.targetInfo.adapterId, path.targetInfo.scaling);
-                    monitor.zIvn = bounds;
-                    // The work area is the one Windows gives the screen with these bounds.
+                    // The path record keeps the path's index and its mode indexes, which the
+                    // monitor configuration (SIQ3.uIQ5) edits the path and mode arrays by.
+                    DISPLAYCONFIG_MODE_INFO target = path.targetInfo.targetModeInfo.Union1_ModeInfoIdx < modes.Length ? modes[path.targetInfo.targetModeInfo.Union1_ModeInfoIdx] : default(DISPLAYCONFIG_MODE_INFO);
+                    rIHj.TIHI raw = new rIHj.TIHI(path, modes[path.sourceInfo.sourceModeInfo.Union1_ModeInfoIdx], target, i, i + 1, i);
+                    raw.bounds = bounds;
+                    raw.primary = bounds.Width > 0 && bounds.Height > 0 && bounds.X == 0 && bounds.Y == 0;
+                    raw.bfMonitorTypeFromP1Is2 = BFMonitorTypeEnum.Normal;
+                    raw.bfIndepDataLinks = IIHP.NIHG.gIHb(bfData, "DISPLAY" + (i + 1));
+                    // The work area and device name are the ones Windows gives the screen with these bounds.
                     Rectangle workArea = bounds;
                     foreach (Screen screen in screens)
                     {
-                        if (screen.Bounds == bounds) { workArea = screen.WorkingArea; break; }
+                        if (screen.Bounds == bounds) { workArea = screen.WorkingArea; raw.deviceName = screen.DeviceName; break; }
                     }
+                    hIgO.fIgK monitor = new hIgO.fIgK(bfData, raw.bfIndepDataLinks, raw, i + 1, i, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.NewApi, "", 0u, path.sourceInfo.id, path.sourceInfo.adapterId, default(ID), default(BFNativeStructs.LUID), default(ID), default(BFNativeStructs.LUID), path.targetInfo.id, path.targetInfo.adapterId, path.targetInfo.scaling);
+                    monitor.zIvn = bounds;
                     monitor.hIvc = workArea;
                     monitor.JIvY = workArea;
                     monitor.wIvd = workArea;
