@@ -26,6 +26,9 @@ namespace GIHB
             return Denominator == 0 ? 0m : (decimal)Numerator / Denominator;
         }
 
+        /// <summary>The rate in hertz (ToDecimalHz); 0 for a rate not yet known.</summary>
+        public decimal tIHy() => ToDecimalHz();
+
         /// <summary>The rate as the display configuration takes it (numerator over denominator).</summary>
         public BFNativeDisplayConfig.DISPLAYCONFIG_RATIONAL ToDisplayConfigRational()
         {

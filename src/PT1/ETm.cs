@@ -16,6 +16,12 @@ namespace PT1
             return FromNumber(value, fallback, throwIfUndefined);
         }
 
+        /// <summary>Every value of the enum, in the order of their numbers.</summary>
+        public static T[] RTp()
+        {
+            return (T[])Enum.GetValues(typeof(T));
+        }
+
         /// <summary>The same as PTo for an unsigned number.</summary>
         public static T wTb(uint value, T fallback, bool throwIfUndefined)
         {
