@@ -25,3 +25,13 @@ namespace ElvoRio
         public static extern BFNativeEnums.HResultCodesEnum SHCreateItemFromParsingName([MarshalAs(UnmanagedType.LPWStr)] string pszPath, IntPtr pbc, [MarshalAs(UnmanagedType.LPStruct)] Guid riid, out BFNativeInterfaces.IShellItem ppv);
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeMethods
+    {
+        /// <summary>The top-level window of the class (user32 FindWindow); the window name is not matched when lpWindowName is Zero.</summary>
+        [DllImport("user32.dll", EntryPoint = "FindWindowW", CharSet = CharSet.Unicode, SetLastError = true)]
+        public static extern IntPtr FindWindow(string lpClassName, IntPtr lpWindowName);
+    }
+}

@@ -4,6 +4,13 @@ using ElvoRio;
 using static ElvoRio.BFNativeMethods;
 using static ElvoRio.BFNativeEnums;
 using static ElvoRio.BFPublicEnums;
+using static HIo5.gIoh;
+using DataCatalog = zIfU.GIf2;
+using Countup = pI31.fI3k;
+using ThreadTools = XI11.nI1k;
+using LogWriter = DirectNCore.L;
+using WindowStyleTools = GarneNix.ExtensionMethods.ExtensionMethods_WindowStyle;
+using StringTools = qMW.QM4;
 
 #nullable disable
 
@@ -93,7 +100,7 @@ namespace HIo5
                 // Every failure returns false, so a false result alone does not tell "not modal"
                 // apart from "check failed"; the reason text does.
                 LogWriter.Log("", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                reason = nameof(WindowFunctions) + "." + nameof(IsWindowModalOfOwnerWindow) + " failed: " + ExceptionFormatter.ToText(exception, false, true, true, 0);
+                reason = nameof(WindowFunctions) + "." + nameof(IsWindowModalOfOwnerWindow) + " failed: " + Melvorix.MsW.Es9(exception, false, true, true, 0);
                 return false;
             }
         }

@@ -25,3 +25,12 @@ namespace pI31
         }
     }
 }
+
+namespace pI31
+{
+    public partial class fI3k
+    {
+        /// <summary>True while fewer than that many milliseconds have passed since the start (nI3t).</summary>
+        public bool IsWithinMilliseconds(long milliseconds) => nI3t(milliseconds);
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using ElvoRio;
+
+namespace HIo5
+{
+    /// <summary>
+    /// The readable names that the window-function files (WindowFunctions and the like) call for
+    /// members gIoh holds under its own names, and the few Windows calls they add.
+    /// </summary>
+    public abstract partial class gIoh
+    {
+        [DllImport("user32.dll", EntryPoint = "GetShellWindow")]
+        private static extern IntPtr GetShellWindowNative();
+
+        [DllImport("user32.dll", EntryPoint = "GetLayeredWindowAttributes", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool GetLayeredWindowAttributesNative(IntPtr hwnd, out uint crKey, out byte bAlpha, out uint dwFlags);
+
+        private const uint LWA_ALPHA = 0x00000002;
+
+        /// <summary>The shell's desktop window (GetShellWindow); Zero when there is none or it can't be read.</summary>
+        public static IntPtr BIG2()
+        {
+            try
+            {
+                return GetShellWindowNative();
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+                return IntPtr.Zero;
+            }
+        }
+
+        /// <summary>
+        /// The window's opacity (0 to 255): the alpha of a layered window that has one, else 255.
+        /// isTransparent is set when the opacity is 0. 255 when it can't be read.
+        /// </summary>
+        public static byte GetWindowAlpha(IntPtr windowHandle, out bool isTransparent)
+        {
+            try
+            {
+                byte alpha = 255;
+                if ((((long)BFNativeMethods.GetWindowLongWrapper(windowHandle, -20)) & (long)BFPublicEnums.BFWindowStyleEx.WS_EX_LAYERED) != 0
+                    && GetLayeredWindowAttributesNative(windowHandle, out uint _, out byte layeredAlpha, out uint flags)
+                    && (flags & LWA_ALPHA) != 0)
+                {
+                    alpha = layeredAlpha;
+                }
+                isTransparent = alpha == 0;
+                return alpha;
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+                isTransparent = false;
+                return 255;
+            }
+        }
+
+        /// <summary>The window's class name (DIoZ); "" when it can't be read.</summary>
+        public static string WindowClassName(IntPtr windowHandle) => DIoZ(windowHandle);
+
+        /// <summary>The window's rectangle on the screen (IIot); Empty when it can't be read.</summary>
+        public static Rectangle WindowPosition(IntPtr windowHandle)
+        {
+            IIot(windowHandle, out Rectangle windowBounds);
+            return windowBounds;
+        }
+
+        /// <summary>Whether the window is minimized (eIob).</summary>
+        public static bool IsWindowMinimized(IntPtr windowHandle) => eIob(windowHandle);
+
+        /// <summary>Whether the window is maximized (kIoz).</summary>
+        public static bool IsWindowMaximized(IntPtr windowHandle) => kIoz(windowHandle);
+
+        /// <summary>Sets one of the program's window properties on the window (WIGJ).</summary>
+        public static bool SetWindowProp(IntPtr windowHandle, BFPublicEnums.WindowPropEnum property, IntPtr value, bool isInternalCallNoLogWarnings) => WIGJ(windowHandle, property, value, isInternalCallNoLogWarnings);
+
+        /// <summary>The window's description for the log (vIoM).</summary>
+        public static string GetWindowDescription(IntPtr windowHandle, BFPublicEnums.BFLogLevelEnum logLevel, bool extended, BFPublicEnums.BFWindowDebugModeEnum debugMode) => vIoM(windowHandle, logLevel, extended, debugMode);
+    }
+}
