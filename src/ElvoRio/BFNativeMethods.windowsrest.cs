@@ -35,3 +35,13 @@ namespace ElvoRio
         public static extern IntPtr FindWindow(string lpClassName, IntPtr lpWindowName);
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeMethods
+    {
+        /// <summary>The large and small icons at the index in an EXE, DLL or ICO file (shell32 ExtractIconEx); the caller destroys them.</summary>
+        [DllImport("shell32.dll", EntryPoint = "ExtractIconExW", CharSet = CharSet.Unicode, SetLastError = true)]
+        public static extern uint ExtractIconEx(string lpszFile, int nIconIndex, out IntPtr phiconLarge, out IntPtr phiconSmall, uint nIcons);
+    }
+}

@@ -40,4 +40,16 @@ public static partial class LibExtensions
     {
         return char.IsWhiteSpace(c) || char.IsSeparator(c) || c == '\u200B' || c == '\u200C' || c == '\u200D' || c == '\u2060' || c == '\uFEFF';
     }
+
+    /// <summary>Compares the two texts by their characters' codes, ignoring case (as string.Compare with OrdinalIgnoreCase).</summary>
+    public static int CompareToOrdinalIgnoreCase(this string text, string other)
+    {
+        return string.Compare(text, other, StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>The value as text for logs and descriptions ("True" or "False").</summary>
+    public static string ExposeValueString(this bool value)
+    {
+        return value ? bool.TrueString : bool.FalseString;
+    }
 }

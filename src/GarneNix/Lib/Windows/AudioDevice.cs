@@ -1,4 +1,4 @@
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeEnums;
 
 namespace GarneNix.Lib.Windows;
 
