@@ -52,3 +52,22 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeStructs
+    {
+        public partial struct POINT
+        {
+            public POINT(BFPoint point)
+                : this(point.X, point.Y)
+            {
+            }
+
+            public POINT(System.Drawing.Point point)
+                : this(point.X, point.Y)
+            {
+            }
+        }
+    }
+}

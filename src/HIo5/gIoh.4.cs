@@ -4,9 +4,9 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using dITI;
 using ElvoRio;
-using BFClientTools.BFNativeStructs;
-using BFClientTools.BFPublicEnums;
-using BFClientTools.BFNativeEnums;
+using static ElvoRio.BFNativeStructs;
+using static ElvoRio.BFPublicEnums;
+using static ElvoRio.BFNativeEnums;
 using IIL4;
 using tBJ;
 
@@ -77,7 +77,7 @@ namespace HIo5
 
                                 // A window counts unless cloaked windows are excluded and it reads
                                 // as cloaked; a failed attribute read keeps the window.
-                                if (includeCloakedDwmWindows || MILL.SafeGetWindowAttributeCloaked(windowHandle, ElvoRio.BFNativeEnums.DwmWindowAttributeEnum.DWMWA_CLOAKED, out var isCloaked) == false || (uint)isCloaked == 0)
+                                if (includeCloakedDwmWindows || WindowsAPIProvider.Win32.DWM.DwmMethods.SafeGetWindowAttributeCloaked(windowHandle, "GetWindowFromPointWithSearch", out var isCloaked) == false || (uint)isCloaked == 0)
                                 {
 
                                     // No break: each later match lies higher and overwrites this

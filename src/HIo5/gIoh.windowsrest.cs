@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using ElvoRio;
@@ -81,5 +82,40 @@ namespace HIo5
 
         /// <summary>The window's description for the log (vIoM).</summary>
         public static string GetWindowDescription(IntPtr windowHandle, BFPublicEnums.BFLogLevelEnum logLevel, bool extended, BFPublicEnums.BFWindowDebugModeEnum debugMode) => vIoM(windowHandle, logLevel, extended, debugMode);
+
+        [DllImport("user32.dll", EntryPoint = "ChildWindowFromPoint")]
+        private static extern IntPtr tIGd(IntPtr hWndParent, BFNativeStructs.POINT point);
+
+        /// <summary>
+        /// The shell's desktop window. With getTheTrueDesktopWindowIfPossible, the window that
+        /// holds the desktop's icon view (SHELLDLL_DefView), as WindowFunctions.GetShellWindowHandle
+        /// finds it, else GetShellWindow's window; that search gives one window, so limitTo1Result
+        /// holds in any case. Zero when none is found.
+        /// </summary>
+        public static IntPtr GetShellWindowHandle(bool getTheTrueDesktopWindowIfPossible, bool limitTo1Result)
+        {
+            if (getTheTrueDesktopWindowIfPossible)
+            {
+                IntPtr trueDesktop = WindowFunctions.GetShellWindowHandle(false, nameof(GetShellWindowHandle));
+                if (trueDesktop != IntPtr.Zero)
+                {
+                    return trueDesktop;
+                }
+            }
+            return BIG2();
+        }
+
+        /// <summary>Collects the windows that EnumChildWindows (or EnumWindows) hands to EnumWindowProc.</summary>
+        private sealed class SearchUtility
+        {
+            public List<nint> windowHandles = new List<nint>();
+
+            /// <summary>Adds the window and goes on with the enumeration.</summary>
+            public bool EnumWindowProc(IntPtr hWnd, IntPtr lParam)
+            {
+                windowHandles.Add(hWnd);
+                return true;
+            }
+        }
     }
 }
