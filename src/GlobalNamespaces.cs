@@ -368,3 +368,5 @@ namespace Opis { }
 namespace GarneNix.Helper { }
 namespace Tyuiop { }
 namespace DI_ApplicationDO.UDO.Commands { }
+namespace BFSavedData { }
+namespace BFSavedData.HashCommon { }

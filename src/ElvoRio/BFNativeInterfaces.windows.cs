@@ -151,7 +151,7 @@ namespace ElvoRio
         {
             [PreserveSig] BFNativeEnums.HResultCodesEnum GetAppIDForShortcut(IntPtr psi, out IntPtr ppszAppID);
             [PreserveSig] BFNativeEnums.HResultCodesEnum GetAppIDForShortcutObject(IntPtr psl, IntPtr psi, out IntPtr ppszAppID);
-            [PreserveSig] BFNativeEnums.HResultCodesEnum GetAppIDForWindow(IntPtr hwnd, out IntPtr ppszAppID, out int pfPinningPrevented, out int pfExplicitAppID, out int pfEmbeddedShortcutValid);
+            [PreserveSig] BFNativeEnums.HResultCodesEnum GetAppIDForWindow(IntPtr hwnd, [MarshalAs(UnmanagedType.LPWStr)] out string ppszAppID, out uint pfPinningPrevented, out uint pfExplicitAppID, out uint pfEmbeddedShortcutValid);
             [PreserveSig] BFNativeEnums.HResultCodesEnum GetAppIDForProcess(uint dwProcessID, out IntPtr ppszAppID, out int pfPinningPrevented, out int pfExplicitAppID, out int pfEmbeddedShortcutValid);
         }
 
@@ -170,11 +170,13 @@ namespace ElvoRio
             IApplicationResolver8 resolver = (IApplicationResolver8)new CStartMenuCacheAndAppResolver();
             try
             {
+                if (windowHandle != IntPtr.Zero)
+                {
+                    Melvorix.MsW.RsC(resolver.GetAppIDForWindow(windowHandle, out string windowAppId, out uint _, out uint _, out uint _), "GetAppIDForWindow", "");
+                    return windowAppId ?? "";
+                }
                 IntPtr appId;
-                BFNativeEnums.HResultCodesEnum result = windowHandle != IntPtr.Zero
-                    ? resolver.GetAppIDForWindow(windowHandle, out appId, out int _, out int _, out int _)
-                    : resolver.GetAppIDForProcess(processId, out appId, out int _, out int _, out int _);
-                Melvorix.MsW.RsC(result, windowHandle != IntPtr.Zero ? "GetAppIDForWindow" : "GetAppIDForProcess", "");
+                Melvorix.MsW.RsC(resolver.GetAppIDForProcess(processId, out appId, out int _, out int _, out int _), "GetAppIDForProcess", "");
                 try
                 {
                     return appId == IntPtr.Zero ? "" : Marshal.PtrToStringUni(appId) ?? "";

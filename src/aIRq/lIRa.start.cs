@@ -13,9 +13,11 @@ namespace aIRq
             this.bfData = bfData;
         }
 
-        /// <summary>The helper holds no handles; the startup object disposes it at exit with its other services.</summary>
+        /// <summary>Releases the app id resolver when one was made; the startup object disposes the helper at exit with its other services.</summary>
         public void Dispose()
         {
+            appIdResolverWin10?.Dispose();
+            appIdResolverWin10 = null;
         }
 
         /// <summary>

@@ -1,0 +1,20 @@
+namespace HIo5
+{
+    public abstract partial class IoHandler
+    {
+        /// <summary>The window of one process that the handler works on, with the program's data.</summary>
+        private sealed partial class lx
+        {
+            private readonly zIfU.GIf2 bfData;
+            private readonly uint processId;
+            private readonly IntPtr windowHandle;
+
+            internal lx(zIfU.GIf2 bfData, uint processId, IntPtr windowHandle)
+            {
+                this.bfData = bfData;
+                this.processId = processId;
+                this.windowHandle = windowHandle;
+            }
+        }
+    }
+}
