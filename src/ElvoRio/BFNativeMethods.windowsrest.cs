@@ -45,3 +45,22 @@ namespace ElvoRio
         public static extern uint ExtractIconEx(string lpszFile, int nIconIndex, out IntPtr phiconLarge, out IntPtr phiconSmall, uint nIcons);
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeMethods
+    {
+        /// <summary>The DPI awareness context of the window (user32, Windows 10 1607 and later).</summary>
+        [DllImport("user32.dll", EntryPoint = "GetWindowDpiAwarenessContext")]
+        public static extern IntPtr GetWindowDpiAwarenessContext_WIN10_6017_OrHIGHER(IntPtr hwnd);
+
+        /// <summary>The DPI awareness context of the calling thread (user32, Windows 10 1607 and later).</summary>
+        [DllImport("user32.dll", EntryPoint = "GetThreadDpiAwarenessContext")]
+        public static extern IntPtr GetThreadDpiAwarenessContext_WIN10_6017_OrHIGHER();
+
+        /// <summary>Whether two DPI awareness contexts stand for the same awareness (user32, Windows 10 1607 and later).</summary>
+        [DllImport("user32.dll", EntryPoint = "AreDpiAwarenessContextsEqual")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool AreDpiAwarenessContextsEqual_WIN10_6017_OrHIGHER(IntPtr dpiContextA, IntPtr dpiContextB);
+    }
+}

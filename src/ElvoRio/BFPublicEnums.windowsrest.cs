@@ -10,3 +10,16 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Whether the SetWindowPos wrapper tells the window a move starts and ends (WM_ENTERSIZEMOVE / WM_EXITSIZEMOVE around the call).</summary>
+        public enum BFSetWindowPosUseSizeMoveWrapperEnum
+        {
+            DoNotUseSizeMoveWrapper,
+            UseSizeMoveWrapper
+        }
+    }
+}

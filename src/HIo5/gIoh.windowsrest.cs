@@ -62,6 +62,12 @@ namespace HIo5
         }
 
         /// <summary>The window's class name (DIoZ); "" when it can't be read.</summary>
+        public static string Get_WindowClass(IntPtr windowHandle) => DIoZ(windowHandle);
+
+        /// <summary>The window's title (yIo1); useGetWindowText as yIo1 takes it.</summary>
+        public static string Get_WindowTitle(zIfU.GIf2 bfData, IntPtr windowHandle, bool useGetWindowText) => yIo1(bfData, windowHandle, useGetWindowText);
+
+        /// <summary>The window's class name (DIoZ); "" when it can't be read.</summary>
         public static string WindowClassName(IntPtr windowHandle) => DIoZ(windowHandle);
 
         /// <summary>The window's rectangle on the screen (IIot); Empty when it can't be read.</summary>
@@ -115,6 +121,51 @@ namespace HIo5
             {
                 windowHandles.Add(hWnd);
                 return true;
+            }
+        }
+
+        private const uint WM_ENTERSIZEMOVE = 0x0231;
+        private const uint WM_EXITSIZEMOVE = 0x0232;
+
+        /// <summary>Whether two DPI awareness contexts stand for the same awareness; false when it can't be asked (logged).</summary>
+        public static bool AreDpiAwarenessEqual(IntPtr dpiAwarenessContextA, IntPtr dpiAwarenessContextB)
+        {
+            try
+            {
+                return BFNativeMethods.AreDpiAwarenessContextsEqual_WIN10_6017_OrHIGHER(dpiAwarenessContextA, dpiAwarenessContextB);
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Moves and sizes the window and places it after insertAfter in the z-order (SetWindowPos
+        /// from the calling thread, as gIGp does). With the size-move wrapper the window is told
+        /// that a move starts and ends around the call. False when the call fails (logged unless
+        /// isInternalCallNoLogWarnings).
+        /// </summary>
+        public static bool sIGq(IntPtr windowHandle, IntPtr insertAfter, int x, int y, int width, int height, BFNativeEnums.SetWindowPosFlags flags, string reason,
+            BFPublicEnums.BFSetWindowPosAdjustForBordersEnum adjustForBorders, BFPublicEnums.BFSetWindowPosForceNonContextCallEnum forceNonContextCall,
+            BFPublicEnums.BFSetWindowPosUseSizeMoveWrapperEnum useSizeMoveWrapper, bool isInternalCallNoLogWarnings)
+        {
+            bool wrap = useSizeMoveWrapper == BFPublicEnums.BFSetWindowPosUseSizeMoveWrapperEnum.UseSizeMoveWrapper;
+            if (wrap)
+            {
+                HI46.iI4Y.SendMessage(true, windowHandle, WM_ENTERSIZEMOVE, UIntPtr.Zero, IntPtr.Zero);
+            }
+            try
+            {
+                return SetWindowPosLogged(windowHandle, insertAfter, x, y, width, height, flags, reason, isInternalCallNoLogWarnings);
+            }
+            finally
+            {
+                if (wrap)
+                {
+                    HI46.iI4Y.SendMessage(true, windowHandle, WM_EXITSIZEMOVE, UIntPtr.Zero, IntPtr.Zero);
+                }
             }
         }
     }

@@ -22,3 +22,32 @@ namespace aIRq
         }
     }
 }
+
+namespace aIRq
+{
+    public partial class lIRa
+    {
+        /// <summary>
+        /// The file version (major, minor) of the process's main file; (0, 0) when the file or its
+        /// version can't be read.
+        /// </summary>
+        public (int major, int minor) GetProcessFileVersion(uint processId)
+        {
+            try
+            {
+                string path = GetProcessMainFileName(processId);
+                if (path.Length == 0)
+                {
+                    return (0, 0);
+                }
+                System.Diagnostics.FileVersionInfo info = System.Diagnostics.FileVersionInfo.GetVersionInfo(path);
+                return (info.FileMajorPart, info.FileMinorPart);
+            }
+            catch (System.Exception ex)
+            {
+                dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L2_Detailed, true, true);
+                return (0, 0);
+            }
+        }
+    }
+}
