@@ -23,3 +23,17 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>Why a window counts as maximized, or that it does not.</summary>
+        public enum BFWindowIsMaximizedReasonEnum
+        {
+            NotMaximized,
+            IsZoomed,
+            FillsMonitorWorkingArea
+        }
+    }
+}

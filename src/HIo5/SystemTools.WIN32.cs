@@ -24,12 +24,13 @@ using System.Xml.Linq;
 using static ElvoRio.BFCLIExtensions.BFConsoleCLIExtension;
 using static ElvoRio.BFCommonFunctions.BFCommonStaticFunctions;
 using static ElvoRio.BFEnumExtensions.BFEnumExtension;
-using static ElvoRio.BFPublicStaticFunctions.BFLogger;
+using static ElvoRio.BFLogger;
 using static ElvoRio.BFPublicStaticFunctions.BFSystemTools;
 using static ElvoRio.BFStringExtensions.BFStringExtension;
 using System.ServiceProcess;
 using static ElvoRio.BFPublicStaticFunctions.BFConverters;
 using BFClientTools.BFPublicBaseObjects;
+using Monitor = hIgO.fIgK;
 
 
 
@@ -335,7 +336,7 @@ namespace HIo5
 			}
 			catch (Exception ex)
 			{
-			reason = $"FAIL: threw: {JExceptionMessage.Generate(ex, false, true, true)}";
+			reason = $"FAIL: threw: {Melvorix.MsW.Es9(ex, false, true, true)}";
 			BFLogger.RLog($"{vIoM(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)}", ex);
 			// On failure rectCurrent is Rectangle.Empty, not the last rect read.
 			rectCurrent = Rectangle.Empty;

@@ -168,5 +168,63 @@ namespace HIo5
                 }
             }
         }
+
+        /// <summary>The window's style (FIb3.VIb5.gIbi).</summary>
+        public static BFPublicEnums.BFWindowStyle GetWindowStyleFlags(IntPtr windowHandle) => FIb3.VIb5.gIbi(windowHandle);
+
+        /// <summary>
+        /// Whether the window is maximized, and why: Windows reports it zoomed, or (with
+        /// checkFillsWorkingArea) it covers its monitor's working area. False when it can't be read.
+        /// </summary>
+        public static bool mIGl(IntPtr windowHandle, out BFPublicEnums.BFWindowIsMaximizedReasonEnum reason, bool checkFillsWorkingArea)
+        {
+            try
+            {
+                if (kIoz(windowHandle))
+                {
+                    reason = BFPublicEnums.BFWindowIsMaximizedReasonEnum.IsZoomed;
+                    return true;
+                }
+                if (checkFillsWorkingArea && IIot(windowHandle, out Rectangle rect) && rect.Width > 0 && rect.Height > 0
+                    && rect.Contains(Screen.FromHandle(windowHandle).WorkingArea))
+                {
+                    reason = BFPublicEnums.BFWindowIsMaximizedReasonEnum.FillsMonitorWorkingArea;
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+            }
+            reason = BFPublicEnums.BFWindowIsMaximizedReasonEnum.NotMaximized;
+            return false;
+        }
+
+        /// <summary>
+        /// Whether the user can resize the window (it has a sizing frame), whether it is maximized
+        /// and whether it is minimized. False when the window can't be read.
+        /// </summary>
+        public static bool IsWindowResizable(zIfU.GIf2 bfData, IntPtr windowHandle, out bool windowResizable, out bool windowIsMaximized, out bool windowIsMinimized)
+        {
+            windowResizable = false;
+            windowIsMaximized = false;
+            windowIsMinimized = false;
+            try
+            {
+                if (!BFNativeMethods.IsWindow(windowHandle))
+                {
+                    return false;
+                }
+                windowResizable = (GetWindowStyleFlags(windowHandle) & BFPublicEnums.BFWindowStyle.WS_THICKFRAME__SIZEBOX) != 0;
+                windowIsMaximized = kIoz(windowHandle);
+                windowIsMinimized = eIob(windowHandle);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+                return false;
+            }
+        }
     }
 }

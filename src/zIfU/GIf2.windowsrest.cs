@@ -6,3 +6,25 @@ namespace zIfU
         public aIRq.lIRa GetProcessTools() => wIsi();
     }
 }
+
+namespace zIfU
+{
+    public partial class GIf2
+    {
+        /// <summary>The running program's startup object (TIsX).</summary>
+        public static GIf2 Instance() => TIsX;
+
+        /// <summary>The monitor tools (NIsy) under the name the window functions call them by.</summary>
+        public aIvs.pIvf Monitors() => NIsy();
+
+        /// <summary>
+        /// The value (in pixels at 100%) scaled to the monitor's scale; a missing monitor counts as
+        /// 100%. With roundResult the result is rounded (halves away from zero), else cut down.
+        /// </summary>
+        public int ScaleToMonitor(hIgO.fIgK monitor, int value, bool roundResult)
+        {
+            decimal scaled = value * (monitor?.GetScaling() ?? 1m);
+            return roundResult ? (int)Math.Round(scaled, MidpointRounding.AwayFromZero) : (int)decimal.Truncate(scaled);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElvoRio.BFStringExtensions
+{
+    /// <summary>The program's text forms of values, as extension methods.</summary>
+    public static partial class BFStringExtension
+    {
+        /// <summary>The rectangle as the program writes it in logs (wiC.RiD.ToStringBF).</summary>
+        public static string ToStringBF(this Rectangle rectangle) => wiC.RiD.ToStringBF(rectangle);
+    }
+}
