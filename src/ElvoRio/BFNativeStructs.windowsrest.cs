@@ -71,3 +71,21 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeStructs
+    {
+        /// <summary>A window's show state and its normal, minimized and maximized positions (winuser.h WINDOWPLACEMENT).</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct WINDOWPLACEMENT
+        {
+            public int length;
+            public int flags;
+            public BFNativeEnums.ShowWindowEnum showCmd;
+            public POINT ptMinPosition;
+            public POINT ptMaxPosition;
+            public RECT rcNormalPosition;
+        }
+    }
+}

@@ -226,5 +226,58 @@ namespace HIo5
                 return false;
             }
         }
+
+        [DllImport("user32.dll", EntryPoint = "GetWindowPlacement", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool GetWindowPlacementNative(IntPtr hWnd, ref BFNativeStructs.WINDOWPLACEMENT lpwndpl);
+
+        [DllImport("user32.dll", EntryPoint = "SetWindowPlacement", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool SetWindowPlacementNative(IntPtr hWnd, ref BFNativeStructs.WINDOWPLACEMENT lpwndpl);
+
+        /// <summary>Whether the window is maximized, and why (mIGl).</summary>
+        public static bool IsWindowMaximized(IntPtr windowHandle, out BFPublicEnums.BFWindowIsMaximizedReasonEnum reason, bool checkFillsWorkingArea) => mIGl(windowHandle, out reason, checkFillsWorkingArea);
+
+        /// <summary>Sets one of the program's flag properties on the window (value 1).</summary>
+        public static bool SetWindowProp(IntPtr windowHandle, BFPublicEnums.WindowPropEnum property) => WIGJ(windowHandle, property, new IntPtr(1));
+
+        /// <summary>The window's description for the log (vIoM).</summary>
+        public static string GetWindowDebugInfo(IntPtr windowHandle, BFPublicEnums.BFLogLevelEnum logLevel, bool extended, BFPublicEnums.BFWindowDebugModeEnum debugMode) => vIoM(windowHandle, logLevel, extended, debugMode);
+
+        /// <summary>
+        /// The window's placement (GetWindowPlacement, from the calling thread); false when it
+        /// can't be read (logged).
+        /// </summary>
+        public static bool GetWindowPlacement(IntPtr windowHandle, out BFNativeStructs.WINDOWPLACEMENT placement, BFPublicEnums.BFSetWindowPosForceNonContextCallEnum forceNonContextCall)
+        {
+            placement = new BFNativeStructs.WINDOWPLACEMENT { length = Marshal.SizeOf(typeof(BFNativeStructs.WINDOWPLACEMENT)) };
+            try
+            {
+                return GetWindowPlacementNative(windowHandle, ref placement);
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Sets the window's placement (SetWindowPlacement, from the calling thread); false when it
+        /// fails (logged with the reason).
+        /// </summary>
+        public static bool SetWindowPlacement(IntPtr windowHandle, BFNativeStructs.WINDOWPLACEMENT placement, BFPublicEnums.BFSetWindowPosForceNonContextCallEnum forceNonContextCall, string reason)
+        {
+            try
+            {
+                placement.length = Marshal.SizeOf(typeof(BFNativeStructs.WINDOWPLACEMENT));
+                return SetWindowPlacementNative(windowHandle, ref placement);
+            }
+            catch (Exception ex)
+            {
+                LogFailure(reason, ex);
+                return false;
+            }
+        }
     }
 }

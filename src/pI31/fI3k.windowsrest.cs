@@ -32,5 +32,11 @@ namespace pI31
     {
         /// <summary>True while fewer than that many milliseconds have passed since the start (nI3t).</summary>
         public bool IsWithinMilliseconds(long milliseconds) => nI3t(milliseconds);
+
+        /// <summary>True while fewer than that many milliseconds have passed since the start (nI3t).</summary>
+        public bool IsWithin(long milliseconds) => nI3t(milliseconds);
+
+        /// <summary>The time passed since the start as text for logs (WIid), e.g. "57ms".</summary>
+        public string GetElapsedText() => WIid();
     }
 }

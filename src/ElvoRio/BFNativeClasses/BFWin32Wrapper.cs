@@ -2,6 +2,7 @@ using System;
 using static ElvoRio.BFPublicEnums;
 using static ElvoRio.BFNativeStructs;
 using static ElvoRio.BFNativeEnums;
+using static HIo5.gIoh;
 
 namespace ElvoRio.BFNativeClasses
 {
@@ -14,7 +15,7 @@ namespace ElvoRio.BFNativeClasses
         /// </summary>
         public static bool RestoreWindow(nint windowHandle, bool waitForRestoreToFinish, string reason, bool forceRestoreEvenIfDetectedAsNotNeeded = false)
         {
-            BFTimers.BFStopwatch watch = new BFTimers.BFStopwatch(true, "");
+            BFStopwatch watch = new BFStopwatch(true, "");
             try
             {
                 if (windowHandle == IntPtr.Zero)
@@ -55,7 +56,7 @@ namespace ElvoRio.BFNativeClasses
 
                 BFDebug.BFLog.Log($"Sending SC_RESTORE (reason: {reason}), elapsed: {watch.GetElapsedText()}, waitForRestoreToFinish: {BFFormatting.BFBoolFormatter.Format(waitForRestoreToFinish)}, window: {GetWindowDebugInfo(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 
-                BFWindowMessaging.BFSysCommand.Send(windowHandle, WMSysCommandEnum.SC_RESTORE);
+                HIo5.SystemCommands.Send(windowHandle, WMSysCommandEnum.SC_RESTORE);
 
                 if (!waitForRestoreToFinish)
                 {
@@ -63,7 +64,7 @@ namespace ElvoRio.BFNativeClasses
                     return true;
                 }
 
-                BFTimers.BFStopwatch restoreWatch = new BFTimers.BFStopwatch(true, "");
+                BFStopwatch restoreWatch = new BFStopwatch(true, "");
                 // Polls every 25 ms for up to 500 ms, so about 20 checks. Each branch only
                 // confirms the state the window had at the start: a window that was minimized
                 // counts as restored once it is no longer minimized, even if it comes back
@@ -82,7 +83,7 @@ namespace ElvoRio.BFNativeClasses
                         return true;
                     }
 
-                    BFThreading.BFThreadHelper.Sleep(25u, false);
+                    XI11.nI1k.Sleep(25u, false);
                 }
 
                 // Logged in Fail mode although the method may still succeed through the placement
@@ -107,7 +108,7 @@ namespace ElvoRio.BFNativeClasses
 
                 // Gives the placement change a fixed 100 ms before a single check, with no polling
                 // loop as above.
-                BFThreading.BFThreadHelper.Sleep(100u, false);
+                XI11.nI1k.Sleep(100u, false);
 
                 if (wasMinimized && !IsWindowMinimized(windowHandle))
                 {
