@@ -11,6 +11,9 @@ using System.Windows.Forms;
 using static ElvoRio.BFNativeMethods;
 using static ElvoRio.BFPublicEnums;
 using static ElvoRio.WindowObjects.BFWindow;
+using GarneNix.Extensions;
+using StopwatchEx = pI31.fI3k;
+using ThreadHelper = XI11.nI1k;
 
 namespace HIo5 {
 	public unsafe abstract partial class gIoh {

@@ -279,5 +279,13 @@ namespace HIo5
                 return false;
             }
         }
+
+        /// <summary>The window's visible frame as DWM draws it (GetWindowRectDWM), as a BFRectangle.</summary>
+        public static bool GetWindowRectDWM(IntPtr windowHandle, out BFRectangle rectangle, out bool hasDWM)
+        {
+            bool ok = GetWindowRectDWM(windowHandle, out Rectangle rect, out hasDWM);
+            rectangle = new BFRectangle(rect.X, rect.Y, rect.Width, rect.Height);
+            return ok;
+        }
     }
 }

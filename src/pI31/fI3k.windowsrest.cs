@@ -34,6 +34,9 @@ namespace pI31
         public bool IsWithinMilliseconds(long milliseconds) => nI3t(milliseconds);
 
         /// <summary>True while fewer than that many milliseconds have passed since the start (nI3t).</summary>
+        public bool IsElapsedBelow(long milliseconds) => nI3t(milliseconds);
+
+        /// <summary>True while fewer than that many milliseconds have passed since the start (nI3t).</summary>
         public bool IsWithin(long milliseconds) => nI3t(milliseconds);
 
         /// <summary>The time passed since the start as text for logs (WIid), e.g. "57ms".</summary>

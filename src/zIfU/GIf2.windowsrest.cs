@@ -28,3 +28,19 @@ namespace zIfU
         }
     }
 }
+
+namespace zIfU
+{
+    public partial class GIf2
+    {
+        /// <summary>The running program's startup object (TIsX).</summary>
+        public static GIf2 GetOrCreateInstance() => TIsX;
+
+        /// <summary>
+        /// How far (in pixels at the monitor's scale) a maximized window's frame may lie from the
+        /// monitor's bounds and still count as maximized there: allowance pixels at 100%, scaled
+        /// (ScaleToMonitor).
+        /// </summary>
+        public int GetMaximizedMonitorSize(hIgO.fIgK monitor, int allowance, bool roundResult) => ScaleToMonitor(monitor, allowance, roundResult);
+    }
+}
