@@ -376,3 +376,5 @@ namespace NativeTools { }
 namespace BDO { }
 namespace BFClientManagedCode { }
 namespace BFClientManagedCodePInvoke { }
+namespace BFSavedData { }
+namespace BFSavedData.HashCommon { }
