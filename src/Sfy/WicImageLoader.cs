@@ -10,7 +10,7 @@ namespace Sfy {
     /// Converts arbitrary image bytes that WIC can decode into a PNG-encoded Bitmap, so later
     /// loading always goes through one format.
     /// </summary>
-    public abstract class WicImageLoader {
+    public abstract class NfZ {
         [zcq.Gca]
         public static Bitmap LoadImageWithWicTHROWS(byte[] dataIn) {
             DirectN.IWICImagingFactory factory = null;
@@ -48,7 +48,7 @@ namespace Sfy {
                 // read back below.
                 using (var ms = new MemoryStream()) {
                     DirectN.IWICStream wicStreamOut;
-                    var sIn = new nI4n.PI4E(ms);
+                    var sIn = new GarneNix.NativeStreams.NativeStreamWrapper(ms);
 
                     res = factory.CreateStream(out wicStreamOut);
                     res.ThrowOnError();
@@ -56,7 +56,7 @@ namespace Sfy {
                     wicStreamOut.InitializeFromIStream(sIn);
 
                     DirectN.IWICBitmapEncoder encoder;
-                    Guid wicFmtPngGuid = new("1339f224-6bYYigEcabcf37ad5020");
+                    Guid wicFmtPngGuid = new("1b7cfaf4-713f-473c-bbcd-6137425faeaf");
                     res = factory.CreateEncoder(wicFmtPngGuid, IntPtr.Zero, out encoder);
                     res.ThrowOnError();
 

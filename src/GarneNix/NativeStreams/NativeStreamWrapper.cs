@@ -5,6 +5,8 @@ using System.Security;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFNativeInterfaces;
 using BFClientTools.BFNativeStructs;
+using IStream = BFClientTools.BFNativeInterfaces.IStream;
+using STATSTG = System.Runtime.InteropServices.ComTypes.STATSTG;
 /// <summary>
 /// RCW for UCOMIStream from native PInvoke.
 /// This is primarily for the ability to serialize/deserialize to com+ structured storages
