@@ -68,5 +68,21 @@ namespace GarneNix.Tests.MainWindow
             Assert.ThrowsAny<System.Exception>(() => list.Lj7F.Clear());
             Assert.Equal(1, list.Lj7F.Count);
         }
+
+        [Fact]
+        public void SimpleScrollBar_StopsAtTheLastPage_AndMarksAnAskPastIt()
+        {
+            using var list = NewList("a");
+            using var bar = new xjxk.zjxy<string>(list) { Maximum = 100, LargeChange = 10 };
+
+            bar.Value = 200;
+            Assert.Equal(91, bar.Value);
+            Assert.True(bar.EjoB);
+
+            bar.EjoB = false;
+            bar.Value = -5;
+            Assert.Equal(0, bar.Value);
+            Assert.False(bar.EjoB);
+        }
     }
 }
