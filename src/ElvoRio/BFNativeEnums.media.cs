@@ -4,6 +4,14 @@ namespace ElvoRio
 {
     public static partial class BFNativeEnums
     {
+        /// <summary>How IMediaSeeking.SetPositions takes a position (strmif.h).</summary>
+        [Flags]
+        public enum AM_SEEKING_SeekingFlags
+        {
+            NoPositioning = 0x0,
+            AbsolutePositioning = 0x1
+        }
+
         /// <summary>The dwFlags of JOYINFOEX: which fields joyGetPosEx fills (mmsystem.h).</summary>
         [Flags]
         public enum JOYINFOEXFlagsEnum : uint

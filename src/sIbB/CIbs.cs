@@ -67,7 +67,9 @@ namespace sIbB
             // NIN_KEYSELECT and NIN_BALLOONUSERCLICK.
             BL_GETCARETINDEX = 0x0400,
             BL_GETCOUNT = 0x0401,
-            BL_GETCURSEL = 0x0405
+            BL_GETCURSEL = 0x0405,
+            // WM_APP + 1: the video player's graph tells its message window of new events with it.
+            WM_APP_PLAYER_EVENT = 0x8001
         }
     }
 }
