@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using ElvoRio.BFHttp;
+using Xunit;
+
+namespace GarneNix.Tests.Network
+{
+    public class HttpClientTests
+    {
+        /// <summary>
+        /// Serves one request on 127.0.0.1 with the given status line and body, and gives back the
+        /// request line the client sent.
+        /// </summary>
+        private static Task<string> ServeOnce(TcpListener listener, string status, string body)
+        {
+            return Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    var reader = new StreamReader(stream, Encoding.ASCII);
+                    string requestLine = reader.ReadLine();
+                    while (!string.IsNullOrEmpty(reader.ReadLine()))
+                    {
+                    }
+                    byte[] content = Encoding.UTF8.GetBytes(body);
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(content, 0, content.Length);
+                    stream.Flush();
+                    return requestLine;
+                }
+            });
+        }
+
+        [Fact]
+        public void GetString_ReadsTheBodyThatTheLoopbackServerSends()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                Task<string> served = ServeOnce(listener, "200 OK", "h\u00e9llo");
+
+                string text = BFHttpClient.GetStringTHROWS("http://127.0.0.1:" + port + "/status?x=1", setUserAgent: false, setProxyIfNeeded: false);
+
+                Assert.Equal("h\u00e9llo", text);
+                Assert.Equal("GET /status?x=1 HTTP/1.1", served.Result);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void GetHttpResponse_GivesTheStatusOfAFailedRequestWithItsBody()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                Task<string> served = ServeOnce(listener, "404 Not Found", "missing");
+
+                using (var client = new BFHttpClient())
+                {
+                    BFHttpClient.BFHttpResponse response = client.GetHttpResponseTHROWS("http://127.0.0.1:" + port + "/nothing", System.Net.Http.HttpMethod.Get, setUserAgent: false, setProxyIfNeeded: false);
+
+                    Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
+                    Assert.Equal("missing", Encoding.UTF8.GetString(response.Data));
+                }
+                served.Wait();
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void GetString_ThrowsForAnAddressThatIsNotAbsolute()
+        {
+            Assert.ThrowsAny<Exception>(() => BFHttpClient.GetStringTHROWS("/status", setUserAgent: false, setProxyIfNeeded: false));
+        }
+    }
+}
