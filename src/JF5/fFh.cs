@@ -10,8 +10,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using zcq;
-using BFNativeEnums = BFClientTools.BFNativeEnums;
-using BFNativeMethods = BFClientTools.BFNativeMethods;
+using BFNativeEnums = ElvoRio.BFNativeEnums;
+using BFNativeMethods = ElvoRio.BFNativeMethods;
 
 namespace JF5;
 
