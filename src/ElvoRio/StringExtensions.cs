@@ -17,10 +17,10 @@ namespace ElvoRio
             return G9H.L9r.tRj(text);
         }
 
-        /// <summary>True when both texts are equal, ignoring case (ordinal comparison).</summary>
+        /// <summary>True when both texts are equal, ignoring case (ordinal comparison; qMW.QM4); false when either is null.</summary>
         public static bool EqualsOrdinalIgnoreCase(string? text, string? other)
         {
-            return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
+            return qMW.QM4.EqualsOrdinalIgnoreCase(text, other);
         }
     }
 }
