@@ -353,3 +353,4 @@ namespace WinFormTools { }
 namespace WinFormTools2 { }
 namespace Tyuiop { }
 namespace DI_ApplicationDO.UDO.Commands { }
+namespace UDeb { }

@@ -112,5 +112,16 @@ namespace ElvoRio
         {
             None = 0
         }
+
+        /// <summary>
+        /// What starting the debug output watcher (GarneNix.DebugWatcher.DebugOutputWatcher.Start) came to.
+        /// </summary>
+        public enum BFDebugWatcherStartResultEnum
+        {
+            Started = 0,
+            AlreadyRunningThisInstance = 1,
+            AlreadyRunningSomewhereElse = 2,
+            UnknownError = 3
+        }
     }
 }

@@ -10,5 +10,8 @@ namespace pI31
 
         /// <summary>The milliseconds passed since the start.</summary>
         public long GetElapsedMilliseconds() => UIil();
+
+        /// <summary>The seconds passed since the start, with their fraction (milliseconds exact).</summary>
+        public decimal eIin() => UIil() / 1000M;
     }
 }
