@@ -26,6 +26,10 @@ using BFTimeout = FS5.cSh;
 using BFWebClient = FI8f.KI8N;
 using BFJsonWriter = iI6N.iI6R;
 using BFProcess = GarneNix.ProcessTools;
+using BFLog = DirectNCore.L;
+using BFJsonReader = GarneNix.BattleFrontierUtil4.JsonUtil;
+using BFWebTools = Melvorix.WebErrors;
+using BFHttpClient = ElvoRio.BFHttp.BFHttpClient;
 
 namespace BFWinFormsTools
 {
@@ -45,7 +49,7 @@ namespace BFWinFormsTools
 				// The product id defaults to NULL when no BFData instance exists yet, so the check
 				// can run before startup finishes.
 				var productID = BFProductID.NULL;
-				if(BFData.Instance != null) productID = BFData.Instance.ProductID;
+				if(BFData.TIsX != null) productID = BFData.TIsX.ProductID;
 
 				string response = BFHttpClient.GetStringTHROWS("https://connectivity-check.example/", null, BFProductID.NULL, productID, true, true, null, null, BFWebClientCertificateModeEnum.Secure, null, null, null, ClientCertificateOption.Automatic);
 				elapsedMs = stopwatch.GetElapsedMilliseconds();

@@ -63,7 +63,7 @@ public partial class KI8N : WebClient
     }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public string UIxP
+    public string UrlFinalAfterRedirects
     {
         get
         {
@@ -283,7 +283,7 @@ public partial class KI8N : WebClient
         {
             vIxx = lOE.LOj.LOn(httpWebResponse.Cookies);
         }
-        UIxP = webResponse.ResponseUri.ToString();
+        UrlFinalAfterRedirects = webResponse.ResponseUri.ToString();
         return webResponse;
     }
 
@@ -294,7 +294,7 @@ public partial class KI8N : WebClient
         {
             vIxx = lOE.LOj.LOn(httpWebResponse.Cookies);
         }
-        UIxP = webResponse.ResponseUri.ToString();
+        UrlFinalAfterRedirects = webResponse.ResponseUri.ToString();
         return webResponse;
     }
 
@@ -319,7 +319,7 @@ public partial class KI8N : WebClient
         }
     }
 
-    public void BI8K(NameValueCollection newHeaders)
+    public void AddHeaders(NameValueCollection newHeaders)
     {
         if (newHeaders == null)
         {
@@ -345,16 +345,16 @@ public partial class KI8N : WebClient
             throw new ArgumentNullException(nameof(requestData));
         }
         byte[] bytes = Encoding.UTF8.GetBytes(requestData.pI6B());
-        return CheckResponseDataForErrorTHROWS(sI8P(address, method.ToString(), bytes));
+        return CheckResponseDataForErrorTHROWS(UploadDataExt(address, method.ToString(), bytes));
     }
 
     /// <summary>
     /// Returns response body as-is. Throws exception if body contains an error message.
     /// </summary>
     [Gca]
-    public byte[] nI87(string address, string data, HttpRequestMethodEnum method = HttpRequestMethodEnum.POST)
+    public byte[] UploadStringExt(string address, string data, HttpRequestMethodEnum method = HttpRequestMethodEnum.POST)
     {
-        return CheckResponseDataForErrorTHROWS(sI8P(address, method.ToString(), Encoding.UTF8.GetBytes(data)));
+        return CheckResponseDataForErrorTHROWS(UploadDataExt(address, method.ToString(), Encoding.UTF8.GetBytes(data)));
     }
 
     /// <summary>
@@ -566,7 +566,7 @@ public partial class KI8N : WebClient
     /// Downloads a string from a URI.
     /// </summary>
     [Gca]
-    public async Task<string> sI8q(string address)
+    public async Task<string> DownloadStringTaskAsyncExt(string address)
     {
         try
         {
@@ -629,7 +629,7 @@ public partial class KI8N : WebClient
     }
 
     [Gca]
-    public byte[] sI8P(string address, string method, byte[] data)
+    public byte[] UploadDataExt(string address, string method, byte[] data)
     {
         try
         {
@@ -950,7 +950,7 @@ public partial class KI8N : WebClient
     }
 
     [Gca]
-    public byte[] NIx5(string address, string method, NameValueCollection data)
+    public byte[] UploadValuesExt(string address, string method, NameValueCollection data)
     {
         try
         {

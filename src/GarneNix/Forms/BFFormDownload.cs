@@ -163,7 +163,7 @@ namespace oVP
 					string urlWithoutParams; //URL without parameters! String final URL to download
 					// The client's final URL is preferred so a redirect to a file name still sets
 					// the type; when it is empty the requested URL is used instead.
-					if (webClient == null) { urlWithoutParams = ""; } else { urlWithoutParams = webClient.UIxP ?? ""; } if (urlWithoutParams == null) { urlWithoutParams = ""; }
+					if (webClient == null) { urlWithoutParams = ""; } else { urlWithoutParams = webClient.UrlFinalAfterRedirects ?? ""; } if (urlWithoutParams == null) { urlWithoutParams = ""; }
 					if (urlWithoutParams.Length == 0) { urlWithoutParams = downloadUrl; }
 					var bffiletype = ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum.NULL;
 					// Checks run in order exe, msi, zip, jpg, each trying the final URL before the
