@@ -446,22 +446,8 @@ namespace ElvoRio
 
 		public static string GetMachineName()
 		{
-			try
-			{
-				string output = System.Environment.MachineName.SafeString();
-				if (output.Length == 0)
-				{
-					// An empty machine name is treated as a failure, and "ERROR" is returned.
-					throw new Exception("Assert failed__bhrwh4");
-				}
-
-				return output;
-			}
-			catch (Exception ex)
-			{
-				Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				return "ERROR";
-			}
+			// The machine name and its "ERROR" fallback live in MUK.DUB (the name most callers use).
+			return MUK.DUB.GetMachineName();
 		}
 
 		public static void ForceGarbageCollection(string reason)

@@ -5,8 +5,8 @@ namespace MUK
     public static partial class DUB
     {
         /// <summary>
-        /// This computer's name (Environment.MachineName, as ElvoRio.BFFunctions.GetMachineName
-        /// gives it); "ERROR" when it is empty or can't be read (logged).
+        /// This computer's name (Environment.MachineName; ElvoRio.BFFunctions.GetMachineName
+        /// forwards here); "ERROR" when it is empty or can't be read (logged).
         /// </summary>
         public static string GetMachineName()
         {
@@ -15,6 +15,7 @@ namespace MUK
                 string output = Environment.MachineName ?? "";
                 if (output.Length == 0)
                 {
+                    // An empty machine name is treated as a failure, and "ERROR" is returned.
                     throw new Exception("Assert failed__bhrwh4");
                 }
 
