@@ -378,3 +378,4 @@ namespace BFClientManagedCode { }
 namespace BFClientManagedCodePInvoke { }
 namespace BFSavedData { }
 namespace BFSavedData.HashCommon { }
+namespace UDeb { }
