@@ -25,27 +25,6 @@ namespace EIkN
 				return GetType().Name;
 			}
 
-			/// <summary>No SVG data: the art is hidden.</summary>
-			public override string PnDP()
-			{
-				return "";
-			}
-
-			public override ElvoRio.BFPublicEnums.BFSvgColourModeEnum onDb()
-			{
-				return ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL;
-			}
-
-			// No fixed-size bitmaps either.
-			public override System.Drawing.Bitmap DnDz => null;
-			public override System.Drawing.Bitmap XnCl => null;
-			public override System.Drawing.Bitmap DnCI => null;
-
-			public override bool CnCj()
-			{
-				return false;
-			}
-
 			public override mIj5.gIjh RenderSvgToBitmapWorkerCoreDONOTUSE(System.Drawing.Size size, out System.Drawing.Size sizeReturnedImage, ElvoRio.BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride = ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, bool switchToLightIconForDarkTheme = false)
 			{
 				sizeReturnedImage = size;

@@ -6,12 +6,3 @@ namespace hIgO
         public decimal GetScaling() => BIgo();
     }
 }
-
-namespace hIgO
-{
-    public partial class fIgK
-    {
-        /// <summary>The monitor's bounds on the desktop (zIvn).</summary>
-        public Rectangle Bounds => zIvn;
-    }
-}
