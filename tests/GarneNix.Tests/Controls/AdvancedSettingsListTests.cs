@@ -11,7 +11,8 @@ namespace GarneNix.Tests.Controls
         [Fact]
         public void ListOpensWithItsRows_OkClosesIt()
         {
-            using (var form = new Dx0.gxC())
+            // Made as the settings forms make it: with the program's startup object, no owner.
+            using (var form = new Dx0.gxC(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), null, false))
             {
                 form.Show();
                 var list = form.Controls.OfType<ListView>().Single();
