@@ -24,27 +24,11 @@ namespace DIml
         {
         }
 
-        /// <summary>The setting's value (loading gives NotAllowedValue when the licence check refuses it).</summary>
-        public string PnDx() => Value;
-
-        public bool jIZh() => IsLocked;
-
-        public bool XIZk() => IsAllowed;
-
-        public BFPublicEnums.BFOSVersionEnum bIZp => MinimumOSVersion;
-
         public string GetValue() => PnDx();
 
         public bool IsDefault() => Value == DefaultValue;
 
         /// <summary>Sets the value unless the setting is locked; false when it is.</summary>
         public bool CIZK(string value) => TrySetValue(value);
-
-        /// <summary>Sets the value even when locked and saves it at once.</summary>
-        public void aIZf(string value)
-        {
-            SetValue(value);
-            SaveSetting(false);
-        }
     }
 }

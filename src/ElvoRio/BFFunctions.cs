@@ -44,7 +44,7 @@ namespace ElvoRio
 			if ((OSVersionHelpers.IsWindows10_1903_OrHigher(0.0M) == true) || (OSVersionHelpers.IsWindows11_21H2_RTM_OrHigher(0.0M) == true))
 			{
 				//0=dark theme, 1=light theme
-				if (RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", true, false) == true)
+				if (RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", true, false) == true)
 				{
 					returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 					returnedExtraInfo = "";
@@ -77,7 +77,7 @@ namespace ElvoRio
 			if ((OSVersionHelpers.IsWindows10_1903_OrHigher(0.0M) == true) || (OSVersionHelpers.IsWindows11_21H2_RTM_OrHigher(0.0M) == true))
 			{
 				//0=dark theme, 1=light theme
-				if (RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false) == true)
+				if (RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false) == true)
 				{
 					returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 					returnedExtraInfo = "";
@@ -112,7 +112,7 @@ namespace ElvoRio
 			{
 				returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 				returnedExtraInfo = "";
-				return RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false);
+				return RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "AppsUseLightTheme", false, false);
 			}
 
 			returnedValueMode = BFCacheSingleValueEnum.DefaultValue;
@@ -136,7 +136,7 @@ namespace ElvoRio
 			{
 				returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 				returnedExtraInfo = "";
-				return RegistryHelpers.ReadValueBool(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", false, false);
+				return RegistryHelpers.EI7u(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "SystemUsesLightTheme", false, false);
 			}
 
 			returnedValueMode = BFCacheSingleValueEnum.DefaultValue;
@@ -446,37 +446,14 @@ namespace ElvoRio
 
 		public static string GetMachineName()
 		{
-			try
-			{
-				string output = System.Environment.MachineName.SafeString();
-				if (output.Length == 0)
-				{
-					// An empty machine name is treated as a failure, and "ERROR" is returned.
-					throw new Exception("Assert failed__bhrwh4");
-				}
-
-				return output;
-			}
-			catch (Exception ex)
-			{
-				Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				return "ERROR";
-			}
+			// The machine name and its "ERROR" fallback live in MUK.DUB (the name most callers use).
+			return MUK.DUB.GetMachineName();
 		}
 
 		public static void ForceGarbageCollection(string reason)
 		{
-			try
-			{
-				Log("Running ForceGarbageCollection for " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				// This collects all generations. The call blocks while it runs, so it should only
-				// be used at chosen points.
-				GC.Collect(GC.MaxGeneration);
-			}
-			catch (Exception ex)
-			{
-				Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-			}
+			// The collection and its log line live in MUK.DUB (the name most callers use).
+			MUK.DUB.ForceGarbageCollection(reason);
 		}
 
 		/// <summary>
