@@ -379,3 +379,4 @@ namespace BFClientManagedCodePInvoke { }
 namespace BFSavedData { }
 namespace BFSavedData.HashCommon { }
 namespace UDeb { }
+namespace Menus { }
