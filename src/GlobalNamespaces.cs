@@ -380,3 +380,4 @@ namespace BFSavedData { }
 namespace BFSavedData.HashCommon { }
 namespace UDeb { }
 namespace Menus { }
+namespace AIgY { }

@@ -203,3 +203,4 @@ global using System.Diagnostics.Tracing;
 global using System.Text.Unicode;
 global using WinMan_Manage7.Win32;
 global using ShowWindowEnum = ElvoRio.BFNativeEnums.ShowWindowEnum;
+global using HIgc = GarneNix.MessageBoxes.DialogPresenter;

@@ -37,6 +37,12 @@ namespace GarneNix.MessageBoxes
 
 		internal ValtaRel.Mk7 Dialog { get; set; }
 
+		/// <summary>The user's answer (GetDialogResult), as VIUX.QIU6 reads it.</summary>
+		internal DialogResult TIgS() => GetDialogResult();
+
+		/// <summary>The dialog shown (Dialog), as VIUX.QIU6 reads it.</summary>
+		internal ValtaRel.Mk7 VIgH => Dialog;
+
 		internal DialogPresenter(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
 			// These defaults stand whenever the dialog is never shown or showing it fails.
