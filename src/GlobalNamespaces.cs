@@ -381,3 +381,5 @@ namespace BFSavedData.HashCommon { }
 namespace UDeb { }
 namespace Menus { }
 namespace AIgY { }
+namespace gIb8 { }
+namespace YTs { }

@@ -204,3 +204,5 @@ global using System.Text.Unicode;
 global using WinMan_Manage7.Win32;
 global using ShowWindowEnum = ElvoRio.BFNativeEnums.ShowWindowEnum;
 global using HIgc = GarneNix.MessageBoxes.DialogPresenter;
+global using aIbt = ArchiveFiles.ByteArrayFile;
+global using UTf = HanderTools.HanderBase;

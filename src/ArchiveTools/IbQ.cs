@@ -203,6 +203,9 @@ namespace ArchiveFiles
     public class ByteArrayFile
     {
         public readonly string Filename;
+
+        /// <summary>The file's name (Filename), as the support form lists its attachments.</summary>
+        public string nIbG => Filename;
         public readonly byte[]? FileContents;
 
         public ByteArrayFile(string filename, byte[]? data)

@@ -32,6 +32,14 @@ namespace CIbV
         }
 
         /// <summary>
+        /// An archive of all the files (ArchiveTools.ZipArchiveHelper); false and null when an entry fails.
+        /// </summary>
+        public static bool CreateZipArchive(System.Collections.Generic.List<ArchiveFiles.ByteArrayFile> files, out byte[]? zipArchive)
+        {
+            return ArchiveTools.ZipArchiveHelper.CreateZipArchive(files, out zipArchive);
+        }
+
+        /// <summary>
         /// An archive holding one file of that name and content.
         /// </summary>
         public static byte[] CreateZipArchive(string entryName, byte[] data)

@@ -58,5 +58,7 @@ namespace ElvoRio
         public const string Website_Base = "http://localhost/";
         public const string Website_HashToolPath = Website_Base + "hashtool/";
         public const string Website_HashToolPRO = Website_HashToolPath + "pro/";
+        /// <summary>Where the support form (won.GoE) posts a support request.</summary>
+        public const string Website_SupportRequest = Website_Base + "support/request";
     }
 }

@@ -23,6 +23,12 @@ namespace PISU
             ShowError(bfData, owner, blockMode, message, "", linkTagID, focusMode);
         }
 
+        /// <summary>Shows an error message (NIS0), as the support form reports a field to fill in.</summary>
+        public static void vISN(zIfU.GIf2 bfData, BFPublicEnums.LinkTagID linkTagID, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, string message, BFPublicEnums.BFMessageFocusModeEnum focusMode)
+        {
+            NIS0(bfData, linkTagID, owner, blockMode, message, focusMode);
+        }
+
         /// <summary>Shows an error message with the exception's text behind More Information (ShowError).</summary>
         public static void aIS9(zIfU.GIf2 bfData, BFPublicEnums.LinkTagID linkTagID, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, string message, Exception ex, BFPublicEnums.BFMessageFocusModeEnum focusMode)
         {
@@ -37,6 +43,15 @@ namespace PISU
         /// </summary>
         public static void ShowError(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, string message, string details, BFPublicEnums.LinkTagID linkTagID, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex, bool needTopMostNoOwner, bool logError, Guid? errorReportGuid, bool detailsBehindMoreInformation)
         {
+            YISF(bfData, owner, blockMode, BFPublicEnums.BFMessageModeEnum.Error, message, details, linkTagID, focusMode, ex, needTopMostNoOwner, logError, errorReportGuid, detailsBehindMoreInformation);
+        }
+
+        /// <summary>
+        /// The twelve-argument ShowError for a message of any mode: the error report id and the
+        /// details are handled the same way; logError also writes the message to the log.
+        /// </summary>
+        public static void YISF(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageModeEnum messageMode, string message, string details, BFPublicEnums.LinkTagID linkTagID, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex, bool needTopMostNoOwner, bool logError, Guid? errorReportGuid, bool detailsBehindMoreInformation)
+        {
             if (errorReportGuid.HasValue)
             {
                 details = ((details ?? "") + Environment.NewLine + errorReportGuid.Value.ToString()).Trim();
@@ -46,7 +61,11 @@ namespace PISU
                 message = message + Environment.NewLine + Environment.NewLine + details;
                 details = "";
             }
-            ShowError(bfData, owner, blockMode, message, details, linkTagID, focusMode, ex, needTopMostNoOwner, logError);
+            if (logError)
+            {
+                dITI.wITl.VITc(message, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+            }
+            Show(bfData, owner, blockMode, messageMode, message, details, linkTagID, focusMode, ex, needTopMostNoOwner);
         }
     }
 }

@@ -6,5 +6,10 @@ namespace uN7
     /// </summary>
     public abstract partial class ENO : FileDialogs.OpenFileDialogUtils
     {
+        /// <summary>Asks for one file of any kind (ShowOpenCommonFileDialog), as the support form's attachment button does.</summary>
+        public static bool DNi(ValtaRel.Mk7 owner, out string filename)
+        {
+            return ShowOpenCommonFileDialog(owner, out filename);
+        }
     }
 }

@@ -24,6 +24,9 @@ namespace zI7Z
     {
         public readonly List<string> Problems;
         public readonly string Content;
+
+        /// <summary>The exported .reg text (Content).</summary>
+        public string kI7a => Content;
         readonly StringBuilder builder = new StringBuilder();
         internal static HI7M Current;
         

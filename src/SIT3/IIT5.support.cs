@@ -1,0 +1,11 @@
+namespace SIT3
+{
+    public abstract partial class IIT5
+    {
+        /// <summary>The log file's path (GetLogPath), user or machine level, as the support form reads it.</summary>
+        public static string wITy(BFData bfData, bool includeFileName, bool machineLevel)
+        {
+            return GetLogPath(bfData, includeFileName, machineLevel);
+        }
+    }
+}
