@@ -227,7 +227,7 @@ namespace Dj3v
 
                 if (((System.Windows.Forms.Control)txtUsername).Text.Length == 0)
                 {
-                    _ = PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textEnterUsername, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                    PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textEnterUsername, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
                     usernameSetting?.aIZf("");
                     passwordSetting?.aIZf("");
                     ShowLoggedIn(false);
@@ -237,7 +237,7 @@ namespace Dj3v
 
                 if (((System.Windows.Forms.Control)txtPassword).Text.Length == 0)
                 {
-                    _ = PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textEnterPassword, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                    PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textEnterPassword, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
                     usernameSetting?.aIZf("");
                     passwordSetting?.aIZf("");
                     ShowLoggedIn(false);
@@ -253,7 +253,7 @@ namespace Dj3v
                     // Login failed:
                     usernameSetting?.aIZf("");
                     passwordSetting?.aIZf("");
-                    _ = PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textErrorInvalidUsernamePassword, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                    PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textErrorInvalidUsernamePassword, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
                     ShowLoggedIn(false);
                     ((System.Windows.Forms.Control)txtPassword).Focus();
                     return false;
@@ -290,7 +290,7 @@ namespace Dj3v
                 // returns false without ever rethrowing.
                 if (bfData != null)
                 {
-                    _ = PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textErrorLogin, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, ex, true, false, null, true);
+                    PISU.TIS2.ShowError(bfData, owner, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, textErrorLogin, "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, ex, true, false, null, true);
                 }
                 
                 return false;
