@@ -169,7 +169,7 @@ namespace SIQ3
 
                     // The test monitor splits are saved together with an empty split list before
                     // any monitor is moved.
-                    Settings.SaveMonitorSplitsToRegistry(new List<BFMonitorEnumSplitBase>(), Settings.TestMonitorSplits, InH5.AnHh.KnQX(-1425942415 ^ -442799539 ^ BnLs.inLf.pn4Q.Qn4F), InH5.AnHh.KnQX(282449369 ^ 357767124 ^ BnLs.inLf.pn4Q.LnL5));
+                    yIr1.hIrk.SaveMonitorSplitsToRegistry(new List<BFMonitorEnumSplitBase>(), yIr1.hIrk.TestMonitorSplits, InH5.AnHh.KnQX(-1425942415 ^ -442799539 ^ BnLs.inLf.pn4Q.Qn4F), InH5.AnHh.KnQX(282449369 ^ 357767124 ^ BnLs.inLf.pn4Q.LnL5));
 
                     SetMonitorConfig_GetMonitorDataUITHREADONLY(bfData, monitorsToSet, out hIgO.fIgK[] allMonitorConfigFromEnums, out DISPLAYCONFIG_PATH_INFO[] _, out DISPLAYCONFIG_MODE_INFO[] _, InH5.AnHh.KnQX(213156674 ^ 1940710643 ^ BnLs.inLf.pn4Q.xn4y));
                     LogMonitorsToSetAndFromEnum(monitorsToSet, allMonitorConfigFromEnums, reason + InH5.AnHh.KnQX(~1698837438 ^ -1377604857 ^ BnLs.inLf.pn4Q.InWD));

@@ -15,6 +15,12 @@ namespace yIr1
         /// <summary>The program's settings key, under which the split settings live.</summary>
         public static readonly string jIrp = Melvorix.RegistryPaths.GetSettingsKeyPath();
 
+        /// <summary>
+        /// The key the test layout's splits are saved under: the program's settings key (the key
+        /// and value names the monitor configuration gives name the test splits in it).
+        /// </summary>
+        public static string TestMonitorSplits => jIrp;
+
         private const string MonitorsKey = "Monitors";
         private const string MonitorSplitsValue = "MonitorSplits";
 
