@@ -376,3 +376,6 @@ namespace NativeTools { }
 namespace BDO { }
 namespace BFClientManagedCode { }
 namespace BFClientManagedCodePInvoke { }
+namespace BFSavedData { }
+namespace BFSavedData.HashCommon { }
+namespace UDeb { }

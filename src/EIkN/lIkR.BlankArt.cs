@@ -5,9 +5,10 @@ namespace EIkN
 		/// <summary>
 		/// An icon of the program whose SVG art is hidden: there is no SVG data and no bitmap to
 		/// draw, so every rendering is a blank (transparent) placeholder of the size asked for.
-		/// Its name and cache key are its class name.
+		/// Its name and cache key are its class name. It is an icon of the program's kind
+		/// (TIkc.AIkn), as the pages and buttons that show these icons type them.
 		/// </summary>
-		public abstract partial class BlankArtIcon : tImq.FIma
+		public abstract partial class BlankArtIcon : TIkc.AIkn
 		{
 			protected BlankArtIcon()
 			{
