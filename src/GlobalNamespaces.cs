@@ -370,3 +370,5 @@ namespace Tyuiop { }
 namespace DI_ApplicationDO.UDO.Commands { }
 namespace BFSavedData { }
 namespace BFSavedData.HashCommon { }
+namespace ElvoRio.DynamicSettings_Managed.TIMENN.Controls { }
+namespace ElvoRio.DynamicSettings_Managed.HelperExtensionMethods { }

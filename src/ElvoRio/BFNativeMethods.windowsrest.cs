@@ -64,3 +64,14 @@ namespace ElvoRio
         public static extern bool AreDpiAwarenessContextsEqual_WIN10_6017_OrHIGHER(IntPtr dpiContextA, IntPtr dpiContextB);
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeMethods
+    {
+        /// <summary>Destroys an icon made by CreateIconIndirect, GetHicon and the like (user32).</summary>
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool DestroyIcon(IntPtr hIcon);
+    }
+}

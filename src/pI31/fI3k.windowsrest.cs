@@ -43,3 +43,15 @@ namespace pI31
         public string GetElapsedText() => WIid();
     }
 }
+
+namespace pI31
+{
+    public partial class fI3k
+    {
+        /// <summary>True once more than that many seconds have passed since the start (kI3a).</summary>
+        public bool HasElapsedSeconds(long seconds) => kI3a(seconds);
+
+        /// <summary>The stopwatch for logs: its name (when it has one) and the time passed.</summary>
+        public string Describe() => (Name.Length > 0 ? Name + " " : "") + WIid();
+    }
+}

@@ -44,3 +44,24 @@ namespace zIfU
         public int GetMaximizedMonitorSize(hIgO.fIgK monitor, int allowance, bool roundResult) => ScaleToMonitor(monitor, allowance, roundResult);
     }
 }
+
+namespace zIfU
+{
+    public partial class GIf2
+    {
+        /// <summary>The handler of a click on the tray icon (lIOz); null when none is set.</summary>
+        public EjMa.djMe.FnU3 NotifyIconClickHandler => lIOz;
+
+        /// <summary>The handler of a double click on the tray icon (yI7l), taken for a click when there is no click handler.</summary>
+        public EjMa.djMe.FnU3 FallbackClickHandler => yI7l;
+
+        /// <summary>The program's tray icon (MIOb); null until TrayIconSetupUITHREADONLY made it.</summary>
+        public EjMa.djMe TrayIconHost => MIOb;
+
+        /// <summary>The title of the program's tray notifications: the product's title.</summary>
+        public string GetNotificationTitle() => mINw.rIN1.PIfn(pIsl(), nameof(GetNotificationTitle));
+
+        /// <summary>The program's own image (AIBU), as tray notifications show it.</summary>
+        public tImq.FIma GetApplicationIcon() => AIBU();
+    }
+}

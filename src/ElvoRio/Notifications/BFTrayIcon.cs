@@ -3,12 +3,18 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ElvoRio.BFNativeEnums;
-using ElvoRio.BFNativeStructs;
-using ElvoRio.BFPublicEnums;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeStructs;
+using static ElvoRio.BFPublicEnums;
 using ElvoRio.DynamicSettings_Managed.TIMENN.Controls;
 using Utilities;
 using HelperExtensionMethods = ElvoRio.DynamicSettings_Managed.HelperExtensionMethods;
+using ElapsedTimer = pI31.fI3k;
+using TimeoutHelper = FS5.cSh;
+using FormatHelper = o5T.t5X;
+using SizeHelper = YMn.vME;
+using BFSettingBool = YIyE.jIyj;
+using ImageAnchor = tImq.FIma.FEer;
 
 namespace ElvoRio.Notifications;
 
@@ -23,7 +29,7 @@ public abstract class BFTrayIcon
     private static readonly Dictionary<nint, ElapsedTimer> IconsUsedSinceAppLaunched = new Dictionary<nint, ElapsedTimer>(); //Don't need a concurrent dictionary, because nothing multi threaded happens here anyways.
 
     private static int LastNotificationModeShown = 0;
-    internal static DelegateTypes.SimpleCallback OnClickDelegate = null;
+    internal static UTv.xTF.KEiY OnClickDelegate = null;
 
     //#################################################################################
     //#################################################################################
@@ -35,7 +41,7 @@ public abstract class BFTrayIcon
     /// </summary>
     /// <param name="message"></param>
     /// <param name="methodClicked"></param>
-    public static void ShowNotification(GUIInformationTransfer bfData, string message, int notificationMode, DelegateTypes.SimpleCallback methodClicked)
+    public static void ShowNotification(GUIInformationTransfer bfData, string message, int notificationMode, UTv.xTF.KEiY methodClicked)
     {
         ShowNotificationWORKER(bfData, new CustomSizeIconObject(), message, notificationMode, methodClicked);
     }
@@ -50,7 +56,7 @@ public abstract class BFTrayIcon
     /// </summary>
     /// <param name="message"></param>
     /// <param name="methodClicked"></param>
-    public static void ShowNotificationWithIcon(GUIInformationTransfer bfData, CustomSizeIconObject iconCustom64, string message, int notificationMode, DelegateTypes.SimpleCallback methodClicked)
+    public static void ShowNotificationWithIcon(GUIInformationTransfer bfData, CustomSizeIconObject iconCustom64, string message, int notificationMode, UTv.xTF.KEiY methodClicked)
     {
         ShowNotificationWORKER(bfData, iconCustom64, message, notificationMode, methodClicked);
     }
@@ -79,7 +85,7 @@ public abstract class BFTrayIcon
     /// <param name="message"></param>
     /// <param name="notificationMode"></param>
     /// <param name="methodClicked"></param>
-    private static void ShowNotificationWORKER(GUIInformationTransfer bfData, CustomSizeIconObject iconCustom64CANBENULL, string message, int notificationMode, DelegateTypes.SimpleCallback methodClicked)
+    private static void ShowNotificationWORKER(GUIInformationTransfer bfData, CustomSizeIconObject iconCustom64CANBENULL, string message, int notificationMode, UTv.xTF.KEiY methodClicked)
     {
         try
         {
@@ -108,7 +114,7 @@ public abstract class BFTrayIcon
     /// Must run on the GUI thread only. The static dictionary and mode fields rely on that single
     /// thread for consistency.
     /// </summary>
-    private static void ShowNotificationWORKERUITHREADONLY(GUIInformationTransfer bfData, CustomSizeIconObject iconCustom64CANBENULL, string messageFullLength, int notificationMode, DelegateTypes.SimpleCallback methodClicked)
+    private static void ShowNotificationWORKERUITHREADONLY(GUIInformationTransfer bfData, CustomSizeIconObject iconCustom64CANBENULL, string messageFullLength, int notificationMode, UTv.xTF.KEiY methodClicked)
     {
         try
         {
@@ -119,7 +125,7 @@ public abstract class BFTrayIcon
             // The switch is read from the registry on every call with caching disabled, so
             // changing it takes effect for the next notification without a restart. A suppressed
             // notification returns before the mode is recorded.
-            if (new BFSettingBool(BFSettingModeEnum.Registry_RealTime, null, "", "SuppressTrayNotifications", false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue).ReadValue())
+            if (new BFSettingBool(BFSettingModeEnum.Registry_RealTime, null, "", "SuppressTrayNotifications", false, false, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching, BFSettingLoadValueInConstructorEnum.NoAutoLoadValue).PnDx())
             {
                 ErrorLogging.LogMessageToFile("Notification suppressed by setting: " + messageFullLength, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 return;

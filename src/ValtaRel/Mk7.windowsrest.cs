@@ -1,0 +1,8 @@
+namespace ValtaRel
+{
+    public partial class Mk7
+    {
+        /// <summary>Whether a call must be marshalled to the form's thread (Control.InvokeRequired: false on that thread, and while the form has no handle).</summary>
+        public bool IsInvokeRequired() => InvokeRequired;
+    }
+}
