@@ -368,7 +368,16 @@ namespace Opis { }
 namespace GarneNix.Helper { }
 namespace Tyuiop { }
 namespace DI_ApplicationDO.UDO.Commands { }
+namespace BFDiagnostics { }
+namespace CommonTools { }
+namespace DisplayMonitors { }
+namespace MonitorIdentity { }
+namespace NativeTools { }
+namespace BDO { }
+namespace BFClientManagedCode { }
+namespace BFClientManagedCodePInvoke { }
 namespace BFSavedData { }
 namespace BFSavedData.HashCommon { }
 namespace ElvoRio.DynamicSettings_Managed.TIMENN.Controls { }
 namespace ElvoRio.DynamicSettings_Managed.HelperExtensionMethods { }
+namespace UDeb { }
