@@ -3,14 +3,14 @@ namespace GarneNix.Lib;
 public static partial class LibExtensions
 {
     /// <summary>
-    /// The product's name and the running program's version as one text ("Name 1.2.3.4"), then
-    /// suffix; without allowSpaces the spaces are taken out (as mINw.rIN1.iIfc does for names that
-    /// must be one word).
+    /// The product's name and the running program's version as one text, joined by separator
+    /// ("GarneNix" + separator + "1.2.3.4"); with oneWord the spaces are taken out, as an app id
+    /// (AppUserModelID) must have none.
     /// </summary>
-    public static string GetAppVersionString(this BFProductID productId, string suffix, bool allowSpaces)
+    public static string GetAppVersionString(this BFProductID productId, string separator, bool oneWord)
     {
-        string text = mINw.rIN1.iIfc(productId, "", true) + " " + Application.ProductVersion + (suffix ?? "");
-        return allowSpaces ? text : text.Replace(" ", "");
+        string text = mINw.rIN1.iIfc(productId, "", true) + (separator ?? "") + Application.ProductVersion;
+        return oneWord ? text.Replace(" ", "") : text;
     }
 
     /// <summary>
