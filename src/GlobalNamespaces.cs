@@ -378,6 +378,8 @@ namespace BFClientManagedCode { }
 namespace BFClientManagedCodePInvoke { }
 namespace BFSavedData { }
 namespace BFSavedData.HashCommon { }
+namespace ElvoRio.DynamicSettings_Managed.TIMENN.Controls { }
+namespace ElvoRio.DynamicSettings_Managed.HelperExtensionMethods { }
 namespace UDeb { }
 namespace Menus { }
 namespace AIgY { }
