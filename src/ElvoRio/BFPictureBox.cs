@@ -9,7 +9,7 @@ namespace ElvoRio
     /// scale, timer for change events, font choices) and a back colour set through
     /// BackColorOVERRIDE, as the designer files set it.
     /// </summary>
-    public class BFPictureBox : PictureBox
+    public partial class BFPictureBox : PictureBox
     {
         [Browsable(false)]
         [EditorBrowsable(EditorBrowsableState.Never)]

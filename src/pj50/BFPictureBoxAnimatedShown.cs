@@ -36,7 +36,7 @@ namespace pj50
         protected override void WndProc(ref Message m)
         {
             // Messages that this filter reports as handled never reach base.WndProc.
-            if (FT9.BFMessageFilter.HandleWndProc(m, true, false, true))
+            if (FT9.xTA.sTN(m, true, false, true))
                 return;
 
             base.WndProc(ref m);
