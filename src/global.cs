@@ -21,6 +21,7 @@ global using IMonitorScale = hIgO.fIgK;
 global using BFRegistry = oI7H.EI7r;
 global using RegistryHelpers = oI7H.EI7r;
 global using BFStopwatch = pI31.fI3k;
+global using BFStopWatch = pI31.fI3k;
 global using BFColourControlsController = kW4.DWL;
 global using System.Collections;
 global using System.Collections.Generic;

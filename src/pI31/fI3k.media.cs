@@ -1,30 +1,11 @@
 using System.Diagnostics;
 
-namespace ElvoRio
+namespace pI31
 {
-    /// <summary>
-    /// A stopwatch that answers whether a given time has passed since it was (re)started.
-    /// </summary>
-    public partial class BFStopWatch
+    public partial class fI3k
     {
-        private readonly Stopwatch watch = new Stopwatch();
-        public readonly string Name;
-
-        public BFStopWatch(bool start, string name)
-        {
-            Name = name;
-            if (start)
-            {
-                watch.Start();
-            }
-        }
-
+        /// <summary>The milliseconds passed since the start.</summary>
         public long ElapsedMilliseconds => watch.ElapsedMilliseconds;
-
-        public void StartWithReset()
-        {
-            watch.Restart();
-        }
 
         /// <summary>
         /// True once at least the given milliseconds have passed.
