@@ -52,3 +52,40 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFNativeStructs
+    {
+        public partial struct POINT
+        {
+            public POINT(BFPoint point)
+                : this(point.X, point.Y)
+            {
+            }
+
+            public POINT(System.Drawing.Point point)
+                : this(point.X, point.Y)
+            {
+            }
+        }
+    }
+}
+
+namespace ElvoRio
+{
+    public static partial class BFNativeStructs
+    {
+        /// <summary>A window's show state and its normal, minimized and maximized positions (winuser.h WINDOWPLACEMENT).</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct WINDOWPLACEMENT
+        {
+            public int length;
+            public int flags;
+            public BFNativeEnums.ShowWindowEnum showCmd;
+            public POINT ptMinPosition;
+            public POINT ptMaxPosition;
+            public RECT rcNormalPosition;
+        }
+    }
+}
