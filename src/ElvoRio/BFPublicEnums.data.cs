@@ -61,6 +61,16 @@ namespace ElvoRio
         }
 
         /// <summary>
+        /// The kind of an item kept on the server (sent as its number with the item requests); NULL
+        /// is none.
+        /// </summary>
+        public enum BFAPIItemTypeIDEnum
+        {
+            NULL = 0,
+            VoiceBot_Profile = 1,
+        }
+
+        /// <summary>
         /// The server API functions the client calls; NULL is none. The cache keeps answers per function.
         /// </summary>
         public enum BFAPIFunctionEnum
