@@ -10,7 +10,7 @@ namespace DmL
     /// </summary>
     public abstract partial class NmQ
     {
-        public static TmU.Am2 BuildDefaultFont(hIgO.fIgK monitor, bool scaleFontSize, TmU.Am2.LEyd fontStyle, BFPublicEnums.BuildDefaultFontSizePercentEnum fontSizePercent, decimal fontSizeOverridePx)
+        public static TmU.Am2 BuildDefaultFont(hIgO.fIgK monitor, bool scaleFontSize, TmU.Am2.LEyd fontStyle, BFPublicEnums.BuildDefaultFontSizePercentEnum fontSizePercent, decimal fontSizeOverridePx = 0m)
         {
             using (Font font = WmB.zms.BuildDefaultFont(monitor, scaleFontSize, out string fontName, (FontStyle)fontStyle, fontSizePercent, fontSizeOverridePx))
             {

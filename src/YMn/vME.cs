@@ -8,7 +8,7 @@ namespace YMn
     public static partial class vME
     {
         /// <summary>The size as the framework's Skia drawing code takes it.</summary>
-        public static ElvoRio.BFSize NMc(Size size)
+        public static ElvoRio.BFSize NMc(this Size size)
         {
             return new ElvoRio.BFSize(size.Width, size.Height);
         }
