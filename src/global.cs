@@ -207,3 +207,6 @@ global using ShowWindowEnum = ElvoRio.BFNativeEnums.ShowWindowEnum;
 global using HIgc = GarneNix.MessageBoxes.DialogPresenter;
 global using aIbt = ArchiveFiles.ByteArrayFile;
 global using UTf = HanderTools.HanderBase;
+global using ThemedForm = ValtaRel.Mk7;
+global using CurrentMonitorEnvironment = hIgO.fIgK;
+global using AsyncMethodCaller = zIfU.GIf2;
