@@ -13,6 +13,23 @@ namespace PT1
         /// </summary>
         public static T PTo(int value, T fallback, bool throwIfUndefined)
         {
+            return FromNumber(value, fallback, throwIfUndefined);
+        }
+
+        /// <summary>Every value of the enum, in the order of their numbers, as a new list the caller may change.</summary>
+        public static System.Collections.Generic.List<T> RTp()
+        {
+            return new System.Collections.Generic.List<T>((T[])Enum.GetValues(typeof(T)));
+        }
+
+        /// <summary>The same as PTo for an unsigned number.</summary>
+        public static T wTb(uint value, T fallback, bool throwIfUndefined)
+        {
+            return FromNumber(value, fallback, throwIfUndefined);
+        }
+
+        private static T FromNumber(long value, T fallback, bool throwIfUndefined)
+        {
             bool defined;
             if (typeof(T).IsDefined(typeof(FlagsAttribute), false))
             {

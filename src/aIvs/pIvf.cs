@@ -50,6 +50,10 @@ namespace aIvs
         /// </summary>
         public DISPLAYCONFIG_PATH_INFO[] PathInfos { get { using (displayConfigLock.Lock("pIvf.PathInfos", null)) { return rIZj.sIZI.DeserializeFromJson<DISPLAYCONFIG_PATH_INFO[]>(PathsJson, true, new DISPLAYCONFIG_PATH_INFO[0]); } } }
         public DISPLAYCONFIG_MODE_INFO[] ModeInfos { get { using (displayConfigLock.Lock("pIvf.ModeInfos", null)) { return rIZj.sIZI.DeserializeFromJson<DISPLAYCONFIG_MODE_INFO[]>(ModesJson, true, new DISPLAYCONFIG_MODE_INFO[0]); } } }
+        /// <summary>A copy of the display configuration's paths from the last enumeration (PathInfos).</summary>
+        public DISPLAYCONFIG_PATH_INFO[] zIrW() => PathInfos;
+        /// <summary>A copy of the display configuration's modes from the last enumeration (ModeInfos).</summary>
+        public DISPLAYCONFIG_MODE_INFO[] fIrD() => ModeInfos;
         public BFMonitorLastUpdateModeEnum LastUpdateMode { get { return lastUpdateMode; } private set { lastUpdateMode = value; } }
 
         public static pIvf Create(zIfU.GIf2 r, string key)
@@ -1003,6 +1007,9 @@ namespace aIvs
             else throw new Exception("monitors are empty");
         }
 
+        /// <summary>The size of the desktop all the monitors span, with its top-left and bottom-right corners (GetSizeForAllMonitors).</summary>
+        public static Size EIvm(hIgO.fIgK[] monitors, out Point topLeftPoint, out Point bottomRightPoint) => GetSizeForAllMonitors(monitors, out topLeftPoint, out bottomRightPoint);
+
         public static List<MonitorRaw> GetDisplayMonitorsRawStructsDONOTUSE()
         {
             try
@@ -1198,6 +1205,9 @@ namespace aIvs
                 return new hIgO.fIgK(owner, IIHP.NIHG.gIHb(owner, "X DO NOT USE X"), null, 0U, 0U, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.GetMonitorEmptyMatch, "", 9999U, default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), default(BFNativeDisplayConfig.ID), default(LUID), BFNativeEnums.DisplayConfigScalingEnum.NULL);
             }
         }
+
+        /// <summary>The primary monitor (GetMonitorForPrimaryTHROWS); the layout panel shows it alone when it is set to a single monitor.</summary>
+        public hIgO.fIgK jIvw(BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) => GetMonitorForPrimaryTHROWS(noMatchMode, splitsMode);
 
         public hIgO.fIgK GetMonitorForMouseCursorTHROWS(BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode) { return GetMonitorForMouseCursor(noMatchMode, splitsMode) ?? throw new Exception("Could not find monitor within GetMonitorForMouseCursor with relaxed requirements"); }
         public hIgO.fIgK? GetMonitorForMouseCursor(BFMonitorNoMatchModeEnum noMatchMode, BFGetMonitorsSplitsModeEnum splitsMode)
