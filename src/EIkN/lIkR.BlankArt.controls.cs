@@ -35,17 +35,5 @@ namespace EIkN
 				return false;
 			}
 		}
-
-		/// <summary>
-		/// The icon of the hot-key box's special keys (FjDY.GjDc). Its art is hidden; lIkR.cs, out
-		/// of the build, declares it with the rest, and this placeholder goes when that file comes in.
-		/// </summary>
-		public class KEGw : BlankArtIcon
-		{
-			public static KEGw kEGp()
-			{
-				return new KEGw();
-			}
-		}
 	}
 }
