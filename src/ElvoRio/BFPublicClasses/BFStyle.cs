@@ -15,6 +15,8 @@ using System.Runtime.InteropServices;
 using System.Security;
 using xQK;
 using yR9;
+using static ElvoRio.BFNativeEnums;
+using static ElvoRio.BFNativeStructs;
 
 namespace ElvoRio.BFPublicClasses
 {
@@ -23,7 +25,7 @@ namespace ElvoRio.BFPublicClasses
     public abstract class BFStyle
     {
         /// <summary>Gets the system colours of the active high-contrast theme, or null while high contrast is off.</summary>
-        public static readonly BFCache<BFValues> HighContrast =
+        public static readonly JQs<BFValues> HighContrast =
             new(AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -1734464344 ^ BnLs.inLf.pn4Q.jn4w), null, FS5.cSh.QSM(5m), (BFValues? valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
         {
             try
@@ -103,7 +105,7 @@ namespace ElvoRio.BFPublicClasses
             {
                 // Any exception, including the one thrown above, is logged here. The delegate
                 // still returns normally so the cache gets a value and a reason.
-                LogManager.Log("", rEx, BFLogModeEnum.InfoUnlessExceptionThenFail,
+                wITl.VITc("", rEx, BFLogModeEnum.InfoUnlessExceptionThenFail,
                         BFLogLevelEnum.L1_Important, true, true);
 
                 returnedValueMode = BFCacheSingleValueEnum.DefaultValue;
@@ -137,7 +139,7 @@ namespace ElvoRio.BFPublicClasses
         /// Adds the high-contrast state to the diagnostic report. When high contrast is off, a
         /// single false entry is written instead of the palette.
         /// </summary>
-        internal static void AddDebugInfoSection(DebugInfoExtraData debugInfo)
+        internal static void AddDebugInfoSection(wRA debugInfo)
         {
             try
             {
@@ -178,7 +180,7 @@ namespace ElvoRio.BFPublicClasses
             {
                 // Errors are logged and swallowed so one failing section does not abort the rest
                 // of the diagnostic report.
-                LogManager.Log(AnHh.KnQX(725043382 << 2 ^ 1680577793 ^ FnLg.znLS.TpaM()), rEx, BFLogModeEnum.InfoUnlessExceptionThenFail,
+                wITl.VITc(AnHh.KnQX(725043382 << 2 ^ 1680577793 ^ FnLg.znLS.TpaM()), rEx, BFLogModeEnum.InfoUnlessExceptionThenFail,
                         BFLogLevelEnum.L1_Important, true, true);
             }
         }
