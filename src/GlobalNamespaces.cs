@@ -414,3 +414,4 @@ namespace QekS { }
 namespace qy5t { }
 namespace git_Settings3 { }
 namespace vrnS { }
+namespace xi6 { }
