@@ -2,8 +2,7 @@ namespace EIkN
 {
 	public static partial class lIkR
 	{
-		// The tab control's add-button page icon (mjbn's AddButtonPage); its art is hidden too. IEqm.cs,
-		// out of the build, declares it; this placeholder goes when that file comes in.
+		// The tab control's add-button page icon (mjbn's AddButtonPage); its art is hidden too.
 		public class gEVI : BlankArtIcon
 		{
 			public static gEVI JEVj()

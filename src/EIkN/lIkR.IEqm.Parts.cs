@@ -2,8 +2,8 @@ namespace EIkN
 {
 	public static partial class lIkR
 	{
-		// The other halves of the icons IEqm.cs declares only in part (IEqm, fEVf). Their art is
-		// hidden: no SVG data and no bitmaps of their own here.
+		// The other halves of the icons that IEqm.cs declares only in part. Their art is hidden: no
+		// SVG data and no bitmaps, so each draws as a blank placeholder of the size asked for.
 
 		public partial class IEqm
 		{
