@@ -18,14 +18,6 @@ namespace vyB
         }
 
         /// <summary>
-        /// The number in decimal digits, split into thousands when useGrouping is set.
-        /// </summary>
-        public static string Ky7(uint value, bool useGrouping)
-        {
-            return zyO(value, "", useGrouping, null);
-        }
-
-        /// <summary>
         /// The number in decimal digits.
         /// </summary>
         public static string hyK(uint value, IFormatProvider? provider)
