@@ -1,5 +1,7 @@
 using System;
-using ElvoRio.BFPublicEnums;
+using static ElvoRio.BFPublicEnums;
+using BFForm = ValtaRel.Mk7;
+using CommunicationThreadStringSafeDisplayWindow = GarneNix.MessageBoxes.DialogPresenter;
 
 namespace ElvoRio.KernelManagedMT.Apis;
 
@@ -19,7 +21,7 @@ public abstract class ApNotificationManager
     {
         // The owner's current top-most state is passed on, so the message window is never placed
         // behind a top-most owner.
-        SafeShowWindow(bfData, owner, focusMode, title, message, thread, owner.IsWindowTopMost());
+        SafeShowWindow(bfData, owner, focusMode, title, message, thread, HIo5.gIoh.IsWindowTopMost(owner));
     }
 
     /// <summary>
