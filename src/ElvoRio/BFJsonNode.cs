@@ -80,6 +80,20 @@ namespace ElvoRio
         }
 
         /// <summary>
+        /// With plainText the value as it stands (as the two-argument form); without it the value
+        /// is Base64 of UTF-8 bytes, and defaultValue comes back when it is missing or not Base64.
+        /// </summary>
+        public string ReadValueString(string name, string defaultValue, bool plainText)
+        {
+            if (plainText)
+            {
+                return this.ReadValueString(name, defaultValue);
+            }
+            string text = this.ReadValueStringBase64(name);
+            return text.Length > 0 ? text : defaultValue;
+        }
+
+        /// <summary>
         /// A string value stored as Base64 of its UTF-8 bytes; "" when missing or not Base64.
         /// </summary>
         public string ReadValueStringBase64(string name)

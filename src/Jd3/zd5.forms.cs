@@ -15,6 +15,9 @@ namespace Jd3
         /// <summary>The branding id of the store (Steam) builds; a hidden value, so here a placeholder likewise.</summary>
         public static readonly Guid xdm = HiddenGuid(nameof(xdm));
 
+        /// <summary>"No position" (UndefinedPoint), as the OAuth login browser's callers pass it.</summary>
+        public static System.Drawing.Point Rde => UndefinedPoint;
+
         /// <summary>
         /// A Guid that comes from a hidden string: the string itself when it is one, else a
         /// placeholder made from the string's own bytes (distinct per string, never Empty).

@@ -10,6 +10,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using org.os1.OS478;
 using System.Diagnostics.Eventing.Reader;
+using BFWebViewEngineTypeEnum = hIql.gIaz.bncM;
 
 namespace hIql;
 

@@ -18,5 +18,8 @@ namespace uIt5
 
         /// <summary>A URL-escaped text decoded ("a+b" and "a%20b" give "a b"); "" for null.</summary>
         public static string tItP(string text) => WebUtility.UrlDecode(text ?? "");
+
+        /// <summary>The name/value pairs of a query string (ParseQueryString); empty for null.</summary>
+        public static System.Collections.Specialized.NameValueCollection uIte(string queryString) => ParseQueryString(queryString);
     }
 }
