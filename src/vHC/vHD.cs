@@ -31,7 +31,7 @@ namespace vHC
                 // the request goes out without them.
                 uu.One?.YnDd("wallpaperfusion", 1);
                 uu.One?.YnDd("windows", 1);
-                UER.LE9 optPageApiModifReqTags = new UER.LE9(BFAPIFunctionEnum.GetTags, "Desktop", "Wallpapers", 30);
+                GarneNix.Misc.CacheParameters optPageApiModifReqTags = new GarneNix.Misc.CacheParameters(BFAPIFunctionEnum.GetTags, "Desktop", "Wallpapers", 30);
                 // Blocks with a window owned by owner until the reply arrives, so this must run on
                 // the UI thread.
                 ynb.OnP item = uu.SendRequestWithWindowBLOCKS(owner, textTitle, BFAPIFunctionEnum.GetTags, null, optPageApiModifReqTags);
@@ -40,20 +40,20 @@ namespace vHC
                     BFJsonNode nodesTags = item.Vnz("tags");
                     if (nodesTags != null)
                     {
-                        List<WIUp.jIUw.kEm8> tags = new List<WIUp.jIUw.kEm8>();
+                        List<GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem> tags = new List<GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem>();
                         LoadTags(tags, nodesTags);
                         // A false result means the user left the tree view without confirming a
                         // tag.
-                        if (WIUp.jIUw.ShowTreeView(bfData, owner, linkHelp, tags, textTitle, textErrorSelectItem, out WIUp.jIUw.kEm8 itemTag))
+                        if (GenTerrainAdvTree.frmTreeMgmtSelect.ShowTreeView(bfData, owner, linkHelp, tags, textTitle, textErrorSelectItem, out GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem itemTag))
                         {
                             // A confirmed choice must carry a tag, so a null one is treated as an
                             // error.
                             if (itemTag == null) throw new Exception();
-                            // The name output takes CEmb, which LoadTagsRecursive sets to the
+                            // The name output takes DataString, which LoadTagsRecursive sets to the
                             // slug, so name and slug come back equal.
-                            wpfTagName = itemTag.CEmb;
-                            wpfTagSlug = itemTag.XEmo;
-                            wpfTagImageCount = itemTag.OEmz;
+                            wpfTagName = itemTag.DataString;
+                            wpfTagSlug = itemTag.Key;
+                            wpfTagImageCount = itemTag.DataInt;
                             return true;
                         }
                         else
@@ -87,7 +87,7 @@ namespace vHC
         /// Errors are logged and swallowed, so items keeps whatever tags were read before the
         /// failure.
         /// </summary>
-        private static void LoadTags(List<WIUp.jIUw.kEm8> items, BFJsonNode nodesTags)             //read main tags
+        private static void LoadTags(List<GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem> items, BFJsonNode nodesTags)             //read main tags
         {
             try
             {
@@ -101,7 +101,7 @@ namespace vHC
         /// <summary>
         /// Walks the nodes depth first, nesting each tag's children in that tag's own list.
         /// </summary>
-        private static void LoadTagsRecursive(List<WIUp.jIUw.kEm8> items, BFJsonNode nodesTags)
+        private static void LoadTagsRecursive(List<GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem> items, BFJsonNode nodesTags)
         {
             if (nodesTags == null) return;
             foreach (BFJsonNode child in nodesTags.Children)
@@ -115,11 +115,11 @@ namespace vHC
                     int numImages = child.ReadValueInt("count", 0);
                     // The display text is the slug followed by a formatted image count; name is
                     // passed as the second argument.
-                    WIUp.jIUw.kEm8 item = new WIUp.jIUw.kEm8(slug + AnHh.KnQX("1167327043") + BFOtherTools.FormatCounter(numImages, AnHh.KnQX("158339442"), AnHh.KnQX("909988346"), AnHh.KnQX("1179680775"), null) + AnHh.KnQX("727329484"), name);
-                    item.CEmb = slug;
-                    item.OEmz = numImages;
+                    GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem item = new GenTerrainAdvTree.frmTreeMgmtSelect.SelectItem(slug + AnHh.KnQX("1167327043") + BFOtherTools.FormatCounter(numImages, AnHh.KnQX("158339442"), AnHh.KnQX("909988346"), AnHh.KnQX("1179680775"), null) + AnHh.KnQX("727329484"), name);
+                    item.DataString = slug;
+                    item.DataInt = numImages;
                     items.Add(item);
-                    LoadTagsRecursive(item.kEmG, child.GetChildNodeNullable("children"));
+                    LoadTagsRecursive(item.Children, child.GetChildNodeNullable("children"));
                 }
             }
         }

@@ -16,6 +16,12 @@ namespace GarneNix.Misc
         /// </summary>
         internal string ExtraKey;
 
+        /// <summary>For an API call: the function's name is the apiFunction (and, when cacheName is blank, the cache name).</summary>
+        public CacheParameters(BFPublicEnums.BFAPIFunctionEnum apiFunction, string cacheKey, string cacheName = "", uint cacheOverrideTimeMinutes = 0u)
+            : this(apiFunction.ToString(), cacheKey, cacheName, cacheOverrideTimeMinutes)
+        {
+        }
+
         public CacheParameters(string apiFunction, string cacheKey, string cacheName = "", uint cacheOverrideTimeMinutes = 0u)
         {
             ApiFunction = "";
