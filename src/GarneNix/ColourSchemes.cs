@@ -3,15 +3,16 @@ using System.Drawing;
 using ElvoRio;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
+using mKB;
 using HResult = ElvoRio.BFNativeEnums.HResultCodesEnum;
 
 namespace GarneNix;
 
 public abstract class ColourSchemes
 {
-    public static void GetDebugInfo(DebugInfoData info)
+    public static void GetDebugInfo(yR9.wRA info)
     {
-        using (DebugInfoProperty debugInfo = info.Add(true, 0, "Colour schemes"))
+        using (dRk.NRm debugInfo = info.Add(true, 0, "Colour schemes"))
         {
             // The null-conditional falls back to false if the field is not yet initialised during
             // static setup.
@@ -35,7 +36,7 @@ public abstract class ColourSchemes
                 debugInfo.Set("Item #" + i.ToString(), result.ToStringBF(), 0);
             }
 
-            if (OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win11)
+            if (OS.GetWindowsVersion() == BFOSVersionEnum.Win11)
             {
                 HResult hr = BFNativeMethodsUNDOC.DwmGetColorizationColorDONOTUSE(out uint colorization, out uint afterglow);
                 debugInfo.Set("DwmGetColorizationColor result: ", hr.ToString(), 0);
@@ -60,14 +61,14 @@ public abstract class ColourSchemes
     /// Each cached colour reloads through ValueLoaders after two seconds, so a theme change shows
     /// up with up to that much delay.
     /// </summary>
-    public static readonly BFCachedValue<Color> AccentColour = new($"Current GarneNix Accent (mixture of {nameof(Win11DefaultColour)} and {nameof(FallbackColour)})", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadAccentColour, null);
-    public static readonly BFCachedValue<Color> RainbowColour = new("Current Rainbow Colours Scheme", Color.FromArgb(0, 0, 0, 0), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadRainbowColour, null);
-    public static readonly BFCachedValue<Color> FallbackColour = new("Current Fallback Colours Scheme", Color.FromArgb(0, 0, 0, 0), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadFallbackColour, null);
-    public static readonly BFCachedValue<Color> DarkColour = new("Current DARK Colours Scheme", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadDarkColour, null);
-    public static readonly BFCachedValue<Color> LightColour = new("Current LIGHT Colours Scheme", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadLightColour, null);
-    public static readonly BFCachedValue<Color> Win11DefaultColour = new("Current Win11 Default Colours Scheme", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadWin11DefaultColour, null);
+    public static readonly xQK.JQs<Color> AccentColour = new($"Current GarneNix Accent (mixture of {nameof(Win11DefaultColour)} and {nameof(FallbackColour)})", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadAccentColour, null);
+    public static readonly xQK.JQs<Color> RainbowColour = new("Current Rainbow Colours Scheme", Color.FromArgb(0, 0, 0, 0), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadRainbowColour, null);
+    public static readonly xQK.JQs<Color> FallbackColour = new("Current Fallback Colours Scheme", Color.FromArgb(0, 0, 0, 0), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadFallbackColour, null);
+    public static readonly xQK.JQs<Color> DarkColour = new("Current DARK Colours Scheme", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadDarkColour, null);
+    public static readonly xQK.JQs<Color> LightColour = new("Current LIGHT Colours Scheme", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadLightColour, null);
+    public static readonly xQK.JQs<Color> Win11DefaultColour = new("Current Win11 Default Colours Scheme", Color.FromArgb(255, 23, 23, 23), TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadWin11DefaultColour, null);
 
-    public static readonly BFCachedValue<bool> ControlledFolderAccessEnabled = new("Controlled Folder Access Status", false, TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadControlledFolderAccess, null);
+    public static readonly xQK.JQs<bool> ControlledFolderAccessEnabled = new("Controlled Folder Access Status", false, TimeSpan.FromSeconds(2), ValueLoaders.Instance.LoadControlledFolderAccess, null);
 
     private static ColourSchemes instance;
 
@@ -76,7 +77,7 @@ public abstract class ColourSchemes
         // On Windows 11 scheme 1 returns the raw palette entry, including its alpha. It skips the
         // flag opacity and all blending below. If the palette read fails, the code falls through
         // to the general path.
-        if (OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win11 && scheme == 1 && AeroColours.SafeGetAeroColorAccentPalletteWIN10(scheme, "Scheme colour", out Color accentColour))
+        if (OS.GetWindowsVersion() == BFOSVersionEnum.Win11 && scheme == 1 && AeroColours.SafeGetAeroColorAccentPalletteWIN10(scheme, "Scheme colour", out Color accentColour))
         {
             return accentColour;
         }
@@ -84,7 +85,7 @@ public abstract class ColourSchemes
         // The light-theme shortcuts return before the palette and blending logic. Schemes 4 and 5
         // become fixed near-white greys, so the dark scheme (4) and the default accent (5) are
         // light in light mode.
-        if (OperatingSystemVersion.IsWindows10_1903_OrHigher(decimal.Zero) && WindowsTheme.CurrentMode.Value == WindowsColourThemeEnum.Light)
+        if (OS.IsWindows10_1903_OrHigher(decimal.Zero) && WindowsTheme.CurrentMode.Value == WindowsColourThemeEnum.Light)
         {
             byte opacity = 255;
             if (ControlledFolderAccessEnabled?.Value ?? false)
@@ -139,22 +140,22 @@ public abstract class ColourSchemes
             // When the flag is set, this branch runs only if darken is false, and the darken step
             // below runs only if darken is true. The 0.28 black blend is therefore applied at most
             // once per call.
-            if (!darken && (OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win11 || OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win10))
+            if (!darken && (OS.GetWindowsVersion() == BFOSVersionEnum.Win11 || OS.GetWindowsVersion() == BFOSVersionEnum.Win10))
             {
-                colour = ColorBlend.BlendColors(colour, Color.FromArgb(255, 0, 0, 0), 0.28M, false);
+                colour = EW2.WWT.oWv(colour, Color.FromArgb(255, 0, 0, 0), 0.28M, false);
             }
         }
 
         if (darken)
         {
-            colour = ColorBlend.BlendColors(colour, Color.FromArgb(255, 0, 0, 0), 0.28M, false);
+            colour = EW2.WWT.oWv(colour, Color.FromArgb(255, 0, 0, 0), 0.28M, false);
         }
 
         // Lightening applies only when the palette was skipped and the fixed 16,16,16 base was
         // used, so palette colours are never lightened here.
         if (fallbackUsed && lightenFallback)
         {
-            colour = ColorBlend.BlendColors(colour, Color.FromArgb(255, 255, 255, 255), 0.2M, false);
+            colour = EW2.WWT.oWv(colour, Color.FromArgb(255, 255, 255, 255), 0.2M, false);
         }
 
         // Alpha is applied last, after every blend, so the blends work on RGB only. With the flag
@@ -164,7 +165,7 @@ public abstract class ColourSchemes
 
     static ColourSchemes()
     {
-        RuntimeGuard.Initialize();
+        FnLg.znLS.zY7Q();
     }
     internal static bool IsInstanceNull()
     {
@@ -183,12 +184,12 @@ public abstract class ColourSchemes
 
         static ValueLoaders()
         {
-            RuntimeGuard.Initialize();
+            FnLg.znLS.zY7Q();
             Instance = new ColourSchemes.ValueLoaders();
         }
         public ValueLoaders()
         {
-            RuntimeGuard.Initialize();
+            FnLg.znLS.zY7Q();
         }
         /// <summary>
         /// Sources are tried in this order: the explorer override, then the enabled custom accent
@@ -263,7 +264,7 @@ public abstract class ColourSchemes
                 return AppSettings.Colours.CustomFallback.Colour.Value;
             }
 
-            if (OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win11)
+            if (OS.GetWindowsVersion() == BFOSVersionEnum.Win11)
             {
                 Color colour = AeroColours.GetAccentColour("Accent colour");
 
@@ -290,7 +291,7 @@ public abstract class ColourSchemes
 
             // From 1607 on, scheme 5 is used undarkened. Older versions request the darkened
             // variant.
-            if (OperatingSystemVersion.IsWindows10_1607_OrHigher(decimal.Zero))
+            if (OS.IsWindows10_1607_OrHigher(decimal.Zero))
             {
                 returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
                 returnedExtraInfo = "";
@@ -316,11 +317,11 @@ public abstract class ColourSchemes
             returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
             returnedExtraInfo = "";
             // Windows 11 blends in less white than earlier versions: 8% instead of 20%.
-            if (OperatingSystemVersion.GetCurrent() != BFOSVersionEnum.Win11)
+            if (OS.GetWindowsVersion() != BFOSVersionEnum.Win11)
             {
-                return ColorBlend.BlendColors(AccentColour.Value, System.Drawing.Color.FromArgb(255, 255, 255, 255), 0.2M, false);
+                return EW2.WWT.oWv(AccentColour.Value, System.Drawing.Color.FromArgb(255, 255, 255, 255), 0.2M, false);
             }
-            return ColorBlend.BlendColors(AccentColour.Value, System.Drawing.Color.FromArgb(255, 255, 255, 255), 0.08M, false);
+            return EW2.WWT.oWv(AccentColour.Value, System.Drawing.Color.FromArgb(255, 255, 255, 255), 0.08M, false);
         }
         internal Color LoadFallbackColour(Color valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)
         {
@@ -336,9 +337,9 @@ public abstract class ColourSchemes
             returnedExtraInfo = "";
             // Outside Windows 11 the fallback is AccentColour blended with 30% white, independent
             // of RainbowColour.
-            if (OperatingSystemVersion.GetCurrent() != BFOSVersionEnum.Win11)
+            if (OS.GetWindowsVersion() != BFOSVersionEnum.Win11)
             {
-                return ColorBlend.BlendColors(AccentColour.Value, System.Drawing.Color.FromArgb(255, 255, 255, 255), 0.3M, false);
+                return EW2.WWT.oWv(AccentColour.Value, System.Drawing.Color.FromArgb(255, 255, 255, 255), 0.3M, false);
             }
 
             // On Windows 11 the fallback is derived from RainbowColour, which in turn reads
@@ -380,7 +381,7 @@ public abstract class ColourSchemes
 
             // Windows 11 uses scheme 1, which may return the raw palette entry. Other versions use
             // scheme 2.
-            if (OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win11)
+            if (OS.GetWindowsVersion() == BFOSVersionEnum.Win11)
             {
                 return GetSchemeColour(1, true, false, false);
             }
@@ -400,7 +401,7 @@ public abstract class ColourSchemes
             returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
             returnedExtraInfo = "";
             // Only Windows 10 and 11 read the registry. Every other version reports false.
-            if (OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win11 || OperatingSystemVersion.GetCurrent() == BFOSVersionEnum.Win10)
+            if (OS.GetWindowsVersion() == BFOSVersionEnum.Win11 || OS.GetWindowsVersion() == BFOSVersionEnum.Win10)
             {
                 return RegistryHelpers.ReadDWORDAndCheckIfBiggerThanZero(BFRegistryHiveEnum.CurrentUser, WConsts.REGSUBK_CONTROLLED_FOLDER_ACCESS_FOLDERS, WConsts.REGVAL_CONTROLLED_FOLDER_ACCESS_STATUS_STATUS, false, true);
             }
