@@ -415,3 +415,4 @@ namespace qy5t { }
 namespace git_Settings3 { }
 namespace vrnS { }
 namespace xi6 { }
+namespace rEK1 { }

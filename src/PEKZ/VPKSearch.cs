@@ -1,4 +1,6 @@
 using rEK1;
+using GameFormatReader.Common.Data.HashFont;
+using GarneNix.Trees;
 
 namespace PEKZ
 {
@@ -7,10 +9,10 @@ namespace PEKZ
     /// </summary>
     public struct VPKSearch
     {
-        internal FEsp.hEs1<AEfQ.mEfH> node;
+        internal HashReference<TreeFile> node;
         internal int start;
 
-        internal VPKSearch(FEsp.hEs1<AEfQ.mEfH> node, int start)
+        internal VPKSearch(HashReference<TreeFile> node, int start)
         {
             this.node = node;
             this.start = start;
