@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using vyB = rEK1.xElO;
 
 namespace NEKz
 {

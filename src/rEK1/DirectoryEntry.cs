@@ -2,27 +2,37 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using GarneNix.Trees;
 
 namespace rEK1
 {
     public partial class DirectoryEntry : NEKz.File
     {
         private uint[] archiveIndices = null!;
-        private IReadOnlyList<QEsd.AEs6> entries = null!;
-        private IReadOnlyList<jEsg.dEsS> validEntries = null!;
+        private IReadOnlyList<GroupEntry> entries = null!;
+        private IReadOnlyList<ItemEntry> validEntries = null!;
         internal static DirectoryEntry? Instance;
+
+        /// <summary>
+        /// The signature is the one NEKz.File.Fixed matches to pick this class (the same hidden
+        /// string); the base constructor wants it 16 characters long.
+        /// </summary>
+        internal DirectoryEntry(KEsq.TEsa type)
+            : base(InH5.AnHh.KnQX(-385063868 ^ -1323265049 ^ BnLs.inLf.pn4Q.Xn4b), type)
+        {
+        }
 
         public uint[] ArchiveIndices() => archiveIndices;
 
         private void ArchiveIndices(uint[] value) => archiveIndices = value;
 
-        public IReadOnlyList<QEsd.AEs6> Entries() => entries;
+        public IReadOnlyList<GroupEntry> Entries() => entries;
 
-        private void Entries(IReadOnlyList<QEsd.AEs6> value) => entries = value;
+        private void Entries(IReadOnlyList<GroupEntry> value) => entries = value;
 
-        public IReadOnlyList<jEsg.dEsS> ValidEntries() => validEntries;
+        public IReadOnlyList<ItemEntry> ValidEntries() => validEntries;
 
-        private void ValidEntries(IReadOnlyList<jEsg.dEsS> value) => validEntries = value;
+        private void ValidEntries(IReadOnlyList<ItemEntry> value) => validEntries = value;
 
         /// <summary>
         /// Reads the directory tree in two passes: first create every record, then link parents and
@@ -86,8 +96,8 @@ namespace rEK1
             // after it. Example: a length of 100 puts them 200 bytes later.
             long asciiNamesStart = br.BaseStream.Position + wideNameLength * 2u;
 
-            QEsd.AEs6[] directories = new QEsd.AEs6[(int)directoryCount];
-            jEsg.dEsS[] files = new jEsg.dEsS[(int)fileCount];
+            GroupEntry[] directories = new GroupEntry[(int)directoryCount];
+            ItemEntry[] files = new ItemEntry[(int)fileCount];
             for (int i = 0; i < directoryCount + fileCount; i++)
             {
                 // Bit 29 of flags selects an ASCII name, whose offset counts bytes; otherwise the
@@ -109,13 +119,13 @@ namespace rEK1
                     // rejects the data.
                     if (index >= files.Length || files[index] != null)
                         throw new InvalidDataException();
-                    files[index] = new jEsg.dEsS(index, null, name);
+                    files[index] = new ItemEntry(index, null, name);
                 }
                 else
                 {
                     if (index >= directories.Length || directories[index] != null)
                         throw new InvalidDataException();
-                    directories[index] = new QEsd.AEs6(index, null, name);
+                    directories[index] = new GroupEntry(index, null, name);
                 }
             }
 
@@ -138,11 +148,11 @@ namespace rEK1
                 {
                     // A directory listed as its own parent is not linked to itself.
                     if (parent != index)
-                        directories[index].sEfz(directories[parent]);
+                        directories[index].Parent = directories[parent];
                 }
                 else
                 {
-                    files[index].sEfz(directories[parent]);
+                    files[index].Parent = directories[parent];
                 }
             }
 
@@ -152,7 +162,7 @@ namespace rEK1
                 // incomplete.
                 if (directories[i] == null)
                     throw new InvalidDataException();
-                eEfo.LEfx[] childEntries = new eEfo.LEfx[children[i].Item2];
+                Entry[] childEntries = new Entry[children[i].Item2];
                 for (int j = 0; j < childEntries.Length; j++)
                 {
                     int recordIndex = children[i].Item3 + j;
@@ -166,7 +176,7 @@ namespace rEK1
                 }
                 // Children are a contiguous run of records starting at the child index, with the
                 // length taken from the child count.
-                directories[i].MEsT(childEntries);
+                directories[i].Children = childEntries;
             }
 
             Entries(directories);

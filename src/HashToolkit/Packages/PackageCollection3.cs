@@ -1,3 +1,4 @@
+using GameFormatReader.Common.Data.HashFont;
 using HashToolkit.Metadata;
 using HashToolkit.Packages.Entries;
 using HashToolkit.Packages.Resources;
@@ -7,18 +8,18 @@ namespace HashToolkit.Packages
 {
     public class PackageCollection3(Stream stream) : NEKz.iEKb(stream)
     {
-        private GEKR.YEK9 header;
-        private FEsp.hEs1<AEfQ.mEfH> packageReference;
-        private FEsp.hEs1<zENA.sEN0> layoutReference;
+        private GEKR.VPKKey header;
+        private HashReference<GarneNix.Trees.TreeFile> packageReference;
+        private HashReference<EntryFiles.EntryTableFile> layoutReference;
 
-        public GEKR.YEK9 GetHeader() => header;
-        private void SetHeader(GEKR.YEK9 value) => header = value;
+        public GEKR.VPKKey GetHeader() => header;
+        private void SetHeader(GEKR.VPKKey value) => header = value;
 
-        public FEsp.hEs1<AEfQ.mEfH> GetPackageReference() => packageReference;
-        private void SetPackageReference(FEsp.hEs1<AEfQ.mEfH> value) => packageReference = value;
+        public HashReference<GarneNix.Trees.TreeFile> GetPackageReference() => packageReference;
+        private void SetPackageReference(HashReference<GarneNix.Trees.TreeFile> value) => packageReference = value;
 
-        public FEsp.hEs1<zENA.sEN0> GetLayoutReference() => layoutReference;
-        private void SetLayoutReference(FEsp.hEs1<zENA.sEN0> value) => layoutReference = value;
+        public HashReference<EntryFiles.EntryTableFile> GetLayoutReference() => layoutReference;
+        private void SetLayoutReference(HashReference<EntryFiles.EntryTableFile> value) => layoutReference = value;
 
         private IReadOnlyDictionary<ushort, PackageEntry> entries = null!;
         public IReadOnlyDictionary<ushort, PackageEntry> GetEntries() => entries;
@@ -28,7 +29,7 @@ namespace HashToolkit.Packages
 
         protected override bool wnJA(BinaryReader a)
         {
-            long baseOffset = (a.BaseStream as MEO0.IEOC)?.SEOA() ?? 0;
+            long baseOffset = (a.BaseStream as MEO0.BlockStream)?.BlockOffset() ?? 0;
 
             ushort reservedLength = a.ReadUInt16();
             ushort reservedFlags = a.ReadUInt16();
@@ -47,9 +48,9 @@ namespace HashToolkit.Packages
                 throw new InvalidDataException();
             }
 
-            SetPackageReference(new FEsp.hEs1<AEfQ.mEfH>(a.ReadUInt16()));
+            SetPackageReference(new HashReference<GarneNix.Trees.TreeFile>(a.ReadUInt16()));
             ushort headerLength = a.ReadUInt16();
-            SetLayoutReference(new FEsp.hEs1<zENA.sEN0>(a.ReadUInt16()));
+            SetLayoutReference(new HashReference<EntryFiles.EntryTableFile>(a.ReadUInt16()));
             ushort typeCount = a.ReadUInt16();
             ushort rangeCount = a.ReadUInt16();
             ushort spanCount = a.ReadUInt16();
@@ -60,7 +61,7 @@ namespace HashToolkit.Packages
 
             // The layout table named by the header must resolve before any data is read; otherwise
             // the read stops and returns false instead of throwing.
-            if (pEOI().GEst<zENA.sEN0>(GetLayoutReference()) == null)
+            if (pEOI().GEst<EntryFiles.EntryTableFile>(GetLayoutReference()) == null)
             {
                 return false;
             }
@@ -95,7 +96,7 @@ namespace HashToolkit.Packages
                     throw new InvalidDataException();
                 }
 
-                SetHeader(new GEKR.YEK9(version, headerFirst, headerSecond, name));
+                SetHeader(new GEKR.VPKKey(version, headerFirst, headerSecond, name));
             }
 
             List<QIP.xIG> types = new(typeCount);
@@ -240,11 +241,11 @@ namespace HashToolkit.Packages
                     LayoutSlot layout = layouts[(int)position];
                     ushort layoutIndex = (ushort)layout.LayoutIndex;
 
-                    EEfE.wEfj definition = pEOI().GEst<zENA.sEN0>(GetLayoutReference()).aEN9()[layoutIndex];
+                    EntryGroups.EntryGroup definition = pEOI().GEst<EntryFiles.EntryTableFile>(GetLayoutReference()).GetGroups()[layoutIndex];
 
-                    List<PackageResource> resources = new(definition.HEfY().Count);
+                    List<PackageResource> resources = new(definition.GetSets().Count);
 
-                    for (int field = 0; field < definition.HEfY().Count; field++)
+                    for (int field = 0; field < definition.GetSets().Count; field++)
                     {
                         // Fields of one layout use consecutive descriptors: FirstValue 20 with 3
                         // fields uses values 20, 21 and 22.
@@ -268,14 +269,14 @@ namespace HashToolkit.Packages
                                 metadata = new GlobalMetadataReference(value.MetadataIndex - 1);
                             }
 
-                            resources.Add(new(definition.HEfY()[field].nENG(), value.Type, metadata, new fENu.NENW(new FEsp.hEs1<aENr.gENv>(value.ReferenceIndex), value.InlineSize)));
+                            resources.Add(new(definition.GetSets()[field].GetAddress(), value.Type, metadata, new fENu.NENW(new HashReference<aENr.gENv>(value.ReferenceIndex), value.InlineSize)));
                         }
                         else if (value.Kind == 0)
                         {
                             // The absolute file offset adds the stream's base offset, when the
                             // stream reports one, to the data start and the stored offset.
                             qENS.pENU external = new(baseOffset + dataStart + value.Offset, value.ExternalSize);
-                            resources.Add(new(definition.HEfY()[field].nENG(), value.Type, external));
+                            resources.Add(new(definition.GetSets()[field].GetAddress(), value.Type, external));
                         }
                     }
 

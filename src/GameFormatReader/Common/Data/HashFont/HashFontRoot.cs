@@ -1,14 +1,14 @@
 namespace GameFormatReader.Common.Data.HashFont
 {
-    using AEfQ;
     using aENr;
+    using EntryFiles;
+    using GarneNix.Trees;
+    using HashToolkit.Packages;
     using NEKz;
     using qEf2;
     using qEsk;
-    using SEBZ;
     using System.Collections.Generic;
     using System.IO;
-    using zENA;
 
     /// <summary>
     /// Root section of a font library: counts, then five tables of 16-bit indexes into the owning
@@ -17,12 +17,12 @@ namespace GameFormatReader.Common.Data.HashFont
     public class HashFontRoot : iEKb
     {
         private HEsm kind;
-        private IReadOnlyList<HashReference<mEfH>> primaryReferences;
-        private IReadOnlyList<HashReference<sEN0>> secondaryReferences;
-        private IReadOnlyList<HashReference<cEBM>> tertiaryReferences;
+        private IReadOnlyList<HashReference<TreeFile>> primaryReferences;
+        private IReadOnlyList<HashReference<EntryTableFile>> secondaryReferences;
+        private IReadOnlyList<HashReference<PackageCollection3>> tertiaryReferences;
         private IReadOnlyList<HashReference<HashLabelTable>> labelTableReferences;
         private IReadOnlyList<HashReference<gENv>> extraReferences;
-        private HashReference<cEBM>? defaultReference;
+        private HashReference<PackageCollection3>? defaultReference;
 
 
         public HEsm GetKind() { return kind; }
@@ -33,25 +33,25 @@ namespace GameFormatReader.Common.Data.HashFont
         }
 
 
-        public IReadOnlyList<HashReference<mEfH>> GetPrimaryReferences() { return primaryReferences; }
+        public IReadOnlyList<HashReference<TreeFile>> GetPrimaryReferences() { return primaryReferences; }
 
-        private void SetPrimaryReferences(IReadOnlyList<HashReference<mEfH>> value)
+        private void SetPrimaryReferences(IReadOnlyList<HashReference<TreeFile>> value)
         {
             primaryReferences = value;
         }
 
 
-        public IReadOnlyList<HashReference<sEN0>> GetSecondaryReferences() { return secondaryReferences; }
+        public IReadOnlyList<HashReference<EntryTableFile>> GetSecondaryReferences() { return secondaryReferences; }
 
-        private void SetSecondaryReferences(IReadOnlyList<HashReference<sEN0>> value)
+        private void SetSecondaryReferences(IReadOnlyList<HashReference<EntryTableFile>> value)
         {
             secondaryReferences = value;
         }
 
 
-        public IReadOnlyList<HashReference<cEBM>> GetTertiaryReferences() { return tertiaryReferences; }
+        public IReadOnlyList<HashReference<PackageCollection3>> GetTertiaryReferences() { return tertiaryReferences; }
 
-        private void SetTertiaryReferences(IReadOnlyList<HashReference<cEBM>> value)
+        private void SetTertiaryReferences(IReadOnlyList<HashReference<PackageCollection3>> value)
         {
             tertiaryReferences = value;
         }
@@ -73,9 +73,9 @@ namespace GameFormatReader.Common.Data.HashFont
         }
 
 
-        public HashReference<cEBM>? GetDefaultReference() { return defaultReference; }
+        public HashReference<PackageCollection3>? GetDefaultReference() { return defaultReference; }
 
-        private void SetDefaultReference(HashReference<cEBM>? value)
+        private void SetDefaultReference(HashReference<PackageCollection3>? value)
         {
             defaultReference = value;
         }
@@ -106,7 +106,7 @@ namespace GameFormatReader.Common.Data.HashFont
             }
             else
             {
-                SetDefaultReference(new HashReference<cEBM>(defaultIndex));
+                SetDefaultReference(new HashReference<PackageCollection3>(defaultIndex));
             }
 
             ushort labelTableCount = reader.ReadUInt16();
@@ -115,26 +115,26 @@ namespace GameFormatReader.Common.Data.HashFont
 
             // Each table is a run of unsigned 16-bit indexes, two bytes per entry; a count of 0
             // gives an empty list, never null.
-            var primary = new List<HashReference<mEfH>>(primaryCount);
+            var primary = new List<HashReference<TreeFile>>(primaryCount);
             for (int i = 0; i < primaryCount; ++i)
             {
-                primary.Add(new HashReference<mEfH>(reader.ReadUInt16()));
+                primary.Add(new HashReference<TreeFile>(reader.ReadUInt16()));
             }
 
             SetPrimaryReferences(primary);
 
-            var secondary = new List<HashReference<sEN0>>(secondaryCount);
+            var secondary = new List<HashReference<EntryTableFile>>(secondaryCount);
             for (int i = 0; i < secondaryCount; ++i)
             {
-                secondary.Add(new HashReference<sEN0>(reader.ReadUInt16()));
+                secondary.Add(new HashReference<EntryTableFile>(reader.ReadUInt16()));
             }
 
             SetSecondaryReferences(secondary);
 
-            var tertiary = new List<HashReference<cEBM>>(tertiaryCount);
+            var tertiary = new List<HashReference<PackageCollection3>>(tertiaryCount);
             for (int i = 0; i < tertiaryCount; ++i)
             {
-                tertiary.Add(new HashReference<cEBM>(reader.ReadUInt16()));
+                tertiary.Add(new HashReference<PackageCollection3>(reader.ReadUInt16()));
             }
 
             SetTertiaryReferences(tertiary);

@@ -2,7 +2,7 @@ namespace GameFormatReader.Common.Data.HashFont
 {
     using fENu;
     using JEB3;
-    using jEsg;
+    using GarneNix.Trees;
     using NEKz;
     using pEBh;
     using PEKZ;
@@ -180,9 +180,9 @@ namespace GameFormatReader.Common.Data.HashFont
         }
 
 
-        public dEsS ResolvePrimary(tEKM key)
+        public ItemEntry ResolvePrimary(tEKM key)
         {
-            return this.Resolve(key.HEKy).pEfN()[key.oEKm];
+            return this.Resolve(key.HEKy).Items[key.oEKm];
         }
 
 
