@@ -415,3 +415,6 @@ namespace qy5t { }
 namespace git_Settings3 { }
 namespace vrnS { }
 namespace xi6 { }
+namespace hIql.ts { }
+namespace uKmD.eKhh.CIh3 { }
+namespace org.os1.OS478 { }

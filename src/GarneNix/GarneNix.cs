@@ -7,9 +7,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using BFClientTools.BFPublicEnums;
 
-namespace GarneNix
+namespace hIql
 {
-    public partial class GarneNix : IDisposable
+    public partial class gIaz : IDisposable
     {
         public async static Task<bool> RunHeadlessAsync(Guid engineId, string htmlForLogging, string reason, MethodRunHeadlessAsync methodRunHeadlessAsync)
         {
@@ -61,7 +61,7 @@ namespace GarneNix
             try
             {
                 // Started before the page runs so the timer covers the whole headless run.
-                context.timer = new Stopwatch2(start: true, "");
+                context.timer = new Stopwatch2(abStartTimerNow: true, "");
                 // The returned bool is discarded, so a false from RunHeadlessAsync does not reach
                 // the catch below; only exceptions do.
                 await RunHeadlessAsync(engineId, context.html, "JS: " + context.jsCodeToRun, context.RunScript);
@@ -150,7 +150,7 @@ namespace GarneNix
             webView.CoreWebView2.NavigationStarting += CoreWebView2_NavigationStarting;
             webView.CoreWebView2.NewWindowRequested += CoreWebView2_NewWindowRequested;
             webView.CoreWebView2.WindowCloseRequested += CoreWebView2_WindowCloseRequested;
-            webView.CoreWebView2.ClientCertificateRequested += HandleCertificateRequest;
+            webView.CoreWebView2.ClientCertificateRequested += CoreWebView2_ClientCertificateRequested;
             webView.CoreWebView2.ContextMenuRequested += CoreWebView2_ContextMenuRequested;
             webView.CoreWebView2.SourceChanged += CoreWebView2_SourceChanged;
             webView.CoreWebView2.FrameNavigationStarting += CoreWebView2_FrameNavigationStarting;

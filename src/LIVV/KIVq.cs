@@ -75,7 +75,7 @@ namespace LIVV
             {
                 // Each engine keeps its cookies in its own folder, so one sign-in does not leak
                 // into another.
-                string userDataFolder = MUK.DUB.XUw(vpT, GetSystemFolderModeEnum.AppDataLocal, true, Path.Combine("WebView2", engineId.ToString("N")));
+                string userDataFolder = hIql.gIaz.GetEngineUserDataFolder(vpT, engineId);
                 CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync(null, userDataFolder);
                 await webView.EnsureCoreWebView2Async(environment);
                 webView.CoreWebView2.NavigationCompleted += this.CoreWebView2_NavigationCompleted;
