@@ -1,4 +1,3 @@
-using System.Collections.Specialized;
 using Microsoft.Web.WebView2.Core;
 
 namespace hIql
