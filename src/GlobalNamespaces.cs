@@ -416,3 +416,6 @@ namespace git_Settings3 { }
 namespace vrnS { }
 namespace xi6 { }
 namespace rEK1 { }
+namespace hIql.ts { }
+namespace uKmD.eKhh.CIh3 { }
+namespace org.os1.OS478 { }
