@@ -40,6 +40,12 @@ namespace EES
             return bfData.bIs1().OIdD(ijx.Vj8.Key.BFAPI_ErrorCommunicatingWithServer);
         }
 
+        /// <summary>The heading of a service error shown with a reply's own message (the same line as kE4).</summary>
+        public static string bEW(zIfU.GIf2 bfData)
+        {
+            return kE4(bfData);
+        }
+
         /// <summary>Signs out: forgets the saved account, logging why.</summary>
         public static void Logout(bool showMessage, string reason)
         {

@@ -83,3 +83,20 @@ namespace TcT
         }
     }
 }
+namespace TcT
+{
+    public static partial class zcX
+    {
+        private static string savedUserToken = "";
+
+        /// <summary>Saves the user token a sign-in answer hands back, logging where it came from.</summary>
+        public static void SetLoginValuesUserToken(string userToken, string reason)
+        {
+            lock (loginSync)
+            {
+                savedUserToken = userToken ?? "";
+            }
+            dITI.wITl.VITc("Login user token saved: " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed);
+        }
+    }
+}

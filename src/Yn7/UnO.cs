@@ -313,7 +313,6 @@ namespace Yn7
             return true;
         }
 
-        [BFOpCodes.BFIgnore]
         #region Authentication & Other Login Features
 
         [BFOpCodes.BFIgnore]

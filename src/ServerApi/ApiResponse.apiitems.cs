@@ -1,0 +1,10 @@
+using ElvoRio;
+
+namespace ynb
+{
+    public partial class OnP
+    {
+        /// <summary>The user the reply was made for (the service item calls' name for User).</summary>
+        public BFAPIUser mcd => User;
+    }
+}
