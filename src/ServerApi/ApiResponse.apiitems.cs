@@ -8,3 +8,12 @@ namespace ynb
         public BFAPIUser mcd => User;
     }
 }
+
+namespace ynb
+{
+    public partial class OnP
+    {
+        /// <summary>The message the reply came with (the tag picker's name for ResponseMessage).</summary>
+        public string tcj => ResponseMessage;
+    }
+}
