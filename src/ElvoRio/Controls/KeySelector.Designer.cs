@@ -179,7 +179,7 @@ namespace ElvoRio.Controls
 		}
 		protected override void Dispose(bool disposing)
 		{
-			ElvoRio.BFDisposeTools.Dispose(ref keyFont);
+			STD.DTu.Dispose(ref keyFont);
 			if ((disposing) && (components != null)) { components.Dispose(); }
 			base.Dispose(disposing);
 		}

@@ -1,3 +1,8 @@
+using GraphicsCx = WIIq.xIIa;
+using BorderSides = XIlm.RIly.IEmK;
+using Alignment = TIIC.xIID.NEmO;
+using TextOptions = XIlm.RIly.NEmB;
+
 namespace ElvoRio.Controls
 {
 	public partial class KeySelector : ElvoRio.BFUserControl
@@ -10,7 +15,7 @@ namespace ElvoRio.Controls
 		public KeySelector()
 		{
 			// The runtime is initialised before padding, margin and child controls are set up.
-			ElvoRio.BFRuntime.Initialise();
+			GarneNix.Runtime.Startup.Initialize();
 			InitialiseControl();
 			InitializeComponent();
 		}
@@ -27,12 +32,12 @@ namespace ElvoRio.Controls
 			// Tokens are split on "|". Unknown tokens are ignored. Flags are only ever set here,
 			// never cleared, so call Reset first if the new text should replace the current
 			// choice.
-			foreach (string modifier in ElvoRio.BFStringTools.SplitOrdinalIgnoreCase(modifiers, "|", true, false, 0, null))
+			foreach (string modifier in qMW.QM4.SplitOrdinalIgnoreCase(modifiers, "|", true, false, 0, null))
 			{
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "scrolllock")) { ScrollLockSelected = true; }
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "capslock")) { CapsLockSelected = true; }
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "insert")) { InsertSelected = true; }
-				if (ElvoRio.BFStringTools.EqualsOrdinalIgnoreCase(modifier, "numlock")) { NumLockSelected = true; }
+				if (ElvoRio.StringTools.EqualsOrdinalIgnoreCase(modifier, "scrolllock")) { ScrollLockSelected = true; }
+				if (ElvoRio.StringTools.EqualsOrdinalIgnoreCase(modifier, "capslock")) { CapsLockSelected = true; }
+				if (ElvoRio.StringTools.EqualsOrdinalIgnoreCase(modifier, "insert")) { InsertSelected = true; }
+				if (ElvoRio.StringTools.EqualsOrdinalIgnoreCase(modifier, "numlock")) { NumLockSelected = true; }
 			}
 			UpdateKeyImages();
 		}
@@ -75,7 +80,7 @@ namespace ElvoRio.Controls
 				SetImage(pictureBox_ScrollLock, "ScrollLock", ScrollLockSelected);
 				SetImage(pictureBox_CapsLock, "CapsLock", CapsLockSelected);
 			}
-			catch (System.Exception ex) { ElvoRio.BFLogging.Log("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "Error in KeySelector.UpdateKeyImages()", null, 106); }
+			catch (System.Exception ex) { dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "Error in KeySelector.UpdateKeyImages()", null, 106); }
 		}
 		/// <summary>
 		/// Redraws one key as a new bitmap the size of the box at the time of the call. The
@@ -85,24 +90,24 @@ namespace ElvoRio.Controls
 		{
 			if (pic.Image != null) { pic.Image.Dispose(); }
 			System.Drawing.Bitmap imageBackground = new System.Drawing.Bitmap(pic.Width, pic.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			using (ElvoRio.GraphicsCx g = ElvoRio.GraphicsCx.FromBitmap(imageBackground, null))
+			using (GraphicsCx g = GraphicsCx.FromBitmap(imageBackground, null))
 			{
 				if (isSelected) { g.Clear(ElvoRio.BFThemeColours.GetControlBackColour(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)); }
 				else { g.Clear(ElvoRio.BFThemeColours.GetButtonBackColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)); }
 				// Border width is 1 pixel scaled by the monitor scale, so at 150% it is about 1.5
 				// before rounding.
-				g.DrawBorderInside(new System.Drawing.Rectangle(0, 0, pic.Width, pic.Height), ElvoRio.BFScaling.GetInstance().ScaleValue(BFMonitorScale, 1, true), ElvoRio.BFThemeColours.GetBorderColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), null, 0, System.Drawing.Drawing2D.DashStyle.Solid, true, ElvoRio.BFDrawing.BorderSides.All);
+				g.DrawBorderInside(new System.Drawing.Rectangle(0, 0, pic.Width, pic.Height), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true), ElvoRio.BFThemeColours.GetBorderColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), null, 0, System.Drawing.Drawing2D.DashStyle.Solid, true, BorderSides.All);
 				// The font is built once and reused for all four keys. It is reset on theme or DPI
 				// change and disposed with the control.
-				if (keyFont == null) { keyFont = ElvoRio.BFTools.BuildDefaultFont(BFMonitorScale, true, System.Drawing.FontStyle.Regular, ElvoRio.BFPublicEnums.BuildDefaultFontSizePercentEnum.Size_110_Percent, decimal.Zero); }
-				g.DrawString(text, keyFont, ElvoRio.BFThemeColours.GetTextColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), null, new System.Drawing.Rectangle(0, 0, pic.Width, pic.Height), ElvoRio.BFTextLayout.Alignment.Centre, ElvoRio.BFTextLayout.Alignment.Centre, ElvoRio.BFDrawing.TextOptions.None, true);
+				if (keyFont == null) { keyFont = WmB.zms.BuildDefaultFont(BFMonitorScale, true, System.Drawing.FontStyle.Regular, ElvoRio.BFPublicEnums.BuildDefaultFontSizePercentEnum.Size_110_Percent, decimal.Zero); }
+				g.DrawString(text, keyFont, ElvoRio.BFThemeColours.GetTextColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), null, new System.Drawing.Rectangle(0, 0, pic.Width, pic.Height), Alignment.Centre, Alignment.Centre, TextOptions.None, true);
 			}
 			pic.Image = imageBackground;
 		}
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
 			// Messages that IsHandled reports as handled never reach the base WndProc.
-			if (!ElvoRio.BFWindowMessages.IsHandled(m, true, false, true)) { base.WndProc(ref m); }
+			if (!FT9.xTA.sTN(m, true, false, true)) { base.WndProc(ref m); }
 		}
 		public override ElvoRio.BFPublicEnums.OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(hIgO.fIgK monitorScale)
 		{
@@ -111,7 +116,7 @@ namespace ElvoRio.Controls
 			{
 				// Disposing the cached font here makes the next SetImage rebuild it at the new
 				// monitor scale and theme.
-				ElvoRio.BFDisposeTools.Dispose(ref keyFont);
+				STD.DTu.Dispose(ref keyFont);
 				// Takes the back colour of the nearest parent that has one, so the control blends
 				// into its container after a theme change.
 				BackColorOVERRIDE = ElvoRio.BFControlTools.FindParentControlWithBackColour(this, out _, false);
@@ -119,7 +124,7 @@ namespace ElvoRio.Controls
 			}
 			catch (System.Exception ex)
 			{
-				ElvoRio.BFLogging.Log("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "Error in KeySelector.ThemeOrLanguageHasChangedUITHREADONLY()", null, 161);
+				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "Error in KeySelector.ThemeOrLanguageHasChangedUITHREADONLY()", null, 161);
 				// The base handler still runs after a failure, so the base change handling is not
 				// skipped when this override throws.
 				rtn = base.ThemeOrLanguageOrDpiChangedUITHREADONLY(monitorScale);
