@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace GarneNix.Tests.Controls
@@ -23,6 +25,11 @@ namespace GarneNix.Tests.Controls
 
                 keys.Reset();
                 Assert.False(keys.CapsLockSelected || keys.InsertSelected || keys.NumLockSelected || keys.ScrollLockSelected);
+
+                // Each of the four keys is drawn as an image the size of its box.
+                var boxes = keys.Controls.OfType<PictureBox>().ToList();
+                Assert.Equal(4, boxes.Count);
+                Assert.All(boxes, b => Assert.Equal(b.Size, b.Image.Size));
             }
         }
     }
