@@ -136,7 +136,6 @@ namespace BFClientTools.CustomControls.ChatRichTextBox { }
 namespace BFClientTools.Loggers { }
 namespace BFClientTools.Theming.ColourSettings { }
 namespace BFClientTools.__GlobalUsings { }
-namespace BFClientToolsIpc { }
 namespace DirectN.Extensions.Utils { }
 namespace System.Runtime.Loader { }
 namespace System.Threading.Channels { }

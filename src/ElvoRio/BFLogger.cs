@@ -9,11 +9,11 @@ namespace ElvoRio
         /// The delegate runs at once on the calling thread. Only the file path is filled by the
         /// compiler; the method name and line number must be passed in.
         /// </summary>
-        public static void VITc(string messageToWrite, System.Exception? exceptionCanBeNull = null, BFLogModeEnum logMode = BFLogModeEnum.FailCrashAttachDebugger, BFLogLevelEnum logLevel = BFLogLevelEnum.None, bool showAlertOnFail = false, bool trimDuplicateEntries = true, string userComment = "", string callingMethodName = "", int callingMethodLineNumber = LineNumberWeb, [CallerFilePath] string filename = "")
+        public static void VITc(string messageToWrite, System.Exception? ex = null, BFLogModeEnum logMode = BFLogModeEnum.FailCrashAttachDebugger, BFLogLevelEnum logLevel = BFLogLevelEnum.None, bool showAlertOnFail = false, bool trimDuplicateEntries = true, string userComment = "", string callingMethodName = "", int callingMethodLineNumber = LineNumberWeb, [CallerFilePath] string filename = "")
         {
             Action a = delegate
             {
-                LoggingRecord record = new LoggingRecord(filename, callingMethodName, callingMethodLineNumber, userComment, messageToWrite, exceptionCanBeNull, logMode, logLevel);
+                LoggingRecord record = new LoggingRecord(filename, callingMethodName, callingMethodLineNumber, userComment, messageToWrite, ex, logMode, logLevel);
                 Log2(record, trimDuplicateEntries, showAlertOnFail);
             };
 
