@@ -122,7 +122,7 @@ namespace DirectN
     }
 
     /// <summary>A COM object that is released when disposed.</summary>
-    public sealed class ComObject<T> : IDisposable where T : class
+    public sealed class ComObject<T> : IComObject<T> where T : class
     {
         public ComObject(T obj)
         {
