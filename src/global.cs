@@ -184,6 +184,7 @@ global using System.Net.NetworkInformation;
 global using static ElvoRio.BFTraceTools;
 global using org.os1.lZwI;
 global using IOPath = System.IO.Path;
+global using GraphicsObject = System.Drawing.Graphics;
 global using pc_hooks3.Win32.DDE;
 global using static hIql.KeyboardAndMouseTools.InputMacroProcessor;
 global using org.emoflon.eNUE.ovzh;

@@ -11,7 +11,7 @@ namespace Efp {
     /// Owns the Direct2D and DirectWrite factories and a DC render target used for drawing and
     /// text.
     /// </summary>
-    public class Direct2DRenderer : IDisposable {
+    public partial class Direct2DRenderer : IDisposable {
         private IComObject<ID2D1Factory> d2dFactory;
 
         public IComObject<IDWriteFactory> DWriteFactory;
