@@ -17,6 +17,7 @@ global using ClientData = zIfU.GIf2;
 global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
 global using BFMonitor = hIgO.fIgK;
+global using BFMainData = zIfU.GIf2;
 global using IMonitorScale = hIgO.fIgK;
 global using BFRegistry = oI7H.EI7r;
 global using BFFiles = bIcc.lIcn;

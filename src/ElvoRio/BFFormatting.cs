@@ -7,6 +7,9 @@ namespace ElvoRio
         {
             /// <summary>The value as text ("True" or "False"), as ExposeValueString gives it.</summary>
             public static string Format(bool value) => GarneNix.Lib.LibExtensions.ExposeValueString(value);
+
+            /// <summary>The value as text (Format).</summary>
+            public static string AsText(bool value) => Format(value);
         }
     }
 }

@@ -287,5 +287,34 @@ namespace HIo5
             rectangle = new BFRectangle(rect.X, rect.Y, rect.Width, rect.Height);
             return ok;
         }
+
+        /// <summary>The window's class name (DIoZ); "" when it can't be read.</summary>
+        public static string CallGetClassName(IntPtr windowHandle) => DIoZ(windowHandle);
+
+        /// <summary>The top window of the window's parent chain (UIoq); fallbackHandle when there is none.</summary>
+        public static IntPtr GetParentOfChild(IntPtr windowHandle, IntPtr fallbackHandle) => UIoq(windowHandle, fallbackHandle);
+
+        /// <summary>The desktop's Program Manager window (class Progman); Zero when there is none.</summary>
+        public static IntPtr GetProgmanWindowHandle()
+        {
+            try
+            {
+                return BFNativeMethods.FindWindow("Progman", IntPtr.Zero);
+            }
+            catch (Exception ex)
+            {
+                LogFailure("", ex);
+                return IntPtr.Zero;
+            }
+        }
+
+        /// <summary>The shell window that holds the desktop's icon view (WindowFunctions.GetShellWindowHandle).</summary>
+        public static IntPtr GetShellWindowHandle(bool forceUpdate, string reason) => WindowFunctions.GetShellWindowHandle(forceUpdate, reason);
+
+        /// <summary>The window's description for the log (vIoM).</summary>
+        public static string GetWindowDebugText(IntPtr windowHandle, BFPublicEnums.BFLogLevelEnum logLevel, bool extended, BFPublicEnums.BFWindowDebugModeEnum debugMode) => vIoM(windowHandle, logLevel, extended, debugMode);
+
+        /// <summary>The window's rectangle on the screen (IIot); false when it can't be read.</summary>
+        public static bool GetWindowRectangle(IntPtr windowHandle, out Rectangle rectangle) => IIot(windowHandle, out rectangle);
     }
 }

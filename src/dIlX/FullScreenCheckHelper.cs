@@ -62,7 +62,13 @@ using pI51;
 using yHKN;
 using ZbiX;
 using GIlY;
-using BFPublicEnums = BFClientTools.BFPublicEnums;
+using BFPublicEnums = ElvoRio.BFPublicEnums;
+using SpinLock = UIiP.GIiG;
+using BoolTools = ElvoRio.BFFormatting.BFBoolFormatter;
+using BFRegistryTools = oI7H.EI7r;
+using GetWindowInfoHelper = HIo5.gIoh;
+using WindowStyleHelper = GarneNix.ExtensionMethods.ExtensionMethods_WindowStyle;
+using StringTools = qMW.QM4;
 
 namespace dIlX
 {

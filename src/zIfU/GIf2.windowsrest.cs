@@ -65,3 +65,12 @@ namespace zIfU
         public tImq.FIma GetApplicationIcon() => AIBU();
     }
 }
+
+namespace zIfU
+{
+    public partial class GIf2
+    {
+        /// <summary>The process tools (wIsi) under the name the full-screen check calls them by.</summary>
+        public aIRq.lIRa GetCurrentProcessMonitoring() => wIsi();
+    }
+}
