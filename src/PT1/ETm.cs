@@ -16,10 +16,10 @@ namespace PT1
             return FromNumber(value, fallback, throwIfUndefined);
         }
 
-        /// <summary>Every value of the enum, in the order of their numbers.</summary>
-        public static T[] RTp()
+        /// <summary>Every value of the enum, in the order of their numbers, as a new list the caller may change.</summary>
+        public static System.Collections.Generic.List<T> RTp()
         {
-            return (T[])Enum.GetValues(typeof(T));
+            return new System.Collections.Generic.List<T>((T[])Enum.GetValues(typeof(T)));
         }
 
         /// <summary>The same as PTo for an unsigned number.</summary>
