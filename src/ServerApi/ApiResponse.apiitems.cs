@@ -1,0 +1,19 @@
+using ElvoRio;
+
+namespace ynb
+{
+    public partial class OnP
+    {
+        /// <summary>The user the reply was made for (the service item calls' name for User).</summary>
+        public BFAPIUser mcd => User;
+    }
+}
+
+namespace ynb
+{
+    public partial class OnP
+    {
+        /// <summary>The message the reply came with (the tag picker's name for ResponseMessage).</summary>
+        public string tcj => ResponseMessage;
+    }
+}
