@@ -457,3 +457,4 @@ namespace rEK1 { }
 namespace hIql.ts { }
 namespace uKmD.eKhh.CIh3 { }
 namespace org.os1.OS478 { }
+namespace BFTools { }
