@@ -2,6 +2,7 @@ namespace QIES;
 
 using BFClientTools.BFPublicEnums;
 using CXK;
+using GarneNix.Extensions;
 using Melvorix;
 using dITI;
 using mIj5;

@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+
+namespace QIES
+{
+    // What RIEU.4.cs (image size reading, file icons) needs while RIEU.5.cs and RIEU.12.cs are
+    // still out of the build. The signature fields are assigned in RIEU.12.cs's static
+    // constructor and GetIconFromFileAsBitmapNullable is RIEU.5.cs's: both go from here when
+    // those files come in.
+    public static partial class RIEU
+    {
+        // Fixed leading-byte patterns (as RIEU.12.cs assigns them): BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
+        private static byte[] iIEz = new byte[2] { (byte)66, (byte)77 };
+        private static byte[] DInl = new byte[6] { (byte)71, (byte)73, (byte)70, (byte)56, (byte)55, (byte)97 };
+        private static byte[] hInI = new byte[6] { (byte)71, (byte)73, (byte)70, (byte)56, (byte)57, (byte)97 };
+        private static byte[] XInj = new byte[2] { (byte)255, (byte)216 };
+        private static byte[] oInE = new byte[8] { (byte)137, (byte)80, (byte)78, (byte)71, (byte)13, (byte)10, (byte)26, (byte)10 };
+        private static byte[] eInn = new byte[5] { (byte)82, (byte)73, (byte)70, (byte)70, (byte)68 };
+
+        /// <summary>
+        /// The file's icon as a bitmap of targetSize, or an empty wrapper when none can be had; never
+        /// throws (debugInfo then holds the exception). Until RIEU.5.cs's full lookup (shell image
+        /// lists, Store app logos for universalAppId and the theme) is in, this takes the icon
+        /// Windows associates with the file (Icon.ExtractAssociatedIcon).
+        /// </summary>
+        [CXK.WarnCallingWholeMethod_Time]
+        public static mIj5.gIjh GetIconFromFileAsBitmapNullable(zIfU.GIf2 bfData, string path, int targetSize, string universalAppId, ElvoRio.BFPublicEnums.WindowsColourThemeEnum forceThemeOverride, bool logExceptions, string reason, out string debugInfo)
+        {
+            try
+            {
+                debugInfo = "";
+                using Icon? icon = Icon.ExtractAssociatedIcon(path);
+                return GetBitmapFromIconNullable(icon, targetSize, reason);
+            }
+            catch (Exception ex)
+            {
+                debugInfo = Constants.ExInformation + CXK.LogExtensions.Es9Ex(ex);
+                if (logExceptions)
+                {
+                    dITI.wITl.VITc("Unable to get the file icon for: " + path + " reason: " + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+                }
+                return new mIj5.gIjh();
+            }
+        }
+
+        /// <summary>The texts RIEU.4.cs's size reader and icon helpers use in messages, log tags and WebP chunk checks.</summary>
+        private static class Constants
+        {
+            // The WebP chunk codes the size reader compares (trimmed): lossy, lossless, extended.
+            public const string JPEG = "VP8";
+            public const string GIF1 = "VP8L";
+            public const string GIF2 = "VP8X";
+
+            public const string VarexThisIsUnsupportedForGetImageFormat = "This WebP format is unsupported for GetImageSize: ";
+            public const string PleasePostAsAnIssueIt = " please post it as an issue. Header: ";
+            public const string TheHeader1000 = " the header: ";
+            public const string VarexWEBPExtendedChunkUndefined = "WebP chunk undefined: ";
+            public const string ExpectedVP8VP8L = " expected VP8, VP8L or VP8X. Header: ";
+            public const string VarexUnknownImageTypeInput = "Unknown image type, input header: ";
+            public const string VarexMatchDataTooSmall = "Match data too small: ";
+            public const string NIEUGetImageSizeStreamWorkerException = "GetImageSizeStreamWorker exception";
+            public const string DIEUFastLoadBMPException = "FastLoadBMP exception";
+            public const string DIEUFastLoadGifException = "FastLoadGif exception";
+            public const string DIEUFastloadPNGException = "FastLoadPNG exception";
+            public const string DIEUFastloadJPEGException = "FastLoadJPEG exception";
+            public const string RIETReturnedNull = "Returned null";
+            public const string ExInformation = "Exception information: ";
+        }
+    }
+}
