@@ -21,13 +21,13 @@ namespace UHO
         {
             try
             {
-                string appId = GYU.cY2.GetCurrentProcessAppId();
+                string appId = GarneNix.Lib.Windows.WinAppIds.GetCurrentProcessAppId();
                 // With no app id on the process, one is built and set so the toast and the
                 // registry keys below share one id.
                 if (appId.Length == 0)
                 {
-                    appId = GYU.cY2.BuildCurrentAppId();
-                    GYU.cY2.SetCurrentProcessAppId(appId);
+                    appId = GarneNix.Lib.Windows.WinAppIds.BuildCurrentAppId();
+                    GarneNix.Lib.Windows.WinAppIds.SetCurrentProcessAppId(appId);
                 }
                 string iconFile = bIcc.lIcn.Combine(DUB.WU1(), AnHh.KnQX("1796518510") + appId + AnHh.KnQX("2504023948"));
                 mIj5.gIjh icon = QIES.RIEU.GetIconFromFileAsBitmap(null, bIcc.lIcn.FIcY(), 128, "", true, "adff4d92f7e444f855b562ebd8f3fee7", out _);
