@@ -7,6 +7,13 @@ namespace QIES
 {
     public static partial class RIEU
     {
+        // Assigned in the static constructor below.
+        private static readonly FS5.cSh LInc;
+        private static readonly UIiP.GIiG SInd;
+        private static readonly Dictionary<string, mIj5.gIjh> VInX;
+        // Nothing in the class assigns it yet; IsUnassigned reports that.
+        private static object? FnVZ;
+
         /// <summary>
         /// Each wrapper is passed by ref to the measuring methods, so one scan and one padding
         /// result can be shared across the four side measurements.
@@ -81,7 +88,7 @@ namespace QIES
             // Each matrix is in ColorMatrix layout. Rows 0 to 2 are the red, green and blue
             // inputs, row 3 is alpha, and row 4 adds a constant offset. Alpha passes through
             // unchanged in all three.
-            iIEG = new float[5][]
+            MONOCHROME = new float[5][]
             {
                 new float[5] { 0.299f, 0.299f, 0.299f, 0f, 0f },
                 new float[5] { 0.587f, 0.587f, 0.587f, 0f, 0f },
@@ -89,7 +96,7 @@ namespace QIES
                 new float[5] { 0f, 0f, 0f, 1f, 0f },
                 new float[5] { 0f, 0f, 0f, 0f, 1f }
             };
-            fIEP = new float[5][]
+            SEPIA_TONE = new float[5][]
             {
                 new float[5] { 0.393f, 0.349f, 0.272f, 0f, 0f },
                 new float[5] { 0.769f, 0.686f, 0.534f, 0f, 0f },
@@ -99,7 +106,7 @@ namespace QIES
             };
             // The −1 diagonal plus the 1s in the offset row map each channel c to 1 − c. For
             // example, 0.2 becomes 0.8.
-            mIEb = new float[5][]
+            INVERT_COLOURS = new float[5][]
             {
                 new float[5] { -1f, 0f, 0f, 0f, 0f },
                 new float[5] { 0f, -1f, 0f, 0f, 0f },

@@ -9,13 +9,13 @@ namespace QIES
     // those files come in.
     public static partial class RIEU
     {
-        // Fixed leading-byte patterns (as RIEU.12.cs assigns them): BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
-        private static byte[] iIEz = new byte[2] { (byte)66, (byte)77 };
-        private static byte[] DInl = new byte[6] { (byte)71, (byte)73, (byte)70, (byte)56, (byte)55, (byte)97 };
-        private static byte[] hInI = new byte[6] { (byte)71, (byte)73, (byte)70, (byte)56, (byte)57, (byte)97 };
-        private static byte[] XInj = new byte[2] { (byte)255, (byte)216 };
-        private static byte[] oInE = new byte[8] { (byte)137, (byte)80, (byte)78, (byte)71, (byte)13, (byte)10, (byte)26, (byte)10 };
-        private static byte[] eInn = new byte[5] { (byte)82, (byte)73, (byte)70, (byte)70, (byte)68 };
+        // Fixed leading-byte patterns, assigned in RIEU.12.cs's static constructor: BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
+        private static byte[] iIEz;
+        private static byte[] DInl;
+        private static byte[] hInI;
+        private static byte[] XInj;
+        private static byte[] oInE;
+        private static byte[] eInn;
 
         /// <summary>
         /// The file's icon as a bitmap of targetSize, or an empty wrapper when none can be had; never

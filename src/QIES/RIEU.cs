@@ -28,42 +28,22 @@ namespace QIES
 {
 	public static partial class RIEU
 	{
+		// The three colour matrices are assigned in RIEU.12.cs's static constructor.
 		/// <summary>
 		/// Each output channel is 0.299 R + 0.587 G + 0.114 B, and these three weights sum to 1, so
 		/// white stays white.
 		/// </summary>
-		private static readonly float[][] MONOCHROME =
-		{
-			new float[] { 0.299f, 0.299f, 0.299f, 0.0f, 0.0f },
-			new float[] { 0.587f, 0.587f, 0.587f, 0.0f, 0.0f },
-			new float[] { 0.114f, 0.114f, 0.114f, 0.0f, 0.0f },
-			new float[] { 0.0f, 0.0f, 0.0f, 1.0f, 0.0f },
-			new float[] { 0.0f, 0.0f, 0.0f, 0.0f, 1.0f }
-		};
+		private static readonly float[][] MONOCHROME;
 		/// <summary>
 		/// The red and green columns sum to more than 1 (1.351 and 1.203), so bright pixels clip in
 		/// those channels.
 		/// </summary>
-		private static readonly float[][] SEPIA_TONE =
-		{
-			new float[] { 0.393f, 0.349f, 0.272f, 0.0f, 0.0f },
-			new float[] { 0.769f, 0.686f, 0.534f, 0.0f, 0.0f },
-			new float[] { 0.189f, 0.168f, 0.131f, 0.0f, 0.0f },
-			new float[] { 0.0f, 0.0f, 0.0f, 1.0f, 0.0f },
-			new float[] { 0.0f, 0.0f, 0.0f, 0.0f, 1.0f }
-		};
+		private static readonly float[][] SEPIA_TONE;
 		/// <summary>
 		/// Each channel becomes 1 - c: the diagonal negates it and the bottom translation row adds
 		/// 1. Alpha is left unchanged.
 		/// </summary>
-		private static readonly float[][] INVERT_COLOURS =
-		{
-			new float[] { -1.0f, 0.0f, 0.0f, 0.0f, 0.0f },
-			new float[] { 0.0f, -1.0f, 0.0f, 0.0f, 0.0f },
-			new float[] { 0.0f, 0.0f, -1.0f, 0.0f, 0.0f },
-			new float[] { 0.0f, 0.0f, 0.0f, 1.0f, 0.0f },
-			new float[] { 1.0f, 1.0f, 1.0f, 0.0f, 1.0f }
-		};
+		private static readonly float[][] INVERT_COLOURS;
 
 		private static readonly byte[] INVERTANDO = new byte[]
 		{
