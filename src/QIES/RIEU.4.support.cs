@@ -3,10 +3,9 @@ using System.Drawing;
 
 namespace QIES
 {
-    // What RIEU.4.cs (image size reading, file icons) needs while RIEU.5.cs and RIEU.12.cs are
-    // still out of the build. The signature fields are assigned in RIEU.12.cs's static
-    // constructor and GetIconFromFileAsBitmapNullable is RIEU.5.cs's: both go from here when
-    // those files come in.
+    // What RIEU.4.cs (image size reading, file icons) needs that no file in the build declares.
+    // The signature fields are declared here and assigned in RIEU.12.cs's static constructor.
+    // GetIconFromFileAsBitmapNullable is RIEU.5.cs's: it goes from here when that file comes in.
     public static partial class RIEU
     {
         // Fixed leading-byte patterns, assigned in RIEU.12.cs's static constructor: BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
