@@ -13,6 +13,7 @@ global using static DirectN.DirectN_Types;
 global using static TRJ0.mRJo;
 global using cosito = FS5.cSh;
 global using BFData = zIfU.GIf2;
+global using BFIo = bIcc.lIcn;
 global using ClientData = zIfU.GIf2;
 global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;

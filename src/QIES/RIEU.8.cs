@@ -2,6 +2,7 @@ using ElvoRio;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFNativeStructs;
 using BFClientTools.BFPublicEnums;
+using GarneNix.Extensions;
 using SkiaSharp;
 using System;
 using System.Drawing;
@@ -133,7 +134,7 @@ namespace QIES
                 }
 
                 //Fallback to WIC for anything else.
-                bmpCanBeNullEvenWhenValidNEEDSDISPOSE = BFWic.LoadImageWithWicTHROWS(data);
+                bmpCanBeNullEvenWhenValidNEEDSDISPOSE = Sfy.NfZ.LoadImageWithWicTHROWS(data);
                 size = bmpCanBeNullEvenWhenValidNEEDSDISPOSE.Size.ToBFSize();
                 modeUsed = GetImageSizeModeUsedEnum.DFLoadImageFallback;
                 reason = "";
@@ -162,7 +163,7 @@ namespace QIES
             {
                 // A missing file is reported through the return value and reason rather than by an
                 // exception.
-                if (!BFIo.IsAFile(filename, false))
+                if (!BFIo.sIcU(filename, false))
                 {
                     size = BFSize.Empty;
                     modeUsed = GetImageSizeModeUsedEnum.Error;
@@ -411,7 +412,7 @@ namespace QIES
                     byte[] data;
                     if (BFIo.ReadAllBytes(filenameToLoad, out data))
                     {
-                        return BFWic.LoadImageWithWicTHROWS(data);
+                        return Sfy.NfZ.LoadImageWithWicTHROWS(data);
                     }
                 }
                 throw; //Don't mask original exception.                

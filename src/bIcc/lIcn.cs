@@ -286,6 +286,26 @@ namespace bIcc
             }
         }
 
+        /// <summary>Reads the bytes; false (and null data) when the file can't be read.</summary>
+        public static bool ReadAllBytes(string path, out byte[] data)
+        {
+            data = null;
+            try
+            {
+                if (!sIcU(path, false))
+                {
+                    return false;
+                }
+                data = File.ReadAllBytes(path);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                dITI.wITl.VITc("ReadAllBytes: " + path, ex);
+                return false;
+            }
+        }
+
         /// <summary>Reads the bytes; a failure throws.</summary>
         public static byte[] ReadAllBytesTHROWS(string path)
         {
