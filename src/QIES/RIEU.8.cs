@@ -3,6 +3,8 @@ using BFClientTools.BFNativeEnums;
 using BFClientTools.BFNativeStructs;
 using BFClientTools.BFPublicEnums;
 using GarneNix.Extensions;
+using Melvorix;
+using qMW;
 using SkiaSharp;
 using System;
 using System.Drawing;
@@ -105,7 +107,7 @@ namespace QIES
                     //Continue and try to load with WIC.
                 }
 
-                if (filenameForMimeType.Length > 0 && filenameForMimeType.ContainsOrdinalIgnoreCase(""))
+                if (filenameForMimeType.Length > 0 && filenameForMimeType.tMB(""))
                 {
                     if (!IsImageFileExtension(filenameForMimeType, ImageFileExtensionFlagsEnum.IncludeExtraExtensionsThatRequireCodecs))
                     {
@@ -148,7 +150,7 @@ namespace QIES
                 size = BFSize.Empty;
                 modeUsed = GetImageSizeModeUsedEnum.Error;
                 {
-                    reason = "IsValidImageDataTHROWS failed: " + e.GetFullMessage(false, true, true, 0);
+                    reason = "IsValidImageDataTHROWS failed: " + e.Es9(false, true, true, 0);
                     bmpCanBeNullEvenWhenValidNEEDSDISPOSE = null;
                     return false; //ERROR
                 }
@@ -184,7 +186,7 @@ namespace QIES
                 size = BFSize.Empty;
                 modeUsed = GetImageSizeModeUsedEnum.Error;
                 {
-                    reason = "IsValidImageTHROWS failed: " + e.GetFullMessage(false, true, true, 0);
+                    reason = "IsValidImageTHROWS failed: " + e.Es9(false, true, true, 0);
                     bmpCanBeNullEvenWhenValidNEEDSDISPOSE = null;
                     return false;
                 }
