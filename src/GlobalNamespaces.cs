@@ -458,3 +458,7 @@ namespace hIql.ts { }
 namespace uKmD.eKhh.CIh3 { }
 namespace org.os1.OS478 { }
 namespace BFTools { }
+namespace Windows.ApplicationModel.Core { }
+namespace Windows.Foundation { }
+namespace Windows.Management.Core { }
+namespace Windows.System { }

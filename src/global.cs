@@ -14,6 +14,7 @@ global using static TRJ0.mRJo;
 global using cosito = FS5.cSh;
 global using BFData = zIfU.GIf2;
 global using ClientData = zIfU.GIf2;
+global using IconBitmap = mIj5.gIjh;
 global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
 global using BFMonitor = hIgO.fIgK;
