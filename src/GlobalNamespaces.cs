@@ -462,3 +462,4 @@ namespace Windows.ApplicationModel.Core { }
 namespace Windows.Foundation { }
 namespace Windows.Management.Core { }
 namespace Windows.System { }
+namespace BFServerClasses { }

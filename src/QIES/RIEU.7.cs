@@ -7,7 +7,7 @@ using ElvoRio;
 using System.Runtime.InteropServices;
 using BFClientTools.BFNativeEnums;
 using BFClientTools.BFNativeInterfaces;
-using static ElvoRio.BFClientToolsLogger;
+using static DirectNCore.L;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeStructs;
 using BFServerClasses;
@@ -51,7 +51,7 @@ namespace QIES
         {
             try
             {
-                if (hIcon == nint.Zero) { return null; }
+                if (hIcon == IntPtr.Zero) { return null; }
 
                 // Despite the parameter name, this only rejects the reserved handles listed in
                 // IsHIconValid; no whiteness test runs here.
@@ -292,7 +292,7 @@ namespace QIES
                 object? pShellItemImageFactory;
                 // The interface id requested must match IShellItemImageFactory, since the result
                 // is wrapped as that type.
-                int rtnHResult = BFNativeMethods.SHCreateItemFromParsingName(path, nint.Zero, new Guid("bcc18b79-ba16-442f-80c4-8a59c30c463b"), out pShellItemImageFactory);
+                int rtnHResult = BFNativeMethods.SHCreateItemFromParsingName(path, IntPtr.Zero, new Guid("bcc18b79-ba16-442f-80c4-8a59c30c463b"), out pShellItemImageFactory);
                 // Any nonzero HRESULT, including positive success codes, takes the icon fallback.
                 if (rtnHResult != 0)
                 {
@@ -333,7 +333,7 @@ namespace QIES
             try
             {
                 object? pShellItemImageFactory;
-                int rtnHResult = BFNativeMethods.SHCreateItemFromParsingName(path, nint.Zero, new Guid("bcc18b79-ba16-442f-80c4-8a59c30c463b"), out pShellItemImageFactory);
+                int rtnHResult = BFNativeMethods.SHCreateItemFromParsingName(path, IntPtr.Zero, new Guid("bcc18b79-ba16-442f-80c4-8a59c30c463b"), out pShellItemImageFactory);
                 if (rtnHResult != 0)
                 {
                     //https://stackoverflow.com/questions/983597/error-87-from-shcreateitemfromparsingname
@@ -438,7 +438,7 @@ namespace QIES
         /// </summary>
         public static bool IsHIconValid(nint hIcon)
         {
-            if (hIcon == nint.Zero) { return false; }
+            if (hIcon == IntPtr.Zero) { return false; }
 
             if (hIcon == ReservedIconHandles.Handle01) { return false; }
 
