@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks;
 using GarneNix.Classes;
 using Xunit;
 
@@ -10,6 +9,16 @@ namespace GarneNix.Tests.Network
         private sealed class State
         {
             public int Count;
+        }
+
+        // A thread of its own: a task's Result may run the task inline on this thread, which holds the lock.
+        private static T OnOtherThread<T>(Func<T> f)
+        {
+            T result = default;
+            var thread = new System.Threading.Thread(() => result = f());
+            thread.Start();
+            thread.Join();
+            return result;
         }
 
         [Fact]
@@ -25,16 +34,16 @@ namespace GarneNix.Tests.Network
                 Assert.Equal(5, again.Value.Count);
             }
 
-            Exception timedOut = Task.Run(() => Record.Exception(() => namedLock.Lock("second"))).Result;
+            Exception timedOut = OnOtherThread(() => Record.Exception(() => namedLock.Lock("second")));
             Assert.NotNull(timedOut);
             Assert.Contains("test lock", timedOut.Message);
 
             held.Dispose();
-            int seen = Task.Run(() =>
+            int seen = OnOtherThread(() =>
             {
                 using var handle = namedLock.Lock("after release");
                 return handle.Value.Count;
-            }).Result;
+            });
             Assert.Equal(5, seen);
         }
 
