@@ -16,6 +16,7 @@ global using BFData = zIfU.GIf2;
 global using BFIo = bIcc.lIcn;
 global using ClientData = zIfU.GIf2;
 global using IconBitmap = mIj5.gIjh;
+global using BitmapWrapper = mIj5.gIjh;
 global using GUIInformationTransfer = zIfU.GIf2;
 global using MonitorScale = hIgO.fIgK;
 global using BFMonitor = hIgO.fIgK;

@@ -11,6 +11,9 @@ using System.IO;
 using DirectN;
 using ElvoRio;
 using static ElvoRio.BFPublicEnums;
+using CXK;
+using Melvorix;
+using qMW;
 
 namespace QIES
 {
@@ -28,16 +31,16 @@ namespace QIES
             // Example: size 48 and theme Light give processPath + separator + universalAppId +
             // "_48_Light". Size and theme are both part of the key, so each combination is cached
             // separately.
-            return processPath + StringConsts.IconKeySeperator + universalAppId + "_" + targetSize.DIToString() + "_" + theme.ToString();
+            return processPath + StringConsts.IconKeySeperator + universalAppId + "_" + targetSize.ToStringBF() + "_" + theme.ToString();
         }
         /// <summary>
         /// Windows8.1+, just a single give him the filepath to the uwp folder containing the appmanifest and resources.pri file
         /// </summary>
-        public static BitmapWrapper GetIconFromUniversalAppFile(BFData.FileIO bfData, string processPath, string universalAppId, int targetSize, string reason, out string imageFilename, bool allowLoadFromCache = true, BFPublicEnums.WindowsColourThemeEnum? forceThemeOverrideCANBENULL = default)
+        public static BitmapWrapper GetIconFromUniversalAppFile(BFData bfData, string processPath, string universalAppId, int targetSize, string reason, out string imageFilename, bool allowLoadFromCache = true, BFPublicEnums.WindowsColourThemeEnum? forceThemeOverrideCANBENULL = default)
         {
             try
             {
-                if (OSVersion.Private_OSVersion.GetOS() < BFPublicEnums.BFOSVersionEnum.Win8_1) { imageFilename = StringConsts.CANTA; return new BitmapWrapper(); }
+                if (global::GarneNix.OS.GetWindowsVersion() < BFPublicEnums.BFOSVersionEnum.Win8_1) { imageFilename = StringConsts.CANTA; return new BitmapWrapper(); }
 
                 var themeWindowsUi = Settings.Private_OptionsManager.UIOptions.WindowsColourTheme.Value;
                 if (forceThemeOverrideCANBENULL.HasValue) { themeWindowsUi = forceThemeOverrideCANBENULL.Value; }
@@ -47,7 +50,7 @@ namespace QIES
                 string cacheProcessPath = processPath;
                 // The id is normalised before it goes into any cache key, so lookups and stores
                 // use the same form of the id.
-                universalAppId = Appx.Private_Appx.GetPackageNameFromFullName(universalAppId);
+                universalAppId = global::GarneNix.UniversalAppHelper.GetPackageNameFromFullName(universalAppId);
 
                 // On a cache hit a clone is returned, so the cached entry is never handed out.
                 // `imageFilename` gets a placeholder because the cache does not keep the file
@@ -59,7 +62,7 @@ namespace QIES
                         if (VInX.ContainsKey(GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi)))
                         {
                             imageFilename = BFConsts.CANTBETHIS;
-                            Debug_.WriteException(StringConsts.IconLoadCacheAttempt + reason + StringConsts.SLASH + GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi), null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                            dITI.wITl.VITc(StringConsts.IconLoadCacheAttempt + reason + StringConsts.SLASH + GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi), null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                             return VInX[GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi)].Clone();
                         }
                     }
@@ -72,30 +75,30 @@ namespace QIES
                 if (processPath.EndsWithOrdinalIgnoreCase(WindowsAppxConsts.WINAPPEXE))
                 {
                     appDotFullManifestPath = processPath;
-                    processPath = Appx.Private_Appx.GetAppExeFromManifest(processPath, universalAppId);
-                    Debug_.WriteException(StringConsts.IconLoadUniversalAttempt + reason + StringConsts.SLASH + " " + cacheProcessPath + StringConsts.IconManifestOverride + processPath, null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                    processPath = global::GarneNix.UniversalAppHelper.GetAppExeFromManifest(processPath, universalAppId);
+                    dITI.wITl.VITc(StringConsts.IconLoadUniversalAttempt + reason + StringConsts.SLASH + " " + cacheProcessPath + StringConsts.IconManifestOverride + processPath, null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                 }
-                else if (!Appx.Private_Appx.FindAppPpkg(processPath, out appDotFullManifestPath)) // Try find AppX folder
+                else if (!global::GarneNix.UniversalAppHelper.FindUWPInstallLocation2(processPath, out appDotFullManifestPath)) // Try find AppX folder
                 {
                     // If no package is found, the message goes back through `imageFilename` and
                     // nothing is cached.
                     imageFilename = StringsEnglish.StringsCannotFindName.CannotFindNameInFolder + StringsEnglish.StringsCannotFindName.FolderAppxPPKG;
                     return new BitmapWrapper();
                 }
-                if (Appx.Private_Appx.GetManifestIdentityName(appDotFullManifestPath).Length == 0) { throw new Exception(StringsExceptions.ManifestIdentityName); }
+                if (global::GarneNix.UniversalAppHelper.GetManifestIdentityName(appDotFullManifestPath).Length == 0) { throw new Exception(StringsExceptions.ManifestIdentityName); }
 
                 // Read AppxManifest
-                var appDotXMLPackageApplication = Appx.Private_Appx.GetXmlNode_Package_Applications_Application(appDotFullManifestPath, processPath, universalAppId) ?? throw new Exception(StringsXML.XMLPackageApp);
+                var appDotXMLPackageApplication = global::GarneNix.UniversalAppHelper.GetXmlNode_Package_Applications_Application(appDotFullManifestPath, processPath, universalAppId) ?? throw new Exception(StringsXML.XMLPackageApp);
                 // The 150 logo must be present, since its name is the resource searched for in the
                 // .pri. The 440 value is used only for the background colour, with a default
                 // structure when it is missing.
-                string visualElementsLogo = Appx.Private_Appx.GetVisualElementsAttributeString(appDotXMLPackageApplication, WindowsAppxConsts.XML_VISUALELEMENTS_LOGO150);
+                string visualElementsLogo = global::GarneNix.UniversalAppHelper.GetVisualElementsAttributeString(appDotXMLPackageApplication, WindowsAppxConsts.XML_VISUALELEMENTS_LOGO150);
                 if (visualElementsLogo.Length == 0) { throw new Exception(StringsExceptions.VisEleLogo); }
-                var appxLogoStruct = StringsImplementations.ProcessLogoNames.GetLogoNameStructure(Appx.Private_Appx.GetVisualElementsAttributeString(appDotXMLPackageApplication, WindowsAppxConsts.XML_VISUALELEMENTS_LOGO440), StringsImplementations.ProcessLogoNames.GetDefaultLogoNameStructure());
+                var appxLogoStruct = StringsImplementations.ProcessLogoNames.GetLogoNameStructure(global::GarneNix.UniversalAppHelper.GetVisualElementsAttributeString(appDotXMLPackageApplication, WindowsAppxConsts.XML_VISUALELEMENTS_LOGO440), StringsImplementations.ProcessLogoNames.GetDefaultLogoNameStructure());
                 // The resource index is expected next to the manifest. If it is missing, an
                 // exception is thrown, the failure is logged, and an empty wrapper is returned.
-                string appDotFileFolder = StringsDir.StringsDirectory.Combine(StringsDir.StringsDirectory.GetFileFolder(appDotFullManifestPath), StringsDir.StringsDirectory.RESOURCE_DOT_PRI);
-                if (!StringsDir.StringsDirectory.Exists(appDotFileFolder)) { throw new Exception(StringsExceptions.FileName + appDotFileFolder); }
+                string appDotFileFolder = bIcc.lIcn.Combine(bIcc.lIcn.GetFileFolder(appDotFullManifestPath), StringsDir.StringsDirectory.RESOURCE_DOT_PRI);
+                if (!bIcc.lIcn.sIcU(appDotFileFolder, false)) { throw new Exception(StringsExceptions.FileName + appDotFileFolder); }
 
                 #region .pri Resource Loading
                 var imageList = new List<WindowsPrivateResourceIndexerNative.QualifierValueAndNamedResource>();
@@ -147,7 +150,7 @@ namespace QIES
                                             // The reader is created with `leaveOpen` true.
                                             // Disposing it must not close `priStream`, which later
                                             // candidates still seek and read.
-                                            using (var reader = new BinaryReader(priStream, bfData.GetEncoding(), true))
+                                            using (var reader = new BinaryReader(priStream, bfData.SIss(), true))
                                             {
                                                 data = reader.ReadBytes((int)dataLocation.Length);
                                             }
@@ -168,7 +171,7 @@ namespace QIES
                                                     // A path reference yields only a marker with its
                                                     // byte count, not a file name. Value types not
                                                     // listed leave the name null.
-                                                    ueChildName = StringConsts.PathRef + data.Length.DIToString() + ')'; break;
+                                                    ueChildName = StringConsts.PathRef + data.Length.ToStringBF() + ')'; break;
                                             }
                                         }
 
@@ -186,7 +189,7 @@ namespace QIES
                                                 else if (qualifierName.EqualsOrdinalIgnoreCase(BFAppXConsts.VALUE_QUALIFIER_CONTRAST)) { qualifiedResource.GetContrast = WindowsPrivateResourceIndexerNative.QualifierFactory.ProjectPath(qualifier.Value); }
                                                 else if (qualifierName.EqualsOrdinalIgnoreCase(BFAppXConsts.VALUE_QUALIFIER_SCALE)) { qualifiedResource.GetScale = WindowsPrivateResourceIndexerNative.QualifierFactory.ProjectPath(qualifier.Value); }
                                                 else if (qualifierName.EqualsOrdinalIgnoreCase(BFAppXConsts.VALUE_QUALIFIER_THEME)) { qualifiedResource.GetTheme = WindowsPrivateResourceIndexerNative.QualifierFactory.ProjectPath(qualifier.Value); }
-                                                else { Debug_.WriteException(StringConsts.IconLoadWTF_UAP_QualifierNotFound + qualifierName, null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true); }
+                                                else { dITI.wITl.VITc(StringConsts.IconLoadWTF_UAP_QualifierNotFound + qualifierName, null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true); }
                                             }
                                             #endregion
                                         }
@@ -218,7 +221,7 @@ namespace QIES
                         // later calls for the same key return the blank square without parsing the
                         // .pri again.
                         VInX.Add(GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi), ico.Clone());
-                        Debug_.WriteException($"{StringConsts.IconLoadCacheUpdate}{reason} // {imageFilename} --> {GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi)}", null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc($"{StringConsts.IconLoadCacheUpdate}{reason} // {imageFilename} --> {GetUniversalIconCacheKey(cacheProcessPath, universalAppId, targetSize, themeWindowsUi)}", null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
 
@@ -226,10 +229,10 @@ namespace QIES
             }
             catch (Exception ex)
             {
-                Debug_.WriteException(StringConsts.IconLoadFailure + reason, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(StringConsts.IconLoadFailure + reason, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                 // On failure the exception text is passed back in `imageFilename`, and nothing is
                 // cached.
-                imageFilename = StringConsts.Exception + ex.SUToString(false, true, true);
+                imageFilename = StringConsts.Exception + ex.Es9(false, true, true);
                 return new BitmapWrapper();
             }
         }
@@ -237,7 +240,7 @@ namespace QIES
         {
             try
             {
-                if (OSVersion.Private_OSVersion.GetOS() < BFPublicEnums.BFOSVersionEnum.Win8_1) { imageFilename = ""; return new BitmapWrapper(); }
+                if (global::GarneNix.OS.GetWindowsVersion() < BFPublicEnums.BFOSVersionEnum.Win8_1) { imageFilename = ""; return new BitmapWrapper(); }
 
                 // The nesting order sets the priority: contrast first, then language, theme and
                 // scale, then list order. The first candidate that matches all four, whose file
@@ -254,8 +257,8 @@ namespace QIES
                                 {
                                     if (icon.GetLanguage.EqualsOrdinalIgnoreCase(langToFind) && icon.GetContrast.EqualsOrdinalIgnoreCase(contrastToFind) && icon.GetScale.EqualsOrdinalIgnoreCase(scaleToFind) && icon.GetTheme.EqualsOrdinalIgnoreCase(themeToFind))
                                     {
-                                        imageFilename = StringsDir.StringsDirectory.Combine(StringsDir.StringsDirectory.GetFileFolder(fileManifestXML), icon.QualifiedValue);
-                                        if (StringsDir.StringsDirectory.Exists(imageFilename))
+                                        imageFilename = bIcc.lIcn.Combine(bIcc.lIcn.GetFileFolder(fileManifestXML), icon.QualifiedValue);
+                                        if (bIcc.lIcn.sIcU(imageFilename, false))
                                         {
                                             try
                                             {
@@ -270,7 +273,7 @@ namespace QIES
                                                 {
                                                     // Windows "Light" uses the background colour, so will we!
                                                     var h2 = FillImageBackgroundWithColour(false, imgx, backgroundColourIfNeeded);
-                                                    imgx.DisposeNeedSetNull();
+                                                    STD.DTu.DisposeNeedSetNull(imgx);
                                                     imgx = h2;
                                                 }
                                                 // The image is resized only when it differs from the
@@ -280,7 +283,7 @@ namespace QIES
                                                 if (imgx.Width != targetSize || imgx.Height != targetSize)
                                                 {
                                                     var bitmapFITH2 = ResizeImageTHROWS(false, imageFilename, imgx, Color.Transparent, BFPublicEnums.BFImageColourModeEnum.Normal, new(targetSize, targetSize), BFPublicEnums.BFImageResizeModeEnum.FitBestMaintainNoClip, false, true);
-                                                    imgx.DisposeNeedSetNull();
+                                                    STD.DTu.DisposeNeedSetNull(imgx);
                                                     return new BitmapWrapper(bitmapFITH2, true);
                                                 }
                                                 return new BitmapWrapper(imgx, true);
@@ -288,7 +291,7 @@ namespace QIES
                                             }
                                             catch (Exception ex)
                                             {
-                                                Debug_.WriteException(StringConsts.IconLoadFailureLoadBitmap + imageFilename + StringConsts.IconLoadFailureLoadBitmapAttempt + reason, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                                                dITI.wITl.VITc(StringConsts.IconLoadFailureLoadBitmap + imageFilename + StringConsts.IconLoadFailureLoadBitmapAttempt + reason, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                                             }
                                         }
                                     }
@@ -305,7 +308,7 @@ namespace QIES
             }
             catch (Exception ex)
             {
-                Debug_.WriteException(StringConsts.IconLoadFailureUAP_Loop + reason, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(StringConsts.IconLoadFailureUAP_Loop + reason, ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                 imageFilename = "";
                 return new BitmapWrapper();
             }
@@ -316,11 +319,11 @@ namespace QIES
         /// </summary>
         private static string[] GetContrastQualifiersToFind(BFPublicEnums.WindowsColourThemeEnum theme, string processPath)
         {
-            if (OSVersion.Private_OSVersion.GetOS() == BFPublicEnums.BFOSVersionEnum.Win11)
+            if (global::GarneNix.OS.GetWindowsVersion() == BFPublicEnums.BFOSVersionEnum.Win11)
             {
                 return [""];
             }
-            else if (processPath.ContainsOrdinalIgnoreCase(WindowsAppxConsts.SYSTEMAPPS_FOLDER) && processPath.EndsWithOrdinalIgnoreCase(WindowsAppxConsts.BACKGROUND_COLOR_HIGHCONTRAST))
+            else if (processPath.tMB(WindowsAppxConsts.SYSTEMAPPS_FOLDER) && processPath.EndsWithOrdinalIgnoreCase(WindowsAppxConsts.BACKGROUND_COLOR_HIGHCONTRAST))
             {
                 if (theme == BFPublicEnums.WindowsColourThemeEnum.Light)
                 {
@@ -331,7 +334,7 @@ namespace QIES
                     return [StringConsts.StandardWhite, StringConsts.HighContrastBlack, ""];
                 }
             }
-            else if (OSVersion.Private_OSVersion.IsWindows10_2004_OrHigher())
+            else if (global::GarneNix.OS.IsWindows10_2004_OrHigher())
             {
                 return ["", StringConsts.StandardWhite, StringConsts.HighContrastInverse];
             }
