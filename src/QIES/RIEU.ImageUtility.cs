@@ -5,14 +5,14 @@ using System.Windows.Forms;
 
 using BFClientTools.BFPublicEnums;
 
-using ExceptionHandling;
+using HandlesExceptionsAttribute = QIES.LogExcMethodAttribute;
 using ObjectConversion;
 using PathChecks;
-using TextComparison;
+using qMW;
 
-namespace ImageProcessing
+namespace QIES
 {
-	public static partial class ImageUtility
+	public static partial class RIEU
 	{
 		/// <summary>
 		/// Returns a new bitmap where every pixel that exactly equals one of coloursMatch becomes
@@ -90,7 +90,7 @@ namespace ImageProcessing
 			return ( IntPtr.Zero );
 		}
 		[HandlesExceptions]
-		public static Padding GetImagePadding( ImageWrappers.ImageContainer bmp ) => GetImagePadding( bmp.GetBitmap() );
+		public static Padding GetImagePadding( mIj5.gIjh bmp ) => GetImagePadding( bmp.aIji() );
 		/// <summary>
 		/// Measures the fully transparent border on each side. Returns an empty Padding for null
 		/// input or on any error, so a failure looks the same as "nothing to trim".
@@ -101,17 +101,17 @@ namespace ImageProcessing
 			// The input is filled in before the try block so that the steps share one bitmap
 			// reference. The four steps must run in order, since each one reads the state left by
 			// the one before.
-			TransparentPaddingInput a = default;
+			AlphaScan a = default;
 			a.bmp = bmp;
 			try {
 				if( bmp == null )
 					return ( default );
 
-				TransparentPaddingState d = default;
-				TransparentPaddingStep1( ref a , ref d );
-				TransparentPaddingStep2( ref a , ref d );
-				TransparentPaddingStep3( ref a , ref d );
-				TransparentPaddingStep4( ref a , ref d );
+				AlphaPadding d = default;
+				MeasureTransparentLeft( ref a , ref d );
+				MeasureTransparentRight( ref a , ref d );
+				MeasureTransparentTop( ref a , ref d );
+				MeasureTransparentBottom( ref a , ref d );
 				return ( d.padding );
 			} catch( Exception ex ) {
 				Logging.Log.Write( TextResources.Strings.Get( -439559940 , 1250710120 ) , ex , BFLogModeEnum.InfoUnlessExceptionThenFail , BFLogLevelEnum.L1_Important , true , true , TextResources.Strings.Get( -2117828132 , -1257283756 ) , TextResources.Strings.Get( 52 , 1396641769 ) , LOGLINE: 1111 );
@@ -124,18 +124,18 @@ namespace ImageProcessing
 		[HandlesExceptions]
 		public static Padding GetImagePadding( Bitmap image , Color colour )
 		{
-			ColourPaddingInput a = default;
+			ColourScan a = default;
 			a.image = image;
 			a.colour = colour;
 			try {
 				if( image == null )
 					return ( default( Padding ) );
 
-				ColourPaddingState d = default;
-				ColourPaddingStep1( ref a , ref d );
-				ColourPaddingStep2( ref a , ref d );
-				ColourPaddingStep3( ref a , ref d );
-				ColourPaddingStep4( ref a , ref d );
+				ColourPadding d = default;
+				MeasureColourLeft( ref a , ref d );
+				MeasureColourRight( ref a , ref d );
+				MeasureColourTop( ref a , ref d );
+				MeasureColourBottom( ref a , ref d );
 				return ( d.padding );
 			} catch( Exception ex ) {
 				Logging.Log.Write( TextResources.Strings.Get( 1365745658 , 27800957 ) , ex , BFLogModeEnum.InfoUnlessExceptionThenFail , BFLogLevelEnum.L1_Important , true , true , TextResources.Strings.Get( -861147241 , -2051413369 ) , TextResources.Strings.Get( -592614364 , -922952330 ) , LOGLINE: 1200 );
@@ -170,7 +170,7 @@ namespace ImageProcessing
 				// copied at 1:1 scale. For example, a 100x80 image with padding Left 10, Right 5
 				// gives a 85-pixel-wide result, and copying starts at x=10.
 				using( var g = Rendering.BitmapGraphics.FromBitmap( bmpRet , null ) )
-					g.DrawImage( image , new Rectangle( 0 , 0 , bmpRet.Width , bmpRet.Height ) , new Rectangle( paddingRemoved.Left , paddingRemoved.Top , image.Width - paddingRemoved.Horizontal , image.Height - paddingRemoved.Vertical ) , null , System.Drawing.Imaging.ColorMatrixFlag.Default , System.Drawing.Imaging.ColorAdjustType.Default , false , true , decimal.Zero );
+					g.DrawImageHighQualityFallbackToGdiOnly( image , new Rectangle( 0 , 0 , bmpRet.Width , bmpRet.Height ) , new Rectangle( paddingRemoved.Left , paddingRemoved.Top , image.Width - paddingRemoved.Horizontal , image.Height - paddingRemoved.Vertical ) , null , System.Drawing.Imaging.ColorMatrixFlag.Default , System.Drawing.Imaging.ColorAdjustType.Default , false , true , decimal.Zero );
 
 				return ( bmpRet );
 			} catch( Exception ex ) {
@@ -197,7 +197,7 @@ namespace ImageProcessing
 				Bitmap bmpRet = new Bitmap( width , height , System.Drawing.Imaging.PixelFormat.Format32bppArgb );
 
 				using( var g = Rendering.BitmapGraphics.FromBitmap( bmpRet , null ) )
-					g.DrawImage( image , new Rectangle( 0 , 0 , bmpRet.Width , bmpRet.Height ) , new Rectangle( paddingRemoved.Left , paddingRemoved.Top , image.Width - paddingRemoved.Horizontal , image.Height - paddingRemoved.Vertical ) , null , System.Drawing.Imaging.ColorMatrixFlag.Default , System.Drawing.Imaging.ColorAdjustType.Default , false , true , decimal.Zero );
+					g.DrawImageHighQualityFallbackToGdiOnly( image , new Rectangle( 0 , 0 , bmpRet.Width , bmpRet.Height ) , new Rectangle( paddingRemoved.Left , paddingRemoved.Top , image.Width - paddingRemoved.Horizontal , image.Height - paddingRemoved.Vertical ) , null , System.Drawing.Imaging.ColorMatrixFlag.Default , System.Drawing.Imaging.ColorAdjustType.Default , false , true , decimal.Zero );
 
 				return ( bmpRet );
 			} catch( Exception ex ) {
@@ -260,7 +260,7 @@ namespace ImageProcessing
 				// The stream must be seekable; it is rewound so the header is read from the start
 				// whatever the caller's position.
 				stream.Seek( 0 , SeekOrigin.Begin );
-				Size s = GetImageSizeStreamWorker( readStream: stream , out modeUsed );
+				Size s = GetImageSizeStreamWorker( stream: stream , out modeUsed );
 				if( s.Width > 0 ) {
 					if( s.Height > 0 ) {
 						size = s; return ( true );
@@ -275,7 +275,7 @@ namespace ImageProcessing
 				Logging.Log.Write( TextResources.Strings.Get( 1982361036 , 218773743 ) , null , BFLogModeEnum.Warn , BFLogLevelEnum.L1_Important , true , true , TextResources.Strings.Get( 679816319 << 6 , 252497846 ) , TextResources.Strings.Get( unchecked( 1001908837 + 1976675840 ) , -1190396676 ) , LOGLINE: 114 );
 				// The slow path rewinds again and reads all the data, because the fast reader has
 				// already moved the position.
-				bmpCanBeNullEvenWhenValidNEEDSDISPOSE = LoadBitmapFromDataTHROWS( dataCanBeNullEvenWhenValid: StreamTools.StreamReading.ReadToEndOfStreamTHROWS( stream: stream , ReadToEndOfStreamFlagsEnum.SeekToBeginning ) , autoRotateForLoadedImageIfNeeded , null , BFImageEmbeddedColourDataModeEnum.LoadEmbeddedColourData );
+				bmpCanBeNullEvenWhenValidNEEDSDISPOSE = LoadBitmapFromDataTHROWS( data: GarneNix.Extensions.StreamExtensions.ReadToEndOfStreamTHROWS( stream: stream , ReadToEndOfStreamFlagsEnum.SeekToBeginning ) , autoRotateForLoadedImageIfNeeded , null , BFImageEmbeddedColourDataModeEnum.LoadEmbeddedColourData );
 				Logging.Log.Write( TextResources.Strings.Get( 2134716651 << 6 , -477801547 ) , null , BFLogModeEnum.Warn , BFLogLevelEnum.L1_Important , true , true , TextResources.Strings.Get( ~-1843635351 , 1751365159 ) , TextResources.Strings.Get( ~-1843635351 , 30058539 ) , LOGLINE: 117 );
 				modeUsed = GetImageSizeModeUsedEnum.SlowFullFileLoad;
 				size = bmpCanBeNullEvenWhenValidNEEDSDISPOSE.Size;
