@@ -53,5 +53,13 @@ namespace ElvoRio
             SC_CLOSE = 0xF060,
             SC_RESTORE = 0xF120
         }
+
+        /// <summary>The dwFlags of LoadLibraryEx: how a module is loaded.</summary>
+        [System.Flags]
+        public enum LoadLibraryExFlagsEnum : uint
+        {
+            /// <summary>Maps the file as data only, so its resources can be read without running its code.</summary>
+            LOAD_LIBRARY_AS_DATAFILE = 0x00000002
+        }
     }
 }

@@ -27,7 +27,9 @@ namespace ElvoRio
         [System.Flags]
         public enum SystemParametersUpdateEnum : uint
         {
-            NULL = 0
+            NULL = 0,
+            SPIF_UPDATEINIFILE = 0x0001,
+            SPIF_SENDWININICHANGE = 0x0002
         }
     }
 }

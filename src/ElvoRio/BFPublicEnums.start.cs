@@ -298,5 +298,20 @@ namespace ElvoRio
             POSTValues = 1,
             POSTData = 2
         }
+
+        /// <summary>
+        /// How a screen saver was started, read from its command line (Program.GetStartMode): the full
+        /// screen run, its settings dialog, the small preview in the Display settings, or the
+        /// program's own float and config modes. NULL means the command line could not be read.
+        /// </summary>
+        public enum BFScreenSaverStartModeEnum
+        {
+            NULL = 0,
+            RunFull = 1,
+            Settings = 2,
+            Preview = 3,
+            DFFloat = 4,
+            DFConfig = 5
+        }
     }
 }

@@ -15,6 +15,12 @@ namespace ElvoRio
     /// </summary>
     public static partial class BFDebug
     {
+        /// <summary>Logs the message, or the exception, in the mode and at the level given.</summary>
+        public static void Log(string message, System.Exception? ex, BFPublicEnums.BFLogModeEnum mode, BFPublicEnums.BFLogLevelEnum level = BFPublicEnums.BFLogLevelEnum.L1_Important, bool showAlertOnFail = true, bool trimDuplicateEntries = true)
+        {
+            BFLog.Log(message, ex, mode, level, showAlertOnFail, trimDuplicateEntries);
+        }
+
         public static void WriteLineTo(string message, System.Exception ex, BFPublicEnums.BFLogModeEnum mode, BFPublicEnums.BFLogLevelEnum level)
         {
             dITI.wITl.VITc(message, ex, mode, level);

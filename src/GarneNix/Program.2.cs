@@ -3,9 +3,9 @@ using System.Diagnostics;
 
 namespace GarneNix;
 
-public abstract class Program {
+static partial class Program {
     // Gets the start mode based on the given command line.
-    public static ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum GetStartMode(ElvoRio.BFData.BFCommandLine commandLine, out nint windowHandleParent, out uint monitorID)
+    public static ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum GetStartMode(cD9.HDA commandLine, out nint windowHandleParent, out uint monitorID)
     {
         var startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.RunFull;
         monitorID = 0;
@@ -13,34 +13,34 @@ public abstract class Program {
         try {
             // The monitor ID is read before the mode switches. If it throws, the start mode
             // becomes NULL even when a valid mode switch is present.
-            monitorID = commandLine.GetUInt32(InH5.AnHh.KnQX(1178697754 ^ 2000872447 ^ BnLs.inLf.pn4Q.TnW9), false);
+            monitorID = commandLine.GetUInt(InH5.AnHh.KnQX(1178697754 ^ 2000872447 ^ BnLs.inLf.pn4Q.TnW9), false);
             // Switches are tested in a fixed order, and the first match wins. Only the Settings
             // and Preview modes take a parent window handle from the command line; every other
             // mode gets a zero handle.
-            if (commandLine.HasSwitch(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -204139359 ^ BnLs.inLf.pn4Q.VnWg), false)) {
-                windowHandleParent = commandLine.GetHandle(InH5.AnHh.KnQX(1982361036 ^ 1595112928 ^ BnLs.inLf.pn4Q.Tn48), false);
+            if (commandLine.bDN(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -204139359 ^ BnLs.inLf.pn4Q.VnWg), false)) {
+                windowHandleParent = commandLine.GetIntPtr(InH5.AnHh.KnQX(1982361036 ^ 1595112928 ^ BnLs.inLf.pn4Q.Tn48), false);
                 startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.Settings;
             }
-            else if (commandLine.HasSwitch(InH5.AnHh.KnQX(-53543183 ^ -2092792829 ^ BnLs.inLf.pn4Q.UnLk), false)) {
-                windowHandleParent = commandLine.GetHandle(InH5.AnHh.KnQX(-767846020 >> 6 ^ -2097815396 ^ BnLs.inLf.pn4Q.Wn4G), false);
+            else if (commandLine.bDN(InH5.AnHh.KnQX(-53543183 ^ -2092792829 ^ BnLs.inLf.pn4Q.UnLk), false)) {
+                windowHandleParent = commandLine.GetIntPtr(InH5.AnHh.KnQX(-767846020 >> 6 ^ -2097815396 ^ BnLs.inLf.pn4Q.Wn4G), false);
                 startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.Preview;
             }
-            else if (commandLine.HasSwitch(InH5.AnHh.KnQX(-1038437996 ^ -232307830 ^ BnLs.inLf.pn4Q.Un4d), false)) {
-                windowHandleParent = nint.Zero;
+            else if (commandLine.bDN(InH5.AnHh.KnQX(-1038437996 ^ -232307830 ^ BnLs.inLf.pn4Q.Un4d), false)) {
+                windowHandleParent = IntPtr.Zero;
                 startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.DFFloat;
             }
-            else if (commandLine.HasSwitch(InH5.AnHh.KnQX(-1213342038 ^ -1456693351 ^ BnLs.inLf.pn4Q.xnW0), false)) {
-                windowHandleParent = nint.Zero;
+            else if (commandLine.bDN(InH5.AnHh.KnQX(-1213342038 ^ -1456693351 ^ BnLs.inLf.pn4Q.xnW0), false)) {
+                windowHandleParent = IntPtr.Zero;
                 startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.DFConfig;
             }
             else {
-                windowHandleParent = nint.Zero;
+                windowHandleParent = IntPtr.Zero;
                 startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.RunFull;
             }
         }
         catch (Exception innerEx) {
             BFDebug.Log("", innerEx, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-            windowHandleParent = nint.Zero;
+            windowHandleParent = IntPtr.Zero;
             // NULL marks a command line that could not be parsed, as distinct from the RunFull
             // default.
             startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.NULL;
@@ -63,8 +63,8 @@ public abstract class Program {
     /// </summary>
     public static string AddBlobPrefix(string screenSaverNameBase, uint id)
         => (id != 0)
-            ? $"{ElvoRio.BFData.BFRegistry.GetAppKeyPath()}{InH5.AnHh.KnQX(-307839273 ^ -577024635 ^ BnLs.inLf.pn4Q.Un4d)}{screenSaverNameBase}{InH5.AnHh.KnQX(1988732321 << 6 ^ -730904898 ^ BnLs.inLf.pn4Q.KnWT)}{ElvoRio.BFData.BFFormat.ToInvariantString(id, null)}"
-            : ElvoRio.BFData.BFRegistry.GetAppKeyPath() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -1966174435 ^ BnLs.inLf.pn4Q.An4g) + screenSaverNameBase;
+            ? $"{BFRegistry.GetRegistryAppKeyPath()}{InH5.AnHh.KnQX(-307839273 ^ -577024635 ^ BnLs.inLf.pn4Q.Un4d)}{screenSaverNameBase}{InH5.AnHh.KnQX(1988732321 << 6 ^ -730904898 ^ BnLs.inLf.pn4Q.KnWT)}{o5T.t5X.ToText(id, null)}"
+            : BFRegistry.GetRegistryAppKeyPath() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -1966174435 ^ BnLs.inLf.pn4Q.An4g) + screenSaverNameBase;
 
     /// <summary>
     /// The fallback order is the resource string, then FileVersionInfo, then the file name. The
@@ -90,7 +90,7 @@ public abstract class Program {
 
                 // The file description is only trusted for files under the system directory. Other
                 // files use the product name.
-                if (path.StartsWithOrdinalIgnoreCase(new string[] { ElvoRio.BFData.BFPath.GetSystemDirectory() }) && (fv.FileDescription ?? "").Trim().Length > 0)
+                if (path.StartsWithOrdinalIgnoreCase(new string[] { BFFiles.GetSystemDirectory() }) && (fv.FileDescription ?? "").Trim().Length > 0)
                     return (fv.FileDescription ?? "").Trim();
                 if ((fv.ProductName ?? "").Trim().Length > 0)
                     return (fv.ProductName ?? "").Trim();
@@ -98,12 +98,12 @@ public abstract class Program {
             catch {
             }
 
-            string path2 = ElvoRio.BFData.BFPath.GetFileName(path, "").Trim();
+            string path2 = BFFiles.GetFileName(path, "").Trim();
 
             // The suffix is removed only when it is at the end, ignoring case, so a name
             // containing it elsewhere keeps it.
             if (path2.EndsWithOrdinalIgnoreCase(new string[] { InH5.AnHh.KnQX(590266369 ^ 1471429863 ^ BnLs.inLf.pn4Q.tnLM) }))
-                path2 = path2.ReplaceRight(InH5.AnHh.KnQX(-997252079 << 5 ^ -837847217 ^ BnLs.inLf.pn4Q.FnLq), "", false);
+                path2 = path2.ReplaceLastOrdinalIgnoreCase(InH5.AnHh.KnQX(-997252079 << 5 ^ -837847217 ^ BnLs.inLf.pn4Q.FnLq), "");
             // A path with no usable file name still gets a fixed non-empty name.
             if (path2.Length == 0)
                 path2 = InH5.AnHh.KnQX(282449369 ^ 1682848287 ^ BnLs.inLf.pn4Q.tnLM);
@@ -121,16 +121,16 @@ public abstract class Program {
             // disable editing while still showing the current setting.
             isAdminLocked = PwModeOverride_IsPolicySet();
 
-            string value = ElvoRio.BFData.BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1635128217 ^ -1363927861 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(693565282 ^ 808637947 ^ BnLs.inLf.pn4Q.cnWU), false).Trim();
+            string value = BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1635128217 ^ -1363927861 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(693565282 ^ 808637947 ^ BnLs.inLf.pn4Q.cnWU), false).Trim();
 
             // Only the exact numeric value 1 counts as locked. Any other non-empty value means
             // unlocked and stops the fallback to the next source.
             if (value.Length > 0)
-                flag = ElvoRio.BFData.BFConvert.To_Int16(value) == 1;
+                flag = ElvoRio.BFConvert.ToInt(value) == 1;
             else {
-                value = ElvoRio.BFData.BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1447085603 ^ 980153708 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(~-1843635351 ^ 595343016 ^ BnLs.inLf.pn4Q.Qn4F), false).Trim();
+                value = BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1447085603 ^ 980153708 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(~-1843635351 ^ 595343016 ^ BnLs.inLf.pn4Q.Qn4F), false).Trim();
                 if (value.Length > 0)
-                    flag = ElvoRio.BFData.BFConvert.To_Int16(value) == 1;
+                    flag = ElvoRio.BFConvert.ToInt(value) == 1;
                 else {
                     bool active = false;
 
@@ -152,7 +152,7 @@ public abstract class Program {
     }
 
     public static bool PwModeOverride_IsPolicySet()
-    => !ElvoRio.BFData.BFPolicy.IsUnset(InH5.AnHh.KnQX(-70070245 ^ -1425632780 ^ BnLs.inLf.pn4Q.UnWX), InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -443377394 ^ BnLs.inLf.pn4Q.YnLz), out _);
+    => !ElvoRio.BFPolicy.IsUnset(InH5.AnHh.KnQX(-70070245 ^ -1425632780 ^ BnLs.inLf.pn4Q.UnWX), InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -443377394 ^ BnLs.inLf.pn4Q.YnLz), out _);
 
     public static uint GetWindowsSetting_TimeoutMinutes(uint min, uint max, out bool isAdminLocked)
     {
@@ -161,19 +161,19 @@ public abstract class Program {
         try {
             isAdminLocked = WmModeOverride_IsPolicySet();
 
-            string value = ElvoRio.BFData.BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-653108458 ^ -2127087547 ^ BnLs.inLf.pn4Q.Xn4b), InH5.AnHh.KnQX(2134716651 << 6 ^ -1607184146 ^ BnLs.inLf.pn4Q.anLK), false).Trim();
+            string value = BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-653108458 ^ -2127087547 ^ BnLs.inLf.pn4Q.Xn4b), InH5.AnHh.KnQX(2134716651 << 6 ^ -1607184146 ^ BnLs.inLf.pn4Q.anLK), false).Trim();
 
             // A value in the machine hive takes priority over the user hive, and both take
             // priority over the live system parameter. The first non-empty string decides.
             if (value.Length > 0)
-                num = ElvoRio.BFData.BFConvert.To_UInt32(value) / 60U;
+                num = ElvoRio.BFConvert.ToUInt32(value) / 60U;
             else {
-                value = ElvoRio.BFData.BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1386257124 - -533833881 ^ 1464175638 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1846543529 ^ BnLs.inLf.pn4Q.YnLz), false).Trim();
+                value = BFRegistry.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1386257124 - -533833881 ^ 1464175638 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1846543529 ^ BnLs.inLf.pn4Q.YnLz), false).Trim();
                 // Both registry sources hold seconds, so dividing by 60 truncates: 90 seconds
                 // becomes 1 minute, 59 becomes 0. Unlike the system parameter path, these values
                 // are not clamped to min and max.
                 if (value.Length > 0)
-                    num = ElvoRio.BFData.BFConvert.To_UInt32(value) / 60U;
+                    num = ElvoRio.BFConvert.ToUInt32(value) / 60U;
                 else {
                     uint num2 = 0;
                     if (!ElvoRio.BFNativeTools.LibUser32.SystemParametersInfo(ElvoRio.BFNativeEnums.SystemParametersInfoActionEnum.SPI_GETSCREENSAVETIMEOUT, 0, ref num2, ElvoRio.BFNativeEnums.SystemParametersUpdateEnum.NULL))
@@ -206,7 +206,7 @@ public abstract class Program {
     /// above does not make that allowance.
     /// </summary>
     public static bool WmModeOverride_IsPolicySet()
-    => !ElvoRio.BFData.BFPolicy.IsUnsetOrBlank(InH5.AnHh.KnQX(590266369 ^ 1282806270 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(-364667116 >> 3 ^ -1842341428 ^ BnLs.inLf.pn4Q.anLK), out _);
+    => !ElvoRio.BFPolicy.IsUnsetOrBlank(InH5.AnHh.KnQX(590266369 ^ 1282806270 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(-364667116 >> 3 ^ -1842341428 ^ BnLs.inLf.pn4Q.anLK), out _);
 
     public static bool SetWindowsSetting_IsPasswordLocked(bool isPasswordLocked)
     {
@@ -222,7 +222,7 @@ public abstract class Program {
             else {
                 // These flags persist the change to the user profile and broadcast it, so the
                 // setting outlasts this process.
-                if (!ElvoRio.BFNativeTools.LibUser32.SystemParametersInfo(ElvoRio.BFNativeEnums.SystemParametersInfoActionEnum.SPI_SETSCREENSAVESECURE_0600, ElvoRio.BFData.BFConvert.To_UInt32(isPasswordLocked), IntPtr.Zero, ElvoRio.BFNativeEnums.SystemParametersUpdateEnum.SPIF_UPDATEINIFILE | ElvoRio.BFNativeEnums.SystemParametersUpdateEnum.SPIF_SENDWININICHANGE))
+                if (!ElvoRio.BFNativeTools.LibUser32.SystemParametersInfo(ElvoRio.BFNativeEnums.SystemParametersInfoActionEnum.SPI_SETSCREENSAVESECURE_0600, ElvoRio.BFConvert.ToUInt32(isPasswordLocked), IntPtr.Zero, ElvoRio.BFNativeEnums.SystemParametersUpdateEnum.SPIF_UPDATEINIFILE | ElvoRio.BFNativeEnums.SystemParametersUpdateEnum.SPIF_SENDWININICHANGE))
                     throw new Exception(InH5.AnHh.KnQX(-298144049 << 2 ^ -940164079 ^ BnLs.inLf.pn4Q.xn4y));
                 flag = true;
             }

@@ -12,7 +12,7 @@ namespace GarneNix
     /// Entry point. A context-menu command on the command line is handled and the process ends
     /// without opening a window. Otherwise only one copy shows the main form.
     /// </summary>
-    internal static class Program
+    internal static partial class Program
     {
         static bool bfUnhandledExceptionModeInitOK = false;
 

@@ -96,6 +96,9 @@ namespace bIcc
             return Path.GetDirectoryName(path.TrimEnd()) ?? "";
         }
 
+        /// <summary>The Windows system folder (System32); Mono gives its own stand-in folder.</summary>
+        public static string GetSystemDirectory() => Environment.SystemDirectory;
+
         /// <summary>The file name of a path with its extension; defaultValue when the path has none.</summary>
         public static string GetFileName(string path, string defaultValue = "")
         {
