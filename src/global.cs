@@ -222,3 +222,6 @@ global using ScreenInfo = hIgO.fIgK;
 global using HostPanel = ElvoRio.WindowsFormsAndProcesses.Controls.BFControl;
 global using AddressBarTextBox = oEd7.mEdO;
 global using WebViewEventData = hIql.WebBrowserHost.IncW;
+global using FuncToRunReturningBoolean = UTv.xTF.nEiQ;
+global using FuncToRunReturningBooleanRealTimePriority = UTv.xTF.nEiQ;
+global using MethodToRunRealTimePriority = UTv.xTF.KEiY;

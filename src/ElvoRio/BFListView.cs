@@ -121,13 +121,19 @@ namespace Gj7P
             }
         }
 
+        /// <summary>
+        /// Where set (the real-time list views set it), answers whether the enabling condition
+        /// holds, in place of the check box given to SetControlsToEnableDisableWhenItemSelectedUITHREADONLY.
+        /// </summary>
+        protected UTv.xTF.nEiQ FuncRequireFirstCheckboxChecked;
+
         public void ToggleControlsToEnableDisableIfNeededUITHREADONLY()
         {
             try
             {
                 // With no checkbox set, or Ajhb null, that side counts as true, so the controls
                 // depend only on the selection count.
-                bool enabled = (vjhP?.Checked ?? true) || (Ajhb?.ijSM ?? true);
+                bool enabled = (FuncRequireFirstCheckboxChecked != null ? FuncRequireFirstCheckboxChecked() : (vjhP?.Checked ?? true)) || (Ajhb?.ijSM ?? true);
 
                 // At zero, everything is disabled. At one, both groups follow enabled. Above one,
                 // single-item controls are disabled and multi-item controls follow enabled. A

@@ -13,7 +13,7 @@ namespace pj50
     ///     public class PROJECTTYPE : BFRealTimeSelectPrimarySyncListView<ListViewItemTag>
     ///     { }
     /// </summary>
-    public class BFRealTimeSelectPrimarySyncListView<T> : BFRealTimeSelectSyncListView<T>
+    public class BFRealTimeSelectPrimarySyncListView<T> : Gj7P.ej7o<T>
     {
         private MethodToRunOnSelectionChanged? MethodItemSelectionChanged;
         private MethodToRunOnCheckedItemChanged? MethodCheckedItemChanged;
@@ -65,7 +65,7 @@ namespace pj50
                 // This passes the live SelectedItems collection; with nothing preselected the
                 // callback still runs, with an empty collection.
                 if (callItemSelectionChangedOnSetup)
-                    MethodItemSelectionChanged?.Invoke(this.SelectedItems);
+                    MethodItemSelectionChanged?.Invoke(this.djJz);
             }
             catch (Exception ex)
             {
@@ -94,7 +94,7 @@ namespace pj50
 
                 // The cast assumes every item in this list is a BFListViewItem; any other item
                 // type throws here and the exception is only logged.
-                MethodCheckedItemChanged?.Invoke((BFListViewItem)e.Item);
+                MethodCheckedItemChanged?.Invoke((AnT0)e.Item);
             }
             catch (Exception ex)
             {
@@ -122,7 +122,7 @@ namespace pj50
                 base.OnItemSelectionChanged(e);
 
                 //fire the main selection changed event
-                MethodItemSelectionChanged?.Invoke(SelectedItems);
+                MethodItemSelectionChanged?.Invoke(djJz);
 
                 // This runs after the callback, so button states reflect whatever the callback
                 // changed in the selection or check state.
@@ -148,18 +148,18 @@ namespace pj50
             {
                 this.FuncRequireFirstCheckboxChecked = requireCheckBoxToBeCheckedRealTime;
 
-                this.FunctionToCallAfterSelectionChanged = methodCallAfter;
+                this.aj5I = methodCallAfter;
                 // A null array becomes empty, so later passes over controlsSingle never need a
                 // null check.
-                this.controlsSingle = controlsSingle ?? new Control[0];
-                Control[] parents = this.controlsSingle;
+                this.Yjhz = controlsSingle ?? new Control[0];
+                Control[] parents = this.Yjhz;
                 // Each call adds another Click handler to the same controls, so calling this
                 // method twice runs the toggle twice per click.
                 for (int i = 0; i < parents.Length; i++)
                     parents[i].Click += (_, _) => ToggleControlsToEnableDisableIfNeededUITHREADONLY();
 
-                this.controlsMulti = controlsMulti ?? new Control[0];
-                parents = this.controlsMulti;
+                this.Bj5l = controlsMulti ?? new Control[0];
+                parents = this.Bj5l;
                 for (int i = 0; i < parents.Length; i++)
                     parents[i].Click += (_, _) => ToggleControlsToEnableDisableIfNeededUITHREADONLY();
 
@@ -173,8 +173,8 @@ namespace pj50
             }
         }
 
-        public delegate void MethodToRunOnCheckedItemChanged(BFListViewItem item);
+        public delegate void MethodToRunOnCheckedItemChanged(AnT0 item);
 
-        public delegate void MethodToRunOnSelectionChanged(IEnumerable<BFListViewItem> selectedItems);
+        public delegate void MethodToRunOnSelectionChanged(IEnumerable<AnT0> selectedItems);
     }
 }
