@@ -11,6 +11,10 @@ using Windows.Management.Core;
 using Windows.Management.Deployment;
 using Windows.Storage;
 using Windows.System;
+using Melvorix;
+using AppLog = dITI.BFLog;
+using IntPtrRef = PInvokeHelper.Windows.UnmanagedHandle;
+using LoadedLibrary = ElvoRio.BFNativeTools.LanguageLibrary;
 
 namespace QIES
 {
@@ -28,8 +32,8 @@ namespace QIES
 			try
 			{
 				debugInfo = "";
-				path = FileHelper.CleanPath(path, false, true, "FileIcon for: " + reason);
-				FileHelper.ValidatePath(path, true);
+				path = bIcc.lIcn.CleanPath(path, false, true, "FileIcon for: " + reason);
+				PathChecks.PathExtensions.ValidatePathTHROWS(path, true);
 
 				// Paths with these endings skip every extraction step and get the generic file
 				// image at targetSize.
@@ -40,7 +44,7 @@ namespace QIES
 					|| path.EndsWithOrdinalIgnoreCase(InH5.AnHh.KnQX(-1231605120 ^ -843750423 ^ BnLs.inLf.pn4Q.rnWv))
 					|| path.EndsWithOrdinalIgnoreCase(InH5.AnHh.KnQX(-645596526 ^ -1499837881 ^ BnLs.inLf.pn4Q.xn4y)))
 				{
-					return ImageLibrary.GenericFileIcon.Get().GetBitmap(targetSize, out Size imageSize, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, null, ImageOverlay.Position.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL);
+					return EIkN.lIkR.GenericFileIcon.Get().oImV(targetSize, out Size imageSize, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, null, tImq.FIma.FEer.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL);
 				}
 
 				// The store app route runs only with client data, a non-empty app id other than
@@ -50,7 +54,7 @@ namespace QIES
 					&& path.EndsWithOrdinalIgnoreCase(InH5.AnHh.KnQX(~-966571984 ^ 445524163 ^ BnLs.inLf.pn4Q.Pn46))
 					&& !string.IsNullOrEmpty(universalAppId)
 					&& !universalAppId.EqualsOrdinal("-1")
-					&& UniversalAppHelper.TryConvert_UniversalApp_AppModel_PackageID_To_DirectXPath(universalAppId, out var result))
+					&& global::GarneNix.UniversalAppHelper.FindUWPInstallLocation(universalAppId, out var result))
 				{
 					debugInfo = InH5.AnHh.KnQX(681608544 >> 1 ^ 949562939 ^ BnLs.inLf.pn4Q.knWf) + result + InH5.AnHh.KnQX(~1022739090 ^ -1204895774 ^ BnLs.inLf.pn4Q.WnLy) + universalAppId;
 					bgIconNullable = GetIconFromUniversalAppFile(bfData, result, universalAppId, targetSize, InH5.AnHh.KnQX(-93504250 ^ -1793626594 ^ BnLs.inLf.pn4Q.anLK), out var debugInfo2, true, forceThemeOverride);
@@ -66,7 +70,7 @@ namespace QIES
 				// Executables, and the other extension checked here, try resource extraction
 				// first. An empty result falls through to the remaining sources rather than
 				// failing.
-				if (FileHelper.IsExeFile(path) || path.EndsWithOrdinalIgnoreCase(InH5.AnHh.KnQX(1163787770 << 6 ^ 1796671806 ^ BnLs.inLf.pn4Q.SnW4)))
+				if (bIcc.lIcn.IsExeFile(path) || path.EndsWithOrdinalIgnoreCase(InH5.AnHh.KnQX(1163787770 << 6 ^ 1796671806 ^ BnLs.inLf.pn4Q.SnW4)))
 				{
 					bgIconNullable = GetIconFromFileAsBitmap_PrivateExtractIcons(path, targetSize, logExceptions, reason);
 					if (bgIconNullable.HasBitmap())
@@ -77,7 +81,7 @@ namespace QIES
 
 				// Handles the reverse case, where the path is already a DirectX-style app path. It
 				// is mapped back to a file path before the store app lookup.
-				if (bfData != null && UniversalAppHelper.TryConvert_DirectXPath_To_FilePath(path, out var filePath))
+				if (bfData != null && global::GarneNix.UniversalAppHelper.FindUWPInstallLocation2(path, out var filePath))
 				{
 					debugInfo = InH5.AnHh.KnQX(-1373617747 ^ -157643753 ^ BnLs.inLf.pn4Q.XnLw) + filePath + InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 670132168 ^ BnLs.inLf.pn4Q.SnW4) + universalAppId;
 					IconBitmap? icon = GetIconFromUniversalAppFile(bfData, filePath, universalAppId, targetSize, InH5.AnHh.KnQX(693565282 ^ 238869607 ^ BnLs.inLf.pn4Q.wn4j), out var debugInfo3, true, forceThemeOverride);
@@ -95,8 +99,8 @@ namespace QIES
 				{
 					ushort iconIndex = 0;
 					StringBuilder iconPath = new StringBuilder(path, 260);
-					intPtrRef.Value = BFNativeMethods.ExtractAssociatedIcon(BFNativeMethods.GetModuleHandle(null), iconPath, ref iconIndex);
-					if (!IsValidHandle(intPtrRef.Value))
+					intPtrRef.HandleAsIntPtr = BFNativeMethods.ExtractAssociatedIcon(BFNativeMethods.GetModuleHandle(null), iconPath, ref iconIndex);
+					if (!IsValidHandle(intPtrRef.HandleAsIntPtr))
 					{
 						// An invalid handle throws, so the catch produces the empty result and the
 						// debug text.
@@ -105,7 +109,7 @@ namespace QIES
 
 					debugInfo = InH5.AnHh.KnQX(-230338834 ^ -603809726 ^ BnLs.inLf.pn4Q.bn42) + iconPath.ToString() + InH5.AnHh.KnQX(213156674 ^ 53761763 ^ BnLs.inLf.pn4Q.Fn4V);
 
-					using (IconRef iconRef = new IconRef(Icon.FromHandle(intPtrRef.Value)))
+					using (IconRef iconRef = new IconRef(Icon.FromHandle(intPtrRef.HandleAsIntPtr)))
 					{
 						if (iconRef.Value == null)
 						{
@@ -129,10 +133,10 @@ namespace QIES
 			}
 			catch (Exception ex)
 			{
-				debugInfo = InH5.AnHh.KnQX(1747777553 ^ 19516219 ^ BnLs.inLf.pn4Q.lnWs) + ex.Melvorix_GetExceptionDetails(false, true, true, 0);
+				debugInfo = InH5.AnHh.KnQX(1747777553 ^ 19516219 ^ BnLs.inLf.pn4Q.lnWs) + ex.Es9(false, true, true, 0);
 				if (logExceptions)
 				{
-					AppLog.Write(InH5.AnHh.KnQX(-1187095866 ^ -212500326 ^ BnLs.inLf.pn4Q.An4g) + path.ToQuotedString() + InH5.AnHh.KnQX(-1160861851 << 1 ^ 767102085 ^ BnLs.inLf.pn4Q.Xn4b) + reason + InH5.AnHh.KnQX(-1844291292 ^ -917330299 ^ BnLs.inLf.pn4Q.Yn4z), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+					AppLog.Write(InH5.AnHh.KnQX(-1187095866 ^ -212500326 ^ BnLs.inLf.pn4Q.An4g) + global::GarneNix.ProcessToolsStringExtensions.QuoteString(path) + InH5.AnHh.KnQX(-1160861851 << 1 ^ 767102085 ^ BnLs.inLf.pn4Q.Xn4b) + reason + InH5.AnHh.KnQX(-1844291292 ^ -917330299 ^ BnLs.inLf.pn4Q.Yn4z), ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 				}
 
 				bgIconNullable = new IconBitmap();
@@ -174,13 +178,13 @@ namespace QIES
 						// Requests exactly one icon at index 0. Any count other than 1 is treated
 						// as failure, and the count is formatted as Win32 error text for the
 						// message.
-						uint num = BFNativeMethods.PrivateExtractIconsW(path, 0, targetSize, targetSize, out intPtrRef.Value, out var item, 1u, ElvoRio.BFNativeEnums.LoadImageFlagsEnum.LR_DEFAULTSIZE);
+						uint num = BFNativeMethods.PrivateExtractIconsW(path, 0, targetSize, targetSize, out intPtrRef.HandleAsIntPtr, out var item, 1u, ElvoRio.BFNativeEnums.LoadImageFlagsEnum.LR_DEFAULTSIZE);
 						if (num != 1)
 						{
 							throw new Exception(InH5.AnHh.KnQX(~1698837438 ^ -1536885120 ^ BnLs.inLf.pn4Q.Sn4H) + num.Melvorix_GetWin32ErrorTextInfoString(null) + InH5.AnHh.KnQX(2039977383 ^ 1217664276 ^ BnLs.inLf.pn4Q.TnW9) + path);
 						}
 
-						if (!IsValidHandle(intPtrRef.Value))
+						if (!IsValidHandle(intPtrRef.HandleAsIntPtr))
 						{
 							throw new Exception(InH5.AnHh.KnQX(-499308115 ^ -1054191575 ^ BnLs.inLf.pn4Q.Pn46));
 						}
@@ -227,7 +231,7 @@ namespace QIES
 				IntPtr classLong;
 				// -14 is the class icon index for GetClassLong. A zero window handle or an invalid
 				// class icon gives null, not an exception.
-				return (!(windowHandle == IntPtr.Zero) && IsValidHandle(classLong = new IntPtr(BFNativeMethods.GetClassLong(windowHandle, -14)))) ? ConvertIconHandleToBitmap(classLong, true) : null;
+				return (!(windowHandle == IntPtr.Zero) && IsValidHandle(classLong = new IntPtr(BFNativeMethods.GetClassLong(windowHandle, -14)))) ? zIEK(classLong, true) : null;
 			}
 			catch (Exception innerException)
 			{
@@ -250,33 +254,33 @@ namespace QIES
 					throw new Exception(InH5.AnHh.KnQX(1208456493 ^ 323194832 ^ BnLs.inLf.pn4Q.Yn4z));
 				}
 
-				FileHelper.ValidatePath(processPath, true);
+				PathChecks.PathExtensions.ValidatePathTHROWS(processPath, true);
 				// A shortcut with no icon location returns null without logging. Only real
 				// failures reach the catch.
-				if (!FileHelper.GetShellLinkIconLocation(processPath, out string? retFilePath, out var retIconIndex))
+				if (!bIcc.lIcn.GetShellLinkIconLocation(processPath, out string? retFilePath, out var retIconIndex))
 				{
 					return null;
 				}
 
 				// The icon location may contain environment variables, so it is expanded before
 				// validation and extraction.
-				string? processPath2 = PathHelper.ExpandPath(retFilePath);
-				FileHelper.ValidatePath(processPath2, true);
+				string? processPath2 = bIcc.lIcn.MIcL(retFilePath);
+				PathChecks.PathExtensions.ValidatePathTHROWS(processPath2, true);
 
 				using IntPtrRef intPtrRef = new IntPtrRef();
 				// Extracts only the large icon at the shortcut's index. Any count other than 1 is
 				// a failure.
-				if (BFNativeMethods.ExtractIconEx(processPath2, retIconIndex, out intPtrRef.Value, IntPtr.Zero, 1u) != 1)
+				if (BFNativeMethods.ExtractIconEx(processPath2, retIconIndex, out intPtrRef.HandleAsIntPtr, IntPtr.Zero, 1u) != 1)
 				{
 					throw new Exception(InH5.AnHh.KnQX(-385063868 ^ -261258661 ^ BnLs.inLf.pn4Q.cnWU));
 				}
 
-				if (intPtrRef.Value == IntPtr.Zero)
+				if (intPtrRef.HandleAsIntPtr == IntPtr.Zero)
 				{
 					throw new Exception(InH5.AnHh.KnQX(-70070245 ^ -863150481 ^ BnLs.inLf.pn4Q.InWD));
 				}
 
-				using (Bitmap icon = ConvertIconHandleToBitmap(intPtrRef.Value, true))
+				using (Bitmap icon = zIEK(intPtrRef.HandleAsIntPtr, true))
 				{
 					return GetBitmapFromBitmapARGB32Nullable(false, icon);
 				}
@@ -305,7 +309,7 @@ namespace QIES
 			// returned unchanged.
 			if (fromWindowNullableWorker.Width > 512)
 			{
-				AppLog.Write(InH5.AnHh.KnQX(681608544 >> 1 ^ 927414516 ^ BnLs.inLf.pn4Q.Pn46) + processPath + InH5.AnHh.KnQX(1114268477 << 6 ^ -1706606884 ^ BnLs.inLf.pn4Q.FnWl) + fromWindowNullableWorker.GetDebugInfoString() + InH5.AnHh.KnQX(181262066 >> 3 ^ 1647870092 ^ BnLs.inLf.pn4Q.LnLm) + targetImageSize.Melvorix_ToStringFast(null) + InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -1292324428 ^ BnLs.inLf.pn4Q.enWF) + buttonImageType.ToString() + InH5.AnHh.KnQX(855390465 ^ 1569026369 ^ BnLs.inLf.pn4Q.anLK) + debugInfo, null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
+				AppLog.Write(InH5.AnHh.KnQX(681608544 >> 1 ^ 927414516 ^ BnLs.inLf.pn4Q.Pn46) + processPath + InH5.AnHh.KnQX(1114268477 << 6 ^ -1706606884 ^ BnLs.inLf.pn4Q.FnWl) + Wma.tme.EkS(fromWindowNullableWorker) + InH5.AnHh.KnQX(181262066 >> 3 ^ 1647870092 ^ BnLs.inLf.pn4Q.LnLm) + o5T.t5X.e52(targetImageSize, null) + InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -1292324428 ^ BnLs.inLf.pn4Q.enWF) + buttonImageType.ToString() + InH5.AnHh.KnQX(855390465 ^ 1569026369 ^ BnLs.inLf.pn4Q.anLK) + debugInfo, null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 			}
 
 			return fromWindowNullableWorker;
