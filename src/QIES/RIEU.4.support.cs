@@ -16,32 +16,6 @@ namespace QIES
         private static byte[] oInE;
         private static byte[] eInn;
 
-        /// <summary>
-        /// The file's icon as a bitmap of targetSize, or an empty wrapper when none can be had; never
-        /// throws (debugInfo then holds the exception). Until RIEU.5.cs's full lookup (shell image
-        /// lists, Store app logos for universalAppId and the theme) is in, this takes the icon
-        /// Windows associates with the file (Icon.ExtractAssociatedIcon).
-        /// </summary>
-        [CXK.WarnCallingWholeMethod_Time]
-        public static mIj5.gIjh GetIconFromFileAsBitmapNullable(zIfU.GIf2 bfData, string path, int targetSize, string universalAppId, ElvoRio.BFPublicEnums.WindowsColourThemeEnum forceThemeOverride, bool logExceptions, string reason, out string debugInfo)
-        {
-            try
-            {
-                debugInfo = "";
-                using Icon? icon = Icon.ExtractAssociatedIcon(path);
-                return GetBitmapFromIconNullable(icon, targetSize, reason);
-            }
-            catch (Exception ex)
-            {
-                debugInfo = Constants.ExInformation + CXK.LogExtensions.Es9Ex(ex);
-                if (logExceptions)
-                {
-                    dITI.wITl.VITc("Unable to get the file icon for: " + path + " reason: " + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
-                }
-                return new mIj5.gIjh();
-            }
-        }
-
         /// <summary>The texts RIEU.4.cs's size reader and icon helpers use in messages, log tags and WebP chunk checks.</summary>
         private static class Constants
         {
