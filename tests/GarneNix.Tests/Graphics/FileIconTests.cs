@@ -1,0 +1,32 @@
+using ElvoRio;
+using QIES;
+using Xunit;
+
+namespace GarneNix.Tests.Graphics
+{
+    public class FileIconTests
+    {
+        // RIEU.5: the file icon lookup never throws; a file that isn't there gives an empty
+        // wrapper, and the exception's details come back in debugInfo.
+        [Fact]
+        public void MissingFile_GivesEmptyIcon_AndTheExceptionInDebugInfo()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "no-such-dir-" + System.Guid.NewGuid().ToString("N"), "app.exe");
+
+            var icon = RIEU.GetIconFromFileAsBitmapNullable(null, path, 32, "", BFPublicEnums.WindowsColourThemeEnum.Light, false, "test", out string debugInfo);
+
+            Assert.NotNull(icon);
+            Assert.True(icon.IsEmpty());
+            Assert.Contains("FileNotFoundException", debugInfo);
+        }
+
+        // A package full name in an app id is cut to the family name (name and publisher id).
+        [Fact]
+        public void PackageFullName_BecomesFamilyName_OtherIdsStay()
+        {
+            Assert.Equal("Microsoft.WindowsCalculator_8wekyb3d8bbwe!App", UniversalAppHelper.GetPackageNameFromFullName("Microsoft.WindowsCalculator_11.2307.4.0_x64__8wekyb3d8bbwe!App"));
+            Assert.Equal("Microsoft.WindowsCalculator_8wekyb3d8bbwe!App", UniversalAppHelper.GetPackageNameFromFullName("Microsoft.WindowsCalculator_8wekyb3d8bbwe!App"));
+            Assert.Equal("", UniversalAppHelper.GetPackageNameFromFullName(null));
+        }
+    }
+}
