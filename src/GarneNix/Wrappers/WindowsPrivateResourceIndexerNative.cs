@@ -474,14 +474,12 @@ namespace GarneNix.Wrappers
                             var candidate = new ResourceCandidate { Index = decision[i].Index, Type = info.type };
                             if (info.kind == 0x01)
                             {
+                                // A referenced file (source file index 1 and up) comes with its data item too.
                                 if (info.sourceFile != 0)
                                 {
                                     candidate.NamedResourceKey = new NamedResourceKey(info.sourceFile - 1);
                                 }
-                                else
-                                {
-                                    candidate.EmbeddedDataKey = new EmbeddedDataKey(new SectionRef(info.dataItemSection), info.dataItemIndex);
-                                }
+                                candidate.EmbeddedDataKey = new EmbeddedDataKey(new SectionRef(info.dataItemSection), info.dataItemIndex);
                             }
                             else
                             {
