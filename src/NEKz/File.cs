@@ -6,7 +6,7 @@ using System.Text;
 
 namespace NEKz
 {
-    public abstract class File
+    public abstract partial class iEKb
     {
         private KEsq.TEsa vpkType;
         private string Sig;
@@ -14,7 +14,7 @@ namespace NEKz
         private uint MdlVer0;
         private uint DirSize;
         private uint treeSize;
-        internal static File? Instance;
+        internal static iEKb? Instance;
 
         protected KEsq.TEsa VpkType() => vpkType;
         private void VpkType(KEsq.TEsa value) => vpkType = value;
@@ -38,7 +38,7 @@ namespace NEKz
         /// The signature must be exactly 16 characters, because Parse compares it against 16
         /// characters read from the stream.
         /// </summary>
-        protected File(string sig, KEsq.TEsa vpkType)
+        protected iEKb(string sig, KEsq.TEsa vpkType)
         {
             if (sig.Length != 16)
                 throw new ArgumentException(InH5.AnHh.KnQX(-1425942415 ^ -1424921805 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(-1373617747 ^ -667944509 ^ BnLs.inLf.pn4Q.KnWT));
@@ -46,7 +46,7 @@ namespace NEKz
             VpkType(vpkType);
         }
 
-        protected abstract bool ParseContent(BinaryReader binaryReader);
+        protected abstract bool wnJA(BinaryReader binaryReader);
 
         internal bool Parse(BinaryReader binaryReader)
         {
@@ -72,7 +72,7 @@ namespace NEKz
             using (MEO0.BlockStream blockStream = new MEO0.BlockStream(binaryReader.BaseStream, binaryReader.BaseStream.Position, (int)(TreeSize() - 16u - 24u)))
             using (BinaryReader binaryReader2 = new BinaryReader(blockStream, Encoding.ASCII))
             {
-                return ParseContent(binaryReader2);
+                return wnJA(binaryReader2);
             }
         }
 
@@ -82,9 +82,9 @@ namespace NEKz
         /// Unmatched signatures fall back to a generic handler. Two handler types serve two
         /// signatures each, told apart by a boolean argument.
         /// </summary>
-        internal static File Fixed(string signature, KEsq.TEsa type)
+        internal static iEKb Fixed(string signature, KEsq.TEsa type)
         {
-            File file;
+            iEKb file;
             if (signature == InH5.AnHh.KnQX(520396443 >> 3 ^ 2087019271 ^ BnLs.inLf.pn4Q.UnLk))
                 file = new aENr.gENv(type);
             else if (signature == InH5.AnHh.KnQX(27544828 ^ 2116133078 ^ BnLs.inLf.pn4Q.UnLk))
@@ -110,6 +110,6 @@ namespace NEKz
 
         internal static bool IsInstanceNull() => Instance == null;
 
-        internal static File GetInstance() => Instance!;
+        internal static iEKb GetInstance() => Instance!;
     }
 }

@@ -6,7 +6,7 @@ using GarneNix.Trees;
 
 namespace rEK1
 {
-    public partial class DirectoryEntry : NEKz.File
+    public partial class DirectoryEntry : NEKz.iEKb
     {
         private uint[] archiveIndices = null!;
         private IReadOnlyList<GroupEntry> entries = null!;
@@ -14,7 +14,7 @@ namespace rEK1
         internal static DirectoryEntry? Instance;
 
         /// <summary>
-        /// The signature is the one NEKz.File.Fixed matches to pick this class (the same hidden
+        /// The signature is the one NEKz.iEKb.Fixed (NEKz/File.cs) matches to pick this class (the same hidden
         /// string); the base constructor wants it 16 characters long.
         /// </summary>
         internal DirectoryEntry(KEsq.TEsa type)
@@ -38,7 +38,7 @@ namespace rEK1
         /// Reads the directory tree in two passes: first create every record, then link parents and
         /// children, so a parent may appear after its child.
         /// </summary>
-        protected override bool ParseContent(BinaryReader br)
+        protected override bool wnJA(BinaryReader br)
         {
             uint fileCount = br.ReadUInt32();
             qEf2.REfT.AEfv(br, (uint)(br.BaseStream.Length - 8L));
