@@ -6,18 +6,18 @@ namespace GEKR
     /// </summary>
     public class VPKKey
     {
-        private readonly AEf3.tEf5 archive;
+        private readonly GarneNix.Trees.FileHeader archive;
         private readonly uint size;
         private readonly uint offset;
         private readonly string key;
         internal static VPKKey? Instance;
 
-        public AEf3.tEf5 Archive() => archive;
+        public GarneNix.Trees.FileHeader Archive() => archive;
         public uint Size() => size;
         public uint Offset() => offset;
         public string Key() => key;
 
-        internal VPKKey(AEf3.tEf5 archive, uint size, uint offset, string key)
+        internal VPKKey(GarneNix.Trees.FileHeader archive, uint size, uint offset, string key)
         {
             this.archive = archive;
             this.size = size;

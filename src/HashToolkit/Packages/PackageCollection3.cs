@@ -81,7 +81,7 @@ namespace HashToolkit.Packages
                 uint first = headerReader.ReadUInt32();
                 uint second = headerReader.ReadUInt32();
                 uint third = headerReader.ReadUInt32();
-                AEf3.tEf5 version = new(major, minor, first, second, third);
+                GarneNix.Trees.FileHeader version = new(major, minor, first, second, third);
 
                 ushort nameLength = headerReader.ReadUInt16();
                 qEf2.REfT.QEfF(headerReader, 0);
