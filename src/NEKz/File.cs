@@ -92,19 +92,19 @@ namespace NEKz
             else if (signature == InH5.AnHh.KnQX(590266369 ^ 503030478 ^ BnLs.inLf.pn4Q.Sn4H))
                 file = new SEsv.REsF(type);
             else if (signature == InH5.AnHh.KnQX(-185926398 ^ -1011277380 ^ BnLs.inLf.pn4Q.InWD))
-                file = new AEfQ.mEfH(type, true);
+                file = new GarneNix.Trees.TreeFile(type, true);
             else if (signature == InH5.AnHh.KnQX(-997252079 << 5 ^ -2036265413 ^ BnLs.inLf.pn4Q.fn4x))
-                file = new zENA.sEN0(type);
+                file = new EntryFiles.EntryTableFile(type);
             else if (signature == InH5.AnHh.KnQX(-1949401866 >> 4 ^ -609759969 ^ BnLs.inLf.pn4Q.Pn46))
-                file = new SEBZ.cEBM(type, true);
+                file = new HashToolkit.Packages.PackageCollection3(type, true);
             else if (signature == InH5.AnHh.KnQX(-1213342038 ^ -1633723792 ^ BnLs.inLf.pn4Q.Tn48))
-                file = new AEfQ.mEfH(type, false);
+                file = new GarneNix.Trees.TreeFile(type, false);
             else if (signature == InH5.AnHh.KnQX(-385063868 ^ -1323265049 ^ BnLs.inLf.pn4Q.Xn4b))
                 file = new rEK1.DirectoryEntry(type);
             else if (signature == InH5.AnHh.KnQX(1884340331 ^ 520193452 ^ BnLs.inLf.pn4Q.sn4E))
-                file = new SEBZ.cEBM(type, false);
+                file = new HashToolkit.Packages.PackageCollection3(type, false);
             else
-                file = new UEOV.CEOq(signature, type);
+                file = new GarneNix.Structures.RawDataBlock(signature, type);
             return file;
         }
 
