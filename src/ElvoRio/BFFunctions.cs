@@ -15,20 +15,23 @@ using System.Drawing.Drawing2D;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using static ElvoRio.BFPublicEnums;
-using static ElvoRio.BFLogger;
+using static DirectNCore.L;
+using Hash = Hashing.HashGenerator;
+using GlobalData = jIXv.AIXF;
+using BFSetting = YIyE.jIyj;
 
 namespace ElvoRio
 {
 	public abstract class BFFunctions
 	{
-		public static FENVANEXCachedValue<bool> _IsRunningAsWine = new FENVANEXCachedValue<bool>("IsRunningAsWine", false, TimeSpan.FromSeconds(1.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
+		public static xQK.JQs<bool> _IsRunningAsWine = new xQK.JQs<bool>("IsRunningAsWine", false, TimeSpan.FromSeconds(1.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
 		{
 			returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
 			returnedExtraInfo = "";
 			return false;
 		}, null);
 
-		public static FENVANEXCachedValue<WindowsColourThemeEnum> _WindowsThemeTaskbar = new FENVANEXCachedValue<WindowsColourThemeEnum>("WindowsThemeTaskbar", WindowsColourThemeEnum.Light, TimeSpan.FromMilliseconds(1000.0), (WindowsColourThemeEnum valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
+		public static xQK.JQs<WindowsColourThemeEnum> _WindowsThemeTaskbar = new xQK.JQs<WindowsColourThemeEnum>("WindowsThemeTaskbar", WindowsColourThemeEnum.Light, TimeSpan.FromMilliseconds(1000.0), (WindowsColourThemeEnum valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
 		{
 			// The loader can run before this field has been assigned, so it keeps the current
 			// value until the field exists.
@@ -63,7 +66,7 @@ namespace ElvoRio
 			return _WindowsThemeTaskbar.GetDefaultValue();
 		}, null);
 
-		public static FENVANEXCachedValue<WindowsColourThemeEnum> _WindowsThemeApps = new FENVANEXCachedValue<WindowsColourThemeEnum>("WindowsThemeApps", WindowsColourThemeEnum.Dark, TimeSpan.FromMilliseconds(1000.0), (WindowsColourThemeEnum valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
+		public static xQK.JQs<WindowsColourThemeEnum> _WindowsThemeApps = new xQK.JQs<WindowsColourThemeEnum>("WindowsThemeApps", WindowsColourThemeEnum.Dark, TimeSpan.FromMilliseconds(1000.0), (WindowsColourThemeEnum valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
 		{
 			// The loader can run before this field has been assigned, so it keeps the current
 			// value until the field exists.
@@ -96,7 +99,7 @@ namespace ElvoRio
 			return _WindowsThemeApps.GetDefaultValue();
 		}, null);
 
-		public static FENVANEXCachedValue<bool> _UsingSystemThemeApps = new FENVANEXCachedValue<bool>("UsingSystemThemeApps", false, TimeSpan.FromMilliseconds(1000.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
+		public static xQK.JQs<bool> _UsingSystemThemeApps = new xQK.JQs<bool>("UsingSystemThemeApps", false, TimeSpan.FromMilliseconds(1000.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
 		{
 			// The loader can run before this field has been assigned, so it keeps the current
 			// value until the field exists.
@@ -120,7 +123,7 @@ namespace ElvoRio
 			return true;
 		}, null);
 
-		public static FENVANEXCachedValue<bool> _UsingSystemThemeTaskBar = new FENVANEXCachedValue<bool>("UsingSystemThemeTaskBar", false, TimeSpan.FromMilliseconds(1000.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
+		public static xQK.JQs<bool> _UsingSystemThemeTaskBar = new xQK.JQs<bool>("UsingSystemThemeTaskBar", false, TimeSpan.FromMilliseconds(1000.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
 		{
 			// The loader can run before this field has been assigned, so it keeps the current
 			// value until the field exists.
@@ -144,7 +147,7 @@ namespace ElvoRio
 			return true;
 		}, null);
 
-		public static FENVANEXCachedValue<bool> _IsTouchScreenSystem = new FENVANEXCachedValue<bool>("IsTouchScreenSystem", false, TimeSpan.FromMilliseconds(5.0 * 1000.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
+		public static xQK.JQs<bool> _IsTouchScreenSystem = new xQK.JQs<bool>("IsTouchScreenSystem", false, TimeSpan.FromMilliseconds(5.0 * 1000.0), (bool valueCurrent, out BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
 		{
 			// The loader can run before this field has been assigned, so it keeps the current
 			// value until the field exists.
@@ -175,7 +178,7 @@ namespace ElvoRio
 			}
 
 			//older than windows 10
-			if (BFData.Instance == null)
+			if (BFData.Instance() == null)
 			{
 				// Before Windows 10 the check depends on the process helpers reached through
 				// BFData.Instance, so that instance must exist before this cache is first read.
@@ -186,7 +189,7 @@ namespace ElvoRio
 			returnedExtraInfo = "";
 			// On these older versions, touch is inferred from whether one of these shell processes
 			// is running.
-			return BFData.Instance.GetProcessHelpers().IsProcessRunning(false, BFRegExHelpers.PatternToRegEx(@"twinui.pcshell.exe|twinui.exe")) == BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning;
+			return BFData.Instance().GetProcessHelpers().IsProcessRunning(false, BFRegExHelpers.PatternToRegEx(@"twinui.pcshell.exe|twinui.exe")) == BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning;
 		}, null);
 
 		/// <summary>
@@ -446,14 +449,37 @@ namespace ElvoRio
 
 		public static string GetMachineName()
 		{
-			// The machine name and its "ERROR" fallback live in MUK.DUB (the name most callers use).
-			return MUK.DUB.GetMachineName();
+			try
+			{
+				string output = System.Environment.MachineName.SafeString();
+				if (output.Length == 0)
+				{
+					// An empty machine name is treated as a failure, and "ERROR" is returned.
+					throw new Exception("Assert failed__bhrwh4");
+				}
+
+				return output;
+			}
+			catch (Exception ex)
+			{
+				Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+				return "ERROR";
+			}
 		}
 
 		public static void ForceGarbageCollection(string reason)
 		{
-			// The collection and its log line live in MUK.DUB (the name most callers use).
-			MUK.DUB.ForceGarbageCollection(reason);
+			try
+			{
+				Log("Running ForceGarbageCollection for " + reason, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+				// This collects all generations. The call blocks while it runs, so it should only
+				// be used at chosen points.
+				GC.Collect(GC.MaxGeneration);
+			}
+			catch (Exception ex)
+			{
+				Log("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+			}
 		}
 
 		/// <summary>
@@ -495,7 +521,7 @@ namespace ElvoRio
 				}
 
 				uint myProcId = 0;
-				if (StringCompareHelpers.EndsWithOrdinalIgnoreCase(bfData.GetProcessHelpers().GetProcessMainFileName(hWinDesktop, out myProcId, BFProcessHelpers.GetProcessMainFileNameModeEnum.Default), new string[] { "explorer.exe" }) == false)
+				if (StringCompareHelpers.EndsWithOrdinalIgnoreCase(bfData.GetProcessHelpers().GetProcessMainFileName(hWinDesktop, out myProcId, aIRq.lIRa.tEwG.Default), new string[] { "explorer.exe" }) == false)
 				{
 					throw new Exception("GetPidOfWindowsExplorer: error getting hThread or procid: " + WindowHelpers.GetFormattedWindowStringForDisplay(hWinDesktop, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal));
 				}
@@ -691,8 +717,8 @@ namespace ElvoRio
 				{
 					string myProgId;
 
-					using BFUsingComInterface<BFNativeInterfaces.IApplicationAssociationRegistration> myReg = BFNativeInterfaceHelpers.GetIApplicationAssociationRegistration(true);
-					ErrorHelpers.CheckHResultSucceededOrThrowException(myReg.GetComInterface().QueryCurrentDefault(fileExtension.CIeo, 0u, 1u, out myProgId), "97hwrf8e9w7f9", "");
+					using pIJO.AIJB<BFNativeInterfaces.IApplicationAssociationRegistration> myReg = BFNativeInterfaceHelpers.GetIApplicationAssociationRegistration(true);
+					ErrorHelpers.CheckHResultSucceededOrThrowException(myReg.kIJ3().QueryCurrentDefault(fileExtension.CIeo, 0u, 1u, out myProgId), "97hwrf8e9w7f9", "");
 
 					myProgId = StringExtensions.ToString(myProgId).Trim();
 

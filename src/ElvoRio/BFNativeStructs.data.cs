@@ -18,5 +18,28 @@ namespace ElvoRio
             public int tm_yday;
             public int tm_isdst;
         }
+
+        /// <summary>The memory status GlobalMemoryStatusEx fills in (bytes; dwLength is the struct's size).</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct MEMORYSTATUSEX
+        {
+            public uint dwLength;
+            public uint dwMemoryLoad;
+            public ulong ullTotalPhys;
+            public ulong ullAvailPhys;
+            public ulong ullTotalPageFile;
+            public ulong ullAvailPageFile;
+            public ulong ullTotalVirtual;
+            public ulong ullAvailVirtual;
+            public ulong ullAvailExtendedVirtual;
+        }
+
+        /// <summary>The tick count of the last input event, as GetLastInputInfo fills it in (cbSize is the struct's size).</summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct LASTINPUTINFO
+        {
+            public uint cbSize;
+            public uint dwTime;
+        }
     }
 }

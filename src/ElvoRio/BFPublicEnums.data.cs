@@ -133,5 +133,21 @@ namespace ElvoRio
             AlreadyRunningSomewhereElse = 2,
             UnknownError = 3
         }
+
+        /// <summary>Whether a process whose main file matches a pattern is running (aIRq.lIRa.IsProcessRunning).</summary>
+        public enum BFProcessHelpersIsProcessRunningEnum
+        {
+            ProcessIsNotRunning = 0,
+            ProcessIsRunning = 1,
+            Error = 2
+        }
+
+        /// <summary>The outcome of BFBuildNumberHelpers.GetUniqueMachineIdentifier.</summary>
+        public enum BFBNGetUniqueMachineIdentifierReply
+        {
+            OK = 0,
+            NoMachineGuid = 1,
+            Error = 2
+        }
     }
 }

@@ -175,7 +175,7 @@ namespace ElvoRio
             AppDataRoaming = 1,
             AppDataLocal = 2,
             CommonAppData = 3,
-            ProgramDataCommon = 4,
+            ProgramDataCommon = CommonAppData, // the same folder (ProgramData), under the name the file handlers use
             MyDocuments = 5,
             MyPictures = 6,
             ProgramFiles = 7,

@@ -394,6 +394,9 @@ namespace GarneNix
         /// <returns></returns>
         public static BFOSVersionEnum GetWindowsVersion() => cachedWindowsVersion;
 
+        /// <summary>GetWindowsVersion under the name ElvoRio.BFFunctions (through OSVersionHelpers, global.cs) calls.</summary>
+        public static BFOSVersionEnum GetOSVersionHighLevel() => GetWindowsVersion();
+
         /// <summary>
         /// Sets the cached OS Version Serial.
         /// </summary>

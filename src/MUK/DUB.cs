@@ -4,9 +4,11 @@ using System.ComponentModel;
 namespace MUK
 {
     /// <summary>
-    /// Facts about the running program.
+    /// Facts about the running program. The helpers themselves are ElvoRio.BFFunctions's (DUB
+    /// derives from it, so MUK.DUB.GetVersionCurrent() and the like are BFFunctions's members);
+    /// the short names the callers use forward to the readable ones.
     /// </summary>
-    public static partial class DUB
+    public abstract partial class DUB : ElvoRio.BFFunctions
     {
         /// <summary>
         /// True while the controls are hosted by a forms designer rather than the program: they

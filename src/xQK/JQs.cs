@@ -17,6 +17,7 @@ namespace xQK
         private readonly TimeSpan timeBetweenUpdates;
         private readonly FEMs getterMethod;
         private readonly Action<T> setterMethod;
+        private readonly T defaultValue;
         private T value;
         private bool loaded;
         private DateTime lastLoadUtc;
@@ -24,6 +25,7 @@ namespace xQK
         public JQs(string name, T defaultValue, FS5.cSh timeBetweenUpdates, FEMs getterMethod, Action<T> setterMethod)
         {
             this.name = name;
+            this.defaultValue = defaultValue;
             value = defaultValue;
             this.timeBetweenUpdates = timeBetweenUpdates?.JgN() ?? TimeSpan.Zero;
             this.getterMethod = getterMethod;
@@ -58,6 +60,12 @@ namespace xQK
                     lastLoadUtc = DateTime.UtcNow;
                 }
             }
+        }
+
+        /// <summary>The default value given to the constructor.</summary>
+        public T GetDefaultValue()
+        {
+            return defaultValue;
         }
 
         /// <summary>Reloads the value from its source now and returns it.</summary>
