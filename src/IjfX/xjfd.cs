@@ -109,7 +109,7 @@ namespace IjfX
 
 		private BFPublicEnums.BFImageColourModeEnum colourMode;
 
-		protected int pjfK()
+		protected int GetBaseRight()
 		{
 			switch (QjfH)
 			{
@@ -122,7 +122,7 @@ namespace IjfX
 			}
 		}
 
-		protected int Jjf7()
+		protected int GetBaseTop()
 		{
 			switch (QjfH)
 			{
@@ -149,19 +149,19 @@ namespace IjfX
 			}
 		}
 
-		public int bjf3()
+		public int GetBaseWidth()
 		{
 			// This is the width inside the border: 1 pixel per side when a border is drawn, else
 			// 0. Example: Width 100 gives 98 with a border and 100 with none.
-			return base.Width - pjfK() * 2;
+			return base.Width - GetBaseRight() * 2;
 		}
 
 		/// <summary>
 		/// This is the height inside the border, using the same 1-pixel-per-side rule as the width.
 		/// </summary>
-		public int kjfM()
+		public int GetBaseHeight()
 		{
-			return base.Height - Jjf7() * 2;
+			return base.Height - GetBaseTop() * 2;
 		}
 
 		public xjfd()
@@ -319,7 +319,7 @@ namespace IjfX
 			throw new Exception(text + a.ToString());
 		}
 
-		protected void fjfT(xIIa a, List<Point> b)
+		protected void FillGraphArea(xIIa a, List<Point> b)
 		{
 			using (SolidBrush solidBrush = new SolidBrush(this.Ajng))
 			{
@@ -327,7 +327,7 @@ namespace IjfX
 			}
 		}
 
-		protected void Njf2(xIIa a)
+		protected void DrawBorder(xIIa a)
 		{
 			if (this.QjfH == Xn6T.OnOverlapped)
 			{

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PaintingTools;
-using ThemedControls;
 using static ElvoRio.BFPublicEnums;
-using static PaintingTools.GraphicsEnums;
+using ThemedPanel = IjfX.xjfd;
+using PaintEventArgsExtra = WIIq.xIIa;
+using BLEND_MODE = XIlm.RIly.LEms;
+using TEXT_RENDERING_HINT = XIlm.RIly.NEmB;
 
 namespace SpeedGraphs;
 
@@ -20,7 +21,7 @@ public partial class CopySpeedGraph : ThemedPanel
 
 	private decimal maxSpeed;
 
-	private readonly TimingTools.TransferStopwatch transferTimer;
+	private readonly BFStopwatch transferTimer;
 
 	/// <summary>
 	/// The designer-hidden members below expose or set the base Font, Padding, Margin and
@@ -42,7 +43,7 @@ public partial class CopySpeedGraph : ThemedPanel
 	{
 		set
 		{
-			base.Font = value;
+			base.FontOVERRIDE = value;
 		}
 	}
 
@@ -74,7 +75,7 @@ public partial class CopySpeedGraph : ThemedPanel
 		}
 		set
 		{
-			base.Padding = value;
+			base.OwnPadding = value;
 		}
 	}
 
@@ -98,7 +99,7 @@ public partial class CopySpeedGraph : ThemedPanel
 		}
 		set
 		{
-			base.Margin = value;
+			base.OwnMargin = value;
 		}
 	}
 
@@ -129,7 +130,7 @@ public partial class CopySpeedGraph : ThemedPanel
 		}
 		set
 		{
-			base.BackgroundImage = value;
+			base.BackgroundImageOVERRIDE = value;
 		}
 	}
 
@@ -146,13 +147,13 @@ public partial class CopySpeedGraph : ThemedPanel
 		}
 		set
 		{
-			base.BackgroundImageLayout = value;
+			base.BackgroundImageLayoutOVERRIDE = value;
 		}
 	}
 
 	public CopySpeedGraph()
 	{
-		transferTimer = new TimingTools.TransferStopwatch(false, "");
+		transferTimer = new BFStopwatch(false, "");
 		speedSamples = new List<SpeedSample>();
 		labelText = "";
 		InitialiseLayout();
@@ -203,7 +204,7 @@ public partial class CopySpeedGraph : ThemedPanel
 		}
 		catch (Exception ex)
 		{
-			FormTopMostExceptionMsgBox.Instance.DEBUG_ShowMessageOrException("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+			dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 		}
 	}
 
@@ -221,12 +222,12 @@ public partial class CopySpeedGraph : ThemedPanel
 	{
 		try
 		{
-			PaintEventArgsExtra val = PaintEventArgsExtra.PaintEventArgsExtraMake(eNOGRAPHICS);
+			PaintEventArgsExtra val = PaintEventArgsExtra.PIIt(eNOGRAPHICS);
 			try
 			{
 				val.SetupGraphics(BLEND_MODE.LinesBlend, default(Color?));
-				val.Clear(GraphBackColour);
-				Pen val2 = ThemeSettingsItem.UseGradients(true, false, false);
+				val.Clear(sjnU);
+				Pen val2 = juY.xuc.nuX(true, false, false);
 				try
 				{
 					int num = GetBaseHeight() / 4;
@@ -279,7 +280,7 @@ public partial class CopySpeedGraph : ThemedPanel
 						points.Add(new Point(GetBaseRight() + CalculateBytesXPos(lastSample.BytesCopied), GetBaseTop() + GetBaseHeight()));
 						points.Add(new Point(GetBaseRight(), GetBaseTop() + GetBaseHeight()));
 						FillGraphArea(val, points);
-						Pen val4 = ThemeSettingsItem.UseGradients(true, false, false);
+						Pen val4 = juY.xuc.nuX(true, false, false);
 						try
 						{
 							// A horizontal line across the full width at the height of the latest
@@ -298,12 +299,12 @@ public partial class CopySpeedGraph : ThemedPanel
 						{
 							// The caption's rectangle stops just above the current-speed line and
 							// is bottom-aligned, so the text sits on top of that line.
-							val.DrawString(labelText, FontValue, ThemeSettingsItem.ForeColour.AutoColour(true, false, false), (Color?)null, new Rectangle(GetBaseRight(), GetBaseTop(), GetBaseWidth() - 4, GetBaseHeight() - CalculateBytesYPos(lastSample.Speed) - 4), StringFormatExtension.Apply(val3), TEXT_RENDERING_HINT.SystemDefault, false, true);
+							val.DrawString(labelText, FontValue, BFColourControlsController.BFThemeForeColour(true, false, false), (Color?)null, new Rectangle(GetBaseRight(), GetBaseTop(), GetBaseWidth() - 4, GetBaseHeight() - CalculateBytesYPos(lastSample.Speed) - 4), iy6.vyY.hyd(val3), TEXT_RENDERING_HINT.Default, false, true);
 						}
 						// The same format object is reused, now right-aligned, so the speed
 						// readout sits at the right end of the same line.
 						val3.Alignment = StringAlignment.Far;
-						val.DrawString(Speed.ByteSizeSuffix(GetCurrentSpeed()) + "/s", FontValue, ThemeSettingsItem.ForeColour.AutoColour(true, false, false), (Color?)null, new Rectangle(GetBaseRight(), GetBaseTop(), GetBaseWidth() - 1, GetBaseHeight() - CalculateBytesYPos(lastSample.Speed)), StringFormatExtension.Apply(val3), TEXT_RENDERING_HINT.SystemDefault, false, true);
+						val.DrawString(Wma.tme.ukO(GetCurrentSpeed()) + "/s", FontValue, BFColourControlsController.BFThemeForeColour(true, false, false), (Color?)null, new Rectangle(GetBaseRight(), GetBaseTop(), GetBaseWidth() - 1, GetBaseHeight() - CalculateBytesYPos(lastSample.Speed)), iy6.vyY.hyd(val3), TEXT_RENDERING_HINT.Default, false, true);
 					}
 				}
 				DrawBorder(val);
@@ -315,7 +316,7 @@ public partial class CopySpeedGraph : ThemedPanel
 		}
 		catch (Exception ex)
 		{
-			FormTopMostExceptionMsgBox.Instance.DEBUG_ShowMessageOrException("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+			dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 		}
 	}
 
@@ -345,8 +346,8 @@ public partial class CopySpeedGraph : ThemedPanel
 	private void InitialiseLayout()
 	{
 		// The graph uses the full client area with no margin or padding.
-		base.Margin = Padding.Empty;
-		base.Padding = Padding.Empty;
+		base.OwnMargin = Padding.Empty;
+		base.OwnPadding = Padding.Empty;
 	}
 
 	/// <summary>
