@@ -463,3 +463,5 @@ namespace Windows.Foundation { }
 namespace Windows.Management.Core { }
 namespace Windows.System { }
 namespace BFServerClasses { }
+namespace JIji { }
+namespace GNW8 { }

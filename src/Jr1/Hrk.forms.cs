@@ -18,6 +18,21 @@ namespace Jr1
         }
 
         /// <summary>
+        /// The decimal that far from start to target, moved linearly (not rounded); the target
+        /// (isDone true) at or past the duration, or with a duration of 0 or less.
+        /// </summary>
+        public static decimal GetTweenValueDecimal(decimal start, decimal target, decimal elapsed, decimal duration, out bool isDone)
+        {
+            if (duration <= 0m || elapsed >= duration)
+            {
+                isDone = true;
+                return target;
+            }
+            isDone = false;
+            return start + (target - start) * Math.Max(0m, elapsed / duration);
+        }
+
+        /// <summary>
         /// The rectangle that far from start to target, each edge value moved linearly and rounded;
         /// the target (isDone true) at or past the duration, or with a duration of 0 or less.
         /// </summary>

@@ -8,7 +8,6 @@ using Jjni;
 using Ujnm;
 using VjnZ;
 using STD;
-using static FlashControl.FlashUtility;
 using hIgO;
 using WIIq;
 using XIlm;
@@ -27,13 +26,21 @@ using FT9;
 using UTv.xTF;
 using Jr1;
 using dITI;
+using I00E;
+using BFTimer = TIpU.wIp2;
+using FadeHelper = pI31.fI3k;
+using ControlScaleModeChangedEventArgs = TIeT.AIeX;
+using GRAPHICSOPTIONS = WIIq.xIIa;
+using ImagesPainting = XIlm.RIly.LEms;
+using GLPIL = QIES.RIEU;
+using TweenAndEase = Jr1.Hrk;
 
 namespace GarneNix.UserControls
 {
     /// <summary>
     /// Custom themed image control that fades from the current image to a new one.
     /// </summary>
-    public class FadingImageControl : Control, ICopyBFSized, ICopyBFCloneForFonting, ICopyBFCloneForCustomTheming, ICopyBFCloneForZooming
+    public class FadingImageControl : Control, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
     {
         private Bitmap liveImage;
         private Bitmap fadingImage;
@@ -54,7 +61,7 @@ namespace GarneNix.UserControls
 
         public FadingImageControl()
         {
-            TimingSetters.BFStartTimerForDebugBuild();
+            znLS.zY7Q();
             //*******************************************************
             fadeHelper = new FadeHelper(false, string.Empty);
             //*******************************************************
@@ -125,7 +132,7 @@ namespace GarneNix.UserControls
                 // Errors while painting are logged and not rethrown, so a failed paint leaves the
                 // control showing its last frame.
                 base.OnPaint(eNOGRAPHICS);
-                using(GRAPHICSOPTIONS g = GRAPHICSOPTIONS.HIGHQUALITYBFCached(eNOGRAPHICS, null))//DISPOSE
+                using(GRAPHICSOPTIONS g = GRAPHICSOPTIONS.PIIt(eNOGRAPHICS, null))//DISPOSE
                 {
                     g.SetupGraphics(ImagesPainting.LinesOverwrite, null);
                     // The control uses the Opaque style and paints no background, so the whole
@@ -138,7 +145,7 @@ namespace GarneNix.UserControls
                         g.SetupGraphics(ImagesPainting.ImagesOverwrite, null);
                         // The live image is stretched to the full client area, so both images are
                         // drawn to the same rectangle and line up.
-                        g.DrawImage(this.liveImage, new Rectangle(0, 0, this.ClientSize.Width, this.ClientSize.Height), null, null, ColorMatrixFlag.Default, ColorAdjustType.Default, false, true, decimal.Zero);
+                        g.DrawImageHighQualityFallbackToGdiOnly(this.liveImage, new Rectangle(0, 0, this.ClientSize.Width, this.ClientSize.Height), null, null, ColorMatrixFlag.Default, ColorAdjustType.Default, false, true, decimal.Zero);
                         if (this.fadingImage != null)
                         {
                             g.SetupGraphics(ImagesPainting.ImagesBlend, null);
@@ -286,7 +293,7 @@ namespace GarneNix.UserControls
         {
             // Messages handled by this check are not passed to the base WndProc.
             if(
-                UEFNos.ControlBeginEndUpdateWMUnderstander(m, true, false, true))
+                xTA.sTN(m, true, false, true))
                 {
                 return;
             }
@@ -670,7 +677,7 @@ namespace GarneNix.UserControls
         #endregion
         #region ICopyBFCloneForZooming
 
-        Size ICopyBFCloneForZooming.PreferredSize
+        Size Jjni.mjn3.PreferredSize
         {
             get
             {
