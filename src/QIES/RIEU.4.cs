@@ -171,14 +171,16 @@ public static partial class RIEU
         {
             for (int j = 0; j < signature.Length; j++)
             {
-                if (data[i] != signature[j])
+                if (data[i + j] != signature[j])
                 {
                     break;
                 }
 
+                // The index handed back is the first byte past the signature, where the size
+                // readers count their offsets from (a PNG's width is 8 bytes past it).
                 if (j + 1 == signature.Length)
                 {
-                    matchIndex = i + 1;
+                    matchIndex = i + j + 1;
                     return true;
                 }
             }
