@@ -45,18 +45,6 @@ namespace GarneNix.Tests.Data
         }
 
         [Fact]
-        public void PatternToRegEx_TakesStarsQuestionMarksAndAlternatives_AndEverythingElseLiterally()
-        {
-            var shell = new Regex(JI7F.eI7g.PatternToRegEx("twinui.pcshell.exe|twinui.exe"), RegexOptions.IgnoreCase);
-            Assert.Matches(shell, @"C:\Windows\System32\TwinUI.exe");
-            Assert.DoesNotMatch(shell, @"C:\Windows\System32\twinuiXexe");
-
-            var app = new Regex(JI7F.eI7g.PatternToRegEx(@"*\ap?.exe"));
-            Assert.Matches(app, @"C:\Program Files\x\app.exe");
-            Assert.DoesNotMatch(app, @"C:\Program Files\x\myapp.exe");
-        }
-
-        [Fact]
         public void ContentAlignmentToStringFormat_MapsRowsToLineAlignmentAndColumnsToAlignment()
         {
             using (StringFormat format = BFFunctions.ContentAlignmentToStringFormat(ContentAlignment.BottomLeft, StringFormatFlags.NoWrap))

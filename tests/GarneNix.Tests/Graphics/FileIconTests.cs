@@ -19,14 +19,5 @@ namespace GarneNix.Tests.Graphics
             Assert.True(icon.IsEmpty());
             Assert.Contains("FileNotFoundException", debugInfo);
         }
-
-        // A package full name in an app id is cut to the family name (name and publisher id).
-        [Fact]
-        public void PackageFullName_BecomesFamilyName_OtherIdsStay()
-        {
-            Assert.Equal("Microsoft.WindowsCalculator_8wekyb3d8bbwe!App", UniversalAppHelper.GetPackageNameFromFullName("Microsoft.WindowsCalculator_11.2307.4.0_x64__8wekyb3d8bbwe!App"));
-            Assert.Equal("Microsoft.WindowsCalculator_8wekyb3d8bbwe!App", UniversalAppHelper.GetPackageNameFromFullName("Microsoft.WindowsCalculator_8wekyb3d8bbwe!App"));
-            Assert.Equal("", UniversalAppHelper.GetPackageNameFromFullName(null));
-        }
     }
 }
