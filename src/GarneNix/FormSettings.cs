@@ -8,9 +8,9 @@ using BFClientTools.BFPublicEnums;
 using Microsoft.Win32;
 using BFProcess = GarneNix.ProcessTools;
 
-namespace GarneNix
+namespace ZENMEREN
 {
-  public partial class FormSettings
+  public partial class MG4
   {
     private async Task RestoreSettingsAsync(string fileBackup, string licenseKeyToOverwrite)
     {
@@ -40,31 +40,31 @@ namespace GarneNix
         // Internal values are read before the root is deleted and written back after the import,
         // so the imported backup cannot replace them.
         Dictionary<string, string> backupRegistryValues = new();
-        if (BFRegistry.GetSubKeyValueNames(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetInternalValuesKey(true), out string[] values))
+        if (BFRegistry.GetSubKeyValueNames(BFRegistryHiveEnum.CurrentUser, BFRegistry.hI7W(true), out string[] values))
         {
-          BFLog.Write("Internal registry values: " + BFConvert.IntToString(values.Length, null), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+          dITI.wITl.VITc("Internal registry values: " + BFConvert.IntToString(values.Length, null), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
           foreach (var item in values)
-            backupRegistryValues.Add(item, BFRegistry.ReadValueString(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetInternalValuesKey(true), item, true));
+            backupRegistryValues.Add(item, BFRegistry.ReadValueString(BFRegistryHiveEnum.CurrentUser, BFRegistry.hI7W(true), item, true));
         }
 
         // A Pro licence key is kept when the caller passes none, so restoring an unlicensed backup
         // does not drop it.
-        string currentLicenseKey = _BFClient.LicenseKey;
-        if (_BFClient.LicenseProEnum == BFLicenseProEnum.ProLicensed
+        string currentLicenseKey = vpT.LicenseKey;
+        if (vpT.jIOJ == BFLicenseProEnum.ProLicensed
           && licenseKeyToOverwrite.Length == 0)
           licenseKeyToOverwrite = currentLicenseKey;
 
         // The root is copied to the "_RestoreSettings" sibling before being deleted, so the
         // finally block has a snapshot to copy back; clearing any older snapshot first keeps stale
         // keys out of it.
-        BFRegistry.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetRegistryRoot() + "_RestoreSettings");
-        BFRegistry.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.GetRegistryRoot(), BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.GetRegistryRoot() + "_RestoreSettings");
-        BFRegistry.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetRegistryRoot());
+        BFRegistry.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, BFRegistry.zI77() + "_RestoreSettings");
+        BFRegistry.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.zI77(), BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.zI77() + "_RestoreSettings");
+        BFRegistry.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, BFRegistry.zI77());
 
         // Runs the working file elevated with "/s" and the backup path, waiting up to 15 seconds;
         // a false result throws with the exit code and stderr, which skips re-applying internal
         // values and the licence.
-        if (BFProcess.StartProcessAsAdministrator(_BFClient, fileBackupWorking, $@"/s ""{fileBackup}""", BFTime.FromSeconds(15), true, out int ExitCode, out string StdErr))
+        if (BFProcess.StartProcessAsAdministrator(vpT, fileBackupWorking, $@"/s ""{fileBackup}""", FS5.cSh.FromSeconds(15), true, out int ExitCode, out string StdErr))
         {
           // successful restore settings (registry).
         }
@@ -76,16 +76,16 @@ ExitCode: " + BFConvert.IntToString(ExitCode, null) + @"
 ---------------------------------------------");
 
         foreach (string r in backupRegistryValues.Keys)
-          BFRegistry.WriteValue(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetInternalValuesKey(true), r, backupRegistryValues[r], RegistryValueKind.String);
+          BFRegistry.WriteValue(BFRegistryHiveEnum.CurrentUser, BFRegistry.hI7W(true), r, backupRegistryValues[r], RegistryValueKind.String);
 
         // When neither the restored settings nor the caller supply a key, the key read before the
         // restore is applied again.
-        if (BFRegistry.ReadValueString(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetRegistryRoot(), "_ApplicationFormSettings\\LicenseKey", true).Length == 0
+        if (BFRegistry.ReadValueString(BFRegistryHiveEnum.CurrentUser, BFRegistry.zI77(), "_ApplicationFormSettings\\LicenseKey", true).Length == 0
           && licenseKeyToOverwrite.Length == 0)
           licenseKeyToOverwrite = currentLicenseKey;
 
         if (licenseKeyToOverwrite.Length > 0)
-          _BFClient.LicenseKeySet(licenseKeyToOverwrite, "RestoreSettings");
+          vpT.LicenseKeySet(licenseKeyToOverwrite, "RestoreSettings");
 
         // Listeners are notified before the form reloads, then the reloaded state is saved and the
         // async listeners run.
@@ -97,24 +97,24 @@ ExitCode: " + BFConvert.IntToString(ExitCode, null) + @"
         if (SettingsRestoredAsync != null)
           await SettingsRestoredAsync();
 
-        BFMessage.ShowSimple(_BFClient, _onlineHelp.LinkOnlineHelp, true, BFMessageModeEnum.Info, this, BFMessageBlockModeEnum.Block, _BFClient.TextResources().Key(BFText.Key.BFFormSettings_Strings_RestoreSettingsSuccess), BFMessageFocusModeEnum.DoNothing); // Settings restored.
+        PISU.TIS2.GISD(vpT, helpLink.LinkOnlineHelp, true, BFMessageModeEnum.Info, this, BFMessageBlockModeEnum.Block, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RestoreSettingsSuccess), BFMessageFocusModeEnum.DoNothing); // Settings restored.
       }
       catch (Exception ex)
       {
-        BFLog.Write("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-        BFMessage.ShowError(_BFClient, _onlineHelp.LinkOnlineHelp, this, BFMessageBlockModeEnum.Block, _BFClient.TextResources().Key(BFText.Key.BFFormSettings_Strings_RestoreSettingsFailed), ex, BFMessageFocusModeEnum.DoNothing);
+        dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+        PISU.TIS2.aIS9(vpT, helpLink.LinkOnlineHelp, this, BFMessageBlockModeEnum.Block, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RestoreSettingsFailed), ex, BFMessageFocusModeEnum.DoNothing);
       }
       finally
       {
         // The rollback fires only when fewer than 5 values remain directly under the registry
         // root, treating that as a failed or empty import; it runs after both success and failure,
         // so a successful restore must leave at least 5 values there.
-        if (BFRegistry.GetSubKeyValueNames(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetRegistryRoot(), out string[] restoredValues)
+        if (BFRegistry.GetSubKeyValueNames(BFRegistryHiveEnum.CurrentUser, BFRegistry.zI77(), out string[] restoredValues)
           && restoredValues.Length < 5)
         {
-          BFLog.Write("General failure has occurred. Restoring previous settings.", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
-          BFRegistry.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.GetRegistryRoot() + "_RestoreSettings", BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.GetRegistryRoot());
-          BFRegistry.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, BFRegistry.GetRegistryRoot() + "_RestoreSettings");
+          dITI.wITl.VITc("General failure has occurred. Restoring previous settings.", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+          BFRegistry.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.zI77() + "_RestoreSettings", BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, BFRegistry.zI77());
+          BFRegistry.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, BFRegistry.zI77() + "_RestoreSettings");
         }
       }
     }
@@ -125,14 +125,14 @@ ExitCode: " + BFConvert.IntToString(ExitCode, null) + @"
       {
         if (webViewDebuginfo == null)
           throw new Exception("Unexpected logic error in function in code in software.");
-        webViewDebuginfo.GetWebViewControl().Visible = false;
+        webViewDebuginfo.IIqD().Visible = false;
         // The scroll offset is saved before reloading so the refreshed page can return to the same
         // position; the control stays hidden while loading.
         webViewDebuginfo.SetSavedScrollOffset(await webViewDebuginfo.GetScrollOffsetAsync());
 
         // The HTML is only rebuilt on request or when none is cached yet.
         if (forceDebugInfoReload || _debugInfoHtml.Length == 0)
-          _BFClient.DebugInfo().GetDebugInfoHtml(_debugInfoSource, out _txtDebugInfoFull, out _debugInfoHtml);
+          vpT.WIsO().GetDebugInfoHtml(_debugInfoSource, out _txtDebugInfoFull, out _debugInfoHtml);
 
         if (webViewDebuginfo == null)
           throw new Exception("Unexpected logic error in function in code in software.");
@@ -140,9 +140,9 @@ ExitCode: " + BFConvert.IntToString(ExitCode, null) + @"
 
         if (webViewDebuginfo == null)
           throw new Exception("Unexpected logic error in function in code in software.");
-        webViewDebuginfo.GetWebViewControl().Visible = true;
+        webViewDebuginfo.IIqD().Visible = true;
       }
-      catch (Exception ex) { BFLog.Write("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
+      catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
     }
 
     private async void buttonApply_Click(object sender, EventArgs e)
@@ -162,7 +162,7 @@ ExitCode: " + BFConvert.IntToString(ExitCode, null) + @"
           tabSettings_SelectedIndexChanged(null, null);
         }
       }
-      catch (Exception ex) { BFLog.Write("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
+      catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
       finally
       {
         buttonOK.Enabled = true;

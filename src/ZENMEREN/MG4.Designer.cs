@@ -21,6 +21,9 @@ namespace ZENMEREN
         protected Hj9d.Nj96 licenceKeyLBLStatusRec;
         protected System.Media.SoundPlayer lnkUpdateAudioEffectPreview, lnkUpdateAudioEffectPreview2;
         protected System.Windows.Forms.ToolTip tipMain;
+        // The window's buttons along its bottom edge (FormSettings.cs presses and enables them).
+        protected System.Windows.Forms.Panel pnlButtons;
+        protected ujYt.djYV buttonOK, buttonCancel, buttonApply, buttonRestoreSettings;
 
         private void InitializeComponent()
         {
@@ -50,7 +53,31 @@ namespace ZENMEREN
             SPL.Dock = System.Windows.Forms.DockStyle.Top;
             vP8.Controls.AddRange(new System.Windows.Forms.Control[] { rPZ, rPi, FP3, KP1, JPH, hbd, HPw, SPL });
             vP8.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlButtons = new System.Windows.Forms.Panel();
+            buttonOK = new ujYt.djYV();
+            buttonCancel = new ujYt.djYV();
+            buttonApply = new ujYt.djYV();
+            buttonRestoreSettings = new ujYt.djYV();
+            buttonRestoreSettings.Name = "buttonRestoreSettings";
+            buttonRestoreSettings.Text = "Restore Settings";
+            buttonRestoreSettings.Dock = System.Windows.Forms.DockStyle.Left;
+            buttonApply.Name = "buttonApply";
+            buttonApply.Text = "Apply";
+            buttonApply.Dock = System.Windows.Forms.DockStyle.Right;
+            buttonApply.Click += buttonApply_Click;
+            buttonCancel.Name = "buttonCancel";
+            buttonCancel.Text = "Cancel";
+            buttonCancel.Dock = System.Windows.Forms.DockStyle.Right;
+            buttonCancel.Click += btnCancel_Click;
+            buttonOK.Name = "buttonOK";
+            buttonOK.Text = "OK";
+            buttonOK.Dock = System.Windows.Forms.DockStyle.Right;
+            buttonOK.Click += buttonOK_Click;
+            pnlButtons.Controls.AddRange(new System.Windows.Forms.Control[] { buttonRestoreSettings, buttonOK, buttonCancel, buttonApply });
+            pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+            pnlButtons.Height = 32;
             Controls.Add(vP8);
+            Controls.Add(pnlButtons);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace ZENMEREN
         public readonly MImc.iImn UIStyleSheet;
         private bool lvLangUITHREADONLY;
         private hIql.gIaz webDialogChangelog;
-        private hIql.gIaz lvLangWebDialogChangelogDebug;
+        private hIql.gIaz webViewDebuginfo;
         BFEnums.LinkTagID lblRestartInstalledOrPortableToSwitchTagID;
         BFEnums.LinkTagID lblRestartPortableToInstallProcessTagID;
         BFEnums.LinkTagID lblRestartAdminToSwitchProcessTagID;
@@ -231,8 +231,8 @@ namespace ZENMEREN
             {
                 // The throw is caught below and logged, so a completion without a view never
                 // reaches the caller.
-                if (lvLangWebDialogChangelogDebug == null) { throw new Exception("The webdebug shouldn't be finishing loading if it's not initialized."); }
-                var lDocumentTitle = lvLangWebDialogChangelogDebug.GetDocumentTitle();
+                if (webViewDebuginfo == null) { throw new Exception("The webdebug shouldn't be finishing loading if it's not initialized."); }
+                var lDocumentTitle = webViewDebuginfo.GetDocumentTitle();
                 // A page that finishes with an empty title counts as a failed load. It is retried
                 // only when there is a last good URL to go back to.
                 if (lDocumentTitle.Length == 0 && lastUrlSucceeded != null && lastUrlSucceeded.Length > 0)
@@ -241,10 +241,10 @@ namespace ZENMEREN
                     {
                         // The check runs again inside the delayed callback because Dispose may
                         // have nulled the field in the meantime.
-                        if (lvLangWebDialogChangelogDebug == null) { throw new Exception("The webdebug shouldn't be finishing loading if it's not initialized."); }
+                        if (webViewDebuginfo == null) { throw new Exception("The webdebug shouldn't be finishing loading if it's not initialized."); }
                         // lastUrlSucceeded is also read again at run time. An empty or null value
                         // means the reload is skipped.
-                        if (lastUrlSucceeded != null && lastUrlSucceeded.Length > 0) { await lvLangWebDialogChangelogDebug.GoToURLAsync(lastUrlSucceeded); }
+                        if (lastUrlSucceeded != null && lastUrlSucceeded.Length > 0) { await webViewDebuginfo.GoToURLAsync(lastUrlSucceeded); }
                     }));
                 }
             }
@@ -339,8 +339,8 @@ namespace ZENMEREN
             {
                 webDialogChangelog?.Dispose();
                 webDialogChangelog = null;
-                lvLangWebDialogChangelogDebug?.Dispose();
-                lvLangWebDialogChangelogDebug = null;
+                webViewDebuginfo?.Dispose();
+                webViewDebuginfo = null;
                 if (disposing && components != null)
                 {
                     components.Dispose();

@@ -83,16 +83,48 @@ namespace ZENMEREN
         /// <summary>Apply: the caller's apply check, then its save and its clean-up.</summary>
         private async Task btnApply_Click_Delegated()
         {
+            await SaveSettingsAsync(false);
+        }
+
+        /// <summary>
+        /// Saves the window's settings: the caller's apply check, then its save (told whether
+        /// everything is reloaded) and its clean-up. False when the apply check refuses or the save
+        /// reports failure; with no save step there is nothing to fail, so true.
+        /// </summary>
+        private async Task<bool> SaveSettingsAsync(bool forceReloadEverything)
+        {
             if (methodProcessApplyClicked != null && !methodProcessApplyClicked())
             {
-                return;
+                return false;
             }
+            bool saved = true;
             if (methodSaveAsyncUITHREADONLY != null)
             {
-                await methodSaveAsyncUITHREADONLY(false, false, false);
+                saved = await methodSaveAsyncUITHREADONLY(forceReloadEverything, false, false);
             }
             methodSaveCleanupUITHREADONLY?.Invoke();
+            return saved;
         }
+
+        /// <summary>Apply can be pressed when the window's caller gave it a save step to run.</summary>
+        private void UpdateApplyButton()
+        {
+            buttonApply.Enabled = methodSaveAsyncUITHREADONLY != null;
+        }
+
+        /// <summary>Told after a settings backup was restored, before the window reloads.</summary>
+        public event UTv.xTF.KEiY SettingsRestored;
+
+        /// <summary>Awaited after a restore, once the reloaded settings were saved.</summary>
+        public event Func<Task> SettingsRestoredAsync;
+
+        /// <summary>
+        /// The debug information the page host shows: the level it is built for, its plain text and
+        /// its HTML ("" until first built).
+        /// </summary>
+        private ElvoRio.BFPublicEnums.BFDebugInfoLevelEnum _debugInfoSource = ElvoRio.BFPublicEnums.BFDebugInfoLevelEnum.Normal;
+        private string _txtDebugInfoFull = "";
+        private string _debugInfoHtml = "";
 
         /// <summary>The licence labels' states.</summary>
         internal enum StatusTypeEnum

@@ -10,6 +10,13 @@ namespace bIcc
         public static bool FileExists(string path, bool throwIfNotFound) => sIcU(path, throwIfNotFound);
 
         /// <summary>
+        /// The folder the settings restore puts its working file in (bIcT): LbS.CbU's restore
+        /// builds the same path from bIcT where the settings window's (MG4, FormSettings.cs) builds
+        /// it from this name.
+        /// </summary>
+        public static string BIN_BFSendLogProcessDir() => bIcT();
+
+        /// <summary>
         /// Clears the file's read-only attribute so it can be written or deleted. True when the
         /// file exists and is writable afterwards; a missing file gives false. A failure is
         /// logged, or thrown with throwOnError.

@@ -208,7 +208,8 @@ namespace hIql
 
         /// <summary>
         /// A page has loaded: the address bar shows it, its scroll bars are hidden when they are
-        /// off, and a browser hidden while loading is shown again.
+        /// off, it is scrolled to a saved offset (SetSavedScrollOffset), and a browser hidden while
+        /// loading is shown again.
         /// </summary>
         private void LocalDashboard()
         {
@@ -217,6 +218,7 @@ namespace hIql
             {
                 _ = webView.CoreWebView2.ExecuteScriptAsync("document.documentElement.style.overflow='hidden';");
             }
+            ApplySavedScrollOffset();
             if (hideWhenLoading && webView != null && !webView.Visible)
             {
                 webView.Visible = true;
