@@ -21,7 +21,7 @@ namespace ZENMEREN
         protected Hj9d.Nj96 licenceKeyLBLStatusRec;
         protected System.Media.SoundPlayer lnkUpdateAudioEffectPreview, lnkUpdateAudioEffectPreview2;
         protected System.Windows.Forms.ToolTip tipMain;
-        // The window's buttons along its bottom edge (FormSettings.cs presses and enables them).
+        // The window's buttons along its bottom edge (FormSettings.cs handles and enables them).
         protected System.Windows.Forms.Panel pnlButtons;
         protected ujYt.djYV buttonOK, buttonCancel, buttonApply, buttonRestoreSettings;
 
@@ -58,9 +58,10 @@ namespace ZENMEREN
             buttonCancel = new ujYt.djYV();
             buttonApply = new ujYt.djYV();
             buttonRestoreSettings = new ujYt.djYV();
+            // The restore button has no click handler in this build (the restore that asks for the
+            // backup file is in MG4.2.cs, out of the build), so it is made but not placed.
             buttonRestoreSettings.Name = "buttonRestoreSettings";
             buttonRestoreSettings.Text = "Restore Settings";
-            buttonRestoreSettings.Dock = System.Windows.Forms.DockStyle.Left;
             buttonApply.Name = "buttonApply";
             buttonApply.Text = "Apply";
             buttonApply.Dock = System.Windows.Forms.DockStyle.Right;
@@ -73,7 +74,7 @@ namespace ZENMEREN
             buttonOK.Text = "OK";
             buttonOK.Dock = System.Windows.Forms.DockStyle.Right;
             buttonOK.Click += buttonOK_Click;
-            pnlButtons.Controls.AddRange(new System.Windows.Forms.Control[] { buttonRestoreSettings, buttonOK, buttonCancel, buttonApply });
+            pnlButtons.Controls.AddRange(new System.Windows.Forms.Control[] { buttonOK, buttonCancel, buttonApply });
             pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             pnlButtons.Height = 32;
             Controls.Add(vP8);
