@@ -16,7 +16,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
         {
             // A zero handle is rejected before the window class is looked up, because the lookup
             // needs a real window.
-            if (windowHandle == nint.Zero)
+            if (windowHandle == IntPtr.Zero)
             {
                 startMenuType = ElvoRio.BFPublicEnums.StartMenuTypeEnum.NULL;
                 return false;
@@ -38,8 +38,8 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                 && qMW.QM4.EqualsOrdinalIgnoreCase(host.wIsi().GetProcessMainFileName(windowHandle), new[] { bIcc.lIcn.CIc2() })
                 && xnj3.cnjM.Value.Length > 0
                 && oI7H.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Exstart), bIcc.lIcn.CIc2(wIna.NTe.StartMenu_ClassicModternUI_n), 1, false) > 0
-                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.Start11_DV2ControlHost_n)) != nint.Zero
-                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartMenu_Experience_n)) != nint.Zero)
+                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.Start11_DV2ControlHost_n)) != IntPtr.Zero
+                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartMenu_Experience_n)) != IntPtr.Zero)
             {
                 startMenuType = ElvoRio.BFPublicEnums.StartMenuTypeEnum.Start11_DV2ControlHost;
                 return true;
@@ -51,8 +51,8 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                 && qMW.QM4.EqualsOrdinalIgnoreCase(host.wIsi().GetProcessMainFileName(windowHandle), new[] { bIcc.lIcn.CIc2() })
                 && unj7.lnjh.Value.Length > 0
                 && oI7H.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Explorer), bIcc.lIcn.CIc2(wIna.NTe.UseClassicStartMenu_n), 1, false) > 0
-                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.Start10_DV2ControlHost_n)) != nint.Zero
-                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartMenu_NewApp_n)) != nint.Zero)
+                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.Start10_DV2ControlHost_n)) != IntPtr.Zero
+                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartMenu_NewApp_n)) != IntPtr.Zero)
             {
                 startMenuType = ElvoRio.BFPublicEnums.StartMenuTypeEnum.Start10_DV2ControlHost;
                 return true;
@@ -63,7 +63,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
             if (qMW.QM4.EqualsOrdinalIgnoreCase(windowClass, new[] { bIcc.lIcn.CIc2(wIna.NTe.StartMenu10_n) })
                 && qMW.QM4.EqualsOrdinalIgnoreCase(host.wIsi().GetProcessMainFileName(windowHandle), new[] { bIcc.lIcn.CIc2() })
                 && znj1.Anjp.Value.Length > 0
-                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartAllBack_DV2ControlHost_n)) != nint.Zero)
+                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartAllBack_DV2ControlHost_n)) != IntPtr.Zero)
             {
                 startMenuType = ElvoRio.BFPublicEnums.StartMenuTypeEnum.StartAllBack_DV2ControlHost;
                 return true;
@@ -74,7 +74,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
             if (qMW.QM4.EqualsOrdinalIgnoreCase(windowClass, new[] { bIcc.lIcn.CIc2(wIna.NTe.Explorer_n) })
                 && qMW.QM4.EqualsOrdinalIgnoreCase(host.wIsi().GetProcessMainFileName(windowHandle), new[] { bIcc.lIcn.CIc2() })
                 && dnja.fnjV.Value.Length > 0
-                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartIsBack_DV2ControlHost_n)) != nint.Zero)
+                && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartIsBack_DV2ControlHost_n)) != IntPtr.Zero)
             {
                 startMenuType = ElvoRio.BFPublicEnums.StartMenuTypeEnum.StartIsBack_DV2ControlHost;
                 return true;

@@ -214,11 +214,11 @@ namespace AIkK
                     return false;
                 if (oIRR.hIR9.tIRZ() != BFPublicEnums.BFOSVersionEnum.Win11)
                     return result;
-                if (CIkB.onjD.TnjA == true)
+                if (CIkB.onjD.TnjA.Value == true)
                     return result;
-                if (CIkB.znj1.nnje == true)
+                if (CIkB.znj1.nnje.Value == true)
                     return result;
-                if (CIkB.dnja.Fnjt == true)
+                if (CIkB.dnja.Fnjt.Value == true)
                     return result;
                 return false;
             }

@@ -14,6 +14,7 @@ using YMn;
 using zcq;
 using static ElvoRio.BFNativeEnums.SHAppBarMessageMessageEnum;
 using static ElvoRio.BFNativeMethods;
+using static ElvoRio.BFNativeStructs;
 using Color = System.Drawing.Color;
 using Rectangle = System.Drawing.Rectangle;
 using Size = System.Drawing.Size;
@@ -22,12 +23,19 @@ namespace AIkK
 {
     public static partial class CIkB
     {
-        private static readonly FS5.cSh versionApi;
-        public static readonly DIml.FIyz AppManager;
-        public static readonly YIyE.jIyj ReleaseVersionInfo;
-        public static readonly xQK.JQs<bool> IsTaskbarIntegrationEnabled;
-        private static readonly xQK.JQs<int> taskbarIntegrationLevel;
-        public static xQK.JQs<bool> IsTaskbarAutoHideEnabled;
+        /// <summary>The time between updates that the start menu settings below share; made by the static constructor.</summary>
+        internal static readonly FS5.cSh dIkt;
+        /// <summary>
+        /// The saved name of the monitor whose taskbar shows the window list (compared with
+        /// hIgO.fIgK.wIgZ); the static constructor makes the setting.
+        /// </summary>
+        internal static readonly DIml.FIyz sIk8;
+        /// <summary>Whether the taskbar strip is given back to the split monitors that don't hold the taskbar (a registry setting); made by the static constructor.</summary>
+        public static readonly YIyE.jIyj hIkx;
+        public static readonly xQK.JQs<bool> TIko;
+        private static readonly xQK.JQs<int> LIkG;
+        /// <summary>Whether the Windows taskbar auto-hides (ABM_GETSTATE); made by the static constructor.</summary>
+        public static xQK.JQs<bool> XIkP;
 
         public static Color GetForegroundColour(bool isDimmed, out byte alpha, bool useCustomTheme = true)
         {
@@ -145,8 +153,8 @@ namespace AIkK
                             BFLogLevelEnum.L1_Important,
                             true,
                             true,
-                            file: nameof(ADxp).KnQX(),
-                            method: nameof(_.ADyN));
+                            nameof(ADxp).KnQX(),
+                            nameof(_.ADyN));
                     return false;
                 }
             }
@@ -160,8 +168,8 @@ namespace AIkK
                 {
                     // If auto-hide is off, the taskbar can never be hidden, so no window queries
                     // are needed.
-                    if (!IsTaskbarAutoHideEnabled.GQV()) return false;
-                    var mouseOverBounds = GetWindowsTaskbarBoundsMouseOver(out _);
+                    if (!XIkP.GQV()) return false;
+                    var mouseOverBounds = GetWindowsTaskbarBoundsMouseOver(out var _);
                     // An empty rectangle means the lookup failed. It is raised as an exception so
                     // that it is logged and reported as not hidden.
                     if (mouseOverBounds.IsEmpty) throw new Exception(_.ADyr);
@@ -179,8 +187,8 @@ namespace AIkK
                         BFLogLevelEnum.L1_Important,
                         true,
                         true,
-                        file: nameof(ADxp).KnQX(),
-                        method: nameof(_.ADxl));
+                        nameof(ADxp).KnQX(),
+                        nameof(_.ADxl));
                     return false;
                 }
             }
@@ -268,8 +276,8 @@ namespace AIkK
                     BFLogLevelEnum.L2_Detailed,
                     true,
                     true,
-                    file: nameof(ADxp).KnQX(),
-                    method: nameof(_.ADxk));
+                    nameof(ADxp).KnQX(),
+                    nameof(_.ADxk));
 
                 // The rectangle is anchored to the app-bar edge the shell reports, while the
                 // length along the edge comes from the window. On a right taskbar with appBar
@@ -291,8 +299,8 @@ namespace AIkK
                         BFLogLevelEnum.L1_Important,
                         true,
                         true,
-                        file: nameof(ADxp).KnQX(),
-                        method: nameof(_.ADxk));
+                        nameof(ADxp).KnQX(),
+                        nameof(_.ADxk));
                 // On failure the side falls back to Bottom and the bounds are empty. Callers
                 // detect failure through IsEmpty.
                 windowsTaskbarSide = TaskbarSideEnum.Bottom;
@@ -308,7 +316,7 @@ namespace AIkK
                 var bounds = GetWindowsTaskbarBoundsMouseOver(out windowsTaskbarSide);
                 if (bounds.IsEmpty) throw new Exception(_.ADyC);
                 // Without auto-hide, the taskbar stays in place, so the full bounds apply.
-                if (!IsTaskbarAutoHideEnabled.GQV()) return bounds;
+                if (!XIkP.GQV()) return bounds;
                 // With auto-hide on, only a 2-pixel strip along the screen edge is returned. For a
                 // bottom bar ending at 1080, that is Y 1078 and height 2.
                 if (windowsTaskbarSide == TaskbarSideEnum.Left) return new Rectangle(bounds.X, bounds.Y, 2, bounds.Height);
@@ -325,8 +333,8 @@ namespace AIkK
                         BFLogLevelEnum.L1_Important,
                         true,
                         true,
-                        file: nameof(ADxp).KnQX(),
-                        method: nameof(_.ADxR));
+                        nameof(ADxp).KnQX(),
+                        nameof(_.ADxR));
                 windowsTaskbarSide = TaskbarSideEnum.Bottom;
                 return Rectangle.Empty;
             }
@@ -343,7 +351,7 @@ namespace AIkK
                 // ABS_ALWAYSONTOP alone, so turning auto-hide off keeps the taskbar always on top.
                 // The return value of SHAppBarMessage is not checked, so true only means no
                 // exception was thrown.
-                appBarData.lParam = isAutoHidden ? 3 : 2;
+                appBarData.lParam = (nint)(isAutoHidden ? 3 : 2);
                 SHAppBarMessage(ABM_SETSTATE, ref appBarData);
                 return true;
             }
@@ -356,8 +364,8 @@ namespace AIkK
                         BFLogLevelEnum.L1_Important,
                         true,
                         true,
-                        file: nameof(ADxp).KnQX(),
-                        method: nameof(_.ADxZ));
+                        nameof(ADxp).KnQX(),
+                        nameof(_.ADxZ));
                 return false;
             }
         }

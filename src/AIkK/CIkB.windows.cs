@@ -2,18 +2,6 @@ namespace AIkK
 {
     public static partial class CIkB
     {
-        /// <summary>
-        /// The saved name of the monitor whose taskbar shows the window list (compared with
-        /// hIgO.fIgK.wIgZ); the static constructor makes the setting.
-        /// </summary>
-        internal static DIml.FIyz sIk8;
-
-        /// <summary>Whether the taskbar strip is given back to the split monitors that don't hold the taskbar (a registry setting); made by the static constructor.</summary>
-        public static readonly YIyE.jIyj hIkx;
-
-        /// <summary>The start menu sub-setting the monitor and taskbar code checks; made by the static constructor.</summary>
-        public static readonly xQK.JQs<bool> XIkP;
-
         private const uint WM_SETTINGCHANGE = 0x001A;
 
         /// <summary>

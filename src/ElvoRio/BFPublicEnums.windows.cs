@@ -265,3 +265,42 @@ namespace ElvoRio
         }
     }
 }
+
+namespace ElvoRio
+{
+    public static partial class BFPublicEnums
+    {
+        /// <summary>
+        /// Which start menu a window is: one of the replacement start menus (recognised by window
+        /// class, process and install), the built-in Windows 10 / 11 start menu or search, or none.
+        /// </summary>
+        public enum StartMenuTypeEnum
+        {
+            NULL,
+            Start11_DV2ControlHost,
+            Start10_DV2ControlHost,
+            StartAllBack_DV2ControlHost,
+            StartIsBack_DV2ControlHost,
+            OpenShell,
+            ClassicShell,
+            Win11_StartMenu,
+            Win11_Search,
+            Win10_StartMenu,
+            Win10_Search
+        }
+
+        /// <summary>Whether the Windows taskbar groups the buttons of one program into one.</summary>
+        public enum TaskbarButtonGroupingModeEnum
+        {
+            GroupingEnabled,
+            NoGrouping
+        }
+
+        /// <summary>Whether the Windows taskbar buttons show icons only or icons with their window text.</summary>
+        public enum TaskbarButtonIconTextModeEnum
+        {
+            IconsOnly,
+            IconsAndText
+        }
+    }
+}

@@ -10,5 +10,14 @@ namespace G9H
         {
             return System.Drawing.Color.FromArgb((int)((value >> 24) & 0xFF), (int)(value & 0xFF), (int)((value >> 8) & 0xFF), (int)((value >> 16) & 0xFF));
         }
+    
+        /// <summary>
+        /// The same colour with its alpha replaced by the given one (for numbers stored without a
+        /// usable alpha byte).
+        /// </summary>
+        public static System.Drawing.Color UIntToColourRGBA(uint value, byte alpha)
+        {
+            return System.Drawing.Color.FromArgb(alpha, UIntToColourRGBA(value));
+        }
     }
 }

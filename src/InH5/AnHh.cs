@@ -20,9 +20,9 @@ namespace InH5
         }
 
         /// <summary>
-        /// The same for the strings whose id is itself a text.
+        /// The same for the strings whose id is itself a text (also callable on the id: nameof(X).KnQX()).
         /// </summary>
-        public static string KnQX(string id)
+        public static string KnQX(this string id)
         {
             return "#" + id;
         }

@@ -28,5 +28,13 @@ namespace gILf
         {
             return new System.IntPtr(unchecked((int)(((ushort)high << 16) | (ushort)low)));
         }
+    
+        /// <summary>
+        /// A point as a mouse message's lParam: x in the low word, y in the high word.
+        /// </summary>
+        public static System.IntPtr kILM(System.Drawing.Point point)
+        {
+            return iILi(point.X, point.Y);
+        }
     }
 }
