@@ -13,7 +13,8 @@ namespace MUK
         public static readonly xQK.JQs<bool> OUz = new xQK.JQs<bool>("WindowsTransparencyEffects", false, System.TimeSpan.FromMilliseconds(1000.0), (bool valueCurrent, out ElvoRio.BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo) =>
         {
             returnedExtraInfo = "";
-            if ((OSVersionHelpers.GetOSVersionHighLevel() == ElvoRio.BFPublicEnums.BFOSVersionEnum.Win11) || (OSVersionHelpers.GetOSVersionHighLevel() == ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10))
+            ElvoRio.BFPublicEnums.BFOSVersionEnum osVersion = OSVersionHelpers.GetOSVersionHighLevel();
+            if (osVersion == ElvoRio.BFPublicEnums.BFOSVersionEnum.Win11 || osVersion == ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10)
             {
                 returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
                 return RegistryHelpers.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Themes\Personalize", "EnableTransparency", false, false);
