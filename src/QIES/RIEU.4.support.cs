@@ -3,9 +3,8 @@ using System.Drawing;
 
 namespace QIES
 {
-    // What RIEU.4.cs (image size reading, file icons) needs that no file in the build declares.
-    // The signature fields are declared here and assigned in RIEU.12.cs's static constructor.
-    // GetIconFromFileAsBitmapNullable is RIEU.5.cs's: it goes from here when that file comes in.
+    // What RIEU.4.cs (image size reading) needs that no file in the build declares. The signature
+    // fields are declared here and assigned in RIEU.12.cs's static constructor.
     public static partial class RIEU
     {
         // Fixed leading-byte patterns, assigned in RIEU.12.cs's static constructor: BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
