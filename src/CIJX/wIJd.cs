@@ -13,19 +13,6 @@ namespace CIJX
     /// </summary>
     public static partial class wIJd
     {
-        private const uint LOAD_LIBRARY_AS_DATAFILE = 0x00000002;
-        private const uint LOAD_LIBRARY_AS_IMAGE_RESOURCE = 0x00000020;
-
-        [DllImport("kernel32.dll", EntryPoint = "LoadLibraryExW", CharSet = CharSet.Unicode, SetLastError = true)]
-        private static extern IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, uint dwFlags);
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        [return: MarshalAs(UnmanagedType.Bool)]
-        private static extern bool FreeLibrary(IntPtr hModule);
-
-        [DllImport("user32.dll", EntryPoint = "LoadStringW", CharSet = CharSet.Unicode, SetLastError = true)]
-        private static extern int LoadString(IntPtr hInstance, uint uID, StringBuilder lpBuffer, int nBufferMax);
-
         [DllImport("shlwapi.dll", CharSet = CharSet.Unicode)]
         private static extern int SHLoadIndirectString(string pszSource, StringBuilder pszOutBuf, int cchOutBuf, IntPtr ppvReserved);
 
@@ -86,27 +73,21 @@ namespace CIJX
         private static string GetStringFromMui(string folder, string fileName, uint stringId, string name, out string details)
         {
             string muiFile = Path.Combine(folder, AIdU.zId2.GetLanguageMui(), fileName + ".mui");
-            IntPtr module = LoadLibraryEx(muiFile, IntPtr.Zero, LOAD_LIBRARY_AS_DATAFILE | LOAD_LIBRARY_AS_IMAGE_RESOURCE);
-            if (module == IntPtr.Zero)
+            using (ElvoRio.BFNativeTools.LanguageLibrary library = new ElvoRio.BFNativeTools.LanguageLibrary(name, muiFile, ElvoRio.BFNativeEnums.LoadLibraryExFlagsEnum.LOAD_LIBRARY_AS_DATAFILE | ElvoRio.BFNativeEnums.LoadLibraryExFlagsEnum.LOAD_LIBRARY_AS_IMAGE_RESOURCE, false))
             {
-                details = name + ": " + muiFile + " could not be loaded (error " + Marshal.GetLastWin32Error() + ")";
-                return "";
-            }
-            try
-            {
-                StringBuilder buffer = new StringBuilder(1024);
-                int length = LoadString(module, stringId, buffer, buffer.Capacity);
-                if (length <= 0)
+                if (library.Handle == IntPtr.Zero)
+                {
+                    details = name + ": " + muiFile + " could not be loaded (error " + Marshal.GetLastWin32Error() + ")";
+                    return "";
+                }
+                string text = library.GetResourceString(stringId, name);
+                if (text.Length == 0)
                 {
                     details = name + ": string " + stringId + " not found in " + muiFile + " (error " + Marshal.GetLastWin32Error() + ")";
                     return "";
                 }
                 details = name + ": string " + stringId + " of " + muiFile;
-                return buffer.ToString(0, length);
-            }
-            finally
-            {
-                FreeLibrary(module);
+                return text;
             }
         }
     }

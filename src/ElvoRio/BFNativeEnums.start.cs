@@ -59,7 +59,9 @@ namespace ElvoRio
         public enum LoadLibraryExFlagsEnum : uint
         {
             /// <summary>Maps the file as data only, so its resources can be read without running its code.</summary>
-            LOAD_LIBRARY_AS_DATAFILE = 0x00000002
+            LOAD_LIBRARY_AS_DATAFILE = 0x00000002,
+            /// <summary>Maps the file as an image for its resources only (with the data-file flag, as MUI files are read).</summary>
+            LOAD_LIBRARY_AS_IMAGE_RESOURCE = 0x00000020
         }
     }
 }
