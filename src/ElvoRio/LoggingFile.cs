@@ -235,8 +235,9 @@ namespace ElvoRio
 
             /// <summary>
             /// With TimerToFlushToDisk set, only a forced call writes; other lines wait for
-            /// FlushEvent. When writing, the order is the main file, then the session temp file,
-            /// then the committed temp file.
+            /// FlushEvent. When writing, the order is the session temp file, then the committed
+            /// temp file (only with lines pending, so it is never left empty), then the main file,
+            /// which empties the buffer.
             /// </summary>
             private bool FlushData(bool forceFlush)
             {
@@ -251,13 +252,13 @@ namespace ElvoRio
                     {
                         if (this.filePath != null)
                         {
-                            this.WriteFileWithRetry();
                             this.WriteTempFile(this.tempFileForThisSession);
-                            if (InternalFlags.Runtime.Global_fDisableTrimmedFileWriting == false)
+                            if (InternalFlags.Runtime.Global_fDisableTrimmedFileWriting == false && this.linesToWrite.Count > 0)
                             {
                                 //needs to always be false
                                 this.WriteTempFile(this.lastComittedTempFile);
                             }
+                            this.WriteFileWithRetry();
                         }
                     }
                     return true;
@@ -313,8 +314,8 @@ namespace ElvoRio
             /// <summary>
             /// The committed temp file receives only the pending lines. Any other temp file
             /// receives its current contents plus the pending lines. The last element is dropped
-            /// before joining. An empty array makes new string[-1] throw, and that is caught and
-            /// logged. A write is skipped when the text equals the last text this instance wrote.
+            /// before joining only when it is the empty piece after a final newline. A write is
+            /// skipped when the text equals the last text this instance wrote.
             /// </summary>
             private bool WriteTempFile(string filePath)
             {
@@ -334,8 +335,8 @@ namespace ElvoRio
                         temp = this.TryReadAllText(filePath).Split(LoggingNewline);
                         temp = temp.Concat(this.linesToWrite.ToArray()).ToArray();
                     }
-                    var temp2 = new string[temp.Length - 1]; //remove last empty item (there's a new one an the end)
-                    Array.Copy(temp, temp2, temp.Length - 1);
+                    var temp2 = new string[temp.Length > 0 && temp[temp.Length - 1] == "" ? temp.Length - 1 : temp.Length]; //remove last empty item (there's a new one an the end)
+                    Array.Copy(temp, temp2, temp2.Length);
                     var x = string.Join(Environment.NewLine, temp2);
                     if(lastValueWritten != x)
                     {

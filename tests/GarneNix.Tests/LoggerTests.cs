@@ -39,6 +39,22 @@ namespace GarneNix.Tests
             dITI.wITl.VITc(message, null, BFLogModeEnum.Info, BFLogLevelEnum.L1_Important, false, true, "why");
             Assert.Contains("userComment".PadRight(20) + ": why", LogText());
         }
+
+        [Fact]
+        public void Flush_WritesTheLines_NoErrorEntry_AndCommitsTheLastLine()
+        {
+            string first = "first " + Guid.NewGuid(), second = "second " + Guid.NewGuid(), third = "third " + Guid.NewGuid();
+            dITI.wITl.VITc(first);
+            dITI.wITl.VITc(second);
+            dITI.wITl.VITc(third);
+
+            string text = LogText();
+            string since = text.Substring(text.IndexOf(first, StringComparison.Ordinal));
+            Assert.Contains(second, since);
+            Assert.Contains(third, since);
+            Assert.DoesNotContain("LoggingFile | ", since);
+            Assert.EndsWith(third, File.ReadAllText(Path.ChangeExtension(dITI.wITl.BIT4(), ".last.tmp")).TrimEnd());
+        }
     }
 
     public class ExceptionTextTests
