@@ -63,7 +63,7 @@ namespace hI2
                 // A false return from the elevated start is turned into an exception. That way a
                 // refused or failed start takes the same logging and error-display path as any
                 // thrown error.
-                if (!cINy.lINZ.StartProcessAsAdministrator(mParentMk7, System.IO.Path.GetTempPath(), InH5.AnHh.KnQX(-603795128), FS5.cSh.QSM(15m), true, out int exitCode, out string standardOutput))
+                if (!cINy.lINZ.StartProcessAsAdministrator(mParentMk7, bIcc.lIcn.FIcY(), InH5.AnHh.KnQX(-603795128), FS5.cSh.QSM(15m), true, out int exitCode, out string standardOutput))
                 {
                     throw new Exception(InH5.AnHh.KnQX(-665416313));
                 }
@@ -81,7 +81,7 @@ namespace hI2
             try
             {
                 // Mirrors the set handler; only the helper command and the message keys differ.
-                if (!cINy.lINZ.StartProcessAsAdministrator(mParentMk7, System.IO.Path.GetTempPath(), InH5.AnHh.KnQX(-706708021), FS5.cSh.QSM(15m), true, out int exitCode, out string standardOutput))
+                if (!cINy.lINZ.StartProcessAsAdministrator(mParentMk7, bIcc.lIcn.FIcY(), InH5.AnHh.KnQX(-706708021), FS5.cSh.QSM(15m), true, out int exitCode, out string standardOutput))
                 {
                     throw new Exception(InH5.AnHh.KnQX(1458668752));
                 }
