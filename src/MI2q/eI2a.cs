@@ -139,7 +139,7 @@ namespace MI2q
         /// </summary>
         private eI2a(zIfU.GIf2 bfData, string message, System.Collections.Generic.List<kIS5> buttons) : base(bfData, nameof(eI2a), false)
         {
-            InitializeComponent();
+            Wk8(InitializeComponent);
             this.btnCancel.Visible = false;
             this.Controls.Add(new Label { Location = new Point(8, 8), Size = new Size(498, 48), Text = message ?? "", AutoEllipsis = true });
             int right = this.ClientSize.Width - 8;

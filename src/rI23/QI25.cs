@@ -238,7 +238,7 @@ namespace rI23
         /// </summary>
         private QI25(zIfU.GIf2 bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode) : base(bfData, nameof(QI25), false)
         {
-            InitializeComponent();
+            Wk8(InitializeComponent);
             this.message = message ?? "";
             this.messageMode = messageMode;
             this.expandedHeight = this.Height + (this.txtExceptionInformation.Bottom + 8 - this.ClientSize.Height);

@@ -11,13 +11,21 @@ namespace GarneNix.Tests.Forms
     // The message boxes the start shows. Each goes through DialogPresenter, which, on a thread
     // without a message loop, runs the box on a new STA thread and waits for it. The tests answer
     // the open box as a user would, by pressing its button, and read what it showed.
-    public class MessageBoxTests
+    public class MessageBoxTests : IClassFixture<MessageBoxTests.EndedRun>
     {
+        // A box is set up on the monitors of the program's startup object (one a process), so the
+        // program runs once and ends before the boxes show: no other window thread is running.
+        public sealed class EndedRun
+        {
+            public EndedRun() => new Start.ProgramRun().Dispose();
+        }
+
         private sealed class Seen
         {
             public readonly ManualResetEventSlim Pressed = new ManualResetEventSlim();
             public readonly List<string> Labels = new List<string>();
             public string Details = "";
+            public bool TopMost;
         }
 
         // Starts a thread that waits for a shown box of type TForm, notes its texts and presses
@@ -43,6 +51,7 @@ namespace GarneNix.Tests.Forms
                             }
                             seen.Labels.AddRange(form.Controls.OfType<Label>().Select(l => l.Text));
                             seen.Details = form.Controls.OfType<TextBox>().Select(t => t.Text).FirstOrDefault() ?? "";
+                            seen.TopMost = form.TopMost;
                             button.PerformClick();
                             seen.Pressed.Set();
                         }));
@@ -58,8 +67,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void BoxWithButtons_GivesTheResultOfTheButtonPressed()
         {
-            // One startup object per process: the program's own once the start test has run.
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
+            zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
             var buttons = new List<uIS3.kIS5>
             {
                 new uIS3.kIS5("yes", DialogResult.Yes, null, 80),
@@ -71,17 +79,20 @@ namespace GarneNix.Tests.Forms
 
             Assert.True(seen.Pressed.IsSet);
             Assert.Equal(DialogResult.No, result);
+            // Set by the presenter's Load handler, which runs once the box's setup is done.
+            Assert.True(seen.TopMost);
         }
 
         [Fact]
         public void ErrorBox_ShowsTheMessage_WithDetailsAndTheExceptionBehindMoreInformation()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
+            zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
             PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, new InvalidOperationException("the failure"));
 
             Assert.True(seen.Pressed.IsSet);
+            Assert.True(seen.TopMost);
             Assert.Contains("the message", seen.Labels);
             Assert.Contains("the details", seen.Details);
             Assert.Contains("the failure", seen.Details);
@@ -90,7 +101,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void ErrorBox_InTheTwelveArgumentForm_PutsDetailsIntoTheMessage_WhenNotBehindMoreInformation()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
+            zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
             PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, false);
