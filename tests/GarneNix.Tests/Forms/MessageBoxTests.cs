@@ -8,9 +8,9 @@ using Xunit;
 
 namespace GarneNix.Tests.Forms
 {
-    // The message boxes the start shows. Each goes through DialogPresenter, which, on a thread
-    // without a message loop, runs the box on a new STA thread and waits for it. The tests answer
-    // the open box as a user would, by pressing its button, and read what it showed.
+    // The message boxes the start shows. Each goes through DialogPresenter, which, on an STA
+    // thread without a message loop, runs the box there under its own loop until it closes. The
+    // tests answer the open box as a user would, by pressing its button, and read what it showed.
     public class MessageBoxTests : IClassFixture<MessageBoxTests.EndedRun>
     {
         // A box is set up on the monitors of the program's startup object (one a process), so the
@@ -26,6 +26,21 @@ namespace GarneNix.Tests.Forms
             public readonly List<string> Labels = new List<string>();
             public string Details = "";
             public bool TopMost;
+        }
+
+        // Makes the call from an STA thread without a message loop, as the program shows its boxes
+        // from its own UI thread; the box then runs on that thread. A thread the test runner hands
+        // out may be an MTA pool thread instead: there the presenter runs the box on a thread of
+        // its own and waits by pumping DoEvents, and under Mono's one X11 connection that pump
+        // takes in the box's window events (a button's ConfigureNotify reads its parent's Handle),
+        // so the program's cross-thread check (CheckForIllegalCrossThreadCalls) throws out of the
+        // wait and the call returns with the box still open.
+        private static void OnStaThread(Action call)
+        {
+            var thread = new Thread(() => call());
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
         }
 
         // Starts a thread that waits for a shown box of type TForm, notes its texts and presses
@@ -75,7 +90,8 @@ namespace GarneNix.Tests.Forms
             };
 
             Seen seen = PressWhenShown<Form>(b => b.Tag is uIS3.kIS5 k && k.BISZ == DialogResult.No);
-            DialogResult result = BIS1.VISk.Show(bfData, null, BFPublicEnums.LinkTagID.NULL, "message", buttons, BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
+            DialogResult result = DialogResult.None;
+            OnStaThread(() => result = BIS1.VISk.Show(bfData, null, BFPublicEnums.LinkTagID.NULL, "message", buttons, BFPublicEnums.BFMessageFocusModeEnum.DoNothing));
 
             Assert.True(seen.Pressed.IsSet);
             Assert.Equal(DialogResult.No, result);
@@ -89,7 +105,7 @@ namespace GarneNix.Tests.Forms
             zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
-            PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, new InvalidOperationException("the failure"));
+            OnStaThread(() => PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, new InvalidOperationException("the failure")));
 
             Assert.True(seen.Pressed.IsSet);
             Assert.True(seen.TopMost);
@@ -104,7 +120,7 @@ namespace GarneNix.Tests.Forms
             zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
-            PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, false);
+            OnStaThread(() => PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, false));
 
             Assert.True(seen.Pressed.IsSet);
             Assert.Contains(seen.Labels, l => l.Contains("the message") && l.Contains("the details"));
