@@ -191,6 +191,8 @@ namespace AIkK
                         }
                         return bIcc.lIcn.GetFileFolder(rawProcessPath);
                     }
+                    returnedValueMode = BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
+                    returnedExtraInfo = TnjF;
                     return TnjF;
                 }
             }
