@@ -61,6 +61,7 @@ namespace BFWin.StaticHelpers
                         stream.Write(bytes, 0, bytesRead);
                     } while (bytesRead > 0);
 
+                    stream.Position = 0;
                     return stream;
 
                 }

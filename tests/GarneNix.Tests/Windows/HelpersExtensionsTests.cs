@@ -44,6 +44,22 @@ namespace GarneNix.Tests.Windows
         }
 
         [Fact]
+        public void FileLoadedToMemoryStream_IsReadFromTheStart()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(path, "abc");
+                using var stream = path.LoadToMemoryStream(true);
+                Assert.Equal("abc", new StreamReader(stream).ReadToEnd());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void StringHelpers_LookUpValues_JoinArrays_AndParseTimeSpans()
         {
             Assert.Equal("Bob", "Name".CASEInsensitiveValueOfXNAME("age: 3;name: Bob", ";"));
