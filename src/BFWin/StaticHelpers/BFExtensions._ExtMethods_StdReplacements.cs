@@ -94,7 +94,7 @@ namespace BFWin.StaticHelpers
         //by using the two lines of LINQ below! - https://stackoverflow.com/questions/7829848/idictionary-equals-comparing-their-contents-c-sharp
         public static bool KeysEqual<TKey, TValue>(this IDictionary<TKey, TValue> dict1, IDictionary<TKey, TValue> dict2)
         {
-            return dict1.Keys.SequenceEqual(dict2.Keys);
+            return dict1.Count == dict2.Count && dict1.Keys.All(dict2.ContainsKey);
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace BFWin.StaticHelpers
         }
 
         /// <summary>
-        /// Uses reflection to call the first public instance ToString found on TIn.
+        /// Uses reflection to call the first public parameterless instance ToString found on TIn.
         /// </summary>
         public static string ToStringFuncied<TIn>(this TIn? input)
         {
@@ -180,7 +180,7 @@ namespace BFWin.StaticHelpers
                 return str;
             }
             var x = typeof(TIn).GetMethods();
-            return (string)typeof(TIn).GetMethods().First(l => l.Name == nameof(String.ToString) && l.IsPublic == true && l.IsStatic == false).Invoke(input!, null)!;
+            return (string)typeof(TIn).GetMethods().First(l => l.Name == nameof(String.ToString) && l.IsPublic == true && l.IsStatic == false && l.GetParameters().Length == 0).Invoke(input!, null)!;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using BFWin.StaticHelpers;
@@ -57,6 +58,14 @@ namespace GarneNix.Tests.Windows
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void KeysEqual_IgnoresInsertionOrder()
+        {
+            var first = new Dictionary<string, int> { ["a"] = 1, ["b"] = 2 };
+            var second = new Dictionary<string, int> { ["b"] = 2, ["a"] = 1 };
+            Assert.True(first.KeysEqual(second));
         }
 
         [Fact]
