@@ -541,6 +541,7 @@ namespace BFWinFormsTools
 						// The multipart content is serialized to bytes and sent as the raw request
 						// body.
 						byte[] header = mpfdc.ReadAsByteArrayAsync().Result;
+						wc.Headers[HttpRequestHeader.ContentType] = mpfdc.Headers.ContentType!.ToString();
 						byte[] data = wc.UploadDataExt(url, HttpRequestMethodEnum.POST.ToString(), header);
 						return BFJsonReader.Parse(Encoding.UTF8.GetString(data));
 					}
@@ -1074,8 +1075,13 @@ namespace BFWinFormsTools
 			///<summary>Returns '\0' if the entity name is not known.</summary>
 			internal static char Lookup(string name)
 			{
-				// This is a linear scan with a case-insensitive name comparison, so the first
-				// entry in list order wins when two names differ only in case.
+				// This is a linear scan. An exact name match is tried first, then a case-insensitive
+				// comparison where the first entry in list order wins.
+				foreach(var entity in Entities)
+				{
+					if(string.Equals(entity.Item2, name, StringComparison.Ordinal)) return entity.Item1;
+				}
+
 				foreach(var entity in Entities)
 				{
 					if(entity.Item2.EqualsOrdinalIgnoreCase(name)) return entity.Item1;

@@ -20,6 +20,12 @@ namespace GarneNix.Tests.Network
         }
 
         [Fact]
+        public void HtmlStringDecode_KeepsTheCaseOfANamedEntity()
+        {
+            Assert.Equal("caf\u00e9 \u00c9t\u00e9", BFWithoutNativeWindowsTools.HtmlStringDecode("caf&eacute; &Eacute;t&eacute;"));
+        }
+
+        [Fact]
         public void GetUrlFileOrPageName_TakesTheLastPathSegment()
         {
             Assert.Equal("b.html", BFWithoutNativeWindowsTools.GetUrlFileOrPageName("http://127.0.0.1/a/b.html"));
