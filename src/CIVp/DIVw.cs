@@ -223,7 +223,8 @@ public static class DIVw
                 throw new Exception("Screenshot data missing.");
             }
             byte[] binary = G9H.L9r.ConvertFromBase64StringToByteArrayTHROWS(base64URI.ToString());
-            using (var ms = new MemoryStream(binary, 0, binary.Length))
+            // The stream is left open, as the image reads from it for its whole lifetime.
+            var ms = new MemoryStream(binary, 0, binary.Length);
             {
                 var img = (Bitmap)Image.FromStream(ms, true);
                 return img;
