@@ -310,8 +310,8 @@ namespace CalroRelHelperLib.CalroRel.Support
 				NameValueCollection nameValueCollection = null;
 				try
 				{
-					// As in the code flow, loads outside the redirect host are skipped.
-					if (!this.parent.redirectUri.Contains(uri.Host))
+					// Loads whose scheme, host and path differ from the redirect URI are skipped.
+					if (Uri.Compare(uri, new Uri(this.parent.redirectUri), UriComponents.SchemeAndServer | UriComponents.Path, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) != 0)
 					{
 						return;
 					}
