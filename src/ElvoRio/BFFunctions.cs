@@ -907,12 +907,22 @@ namespace ElvoRio
 
 				if (mode == BFReadProcessMemoryStringModeEnum.BStr)
 				{
-					// In BStr mode, the buffer is decoded as a BSTR. Any length prefix or pointer
-					// it holds is taken from the copied bytes.
-					resultOut = Marshal.PtrToStringBSTR(memory.ptr);
-					if (resultOut == null)
+					// In BStr mode, the buffer holds a pointer to a BSTR in the other process. Its
+					// length prefix and characters are then read from that process.
+					resultOut = "";
+					IntPtr bstrPtr = Marshal.ReadIntPtr(memory.ptr);
+					if (bstrPtr != IntPtr.Zero)
 					{
-						resultOut = "";
+						byte[] lengthBytes = ReadProcessMemoryBytes(name, hProcess, IntPtr.Subtract(bstrPtr, 4), 4);
+						int length = (lengthBytes == null) ? 0 : BitConverter.ToInt32(lengthBytes, 0);
+						if (length > 0)
+						{
+							byte[] chars = ReadProcessMemoryBytes(name, hProcess, bstrPtr, length);
+							if (chars != null)
+							{
+								resultOut = Encoding.Unicode.GetString(chars);
+							}
+						}
 					}
 				}
 				else if (mode == BFReadProcessMemoryStringModeEnum.Ansi)
