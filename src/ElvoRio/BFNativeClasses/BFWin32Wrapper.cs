@@ -41,9 +41,8 @@ namespace ElvoRio.BFNativeClasses
                 bool wasMinimized = IsWindowMinimized(windowHandle);
 
                 // Without the force flag, a window that is neither minimized nor maximized returns
-                // true at once. With the flag, SC_RESTORE is still sent, but the wait and fallback
-                // checks below only test the flags captured here, so a forced restore of a normal
-                // window always ends in the failure exception.
+                // true at once. With the flag, SC_RESTORE is still sent, and a forced restore of a
+                // normal window is confirmed once it is neither minimized nor maximized.
                 if (!forceRestoreEvenIfDetectedAsNotNeeded && !wasMinimized && !wasMaximized)
                 {
                     BFDebug.BFLog.Log($"Window is neither minimized nor maximized, no restore needed (reason: {reason}), elapsed: {watch.GetElapsedText()}, window: {GetWindowDebugInfo(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
@@ -71,6 +70,11 @@ namespace ElvoRio.BFNativeClasses
                 // maximized.
                 while (restoreWatch.IsWithin(500L))
                 {
+                    if (!wasMinimized && !wasMaximized && !IsWindowMinimized(windowHandle) && !IsWindowMaximized(windowHandle, out _, false))
+                    {
+                        BFDebug.BFLog.Log($"RestoreWindow appears to be successful (handle is neither minimized nor maximized) (reason: {reason}), elapsed: {watch.GetElapsedText()}, window: {GetWindowDebugInfo(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                        return true;
+                    }
                     if (wasMinimized && !IsWindowMinimized(windowHandle))
                     {
                         BFDebug.BFLog.Log($"RestoreWindow appears to be successful (handle is no longer minimized) (reason: {reason}), elapsed: {watch.GetElapsedText()}, window: {GetWindowDebugInfo(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
