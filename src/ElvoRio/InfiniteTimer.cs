@@ -104,7 +104,15 @@ namespace ElvoRio
                             if (!token.IsCancellationRequested)
                             {
                                 // Check null and dispatch the event, if not null
-                                this.Tick?.Invoke(this.cancellation, EventArgs.Empty);
+                                try
+                                {
+                                    this.Tick?.Invoke(this.cancellation, EventArgs.Empty);
+                                }
+                                catch (Exception ex)
+                                {
+                                    // Report handler errors and keep ticking
+                                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                                }
                             }
                         }
                     }, token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
