@@ -95,7 +95,10 @@ public abstract class BFTrayIcon
                 throw new Exception("Got null");
 
             if (!bfData.FormInvokeGUIThread.IsInvokeRequired())
-                throw new Exception("Wasted control.");
+            {
+                ShowNotificationWORKERUITHREADONLY(bfData, iconCustom64CANBENULL, message, notificationMode, methodClicked);
+                return;
+            }
 
             // The work is marshalled to the form's GUI thread because the static state and the
             // tray host are used without locks.
