@@ -104,9 +104,8 @@ namespace GameFormatReader.Common.Data.HashFont
                 qEf2.REfT.AEfv(reader, 3741317854u);
                 qEf2.REfT.AEfv(reader, this.GetHeaderSize());
                 qEf2.REfT.qEfr(reader, versionTag);
-                // infoOffset is used as an absolute stream position, unlike the trailer seek that
-                // adds start.
-                reader.BaseStream.Seek(infoOffset, SeekOrigin.Begin);
+                // infoOffset is relative to start, like the trailer seek that adds start.
+                reader.BaseStream.Seek(start + infoOffset, SeekOrigin.Begin);
 
                 var infos = new List<dEOs>(count);
                 for (int i = 0; i < count; ++i)
