@@ -57,8 +57,8 @@ namespace tBJ
         [Gca]
         public static Image ToImage(this byte[] data)
         {
-            // The stream is disposed when this returns, while the image is created from it.
-            using(MemoryStream ms = new MemoryStream(data))
+            // The stream is left open, as the image reads from it for its whole lifetime.
+            MemoryStream ms = new MemoryStream(data);
             {
                 return Image.FromStream(ms);
             }
