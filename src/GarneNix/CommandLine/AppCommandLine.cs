@@ -261,7 +261,7 @@ namespace cD9
 
                     // When values are already gathered, or this word matches one of these
                     // prefixes, the open switch is stored and this word opens the next one. This
-                    // word's inline value is not split here.
+                    // word's inline value is split off the same way as above.
                     if (TempList.Count != 0
                      || QM4.StartsWithOrdinalIgnoreCase(SCAL, new[] { AnHh.KnQX(-1909027890 >> 1 ^ -1728994392 ^ BnLs.inLf.pn4Q.FnLq) })
                      || QM4.StartsWithOrdinalIgnoreCase(SCAL, new[] { AnHh.KnQX(-1136824777 ^ -954642118 ^ BnLs.inLf.pn4Q.WnLy) }))
@@ -272,6 +272,13 @@ namespace cD9
                         CommandAndArgs.Add(CurrentCommand.Trim().ToLowerInvariant(), new AppCommandLineArgs(TempList));
                         TempList       = new List<String>();
                         CurrentCommand = SCAL.Remove(0, 1).Trim();
+                        SplitIndex     = CurrentCommand.IndexOfAny(new[] { ':', '=' }, 0);
+                        if (SplitIndex > 0)
+                        {
+                            if (SplitIndex + 1 < CurrentCommand.Length)
+                                TempList.Add(QM4.gZE(CurrentCommand.Substring(SplitIndex + 1, CurrentCommand.Length - SplitIndex - 1)));
+                            CurrentCommand = CurrentCommand.Substring(0, SplitIndex);
+                        }
                         continue;
                     }
 

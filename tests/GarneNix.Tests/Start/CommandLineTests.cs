@@ -63,6 +63,15 @@ namespace GarneNix.Tests.Start
         }
 
         [Fact]
+        public void InlineValue_OfASwitchAfterAnotherSwitch_IsStoredUnderItsName()
+        {
+            HDA line = HDA.oDR("", "GarneNix.exe " + Switch("Mode:fast") + " " + Switch("Value:1"));
+
+            Assert.Equal("fast", line.DDB(Key("mode"), false));
+            Assert.Equal(1, line.bDO(Key("value"), false));
+        }
+
+        [Fact]
         public void MissingSwitch_Throws_WhenAskedTo()
         {
             HDA line = HDA.oDR("", "GarneNix.exe");
