@@ -47,7 +47,7 @@ namespace Gj7P
                 {
                     mask = LVGROUPMaskEnum.LVGF_STATE, // add other LVGROUPMaskEnum flags as needed
                     state = LVGROUPStateEnum.LVGS_COLLAPSIBLE, // requires LVGF_STATE mask flag
-                    stateMask = 0, // requires LVGF_STATE mask flag
+                    stateMask = (uint)LVGROUPStateEnum.LVGS_COLLAPSIBLE, // requires LVGF_STATE mask flag
                 };
 
                 // cbSize must hold the managed size of the struct so the control knows which
