@@ -200,9 +200,9 @@ namespace GarneNix.DebugWatcher
                     // point.
                     ElvoRio.BFNativeMethods.SetEvent(bufferReadyEvent);
                     // The wait has no timeout (uint.MaxValue), so the loop only wakes when a
-                    // writer signals data-ready or Stop pulses the same event.
+                    // writer signals data-ready or Stop signals the same event.
                     uint waitResult = ElvoRio.BFNativeMethods.WaitForSingleObject(dataReadyEvent, uint.MaxValue);
-                    // Stop clears watcherThread before pulsing, so a wake-up after Stop leaves
+                    // Stop clears watcherThread before signalling, so a wake-up after Stop leaves
                     // here without reading the buffer or raising OutputReceived.
                     if (watcherThread == null)
                     {
@@ -215,7 +215,14 @@ namespace GarneNix.DebugWatcher
                         // Handlers run on the watcher thread, and the next message is not accepted
                         // until every handler returns. The pid is read from the first 4 bytes, and
                         // the text is read up to its first zero byte and trimmed.
-                        OutputReceived?.Invoke((uint)Marshal.ReadInt32(mappedView), G9H.L9r.ToString(Marshal.PtrToStringAnsi(textPointer)).Trim());
+                        try
+                        {
+                            OutputReceived?.Invoke((uint)Marshal.ReadInt32(mappedView), G9H.L9r.ToString(Marshal.PtrToStringAnsi(textPointer)).Trim());
+                        }
+                        catch (Exception handlerException)
+                        {
+                            BFDebug.WriteLine("", handlerException, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                        }
                     }
                 }
             }
@@ -246,11 +253,12 @@ namespace GarneNix.DebugWatcher
                     {
                         throw new Exception(InH5.AnHh.KnQX(-680101930 << 1 ^ -1716109324 ^ BnLs.inLf.pn4Q.InWD));
                     }
-                    // This must be cleared before the pulse, because the woken loop checks it to
+                    // This must be cleared before the signal, because the woken loop checks it to
                     // decide whether to exit.
                     watcherThread = null;
-                    // The pulse wakes the watcher, which is blocked with no timeout on this event.
-                    ElvoRio.BFNativeMethods.PulseEvent(dataReadyEvent);
+                    // The signal wakes the watcher, which is blocked with no timeout on this event;
+                    // the auto-reset event stays set until the watcher reaches its wait.
+                    ElvoRio.BFNativeMethods.SetEvent(dataReadyEvent);
                     // This waits until the watcher thread's Dispose has closed the buffer-ready
                     // handle and zeroed the field, so Stop returns only after the shared handles
                     // have been released.
