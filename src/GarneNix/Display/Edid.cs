@@ -245,7 +245,7 @@ namespace GarneNix.Display {
 		}
 
 		public override int GetHashCode() {
-			return _data?.wE7l(0, 128).GetHashCode() ?? 0;
+			return _data?.wE7l(0, 128).Aggregate(17, (h, b) => unchecked(h * 31 + b)) ?? 0;
 		}
 
 		public override string ToString() {

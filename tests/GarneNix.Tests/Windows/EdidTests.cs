@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using GarneNix.Display;
@@ -80,6 +81,12 @@ namespace GarneNix.Tests.Windows
 
             Assert.Equal(edid, new Edid(Block()));
             Assert.NotEqual(edid, new Edid(Block(3)));
+        }
+
+        [Fact]
+        public void EqualBlocks_AreFoundInAHashSet()
+        {
+            Assert.Contains(new Edid(Block()), new HashSet<Edid> { new Edid(Block()) });
         }
 
         [Fact]
