@@ -31,7 +31,7 @@ namespace GarneNix.Extensions
 
         [UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
         public static SizeF Scale(this SizeF size, decimal scale)
-            => new SizeF((int)((decimal)size.Width * scale), (int)((decimal)size.Height * scale));
+            => new SizeF((float)((decimal)size.Width * scale), (float)((decimal)size.Height * scale));
 
         [UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
         public static SizeF HalfSize(this SizeF size)
