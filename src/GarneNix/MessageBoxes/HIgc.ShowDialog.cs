@@ -212,7 +212,7 @@ namespace GarneNix.MessageBoxes
 				// The new thread is not waited on, so the caller carries on while the dialog is
 				// open.
 				bfData.EIsh().AddThreadSta(delegate {
-					ShowDialogNoBlockHasMessageLoop(focusMode, needTopMostNoOwner, methodCreateDialog);
+					ShowDialogNoBlockNoMessageLoop(focusMode, needTopMostNoOwner, methodCreateDialog);
 				}, "Brx..plachold.be1CFM1E45875KPV59BJV5A7TAIN5VSMG15SM9G6vUvOK4CH9W.a", BFPublicEnums.BFThreadManagerDuplicateModeEnum.AllowDuplicates, "", null, null, false);
 				return;
 			}
