@@ -1687,12 +1687,16 @@ namespace dIWx
                 // at 1 and is incremented before use, so the first key is 2. Once it passes
                 // 1,000,000 it is reset to 1 and the next key is 2 again, so keys stay in the
                 // range 2 to 1,000,001 and 0 is never used.
-                if (invokeCounter > 1000000u)
+                uint key;
+                lock (pendingInvokes)
                 {
-                    invokeCounter = 1u;
+                    if (invokeCounter > 1000000u)
+                    {
+                        invokeCounter = 1u;
+                    }
+                    invokeCounter++;
+                    key = invokeCounter;
                 }
-                invokeCounter++;
-                uint key = invokeCounter;
                 // The entry must be in the dictionary before the message is sent. The window
                 // thread may handle the message before this call returns, and it looks the key up
                 // at once.
@@ -1739,12 +1743,16 @@ namespace dIWx
                 {
                     throw new Exception("Cannot call InvokeOnWindowThreadWithWait with WindowHandle = null");
                 }
-                if (invokeCounter > 1000000u)
+                uint key;
+                lock (pendingInvokes)
                 {
-                    invokeCounter = 1u;
+                    if (invokeCounter > 1000000u)
+                    {
+                        invokeCounter = 1u;
+                    }
+                    invokeCounter++;
+                    key = invokeCounter;
                 }
-                invokeCounter++;
-                uint key = invokeCounter;
                 if (!pendingInvokes.TryAdd(key, (method, $"{callerMemberName}:{o5T.t5X.e52(callerLineNumber, null)}@{callerFilePath}")))
                 {
                     throw new Exception("TryAdd failed for InvokeOnWindowThreadWithWait Key = [" + vyB.xys.hyK(key, null));
