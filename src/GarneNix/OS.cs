@@ -39,9 +39,9 @@ namespace GarneNix
             if (a <= decimal.Zero)
                 a = GetWindowsBuildVersionParts();
 
-            // Decimal equality includes the revision part. 19042.0 matches 19042, but 19042.1 does
-            // not, so an exact check only holds when the revision is zero.
-            return a == b;
+            // Only the build part is compared, so 19042.0 and 19042.1 both match 19042 whatever
+            // the revision is.
+            return decimal.Truncate(a) == decimal.Truncate(b);
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace GarneNix
                 // eg version 10.0.11111.2222
                 Version windowsBuildVersion = G9H.L9r.tRj(GetWindowsBuildVersion());
                 // eg 11111.2222
-                cachedWindowsBuildVersionParts = G9H.L9r.e9m(o5T.t5X.e52(windowsBuildVersion.Build, null) + "." + o5T.t5X.e52(windowsBuildVersion.Revision, null));
+                cachedWindowsBuildVersionParts = G9H.L9r.e9m(o5T.t5X.e52(windowsBuildVersion.Build, null) + "." + windowsBuildVersion.Revision.ToString("D4", CultureInfo.InvariantCulture));
                 // The enum cache is only ever written here, from the same decimal, so the two
                 // caches always describe the same build.
                 SetWindowsVersion(GetWindowsVersionDONOTUSE(cachedWindowsBuildVersionParts));
