@@ -172,8 +172,8 @@ namespace GarneNix
             {
                 using (SafeFileHandle shellExecuteInfoDotProcessHandle = StartProcessDirectNeedDispose(file, out processInfo, args, workingFolder, windowStyle))
                 {
-                    // Success means a non-zero handle. The shell and Store paths inside return a
-                    // zero handle, so those starts report false even when they worked.
+                    // Success means a non-zero handle. The Store path inside returns a zero
+                    // handle, so those starts report false even when they worked.
                     return shellExecuteInfoDotProcessHandle.GetHandleValue() != IntPtr.Zero;
                 }
             }
@@ -222,15 +222,14 @@ namespace GarneNix
                     #region Console
 
                     // Only .cmd and .bat files go through CreateProcess. Every other file goes
-                    // through the shell without waiting, and the caller gets back a zero,
-                    // non-owning handle and a null processInfo.
+                    // through the shell, and the caller gets back a handle that owns the shell's
+                    // process handle and a null processInfo.
                     if (file.EndsWithOrdinalIgnoreCase(L.fileExtensionConsoleApplicationCMD) == false &&
                         file.EndsWithOrdinalIgnoreCase(L.fileExtensionConsoleApplicationBAT) == false)
                     {
                         processInfo = null;
 
-                        StartProcessShellExecuteNoWait(file, args, workingFolder, ShellExecuteVerbEnum.NULL, windowStyle);
-                        return new SafeFileHandle("", IntPtr.Zero, ownsHandle: false);
+                        return StartProcessShellExecuteNeedDispose(file, args, workingFolder, ShellExecuteVerbEnum.NULL, windowStyle);
                     }
                     else
                     {
