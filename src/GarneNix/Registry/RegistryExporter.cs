@@ -28,6 +28,7 @@ namespace zI7Z
         /// <summary>The exported .reg text (Content).</summary>
         public string kI7a => Content;
         readonly StringBuilder builder = new StringBuilder();
+        bool lastSaveFailed;
         internal static HI7M Current;
         
         /// <summary>
@@ -370,6 +371,11 @@ namespace zI7Z
                 filename = lIcn.Combine(GetExportFolder(bfData), GetExportFileName(bfData, tag));
                 
                 SaveSettingsToFileNoWindow(filename);
+
+                if (lastSaveFailed)
+                {
+                    filename = "";
+                }
             }
             catch (Exception e)
             {
@@ -380,6 +386,8 @@ namespace zI7Z
 
         public void SaveSettingsToFileNoWindow(string filename)
         {
+            lastSaveFailed = false;
+
             try
             {
                 wITl.VITc("filename:" + filename, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "", 272);
@@ -407,6 +415,7 @@ namespace zI7Z
             catch (Exception e)
             {
                 wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "", 288);
+                lastSaveFailed = true;
             }
         }
 
@@ -502,8 +511,7 @@ namespace zI7Z
 
                     new HI7M(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
 
-                    // The callback receives an empty filename when the save failed before the path
-                    // was built.
+                    // The callback receives an empty filename when the save failed.
                     var afterExport = GIf2.JIKP;
 
                     if (afterExport != null)
