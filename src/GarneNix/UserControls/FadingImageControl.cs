@@ -253,6 +253,7 @@ namespace GarneNix.UserControls
                     // of imageUNSCALED and may dispose it.
                     liveImage = GLPIL.GetBitmapFromBitmapARGB32Nullable(false,imageUNSCALED);//REPLACE
                     TimerUpdateCallback();
+                    this.Invalidate();
                     return;
                 }
                 // A new image during a running fade: the old fade's target is copied in as the
