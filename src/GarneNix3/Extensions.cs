@@ -347,7 +347,7 @@ namespace GarneNix3
                     result = "WallpaperFusion Kittens - Native Apple Android";
                     break;
                 case BFAPIAppIDEnum.WallpaperFusionAbstract_Android:
-                    result = "WallpaperFusion Macro - Native Apple Android";
+                    result = "WallpaperFusion Abstract - Native Apple Android";
                     break;
                 case BFAPIAppIDEnum.WallpaperFusion_GoogleAndroid:
                     result = "WallpaperFusion - Native Google Android";
