@@ -88,7 +88,7 @@ namespace Gj7P
               else
                 newLvGroup.state = LVGROUPStateEnum.LVGS_COLLAPSED | LVGROUPStateEnum.LVGS_COLLAPSIBLE;
 
-              newLvGroup.stateMask = 0;
+              newLvGroup.stateMask = (uint)(LVGROUPStateEnum.LVGS_COLLAPSED | LVGROUPStateEnum.LVGS_COLLAPSIBLE);
               newLvGroup.iGroupId = info.iItem;
 
               HI46.iI4Y.SendMessage(false, Handle, WindowsMessage.LVM_SETGROUPINFO, info.iItem, ref newLvGroup);
@@ -116,6 +116,7 @@ namespace Gj7P
               if (ejJm)
                 goto default;
 
+              BFNativeMethods.ValidateRect(Handle, IntPtr.Zero);
               m.Result = IntPtr.Zero;
 
               break;
