@@ -179,9 +179,13 @@ namespace Gj7P
                             int columnIndex = 0;
                             // Sub-items are matched to columns by position. The width comes from
                             // the column, because the sub-item's own bounds width is not used.
-                            // More sub-items than columns would index past Columns.
+                            // Sub-items beyond the last column are not drawn.
                             foreach (un2W subItem in item.Yn2I)
                             {
+                                if (columnIndex >= Columns.Count)
+                                {
+                                    break;
+                                }
                                 Rectangle subItemBounds = subItem.Bounds;
                                 subItemBounds.Width = Columns[columnIndex].Width;
                                 // The clip keeps text and images of one cell from bleeding into
