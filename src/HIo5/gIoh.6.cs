@@ -214,13 +214,13 @@ namespace HIo5
             nint hitTestSecond = vIGn(rect.Right + 1, rect.Bottom);
 
             // Both hits are passed through UIoq before being compared with otherWindowHandle. The
-            // second call receives hitTestFirst as its second argument.
+            // second call receives hitTestSecond as its second argument.
             if (UIoq(hitTestFirst, hitTestFirst) != otherWindowHandle)
             {
                 return false;
             }
 
-            return UIoq(hitTestSecond, hitTestFirst) == otherWindowHandle;
+            return UIoq(hitTestSecond, hitTestSecond) == otherWindowHandle;
         }
 
         /// <summary>
