@@ -26,7 +26,7 @@ namespace HanderTools
             {
                 // Every check below runs inside this try, so any exception thrown here or further
                 // down ends in the catch, and the address is then accepted.
-                emailAddress = BFValidate.TrimToNull(emailAddress).ToLowerInvariant();
+                emailAddress = (BFValidate.TrimToNull(emailAddress) ?? "").ToLowerInvariant();
                 if (emailAddress.Length < 6)
                 {
                     bRetVal = false;
