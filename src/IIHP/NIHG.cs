@@ -347,10 +347,10 @@ namespace IIHP
         [Gca]
         public override int GetHashCode()
         {
-            // The hash is built from the id-bearing key plus the fallback path, the same text
-            // ToString returns.
-            return HashCode.Combine<string>(
-                    FullMatchKey + "_" + FallbackDevicePath);
+            // The hash is built from MatchKey with "_NewAPI" and "_OldAPI" removed, ignoring case,
+            // so it agrees with Equals.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(
+                    qMW.QM4.OMi(qMW.QM4.OMi(MatchKey, "_NewAPI", "", false), "_OldAPI", "", false));
         }
 
         /// <summary>
