@@ -79,7 +79,7 @@ namespace Ifc {
             /// </summary>
             public override bool Initialize(IFilterGraph graph, IntPtr hwnd, MFVideoAspectRatioMode aspectRatioMode) {
                 try {
-                    Melvorix.MsW.RsC(CoCreateInstance(new Guid("B8E8BD60-0BFE-11D0-AF91-00AA00B67A42"), null, CoCreateInstanceContextFlags.INPROC_SERVER, new Guid("56a868b3-0ad4-11ce-b03a-0020af0ba770"), out object obj), "Create EVR Failed", "");
+                    Melvorix.MsW.RsC(CoCreateInstance(new Guid("B8E8BD60-0BFE-11D0-AF91-00AA00B67A42"), null, CoCreateInstanceContextFlags.INPROC_SERVER, typeof(IBaseFilter).GUID, out object obj), "Create EVR Failed", "");
                     if (obj == null) {
                         throw new Exception("Unable to create the EVR");
                     }
@@ -93,7 +93,7 @@ namespace Ifc {
                         throw new Exception("Unable to get IMFGetService from EVR");
                     }
                     // Asks the EVR for its display service to get IMFVideoDisplayControl.
-                    Melvorix.MsW.RsC(iMFGetService.GetService(MrVideoRenderService, new Guid("e6b30a9f-2225-418b-8910-7273cf96e24f"), out obj), "Get MR_VIDEO_DISPLAY_SERVICE Failed on EVR", "");
+                    Melvorix.MsW.RsC(iMFGetService.GetService(MrVideoRenderService, typeof(IMFVideoDisplayControl).GUID, out obj), "Get MR_VIDEO_DISPLAY_SERVICE Failed on EVR", "");
                     if (obj == null) {
                         throw new Exception("EVR display service returned NULL");
                     }
@@ -233,6 +233,8 @@ namespace Ifc {
                     if (isRemoved) {
                         IfE.Wfj.SafeRelease(evrFilter);
                         IfE.Wfj.SafeRelease(displayControl);
+                        evrFilter = null;
+                        displayControl = null;
                     }
                     return true;
                 }
