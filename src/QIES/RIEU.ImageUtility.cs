@@ -41,7 +41,7 @@ namespace QIES
 						// is also in the list just writes the same value again. An empty array
 						// leaves the copy unchanged.
 						for( int i = 0 ; i < coloursMatch.Length ; i++ )
-							if( c == coloursMatch[ i ] )
+							if( c.ToArgb() == coloursMatch[ i ].ToArgb() )
 								nre.SetPixel( x , y , colourReplace );
 					}
 				}

@@ -85,6 +85,16 @@ namespace GarneNix.Tests.Graphics
         }
 
         [Fact]
+        public void ReplaceColours_NamedColourMatchesPixelsOfTheSameValue()
+        {
+            using (var source = Filled(2, 1, Color.FromArgb(255, 255, 0, 0)))
+            using (var result = RIEU.ReplaceBitmapColour(source, new[] { Color.Red }, Color.Blue, "test"))
+            {
+                Assert.Equal(Color.Blue.ToArgb(), result.GetPixel(1, 0).ToArgb());
+            }
+        }
+
+        [Fact]
         public void ReplaceColour_SetsRgbAndKeepsEachPixelsAlpha()
         {
             using (var source = Filled(2, 1, Color.FromArgb(255, 10, 20, 30)))
