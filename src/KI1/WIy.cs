@@ -129,9 +129,9 @@ namespace KI1
             }
         }
         /// <summary>
-        /// Runs StartIpcHandlerWorkerTHREAD again and again until MIBO() reports true. That method
-        /// is async void, so the call returns at its first await and this loop keeps starting new
-        /// server workers without waiting for the earlier ones to finish.
+        /// Runs StartIpcHandlerWorkerTHREAD once and then blocks until the eIBh() handle is set. That
+        /// method is async void and loops on its own, so the call returns at its first await and
+        /// this thread only waits for shutdown.
         /// </summary>
         private static void StartIpcHandlerTHREAD(zIfU.GIf2 bfData, ValtaRel.Mk7 ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
         {
@@ -145,6 +145,7 @@ namespace KI1
                     }
 
                     StartIpcHandlerWorkerTHREAD(bfData, ownerForInvoking, ipcMode, securityMode, ipcHandlerCallbackAsync);
+                    zIfU.GIf2.eIBh().WaitOne();
                 }
             }
             catch (OperationCanceledException) { }
