@@ -50,7 +50,7 @@ namespace MEO0
             // 10.
             if (Position + count > blockSize)
             {
-                count = (int)(blockSize - Position);
+                count = (int)Math.Max(0L, blockSize - Position);
             }
 
             return baseStream.Read(buffer, offset, count);
