@@ -131,12 +131,12 @@ public class DINB : IEquatable<DINB>, IEquatable<string>
     }
 
     /// <summary>
-    /// The hash uses the case-sensitive string hash, so equal values that differ in case or match
-    /// only as a suffix can hash differently.
+    /// The hash is the same for every value, because suffix matching and case-insensitive comparison
+    /// leave no narrower hash that agrees with Equals.
     /// </summary>
     public override int GetHashCode()
     {
-        return (RawValue ?? "").GetHashCode();
+        return 0;
     }
 
     public override string ToString()
