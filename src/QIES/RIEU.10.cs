@@ -421,6 +421,7 @@ namespace QIES
 					using (MemoryStream convertMS = new MemoryStream())
 					{
 						bmp.Save(convertMS, jgpEncoder, ep);
+						convertMS.Position = 0;
 
 						// This is declared inside the stream's using, so convertMS outlives the
 						// bitmap read from it, as GDI+ needs the stream kept open for the bitmap's
