@@ -200,12 +200,13 @@ namespace QIES
         public static Bitmap LoadBitmapFromDibTHROWS(byte[] dibData)
         {
             Bitmap result = null;
+            GCHandle PinnedData = default(GCHandle);
             try
             {
                 // The array stays pinned so that the addresses given to CreateDIBSection and
                 // RtlCopyMemory remain valid. Each throw path below frees the handle before
                 // throwing.
-                GCHandle PinnedData = GCHandle.Alloc(dibData, GCHandleType.Pinned);
+                PinnedData = GCHandle.Alloc(dibData, GCHandleType.Pinned);
 
                 //'Get the header
                 if (dibData.Length < Marshal.SizeOf<BITMAPINFOHEADER>())
@@ -377,6 +378,10 @@ namespace QIES
             }
             catch (Exception eq)
             {
+                if (PinnedData.IsAllocated)
+                {
+                    PinnedData.Free();
+                }
                 BFLog.Write("", eq, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
                 result = null;
             }
