@@ -324,13 +324,14 @@ namespace QUARERA
                 // object, and this runs from OnPaint, so an equal font is not set again.
                 if (!font.Equals(control.Font)) control.Font = font;
 
-                // Also writes the non-public FontHandle property and calls
+                // Also writes the non-public FontHandle property when it is writable and accepts a
+                // font, and calls
                 // InvalidateMeasureAndPaint by reflection so the new font is remeasured and
                 // repainted. This throws if the framework does not have these members, and the
                 // catch below turns that into a false result.
                 System.Reflection.PropertyInfo prop_FontHandle = typeof(System.Windows.Forms.Control).GetProperty("FontHandle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 if (prop_FontHandle == null) { throw new Exception("FontHandle property not found"); }
-                prop_FontHandle.SetValue(control, font); 
+                if (prop_FontHandle.CanWrite && prop_FontHandle.PropertyType.IsInstanceOfType(font)) { prop_FontHandle.SetValue(control, font); }
 
                 var method_InvalidateMeasureAndPaint = typeof(System.Windows.Forms.Control).GetMethod("InvalidateMeasureAndPaint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 if (method_InvalidateMeasureAndPaint == null) { throw new Exception("method_InvalidateMeasureAndPaint not found"); }
