@@ -60,7 +60,7 @@ namespace RIrG
 					else if (bfMonitorEnumResult == BFMonitorEnumResultEnum.Success_MonitorsNoChange)
 					{
 						monitors = null;
-						lastMode = BFMonitorLastUpdateModeEnum.ErrorEmpty;
+						lastMode = BFMonitorLastUpdateModeEnum.Win10;
 						displayConfigPaths = new BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[0];
 						displayConfigModes = new BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[0];
 						debugCSV = "";
