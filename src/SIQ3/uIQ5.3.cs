@@ -77,6 +77,7 @@ namespace SIQ3
             {
                 dITI.wITl.VITc("SetDisplayConfig_New exception thrown, will attempt to use old desktop API", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
                 SetMonitorConfig_ApplySettingsOldApiUITHREADONLY(bfData, monitorsToSet, out bool oldApiSettingsChanged);
+                settingsChanged = settingsChanged || oldApiSettingsChanged;
             }
         }
 
