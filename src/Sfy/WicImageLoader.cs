@@ -20,6 +20,7 @@ namespace Sfy {
             uint srcWidth = default, srcHeight = default;
             DirectN.HRESULT res = default;
             Bitmap bitmap = default;
+            GCHandle dataInHandle = default;
             try {
                 // Null or empty input is rejected before any COM object is created.
                 if (dataIn == null || dataIn.Length == 0) {
@@ -30,6 +31,8 @@ namespace Sfy {
                 res = factory.CreateStream(out wicStreamIn);
                 res.ThrowOnError();
 
+                // The stream reads from dataIn directly, so the array stays pinned while WIC uses it.
+                dataInHandle = GCHandle.Alloc(dataIn, GCHandleType.Pinned);
                 wicStreamIn.InitializeFromMemory(dataIn, dataIn.Length);
 
                 res = factory.CreateDecoderFromStream(wicStreamIn, IntPtr.Zero, DirectN.WICDecodeOptions.WICDecodeMetadataCacheOnDemand, out decoder);
@@ -104,6 +107,10 @@ namespace Sfy {
                 // WIC_LOAD_IMAGE_FAILED message instead.
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 throw new Exception("WIC_LOAD_IMAGE_FAILED");
+            } finally {
+                if (dataInHandle.IsAllocated) {
+                    dataInHandle.Free();
+                }
             }
             return bitmap;
         }
