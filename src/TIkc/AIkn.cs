@@ -175,10 +175,9 @@ namespace TIkc
                                 cache.coloursToReplace, cache.allowColourOverrideFromImageSvg));
                         }
                     }
-                    // Descendants() yields the whole subtree, and each child recurses again, so
-                    // nested elements can be visited more than once; replacing an already replaced
-                    // colour can then change it again.
-                    ReplaceSvgColours(svgElement.Descendants(), onlyDesignedForColourOverride, ref cache, ref process);
+                    // Children holds only the direct children, and each child recurses in turn, so
+                    // every nested element is visited once.
+                    ReplaceSvgColours(svgElement.Children, onlyDesignedForColourOverride, ref cache, ref process);
                 }
                 else if (svgElement is Svg.SvgPath || svgElement is Svg.SvgRectangle)
                 {

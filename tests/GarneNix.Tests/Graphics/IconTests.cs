@@ -24,5 +24,17 @@ namespace GarneNix.Tests.Graphics
                 Assert.Equal(0, withOverlay.LIjm.GetPixel(5, 5).A);
             }
         }
+
+        [Fact]
+        public void SvgColourList_ReplacesANestedColourOnce()
+        {
+            const string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"8\" height=\"8\" viewBox=\"0 0 8 8\"><g><g><rect width=\"8\" height=\"8\" fill=\"#ff0000\"/></g></g></svg>";
+            var colours = new System.Collections.Generic.List<(Color ColourBefore, Color ColourAfter)> { (Color.Red, Color.Blue), (Color.Blue, Color.Lime) };
+
+            using (Bitmap bitmap = TIkc.AIkn.RenderProcessedSvgDataToBitmapWorkerDONOTUSE_THROWS(svg, new Size(8, 8), false, BFSvgColourModeEnum.NULL, colours, false))
+            {
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(4, 4).ToArgb());
+            }
+        }
     }
 }
