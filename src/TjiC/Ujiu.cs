@@ -230,6 +230,10 @@ namespace TjiC
                 try
                 {
                     base.OnMouseClick(e);
+                    if (YnUN.Oji0(Pn2z.ReadOnly))
+                    {
+                        return;
+                    }
                     if (knUW)
                     {
                         return;
@@ -251,6 +255,10 @@ namespace TjiC
                 try
                 {
                     base.OnMouseDoubleClick(e);
+                    if (YnUN.Oji0(Pn2z.ReadOnly))
+                    {
+                        return;
+                    }
                     if (knUW)
                     {
                         return;
