@@ -564,6 +564,10 @@ namespace TransferTools.Ingestion.Filter.Libraries
 				{
 					lIJf.yIJN.fIJs(this.classFactory);
 				}
+				if (this.libraryHandle != IntPtr.Zero)
+				{
+					ElvoRio.BFNativeMethods.FreeLibrary(this.libraryHandle);
+				}
 			}
 			catch (Exception ex)
 			{
