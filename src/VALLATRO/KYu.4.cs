@@ -29,7 +29,7 @@ namespace VALLATRO
                 try
                 {
                     var contrast = amount + 1;
-                    var brightness = (0.5f * (1 - amount));
+                    var brightness = (0.5f * (1 - contrast));
 
                     // A 4x5 colour matrix. The colour channels are scaled by the contrast and
                     // shifted by the brightness term, while alpha is left unchanged.
