@@ -228,13 +228,25 @@ namespace VALLATRO
                         switch (encodedOrigin)
                         {
                             case SkiaSharp.SKEncodedOrigin.TopRight:
-                                action = (canvas) => canvas.Scale(-1, 1);
+                                action = (canvas) =>
+                                {
+                                    canvas.Translate(useWidth, 0);
+                                    canvas.Scale(-1, 1);
+                                };
                                 break;
                             case SkiaSharp.SKEncodedOrigin.BottomRight:
-                                action = (canvas) => canvas.RotateDegrees(180);
+                                action = (canvas) =>
+                                {
+                                    canvas.Translate(useWidth, useHeight);
+                                    canvas.RotateDegrees(180);
+                                };
                                 break;
                             case SkiaSharp.SKEncodedOrigin.BottomLeft:
-                                action = (canvas) => canvas.Scale(1, -1);
+                                action = (canvas) =>
+                                {
+                                    canvas.Translate(0, useHeight);
+                                    canvas.Scale(1, -1);
+                                };
                                 break;
                             case SkiaSharp.SKEncodedOrigin.LeftTop:
                                 // For the four 90-degree origins the output canvas swaps width and
@@ -248,6 +260,7 @@ namespace VALLATRO
                                     // positive quadrant of the new canvas.
                                     canvas.Translate(0, useHeight);
                                     canvas.RotateDegrees(-90);
+                                    canvas.Translate(useHeight, 0);
                                     canvas.Scale(-1, 1);
                                 };
                                 break;
@@ -269,6 +282,7 @@ namespace VALLATRO
                                 {
                                     canvas.Translate(useWidth, 0);
                                     canvas.RotateDegrees(90);
+                                    canvas.Translate(useHeight, 0);
                                     canvas.Scale(-1, 1);
                                 };
                                 break;
@@ -287,7 +301,7 @@ namespace VALLATRO
                         using (var paint = new SkiaSharp.SKPaint { IsAntialias = false, FilterQuality = SkiaSharp.SKFilterQuality.High })
                         {
                             action(c.XE3o);
-                            c.XE3o.DrawBitmap(bitmap, new SkiaSharp.SKRect(0, 0, useWidth, useHeight), paint);
+                            c.XE3o.DrawBitmap(bitmap, new SkiaSharp.SKRect(0, 0, bitmap.Width, bitmap.Height), paint);
                             // Flush makes sure the drawing reaches the new bitmap before the
                             // canvas wrapper and the source bitmap are disposed.
                             c.XE3o.Flush();

@@ -28,5 +28,43 @@ namespace GarneNix.Tests.Graphics
                 }
             }
         }
+
+        [Fact]
+        public void PhotoTaggedRotatedRightTop_LoadsUprightAtItsOwnAspect()
+        {
+            // A 16x8 JPEG, red on the left half and blue on the right, tagged with EXIF
+            // orientation 6 (turn 90 degrees clockwise to show it): it shows as 8x16, red on top.
+            byte[] jpeg;
+            using (var bitmap = new SKBitmap(16, 8))
+            {
+                using (var canvas = new SKCanvas(bitmap))
+                using (var red = new SKPaint { Color = SKColors.Red })
+                using (var blue = new SKPaint { Color = SKColors.Blue })
+                {
+                    canvas.DrawRect(0, 0, 8, 8, red);
+                    canvas.DrawRect(8, 0, 8, 8, blue);
+                }
+                using (SKImage image = SKImage.FromBitmap(bitmap))
+                using (SKData data = image.Encode(SKEncodedImageFormat.Jpeg, 100))
+                {
+                    jpeg = data.ToArray();
+                }
+            }
+            byte[] exif = { 0xFF, 0xE1, 0x00, 0x22, (byte)'E', (byte)'x', (byte)'i', (byte)'f', 0, 0, (byte)'M', (byte)'M', 0x00, 0x2A, 0, 0, 0, 8, 0x00, 0x01, 0x01, 0x12, 0x00, 0x03, 0, 0, 0, 1, 0x00, 0x06, 0, 0, 0, 0, 0, 0 };
+            var tagged = new MemoryStream();
+            tagged.Write(jpeg, 0, 2);
+            tagged.Write(exif, 0, exif.Length);
+            tagged.Write(jpeg, 2, jpeg.Length - 2);
+
+            using (KYu photo = KYu.FromByteArray(tagged.ToArray(), "photo.jpg"))
+            {
+                Assert.Equal(8, photo.Width);
+                Assert.Equal(16, photo.Height);
+                SKColor top = photo.WYJ.GetPixel(4, 3);
+                SKColor bottom = photo.WYJ.GetPixel(4, 12);
+                Assert.True(top.Red > 200 && top.Blue < 60, "top " + top);
+                Assert.True(bottom.Blue > 200 && bottom.Red < 60, "bottom " + bottom);
+            }
+        }
     }
 }
