@@ -37,17 +37,22 @@ namespace VALLATRO
                         {
                             colorType = SkiaSharp.SKColorType.Bgra8888;
                             // Expands 3-byte pixels to 4 bytes with opaque alpha, because Bgra8888
-                            // has no 24-bit counterpart. Example: 30 bytes give 10 pixels and 40
-                            // output bytes.
-                            var newNumOfPixels = pfimImage.DataLen / 3;
+                            // has no 24-bit counterpart. Example: 10 pixels give 40 output bytes;
+                            // source row padding is skipped.
+                            var newNumOfPixels = pfimImage.Width * pfimImage.Height;
                             pixelDataLen = newNumOfPixels * 4;
                             pixelDataToUse = new byte[pixelDataLen];
-                            for (var i = 0; i < newNumOfPixels; i++)
+                            for (var y = 0; y < pfimImage.Height; y++)
                             {
-                                pixelDataToUse[i * 4 + 0] = pfimImage.Data[i * 3 + 0];
-                                pixelDataToUse[i * 4 + 1] = pfimImage.Data[i * 3 + 1];
-                                pixelDataToUse[i * 4 + 2] = pfimImage.Data[i * 3 + 2];
-                                pixelDataToUse[i * 4 + 3] = 255;
+                                for (var x = 0; x < pfimImage.Width; x++)
+                                {
+                                    var src = y * pfimImage.Stride + x * 3;
+                                    var dst = (y * pfimImage.Width + x) * 4;
+                                    pixelDataToUse[dst + 0] = pfimImage.Data[src + 0];
+                                    pixelDataToUse[dst + 1] = pfimImage.Data[src + 1];
+                                    pixelDataToUse[dst + 2] = pfimImage.Data[src + 2];
+                                    pixelDataToUse[dst + 3] = 255;
+                                }
                             }
 
                             // The repacked buffer has no row padding, so the stride becomes

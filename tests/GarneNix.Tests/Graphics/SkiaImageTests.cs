@@ -66,5 +66,29 @@ namespace GarneNix.Tests.Graphics
                 Assert.True(bottom.Blue > 200 && bottom.Red < 60, "bottom " + bottom);
             }
         }
+
+        [Fact]
+        public void Targa24Bit_WidthNotAMultipleOfFour_KeepsEachRowsPixels()
+        {
+            // An uncompressed 24-bit TGA, 3x2, stored top row first: red, green, blue / white,
+            // black, red. Each pixel is stored blue, green, red.
+            byte[] tga =
+            {
+                0, 0, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 3, 0, 2, 0, 24, 0x20,
+                0, 0, 255, 0, 255, 0, 255, 0, 0,
+                255, 255, 255, 0, 0, 0, 0, 0, 255,
+            };
+
+            // The loader picks the TGA decoder by the file's extension, a hidden string: the
+            // name ends with the same placeholder that the loader asks for.
+            using (KYu picture = KYu.FromByteArray(tga, "picture" + InH5.AnHh.KnQX(-400747418)))
+            {
+                Assert.Equal(3, picture.Width);
+                Assert.Equal(2, picture.Height);
+                Assert.Equal(new SKColor(0, 0, 255), picture.WYJ.GetPixel(2, 0));
+                Assert.Equal(new SKColor(255, 255, 255), picture.WYJ.GetPixel(0, 1));
+                Assert.Equal(new SKColor(255, 0, 0), picture.WYJ.GetPixel(2, 1));
+            }
+        }
     }
 }
