@@ -498,7 +498,7 @@ public partial class KYu
 					4,  16, 24, 16, 4,
 					1,  4,  6,  4, 1
 				};
-				var anchor = new SkiaSharp.SKPointI(0, 0);
+				var anchor = new SkiaSharp.SKPointI(2, 2);
 
 				// Clamp tiling repeats the border pixels for samples that fall outside the image,
 				// so the edges do not darken. The true final argument keeps the alpha channel in
