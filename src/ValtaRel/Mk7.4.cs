@@ -232,15 +232,15 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			if (m.Msg == 274)
 			{
 				base.WndProc(ref m);
-				if (m.WParam.ToInt64() == 61728L)
+				if ((m.WParam.ToInt64() & 0xFFF0L) == 61728L)
 				{
 					Fpl?.Invoke();
 				}
-				if (m.WParam.ToInt64() == 61472L)
+				if ((m.WParam.ToInt64() & 0xFFF0L) == 61472L)
 				{
 					LpI?.Invoke();
 				}
-				if (m.WParam.ToInt64() == 61488L)
+				if ((m.WParam.ToInt64() & 0xFFF0L) == 61488L)
 				{
 					Epj?.Invoke();
 				}
