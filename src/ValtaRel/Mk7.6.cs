@@ -177,6 +177,7 @@ namespace ValtaRel
                 // the "already scaling" state, which would make every later call re-queue itself
                 // forever.
                 P1v = false;
+                cpZ.StopWithReset();
             }
         }
 
