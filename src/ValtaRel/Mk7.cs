@@ -93,9 +93,10 @@ namespace ValtaRel
             try
             {
                 // The theme handler is unsubscribed before anything else is torn down, so a late
-                // theme change cannot run against a half-disposed form. WIK9 and rwG are not
+                // theme change cannot run against a half-disposed form. rwG is not
                 // unsubscribed here.
                 vpT.fIKC -= ThemeOrLanguageOrDpiChangedBASE;
+                vpT.WIK9 -= Pkm;
                 DisposeWorker();
                 bp3.Clear();
                 zpg.Clear();
