@@ -101,6 +101,13 @@ namespace ValtaRel
                 if (clientSize == Size.Empty)
                 {
                     clientSize = ClientSize;
+                    bottomDockedHeight = 0;
+                    if (YpH != jEyi.Hidden && !S1w() && FormBorderStyle != FormBorderStyle.None)
+                    {
+                        int slack = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+                        clientSize.Width -= slack;
+                        clientSize.Height -= slack;
+                    }
                 }
 
                 // Both the outer and the inner size come from the window handle. Their difference
