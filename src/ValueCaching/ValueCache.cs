@@ -76,10 +76,10 @@ namespace ValueCaching
                         itemToAdd = methodGetItem.Invoke(out var allowValueCache);
                         if (!allowValueCache)
                         {
-                            // When the factory refuses caching, valueToAddIfMethodFails is
-                            // returned and the value the factory built is dropped without being
-                            // cached or disposed of.
-                            return valueToAddIfMethodFails;
+                            // When the factory refuses caching, the value the factory built is
+                            // returned to the caller without being cached, and the caller
+                            // keeps ownership of it.
+                            return itemToAdd;
                         }
                     }
                     catch (Exception ex)

@@ -46,7 +46,7 @@ namespace GarneNix.Tests.Graphics
             Item refused = cache.GetOrAddItemTHROWS("refused", fallback, (out bool allow) => { allow = false; return new Item("x"); });
             Item failed = cache.GetOrAddItemTHROWS("failed", fallback, (out bool allow) => throw new InvalidOperationException("no"));
 
-            Assert.Same(fallback, refused);
+            Assert.Equal("x", refused.Name);
             Assert.False(cache.HasItem("refused"));
             Assert.Same(fallback, failed);
             Assert.True(cache.TryGetItem("failed", out Item cached));
