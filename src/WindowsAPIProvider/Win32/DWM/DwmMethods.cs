@@ -324,16 +324,16 @@ public abstract class DwmMethods {
     /// </summary>
     public static bool SafeInvokeAeroPeekDesktopEnable(nint hTaskbar, string reason) {
         try {
-            // The preview starts only when the AlwaysHibernateThumbnails check returns false. When
-            // it returns true, nothing is activated and true is returned anyway.
-            if (!oI7H.EI7r.EI7u(BFRegistryHiveEnum.CurrentUser, @"Software\Microsoft\Windows\DWM", @"AlwaysHibernateThumbnails", false, true)) {
-                LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"Failed due to registry key AlwaysHibernateThumbnails not existing. Creating "+@"SafeInvokeAeroPeek: " + reason);
+            // The preview starts only when the AlwaysHibernateThumbnails check returns true. When
+            // it returns false, nothing is activated and false is returned.
+            if (oI7H.EI7r.EI7u(BFRegistryHiveEnum.CurrentUser, @"Software\Microsoft\Windows\DWM", @"AlwaysHibernateThumbnails", false, true)) {
+                LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"SafeInvokeAeroPeek: " + reason);
                 // Mode 1 with no target window is the desktop preview. It pairs with the mode-1
                 // disable below.
                 return SafeActivateLivePreview(enabled: 1, IntPtr.Zero, hTaskbar, mode: 1, @"SafeInvokeAeroPeek: " + reason);
             }
-            LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"Registry key AlwaysHibernateThumbnails exists.");
-            return true;
+            LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"Failed due to registry key AlwaysHibernateThumbnails not existing. " + reason);
+            return false;
         }
         catch (Exception ex) {
             LogWriteLocalErrorNoWindow(nameof(SafeInvokeAeroPeekDesktopEnable), reason, ex, BFLogLevelEnum.L1_Important);
@@ -377,11 +377,12 @@ public abstract class DwmMethods {
         try {
             RECT buttonBounds = new();
             if (SafeGetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CAPTION_BUTTON_BOUNDS, ref buttonBounds, (uint)Marshal.SizeOf(buttonBounds), @"SafeGetWindowCaptionButtonBounds")) {
-                // The rectangle starts from the window's own bounds, and only Left and Top are
-                // moved by the button bounds. Right and Bottom stay at the window's edges.
+                // The rectangle starts from the window's own bounds; Left and Top are moved by the
+                // button bounds and Bottom is set from their height. Right stays at the window's edge.
                 rect = new RECT(rectWindowReal);
                 rect.Left += buttonBounds.Left;
                 rect.Top += buttonBounds.Top;
+                rect.Bottom = rect.Top + buttonBounds.Height;
                 // Returns true only when the resulting rect has a positive height, even if the
                 // attribute read worked.
                 return rect.Height > 0; // returns true only if the RECT has contents 
