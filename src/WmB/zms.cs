@@ -1052,6 +1052,8 @@ public static partial class zms
 					{
 						throw new Exception(InH5.AnHh.KnQX(1219370206 >> 2 ^ 1762186852 ^ BnLs.inLf.pn4Q.rnWv));
 					}
+					// The cached collection keeps using this memory, so it stays allocated.
+					fontMemory = IntPtr.Zero;
 				}
 				finally
 				{
