@@ -59,6 +59,10 @@ namespace Wma
             {
                 numberFormatInfo.NumberDecimalSeparator = ".";
             }
+            else if (qMW.QM4.EqualsOrdinalIgnoreCase(separator, "."))
+            {
+                numberFormatInfo.NumberDecimalSeparator = ",";
+            }
 
             return numberFormatInfo;
         }
@@ -778,7 +782,7 @@ namespace Wma
                 }
 
                 string suffix = "";
-                if (revision != 0)
+                if (revision > 0)
                 {
                     if (revision > 100 && revision < 150)
                     {
