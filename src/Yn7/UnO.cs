@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -254,7 +255,7 @@ namespace Yn7
             // C1e appears to report whether the form can take invokes. If the given owner cannot,
             // the GUI-thread form from bfData is used instead. If neither is usable, the method
             // throws rather than showing a prompt with no parent.
-            if (formInvokeMightBeDifferentThread != null && !formInvokeMightBeDifferentThread.C1e())
+            if (formInvokeMightBeDifferentThread == null || !formInvokeMightBeDifferentThread.C1e())
             {
                 formInvokeMightBeDifferentThread = bfData.FormInvokeGUIThread;
                 if (formInvokeMightBeDifferentThread != null && !formInvokeMightBeDifferentThread.C1e())
@@ -793,7 +794,7 @@ namespace Yn7
 
                 // A missing "items" node makes BuildApiItem throw, so the method logs the error
                 // and returns null.
-                return BuildApiItem(m0BK.Vnz("items"), m0BK.mcd);
+                return BuildApiItem((m0BK.Vnz("items")?.Children ?? new BFJsonNode[0]).FirstOrDefault(), m0BK.mcd);
             }
             catch (Exception e)
             {
@@ -1015,8 +1016,8 @@ namespace Yn7
                                 var newByteArray = item.BuildDataStringForAPI();
                                 // Any item larger than the limit from AIf0 aborts writing the
                                 // whole list. A limit of zero or less means there is no limit. The
-                                // exception is caught below, so the request goes out with the
-                                // items written up to that point.
+                                // exception is logged below and passed on to the caller, so no
+                                // request goes out with a partial list.
                                 if (@int != null && @int.AIf0() > 0 &&
                                     newByteArray.DataBytes.Length > @int.AIf0())
                                 {
@@ -1037,10 +1038,11 @@ namespace Yn7
             }
             catch (Exception e)
             {
-                // Errors are only logged here. The caller still sends whatever was written before
-                // the failure.
+                // Errors are logged here and passed on, so the caller does not send a partial
+                // list.
                 dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true,
                     true, nameof(WriteSyncItems), $@"{nameof(UnO)}.cs", 506);
+                throw;
             }
         }
 
