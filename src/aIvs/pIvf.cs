@@ -381,7 +381,7 @@ namespace aIvs
                     splits = new List<BFMonitorEnumSplitSub>();
                     for (int splitIndex = 0; splitIndex < splitCount; splitIndex++)
                     {
-                        BFMonitorEnumSplitSub mmms = new BFMonitorEnumSplitSub(new Rectangle(a.zIvn.X + (x_resolution * splitIndex), a.zIvn.Y, x_resolution, requiredHeight), Padding.Empty);
+                        BFMonitorEnumSplitSub mmms = new BFMonitorEnumSplitSub(new Rectangle(x_resolution * splitIndex, 0, x_resolution, requiredHeight), Padding.Empty);
                         splits.Add(mmms);
                     }
                     if (splits.Count > 0) { return true; }
@@ -775,14 +775,14 @@ namespace aIvs
                                             else if (taskbarSide == TaskbarSideEnum.Left)
                                             {
                                                 // For a left or right taskbar the width is grown by
-                                                // the taskbar rectangle's Height, so the amount
-                                                // given back follows that Height, not its Width.
-                                                monitor.hIvc.X -= taskbarBounds.Height;
-                                                monitor.hIvc.Width += taskbarBounds.Height;
+                                                // the taskbar rectangle's Width, its thickness on
+                                                // that edge.
+                                                monitor.hIvc.X -= taskbarBounds.Width;
+                                                monitor.hIvc.Width += taskbarBounds.Width;
                                             }
                                             else if (taskbarSide == TaskbarSideEnum.Right)
                                             {
-                                                monitor.hIvc.Width += taskbarBounds.Height;
+                                                monitor.hIvc.Width += taskbarBounds.Width;
                                             }
                                         }
                                     }

@@ -102,6 +102,17 @@ namespace GarneNix.Tests.Windows
         }
 
         [Fact]
+        public void AutoSplit_OfAMonitorRightOfThePrimary_GivesSplitsFromItsOwnLeftEdge()
+        {
+            var wide = Monitor(2, Id(2, @"\\?\DISPLAY#DEL#2", "SN2", "DISPLAY2"));
+            wide.zIvn = new Rectangle(1920, 0, 3840, 1080);
+
+            var splits = aIvs.pIvf.GetSplits_For1080p_4SplitOnly(wide);
+
+            Assert.Equal(new[] { new Rectangle(0, 0, 1920, 1080), new Rectangle(1920, 0, 1920, 1080) }, splits.ConvertAll(s => s.SplitBounds));
+        }
+
+        [Fact]
         public void SavedMonitor_TwoEqualMonitorsMatchNeitherByIdentity()
         {
             // Two monitors that report the same identity can't be told apart, so the match falls
