@@ -266,7 +266,7 @@ namespace dHj
 
         private bool IsSilentUpdateReason()
         {
-            return updateReason == ElvoRio.BFPublicEnums.BFUpdateReasonEnum.UserClicked_Menu || updateReason == ElvoRio.BFPublicEnums.BFUpdateReasonEnum.Auto_Timer;
+            return updateReason == ElvoRio.BFPublicEnums.BFUpdateReasonEnum.Auto_Startup || updateReason == ElvoRio.BFPublicEnums.BFUpdateReasonEnum.Auto_Timer;
         }
 
         private void CheckForUpdateTHREAD()
