@@ -65,9 +65,8 @@ public class uINR : IEquatable<uINR>
 
     public override int GetHashCode()
     {
-        // Text.GetHashCode is case-sensitive while Equals ignores case, so two equal instances
-        // whose titles differ only in case can hash differently.
-        return (int) (ProcessId * 397) ^ (Text != null ? Text.GetHashCode() : 0);
+        // Text is hashed ignoring case, matching the case-insensitive comparison in Equals.
+        return (int) (ProcessId * 397) ^ (Text != null ? StringComparer.OrdinalIgnoreCase.GetHashCode(Text) : 0);
     }
 
     internal static bool IsEmpty()
