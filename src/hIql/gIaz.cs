@@ -67,7 +67,7 @@ public partial class gIaz : IDisposable {
          // from the registry list, which is read separately.
          versionFromEnvironment = aNEG.TryParse(CoreWebView2Environment.GetAvailableBrowserVersionString());
 
-         lIcn.GetFileVersion(lIcn.Combine(lIcn.GetBaseDir(), "CoreWebView2EnvironmentOptions.dll"), out versionReferencedAssembly);
+         lIcn.GetFileVersion(lIcn.Combine(lIcn.GetBaseDir(), "Microsoft.Web.WebView2.Core.dll"), out versionReferencedAssembly);
       }
       catch (Exception e2) {
          // Any failure resets all three outputs to empty or null, so callers must handle an empty
