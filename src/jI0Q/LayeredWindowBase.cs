@@ -1235,6 +1235,9 @@ public abstract partial class wI0H : vIW8
             // caller's thread.
             if (durationMs <= 0)
             {
+                m_animationId = IIjI.sIjE(null);
+                m_boundsTarget = boundsTarget;
+                m_alphaTarget = alphaTarget;
                 Bounds = boundsTarget;
                 AlphaCurrent = alphaTarget;
                 DrawLayeredWindow(AnHh.KnQX(-1436410827 ^ -1726553511 ^ pn4Q.VnWg));
@@ -1467,9 +1470,10 @@ public abstract partial class wI0H : vIW8
     {
         try
         {
-            // The delta is old minus new. For example, going from offset 0 to absolute offset 300
+            // The stored offset is the negated absolute offset, so the delta is minus the new
+            // offset minus the stored one. For example, going from offset 0 to absolute offset 300
             // gives a delta of -300, which moves the content up by 300.
-            var deltaOffsetY = m_scrollOffsetY - absoluteOffsetY;
+            var deltaOffsetY = -absoluteOffsetY - m_scrollOffsetY;
             ScrollChildWindowsDelta(deltaOffsetY, fixedGapSizeScaled);
         }
         catch (Exception ex)
@@ -1520,8 +1524,8 @@ public abstract partial class wI0H : vIW8
 
             // Clamp going down, leaving fixedGapSizeScaled of empty room. Example: minOffset -600,
             // gap 20, offset 0 and delta -700 give offset -700. The delta is then reduced by 80 to
-            // -620 and the offset becomes -580.
-            if (m_scrollOffsetY < minOffset + fixedGapSizeScaled)
+            // -620 and the offset becomes -620.
+            if (m_scrollOffsetY < minOffset - fixedGapSizeScaled)
             {
                 deltaOffsetY += minOffset - m_scrollOffsetY - fixedGapSizeScaled;
                 m_scrollOffsetY = minOffset - fixedGapSizeScaled;
