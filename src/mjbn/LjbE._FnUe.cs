@@ -257,7 +257,8 @@ namespace mjbn
 
 						// Image
 						var imageBounds = new Rectangle(JnSO.Wjbi, Height / 2 - JnSO.Gjb5 / 2, JnSO.Gjb5, JnSO.Gjb5);
-						graphics.xIl8(VnS7.MnhI?.KImx(JnSO.Gjb5, JnSO.Gjb5, out _, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, null, tImq.FIma.FEer.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL) ?? new mIj5.gIjh(), imageBounds);
+						using (var image = VnS7.MnhI?.KImx(JnSO.Gjb5, JnSO.Gjb5, out _, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, null, tImq.FIma.FEer.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL) ?? new mIj5.gIjh())
+							graphics.xIl8(image, imageBounds);
 
 						// Badge on the image when the page's feature is not available
 						if (VnS7.HandlerFeatureInUseCheck() == default(AEn9.nEnA.GnF5) && !tImF.GImg.iIm5.PnDx())
