@@ -130,10 +130,15 @@ namespace mjbn
 					return;
 
 				// A selected page is left first, so that a remaining page can become current
-				// before this one is taken out; if it is the only enabled page, it is selected
-				// again here and then removed.
+				// before this one is taken out; if it is the only enabled page, it stays
+				// selected and is then removed.
 				if (page.FngA)
-					SelectPageFirst(); // Select first page if current page being removed
+					foreach (var other in pages)
+						if (other != page && other.nngN)
+						{
+							SelectPage(other); // Select first page if current page being removed
+							break;
+						}
 				// The page and its button are removed from both the list and the child controls
 				// before being disposed, so layout never sees a disposed control.
 				pages.Remove(page);
@@ -679,7 +684,7 @@ namespace mjbn
 
 					// Buttons narrower than the minimum width are widened
 					if (!q.IsPageAddButton && ((Control)q.nnFN).Width < zIfU.GIf2.YIBH().IUE(BFMonitorScale, Wjbe, true))
-						((Control)q.nnFN).Width = Wjbe;
+						((Control)q.nnFN).Width = zIfU.GIf2.YIBH().IUE(BFMonitorScale, Wjbe, true);
 					// The next button starts after this one's final width, including any widening.
 					left += ((Control)q.nnFN).Bounds.Width;
 				}

@@ -43,5 +43,22 @@ namespace GarneNix.Tests.Settings
                 Assert.Equal(0, tabs.GetPageIndex(d));
             }
         }
+
+        [Fact]
+        public void RemovingTheSelectedFirstPage_SelectsTheNextEnabledPage()
+        {
+            using (var tabs = new mjbn.LjbE())
+            {
+                Page a = new Page(), b = new Page();
+                tabs.XjbT(a);
+                tabs.XjbT(b);
+                tabs.SelectPage(a);
+
+                tabs.RemovePage(a);
+
+                Assert.True(b.FngA);
+                Assert.Same(b, tabs.qjbo);
+            }
+        }
     }
 }
