@@ -67,11 +67,10 @@ namespace nIZY
 			}
 			private set
 			{
-				// The stored value is normalized, but OnValueChanged receives the raw argument.
-				// Subclasses see the value before NormalizeValue runs.
+				// The stored value is normalized, and OnValueChanged receives the stored value.
 				currentValue = NormalizeValue(value);
 
-				OnValueChanged(value);
+				OnValueChanged(currentValue);
 			}
 		}
 
