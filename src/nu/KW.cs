@@ -216,8 +216,8 @@ namespace nu
                 SetControlsEnabled(false);
                 if (mniCreateHashFiles.Checked == true)
                 {
-                    if (xISJ.MIS7.Show(vpT, this, LinkTagID.NULL, "Because you are running SafeHash in compare mode, reading files will be noticeably slower than" + Environment.NewLine + "regular hashing mode. Do you want to turn off compare mode (recommended)? [Ctrl+W]", BFMessageFocusModeEnum.DoNothing, null, BFMessageModeEnum.Question) == false)
-                        return false;
+                    if (xISJ.MIS7.Show(vpT, this, LinkTagID.NULL, "Because you are running SafeHash in compare mode, reading files will be noticeably slower than" + Environment.NewLine + "regular hashing mode. Do you want to turn off compare mode (recommended)? [Ctrl+W]", BFMessageFocusModeEnum.DoNothing, null, BFMessageModeEnum.Question) == true)
+                        mniCreateHashFiles.Checked = false;
                 }
                 if (listFiles.Qjhc < 1)
                 {
@@ -904,7 +904,8 @@ namespace nu
                 }
                 // Hashes every row as CRC32 first, replacing any previous hash and clearing
                 // compare hashes that the user did not set.
-                CalculateHashes(PQ.uH.HashType.CRC32, true);
+                if (!CalculateHashes(PQ.uH.HashType.CRC32, true))
+                    return;
                 if (hIW.iI4.pIC())
                     return;
                 if (FNt.PNV.ShowSaveFileDialog(this, new HIep.tIew[] { new HIep.tIew("*.sfv", true) }, InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -6890438 ^ BnLs.inLf.pn4Q.WnLy), new HIep.tIew(), true, "", path, "", out string strPath1))

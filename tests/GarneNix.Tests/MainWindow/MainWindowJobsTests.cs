@@ -239,6 +239,18 @@ namespace GarneNix.Tests.MainWindow
         }
 
         [Fact]
+        public void CompareModePrompt_AnsweredNo_KeepsCompareMode_AndStillHashesTheRows()
+        {
+            string a = MakeFile("a.bin", "first file");
+            Drop(a);
+            run.OnWindow(() => Field<ToolStripMenuItem>("mniCreateHashFiles").Checked = true);
+            // The prompt offers to turn compare mode off; any answer but Yes keeps it and hashes.
+            Act(() => Field<Button>("btnCRC32").PerformClick(), DialogResult.No);
+            Assert.True(run.OnWindow(() => Field<ToolStripMenuItem>("mniCreateHashFiles").Checked));
+            Assert.Equal(Expected(a, "CRC32"), HashOf(a));
+        }
+
+        [Fact]
         public void Cancel_DuringARun_StopsIt_AndGivesTheControlsBack()
         {
             string[] files = Enumerable.Range(1, 4).Select(i => MakeFile("k" + i + ".bin", "file " + i)).ToArray();
