@@ -44,7 +44,7 @@ namespace oEd7
 			private bool clearButtonDisabled;
 			private bool clearButtonAllowedWhenReadOnly;
 			/// <summary>
-			/// Holds only the most recently added or removed handler, so BFTextWithoutTextChanged
+			/// Holds only the most recently added handler (cleared when it is removed), so BFTextWithoutTextChanged
 			/// can detach and reattach exactly one subscriber; with several subscribers the others
 			/// still fire.
 			/// </summary>
@@ -77,9 +77,12 @@ namespace oEd7
 				}
 				remove
 				{
-					// Remove also overwrites the stored handler, so after a remove
-					// BFTextWithoutTextChanged will still reattach that same handler.
-					textChangedHandler = value;
+					// Removing the stored handler clears it, so BFTextWithoutTextChanged
+					// does not reattach a removed handler.
+					if (textChangedHandler == value)
+					{
+						textChangedHandler = null;
+					}
 					base.TextChanged -= value;
 				}
 			}
@@ -132,9 +135,8 @@ namespace oEd7
 
 									if (value != null)
 									{
-										// A RightToLeft property whose value does not unbox to
-										// bool throws here and the catch returns false.
-										isRTL = (bool)value;
+										// A RightToLeft property may be a bool or the RightToLeft enum.
+										isRTL = value is bool boolValue ? boolValue : value is System.Windows.Forms.RightToLeft rtlValue && rtlValue == System.Windows.Forms.RightToLeft.Yes;
 									}
 									else
 									{
@@ -314,14 +316,14 @@ namespace oEd7
 				{
 					if (textChangedHandler != null)
 					{
-						BFTextChanged -= textChangedHandler;
+						base.TextChanged -= textChangedHandler;
 					}
 
 					Text = value;
 
 					if (textChangedHandler != null)
 					{
-						BFTextChanged += textChangedHandler;
+						base.TextChanged += textChangedHandler;
 					}
 				}
 			}
