@@ -500,11 +500,11 @@ namespace ojB9
                     }
                 }
 
-                // Padding is added: 3 pixels here before the comparison, and another 3 when the
-                // width is stored.
+                // Padding is added: 3 pixels here and another 3 when the width is stored; the
+                // comparison uses the stored width.
                 width += 3;
 
-                if (Lj7F[colindex].Width != width)
+                if (Lj7F[colindex].Width != width + 3)
                 {
                     wasColumnSizeChanged = true;
                     Lj7F[colindex].Width = width + 3;
