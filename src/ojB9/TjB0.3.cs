@@ -117,7 +117,7 @@ namespace ojB9
 							Ej7v.ynXU(num).IsSelected = !Ej7v.ynXU(num).IsSelected;
 							InvalidateNowIfNeeded(animateImmediately: true, "");
 						}
-						else if (Ej7v.ynXU(num).IsSelected)
+						else if (Ej7v.ynXU(num).IsSelected && (ModifierKeys & Keys.Shift) != Keys.Shift)
 						{
 							nj7n = num;
 						}
