@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ojB9;
@@ -67,6 +69,23 @@ namespace GarneNix.Tests.MainWindow
             Assert.ThrowsAny<System.Exception>(() => list.Lj7F.Add("Size", 50, false, HorizontalAlignment.Right));
             Assert.ThrowsAny<System.Exception>(() => list.Lj7F.Clear());
             Assert.Equal(1, list.Lj7F.Count);
+        }
+
+        [Fact]
+        public void DownArrow_KeepsTheSelectedRowInView_UpToTheLastRow()
+        {
+            using var list = NewList(Enumerable.Range(0, 40).Select(i => "r" + i).ToArray());
+            list.Size = new Size(300, 200);
+            list.UpdateScrollBars();
+            VScrollBar bar = list.Controls.OfType<VScrollBar>().Single();
+
+            for (int press = 0; press < 39; press++)
+            {
+                Message down = Message.Create(IntPtr.Zero, 0x0100, (IntPtr)Keys.Down, IntPtr.Zero);
+                list.PreProcessMessage(ref down);
+                int selected = list.Ej7v.knXv.ToList().FindIndex(row => row.IsSelected);
+                Assert.InRange(selected, bar.Value, bar.Value + list.VisibleItemCount - 1);
+            }
         }
 
         [Fact]
