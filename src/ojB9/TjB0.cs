@@ -481,7 +481,6 @@ namespace ojB9
                     }
                 }
 
-                wereAnyColumnSizesChanged = false;
                 for (int i = 0; i < lv.Lj7F.In6G(); i++)
                 {
                     lv.Lj7F[i].Width = lv.Lj7F[i].Width;

@@ -103,5 +103,23 @@ namespace GarneNix.Tests.MainWindow
             Assert.Equal(0, bar.Value);
             Assert.False(bar.EjoB);
         }
+
+        [Fact]
+        public void AutoSizeThatFitsTheColumnsToTheWidth_HidesTheHorizontalScrollBar()
+        {
+            using var list = new TjB0<string>();
+            list.Size = new Size(300, 200);
+            list.Lj7F.Add("Name", 1000, true, HorizontalAlignment.Left);
+            using (var batch = list.sjBR())
+                batch.AddItem("a");
+            list.UpdateScrollBars();
+            HScrollBar bar = list.Controls.OfType<HScrollBar>().Single();
+            Assert.True(bar.Visible);
+
+            list.ResizeColumnsToFitAutomatically(TjB0<string>.fndY.DoNotFill, false);
+
+            Assert.True(list.Lj7F[0].Width < 300);
+            Assert.False(bar.Visible);
+        }
     }
 }
