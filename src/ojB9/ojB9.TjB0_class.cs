@@ -382,8 +382,8 @@ namespace ojB9
 			SetupFontsUITHREADONLY(null, scaleFont: false, "", 0m, true);
 			base.TabStop = true;
 
-			// SuspendLayout is called twice here but ResumeLayout only once, so the layout suspend
-			// count is left one higher than before.
+			// SuspendLayout is called twice here and each call is matched by a ResumeLayout, so the
+			// layout suspend count is restored afterwards.
 			base.SuspendLayout();
 			Pj7T = new inXf(this);
 			Pj7T.Minimum = 0;
@@ -396,6 +396,7 @@ namespace ojB9
 			Pj7T.Scroll += ScrollBarH_Scroll;
 			Pj7T.Parent = this;
 			base.Controls.Add(Pj7T);
+			base.ResumeLayout(performLayout: false);
 
 			base.SuspendLayout();
 			Sj72 = new QnTS(this);
