@@ -205,8 +205,8 @@ namespace pj50
         public new ImageLayout BackgroundImageLayout => base.BackgroundImageLayout;
 
         /// <summary>
-        /// Image maps onto BackgroundImage of this control, not the inner picture box, which takes
-        /// its image from InitializeComponent.
+        /// Image maps onto the inner picture box, which starts with the image set in
+        /// InitializeComponent.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -215,8 +215,8 @@ namespace pj50
         [EditorBrowsable(EditorBrowsableState.Never)]
         public new Image Image
         {
-            get => base.BackgroundImage;
-            set => base.BackgroundImage = value;
+            get => this.Picturebox1.Image;
+            set => this.Picturebox1.Image = value;
         }
 
         [Browsable(false)]
