@@ -134,6 +134,8 @@ namespace rEK1
                 ushort index = records[i].Item5;
                 bool isDirectory = (records[i].Item3 & 268435456u) != 0u;
                 ushort parent = records[i].Item1;
+                if (parent == 0xFFFF)
+                    continue;
                 if (parent >= records.Count)
                     throw new InvalidDataException();
                 // The parent field is a record position; it is mapped to that record's own index.

@@ -19,13 +19,13 @@ namespace GarneNix.Tests.Data
 
         // An unnamed root directory holding directory "sub" and file "b.bin" (UTF-16 pool), and
         // "a.txt" (ASCII pool) in "sub". Parent fields are record positions.
-        private static byte[] Listing(ushort indexOfA = 1)
+        private static byte[] Listing(ushort indexOfA = 1, ushort rootParent = 0)
         {
             var body = new MemoryStream();
             var w = new BinaryWriter(body);
             w.Write((ushort)0); w.Write((ushort)0); w.Write(0u);
             w.Write(2u); w.Write(2u); w.Write(10u); w.Write(0u);
-            Record(w, 0, 0, Directory, 0, 0);
+            Record(w, rootParent, 0, Directory, 0, 0);
             Record(w, 0, 1, Directory, 0, 1);
             Record(w, 0, 1, 0, 4, 0);
             Record(w, 1, 1, Ascii, 0, indexOfA);
@@ -69,6 +69,19 @@ namespace GarneNix.Tests.Data
             Assert.Same(sub, dir.ValidEntries()[1].Parent);
             Assert.Equal(new Entry[] { sub, dir.ValidEntries()[0] }, root.Children);
             Assert.Same(dir.ValidEntries()[1], Assert.Single(sub.Children));
+        }
+
+        [Fact]
+        public void Directory_TakesARootWhoseParentFieldIsTheNoParentMarker()
+        {
+            var dir = New();
+            using (var reader = new BinaryReader(new MemoryStream(Listing(rootParent: 0xFFFF)), Encoding.ASCII))
+            {
+                Assert.True(dir.Parse(reader));
+            }
+
+            Assert.Null(dir.Entries()[0].Parent);
+            Assert.Same(dir.Entries()[0], dir.Entries()[1].Parent);
         }
 
         [Fact]
