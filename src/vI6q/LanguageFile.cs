@@ -251,6 +251,7 @@ namespace vI6q
                 // with values from an earlier load.
                 Status = ElvoRio.BFPublicEnums.BFLanguageStatusEnum.NotLoaded;
                 Translator = "";
+                Errors = "";
                 FileVersion = new Version();
                 TotalStrings = 0;
                 TranslatedStrings = 0;
@@ -384,8 +385,8 @@ namespace vI6q
                     }
                 }
 
-                // Errors is appended to and never reset in this method, so text already in it also
-                // counts here. Without the force option, a file with errors ends as NotLoaded even
+                // Errors is reset at the start of each load, so only text from this load counts
+                // here. Without the force option, a file with errors ends as NotLoaded even
                 // though Load still returns true.
                 if (Errors.Length == 0)
                 {
