@@ -1074,6 +1074,7 @@ namespace yC6
 			{
 				context.rectBoundsNew.X = context.rectToOpenAround.Right;
 				context.rectBoundsNew.Y = context.rectToOpenAround.Y;
+				context.rectBoundsNew = ClampToRectangle(context.rectBoundsNew, context.rectConfine, context.gapScaled);
 				side = TEZv.Right;
 				reason = InH5.AnHh.KnQX(2072922194 ^ 1625991047 ^ BnLs.inLf.pn4Q.qnWE);
 				return context.rectBoundsNew;
