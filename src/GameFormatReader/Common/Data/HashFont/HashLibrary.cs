@@ -138,7 +138,7 @@ namespace GameFormatReader.Common.Data.HashFont
 
                         // Each entry is re-sought from its info offset, so a failed partial read
                         // leaves no state for the next try.
-                        reader.BaseStream.Seek((long)(dataOffset + infos[i].bEOM()), SeekOrigin.Begin);
+                        reader.BaseStream.Seek(start + (long)(dataOffset + infos[i].bEOM()), SeekOrigin.Begin);
                         iEKb item = iEKb.lEOl(infos[i].MEOK(), this);
                         if (item.Parse(reader))
                         {
