@@ -216,6 +216,7 @@ namespace SIQ3
                 dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
 
                 SetMonitorConfig_ApplySettingsOldApiUITHREADONLY(bfData, monitorsToSet, out var _4);
+                settingsChanged = settingsChanged || _4;
             }
         }
         #endregion
