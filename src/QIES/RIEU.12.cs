@@ -209,9 +209,8 @@ namespace QIES
         }
 
         /// <summary>
-        /// This counts whole columns whose every pixel equals colour. Color equality also compares
-        /// name and known-colour state, so a named colour never matches a GetPixel result even when
-        /// the ARGB values are identical. A uniform image gives Width.
+        /// This counts whole columns whose every pixel has the ARGB value of colour, so a named
+        /// colour matches a GetPixel result of the same value. A uniform image gives Width.
         /// </summary>
         private static void MeasureColourLeft(ref ColourScan scan, ref ColourPadding result)
         {
@@ -220,7 +219,7 @@ namespace QIES
             {
                 for (int y = 0; y < scan.image.Height; y++)
                 {
-                    if (scan.image.GetPixel(x, y) != scan.colour)
+                    if (scan.image.GetPixel(x, y).ToArgb() != scan.colour.ToArgb())
                     {
                         return;
                     }
@@ -239,7 +238,7 @@ namespace QIES
             {
                 for (int y = 0; y < scan.image.Height; y++)
                 {
-                    if (scan.image.GetPixel(x, y) != scan.colour)
+                    if (scan.image.GetPixel(x, y).ToArgb() != scan.colour.ToArgb())
                     {
                         return;
                     }
@@ -258,7 +257,7 @@ namespace QIES
             {
                 for (int x = 0; x < scan.image.Width; x++)
                 {
-                    if (scan.image.GetPixel(x, y) != scan.colour)
+                    if (scan.image.GetPixel(x, y).ToArgb() != scan.colour.ToArgb())
                     {
                         return;
                     }
@@ -277,7 +276,7 @@ namespace QIES
             {
                 for (int x = 0; x < scan.image.Width; x++)
                 {
-                    if (scan.image.GetPixel(x, y) != scan.colour)
+                    if (scan.image.GetPixel(x, y).ToArgb() != scan.colour.ToArgb())
                     {
                         return;
                     }
