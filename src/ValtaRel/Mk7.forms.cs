@@ -153,7 +153,7 @@ namespace ValtaRel
         }
 
         #region Saved window placement
-        // The value names are the ones SaveWindowPositionIfNeededPRIVATE writes (Mk7.3.cs).
+        // The value names are the ones SaveWindowPositionIfNeededPRIVATE writes (Mk7.PositionSaveTitleAndInvoke.cs).
         private string ReadSavedValuePRIVATE(string valueName) => oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), valueName, false);
 
         private int ReadSavedIntPRIVATE(string valueName) => int.TryParse(ReadSavedValuePRIVATE(valueName), out int value) ? value : 0;
