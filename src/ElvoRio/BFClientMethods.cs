@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace ElvoRio
 {
-    /// <summary>Client-side helpers that QIES.RIEU (RIEU.8) takes in with "using static".</summary>
+    /// <summary>Client-side helpers that QIES.RIEU (RIEU.ValidateAndLoadImages) takes in with "using static".</summary>
     public static partial class BFClientMethods
     {
         /// <summary>

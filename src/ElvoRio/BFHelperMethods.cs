@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace ElvoRio
 {
-    /// <summary>Helpers that QIES.RIEU (RIEU.8) takes in with "using static".</summary>
+    /// <summary>Helpers that QIES.RIEU (RIEU.ValidateAndLoadImages) takes in with "using static".</summary>
     public static partial class BFHelperMethods
     {
         /// <summary>

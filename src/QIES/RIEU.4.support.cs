@@ -3,11 +3,11 @@ using System.Drawing;
 
 namespace QIES
 {
-    // What RIEU.4.cs (image size reading) needs that no file in the build declares. The signature
-    // fields are declared here and assigned in RIEU.12.cs's static constructor.
+    // What RIEU.ImageSizeAndIconOverloads.cs (image size reading) needs that no file in the build declares. The signature
+    // fields are declared here and assigned in RIEU.StaticSetupAndPaddingScans.cs's static constructor.
     public static partial class RIEU
     {
-        // Fixed leading-byte patterns, assigned in RIEU.12.cs's static constructor: BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
+        // Fixed leading-byte patterns, assigned in RIEU.StaticSetupAndPaddingScans.cs's static constructor: BMP, GIF87a, GIF89a, JPEG, PNG, RIFF.
         private static byte[] iIEz;
         private static byte[] DInl;
         private static byte[] hInI;
@@ -15,7 +15,7 @@ namespace QIES
         private static byte[] oInE;
         private static byte[] eInn;
 
-        /// <summary>The texts RIEU.4.cs's size reader and icon helpers use in messages, log tags and WebP chunk checks.</summary>
+        /// <summary>The texts RIEU.ImageSizeAndIconOverloads.cs's size reader and icon helpers use in messages, log tags and WebP chunk checks.</summary>
         private static class Constants
         {
             // The WebP chunk codes the size reader compares (trimmed): lossy, lossless, extended.

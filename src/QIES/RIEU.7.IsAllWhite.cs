@@ -3,7 +3,7 @@ using static DirectNCore.L;
 
 namespace QIES
 {
-    // IsAllWhite, moved here from RIEU.7.cs (out of the build) for RIEU.11, which calls it.
+    // IsAllWhite, moved here from RIEU.IconConversionAndThumbnails.cs (out of the build) for RIEU.UniversalAppIcons, which calls it.
     public static partial class RIEU
     {
         /// <summary>

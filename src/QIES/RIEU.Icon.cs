@@ -6,7 +6,7 @@ using BFClientTools.BFPublicEnums;
 
 namespace QIES
 {
-    // The icon and HBITMAP conversions of RIEU.6.cs, apart from its window and file icon lookups
+    // The icon and HBITMAP conversions of RIEU.WindowIconSearch.cs, apart from its window and file icon lookups
     // so that they can be built on their own.
     public static partial class RIEU
     {

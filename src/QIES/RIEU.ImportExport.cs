@@ -9,7 +9,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace QIES
 {
-    // The import/export helpers of RIEU.11.cs, apart from its Appx icon lookups so that they can
+    // The import/export helpers of RIEU.UniversalAppIcons.cs, apart from its Appx icon lookups so that they can
     // be built on their own.
     public static partial class RIEU
     {

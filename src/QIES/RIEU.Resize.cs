@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 
 namespace QIES
 {
-    // The resizing of RIEU.9.cs, apart from its icon lookups so that it can be built on its own.
+    // The resizing of RIEU.LoadFromDataAndTaskbarIcon.cs, apart from its icon lookups so that it can be built on its own.
     public static partial class RIEU
     {
         // Main function for resizing images with various options

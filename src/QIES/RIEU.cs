@@ -28,7 +28,7 @@ namespace QIES
 {
 	public static partial class RIEU
 	{
-		// The three colour matrices are assigned in RIEU.12.cs's static constructor.
+		// The three colour matrices are assigned in RIEU.StaticSetupAndPaddingScans.cs's static constructor.
 		/// <summary>
 		/// Each output channel is 0.299 R + 0.587 G + 0.114 B, and these three weights sum to 1, so
 		/// white stays white.

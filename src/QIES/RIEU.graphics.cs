@@ -4,7 +4,7 @@ namespace QIES
     using System.Drawing.Imaging;
 
     /// <summary>
-    /// The image draws GIle.oIlp hands on (its ImageDrawing calls; DrawResizedImage is RIEU.10.cs'). They go through the edge-fix
+    /// The image draws GIle.oIlp hands on (its ImageDrawing calls; DrawResizedImage is RIEU.DrawResizedAndSaveJpeg.cs'). They go through the edge-fix
     /// worker of DrawBitmap, DrawBFBitmap and DrawImageWithColourMap; GDI+ is the only renderer
     /// here, so allowFallbackToGdi has nothing to fall back from.
     /// </summary>

@@ -5,7 +5,7 @@ namespace QIES
         /// <summary>
         /// Whether an icon handle got from a window or a file (WM_GETICON, GetClassLong,
         /// ExtractAssociatedIcon, PrivateExtractIcons) is one to draw: zero means there is no icon.
-        /// RIEU.7.cs (out of the build) has the same check as IsHIconValid, which also refuses 11
+        /// RIEU.IconConversionAndThumbnails.cs (out of the build) has the same check as IsHIconValid, which also refuses 11
         /// reserved handle values that stand nowhere in the source; once it comes in, this should
         /// forward to it.
         /// </summary>
@@ -14,7 +14,7 @@ namespace QIES
             return hIcon != IntPtr.Zero;
         }
 
-        /// <summary>RIEU.5's name for FIE7.</summary>
+        /// <summary>RIEU.FileAndWindowIcons's name for FIE7.</summary>
         private static bool IsValidHandle(IntPtr handle) => FIE7(handle);
     }
 }

@@ -1,7 +1,7 @@
 namespace QIES
 {
     /// <summary>
-    /// Texts of the universal-app icon loader (RIEU.11): log message parts, cache key and lock
+    /// Texts of the universal-app icon loader (RIEU.UniversalAppIcons): log message parts, cache key and lock
     /// names, and the qualifier values its candidate search compares with (case-insensitively)
     /// against a resources.pri file's contrast, language, theme and scale qualifiers.
     /// </summary>

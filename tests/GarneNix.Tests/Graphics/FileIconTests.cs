@@ -6,7 +6,7 @@ namespace GarneNix.Tests.Graphics
 {
     public class FileIconTests
     {
-        // RIEU.5: the file icon lookup never throws; a file that isn't there gives an empty
+        // RIEU.FileAndWindowIcons: the file icon lookup never throws; a file that isn't there gives an empty
         // wrapper, and the exception's details come back in debugInfo.
         [Fact]
         public void MissingFile_GivesEmptyIcon_AndTheExceptionInDebugInfo()

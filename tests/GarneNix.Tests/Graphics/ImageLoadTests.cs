@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GarneNix.Tests.Graphics
 {
-    // RIEU.8/RIEU.9: an image file is read into a bitmap of its own size; an empty file ends in an
+    // RIEU.ValidateAndLoadImages/RIEU.LoadFromDataAndTaskbarIcon: an image file is read into a bitmap of its own size; an empty file ends in an
     // exception (after the WIC fallback, which is Windows-only, fails too).
     public class ImageLoadTests
     {
