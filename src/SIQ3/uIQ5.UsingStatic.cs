@@ -1,6 +1,6 @@
-// The uIQ5 partial files (uIQ5.2.2.cs, uIQ5.4.cs, uIQ5.6.cs) name these types in `using static`
+// The uIQ5 partial files (uIQ5.SetDisplayConfigModel.cs, uIQ5.MonitorToSetToString.cs, uIQ5.BaseDeclaration.cs) name these types in `using static`
 // lines and call none of their members: each is an empty class so that those lines compile.
-// uIQ is the base that uIQ5.2.2.cs and uIQ5.6.cs give uIQ5; it adds nothing.
+// uIQ is the base that uIQ5.SetDisplayConfigModel.cs and uIQ5.BaseDeclaration.cs give uIQ5; it adds nothing.
 namespace ElvoRio
 {
     public static partial class BFNativeUser32 { public static class ENUM_CURRENT_SETTINGS {} public static class ChangeDisplaySettingsEx_Enum {} public static class ChangeDisplaySettings_Flags {} }
