@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace ojB9
 {
     // The list's parts under the names its other files call them by: the readable declarations
-    // (src/ojB9/TjB0.BFListView.cs, TjB0.6.cs) hold the logic, these members forward to them.
+    // (src/ojB9/TjB0.BFListView.cs, TjB0.ColumnsAndItems.cs) hold the logic, these members forward to them.
     public partial class TjB0<KjBA> : Control
     {
         /// <summary>
