@@ -59,7 +59,7 @@ namespace ZENMEREN
             buttonApply = new ujYt.djYV();
             buttonRestoreSettings = new ujYt.djYV();
             // The restore button has no click handler in this build (the restore that asks for the
-            // backup file is in MG4.2.cs, out of the build), so it is made but not placed.
+            // backup file is in MG4.SettingsHandlers.cs, out of the build), so it is made but not placed.
             buttonRestoreSettings.Name = "buttonRestoreSettings";
             buttonRestoreSettings.Text = "Restore Settings";
             buttonApply.Name = "buttonApply";
