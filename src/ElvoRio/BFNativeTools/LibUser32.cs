@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace ElvoRio.BFNativeTools
 {
     /// <summary>
-    /// user32 calls the screen-saver helpers make (Program.2.cs). They are Windows calls: under Mono
+    /// user32 calls the screen-saver helpers make (Program.ScreenSaver.cs). They are Windows calls: under Mono
     /// they throw, and the callers' own catch takes that.
     /// </summary>
     public static class LibUser32
