@@ -20,7 +20,7 @@ namespace GarneNix.Tests.MainWindow
     }
 
     /// <summary>
-    /// The main window's jobs (issue 4), each through nu.KW as Program shows it. Message boxes are
+    /// The main window's jobs, each through nu.KW as Program shows it. Message boxes are
     /// modal forms on the window thread: an action runs there by BeginInvoke, and every box that
     /// opens meanwhile is read and answered from this thread.
     /// </summary>
