@@ -152,15 +152,8 @@ namespace ojB9 {
 					// Below the view, the target becomes the last visible row. With FjK5 = 10 and
 					// target 25, the top row becomes 16.
 					if (selectedItemIndex > firstVisibleIndex + FjK5 - 1) {
-						// Close to the end of the list, the same top row keeps the target as the
-						// last visible row.
-						if (selectedItemIndex + FjK5 + 1 >= Ej7v.EnXQ() - 1) {
-							Sj72.Value = selectedItemIndex - FjK5 + 1;
-							bj7U.Value = selectedItemIndex - FjK5 + 1;
-						} else {
-							Sj72.Value = selectedItemIndex - FjK5 + 1;
-							bj7U.Value = selectedItemIndex - FjK5 + 1;
-						}
+						Sj72.Value = selectedItemIndex - FjK5 + 1;
+						bj7U.Value = selectedItemIndex - FjK5 + 1;
 					}
 				}
 
