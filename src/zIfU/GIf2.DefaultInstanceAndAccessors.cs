@@ -160,12 +160,12 @@ public partial class GIf2 : IDisposable
         tIOu = a;
     }
 
-    public cD9.HDA gIsx()
+    public GarneNix.CommandLine.HDA gIsx()
     {
         return kIOD;
     }
 
-    private void kIso(cD9.HDA a)
+    private void kIso(GarneNix.CommandLine.HDA a)
     {
         kIOD = a;
     }

@@ -13,7 +13,7 @@ using zcq;
 using static ElvoRio.BFPublicEnums;
 using Database;
 using dIT_RemoteControl;
-namespace cD9
+namespace GarneNix.CommandLine
 {
     /// <summary>
     ///     Represents the command-line arguments and their parameters.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using G9H;
 
-namespace cD9
+namespace GarneNix.CommandLine
 {
     public partial class HDA
     {

@@ -1,9 +1,9 @@
-using cD9;
+using GarneNix.CommandLine;
 using Xunit;
 
 namespace GarneNix.Tests.Start
 {
-    // The command line (cD9.HDA): the main window reads a second copy's line through it
+    // The command line (GarneNix.CommandLine.HDA): the main window reads a second copy's line through it
     // (KW.SingleInstanceHandlerCallbackAsync -> HDA.oDR(name, line) -> DDB), and Program reads
     // its switches (bDN, bDO, KD7). The switch prefix is a hidden string, so the tests build
     // their switches from the same accessor the parser uses.
