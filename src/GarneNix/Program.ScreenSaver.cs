@@ -5,7 +5,7 @@ namespace GarneNix;
 
 static partial class Program {
     // Gets the start mode based on the given command line.
-    public static ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum GetStartMode(GarneNix.CommandLine.HDA commandLine, out nint windowHandleParent, out uint monitorID)
+    public static ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum GetStartMode(GarneNix.CommandLine.AppCommandLine commandLine, out nint windowHandleParent, out uint monitorID)
     {
         var startModeEnum = ElvoRio.BFPublicEnums.BFScreenSaverStartModeEnum.RunFull;
         monitorID = 0;

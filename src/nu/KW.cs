@@ -95,7 +95,7 @@ namespace nu
             try
             {
                 dITI.wITl.VITc($"Second instance started with COMMANDLINE={commandLineRaw}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "SingleInstanceHandlerCallback(string commandLineRaw)", "KW.cs", 75);
-                ProcessCommandLine(GarneNix.CommandLine.HDA.oDR(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), commandLineRaw));
+                ProcessCommandLine(GarneNix.CommandLine.AppCommandLine.oDR(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), commandLineRaw));
                 // Brings this window to the front so the user sees the file that was just added.
                 ElvoRio.BFNativeMethods.SetForegroundWindow(HandleCACHETHREADSAFE);
                 return System.Threading.Tasks.Task.FromResult(true);
@@ -121,7 +121,7 @@ namespace nu
             }
         }
 
-        private void ProcessCommandLine(GarneNix.CommandLine.HDA commandLine)
+        private void ProcessCommandLine(GarneNix.CommandLine.AppCommandLine commandLine)
         {
             try
             {
@@ -137,7 +137,7 @@ namespace nu
             }
             catch (Exception ex)
             {
-                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessCommandLine(GarneNix.CommandLine.HDA commandLine)", "KW.cs", 115);
+                dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessCommandLine(GarneNix.CommandLine.AppCommandLine commandLine)", "KW.cs", 115);
             }
         }
         #endregion

@@ -192,7 +192,7 @@ namespace zIfU
             lIsm(aIvs.pIvf.Create(this, InH5.AnHh.KnQX(263086578 ^ 1913956933 ^ BnLs.inLf.pn4Q.Wn4G)));
             gIsb(new vIPc.HIPn());
             mIst(new dHj.dHI(this));
-            kIso(new GarneNix.CommandLine.HDA(commandLineOverrideNonCommandAsCommand, ""));
+            kIso(new GarneNix.CommandLine.AppCommandLine(commandLineOverrideNonCommandAsCommand, ""));
             PIs5(new LI1q.HI1a());
             BrandingLoad(brandingId);
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-385063868 ^ -977209429 ^ BnLs.inLf.pn4Q.knWf), false, BFLogLevelEnum.L1_Important);

@@ -160,12 +160,12 @@ public partial class GIf2 : IDisposable
         tIOu = a;
     }
 
-    public GarneNix.CommandLine.HDA gIsx()
+    public GarneNix.CommandLine.AppCommandLine gIsx()
     {
         return kIOD;
     }
 
-    private void kIso(GarneNix.CommandLine.HDA a)
+    private void kIso(GarneNix.CommandLine.AppCommandLine a)
     {
         kIOD = a;
     }

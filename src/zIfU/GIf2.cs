@@ -56,7 +56,7 @@ namespace zIfU
         private wIdH.VIdr JIO4;
         private Wgb.ugP fIOW;
         private dHj.dHI tIOu;
-        private GarneNix.CommandLine.HDA kIOD;
+        private GarneNix.CommandLine.AppCommandLine kIOD;
         private vIPc.HIPn vIOC;
         private UIa5.hIah pIO0;
         private IIaM.pIai eIOA;

@@ -18,7 +18,7 @@ namespace GarneNix.CommandLine
     /// <summary>
     ///     Represents the command-line arguments and their parameters.
     /// </summary>
-    public partial class HDA
+    public partial class AppCommandLine
     {
         /// <summary>
         ///     Generic, the raw command line.
@@ -47,12 +47,12 @@ namespace GarneNix.CommandLine
         private Dictionary<string, AppCommandLineArgs> CommandAndArgs { get; set; }
 
         [Gca]
-        public static HDA oDR(string overrideNonCommandAsCommand = "", string commandLineOVERRIDE_TESTINGONLY = "")
+        public static AppCommandLine oDR(string overrideNonCommandAsCommand = "", string commandLineOVERRIDE_TESTINGONLY = "")
         {
-            return new HDA(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
+            return new AppCommandLine(overrideNonCommandAsCommand, commandLineOVERRIDE_TESTINGONLY);
         }
 
-        internal HDA(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
+        internal AppCommandLine(string overrideNonCommandAsCommand, string commandLineOVERRIDE_TESTINGONLY)
         {
             //Property Backing Initialization
             RawCommandLine    = "";

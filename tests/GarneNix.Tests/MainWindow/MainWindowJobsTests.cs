@@ -161,7 +161,7 @@ namespace GarneNix.Tests.MainWindow
 
             // Named on the command line of a later copy (the lone file parameter).
             string e = MakeFile("e.txt", "epsilon");
-            run.OnWindow(() => Call("ProcessCommandLine", GarneNix.CommandLine.HDA.oDR(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), "GarneNix.exe " + e)));
+            run.OnWindow(() => Call("ProcessCommandLine", GarneNix.CommandLine.AppCommandLine.oDR(InH5.AnHh.KnQX(unchecked(-(1954357114)) ^ -1114723154 ^ BnLs.inLf.pn4Q.znWL), "GarneNix.exe " + e)));
             Assert.Contains(e, ShownPaths);
 
             // A folder: what btnAddFolder_Click does with the folder the dialog gives.

@@ -3,8 +3,8 @@ using Xunit;
 
 namespace GarneNix.Tests.Start
 {
-    // The command line (GarneNix.CommandLine.HDA): the main window reads a second copy's line through it
-    // (KW.SingleInstanceHandlerCallbackAsync -> HDA.oDR(name, line) -> DDB), and Program reads
+    // The command line (GarneNix.CommandLine.AppCommandLine): the main window reads a second copy's line through it
+    // (KW.SingleInstanceHandlerCallbackAsync -> AppCommandLine.oDR(name, line) -> DDB), and Program reads
     // its switches (bDN, bDO, KD7). The switch prefix is a hidden string, so the tests build
     // their switches from the same accessor the parser uses.
     public class CommandLineTests
@@ -21,7 +21,7 @@ namespace GarneNix.Tests.Start
         [Fact]
         public void SecondCopysLine_WithOneFile_GivesThatFileUnderTheOverrideName()
         {
-            HDA line = HDA.oDR(FilePathName, "GarneNix.exe /tmp/files/a.txt");
+            AppCommandLine line = AppCommandLine.oDR(FilePathName, "GarneNix.exe /tmp/files/a.txt");
 
             Assert.Equal("GarneNix.exe", line.ProgramExeName);
             Assert.True(line.bDN(FilePathName, false));
@@ -33,7 +33,7 @@ namespace GarneNix.Tests.Start
         [InlineData("GarneNix.exe /tmp/a.txt /tmp/b.txt")]
         public void OverrideName_IsOnlyGiven_ForExactlyOneBareWord(string raw)
         {
-            HDA line = HDA.oDR(FilePathName, raw);
+            AppCommandLine line = AppCommandLine.oDR(FilePathName, raw);
 
             Assert.False(line.bDN(FilePathName, false));
             Assert.Equal("", line.DDB(FilePathName, false));
@@ -42,7 +42,7 @@ namespace GarneNix.Tests.Start
         [Fact]
         public void Switches_TakeTheirValues_AndTheTypedReadersConvertThem()
         {
-            HDA line = HDA.oDR("", "GarneNix.exe " + Switch("Menu") + " 1 " + Switch("Value") + " 1 " + Switch("Quiet") + " true " + Switch("Count") + " x");
+            AppCommandLine line = AppCommandLine.oDR("", "GarneNix.exe " + Switch("Menu") + " 1 " + Switch("Value") + " 1 " + Switch("Quiet") + " true " + Switch("Count") + " x");
 
             Assert.True(line.bDN(Key("menu"), false));
             Assert.True(line.bDN(Key("MENU"), false));
@@ -57,7 +57,7 @@ namespace GarneNix.Tests.Start
         [Fact]
         public void RepeatedSwitch_KeepsTheFirstValue()
         {
-            HDA line = HDA.oDR("", "GarneNix.exe " + Switch("Value") + " 1 " + Switch("Value") + " 2");
+            AppCommandLine line = AppCommandLine.oDR("", "GarneNix.exe " + Switch("Value") + " 1 " + Switch("Value") + " 2");
 
             Assert.Equal(1, line.bDO(Key("value"), false));
         }
@@ -65,7 +65,7 @@ namespace GarneNix.Tests.Start
         [Fact]
         public void InlineValue_OfASwitchAfterAnotherSwitch_IsStoredUnderItsName()
         {
-            HDA line = HDA.oDR("", "GarneNix.exe " + Switch("Mode:fast") + " " + Switch("Value:1"));
+            AppCommandLine line = AppCommandLine.oDR("", "GarneNix.exe " + Switch("Mode:fast") + " " + Switch("Value:1"));
 
             Assert.Equal("fast", line.DDB(Key("mode"), false));
             Assert.Equal(1, line.bDO(Key("value"), false));
@@ -74,7 +74,7 @@ namespace GarneNix.Tests.Start
         [Fact]
         public void MissingSwitch_Throws_WhenAskedTo()
         {
-            HDA line = HDA.oDR("", "GarneNix.exe");
+            AppCommandLine line = AppCommandLine.oDR("", "GarneNix.exe");
 
             Assert.Throws<CBW.aB4>(() => line.bDN(Key("menu"), true));
         }

@@ -4,7 +4,7 @@ using G9H;
 
 namespace GarneNix.CommandLine
 {
-    public partial class HDA
+    public partial class AppCommandLine
     {
         public class AppCommandLineArgs
         {
