@@ -153,7 +153,7 @@ namespace CalroRel
                         lbLicenseExpires.Visible = true;
                     }
 
-                    if (qngO().wIf7() == Jd3.zd5.xdm)
+                    if (qngO().wIf7() == Jd3.AppConstants.xdm)
                     {
                         btSetFreeBASE.Enabled = false;
                         btSetFreeBASE.Visible = false;

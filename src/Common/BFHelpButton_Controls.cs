@@ -220,7 +220,7 @@ namespace Common
 
 				// The discussions item is left out for this one product kind; the extra links
 				// block below uses the same exclusion.
-				if (bfData.wIf7() != Jd3.zd5.jdy)
+				if (bfData.wIf7() != Jd3.AppConstants.jdy)
 				{
 					this.BFHelpButton_Controls_mniDiscussions = new MEvS.kEvU(this.BFHelpButton_Controls_BFInterop.bIs1().OIdD(ijx.Vj8.Key.BFHelpButton_Controls_mniDiscussions, Array.Empty<object>()), (tImq.FIma)EIkN.lIkR.JEoR.wEoN(), new System.EventHandler((sender, args) => this.LaunchDiscussionsWebPage()));
 					this.BFHelpButton_Controls_menuHelp.Items.Add(this.BFHelpButton_Controls_mniDiscussions);
@@ -236,7 +236,7 @@ namespace Common
 				// Extra links need both the setting read to succeed and the product kind not to be
 				// the excluded one. Each link is then added only when its tag is nonzero, in a
 				// fixed order from 1 to 5.
-				if (s6w.q61.H6p(bfData, InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 1875845028 ^ BnLs.inLf.pn4Q.KnWT), string.Empty, out settingValue) && bfData.wIf7() != Jd3.zd5.jdy)
+				if (s6w.q61.H6p(bfData, InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 1875845028 ^ BnLs.inLf.pn4Q.KnWT), string.Empty, out settingValue) && bfData.wIf7() != Jd3.AppConstants.jdy)
 				{
 					if (bfData.pIKc() != 0)
 					{

@@ -4,7 +4,7 @@ using static o5T.t5X;
 
 namespace Jd3 
 {
-    public abstract partial class zd5
+    public abstract partial class AppConstants
     {
         public static readonly string CopyrightNotice;
 
@@ -19,7 +19,7 @@ namespace Jd3
         public static readonly Guid KnownId3;
         public static readonly Guid KnownId4;
         public static readonly Guid KnownId5;
-        static zd5() {
+        static AppConstants() {
             FnLg.znLS.zY7Q();
             UndefinedBFPoint = new (int.MinValue, int.MinValue);
             // int.MinValue in both coordinates marks "no position", so a real screen point can
@@ -41,14 +41,14 @@ namespace Jd3
             MinimumViableSize = new (800, 600);
         }
         public static readonly ElvoRio.BFPoint UndefinedBFPoint;
-        internal static zd5 instance;
+        internal static AppConstants instance;
         /// <summary>
         /// instance is never assigned in this class, so this stays true until other code sets it.
         /// </summary>
         internal static bool HasNoInstance() {
             return instance == null;
         }
-        internal static zd5 GetInstance() {
+        internal static AppConstants GetInstance() {
             return instance;
         }
     }

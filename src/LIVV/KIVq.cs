@@ -32,12 +32,12 @@ namespace LIVV
             this.SuspendLayout();
             this.webView.Dock = DockStyle.Fill;
             this.Controls.Add(this.webView);
-            this.Size = Jd3.zd5.MinimumViableSize;
+            this.Size = Jd3.AppConstants.MinimumViableSize;
             this.Text = title ?? "";
             this.FormBorderStyle = isResizable ? FormBorderStyle.Sizable : FormBorderStyle.FixedSingle;
             this.MaximizeBox = isResizable;
             // UndefinedPoint means no position was asked for, so the window is centred instead.
-            if (location != Jd3.zd5.UndefinedPoint)
+            if (location != Jd3.AppConstants.UndefinedPoint)
             {
                 this.StartPosition = FormStartPosition.Manual;
                 this.Location = location;

@@ -12,7 +12,7 @@ namespace ValtaRel
         {
             hpK = false;
             vpT = zIfU.GIf2.aIfv();
-            base.AutoScaleDimensions = Jd3.zd5.Sdk;
+            base.AutoScaleDimensions = Jd3.AppConstants.Sdk;
             // Scaling is set to None so Windows Forms does not rescale the form itself; the DPI
             // handler subscribed below deals with scaling instead.
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
@@ -32,7 +32,7 @@ namespace ValtaRel
             gp6 = new pI31.fI3k(true, $"Form: {name}");
             Name = name;
             hpK = creationFlag;
-            base.AutoScaleDimensions = Jd3.zd5.Sdk;
+            base.AutoScaleDimensions = Jd3.AppConstants.Sdk;
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             base.BackColor = kW4.DWL.mWA(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection);
             base.ForeColor = kW4.DWL.FWD(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection);

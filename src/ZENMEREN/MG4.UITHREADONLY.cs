@@ -72,7 +72,7 @@ namespace ZENMEREN
                     // collection as it is, so Remove is not repeated.
                     if (isFirstLoad == true)
                     {
-                        if (vpT.wIf7() == Jd3.zd5.jdy)
+                        if (vpT.wIf7() == Jd3.AppConstants.jdy)
                         {
                             HPw.TabPages.Remove(dPb);
                         }
@@ -220,7 +220,7 @@ namespace ZENMEREN
                         xPB.Visible = true;
                     }
 
-                    if (vpT.wIf7() == Jd3.zd5.xdm)
+                    if (vpT.wIf7() == Jd3.AppConstants.xdm)
                     {
                         HP0.Enabled = false;
                         HP0.Visible = false;

@@ -40,7 +40,7 @@ namespace fz3
 		public override bool HandlerIsTabNeeded()
 		{
 			// The tab is offered only when both checks pass; otherwise it stays hidden.
-			if (qngO().wIf7() != Jd3.zd5.jdy)
+			if (qngO().wIf7() != Jd3.AppConstants.jdy)
 			{
 				if (!tImF.GImg.RImD.PnDx())
 				{

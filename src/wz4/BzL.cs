@@ -91,7 +91,7 @@ namespace wz4
                 }, null);
                 // The Steam build binds the same setting under a different caption, so only the
                 // label text differs between the two branches.
-                if (qngO().wIf7() == Jd3.zd5.xdm)
+                if (qngO().wIf7() == Jd3.AppConstants.xdm)
                 {
                     chkAutoUpdate.SetupRealTime(LangH_FormSettings.BFFormSettings_Controls_chkAutoUpdateSteam, dHj.dHI.dH2, Vng5().Lbh, new DjSS.fjSU.rnYi(chkAutoUpdate_SettingChanged), null);
                 }

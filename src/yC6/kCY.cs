@@ -126,7 +126,7 @@ namespace yC6
 					// Compare and buy entries are only added for some wIf7() values. A missing
 					// link is logged rather than shown as a dead entry, but Enter License Key is
 					// always added inside this block.
-					if (bfData.wIf7() != Jd3.zd5.jdy)
+					if (bfData.wIf7() != Jd3.AppConstants.jdy)
 					{
 						if (linkCompare != ElvoRio.BFPublicEnums.LinkTagID.NONE)
 						{

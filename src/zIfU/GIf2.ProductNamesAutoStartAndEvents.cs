@@ -162,7 +162,7 @@ namespace zIfU
             // On the jdy path only ProTrial gets a suffix and ProLicensed gets none. The else
             // branches are reached only when that combined test fails, so there both levels are
             // labelled.
-            if (this.WIfK() && this.wIf7() == Jd3.zd5.jdy)
+            if (this.WIfK() && this.wIf7() == Jd3.AppConstants.jdy)
             {
                 if (jIOJ == BFLicenseProEnum.ProTrial)
                 {

@@ -49,13 +49,13 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void FormConstants_Load_AndAnUnbrandedProgramIsNoneOfTheBrandings()
         {
-            // Every form reads zd5 when it is made (its scaling base). The branding ids are hidden
+            // Every form reads AppConstants when it is made (its scaling base). The branding ids are hidden
             // values; an unbranded program (branding id Empty) must not count as one of them, or
             // the tray menu and the settings would treat it as that branding.
-            Assert.Equal(new System.Drawing.SizeF(96, 96), Jd3.zd5.Sdk);
-            Assert.NotEqual(Guid.Empty, Jd3.zd5.jdy);
-            Assert.NotEqual(Guid.Empty, Jd3.zd5.xdm);
-            Assert.NotEqual(Jd3.zd5.jdy, Jd3.zd5.xdm);
+            Assert.Equal(new System.Drawing.SizeF(96, 96), Jd3.AppConstants.Sdk);
+            Assert.NotEqual(Guid.Empty, Jd3.AppConstants.jdy);
+            Assert.NotEqual(Guid.Empty, Jd3.AppConstants.xdm);
+            Assert.NotEqual(Jd3.AppConstants.jdy, Jd3.AppConstants.xdm);
         }
     }
 }

@@ -172,7 +172,7 @@ namespace CalroRelHelperLib.CalroRel.Support
 		private System.Windows.Forms.DialogResult ShowLoginBrowser(ValtaRel.Mk7 engine, hIql.gIaz.bncM siteLoginTarget, string currentUrl, string title, LIVV.KIVq.nncy loginLoadCompleteHandler)
 		{
 			var browserTarget = hIql.gIaz.gIqY(siteLoginTarget);
-			return LIVV.KIVq.ShowWebBrowser(engine.vpT, engine, title, browserTarget, currentUrl, true, true, zd5.Rde, loginLoadCompleteHandler);
+			return LIVV.KIVq.ShowWebBrowser(engine.vpT, engine, title, browserTarget, currentUrl, true, true, AppConstants.Rde, loginLoadCompleteHandler);
 		}
 
 		private string BuildLoginUrl(string responseType)

@@ -68,7 +68,7 @@ namespace ElvoRio.WindowsFormsAndProcesses.Controls
 		{
 			get
 			{
-				return Jd3.zd5.Sdk;
+				return Jd3.AppConstants.Sdk;
 			}
 		}
 		/// <summary>
@@ -121,7 +121,7 @@ namespace ElvoRio.WindowsFormsAndProcesses.Controls
 			// Sets AutoSize off and Margin and Padding to empty. The hiding properties below
 			// expose these only as read-only.
 			InitialiseLayout();
-			base.AutoScaleDimensions = Jd3.zd5.Sdk;
+			base.AutoScaleDimensions = Jd3.AppConstants.Sdk;
 			base.AutoScaleMode = AutoScaleMode.None;
 			base.DoubleBuffered = true;
 			base.ResizeRedraw = true;

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace Jd3
 {
-    public abstract partial class zd5
+    public abstract partial class AppConstants
     {
         /// <summary>
         /// The branding id of the builds whose menus leave out the compare and buy entries; a
