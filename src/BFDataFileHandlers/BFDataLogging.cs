@@ -9,9 +9,9 @@ using oI7H;
 using bIcc;
 using aIRq;
 using oIRR;
-using L = SIT3.ILT;
+using L = BFDataFileHandlers.ILT;
 
-namespace SIT3
+namespace BFDataFileHandlers
 {
     public abstract partial class IIT5
     {

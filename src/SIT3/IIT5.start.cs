@@ -1,4 +1,4 @@
-namespace SIT3
+namespace BFDataFileHandlers
 {
     public abstract partial class IIT5
     {

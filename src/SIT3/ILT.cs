@@ -1,4 +1,4 @@
-namespace SIT3
+namespace BFDataFileHandlers
 {
     /// <summary>
     /// The log writer's (IIT5) hidden strings: T(id) is InH5.AnHh.KnQX(id), the placeholder

@@ -24,7 +24,7 @@ using oIRR;
 using oVP;
 using pE6K;
 using pj23;
-using SIT3;
+using BFDataFileHandlers;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

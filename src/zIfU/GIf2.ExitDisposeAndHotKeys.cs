@@ -12,7 +12,7 @@ using GInu;
 using InH5;
 using Microsoft.Win32;
 using oI7H;
-using SIT3;
+using BFDataFileHandlers;
 using STD;
 using System;
 using System.Collections.Generic;
@@ -141,7 +141,7 @@ namespace zIfU
 				STD.DTu.DisposeNeedSetNull(VIOt);
 				VIOt = null;
 				BFNativeMethods.CoUninitialize();
-				SIT3.IIT5.Dispose();
+				BFDataFileHandlers.IIT5.Dispose();
 				// With no restart requested, disposal ends here. Every restart step below runs
 				// only after all resources are released and CoUninitialize has been called.
 				if (AIBm() == OEpT.None)
