@@ -13,9 +13,9 @@ using L = BFDataFileHandlers.ILT;
 
 namespace BFDataFileHandlers
 {
-    public abstract partial class IIT5
+    public abstract partial class BFDataLogging
     {
-        static IIT5()
+        static BFDataLogging()
         {
             writeErrorCount = 0;
             isWriting = new ThreadLocal<bool>(() => false);
@@ -637,7 +637,7 @@ namespace BFDataFileHandlers
             return instance == null;
         }
 
-        internal static IIT5 GetInstance()
+        internal static BFDataLogging GetInstance()
         {
             return instance;
         }
@@ -658,6 +658,6 @@ namespace BFDataFileHandlers
 
         private static bool logBufferingEnabled;
 
-        private static IIT5 instance;
+        private static BFDataLogging instance;
     }
 }

@@ -1,7 +1,7 @@
 namespace BFDataFileHandlers
 {
     /// <summary>
-    /// The log writer's (IIT5) hidden strings: T(id) is InH5.AnHh.KnQX(id), the placeholder
+    /// The log writer's (BFDataLogging) hidden strings: T(id) is InH5.AnHh.KnQX(id), the placeholder
     /// that carries the id.
     /// </summary>
     public static partial class ILT

@@ -104,7 +104,7 @@ public partial class gIaz : IDisposable {
          // Only when this check on the path passes is the path passed on, together with a value
          // derived from it, before being appended.
          if (lIcn.sIcU(path, false))
-            BFDataFileHandlers.IIT5.QITM(path, lIcn.YIcQ(path));
+            BFDataFileHandlers.BFDataLogging.QITM(path, lIcn.YIcQ(path));
          builder.Append($"{path}");
       }
       return EVDADOR.vZs.MZe(builder);

@@ -156,7 +156,7 @@ namespace hIql
         /// <summary>The browser's own log file, in the program's log folder.</summary>
         private static string GetArgumentsPath(GIf2 bfData)
         {
-            return lIcn.Combine(BFDataFileHandlers.IIT5.GetLogPath(bfData, false), "WebView2.log");
+            return lIcn.Combine(BFDataFileHandlers.BFDataLogging.GetLogPath(bfData, false), "WebView2.log");
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace hIql
             var browser = new Microsoft.Web.WebView2.WinForms.WebView2();
             try
             {
-                var options = new CoreWebView2EnvironmentOptions(BuildBrowserArguments(bfData, BFDataFileHandlers.IIT5.FITt(), false, false));
+                var options = new CoreWebView2EnvironmentOptions(BuildBrowserArguments(bfData, BFDataFileHandlers.BFDataLogging.FITt(), false, false));
                 CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync(null, GetEngineUserDataFolder(bfData, engineId), options);
                 await browser.EnsureCoreWebView2Async(environment);
                 if (browser.CoreWebView2 == null)

@@ -42,7 +42,7 @@ namespace sI27
                             // Frames from the listed logging types are passed over, so the result
                             // names the first caller outside the logger itself.
                             if (!qMW.QM4.EqualsOrdinalIgnoreCase(calledInType, new[] { "dITI.wITl" }) &&
-                                !qMW.QM4.EqualsOrdinalIgnoreCase(calledInType, new[] { "BFDataFileHandlers.IIT5" }) &&
+                                !qMW.QM4.EqualsOrdinalIgnoreCase(calledInType, new[] { "BFDataFileHandlers.BFDataLogging" }) &&
                                 !qMW.QM4.EqualsOrdinalIgnoreCase(calledInType, new[] { "sI27.xI2O" }) &&
                                 !qMW.QM4.EqualsOrdinalIgnoreCase(calledInType, new[] { InH5.AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -1427374204 ^ BnLs.inLf.pn4Q.qnWE) }))
                             {

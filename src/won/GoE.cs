@@ -327,7 +327,7 @@ void AddAttachmentLog(string filename,bool machineLevelLogging)
 {
 try
 {
-string fullFilename=IIT5.wITy(vpT,true,machineLevelLogging);
+string fullFilename=BFDataLogging.wITy(vpT,true,machineLevelLogging);
 wITl.VITc(AnHh.KnQX(724685064<<1^1717362916^inLf.pn4Q.Un4d)+fullFilename);
 // A missing log file is skipped silently rather than treated as an error.
 if(lIcn.sIcU(fullFilename,false))

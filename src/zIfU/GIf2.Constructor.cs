@@ -172,8 +172,8 @@ namespace zIfU
             // effect. That is why it comes ahead of creating MainForm below.
             if (dIsF() != BEpX.FEph && dIsF() != BEpX.Helper)
             {
-                BFDataFileHandlers.IIT5.LoadLoggingEnabled(this, logFlags.HasFlag(BFLogFlagsEnum.ForceInternalStringRedirect), logFlags.HasFlag(BFLogFlagsEnum.ForceConsoleOutput), logFlags.HasFlag(BFLogFlagsEnum.ForceMachineLevelLogging));
-                SYTETOR.WFj.TimerEnabled = BFDataFileHandlers.IIT5.IsTimerEnabled;
+                BFDataFileHandlers.BFDataLogging.LoadLoggingEnabled(this, logFlags.HasFlag(BFLogFlagsEnum.ForceInternalStringRedirect), logFlags.HasFlag(BFLogFlagsEnum.ForceConsoleOutput), logFlags.HasFlag(BFLogFlagsEnum.ForceMachineLevelLogging));
+                SYTETOR.WFj.TimerEnabled = BFDataFileHandlers.BFDataLogging.IsTimerEnabled;
                 GarneNix.Lib.Windows.WinAppIds.SetCurrentProcessAppId(GarneNix.Lib.Windows.WinAppIds.BuildCurrentAppId());
                 dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(2072922194 ^ 1589526617 ^ BnLs.inLf.pn4Q.YnLz), GarneNix.Lib.Windows.WinAppIds.GetCurrentProcessAppId()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 DesktopTools.DesktopState.SetIsDesktopLockedStateByLookingAtLockAppDONOTUSE(null);
@@ -281,7 +281,7 @@ namespace zIfU
                 dITI.wITl.VITc(InH5.AnHh.KnQX(1114268477 << 6 ^ -1540967224 ^ BnLs.inLf.pn4Q.Gn4D), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
             }
-            BFDataFileHandlers.IIT5.RunIfNeeded(this);
+            BFDataFileHandlers.BFDataLogging.RunIfNeeded(this);
             eIKz.LogMethodStage(InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1702348418 ^ BnLs.inLf.pn4Q.Wn4R), false, BFLogLevelEnum.L1_Important);
 
             // When this option is present, no StartupController is created, and startupController

@@ -141,7 +141,7 @@ namespace zIfU
 				STD.DTu.DisposeNeedSetNull(VIOt);
 				VIOt = null;
 				BFNativeMethods.CoUninitialize();
-				BFDataFileHandlers.IIT5.Dispose();
+				BFDataFileHandlers.BFDataLogging.Dispose();
 				// With no restart requested, disposal ends here. Every restart step below runs
 				// only after all resources are released and CoUninitialize has been called.
 				if (AIBm() == OEpT.None)

@@ -274,7 +274,7 @@ public abstract class BFLog
                 string blockInfo = "";
                 if (GetLogRole() != LogRole.Server)
                 {
-                    if (BFDataFileHandlers.IIT5.FITt())
+                    if (BFDataFileHandlers.BFDataLogging.FITt())
                     {
                         blockInfo = XI11.nI1k.lI1e();
                     }
@@ -326,7 +326,7 @@ public abstract class BFLog
                 }
                 else if (zIfU.GIf2.TIsX != null)
                 {
-                    BFDataFileHandlers.IIT5.WriteCALLEDBYBFLOGONLY(zIfU.GIf2.TIsX, gRPC_DEBUG, log1, message, mode);
+                    BFDataFileHandlers.BFDataLogging.WriteCALLEDBYBFLOGONLY(zIfU.GIf2.TIsX, gRPC_DEBUG, log1, message, mode);
                 }
             }
             catch (Exception ex)

@@ -1,6 +1,6 @@
 namespace BFDataFileHandlers
 {
-    public abstract partial class IIT5
+    public abstract partial class BFDataLogging
     {
         /// <summary>Extended logging is on (log lines then carry the thread's block info).</summary>
         public static bool FITt() => IsExtendedLogging;

@@ -1,6 +1,6 @@
 namespace BFDataFileHandlers
 {
-    public abstract partial class IIT5
+    public abstract partial class BFDataLogging
     {
         /// <summary>The log file's path (GetLogPath), user or machine level, as the support form reads it.</summary>
         public static string wITy(BFData bfData, bool includeFileName, bool machineLevel)
