@@ -24,7 +24,7 @@ namespace ZENMEREN
         {
             try
             {
-                Gj7P.ej7o<vI6q.sI6a>.AnT0? item = e.Item as Gj7P.ej7o<vI6q.sI6a>.AnT0;
+                Gj7P.ej7o<vI6q.LanguageFile>.AnT0? item = e.Item as Gj7P.ej7o<vI6q.LanguageFile>.AnT0;
                 if (item == null)
                 {
                     throw new Exception("Shouldn't happen");
@@ -54,7 +54,7 @@ namespace ZENMEREN
                         // The clicked item is already unchecked at this point, so it is not
                         // counted. For example, unchecking the only checked entry gives a count of
                         // 0.
-                        foreach (Gj7P.ej7o<vI6q.sI6a>.AnT0 checkedItem in dP7.bjhE)
+                        foreach (Gj7P.ej7o<vI6q.LanguageFile>.AnT0 checkedItem in dP7.bjhE)
                         {
                             if (checkedItem.Checked)
                             {
@@ -72,7 +72,7 @@ namespace ZENMEREN
 
                     // Any item checked here, including the one re-checked above, clears every
                     // other checked entry. The list therefore behaves like single selection.
-                    foreach (Gj7P.ej7o<vI6q.sI6a>.AnT0 checkedItem in dP7.bjhE)
+                    foreach (Gj7P.ej7o<vI6q.LanguageFile>.AnT0 checkedItem in dP7.bjhE)
                     {
                         if (checkedItem.Checked)
                         {

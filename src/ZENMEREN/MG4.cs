@@ -76,7 +76,7 @@ namespace ZENMEREN
         protected Hj9d.Nj96 lblLicenseKey;
         protected Hj9d.Nj96 lblNoLicenseKey;
         protected Hj9d.Nj96 llblNoLicenseKey;
-        protected Gj7P.ej7o<vI6q.sI6a> lvLang;
+        protected Gj7P.ej7o<vI6q.LanguageFile> lvLang;
         protected IjFq.GjFa lbl1;
         protected IjFq.GjFa lbl3;
         protected IjFq.GjFa lbl4;
@@ -365,7 +365,7 @@ namespace ZENMEREN
                 // widths are set only the first time.
                 using (var items = lvLang.xjJ2(BFEnums.BFListViewClearModeEnum.ClearItemsAndGroups, BFEnums.BFListViewResizeColumnsModeEnum.FirstTimeOnly))
                 {
-                    foreach (vI6q.sI6a x in vpT.bIs1().Languages)
+                    foreach (vI6q.LanguageFile x in vpT.bIs1().Languages)
                     {
                         var y = x.AI6P;
                         // The second name is shown in parentheses only when it differs from the
@@ -382,10 +382,10 @@ namespace ZENMEREN
                         }
                         // The language object is attached to the row so the selection can be
                         // mapped back to it.
-                        var li = new Gj7P.ej7o<vI6q.sI6a>.AnT0(y, (tImq.FIma)x.GIdc, x);
-                        li.AddSubItem(Wma.tme.FormatVersionBF(x.DIdj, BFEnums.BFVersionFormatEnum.Normal), (tImq.FIma)null, "", "", (vI6q.sI6a)null);
-                        li.AddSubItem(x.UIdI, (tImq.FIma)null, "", "", (vI6q.sI6a)null);
-                        li.AddSubItem(x.FI6t(), (tImq.FIma)null, "", "", (vI6q.sI6a)null);
+                        var li = new Gj7P.ej7o<vI6q.LanguageFile>.AnT0(y, (tImq.FIma)x.GIdc, x);
+                        li.AddSubItem(Wma.tme.FormatVersionBF(x.DIdj, BFEnums.BFVersionFormatEnum.Normal), (tImq.FIma)null, "", "", (vI6q.LanguageFile)null);
+                        li.AddSubItem(x.UIdI, (tImq.FIma)null, "", "", (vI6q.LanguageFile)null);
+                        li.AddSubItem(x.FI6t(), (tImq.FIma)null, "", "", (vI6q.LanguageFile)null);
                         // Only the row whose wI6z matches the current yId9, ignoring case, starts
                         // out checked.
                         li.Checked = qMW.QM4.EqualsOrdinalIgnoreCase(vpT.bIs1().yId9(), new string[] { x.wI6z });

@@ -197,9 +197,9 @@ using IDMy;
 
 namespace vI6q
 {
-    public partial class sI6a : IDisposable
+    public partial class LanguageFile : IDisposable
     {
-        internal sI6a(VIdr manager, string filePath)
+        internal LanguageFile(VIdr manager, string filePath)
         {
             languageManager = manager ?? throw new Exception(AnHh.KnQX(-1182085536 ^ -149894670 ^ inLf.pn4Q.Qn4F));
             Status = ElvoRio.BFPublicEnums.BFLanguageStatusEnum.NotLoaded;
@@ -555,7 +555,7 @@ namespace vI6q
                 }
                 // The first manager entry whose code matches is used. The looked-up text is
                 // wrapped between two fixed strings so fallback text can be told apart.
-                foreach (sI6a language in languageManager.Languages)
+                foreach (LanguageFile language in languageManager.Languages)
                 {
                     if (QM4.EqualsOrdinalIgnoreCase(language.LanguageCode, new string[] { AnHh.KnQX(-53543183 ^ -60327707 ^ inLf.pn4Q.anLi) }))
                     {

@@ -172,7 +172,7 @@ namespace yC6
 					B09.S0A mniLanguage = CreateItem(textLanguage, EIkN.lIkR.PEPk.lEP1(), false, null);
 					mniLanguage.nA2(new kCY(bfData, InH5.AnHh.KnQX(-1903482288 ^ -1061705858 ^ BnLs.inLf.pn4Q.TnWW)));
 
-					foreach (vI6q.sI6a language in bfData.bIs1().Languages) //Languages!
+					foreach (vI6q.LanguageFile language in bfData.bIs1().Languages) //Languages!
 					{
 						// Each language keeps its own item from the last build. It is closed
 						// before the skip test below, so a language that has become hidden does

@@ -1,13 +1,13 @@
 using BFClientTools.BFPublicEnums;using bIcc;using oI7H;using System;using System.Collections.Generic;using System.Drawing;using System.Windows.Forms;using zIfU;
 namespace wIdH{public partial class VIdr{
 //----------------------------------------------------------------------------------------------------
-private bool showLanguageErrors;private vI6q.sI6a currentLanguage;public readonly List<vI6q.sI6a> Languages;private bool saveCultureCodeToRegistry;internal readonly Type CallerType;
+private bool showLanguageErrors;private vI6q.LanguageFile currentLanguage;public readonly List<vI6q.LanguageFile> Languages;private bool saveCultureCodeToRegistry;internal readonly Type CallerType;
 /// <summary>
 /// Callback used by both menu builders. It receives the language whose menu item was clicked.
 /// </summary>
-public delegate void LanguageSelectedHandler(vI6q.sI6a language);
+public delegate void LanguageSelectedHandler(vI6q.LanguageFile language);
 //----------------------------------------------------------------------------------------------------
-internal VIdr(Type caller){Languages=new List<vI6q.sI6a>();saveCultureCodeToRegistry=true;CallerType=caller;}
+internal VIdr(Type caller){Languages=new List<vI6q.LanguageFile>();saveCultureCodeToRegistry=true;CallerType=caller;}
 //----------------------------------------------------------------------------------------------------
 public string yId9(){return(currentLanguage==null?InH5.AnHh.KnQX(2134716651<<6^-235922118^BnLs.inLf.pn4Q.Gn4D):currentLanguage.wI6z);}
 //----------------------------------------------------------------------------------------------------
@@ -56,10 +56,10 @@ bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(873860987^1819277537^BnLs.inLf.pn4Q.An
 internal void LoadLanguagesPreloadSvgs(GIf2 bfData){try{bfData.EIsh().AddThreadPooled(LoadLanguagesPreloadSvgsTHREAD,InH5.AnHh.KnQX(1988732321<<6^-649499331^BnLs.inLf.pn4Q.WnLy));}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-53543183^-2083007790^BnLs.inLf.pn4Q.xn4y),InH5.AnHh.KnQX(-653108458^-1254297123^BnLs.inLf.pn4Q.Pn4q),139);}}
 //----------------------------------------------------------------------------------------------------
-private void LoadLanguagesPreloadSvgsTHREAD(){try{foreach(vI6q.sI6a language in Languages){language.GIdc?.oImV(16,out Size newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(20,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(24,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(28,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(32,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);}}
+private void LoadLanguagesPreloadSvgsTHREAD(){try{foreach(vI6q.LanguageFile language in Languages){language.GIdc?.oImV(16,out Size newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(20,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(24,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(28,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(32,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);}}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(50030686^1514551510^BnLs.inLf.pn4Q.XnLw),InH5.AnHh.KnQX(-1364189781^-1255632961^1686209419^BnLs.inLf.pn4Q.xn4y),158);}}
 //----------------------------------------------------------------------------------------------------
-private void LoadLanguagesWorker(GIf2 bfData,string filename,bool ignoreAlreadyLoaded,ref int countValid){try{vI6q.sI6a language=new vI6q.sI6a(this,filename);
+private void LoadLanguagesWorker(GIf2 bfData,string filename,bool ignoreAlreadyLoaded,ref int countValid){try{vI6q.LanguageFile language=new vI6q.LanguageFile(this,filename);
 // The language object is built before the duplicate check because its code is only known once the
 // file is read. A duplicate is dropped before Load, so it is neither added nor counted.
 if(ignoreAlreadyLoaded){foreach(var i in Languages){if(qMW.QM4.EqualsOrdinalIgnoreCase(i.wI6z,language.wI6z))return;}}
@@ -260,5 +260,5 @@ return(true);}
 catch(Exception ex){dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(-1702607780-365030530)^-221969365^BnLs.inLf.pn4Q.Rn47)+currentLanguage?.NI6G,ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(unchecked(-(-59060572))^1998217228^BnLs.inLf.pn4Q.tnLM),InH5.AnHh.KnQX(-1844291292^-601311178^BnLs.inLf.pn4Q.TnWW),508);return(false);}}
 //----------------------------------------------------------------------------------------------------
 #endregion
-private int CompareLanguagesByName(vI6q.sI6a a,vI6q.sI6a b){return(string.Compare(a.AI6P,b.AI6P,StringComparison.OrdinalIgnoreCase));}
+private int CompareLanguagesByName(vI6q.LanguageFile a,vI6q.LanguageFile b){return(string.Compare(a.AI6P,b.AI6P,StringComparison.OrdinalIgnoreCase));}
 }}

@@ -4,7 +4,7 @@ namespace vI6q
     /// The language file under the names its callers (the language manager, the tray menu and the
     /// settings window) use, and the menu items each menu type attaches to it.
     /// </summary>
-    public partial class sI6a
+    public partial class LanguageFile
     {
         /// <summary>The language's English name (shown first in the language menus).</summary>
         public string AI6P => LanguageName;
