@@ -18,8 +18,8 @@ namespace CalroRel
         protected Fjug.EjuS gbLicenseResellerBASE;
         protected xjNQ.PjNH lbMoreInformation;
         protected ujYt.djYV btPasteLicenseBASE;
-        protected oEd7.mEdO lbLicenseExpirationDateText;
-        protected oEd7.mEdO lbLicenseType;
+        protected oEd7.BFTextBox lbLicenseExpirationDateText;
+        protected oEd7.BFTextBox lbLicenseType;
         public pE6K.xE6B tbrtLicenseKeyText;
         protected Hj9d.Nj96 lbLicenseExpires;
         protected Hj9d.Nj96 lbLicenseDateLabel;
@@ -572,8 +572,8 @@ namespace CalroRel
             gbLicenseResellerBASE = new Fjug.EjuS();
             lbMoreInformation = new xjNQ.PjNH();
             btPasteLicenseBASE = new ujYt.djYV();
-            lbLicenseExpirationDateText = new oEd7.mEdO();
-            lbLicenseType = new oEd7.mEdO();
+            lbLicenseExpirationDateText = new oEd7.BFTextBox();
+            lbLicenseType = new oEd7.BFTextBox();
             tbrtLicenseKeyText = new pE6K.xE6B();
             lbLicenseExpires = new Hj9d.Nj96();
             lbLicenseDateLabel = new Hj9d.Nj96();

@@ -429,26 +429,26 @@ namespace Dj3v
         #region Windows Form Designer generated code
         private IContainer components;
         private Fjug.EjuS tabPage;
-        private mEdO txtUsername;
+        private BFTextBox txtUsername;
         private Nj96 lblUsername;
         private ujYt.djYV btnLogin;
         private ujYt.djYV btnMyAccount;
         private Nj96 lblPassword;
         private ujYt.djYV btnLogout;
         private ujYt.djYV btnRegister;
-        private mEdO txtPassword;
+        private BFTextBox txtPassword;
         private Nj96 lblMessage;
 
         private void InitializeComponent()
         {
             tabPage = new Fjug.EjuS();
-            txtUsername = new mEdO();
+            txtUsername = new BFTextBox();
             lblUsername = new Nj96();
             btnLogin = new ujYt.djYV();
             lblPassword = new Nj96();
             btnLogout = new ujYt.djYV();
             btnRegister = new ujYt.djYV();
-            txtPassword = new mEdO();
+            txtPassword = new BFTextBox();
             lblMessage = new Nj96();
             btnMyAccount = new ujYt.djYV();
             tabPage.SuspendLayout();

@@ -56,7 +56,7 @@ namespace FjDY
 
         private Nj96 lblHotKey;
 
-        private mEdO txtHotKey;
+        private BFTextBox txtHotKey;
 
         private TjHM btnSpecial;
 
@@ -680,7 +680,7 @@ namespace FjDY
             btnRemove = new djYV();
             btnSpecial = new TjHM();
             mnuSpecial = new yjvV(components);
-            txtHotKey = new mEdO();
+            txtHotKey = new BFTextBox();
             keyModifiers = new cj0r();
             SuspendLayout();
             //

@@ -17,7 +17,7 @@ namespace GarneNix
 
         private System.ComponentModel.IContainer components;
         private Hj9d.Nj96 labelTitle;
-        private oEd7.mEdO textBoxPath;
+        private oEd7.BFTextBox textBoxPath;
         private ujYt.djYV buttonBrowse;
         private ujYt.djYV btnPlay;
 
@@ -126,7 +126,7 @@ namespace GarneNix
         {
             this.labelTitle = new Hj9d.Nj96();
             this.buttonBrowse = new ujYt.djYV();
-            this.textBoxPath = new oEd7.mEdO();
+            this.textBoxPath = new oEd7.BFTextBox();
             this.btnPlay = new ujYt.djYV();
             this.SuspendLayout();
             // 

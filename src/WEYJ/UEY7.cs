@@ -7,7 +7,7 @@ namespace WEYJ
     /// A query box, one of the framework's text boxes. jE6N is the query typed in it, parsed for
     /// matching, or null while the box is empty. TextChanged tells the owner to filter again.
     /// </summary>
-    public partial class UEY7 : oEd7.mEdO
+    public partial class UEY7 : oEd7.BFTextBox
     {
         private sIkz.UIkb query;
 

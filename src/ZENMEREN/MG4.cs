@@ -70,8 +70,8 @@ namespace ZENMEREN
         protected Fjug.EjuS lnklblApply_Restart;
         protected xjNQ.PjNH separator1;
         protected ujYt.djYV panel12;
-        protected oEd7.mEdO groupBox1;
-        protected oEd7.mEdO groupBox2;
+        protected oEd7.BFTextBox groupBox1;
+        protected oEd7.BFTextBox groupBox2;
         protected pE6K.xE6B txtLicenseKey;
         protected Hj9d.Nj96 lblLicenseKey;
         protected Hj9d.Nj96 lblNoLicenseKey;

@@ -9,14 +9,14 @@ using BFLogLevelEnum = ElvoRio.BFPublicEnums.BFLogLevelEnum;
 
 namespace oEd7;
 
-public partial class mEdO
+public partial class BFTextBox
 {
 	/// <summary>
 	/// Ctrl+Backspace stops after these characters; other punctuation counts as part of a word.
 	/// </summary>
 	private static readonly char[] WordDelimiterChars = new char[] { ' ', '.', ',', '!', ':', ';' };
 
-	public mEdO()
+	public BFTextBox()
 	{
 		fontHandle						= IntPtr.Zero;
 		overriddenBackColor				= Color.Transparent;

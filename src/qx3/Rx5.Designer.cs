@@ -24,7 +24,7 @@ namespace qx3
         private ujYt.djYV btnCancel;
         private ujYt.djYV btnOk;
         private Hj9d.Nj96 lblSetting;
-        internal oEd7.mEdO fxw;
+        internal oEd7.BFTextBox fxw;
         private ujYt.djYV btnDelete;
         private EjdW.Ujd4 btnHelp;
 
@@ -47,7 +47,7 @@ namespace qx3
             btnCancel = new ujYt.djYV();
             btnOk = new ujYt.djYV();
             lblSetting = new Hj9d.Nj96();
-            fxw = new oEd7.mEdO();
+            fxw = new oEd7.BFTextBox();
             btnDelete = new ujYt.djYV();
             btnHelp = new EjdW.Ujd4();
             this.SuspendLayout();

@@ -13,13 +13,13 @@ namespace GarneNix.Forms
 		private IContainer components;
 		private ljZk.XjZm numProxyPort;
 		private Hj9d.Nj96 lblProxyPassword2;
-		private oEd7.mEdO txtPassword2;
+		private oEd7.BFTextBox txtPassword2;
 		private Hj9d.Nj96 lblProxyPassword;
-		private oEd7.mEdO txtPassword;
-		private oEd7.mEdO txtServer;
+		private oEd7.BFTextBox txtPassword;
+		private oEd7.BFTextBox txtServer;
 		private Hj9d.Nj96 lblProxyUsername;
 		private Hj9d.Nj96 lblProxyAddress;
-		private oEd7.mEdO txtUsername;
+		private oEd7.BFTextBox txtUsername;
 		private Hj9d.Nj96 lblProxyPort;
 
 		private Sjab.XjaP rdoNoProxy;
@@ -186,13 +186,13 @@ namespace GarneNix.Forms
 		{
 			numProxyPort = new ljZk.XjZm();
 			lblProxyPassword2 = new Hj9d.Nj96();
-			txtPassword2 = new oEd7.mEdO();
+			txtPassword2 = new oEd7.BFTextBox();
 			lblProxyPassword = new Hj9d.Nj96();
-			txtPassword = new oEd7.mEdO();
-			txtServer = new oEd7.mEdO();
+			txtPassword = new oEd7.BFTextBox();
+			txtServer = new oEd7.BFTextBox();
 			lblProxyUsername = new Hj9d.Nj96();
 			lblProxyAddress = new Hj9d.Nj96();
-			txtUsername = new oEd7.mEdO();
+			txtUsername = new oEd7.BFTextBox();
 			lblProxyPort = new Hj9d.Nj96();
 			rdoNoProxy = new Sjab.XjaP();
 			rdoUseIESettings = new Sjab.XjaP();

@@ -50,7 +50,7 @@ namespace GarneNix.Tests.Controls
             {
                 box.Setup(null, BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum.ShowRequired, BFPublicEnums.BFHotKeyHelpersInputModeEnum.MouseOnly, BFPublicEnums.BFHotKeyHelpersCheckReservedModeEnum.AllowAnything, "CTRL + SHIFT + 1", "Hot key", "Remove");
 
-                var text = box.Controls.OfType<oEd7.mEdO>().Single();
+                var text = box.Controls.OfType<oEd7.BFTextBox>().Single();
                 var modifiers = box.Controls.OfType<kj0H.cj0r>().Single();
                 // Key number 1 is the left mouse button, which has a fixed name.
                 Assert.Equal(VALBEBEX.zSr.USQ(new DIWe.HIWp(VirtualKeysEnum.VK_LBUTTON, false)), text.Text);

@@ -3,14 +3,14 @@ using Xunit;
 
 namespace GarneNix.Tests.Controls
 {
-    // The app's text box (oEd7.mEdO): BFTextWithoutTextChanged sets the text past the handler
+    // The app's text box (oEd7.BFTextBox): BFTextWithoutTextChanged sets the text past the handler
     // added through BFTextChanged and then puts that handler back.
     public class TextBoxTests
     {
         [Fact]
         public void RemovedTextChangedHandler_IsNotPutBack_BySettingTextWithoutTheEvent()
         {
-            using (var box = new oEd7.mEdO())
+            using (var box = new oEd7.BFTextBox())
             {
                 int calls = 0;
                 EventHandler handler = (sender, e) => calls++;

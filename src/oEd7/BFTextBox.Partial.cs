@@ -27,7 +27,7 @@ namespace oEd7
 {
 
 #region BFTextBox
-	public partial class mEdO : TextBox, IBFMarginAndPaddingChanged, IBFControlScaleMode, IBFColourControls, IBFDontAllowCtrlAnyKeyBehaviours
+	public partial class BFTextBox : TextBox, IBFMarginAndPaddingChanged, IBFControlScaleMode, IBFColourControls, IBFDontAllowCtrlAnyKeyBehaviours
 	{
 		#region private/internal members
 			/// <summary>
@@ -57,7 +57,7 @@ namespace oEd7
 			private nint fontHandle;
 			protected Color overriddenBackColor;
 			protected Color overriddenForeColor;
-			private static mEdO instance;
+			private static BFTextBox instance;
 
 			[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 			[EditorBrowsable(EditorBrowsableState.Always)]
@@ -275,7 +275,7 @@ namespace oEd7
 				return instance == null;
 			}
 
-			internal static mEdO GetInstance()
+			internal static BFTextBox GetInstance()
 			{
 				return instance;
 			}

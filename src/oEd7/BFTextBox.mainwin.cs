@@ -6,7 +6,7 @@ namespace oEd7
     /// <summary>
     /// The text box takes its themed colours through bul.uWz (its constructor wires itself).
     /// </summary>
-    public partial class mEdO : bul.BFColourControlsBackColour, bul.BFColourControlsForeColour
+    public partial class BFTextBox : bul.BFColourControlsBackColour, bul.BFColourControlsForeColour
     {
         /// <summary>
         /// Ties a handler to the box's input activity: it runs on every change of the text (the
