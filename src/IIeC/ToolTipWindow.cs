@@ -9,7 +9,7 @@ using TIpU;
 
 namespace IIeC
 {
-    public partial class pIeD : wI0H
+    public partial class pIeD : LayeredWindowBase
     {
         static pIeD()
         {

@@ -10,7 +10,7 @@ namespace B09
     /// One row of a popup menu, drawn by this class and owned by OwnerMenu. Its selection, submenu
     /// opening, clicks, tooltips and focus are all coordinated through that owner.
     /// </summary>
-    public partial class S0A : jI0Q.wI0H
+    public partial class S0A : jI0Q.LayeredWindowBase
     {
         public enum tEZW
         {

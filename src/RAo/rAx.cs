@@ -7,7 +7,7 @@ namespace RAo
     /// top (up) or bottom (down) while there are items scrolled out of view on that side. The
     /// menu places, shows and hides it.
     /// </summary>
-    public partial class rAx : jI0Q.wI0H
+    public partial class rAx : jI0Q.LayeredWindowBase
     {
         private readonly bool isTop;
 

@@ -7,7 +7,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace SqG;
 
-public partial class pqo : jI0Q.wI0H
+public partial class pqo : jI0Q.LayeredWindowBase
 {
     #region Constructors (1) 
 

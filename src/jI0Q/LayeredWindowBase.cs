@@ -36,7 +36,7 @@ using static sIbB.CIbs;
 /// <summary>
 /// The base class of all windows (popup forms, normal non-resizable forms, and fully resizable forms)
 /// </summary>
-public abstract partial class wI0H : vIW8
+public abstract partial class LayeredWindowBase : vIW8
 {
     #region Public Subclasses
 
@@ -85,7 +85,7 @@ public abstract partial class wI0H : vIW8
         /// </summary>
         /// <param name="window">The window whose children are marked.</param>
         /// <param name="reverseOrder">Mark the children from the last to the first</param>
-        public LEwC(wI0H window, bool reverseOrder = false)
+        public LEwC(LayeredWindowBase window, bool reverseOrder = false)
         {
             m_closingFlags = [];
             if (reverseOrder)
@@ -136,7 +136,7 @@ public abstract partial class wI0H : vIW8
 
     #region Private Fields
 
-    private readonly List<wI0H> m_childWindows;
+    private readonly List<LayeredWindowBase> m_childWindows;
 
     /// <summary>
     /// Flag that is checked at start of DrawLayeredWindow() to stop multiple draws at the same time.
@@ -222,9 +222,9 @@ public abstract partial class wI0H : vIW8
     /// <summary>
     /// Gets the count of child windows owned by this object. Further filters by window type.
     /// </summary>
-    /// <typeparam name="TWindow">The type of <see cref="wI0H"/></typeparam>
+    /// <typeparam name="TWindow">The type of <see cref="LayeredWindowBase"/></typeparam>
     [Gca]
-    public int MI04<TWindow>() where TWindow : wI0H
+    public int MI04<TWindow>() where TWindow : LayeredWindowBase
     {
         var count = 0;
         foreach (var childWindow in m_childWindows)
@@ -242,7 +242,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>List of child windows.</returns>
     [Gca]
-    public IEnumerable<wI0H> GetChildWindows()
+    public IEnumerable<LayeredWindowBase> GetChildWindows()
     {
         for (var index = 0; index < m_childWindows.Count; index++)
         {
@@ -255,7 +255,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>List of child windows.</returns>
     [Gca]
-    public IEnumerable<TWindow> BI0D<TWindow>() where TWindow : wI0H
+    public IEnumerable<TWindow> BI0D<TWindow>() where TWindow : LayeredWindowBase
     {
         for (var index = 0; index < m_childWindows.Count; index++)
         {
@@ -271,7 +271,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>List of child windows in reverse order.</returns>
     [Gca]
-    public IEnumerable<wI0H> GetChildWindowsReversed()
+    public IEnumerable<LayeredWindowBase> GetChildWindowsReversed()
     {
         for (var index = m_childWindows.Count - 1; index >= 0; index--)
         {
@@ -284,7 +284,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>List of child windows in reverse order.</returns>
     [Gca]
-    public IEnumerable<TWindow> YI0A<TWindow>() where TWindow : wI0H
+    public IEnumerable<TWindow> YI0A<TWindow>() where TWindow : LayeredWindowBase
     {
         for (var index = m_childWindows.Count - 1; index >= 0; index--)
         {
@@ -300,7 +300,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>The first child window, or null if there are none</returns>
     [Gca]
-    public wI0H GetFirstChildWindow()
+    public LayeredWindowBase GetFirstChildWindow()
     {
         if (m_childWindows.Count == 0)
         {
@@ -316,7 +316,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="methodGetWindowTypedCheck"></param>
     /// <returns></returns>
     [Gca]
-    public TWindow QI0N<TWindow>(FEwA<TWindow> methodGetWindowTypedCheck = null) where TWindow : wI0H
+    public TWindow QI0N<TWindow>(FEwA<TWindow> methodGetWindowTypedCheck = null) where TWindow : LayeredWindowBase
     {
         if (m_childWindows.Count == 0)
         {
@@ -340,7 +340,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>The last window in the list of child windows</returns>
     [Gca]
-    public wI0H GetLastChildWindow()
+    public LayeredWindowBase GetLastChildWindow()
     {
         if (m_childWindows.Count == 0)
         {
@@ -356,7 +356,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="methodGetWindowTypedCheck"></param>
     /// <returns></returns>
     [Gca]
-    public TWindow oI0B<TWindow>(FEwA<TWindow> methodGetWindowTypedCheck = null) where TWindow : wI0H
+    public TWindow oI0B<TWindow>(FEwA<TWindow> methodGetWindowTypedCheck = null) where TWindow : LayeredWindowBase
     {
         if (m_childWindows.Count == 0)
         {
@@ -381,7 +381,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="window">The window to add.</param>
     /// <param name="makeShown">If adding to the list, show it at the same time?</param>
     /// <returns>The window that was added.</returns>
-    public wI0H AddChildWindow(wI0H window, bool makeShown = true)
+    public LayeredWindowBase AddChildWindow(LayeredWindowBase window, bool makeShown = true)
     {
         // Duplicates are not checked. The same window can be added twice and would then be shown
         // and drawn twice.
@@ -434,7 +434,7 @@ public abstract partial class wI0H : vIW8
     /// Closes a window and removes it from the child window list if it is owned by this window.
     /// </summary>
     /// <param name="window">The window to remove.</param>
-    public void RemoveAndCloseChildWindow(wI0H window)
+    public void RemoveAndCloseChildWindow(LayeredWindowBase window)
     {
         // The window is closed even when it is not a child of this window.
         window.CloseWindow(5000u, AnHh.KnQX(~2087252623 ^ -1261833356 ^ pn4Q.InWD));
@@ -471,7 +471,7 @@ public abstract partial class wI0H : vIW8
     /// Removes from ownership without closing the given child window.
     /// </summary>
     /// <param name="window">The window to remove.</param>
-    public void RemoveChildWindowWithoutClosing(wI0H window)
+    public void RemoveChildWindowWithoutClosing(LayeredWindowBase window)
     {
         if (m_childWindows.Contains(window))
         {
@@ -482,7 +482,7 @@ public abstract partial class wI0H : vIW8
     /// <summary>
     /// Insert window into child window list at specified index.
     /// </summary>
-    public void InsertChildWindow(int index, wI0H window)
+    public void InsertChildWindow(int index, LayeredWindowBase window)
     {
         m_childWindows.Insert(index, window);
     }
@@ -493,7 +493,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="index">The index of the window to get.</param>
     /// <returns>The window object at the specified index</returns>
     [Gca]
-    public wI0H GetChildWindowAt(int index)
+    public LayeredWindowBase GetChildWindowAt(int index)
     {
         if (index < 0 || index >= GetChildWindowCount())
         {
@@ -509,7 +509,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="window">Child window to get index for.</param>
     /// <returns>The index of the given child window.</returns>
     [Gca]
-    public int GetChildWindowIndex(wI0H window)
+    public int GetChildWindowIndex(LayeredWindowBase window)
     {
         return m_childWindows.IndexOf(window);
     }
@@ -519,7 +519,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <param name="window">The child window to start from.</param>
     [Gca]
-    public wI0H GetPreviousChildWindow(wI0H window)
+    public LayeredWindowBase GetPreviousChildWindow(LayeredWindowBase window)
     {
         if (window == null)
         {
@@ -539,7 +539,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <param name="window">The child window to start from.</param>
     [Gca]
-    public wI0H GetNextChildWindow(wI0H window)
+    public LayeredWindowBase GetNextChildWindow(LayeredWindowBase window)
     {
         if (window == null)
         {
@@ -561,7 +561,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="window">Child window to check.</param>
     /// <returns>Checked window state.</returns>
     [Gca]
-    public bool IsFirstChildWindow(wI0H window)
+    public bool IsFirstChildWindow(LayeredWindowBase window)
     {
         return m_childWindows.IndexOf(window) == 0;
     }
@@ -572,7 +572,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="window">Child window to check.</param>
     /// <returns>Checked window state.</returns>
     [Gca]
-    public bool IsLastChildWindow(wI0H window)
+    public bool IsLastChildWindow(LayeredWindowBase window)
     {
         // On an empty list, an unknown window gives -1 == -1, which returns true.
         return m_childWindows.IndexOf(window) == GetChildWindowCount() - 1;
@@ -584,7 +584,7 @@ public abstract partial class wI0H : vIW8
     /// <param name="window">Child window to check.</param>
     /// <returns>Checked window state.</returns>
     [Gca]
-    public bool ContainsChildWindow(wI0H window)
+    public bool ContainsChildWindow(LayeredWindowBase window)
     {
         return m_childWindows.Contains(window);
     }
@@ -604,7 +604,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <param name="window">The window to move.</param>
     /// <param name="index">The new index.</param>
-    public void MoveChildWindowToIndex(wI0H window, int index)
+    public void MoveChildWindowToIndex(LayeredWindowBase window, int index)
     {
         R50.h3R(m_childWindows, window, index);
     }
@@ -633,7 +633,7 @@ public abstract partial class wI0H : vIW8
     /// </summary>
     /// <returns>The window object at the specified point, or null if one wasn't found.</returns>
     [Gca]
-    public wI0H GetChildWindowAtPoint(int x, int y, bool skipNotVisible = true)
+    public LayeredWindowBase GetChildWindowAtPoint(int x, int y, bool skipNotVisible = true)
     {
         foreach (var childWindow in m_childWindows)
         {
@@ -657,7 +657,7 @@ public abstract partial class wI0H : vIW8
     /// we need to skip any windows with a zero width or a zero height just for the mouse checking
     /// </remarks>
     [Gca]
-    public wI0H GetChildWindowAtPointForMouse(int x, int y, bool skipNotVisible = true)
+    public LayeredWindowBase GetChildWindowAtPointForMouse(int x, int y, bool skipNotVisible = true)
     {
         // Children are checked in list order, so the first match wins. Earlier entries act as the
         // top for hit testing.
@@ -927,7 +927,7 @@ public abstract partial class wI0H : vIW8
             // A child of a hidden parent is not drawn now, only shown. Top-level windows always
             // draw first.
             var parentVisible = true;
-            if (bIuk() is wI0H parent)
+            if (bIuk() is LayeredWindowBase parent)
             {
                 parentVisible = parent.IsVisible;
             }
@@ -1855,7 +1855,7 @@ public abstract partial class wI0H : vIW8
 
     #endregion
 
-    static wI0H()
+    static LayeredWindowBase()
     {
         znLS.zY7Q();
     }
@@ -1866,5 +1866,5 @@ public abstract partial class wI0H : vIW8
     /// <typeparam name="TWindow"></typeparam>
     /// <param name="childWindow"></param>
     /// <returns></returns>
-    public delegate bool FEwA<TWindow>(TWindow childWindow) where TWindow : wI0H;
+    public delegate bool FEwA<TWindow>(TWindow childWindow) where TWindow : LayeredWindowBase;
 }

@@ -29,7 +29,7 @@ namespace kjno
     /// <summary>
     /// Selector control that shows a set of discrete values along a line with tick marks and a marker on the selected value.
     /// </summary>    
-    public partial class Vjn8<T> : wI0H
+    public partial class Vjn8<T> : LayeredWindowBase
     {
         #region Private Variables
         /// <summary>

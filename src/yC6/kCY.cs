@@ -7,7 +7,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace yC6
 {
-	public partial class kCY : jI0Q.wI0H
+	public partial class kCY : jI0Q.LayeredWindowBase
 	{
 		#region Static and Private Variables
 		/// <summary>
@@ -434,13 +434,13 @@ namespace yC6
 		}
 
 		[Obsolete("Use AddItem.", true)]
-		public new jI0Q.wI0H? LC2(jI0Q.wI0H? childWindow, bool value = true)
+		public new jI0Q.LayeredWindowBase? LC2(jI0Q.LayeredWindowBase? childWindow, bool value = true)
 		{
 			throw new System.Exception(InH5.AnHh.KnQX(-1031070423 ^ -955596222 ^ BnLs.inLf.pn4Q.LnL5));
 		}
 
 		[Obsolete("Use RemoveItem.", true)]
-		public new void cCU(int index, jI0Q.wI0H? childWindow)
+		public new void cCU(int index, jI0Q.LayeredWindowBase? childWindow)
 		{
 			throw new System.Exception(InH5.AnHh.KnQX(-645596526 ^ -651489068 ^ BnLs.inLf.pn4Q.anLi));
 		}
@@ -452,7 +452,7 @@ namespace yC6
 		}
 
 		[Obsolete("Use RemoveItem.", true)]
-		public new void WCS(jI0Q.wI0H childWindow)
+		public new void WCS(jI0Q.LayeredWindowBase childWindow)
 		{
 			throw new System.Exception(InH5.AnHh.KnQX(-1903482288 ^ -2130104449 ^ BnLs.inLf.pn4Q.Fn4V));
 		}
@@ -464,7 +464,7 @@ namespace yC6
 		}
 
 		[Obsolete("Use RemoveItem.", true)]
-		public new void hCF(jI0Q.wI0H childWindow)
+		public new void hCF(jI0Q.LayeredWindowBase childWindow)
 		{
 			throw new System.Exception(InH5.AnHh.KnQX(-706711971 ^ -1894875275 ^ BnLs.inLf.pn4Q.enWF));
 		}
@@ -1382,7 +1382,7 @@ namespace yC6
 
 			// The up arrow shows when the first shown item is not at its resting top offset,
 			// meaning content is scrolled.
-			B09.S0A firstShownItem = this.QI0N<B09.S0A>(new jI0Q.wI0H.FEwA<B09.S0A>(IsItemShown));
+			B09.S0A firstShownItem = this.QI0N<B09.S0A>(new jI0Q.LayeredWindowBase.FEwA<B09.S0A>(IsItemShown));
 			if (firstShownItem != null && firstShownItem.Bounds.Top != RCz())
 			{
 				topScrollIndicator.ShowWindow(false);
@@ -1400,7 +1400,7 @@ namespace yC6
 			bottomScrollIndicator.BringWindowToTop();
 			bottomScrollIndicator.Bounds = new BFRectangle(BIDZ() - indicatorWidth / 2, Height - indicatorHeight - RCz(), indicatorWidth, indicatorHeight);
 
-			B09.S0A lastShownItem = this.oI0B<B09.S0A>(new jI0Q.wI0H.FEwA<B09.S0A>(IsItemShown));
+			B09.S0A lastShownItem = this.oI0B<B09.S0A>(new jI0Q.LayeredWindowBase.FEwA<B09.S0A>(IsItemShown));
 			// The down arrow shows when the last shown item does not end one gap above the bottom,
 			// meaning more items lie below.
 			if (lastShownItem != null && lastShownItem.Bounds.Bottom != Height - RCz())
@@ -1854,7 +1854,7 @@ namespace yC6
 				{
 					// Ten steps are batched and drawn once, so the selection does not flicker
 					// through each intermediate item.
-					using (jI0Q.wI0H.LEwC batchUpdate = CI0q(false))
+					using (jI0Q.LayeredWindowBase.LEwC batchUpdate = CI0q(false))
 					{
 						for (int step = 0; step < 10; step++)
 						{
@@ -1871,7 +1871,7 @@ namespace yC6
 				}
 				if (wParamVK == BFNativeEnums.VirtualKeysEnum.VK_NEXT_PageDown)
 				{
-					using (jI0Q.wI0H.LEwC batchUpdate = CI0q(true))
+					using (jI0Q.LayeredWindowBase.LEwC batchUpdate = CI0q(true))
 					{
 						for (int step = 0; step < 10; step++)
 						{

@@ -1606,7 +1606,7 @@ namespace dIWx
                 {
                     return;
                 }
-                if (GetAbsoluteBounds() == wI0H.BIAk)
+                if (GetAbsoluteBounds() == LayeredWindowBase.BIAk)
                 {
                     return;
                 }
@@ -1616,11 +1616,11 @@ namespace dIWx
                 {
                     SetDpiScale(GetMonitor().BIgo());
                 }
-                // Children of a wI0H share the parent's monitors, so they scale the same way as
+                // Children of a LayeredWindowBase share the parent's monitors, so they scale the same way as
                 // their parent.
-                if (this is wI0H layeredWindow)
+                if (this is LayeredWindowBase layeredWindow)
                 {
-                    foreach (wI0H item in layeredWindow.NI0u())
+                    foreach (LayeredWindowBase item in layeredWindow.NI0u())
                     {
                         item.SetMonitor(GetMonitor());
                         item.SetMonitorWithSplits(GetMonitorWithSplits());
@@ -2163,14 +2163,14 @@ namespace dIWx
                         }
                         if (GetPreviousBounds().Size != GetStoredBounds().Size)
                         {
-                            // Size changes first redraw the window (xI9S invalidates, wI0H
+                            // Size changes first redraw the window (xI9S invalidates, LayeredWindowBase
                             // redraws), and only then call OnSizeChanged. Overrides therefore run
                             // after the new size has been requested for painting.
                             if (this is xI9S invalidatable)
                             {
                                 invalidatable.Invalidate("SizeChanged");
                             }
-                            else if (this is wI0H layered)
+                            else if (this is LayeredWindowBase layered)
                             {
                                 layered.DrawLayeredWindow("SizeChanged", true, true, true, true, 0);
                             }
@@ -2184,7 +2184,7 @@ namespace dIWx
                         // earlier layout to rescale from.
                         if (GetPreviousBounds().Width > 0 && GetPreviousBounds().Height > 0 && GetPreviousBounds().Size != GetStoredBounds().Size)
                         {
-                            (this as wI0H)?.ScaleChildWindowsForDpi(decimal.One);
+                            (this as LayeredWindowBase)?.ScaleChildWindowsForDpi(decimal.One);
                         }
                         // Must come last in this case. Every comparison above has to see the
                         // bounds from before this message.
@@ -2227,12 +2227,12 @@ namespace dIWx
                             bool isEntering = !IsMouseHovered;
                             if (isEntering)
                             {
-                                // Under a wI0H parent, hover is exclusive. Any sibling still
+                                // Under a LayeredWindowBase parent, hover is exclusive. Any sibling still
                                 // marked hovered gets a forced leave before this window takes
                                 // over.
-                                if (GetParentWindow() is wI0H parentLayered)
+                                if (GetParentWindow() is LayeredWindowBase parentLayered)
                                 {
-                                    foreach (wI0H sibling in parentLayered.NI0u())
+                                    foreach (LayeredWindowBase sibling in parentLayered.NI0u())
                                     {
                                         if (ReferenceEquals(this, sibling))
                                         {
@@ -2395,7 +2395,7 @@ namespace dIWx
                             // Children are scaled by the ratio of new to old scale, so this must
                             // run before SetDpiScale. For example, going from 1.0 to 1.5 passes
                             // 1.5, and going from 1.5 back to 1.0 passes about 0.667.
-                            if (this is wI0H layeredWindow)
+                            if (this is LayeredWindowBase layeredWindow)
                             {
                                 layeredWindow.ScaleChildWindowsForDpi(num / GetDpiScale());
                             }
@@ -2427,18 +2427,18 @@ namespace dIWx
         }
 
         /// <summary>
-        /// Hands a mouse message to the first visible child of a wI0H whose bounds contain the
+        /// Hands a mouse message to the first visible child of a LayeredWindowBase whose bounds contain the
         /// point, in NI0u order. It returns true when a child took the message, even if that
         /// child's handlers ignore it.
         /// </summary>
         private bool WndProcRedirectMouseMessageToChildWindowIfNeeded(CIbs.WindowsMessage message, nuint wParam, nint lParam, AEwD lParamCoordsMode)
         {
-            wI0H layeredWindow = this as wI0H;
+            LayeredWindowBase layeredWindow = this as LayeredWindowBase;
             if (layeredWindow == null)
             {
                 return false;
             }
-            foreach (wI0H item in layeredWindow.NI0u())
+            foreach (LayeredWindowBase item in layeredWindow.NI0u())
             {
                 if (!item.IsVisible)
                 {
@@ -2502,7 +2502,7 @@ namespace dIWx
         }
 
         /// <summary>
-        /// Runs on the window thread. An xI9S window only invalidates itself. A wI0H also notifies
+        /// Runs on the window thread. An xI9S window only invalidates itself. A LayeredWindowBase also notifies
         /// its NI0u children before redrawing once.
         /// </summary>
         private void ApplyThemeOrLanguageOrDpiChange()
@@ -2514,9 +2514,9 @@ namespace dIWx
                 invalidatable.Invalidate("ThemeOrLanguageOrDpiChanged");
                 return;
             }
-            if (this is wI0H layeredWindow)
+            if (this is LayeredWindowBase layeredWindow)
             {
-                foreach (wI0H item in layeredWindow.NI0u())
+                foreach (LayeredWindowBase item in layeredWindow.NI0u())
                 {
                     item.ThemeOrLanguageOrDpiChangedUITHREADONLY(GetMonitor());
                 }

@@ -699,7 +699,7 @@ namespace ElvoRio.WindowsFormsAndProcesses.LayeredWindows
 	/// <summary>
 	/// Layered window that redraws its image turned further on each timer tick.
 	/// </summary>
-	public partial class BFRotatingImageLayeredWindow : jI0Q.wI0H
+	public partial class BFRotatingImageLayeredWindow : jI0Q.LayeredWindowBase
 	{
 		private readonly BFSvgColourModeEnum _svgColourMode;
 		private TIpU.wIp2 _timer;

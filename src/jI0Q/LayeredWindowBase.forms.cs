@@ -8,16 +8,16 @@ using ElvoRio;
 
 using zIfU;
 
-public abstract partial class wI0H
+public abstract partial class LayeredWindowBase
 {
     /// <summary>
     /// Creates the layered window: the Win32 style of its window type, always WS_EX_LAYERED (with
     /// the popup extras), its own queued-draw message, no children yet, fully opaque.
     /// </summary>
-    protected wI0H(GIf2 application, string name, WindowStyleType windowType, BFRectangle bounds, vIW8 windowParent = null, nint? parentHandle = null, bool topMost = false, bool transparent = false, bool noActivate = false)
+    protected LayeredWindowBase(GIf2 application, string name, WindowStyleType windowType, BFRectangle bounds, vIW8 windowParent = null, nint? parentHandle = null, bool topMost = false, bool transparent = false, bool noActivate = false)
         : base(application, false, name, name, bounds, GetWindowStyle(windowType), GetWindowStyleEx(windowType, topMost, transparent, noActivate), BFPublicEnums.BFNativeWindowBaseClassStylesEnum.NULL, windowParent, parentHandle)
     {
-        m_childWindows = new List<wI0H>();
+        m_childWindows = new List<LayeredWindowBase>();
         m_drawLayeredWindowMessage = gILf.rILN.RegisterWindowMessageWrapper("LayeredWindowBase.DrawLayeredWindow", isFatalOnError: false);
         m_alphaCurrent = byte.MaxValue;
         m_alphaTarget = byte.MaxValue;
@@ -30,7 +30,7 @@ public abstract partial class wI0H
     public void wI0z(byte alpha) => AlphaCurrent = alpha;
 
     /// <summary>Removes a child window and closes it (RemoveAndCloseChildWindow).</summary>
-    public void LI0h(wI0H window) => RemoveAndCloseChildWindow(window);
+    public void LI0h(LayeredWindowBase window) => RemoveAndCloseChildWindow(window);
 
     /// <summary>Whether the window lies wholly inside its parent's client area (IsFullyInsideParent).</summary>
     public bool CIAU() => IsFullyInsideParent;
@@ -39,16 +39,16 @@ public abstract partial class wI0H
     public int MI0L() => GetChildWindowCount();
 
     /// <summary>The child window at that index (GetChildWindowAt).</summary>
-    public wI0H JI0M(int index) => GetChildWindowAt(index);
+    public LayeredWindowBase JI0M(int index) => GetChildWindowAt(index);
 
     /// <summary>Adds a child window, shown or not (AddChildWindow).</summary>
-    public wI0H KI0O(wI0H window, bool makeShown = true) => AddChildWindow(window, makeShown);
+    public LayeredWindowBase KI0O(LayeredWindowBase window, bool makeShown = true) => AddChildWindow(window, makeShown);
 
     /// <summary>Inserts a child window at that index (InsertChildWindow).</summary>
-    public void UI0i(int index, wI0H window) => InsertChildWindow(index, window);
+    public void UI0i(int index, LayeredWindowBase window) => InsertChildWindow(index, window);
 
     /// <summary>The child windows in their order (GetChildWindows), as the window base walks them.</summary>
-    public IEnumerable<wI0H> NI0u() => GetChildWindows();
+    public IEnumerable<LayeredWindowBase> NI0u() => GetChildWindows();
 
     /// <summary>
     /// For a borderless window: answers WM_NCHITTEST (lParam in screen coordinates) so that a
