@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 namespace ElvoRio
 {
     /// <summary>
-    /// Regular-expression tests and replacements on text, as the settings restore (MG4,
+    /// Regular-expression tests and replacements on text, as the settings restore (FormSettings,
     /// FormSettings.cs) rewrites a settings backup with them. The patterns run with .NET's default
     /// options: case matters and "." stops at a line break, so a greedy pattern matches within one
     /// line.

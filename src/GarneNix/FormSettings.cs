@@ -10,7 +10,7 @@ using BFProcess = GarneNix.ProcessTools;
 
 namespace ZENMEREN
 {
-  public partial class MG4
+  public partial class FormSettings
   {
     private async Task RestoreSettingsAsync(string fileBackup, string licenseKeyToOverwrite)
     {

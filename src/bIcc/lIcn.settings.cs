@@ -11,7 +11,7 @@ namespace bIcc
 
         /// <summary>
         /// The folder the settings restore puts its working file in (bIcT): LbS.CbU's restore
-        /// builds the same path from bIcT where the settings window's (MG4, FormSettings.cs) builds
+        /// builds the same path from bIcT where the settings window's (FormSettings, FormSettings.cs) builds
         /// it from this name.
         /// </summary>
         public static string BIN_BFSendLogProcessDir() => bIcT();

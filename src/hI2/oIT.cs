@@ -16,7 +16,7 @@ namespace hI2
     /// Dialog with two buttons that add or remove the "change language" entry in the file
     /// explorer's right-click menu, each through an elevated helper process.
     /// </summary>
-    public class oIT : ZENMEREN.MG4
+    public class oIT : ZENMEREN.FormSettings
     {
         private System.ComponentModel.IContainer components;
 

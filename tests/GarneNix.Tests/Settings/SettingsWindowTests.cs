@@ -38,7 +38,7 @@ namespace GarneNix.Tests.Settings
             {
                 nu.KW w = run.Window;
                 Form settings = OpenSettings(run, out IAsyncResult done);
-                Button ok = (Button)typeof(ZENMEREN.MG4).GetField("buttonOK", Inst).GetValue(settings);
+                Button ok = (Button)typeof(ZENMEREN.FormSettings).GetField("buttonOK", Inst).GetValue(settings);
                 // The window's save step (hI2.oIT's) accepts, so OK saves and closes the window.
                 run.OnWindow(() => ok.PerformClick());
                 Assert.True(done.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)));
@@ -60,7 +60,7 @@ namespace GarneNix.Tests.Settings
                 int before = File.ReadAllText(logFile).Length;
                 run.OnWindow(() => set.PerformClick());
                 string log = File.ReadAllText(logFile).Substring(before);
-                Button ok = (Button)typeof(ZENMEREN.MG4).GetField("buttonOK", Inst).GetValue(settings);
+                Button ok = (Button)typeof(ZENMEREN.FormSettings).GetField("buttonOK", Inst).GetValue(settings);
                 run.OnWindow(() => ok.PerformClick());
                 Assert.True(done.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)));
                 // The program's own file passes the file check and goes to ShellExecuteEx (which

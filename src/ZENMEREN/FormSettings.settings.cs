@@ -5,13 +5,13 @@ using System.Windows.Forms;
 
 namespace ZENMEREN
 {
-    public partial class MG4
+    public partial class FormSettings
     {
         /// <summary>
         /// The settings window for its owner; the first two flags are the caller's page choices:
         /// the languages page (XGG) and the licence page (yGP). The third is not read.
         /// </summary>
-        public MG4(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
+        public FormSettings(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
         {
             XGG = flag1;
             yGP = flag2;
@@ -174,7 +174,7 @@ namespace ZENMEREN
             public Fjug.EjuS _eventNeedsRestartClickBothNorApp_CanBeNullUI2, _eventSetupNoAppRestartThenNotTrack_CanBeNullUI2, _eventInstallRestartFromPortable_CanBeNullUI, _eventSendErrorHandlingReportsContinueWithRestarted_CanBeNullUI;
             public Hj9d.Nj96 _aNBWGWRec2;
             public ElvoRio.BFPublicEnums.LinkTagID _restartPortableToInstallProcessTagID, _restartAdminToSwitchProcessTagID, _restartNormalToSwitchProcessTag, _restartInstalledOrPortableToDebugTag, _linkApplicationUpdateErrorTag, _linkLangTranslatorLeaveTag;
-            public MG4 _parentUI;
+            public FormSettings _parentUI;
             public Action OnSwitchToProcessPreSending;
 
             /// <summary>A key the server did not accept throws; an accepted one lets the window show its state again.</summary>
@@ -213,6 +213,6 @@ namespace ZENMEREN
     internal static class MG4StatusTexts
     {
         /// <summary>The text a licence label shows for a state.</summary>
-        internal static string LicenceLabels(this MG4.StatusTypeEnum state) => zIfU.GIf2.TIsX.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdateInvalidLicense_Strings_Message, Array.Empty<object>());
+        internal static string LicenceLabels(this FormSettings.StatusTypeEnum state) => zIfU.GIf2.TIsX.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdateInvalidLicense_Strings_Message, Array.Empty<object>());
     }
 }

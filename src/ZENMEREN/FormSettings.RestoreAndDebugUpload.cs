@@ -25,7 +25,7 @@ using Ude;
 
 namespace ZENMEREN
 {
-    public partial class MG4 : GpV.opq
+    public partial class FormSettings : GpV.opq
     {
         /// <summary>
         /// Handler for restoring settings. async void, so every failure must be caught here; the

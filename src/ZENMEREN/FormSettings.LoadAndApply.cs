@@ -7,7 +7,7 @@ using BFClientTools.BFPublicEnums;
 
 namespace ZENMEREN
 {
-    public partial class MG4 : PictureLockerBehaviour
+    public partial class FormSettings : PictureLockerBehaviour
     {
         /// <summary>
         /// Builds the settings window's tabs, logos and help pages. Any exception is logged rather
@@ -100,7 +100,7 @@ namespace ZENMEREN
                 FixTabsWorker(TP_OurApps);
                 FixTabsWorker(TP_Report_Bug_Screenshots);
                 FixTabsWorker(TP_Report_Bug_Other);
-                CheckHandlesUITHREADONLY(true, "MG4.MG4_Load");
+                CheckHandlesUITHREADONLY(true, "FormSettings.MG4_Load");
 
                 // A startup language is applied right away through the Apply handler, so the log
                 // level, theme and other options on screen are saved as well, not only the

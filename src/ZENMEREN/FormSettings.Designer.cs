@@ -1,8 +1,8 @@
 namespace ZENMEREN
 {
-    public partial class MG4 : GpV.opq
+    public partial class FormSettings : GpV.opq
     {
-        // The controls that the settings window's files (MG4.cs, MG4.UITHREADONLY.cs, hI2/oIT.cs)
+        // The controls that the settings window's files (FormSettings.cs, FormSettings.UITHREADONLY.cs, hI2/oIT.cs)
         // place, order and read. The first commit's designer part was empty; here they are
         // created plainly: the tab control and its pages (troubleshooting YPq, about gPa,
         // languages gPt, licence MPV, dPb), the columns, and the rows each container holds.
@@ -59,7 +59,7 @@ namespace ZENMEREN
             buttonApply = new ujYt.djYV();
             buttonRestoreSettings = new ujYt.djYV();
             // The restore button has no click handler in this build (the restore that asks for the
-            // backup file is in MG4.SettingsHandlers.cs, out of the build), so it is made but not placed.
+            // backup file is in FormSettings.SettingsHandlers.cs, out of the build), so it is made but not placed.
             buttonRestoreSettings.Name = "buttonRestoreSettings";
             buttonRestoreSettings.Text = "Restore Settings";
             buttonApply.Name = "buttonApply";

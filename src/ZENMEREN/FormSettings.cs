@@ -10,7 +10,7 @@ using BFEnums = ElvoRio.BFPublicEnums;
 
 namespace ZENMEREN
 {
-    public partial class MG4 : GpV.opq
+    public partial class FormSettings : GpV.opq
     {
         #region Fields
 
@@ -117,7 +117,7 @@ namespace ZENMEREN
         /// An empty value means there is no page to reload after a failed load.
         /// </summary>
         private string lastUrlSucceeded;
-        internal static MG4 inq7;
+        internal static FormSettings inq7;
 
         #endregion Fields
 
@@ -128,7 +128,7 @@ namespace ZENMEREN
         /// only be created through reflection.
         /// </summary>
         [Obsolete("This is only here for the crappy VS designer.", true)]
-        public MG4()
+        public FormSettings()
         {
             FnLg.znLS.zY7Q();
             licenseKeyDefault = "";

@@ -15,7 +15,7 @@ namespace ZENMEREN
     using Pfim;
     using System.Management;
 
-    public partial class MG4
+    public partial class FormSettings
     {
         #region UITHREADONLY Methods
 

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace ZENMEREN
 {
-    public partial class MG4 : GpV.opq
+    public partial class FormSettings : GpV.opq
     {
         /// <summary>
         /// Applies the license key typed in the settings window and, only if that succeeds and

@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 namespace ZENMEREN
 {
 
-    public partial class MG4 : SettingsFormBase
+    public partial class FormSettings : SettingsFormBase
     {
 
         /// <summary>

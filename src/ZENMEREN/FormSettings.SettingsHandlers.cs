@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace ZENMEREN
 {
-    public partial class MG4 : GpV.opq
+    public partial class FormSettings : GpV.opq
     {
         /// <summary>
         /// Keeps exactly one non-MASTER language checked. A MASTER entry can never stay checked.
