@@ -4,7 +4,7 @@ using Microsoft.Win32;
 using ElvoRio;
 using GarneNix.Forms;
 using BFClientTools.BFPublicEnums;
-using BFForm = ValtaRel.Mk7;
+using BFForm = ValtaRel.ThemedForm;
 using BFLog = DirectNCore.L;
 using BFMessageBox = xISJ.MIS7;
 using BFLanguage = ijx.Vj8;

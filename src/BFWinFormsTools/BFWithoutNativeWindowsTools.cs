@@ -21,7 +21,7 @@ using Microsoft.Win32;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFClientTools.BFNativeEnums;
-using BFForm = ValtaRel.Mk7;
+using BFForm = ValtaRel.ThemedForm;
 using BFTimeout = FS5.cSh;
 using BFWebClient = FI8f.KI8N;
 using BFJsonWriter = iI6N.iI6R;

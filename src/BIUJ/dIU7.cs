@@ -14,7 +14,7 @@ using Melvorix;
 /// Multi-line input dialog. It keeps the OK, trim and validate rules of the single-line dialog but
 /// has no idle timer.
 /// </summary>
-partial class dIU7 : Mk7
+partial class dIU7 : ThemedForm
 {
 	/// <summary>
 	/// gIU3 holds the accepted text after an OK result and is set to an empty string on cancel.

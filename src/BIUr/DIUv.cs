@@ -17,7 +17,7 @@ using Melvorix;
 /// Single-line input dialog. OK or Cancel closes it; an idle timer may close it too, and any key,
 /// text or mouse activity restarts that timer.
 /// </summary>
-partial class DIUv : Mk7
+partial class DIUv : ThemedForm
 {
 	/// <summary>You can read this if you DialogResult = Ok</summary>
 	internal string EIUC;

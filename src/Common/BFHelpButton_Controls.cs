@@ -336,7 +336,7 @@ namespace Common
 				// A support request needs the owning form to be of this specific form type, both
 				// as owner and for its topmost state. Any other host throws, and the exception is
 				// only logged.
-				ValtaRel.Mk7 fForm = base.FindForm() as ValtaRel.Mk7;
+				ValtaRel.ThemedForm fForm = base.FindForm() as ValtaRel.ThemedForm;
 				if (fForm == null)
 				{
 					throw new System.Exception(InH5.AnHh.KnQX(-1387356864 ^ -2005259267 ^ BnLs.inLf.pn4Q.YnLz));

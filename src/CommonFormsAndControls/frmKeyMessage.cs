@@ -6,7 +6,7 @@ using InH5;
 
 namespace CommonFormsAndControls
 {
-    internal class frmKeyMessage : ValtaRel.Mk7
+    internal class frmKeyMessage : ValtaRel.ThemedForm
     {
         private readonly LI1q.HI1a.Qnnu watchedThread;
         private TIpU.wIp2 updateTimer;

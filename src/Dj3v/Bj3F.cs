@@ -49,7 +49,7 @@ namespace Dj3v
 
         internal static Bj3F icF3;
         private zIfU.GIf2 bfData;
-        private ValtaRel.Mk7 owner;
+        private ValtaRel.ThemedForm owner;
         private ElvoRio.BFPublicEnums.LinkTagID registerLink;
         private ElvoRio.BFPublicEnums.LinkTagID myAccountLink;
         private DIml.FIyz usernameSetting;
@@ -60,7 +60,7 @@ namespace Dj3v
         private string textErrorLogin;
         private string textErrorInvalidUsernamePassword;
 
-        public delegate bool zn2b(ValtaRel.Mk7 owner, string username, string password, out string messageSuccess);
+        public delegate bool zn2b(ValtaRel.ThemedForm owner, string username, string password, out string messageSuccess);
 
         public Bj3F()
         {
@@ -91,7 +91,7 @@ namespace Dj3v
         /// buttons.
         /// </summary>
         public void Setup(zIfU.GIf2 bfData,
-                        ValtaRel.Mk7 owner,
+                        ValtaRel.ThemedForm owner,
                         ElvoRio.BFPublicEnums.LinkTagID linkRegister,
                         ElvoRio.BFPublicEnums.LinkTagID linkMyAccount,
                         DIml.FIyz settingUsername,

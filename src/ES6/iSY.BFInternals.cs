@@ -52,7 +52,7 @@ namespace ES6 {
             _windowHandle = IntPtr.Zero;
         }
 
-        internal bool Bind(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, string reason) {
+        internal bool Bind(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, string reason) {
             try {
                 // Any earlier registration is released first, so binding twice never leaves a
                 // stale id registered.

@@ -15,7 +15,7 @@ namespace ElvoRio
                 try
                 {
                     timer?.Dispose();
-                    ValtaRel.Mk7? window = bfData.FormInvokeGUIThread;
+                    ValtaRel.ThemedForm? window = bfData.FormInvokeGUIThread;
                     if (window == null)
                     {
                         throw new Exception("No window thread to run the delayed action on: " + name);

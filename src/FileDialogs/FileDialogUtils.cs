@@ -96,7 +96,7 @@ namespace FileDialogs
         /// the dialog and returns true only when a non-empty path or path list was chosen.
         /// </summary>
         internal static bool ShowFileDialog(System.Windows.Forms.FileDialog dialog,
-                ValtaRel.Mk7 owner, HIep.tIew[] extensions, string extensionsName, HIep.tIew defaultExtension, bool includeAllFiles, SEZf dereferenceLinks,
+                ValtaRel.ThemedForm owner, HIep.tIew[] extensions, string extensionsName, HIep.tIew defaultExtension, bool includeAllFiles, SEZf dereferenceLinks,
                 string titleOPTIONAL,
                 string initialFolderOPTIONAL,
                 string initialFilenameOPTIONAL,

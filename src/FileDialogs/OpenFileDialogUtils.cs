@@ -10,13 +10,13 @@ namespace FileDialogs
         /// Multi-select wrappers: each passes a fixed extension list and display name, includes no
         /// all-files entry, and returns the chosen paths in filenames.
         /// </summary>
-        public static bool RNJ(ValtaRel.Mk7 owner, out string[] filenames)
+        public static bool RNJ(ValtaRel.ThemedForm owner, out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, new HIep.tIew[] { new HIep.tIew(InH5.AnHh.KnQX(-1160861851 << 1 ^ 1240806608 ^ BnLs.inLf.pn4Q.SnW4), true) }, owner.vpT.bIs1().QIdm(), includeAllFiles: false, out filenames); }
-        public static bool ShowOpenImageFilesDialog(ValtaRel.Mk7 owner, ImageFileExtensionFlagsEnum extensionsToInclude, out string[] filenames)
+        public static bool ShowOpenImageFilesDialog(ValtaRel.ThemedForm owner, ImageFileExtensionFlagsEnum extensionsToInclude, out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, FileDialogUtils.GetImageFileExtensions(extensionsToInclude), owner.vpT.bIs1().fIda(), includeAllFiles: false, out filenames); }
-        public static bool ShowOpenImageFilesDialogInFolder(ValtaRel.Mk7 owner, string initialFolderOPTIONAL, ImageFileExtensionFlagsEnum extensionsToInclude, out string[] filenames)
+        public static bool ShowOpenImageFilesDialogInFolder(ValtaRel.ThemedForm owner, string initialFolderOPTIONAL, ImageFileExtensionFlagsEnum extensionsToInclude, out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, FileDialogUtils.GetImageFileExtensions(extensionsToInclude), owner.vpT.bIs1().fIda(), includeAllFiles: false, titleOPTIONAL: "", initialFolderOPTIONAL: initialFolderOPTIONAL, initialFilenameOPTIONAL: "", filenames: out filenames); }
-        public static bool ShowOpenPresetFilesDialog(ValtaRel.Mk7 owner, out string[] filenames)
+        public static bool ShowOpenPresetFilesDialog(ValtaRel.ThemedForm owner, out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, Ifc.Vfn.OfA, owner.vpT.bIs1().LIdo(), includeAllFiles: false, out filenames); }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace FileDialogs
         /// not set.
         /// </summary>
         public static bool ShowOpenFileDialogMultiSelect
-        (ValtaRel.Mk7 owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles,
+        (ValtaRel.ThemedForm owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles,
         /*Out*/ out string[] filenames)
         { return OpenFileDialogUtils.ShowOpenFileDialogMultiSelect(owner, extensions, extensionsName, includeAllFiles, titleOPTIONAL: "", initialFolderOPTIONAL: "", initialFilenameOPTIONAL: "", filenames: out filenames); }
         /// <summary>
@@ -32,7 +32,7 @@ namespace FileDialogs
         /// into a false return with filenames set to null.
         /// </summary>
         public static bool ShowOpenFileDialogMultiSelect
-        (ValtaRel.Mk7 owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles,
+        (ValtaRel.ThemedForm owner, HIep.tIew[] extensions, string extensionsName, bool includeAllFiles,
         string titleOPTIONAL, string initialFolderOPTIONAL, string initialFilenameOPTIONAL, /*Out*/ out string[] filenames)
         {
             try

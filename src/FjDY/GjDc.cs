@@ -40,7 +40,7 @@ namespace FjDY
 
         private const int WM_SYSKEYDOWN = 0x0104;
 
-        private Mk7 ownerForm;
+        private ThemedForm ownerForm;
 
         private LinkTagID linkHelp = LinkTagID.calrorel_home_bfs;
 
@@ -184,7 +184,7 @@ namespace FjDY
         /// <param name="textRemove">Text for the Remove button.</param>
         /// <seealso cref="GetHotKeyCombo(out string, out bool)"/>
         /// <seealso cref="Reset()"/>
-        public void Setup(Mk7 ownerForm, LinkTagID linkHelp, BFHotKeyHelpersKeyCodeModeEnum keyCodeMode, BFHotKeyHelpersInputModeEnum inputMode, BFHotKeyHelpersCheckReservedModeEnum checkReservedMode, string hotKeyCombo, string textLabelHotKey, string textRemove)
+        public void Setup(ThemedForm ownerForm, LinkTagID linkHelp, BFHotKeyHelpersKeyCodeModeEnum keyCodeMode, BFHotKeyHelpersInputModeEnum inputMode, BFHotKeyHelpersCheckReservedModeEnum checkReservedMode, string hotKeyCombo, string textLabelHotKey, string textRemove)
         {
             try
             {

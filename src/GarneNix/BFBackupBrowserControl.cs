@@ -56,7 +56,7 @@ namespace GarneNix
 
         private void btnBrowse_Click(object sender, System.EventArgs e) {
             try {
-                ValtaRel.Mk7 parentForm = this.ParentForm as ValtaRel.Mk7;
+                ValtaRel.ThemedForm parentForm = this.ParentForm as ValtaRel.ThemedForm;
                 // Browse works only inside a host form of this type. Elsewhere the exception goes
                 // to the catch below and is logged.
                 if (parentForm == null) {
@@ -94,7 +94,7 @@ namespace GarneNix
                 // The failure is always logged, but the blocking message is shown only when this
                 // value is set.
                 if (zIfU.GIf2.TIsX != null) {
-                    PISU.TIS2.NIS0(zIfU.GIf2.TIsX, BFPublicEnums.LinkTagID.NULL, this.ParentForm as ValtaRel.Mk7, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex, false, true, true, 0), BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
+                    PISU.TIS2.NIS0(zIfU.GIf2.TIsX, BFPublicEnums.LinkTagID.NULL, this.ParentForm as ValtaRel.ThemedForm, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex, false, true, true, 0), BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
                 }
             }
         }

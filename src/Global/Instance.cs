@@ -7,7 +7,7 @@ namespace Global
         /// Opens the URL in the user's browser without waiting for it. A failure is logged and,
         /// with showErrors, shown to the user as an error message.
         /// </summary>
-        public static Task OpenUrlAsync(string url, ValtaRel.Mk7 owner, bool showErrors)
+        public static Task OpenUrlAsync(string url, ValtaRel.ThemedForm owner, bool showErrors)
         {
             return Task.Run(() =>
             {

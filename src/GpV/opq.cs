@@ -4,10 +4,10 @@ using System.Windows.Forms;
 namespace GpV
 {
     /// <summary>
-    /// Base of the app's dialogs: a ValtaRel.Mk7 window that its callers open with ShowDialog,
+    /// Base of the app's dialogs: a ValtaRel.ThemedForm window that its callers open with ShowDialog,
     /// built with the data system, the window that opens it and whether it must stay on top.
     /// </summary>
-    public partial class opq : ValtaRel.Mk7
+    public partial class opq : ValtaRel.ThemedForm
     {
         [Obsolete("Only for the designer; a dialog is built with its data system, its owner and its top-most choice.")]
         public opq()
@@ -15,7 +15,7 @@ namespace GpV
         {
         }
 
-        public opq(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, bool needTopMost)
+        public opq(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, bool needTopMost)
             : base(bfData, nameof(opq), false)
         {
             Name = GetType().Name;

@@ -4,12 +4,12 @@ namespace IISz
 {
     public static partial class YISb
     {
-        public static bool Show(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result, BFMessageFocusModeEnum focusMode)
+        public static bool Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result, BFMessageFocusModeEnum focusMode)
         {
             return ShowWORKER(bfData, owner, focusMode, linkTagId, title, description, defaultText, inputType, false, validateInput, out result);
         }
 
-        public static bool Show(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result)
+        public static bool Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result)
         {
             return ShowWORKER(bfData, owner, focusMode, linkTagId, title, description, defaultText, inputType, false, validateInput, out result);
         }
@@ -20,7 +20,7 @@ namespace IISz
             return ShowWORKER(bfData, null, focusMode, linkTagId, title, description, defaultText, inputType, needTopMostNoOwner, validateInput, out result);
         }
 
-        private static bool ShowWORKER(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, bool needTopMostNoOwner, iEk6 validateInput, out string result)
+        private static bool ShowWORKER(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, bool needTopMostNoOwner, iEk6 validateInput, out string result)
         {
             result = "";
             try

@@ -15,6 +15,6 @@ namespace IISz
         }
 
         /// <summary>Whether the dialog may accept the text; false keeps it open with the text selected.</summary>
-        public delegate bool iEk6(ValtaRel.Mk7 owner, string text);
+        public delegate bool iEk6(ValtaRel.ThemedForm owner, string text);
     }
 }

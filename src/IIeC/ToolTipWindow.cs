@@ -303,7 +303,7 @@ namespace IIeC
             }
         }
 
-        public bool ShowOnControl(Control control, ValtaRel.Mk7 ownerForm, string text, string reason)
+        public bool ShowOnControl(Control control, ValtaRel.ThemedForm ownerForm, string text, string reason)
         {
             // This shows the popup at once, with no grace period and no auto-close. It may appear
             // under the pointer, and it is topmost only when the owner form is topmost.

@@ -98,7 +98,7 @@ namespace KI1
                 return false;
             }
         }
-        public static bool StartIpcHandler(zIfU.GIf2 bfData, ValtaRel.Mk7 ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
+        public static bool StartIpcHandler(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
         {
             // This handler runs infinitely
             try
@@ -133,7 +133,7 @@ namespace KI1
         /// method is async void and loops on its own, so the call returns at its first await and
         /// this thread only waits for shutdown.
         /// </summary>
-        private static void StartIpcHandlerTHREAD(zIfU.GIf2 bfData, ValtaRel.Mk7 ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
+        private static void StartIpcHandlerTHREAD(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
         {
             try
             {
@@ -159,7 +159,7 @@ namespace KI1
         /// As async void, exceptions thrown after the first await never reach the caller's catch.
         /// The catch blocks below are the only handling for them.
         /// </summary>
-        private static async void StartIpcHandlerWorkerTHREAD(zIfU.GIf2 bfData, ValtaRel.Mk7 ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync) // async void = Fire and Forget (e.g. for events)
+        private static async void StartIpcHandlerWorkerTHREAD(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync) // async void = Fire and Forget (e.g. for events)
         {
             try
             {

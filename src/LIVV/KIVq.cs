@@ -12,7 +12,7 @@ namespace LIVV
     /// it finishes loading: the address, the page title and the page's HTML. The OAuth sign-in
     /// of CalroRel reads its redirect from these calls and closes the window itself.
     /// </summary>
-    public class KIVq : ValtaRel.Mk7
+    public class KIVq : ValtaRel.ThemedForm
     {
         /// <summary>A page finished loading in the browser window.</summary>
         public delegate void nncy(KIVq browser, Uri uri, string documentTitle, string documentHTML);
@@ -55,7 +55,7 @@ namespace LIVV
         /// window closes and returns how it closed (owned by owner when that is a usable form).
         /// Otherwise the window is shown and None comes back at once.
         /// </summary>
-        public static DialogResult ShowWebBrowser(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, string title, Guid engineId, string url, bool isModal, bool isResizable, Point location, nncy loadCompleteHandler)
+        public static DialogResult ShowWebBrowser(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, string title, Guid engineId, string url, bool isModal, bool isResizable, Point location, nncy loadCompleteHandler)
         {
             KIVq browser = new KIVq(bfData, title, engineId, url, isResizable, location, loadCompleteHandler);
             if (!isModal)
@@ -65,7 +65,7 @@ namespace LIVV
             }
             using (browser)
             {
-                return ValtaRel.Mk7.CkZ(owner) ? browser.ShowDialog(owner) : browser.ShowDialog();
+                return ValtaRel.ThemedForm.CkZ(owner) ? browser.ShowDialog(owner) : browser.ShowDialog();
             }
         }
 

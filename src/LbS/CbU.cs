@@ -94,7 +94,7 @@ namespace LbS
         /// otherwise non-empty bounds are used; otherwise the default layout. In all three branches
         /// the base InitializeComponent runs before the caller's methodInitializeComponent.
         /// </summary>
-        protected void SetupBaseForm(ValtaRel.Mk7 windowPlacement, Rectangle windowBounds, BFPublicEnums.BFAPIAppIDEnum appID, UTv.xTF.KEiY methodInitializeComponent, UTv.xTF.KEiY eventOnBaseFormClosed, UTv.xTF.KEiY eventAfterBaseFormLoadAndMainPageShown, UTv.xTF.KEiY eventWhenButtonAdvancedSettingsIsClicked, UTv.xTF.KEiY eventOnRestoreSettingsClicked, UTv.xTF.KEiY eventAfterRestoreSettingsCompleted, ejc0.rjcC.knY5 loginSuccessfulEventToRaise, ejc0.rjcC.knYh licenseLoadedEventToRaise)
+        protected void SetupBaseForm(ValtaRel.ThemedForm windowPlacement, Rectangle windowBounds, BFPublicEnums.BFAPIAppIDEnum appID, UTv.xTF.KEiY methodInitializeComponent, UTv.xTF.KEiY eventOnBaseFormClosed, UTv.xTF.KEiY eventAfterBaseFormLoadAndMainPageShown, UTv.xTF.KEiY eventWhenButtonAdvancedSettingsIsClicked, UTv.xTF.KEiY eventOnRestoreSettingsClicked, UTv.xTF.KEiY eventAfterRestoreSettingsCompleted, ejc0.rjcC.knY5 loginSuccessfulEventToRaise, ejc0.rjcC.knYh licenseLoadedEventToRaise)
         {
             vpT.eIKz.LogMethodStage(InH5.AnHh.KnQX(-655652143 << 5 ^ 1538239903 ^ BnLs.inLf.pn4Q.Yn4U), false, BFPublicEnums.BFLogLevelEnum.L1_Important);
 
@@ -108,7 +108,7 @@ namespace LbS
             LicenseLoadedEventToRaise = licenseLoadedEventToRaise;
             rpL = true;
 
-            if (ValtaRel.Mk7.CkZ(windowPlacement))
+            if (ValtaRel.ThemedForm.CkZ(windowPlacement))
             {
                 Tkp(new UTv.xTF.KEiY[] { InitializeComponent, methodInitializeComponent }, windowPlacement, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_Title, Array.Empty<object>()), null, default(Size?));
             }

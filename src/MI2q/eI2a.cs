@@ -10,10 +10,10 @@ using uIS3;
 namespace MI2q
 {
     /// <summary>
-    /// Minimal choice dialog built on Mk7; a static field holds the single instance and the
+    /// Minimal choice dialog built on ThemedForm; a static field holds the single instance and the
     /// constructor is private.
     /// </summary>
-    internal class eI2a : Mk7
+    internal class eI2a : ThemedForm
     {
         #region Constructor
         #region Constructor - Designer

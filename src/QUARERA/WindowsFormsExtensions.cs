@@ -134,7 +134,7 @@ namespace QUARERA
                 controlUsed = control;
                 return control.BackColor;
             }
-            else if (control is ValtaRel.Mk7)
+            else if (control is ValtaRel.ThemedForm)
             {
                 controlUsed = control;
                 return control.BackColor;
@@ -176,11 +176,11 @@ namespace QUARERA
             }
         }
 
-        public static ValtaRel.Mk7? FindFormAsBFFormBase(this System.Windows.Forms.Control control)
+        public static ValtaRel.ThemedForm? FindFormAsBFFormBase(this System.Windows.Forms.Control control)
         {
             try
             {
-                return control.FindForm() as ValtaRel.Mk7;
+                return control.FindForm() as ValtaRel.ThemedForm;
             }
 
             catch (Exception ex)
@@ -191,7 +191,7 @@ namespace QUARERA
         }
 
 
-        public static ValtaRel.Mk7 qKo(this System.Windows.Forms.Control control)
+        public static ValtaRel.ThemedForm qKo(this System.Windows.Forms.Control control)
         {
             var ret = FindFormAsBFFormBase(control);
 

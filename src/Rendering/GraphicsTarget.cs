@@ -84,7 +84,7 @@ namespace WIIq
       return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromNativeWindow, new System.Nullable<nint>(), new System.Nullable<nint>( window.fIuq() ), null );
     }
 
-    public static xIIa FromForm( ValtaRel.Mk7 form, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromForm( ValtaRel.ThemedForm form, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       // Reads the form's cached handle instead of Control.Handle.
       return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromForm, new System.Nullable<nint>(), new System.Nullable<nint>( form.HandleCACHETHREADSAFE ), null );

@@ -1,6 +1,6 @@
 namespace ThemedForms
 {
-    /// <summary>Whether a themed window can be resized by the user (ValtaRel.Mk7.SizingMode).</summary>
+    /// <summary>Whether a themed window can be resized by the user (ValtaRel.ThemedForm.SizingMode).</summary>
     public enum FormSizingMode
     {
         Sizable,

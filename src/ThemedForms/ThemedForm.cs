@@ -7,7 +7,7 @@ using UnitTests;
 
 namespace ValtaRel;
 
-public partial class Mk7 : Form
+public partial class ThemedForm : Form
 {
 	/// <summary>
 	/// Ways a window can be placed when it first appears.

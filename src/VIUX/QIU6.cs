@@ -13,7 +13,7 @@ using ValtaRel;
 
 namespace VIUX
 {
-    public partial class QIU6<TValue> : Mk7
+    public partial class QIU6<TValue> : ThemedForm
     {
         /// <summary>
         /// Dialog offering a list of choices; the picked entry is kept only when the OK button
@@ -27,7 +27,7 @@ namespace VIUX
         /// Returns true only when the dialog closed with OK and an entry was picked; every other
         /// path, including errors, yields empty text and the default value.
         /// </summary>
-        public static bool ShowPrompt(GIf2 bfData, Mk7 owner, BFMessageBlockModeEnum blockMode, BFMessageFocusModeEnum focusMode, string message, List<BjL9<TValue>.snYZ> listItems, TValue valueDefaultSelect, bool needTopMostNoOwner, out string returnText, out TValue returnValue)
+        public static bool ShowPrompt(GIf2 bfData, ThemedForm owner, BFMessageBlockModeEnum blockMode, BFMessageFocusModeEnum focusMode, string message, List<BjL9<TValue>.snYZ> listItems, TValue valueDefaultSelect, bool needTopMostNoOwner, out string returnText, out TValue returnValue)
         {
             try
             {

@@ -11,7 +11,7 @@ using InH5;
 
 namespace ValtaRel
 {
-    public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+    public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
     {
         /// <summary>
         /// Read-only view of the base background layout, kept out of the designer, data binding and
@@ -104,12 +104,12 @@ namespace ValtaRel
 
         internal static bool ynaA()
         {
-            return Mk7.rna0 == null;
+            return ThemedForm.rna0 == null;
         }
 
-        internal static Mk7 Sna9()
+        internal static ThemedForm Sna9()
         {
-            return Mk7.rna0;
+            return ThemedForm.rna0;
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace ValtaRel
 
             internal readonly Size zEyb;
 
-            internal static Mk7.YEyy CcOw;
+            internal static ThemedForm.YEyy CcOw;
 
             /// <summary>
             /// True only when the Left bit is set in the stored anchor. Combined anchors such as
@@ -228,15 +228,15 @@ namespace ValtaRel
         [Serializable]
         private sealed class dj
         {
-            public static readonly Mk7.dj xo;
+            public static readonly ThemedForm.dj xo;
 
-            public static Mk7.eEyZ xp;
+            public static ThemedForm.eEyZ xp;
 
-            private static Mk7.dj UcOt;
+            private static ThemedForm.dj UcOt;
 
             static dj()
             {
-                xo = new Mk7.dj();
+                xo = new ThemedForm.dj();
             }
 
             public dj()
@@ -247,15 +247,15 @@ namespace ValtaRel
             /// Fire-and-forget entry point. The caller gets nothing back, and an exception from
             /// methodAsync or its task is not caught here.
             /// </summary>
-            [AsyncStateMachine(typeof(Mk7.dj.bnrC))]
+            [AsyncStateMachine(typeof(ThemedForm.dj.bnrC))]
             internal void xq(zIfU.GIf2.AEpH methodAsync, object data)
             {
-                Mk7.dj.bnrC stateMachine = default(Mk7.dj.bnrC);
+                ThemedForm.dj.bnrC stateMachine = default(ThemedForm.dj.bnrC);
                 stateMachine.DnrA = AsyncVoidMethodBuilder.Create();
                 stateMachine.tnr9 = methodAsync;
                 stateMachine.nnrR = data;
                 stateMachine.pnr0 = -1;
-                stateMachine.DnrA.Start<Mk7.dj.bnrC>(ref stateMachine);
+                stateMachine.DnrA.Start<ThemedForm.dj.bnrC>(ref stateMachine);
             }
 
             internal static bool OcO8()
@@ -263,7 +263,7 @@ namespace ValtaRel
                 return dj.UcOt == null;
             }
 
-            internal static Mk7.dj mcOx()
+            internal static ThemedForm.dj mcOx()
             {
                 return dj.UcOt;
             }
@@ -299,7 +299,7 @@ namespace ValtaRel
                                 // Suspending stores state 0 and the awaiter, so the next MoveNext
                                 // takes the resume branch. The awaiter field is cleared on resume
                                 // so the finished task is not kept reachable.
-                                this.DnrA.AwaitUnsafeOnCompleted<TaskAwaiter, Mk7.dj.bnrC>(ref awaiter, ref this);
+                                this.DnrA.AwaitUnsafeOnCompleted<TaskAwaiter, ThemedForm.dj.bnrC>(ref awaiter, ref this);
                                 return;
                             }
                         }
@@ -348,9 +348,9 @@ namespace ValtaRel
         {
             public UTv.xTF.KEiY method;
 
-            public Mk7 xr;
+            public ThemedForm xr;
 
-            internal static Mk7.dk rcOo;
+            internal static ThemedForm.dk rcOo;
 
             public dk()
             {
@@ -377,7 +377,7 @@ namespace ValtaRel
                 return dk.rcOo == null;
             }
 
-            internal static Mk7.dk kcOP()
+            internal static ThemedForm.dk kcOP()
             {
                 return dk.rcOo;
             }
@@ -387,7 +387,7 @@ namespace ValtaRel
         {
             public UTv.xTF.gEij<T> method;
 
-            public Mk7 xt;
+            public ThemedForm xt;
 
             internal static object McOb;
 
@@ -415,12 +415,12 @@ namespace ValtaRel
 
             internal static bool wcOz()
             {
-                return Mk7.dl<T>.McOb == null;
+                return ThemedForm.dl<T>.McOb == null;
             }
 
             internal static object pc7l()
             {
-                return Mk7.dl<T>.McOb;
+                return ThemedForm.dl<T>.McOb;
             }
         }
 
@@ -434,35 +434,35 @@ namespace ValtaRel
             {
             }
 
-            [AsyncStateMachine(typeof(Mk7.dm<>.onrJ))]
+            [AsyncStateMachine(typeof(ThemedForm.dm<>.onrJ))]
             internal Task<T> xv()
             {
-                Mk7.dm<T>.onrJ stateMachine = default(Mk7.dm<T>.onrJ);
+                ThemedForm.dm<T>.onrJ stateMachine = default(ThemedForm.dm<T>.onrJ);
                 stateMachine.Unr3 = AsyncTaskMethodBuilder<T>.Create();
                 stateMachine.snri = this;
                 stateMachine.enr5 = -1;
-                stateMachine.Unr3.Start<Mk7.dm<T>.onrJ>(ref stateMachine);
+                stateMachine.Unr3.Start<ThemedForm.dm<T>.onrJ>(ref stateMachine);
                 return stateMachine.Unr3.Task;
             }
 
-            [AsyncStateMachine(typeof(Mk7.dm<>.fnrf))]
+            [AsyncStateMachine(typeof(ThemedForm.dm<>.fnrf))]
             internal void xw()
             {
-                Mk7.dm<T>.fnrf stateMachine = default(Mk7.dm<T>.fnrf);
+                ThemedForm.dm<T>.fnrf stateMachine = default(ThemedForm.dm<T>.fnrf);
                 stateMachine.snrK = AsyncVoidMethodBuilder.Create();
                 stateMachine.bnrO = this;
                 stateMachine.lnrB = -1;
-                stateMachine.snrK.Start<Mk7.dm<T>.fnrf>(ref stateMachine);
+                stateMachine.snrK.Start<ThemedForm.dm<T>.fnrf>(ref stateMachine);
             }
 
             internal static bool Dc7j()
             {
-                return Mk7.dm<T>.Jc7I == null;
+                return ThemedForm.dm<T>.Jc7I == null;
             }
 
             internal static object rc7E()
             {
-                return Mk7.dm<T>.Jc7I;
+                return ThemedForm.dm<T>.Jc7I;
             }
 
             [StructLayout(LayoutKind.Auto)]
@@ -472,14 +472,14 @@ namespace ValtaRel
 
                 public AsyncVoidMethodBuilder snrK;
 
-                public Mk7.dm<T> bnrO;
+                public ThemedForm.dm<T> bnrO;
 
                 private TaskAwaiter<T> qnr7;
 
                 void IAsyncStateMachine.MoveNext()
                 {
                     int num = this.lnrB;
-                    Mk7.dm<T> dm = this.bnrO;
+                    ThemedForm.dm<T> dm = this.bnrO;
                     try
                     {
                         TaskAwaiter<T> awaiter;
@@ -490,7 +490,7 @@ namespace ValtaRel
                             {
                                 this.lnrB = 0;
                                 this.qnr7 = awaiter;
-                                this.snrK.AwaitUnsafeOnCompleted<TaskAwaiter<T>, Mk7.dm<T>.fnrf>(ref awaiter, ref this);
+                                this.snrK.AwaitUnsafeOnCompleted<TaskAwaiter<T>, ThemedForm.dm<T>.fnrf>(ref awaiter, ref this);
                                 return;
                             }
                         }
@@ -538,14 +538,14 @@ namespace ValtaRel
 
                 public AsyncTaskMethodBuilder<T> Unr3;
 
-                public Mk7.dm<T> snri;
+                public ThemedForm.dm<T> snri;
 
                 private TaskAwaiter<T> KnrM;
 
                 void IAsyncStateMachine.MoveNext()
                 {
                     int num = this.enr5;
-                    Mk7.dm<T> dm = this.snri;
+                    ThemedForm.dm<T> dm = this.snri;
                     T result;
                     try
                     {
@@ -557,7 +557,7 @@ namespace ValtaRel
                             {
                                 this.enr5 = 0;
                                 this.KnrM = awaiter;
-                                this.Unr3.AwaitUnsafeOnCompleted<TaskAwaiter<T>, Mk7.dm<T>.onrJ>(ref awaiter, ref this);
+                                this.Unr3.AwaitUnsafeOnCompleted<TaskAwaiter<T>, ThemedForm.dm<T>.onrJ>(ref awaiter, ref this);
                                 return;
                             }
                         }
@@ -601,7 +601,7 @@ namespace ValtaRel
 
         private sealed class dn
         {
-            public Mk7 xx;
+            public ThemedForm xx;
 
             public bool forceScaleEvenIfSameDpiAsLastTime;
 
@@ -611,7 +611,7 @@ namespace ValtaRel
 
             public string reason;
 
-            private static Mk7.dn Dc7n;
+            private static ThemedForm.dn Dc7n;
 
             public dn()
             {
@@ -646,7 +646,7 @@ namespace ValtaRel
 
             public UTv.xTF.fEi6 methodAsync;
 
-            public Mk7 yb;
+            public ThemedForm yb;
 
             public string metrics;
 
@@ -663,7 +663,7 @@ namespace ValtaRel
             {
                 IAsyncResult result = null;
                 int num = this.xz;
-                Mk7 currentForm = this.yb;
+                ThemedForm currentForm = this.yb;
                 try
                 {
                     // The inner try turns every failure in the dispatch into a log entry and a
@@ -700,7 +700,7 @@ namespace ValtaRel
                                 {
                                     this.xz = 0;
                                     this.yc = awaiter;
-                                    this.ya.AwaitUnsafeOnCompleted<TaskAwaiter, Mk7.dp>(ref awaiter, ref this);
+                                    this.ya.AwaitUnsafeOnCompleted<TaskAwaiter, ThemedForm.dp>(ref awaiter, ref this);
                                     return;
                                 }
 
@@ -771,7 +771,7 @@ namespace ValtaRel
 
             public UTv.xTF.OEin<T> methodAsync;
 
-            public Mk7 yf;
+            public ThemedForm yf;
 
             public string nameTarget;
 

@@ -4,7 +4,7 @@ namespace WIhg
 {
     /// <summary>
     /// The thread's DPI awareness for the span of a scope: the app's windows run per-monitor aware
-    /// (Mk7 sets it when a window is created); a common dialog shown from them is opened under
+    /// (ThemedForm sets it when a window is created); a common dialog shown from them is opened under
     /// system awareness (perMonitorAware false), and Dispose puts the previous awareness back.
     /// Where the call is not there (before Windows 10 1607, or not on Windows) the scope changes
     /// nothing.

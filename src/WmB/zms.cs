@@ -1119,7 +1119,7 @@ public static partial class zms
 			Dictionary<string, Font> fontsCache;
 			// Controls that own a font cache share it across calls, so fonts built once are
 			// reused. Otherwise a cache is built just for this call and discarded.
-			ValtaRel.Mk7 fontsCacheOwner = control as ValtaRel.Mk7;
+			ValtaRel.ThemedForm fontsCacheOwner = control as ValtaRel.ThemedForm;
 			if (fontsCacheOwner != null)
 			{
 				fontsCache = fontsCacheOwner.Upi;

@@ -158,7 +158,7 @@ namespace Wma
         }
 
         [Gca]
-        public static string smP(ValtaRel.Mk7 form)
+        public static string smP(ValtaRel.ThemedForm form)
         {
             return form != null ? form.ToString() : "null";
         }

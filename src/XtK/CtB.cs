@@ -1,7 +1,7 @@
 namespace XtK
 {
-    /// <summary>A helper window of the program's own: Mk7 gives it no window icon.</summary>
-    public partial class CtB : ValtaRel.Mk7
+    /// <summary>A helper window of the program's own: ThemedForm gives it no window icon.</summary>
+    public partial class CtB : ValtaRel.ThemedForm
     {
         public CtB(zIfU.GIf2 bfData, string name) : base(bfData, name, false)
         {

@@ -86,7 +86,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public ynb.OnP SendRequestWithWindowBLOCKS(ValtaRel.Mk7 owner, string title, BFAPIFunctionEnum function,
+        public ynb.OnP SendRequestWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title, BFAPIFunctionEnum function,
             UTv.xTF.KEiY methodEnterLicenseKey, GarneNix.Misc.CacheParameters cacheParameters)
         {
             try
@@ -182,7 +182,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public byte[] SendRequestWithWindowBLOCKS_ReturnRawBytesDONOTUSE(ValtaRel.Mk7 owner, string title,
+        public byte[] SendRequestWithWindowBLOCKS_ReturnRawBytesDONOTUSE(ValtaRel.ThemedForm owner, string title,
             BFAPIFunctionEnum function)
         {
             try
@@ -248,7 +248,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        internal static string ShowTwoFactorCodePromptBLOCKS(zIfU.GIf2 bfData, ValtaRel.Mk7 ownerMightBeDifferentThread,
+        internal static string ShowTwoFactorCodePromptBLOCKS(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerMightBeDifferentThread,
             string text)
         {
             var formInvokeMightBeDifferentThread = ownerMightBeDifferentThread;
@@ -279,7 +279,7 @@ namespace Yn7
                     string result;
                     // CkZ chooses between showing the input box owned by the form and the other
                     // overload, which has no owner argument.
-                    if (ValtaRel.Mk7.CkZ(formInvokeMightBeDifferentThread))
+                    if (ValtaRel.ThemedForm.CkZ(formInvokeMightBeDifferentThread))
                     {
                         return IISz.YISb.Show(bfData, formInvokeMightBeDifferentThread,
                             BFMessageFocusModeEnum.InputBox, LinkTagID.NULL, "", text, "",
@@ -296,7 +296,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        private static bool IsValidTwoFactorCode(ValtaRel.Mk7 owner, string code)
+        private static bool IsValidTwoFactorCode(ValtaRel.ThemedForm owner, string code)
         {
             if (code == null)
             {
@@ -317,7 +317,7 @@ namespace Yn7
         #region Authentication & Other Login Features
 
         [BFOpCodes.BFIgnore]
-        private ynb.OnP ProcessTwoFactorLoginNoWindowBLOCKS(ValtaRel.Mk7 ownerMightBeDifferentThread, Guid twoFactorId,
+        private ynb.OnP ProcessTwoFactorLoginNoWindowBLOCKS(ValtaRel.ThemedForm ownerMightBeDifferentThread, Guid twoFactorId,
             Func<string> methodEnterTwoFactorCode)
         {
             if (@int == null)
@@ -380,7 +380,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        private async Task<ynb.OnP> ProcessTwoFactorLoginNoWindowAsync(ValtaRel.Mk7 owner, Guid twoFactorID,
+        private async Task<ynb.OnP> ProcessTwoFactorLoginNoWindowAsync(ValtaRel.ThemedForm owner, Guid twoFactorID,
             CancellationToken cancellationToken, Func<string> methodEnterTwoFactorCode)
         {
             if (@int == null)
@@ -434,7 +434,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        private ynb.OnP ProcessTwoFactorLoginWithWindowBLOCKS(ValtaRel.Mk7 owner, Guid twoFactorID,
+        private ynb.OnP ProcessTwoFactorLoginWithWindowBLOCKS(ValtaRel.ThemedForm owner, Guid twoFactorID,
             CancellationToken cancellationToken, Func<string> methodEnterTwoFactorCode)
         {
             if (@int == null)
@@ -486,7 +486,7 @@ namespace Yn7
             return response;
         }
 
-        public void AuthenticateNoWindowBLOCKS(ValtaRel.Mk7 ownerMightBeDifferentThread)
+        public void AuthenticateNoWindowBLOCKS(ValtaRel.ThemedForm ownerMightBeDifferentThread)
         {
             try
             {
@@ -570,7 +570,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public async Task AuthenticateNoWindowAsync(ValtaRel.Mk7 owner, CancellationToken cancellationToken)
+        public async Task AuthenticateNoWindowAsync(ValtaRel.ThemedForm owner, CancellationToken cancellationToken)
         {
             try
             {
@@ -650,7 +650,7 @@ namespace Yn7
             }
         }
 
-        internal void AuthenticateWithWindowBLOCKS(ValtaRel.Mk7 owner, Func<string> methodEnterTwoFactorCode)
+        internal void AuthenticateWithWindowBLOCKS(ValtaRel.ThemedForm owner, Func<string> methodEnterTwoFactorCode)
         {
             try
             {
@@ -744,7 +744,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public bool DeleteAllItemsWithWindowBLOCKS(ValtaRel.Mk7 owner, string title, BFAPIItemTypeIDEnum itemTypeID)
+        public bool DeleteAllItemsWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title, BFAPIItemTypeIDEnum itemTypeID)
         {
             bool success;
 
@@ -916,7 +916,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        internal List<BFAPIItem> SyncItemsWithWindowBLOCKS(ValtaRel.Mk7 owner, string title,
+        internal List<BFAPIItem> SyncItemsWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title,
             UTv.xTF.KEiY methodEnterLicenseKey, List<BFAPIItem> items,
             BFAPIItemTypeIDEnum returnAllItemsTypeID)
         {
@@ -1051,7 +1051,7 @@ namespace Yn7
         #region get function
 
         [BFOpCodes.BFIgnore]
-        public gEh.TEJ GetFunctionWithWindowBLOCKS(ValtaRel.Mk7 owner, string title, Guid functionID,
+        public gEh.TEJ GetFunctionWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title, Guid functionID,
             UTv.xTF.KEiY methodEnterLicenseKey)
         {
             gEh.TEJ function;
@@ -1116,7 +1116,7 @@ namespace Yn7
         #region get functions
 
         [BFOpCodes.BFIgnore]
-        public List<gEh.TEJ> GetFunctionsWithWindowBLOCKS(ValtaRel.Mk7 owner, string title,
+        public List<gEh.TEJ> GetFunctionsWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title,
             BFAPIItemTypeIDEnum itemTypeID, UTv.xTF.KEiY methodEnterLicenseKey)
         {
             try
@@ -1182,7 +1182,7 @@ namespace Yn7
         #region special features
 
         [BFOpCodes.BFIgnore]
-        internal List<anI.qnl> GetLicensesWithWindowBLOCKS(ValtaRel.Mk7 owner, string title)
+        internal List<anI.qnl> GetLicensesWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title)
         {
             try
             {
@@ -1222,7 +1222,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public bool ServiceCheckWithWindowBLOCKS(ValtaRel.Mk7 owner, string title, string service)
+        public bool ServiceCheckWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title, string service)
         {
             try
             {

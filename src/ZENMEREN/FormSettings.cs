@@ -168,7 +168,7 @@ namespace ZENMEREN
             base.OnLoad(e);
         }
 
-        protected void FormSetupConstructorOnly(ValtaRel.Mk7 resizableMode, Rectangle minAndStaticSize, string licenseKey, BFEnums.BFAPIAppIDEnum appID, UTv.xTF.KEiY methodInitializeComponent, UTv.xTF.KEiY methodLogicSetup, UTv.xTF.pEiX methodLoadUITHREADONLY, SaveMethodNOMAFDelegateAsync methodSaveAsyncUITHREADONLY, UTv.xTF.KEiY methodSaveCleanup, UTv.xTF.KEiY methodPreDialog, UTv.xTF.nEiQ methodProcessApplyClicked, UTv.xTF.pEiX methodPostDialog, UTv.xTF.KEiY methodLoadReset, UTv.xTF.fEi6 methodRebootApplication, ejc0.rjcC.knY5 apiLoginSuccessFunction, ejc0.rjcC.knYh licensePasteFunction, BFEnums.LinkTagID hyperLblRestartInstalledOrPortableToSwitchTagID, BFEnums.LinkTagID restartPortableToInstallTagID, BFEnums.LinkTagID restartAdminToSwitchTagID, BFEnums.LinkTagID restartNormalToSwitchTagID, BFEnums.LinkTagID linkApplicationUpdateErrorTagID, BFEnums.LinkTagID linkLangTranslatorLeaveTagID)
+        protected void FormSetupConstructorOnly(ValtaRel.ThemedForm resizableMode, Rectangle minAndStaticSize, string licenseKey, BFEnums.BFAPIAppIDEnum appID, UTv.xTF.KEiY methodInitializeComponent, UTv.xTF.KEiY methodLogicSetup, UTv.xTF.pEiX methodLoadUITHREADONLY, SaveMethodNOMAFDelegateAsync methodSaveAsyncUITHREADONLY, UTv.xTF.KEiY methodSaveCleanup, UTv.xTF.KEiY methodPreDialog, UTv.xTF.nEiQ methodProcessApplyClicked, UTv.xTF.pEiX methodPostDialog, UTv.xTF.KEiY methodLoadReset, UTv.xTF.fEi6 methodRebootApplication, ejc0.rjcC.knY5 apiLoginSuccessFunction, ejc0.rjcC.knYh licensePasteFunction, BFEnums.LinkTagID hyperLblRestartInstalledOrPortableToSwitchTagID, BFEnums.LinkTagID restartPortableToInstallTagID, BFEnums.LinkTagID restartAdminToSwitchTagID, BFEnums.LinkTagID restartNormalToSwitchTagID, BFEnums.LinkTagID linkApplicationUpdateErrorTagID, BFEnums.LinkTagID linkLangTranslatorLeaveTagID)
         {
             vpT.eIKz.LogMethodStage(nameof(FormSetupConstructorOnly), false, BFEnums.BFLogLevelEnum.L1_Important);
             apiAppID = appID;
@@ -191,7 +191,7 @@ namespace ZENMEREN
             this.linkLangTranslatorLeaveTagID = linkLangTranslatorLeaveTagID;
             // Resizable mode takes precedence. Otherwise a non-empty rectangle gives a fixed size,
             // and Rectangle.Empty falls through to the default setup.
-            if (ValtaRel.Mk7.CkZ(resizableMode))
+            if (ValtaRel.ThemedForm.CkZ(resizableMode))
             {
                 // InitializeComponent comes first in the array so the base controls exist before
                 // the caller's initializer adds to them. The same order is used in all three

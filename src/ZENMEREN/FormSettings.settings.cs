@@ -11,7 +11,7 @@ namespace ZENMEREN
         /// The settings window for its owner; the first two flags are the caller's page choices:
         /// the languages page (XGG) and the licence page (yGP). The third is not read.
         /// </summary>
-        public FormSettings(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
+        public FormSettings(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
         {
             XGG = flag1;
             yGP = flag2;

@@ -12,7 +12,7 @@ namespace bul
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using static ElvoRio.BFNativeEnums;
-    using BaseForm2 = ValtaRel.Mk7;
+    using BaseForm2 = ValtaRel.ThemedForm;
     using MainWindow = dIWx.vIW8;
     using COLORREF_RGBA = ElvoRio.BFNativeStructs.COLORREF_RGBA;
 

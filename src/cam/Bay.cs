@@ -1,6 +1,6 @@
 namespace cam
 {
-    /// <summary>The hidden window that Mk7.ShowDialog gives a dialog as its owner.</summary>
+    /// <summary>The hidden window that ThemedForm.ShowDialog gives a dialog as its owner.</summary>
     public partial class Bay : vek.bem
     {
         public Bay(zIfU.GIf2 bfData, string name) : base(bfData, name)

@@ -76,7 +76,7 @@ namespace dHj
             }
         }
 
-        internal void Setup(uint intervalStartupSEC, ValtaRel.Mk7 owner, ElvoRio.BFPublicEnums.LinkTagID linkHelpConnectionSettings, GEio? methodBuildDataFeatures)
+        internal void Setup(uint intervalStartupSEC, ValtaRel.ThemedForm owner, ElvoRio.BFPublicEnums.LinkTagID linkHelpConnectionSettings, GEio? methodBuildDataFeatures)
         {
             try
             {

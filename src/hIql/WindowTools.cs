@@ -16,7 +16,7 @@ namespace hIql
         /// The window of the program's window thread (the main instance's FormInvokeGUIThread);
         /// null before the program has one.
         /// </summary>
-        public static ValtaRel.Mk7 GetParentWindow()
+        public static ValtaRel.ThemedForm GetParentWindow()
         {
             return zIfU.GIf2.TIsX?.FormInvokeGUIThread;
         }

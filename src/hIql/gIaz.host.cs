@@ -28,7 +28,7 @@ namespace hIql
         private bool yIVM;
 
         /// <summary>The window whose thread the browser's events are handed to: the form the host panel is on.</summary>
-        private ValtaRel.Mk7 keyWasHandledGlobalHook;
+        private ValtaRel.ThemedForm keyWasHandledGlobalHook;
 
         /// <summary>Listener for the mouse position over the browser.</summary>
         private Action<Point> QIVD;
@@ -164,7 +164,7 @@ namespace hIql
         /// set). The parent window gives the program data the profile folder is found by. Throws
         /// on any failure.
         /// </summary>
-        private async Task<Microsoft.Web.WebView2.WinForms.WebView2> CreateWebView2AsyncDONOTUSE_THROWS(ValtaRel.Mk7 parentWindow, Guid engineId)
+        private async Task<Microsoft.Web.WebView2.WinForms.WebView2> CreateWebView2AsyncDONOTUSE_THROWS(ValtaRel.ThemedForm parentWindow, Guid engineId)
         {
             GIf2 bfData = parentWindow?.vpT ?? GIf2.TIsX;
             var browser = new Microsoft.Web.WebView2.WinForms.WebView2();
@@ -191,7 +191,7 @@ namespace hIql
         {
             try
             {
-                keyWasHandledGlobalHook = hostPanel?.FindForm() as ValtaRel.Mk7;
+                keyWasHandledGlobalHook = hostPanel?.FindForm() as ValtaRel.ThemedForm;
             }
             catch (Exception ex)
             {

@@ -1,10 +1,10 @@
 namespace ka1
 {
     /// <summary>
-    /// The base of the program's top-level windows (the main window nu.KW, LbS.CbU): a Mk7 that
-    /// opens in the window state yaa, which Mk7's setup applies.
+    /// The base of the program's top-level windows (the main window nu.KW, LbS.CbU): a ThemedForm that
+    /// opens in the window state yaa, which ThemedForm's setup applies.
     /// </summary>
-    public partial class Nak : ValtaRel.Mk7
+    public partial class Nak : ValtaRel.ThemedForm
     {
         /// <summary>The state the window opens in.</summary>
         internal FormWindowState yaa = FormWindowState.Normal;

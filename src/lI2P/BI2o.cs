@@ -14,7 +14,7 @@ namespace lI2P
     /// Dialog that shows the caller's items in a filterable list and writes each pick back onto the
     /// item itself when a button is pressed or the form closes.
     /// </summary>
-    public partial class BI2o<TValue> : Mk7
+    public partial class BI2o<TValue> : ThemedForm
     {
         private readonly UEY7 txtFilter;
         private readonly List<JISV.JISa<TValue>.kEkI> items;

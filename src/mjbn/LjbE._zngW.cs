@@ -45,7 +45,7 @@ namespace mjbn
 
 
 			public zIfU.GIf2 qngO() => zIfU.GIf2.xIsT();
-			public ValtaRel.Mk7 ingJ() => QUARERA.HKq.qKo(this);
+			public ValtaRel.ThemedForm ingJ() => QUARERA.HKq.qKo(this);
 			public LbS.CbU Vng5() => QUARERA.HKq.qKo(this) as LbS.CbU ?? throw new Exception("Missing control 'FindForm().Parent'");
 
 			public LjbE Tngi()

@@ -1075,6 +1075,6 @@ namespace mjbn
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ValtaRel.Mk7 ojbR => QUARERA.HKq.qKo(this);
+		public ValtaRel.ThemedForm ojbR => QUARERA.HKq.qKo(this);
 	}
 }

@@ -17,7 +17,7 @@ namespace rI23
     /// Message dialog that can copy its text and expand to show details; a static field holds the
     /// single instance and the constructor is private.
     /// </summary>
-    internal class QI25 : Mk7
+    internal class QI25 : ThemedForm
     {
         #region Properties - Private - Readonly
         private readonly string message;

@@ -7,7 +7,7 @@ namespace uN7
     public abstract partial class ENO : FileDialogs.OpenFileDialogUtils
     {
         /// <summary>Asks for one file of any kind (ShowOpenCommonFileDialog), as the support form's attachment button does.</summary>
-        public static bool DNi(ValtaRel.Mk7 owner, out string filename)
+        public static bool DNi(ValtaRel.ThemedForm owner, out string filename)
         {
             return ShowOpenCommonFileDialog(owner, out filename);
         }

@@ -1,10 +1,10 @@
 namespace vek
 {
     /// <summary>
-    /// A window that is never shown: Mk7 sets it up in Hidden mode (10x10, far off screen) and
+    /// A window that is never shown: ThemedForm sets it up in Hidden mode (10x10, far off screen) and
     /// keeps it off the taskbar.
     /// </summary>
-    public partial class bem : ValtaRel.Mk7
+    public partial class bem : ValtaRel.ThemedForm
     {
         public bem(zIfU.GIf2 bfData, string name) : base(bfData, name, false)
         {

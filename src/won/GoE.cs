@@ -70,7 +70,7 @@ Nj96 lblAttachments;
 djYV btnAttachmentsClear;
 pj25 chkAttachSettings;
 internal static GoE instance;
-public static void ShowSupportRequest_SupportMode(GIf2 bfData,Mk7 owner,string 
+public static void ShowSupportRequest_SupportMode(GIf2 bfData,ThemedForm owner,string 
 subject,string message,byte[]attachmentData,string attachmentFilename,bool needTopMost)
 {
 try
@@ -80,7 +80,7 @@ BFFormSupportRequest_Strings_Title),subject,message,bfData.bIs1().OIdD(Vj8.Key.
 BFFormSupportRequest_Controls_lblWarning),false,attachmentData,
 attachmentFilename,needTopMost))
 {
-if(Mk7.CkZ(owner))
+if(ThemedForm.CkZ(owner))
 {
 form.ShowDialog(owner);
 }
@@ -95,7 +95,7 @@ catch(Exception ex)
 wITl.VITc("",ex);
 }
 }
-public static void ShowSupportRequest_GeneralSubmissionMode(GIf2 bfData,Mk7 owner,
+public static void ShowSupportRequest_GeneralSubmissionMode(GIf2 bfData,ThemedForm owner,
 string title,string subject,string message,string description,byte[]attachmentData,
 string attachmentFilename,bool needTopMost)
 {
@@ -104,7 +104,7 @@ try
 using(GoE form=new GoE(bfData,owner,title,subject,message,description,true,
 attachmentData,attachmentFilename,needTopMost))
 {
-if(Mk7.CkZ(owner))form.ShowDialog(owner);
+if(ThemedForm.CkZ(owner))form.ShowDialog(owner);
 else
 {
 form.ShowDialog();

@@ -230,7 +230,7 @@ namespace zIfU
 				while (dEpv != y);
 			}
 		}
-		public Mk7 FormInvokeGUIThread
+		public ThemedForm FormInvokeGUIThread
 		{
 			get
 			{

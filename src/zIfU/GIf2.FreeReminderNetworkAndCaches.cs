@@ -34,7 +34,7 @@ namespace zIfU
             mIO1 = new ManualResetEvent(false);
             YIOw = false;
             NIOp = new ManualResetEvent(false);
-            bIOV = new ThreadLocal<ValtaRel.Mk7>(() => null);
+            bIOV = new ThreadLocal<ValtaRel.ThemedForm>(() => null);
         }
 
         /// <summary>

@@ -93,7 +93,7 @@ namespace zIfU
 
 			public UTv.xTF.KEiY methodEnterLicenseKey;
 
-			public Mk7 owner;
+			public ThemedForm owner;
 
 			public UTv.xTF.KEiY methodUseFreeVersion;
 		}

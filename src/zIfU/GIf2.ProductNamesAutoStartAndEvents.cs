@@ -234,14 +234,14 @@ namespace zIfU
             return MUK.DUB.GetVersionCurrent().Revision > 100;
         }
 
-        public void SetupAutoStartWithWindows(ValtaRel.Mk7 owner, string reason) => SetupAutoStartWithWindows(owner, bIcc.lIcn.FIcY(), InH5.AnHh.KnQX(-1213342038 ^ -398333399 ^ BnLs.inLf.pn4Q.FnLq), reason);
+        public void SetupAutoStartWithWindows(ValtaRel.ThemedForm owner, string reason) => SetupAutoStartWithWindows(owner, bIcc.lIcn.FIcY(), InH5.AnHh.KnQX(-1213342038 ^ -398333399 ^ BnLs.inLf.pn4Q.FnLq), reason);
 
         /// <summary>
         /// Keeps the per-user auto-start registry value, named by QIBC, in step with settings. An
         /// admin lock (jIZh) or a disabled setting deletes the value; otherwise the cleaned path is
         /// written.
         /// </summary>
-        public void SetupAutoStartWithWindows(ValtaRel.Mk7 owner, string processPathForAutoStart, string textErrorSavingAutoStart, string reason)
+        public void SetupAutoStartWithWindows(ValtaRel.ThemedForm owner, string processPathForAutoStart, string textErrorSavingAutoStart, string reason)
         {
             try
             {
@@ -389,7 +389,7 @@ namespace zIfU
         }
 
         [zcq.Gca]
-        public static bool IsCurrentLanguageRTL(ValtaRel.Mk7 formCANBENULL)
+        public static bool IsCurrentLanguageRTL(ValtaRel.ThemedForm formCANBENULL)
         {
             try
             {

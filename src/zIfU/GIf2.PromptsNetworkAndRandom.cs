@@ -102,7 +102,7 @@ namespace zIfU
         /// Both callbacks are required. A null one throws, and the catch below logs it, so no
         /// prompt appears and the caller gets no exception.
         /// </summary>
-        public void ShowTrialAlmostDonePrompt(ValtaRel.Mk7 owner, bool showLater, string textMessage, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion, string reason)
+        public void ShowTrialAlmostDonePrompt(ValtaRel.ThemedForm owner, bool showLater, string textMessage, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion, string reason)
         {
             try
             {
@@ -165,7 +165,7 @@ namespace zIfU
         /// Unlike the trial prompt, a null methodEnterLicenseKey is allowed. It is logged as a
         /// failure and the prompt is still shown, without the enter-key button.
         /// </summary>
-        public void ShowProOnlyPrompt(ValtaRel.Mk7 owner, UTv.xTF.KEiY methodEnterLicenseKey, string moreInfoForUser, string reason)
+        public void ShowProOnlyPrompt(ValtaRel.ThemedForm owner, UTv.xTF.KEiY methodEnterLicenseKey, string moreInfoForUser, string reason)
         {
             try
             {

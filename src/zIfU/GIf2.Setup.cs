@@ -63,7 +63,7 @@ namespace zIfU
         /// <param name="apiLoginArea">The login form layout of the program's sign-in.</param>
         /// <param name="methodSafeExitApplication">The main form's safe exit.</param>
         /// <param name="methodGetFeatureUsage">The program's feature flags for its usage data.</param>
-        public Task SetupMainFormAsyncUITHREADONLY(ValtaRel.Mk7 owner, LinkTagID linkTagHelpInternetConnection, string licenseReason, BFAPIAppIDEnum apiAppId, MI7E.DI7j.fEpK apiLoginArea, sEpS methodSafeExitApplication, FeatureUsageHandler methodGetFeatureUsage)
+        public Task SetupMainFormAsyncUITHREADONLY(ValtaRel.ThemedForm owner, LinkTagID linkTagHelpInternetConnection, string licenseReason, BFAPIAppIDEnum apiAppId, MI7E.DI7j.fEpK apiLoginArea, sEpS methodSafeExitApplication, FeatureUsageHandler methodGetFeatureUsage)
         {
             try
             {

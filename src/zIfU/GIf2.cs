@@ -85,7 +85,7 @@ namespace zIfU
         private GIf2.OEpT NIOe;
         private GIf2.sEpS TIOa;
         private GIf2.DEpv QIOq;
-        internal static System.Threading.ThreadLocal<ValtaRel.Mk7> bIOV;
+        internal static System.Threading.ThreadLocal<ValtaRel.ThemedForm> bIOV;
         public XtK.CtB VIOt;
         internal readonly System.Collections.Generic.List<ES6.iSY> NIO8;
         private readonly pI31.fI3k XIOx;

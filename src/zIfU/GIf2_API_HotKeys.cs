@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Text;
 using Microsoft.Win32;
 using static ElvoRio.BFPublicEnums;
-using BF_MessageBlock = ValtaRel.Mk7;
+using BF_MessageBlock = ValtaRel.ThemedForm;
 using BF64_HotKey = ES6.iSY;
 using BF64_HotKeyRemoveFailedBindsMethod = UTv.xTF.eEir;
 

@@ -12,7 +12,7 @@ namespace zIfU
     {
         #region Common
 
-        public void LicenseKeyLoad(ValtaRel.Mk7 owner, bool isFirstLoad, BFLicenseCheckListEnum checkLists, BFMessageBoxModeEnum messageBoxMode, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion, string reason, out bool needShowWizard, out bool createdTrialLicenseKey) {
+        public void LicenseKeyLoad(ValtaRel.ThemedForm owner, bool isFirstLoad, BFLicenseCheckListEnum checkLists, BFMessageBoxModeEnum messageBoxMode, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion, string reason, out bool needShowWizard, out bool createdTrialLicenseKey) {
             // Assigned before the try so the out value is set on every path, including the catch,
             // which does not touch it.
             createdTrialLicenseKey = false;
@@ -180,7 +180,7 @@ namespace zIfU
         /// <summary>
         /// Timer callback. Exceptions are logged here because no caller is left to catch them.
         /// </summary>
-        private void LicenseKeyLoad_TimerShowTrialAlmostDonePrompt(ValtaRel.Mk7 owner, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion)
+        private void LicenseKeyLoad_TimerShowTrialAlmostDonePrompt(ValtaRel.ThemedForm owner, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion)
         {
             try
             {
@@ -196,7 +196,7 @@ namespace zIfU
         #endregion
 
         #region Pro
-        public void ShowInvalidLicenseMessage(ValtaRel.Mk7 owner, BFLicenseKeyStatusEnum licenseStatus, BFLicenseProEnum licensePro, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion, string reason)
+        public void ShowInvalidLicenseMessage(ValtaRel.ThemedForm owner, BFLicenseKeyStatusEnum licenseStatus, BFLicenseProEnum licensePro, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodUseFreeVersion, string reason)
         {
             dITI.wITl.VITc(InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1109528028 ^ BnLs.inLf.pn4Q.RnLJ) + licenseStatus.ToString() + InH5.AnHh.KnQX(1129887134 ^ 2112280524 ^ BnLs.inLf.pn4Q.Gn4D) + licensePro.ToString() + InH5.AnHh.KnQX(-1286345664 >> 1 ^ -2092617550 ^ BnLs.inLf.pn4Q.enWF) + reason, null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
 

@@ -336,11 +336,11 @@ namespace oVP
 		#region Downloadfile
 		
 		[zcq.Gca]
-		public static kEmT DoFileDownload(zIfU.GIf2 bfData, ValtaRel.Mk7? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? headers = null, byte[]? postData = null, NameValueCollection? postValues = null, string? postString = null, uint minimumSizeBytes = 0, bool retryWithNoRefererForMinSizeFail = false, FS5.cSh timeout = default, bool showStatusLabel = true) {
+		public static kEmT DoFileDownload(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? headers = null, byte[]? postData = null, NameValueCollection? postValues = null, string? postString = null, uint minimumSizeBytes = 0, bool retryWithNoRefererForMinSizeFail = false, FS5.cSh timeout = default, bool showStatusLabel = true) {
 			try {
 				// The dialog must be shown on the window thread of the owner, or of bfData's form
 				// when no owner is given.
-				ValtaRel.Mk7? invokeForm = owner ?? bfData.FormInvokeGUIThread;
+				ValtaRel.ThemedForm? invokeForm = owner ?? bfData.FormInvokeGUIThread;
 				if (invokeForm == null) { throw new Exception("Can only skip GIfTHREADSAFE in ShowObjFormModal overload if owner not null!"); }
 				if (((Control)invokeForm).IsHandleCreated == false) { throw new Exception("Can only skip GIfTHREADSAFE in ShowObjFormModal overload if owner IsHandleCreated == true!"); }
 				kEmT? c;
@@ -382,12 +382,12 @@ namespace oVP
 		}
 		
 		[zcq.Gca]
-		private static kEmT DoFileDownloadPRIVATE(zIfU.GIf2 bfData, ValtaRel.Mk7? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
+		private static kEmT DoFileDownloadPRIVATE(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
 			try {
 				using (hVG cd = new hVG(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel)) {
 					System.Windows.Forms.DialogResult dlg;
 
-					if (ValtaRel.Mk7.CkZ(owner)) {
+					if (ValtaRel.ThemedForm.CkZ(owner)) {
 						dlg = cd.ShowDialog(owner);
 					} else {
 						dlg = cd.ShowDialog();

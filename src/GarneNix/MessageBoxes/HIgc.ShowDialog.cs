@@ -35,15 +35,15 @@ namespace GarneNix.MessageBoxes
 			dialogResult = a;
 		}
 
-		internal ValtaRel.Mk7 Dialog { get; set; }
+		internal ValtaRel.ThemedForm Dialog { get; set; }
 
 		/// <summary>The user's answer (GetDialogResult), as VIUX.QIU6 reads it.</summary>
 		internal DialogResult TIgS() => GetDialogResult();
 
 		/// <summary>The dialog shown (Dialog), as VIUX.QIU6 reads it.</summary>
-		internal ValtaRel.Mk7 VIgH => Dialog;
+		internal ValtaRel.ThemedForm VIgH => Dialog;
 
-		internal DialogPresenter(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
+		internal DialogPresenter(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
 			// These defaults stand whenever the dialog is never shown or showing it fails.
 			this.dialogHandle = IntPtr.Zero;
@@ -52,7 +52,7 @@ namespace GarneNix.MessageBoxes
 			ShowDialog(bfData, owner, blockMode, focusMode, needTopMostNoOwner, methodCreateDialog, false);
 		}
 
-		private void ShowDialog(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog, bool isRecursiveCall)
+		private void ShowDialog(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog, bool isRecursiveCall)
 		{
 			try {
 				if (bfData == null) {
@@ -117,7 +117,7 @@ namespace GarneNix.MessageBoxes
 			a.ThreadWaitWithMessagePump(FS5.cSh.MSZ(999m), out ret111);
 		}
 
-		private void ShowDialogBlocks(zIfU.GIf2 bfData, ValtaRel.Mk7 owner, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
+		private void ShowDialogBlocks(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
 			// Without a running message loop on this thread, a dialog with an owner is refused,
 			// because ShowDialog(owner) needs the owner's loop to be pumping.
@@ -149,16 +149,16 @@ namespace GarneNix.MessageBoxes
 			}, "Brx..plachold.be1CFM1E45875KPV59BJV5A7TAIN5VSMG15SIRLS1DUvOK4CH9W.b", BFPublicEnums.BFThreadManagerDuplicateModeEnum.AllowDuplicates, "", null, null, false));
 		}
 
-		private void ShowDialogBlocksHasMessageLoop(ValtaRel.Mk7 owner, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
+		private void ShowDialogBlocksHasMessageLoop(ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
-			using (ValtaRel.Mk7 dialog = methodCreateDialog()) {
+			using (ValtaRel.ThemedForm dialog = methodCreateDialog()) {
 				if (dialog == null) {
 					throw new Exception("Brx..plachold.be1A98ORBILKETYJZ0MPN4");
 				}
 
 				ApplyFocusMode(dialog, focusMode);
 
-				if (!ValtaRel.Mk7.CkZ(owner)) {
+				if (!ValtaRel.ThemedForm.CkZ(owner)) {
 					dITI.wITl.VITc("Brx..plachold.vn15Dialog150" + Wma.tme.smP(dialog) + "Brx..plachold.vn15Owner150" + Wma.tme.smP(owner), null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "Brx..plachold.f150", "Brx..plachold.m150", 150);
 					ApplyTopMost(dialog, needTopMostNoOwner);
 					SetDialogResult(dialog.ShowDialog());
@@ -182,7 +182,7 @@ namespace GarneNix.MessageBoxes
 
 		private void ShowDialogBlocksNoMessageLoop(BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
-			using (ValtaRel.Mk7 dialog = methodCreateDialog()) {
+			using (ValtaRel.ThemedForm dialog = methodCreateDialog()) {
 				if (dialog == null) {
 					throw new Exception("Brx..plachold.vn153YNMSAUKI2LXL5LFXU350BRHR7HTN1X4SHI07Z3NBN1E588IY0KIG15CCDSMGZEQBTAE53X4LIE45RNO0X9R0I5R8");
 				}
@@ -225,7 +225,7 @@ namespace GarneNix.MessageBoxes
 
 		private void ShowDialogNoBlockHasMessageLoop(BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
-			ValtaRel.Mk7 dialog = methodCreateDialog();
+			ValtaRel.ThemedForm dialog = methodCreateDialog();
 			if (dialog == null) {
 				throw new Exception("Brx..plachold.vn15XOME8HNXE8NMAUK0FMKN226HBV08V9Z.a");
 			}
@@ -242,7 +242,7 @@ namespace GarneNix.MessageBoxes
 
 		private void ShowDialogNoBlockNoMessageLoop(BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
-			using (ValtaRel.Mk7 dialog = methodCreateDialog()) {
+			using (ValtaRel.ThemedForm dialog = methodCreateDialog()) {
 				if (dialog == null) {
 					throw new Exception("Brx..plachold.vn15XOME8HNXE8NMAUK0FMKN226HBV08V9Z.b");
 				}
@@ -260,7 +260,7 @@ namespace GarneNix.MessageBoxes
 			}
 		}
 
-		private void ApplyFocusMode(ValtaRel.Mk7 dialog, BFPublicEnums.BFMessageFocusModeEnum focusMode)
+		private void ApplyFocusMode(ValtaRel.ThemedForm dialog, BFPublicEnums.BFMessageFocusModeEnum focusMode)
 		{
 			if (focusMode == BFPublicEnums.BFMessageFocusModeEnum.ForceFocusWindow) {
 				// The handle exists only once the form has loaded, so the dialog is brought to the
@@ -271,7 +271,7 @@ namespace GarneNix.MessageBoxes
 			}
 		}
 
-		private void ApplyTopMost(ValtaRel.Mk7 dialog, bool topMost)
+		private void ApplyTopMost(ValtaRel.ThemedForm dialog, bool topMost)
 		{
 			if (topMost != true) {
 				return;

@@ -419,7 +419,7 @@ namespace zI7Z
             }
         }
 
-        internal void SaveSettingsToFileWithWindow(GIf2 bfData, Mk7 owner, LinkTagID linkHelp,
+        internal void SaveSettingsToFileWithWindow(GIf2 bfData, ThemedForm owner, LinkTagID linkHelp,
             string textBackupSettings, string textBackupSettingsSuccess, string tag, out string filename)
         {
             try

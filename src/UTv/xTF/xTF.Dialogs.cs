@@ -1,5 +1,5 @@
 namespace UTv.xTF
 {
     /// <summary>Builds the dialog to be shown.</summary>
-    public delegate ValtaRel.Mk7 SEi4();
+    public delegate ValtaRel.ThemedForm SEi4();
 }

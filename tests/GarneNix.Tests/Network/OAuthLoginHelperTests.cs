@@ -26,7 +26,7 @@ namespace GarneNix.Tests.Network
             return setting;
         }
 
-        private static OAuthLoginHelper Helper(ValtaRel.Mk7 host, Action<string> onAccessToken)
+        private static OAuthLoginHelper Helper(ValtaRel.ThemedForm host, Action<string> onAccessToken)
         {
             // The login address must start with the (hidden) prefix the helper checks for.
             string loginUrl = InH5.AnHh.KnQX(746894496 ^ 1784599465 ^ BnLs.inLf.pn4Q.Yn4U) + "/login";
@@ -72,7 +72,7 @@ namespace GarneNix.Tests.Network
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            using (var host = new ValtaRel.Mk7(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "OAuthHost", false))
+            using (var host = new ValtaRel.ThemedForm(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "OAuthHost", false))
             {
                 try
                 {
@@ -106,7 +106,7 @@ namespace GarneNix.Tests.Network
         [Fact]
         public void GetValidAccessToken_TokenNotYetExpired_IsReusedWithoutARequest()
         {
-            using (var host = new ValtaRel.Mk7(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "OAuthHost", false))
+            using (var host = new ValtaRel.ThemedForm(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "OAuthHost", false))
             {
                 DIml.FIyz refresh = Setting("refresh", "refresh-1");
                 DIml.FIyz expiry = Setting("expiry", DateTime.UtcNow.AddHours(1).Ticks.ToString());

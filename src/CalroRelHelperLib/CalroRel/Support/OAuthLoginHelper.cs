@@ -142,7 +142,7 @@ namespace CalroRelHelperLib.CalroRel.Support
 			return result;
 		}
 
-		public OAuthLoginHelper(ValtaRel.Mk7 engine, string appId, string loginUrl, string additionalParameters, OAuthLoginHelper.TokenHandler accessTokenHandler, string title, string redirectUri)
+		public OAuthLoginHelper(ValtaRel.ThemedForm engine, string appId, string loginUrl, string additionalParameters, OAuthLoginHelper.TokenHandler accessTokenHandler, string title, string redirectUri)
 		{
 			// Fields are set to empty strings first so they hold a value even when a check below
 			// throws.
@@ -169,7 +169,7 @@ namespace CalroRelHelperLib.CalroRel.Support
 			this.redirectUri = (string.IsNullOrEmpty(redirectUri) ? InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -730170672 ^ BnLs.inLf.pn4Q.SnW4) : redirectUri);
 		}
 
-		private System.Windows.Forms.DialogResult ShowLoginBrowser(ValtaRel.Mk7 engine, hIql.gIaz.bncM siteLoginTarget, string currentUrl, string title, LIVV.KIVq.nncy loginLoadCompleteHandler)
+		private System.Windows.Forms.DialogResult ShowLoginBrowser(ValtaRel.ThemedForm engine, hIql.gIaz.bncM siteLoginTarget, string currentUrl, string title, LIVV.KIVq.nncy loginLoadCompleteHandler)
 		{
 			var browserTarget = hIql.gIaz.gIqY(siteLoginTarget);
 			return LIVV.KIVq.ShowWebBrowser(engine.vpT, engine, title, browserTarget, currentUrl, true, true, AppConstants.Rde, loginLoadCompleteHandler);
@@ -208,7 +208,7 @@ namespace CalroRelHelperLib.CalroRel.Support
 			return dialogResult2;
 		}
 
-		private readonly ValtaRel.Mk7 host;
+		private readonly ValtaRel.ThemedForm host;
 
 		private readonly string appId;
 

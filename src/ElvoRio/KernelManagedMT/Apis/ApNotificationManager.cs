@@ -1,6 +1,6 @@
 using System;
 using static ElvoRio.BFPublicEnums;
-using BFForm = ValtaRel.Mk7;
+using BFForm = ValtaRel.ThemedForm;
 using CommunicationThreadStringSafeDisplayWindow = GarneNix.MessageBoxes.DialogPresenter;
 
 namespace ElvoRio.KernelManagedMT.Apis;

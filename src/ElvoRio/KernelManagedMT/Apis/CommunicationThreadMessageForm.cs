@@ -8,7 +8,7 @@ namespace ElvoRio.KernelManagedMT.Apis;
 /// The message window ApNotificationManager shows for a communication thread: the title as the
 /// window caption, the message above an OK button that closes it.
 /// </summary>
-public class CommunicationThreadMessageForm : ValtaRel.Mk7
+public class CommunicationThreadMessageForm : ValtaRel.ThemedForm
 {
     private readonly ujYt.djYV btnOk;
     private readonly Label lblMessage;
@@ -16,7 +16,7 @@ public class CommunicationThreadMessageForm : ValtaRel.Mk7
     /// <summary>The communication thread the message was shown for.</summary>
     private readonly BFCommunicationThread thread;
 
-    public CommunicationThreadMessageForm(GUIInformationTransfer bfData, ValtaRel.Mk7? owner, string title, string message, BFCommunicationThread? thread) : base(bfData, nameof(CommunicationThreadMessageForm), false)
+    public CommunicationThreadMessageForm(GUIInformationTransfer bfData, ValtaRel.ThemedForm? owner, string title, string message, BFCommunicationThread? thread) : base(bfData, nameof(CommunicationThreadMessageForm), false)
     {
         this.thread = thread;
         this.lblMessage = new Label();

@@ -5,9 +5,9 @@ namespace ValtaRel
 {
     /// <summary>
     /// The form's layout, font, colour and background members under the names the themed dialogs
-    /// (ThemedForms.Dialogs.FixedThemedForm) use; each forwards to the member Mk7 holds.
+    /// (ThemedForms.Dialogs.FixedThemedForm) use; each forwards to the member ThemedForm holds.
     /// </summary>
-    public partial class Mk7
+    public partial class ThemedForm
     {
         /// <summary>The font in use (CurrentFont).</summary>
         public Font FontValue => CurrentFont;

@@ -5,16 +5,16 @@ using System.Windows.Forms;
 
 namespace ValtaRel
 {
-	public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+	public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 	{
-		private void SetupFormPRIVATE(UTv.xTF.KEiY[] initializeComponents, Mk7.DEyz mode, Mk7 targetForm, hIgO.fIgK targetMonitor, Point targetPoint, Rectangle targetRectangle, string windowTitle, Icon windowIcon, bool hasBFCodeEditorControl, Size? windowSizeOverride)
+		private void SetupFormPRIVATE(UTv.xTF.KEiY[] initializeComponents, ThemedForm.DEyz mode, ThemedForm targetForm, hIgO.fIgK targetMonitor, Point targetPoint, Rectangle targetRectangle, string windowTitle, Icon windowIcon, bool hasBFCodeEditorControl, Size? windowSizeOverride)
 		{
 			try
 			{
 				// A vek.bem form is always set up hidden, whatever mode the caller passed.
 				if (this is vek.bem)
 				{
-					mode = Mk7.DEyz.Hidden;
+					mode = ThemedForm.DEyz.Hidden;
 				}
 				// Null entries in the array are skipped. An empty or null array is only logged,
 				// not thrown, and cam.Bay forms are exempt from the log.
@@ -55,7 +55,7 @@ namespace ValtaRel
 						WindowState = nak.yaa;
 					}
 				}
-				if (mode == Mk7.DEyz.DoNothing)
+				if (mode == ThemedForm.DEyz.DoNothing)
 				{
 					BFMonitorScale = vpT.NIsy().GetMonitorForPrimary(ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Null, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded);
 					if (BFMonitorScale == null)
@@ -63,7 +63,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(213156674 ^ 1398643935 ^ BnLs.inLf.pn4Q.FnLq) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.TargetForm)
+				else if (mode == ThemedForm.DEyz.TargetForm)
 				{
 					if (targetForm == null)
 					{
@@ -91,7 +91,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(746894496 ^ 1003117343 ^ BnLs.inLf.pn4Q.fn4x) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.TargetMonitor)
+				else if (mode == ThemedForm.DEyz.TargetMonitor)
 				{
 					if (targetMonitor == null)
 					{
@@ -100,7 +100,7 @@ namespace ValtaRel
 					SetupSetFormStartupScreenPRIVATE(targetMonitor);
 					BFMonitorScale = targetMonitor;
 				}
-				else if (mode == Mk7.DEyz.TargetPoint)
+				else if (mode == ThemedForm.DEyz.TargetPoint)
 				{
 					SetupSetFormStartupScreenPRIVATE(vpT.NIsy().GetMonitor(targetPoint, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded));
 					BFMonitorScale = vpT.NIsy().GetMonitor(targetPoint, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded);
@@ -109,7 +109,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(-539085880 ^ -1331383644 ^ BnLs.inLf.pn4Q.anLK) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.TargetRectangle)
+				else if (mode == ThemedForm.DEyz.TargetRectangle)
 				{
 					SetupSetFormStartupScreenPRIVATE(vpT.NIsy().GetMonitor(targetRectangle, false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded));
 					BFMonitorScale = vpT.NIsy().GetMonitor(targetRectangle, false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded);
@@ -118,7 +118,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(746894496 ^ 744254134 ^ BnLs.inLf.pn4Q.FnWl) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.RestoreWindowPosition)
+				else if (mode == ThemedForm.DEyz.RestoreWindowPosition)
 				{
 					RestoreWindowPositionPRIVATE(out var restoreBounds);
 					BFMonitorScale = vpT.NIsy().GetMonitor(restoreBounds, false, ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Primary, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded);
@@ -127,7 +127,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(-307839273 ^ -609621385 ^ BnLs.inLf.pn4Q.znWL) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.FormBoundsAfterSetFormStartupScreen)
+				else if (mode == ThemedForm.DEyz.FormBoundsAfterSetFormStartupScreen)
 				{
 					// Order matters: the form is centred first, and the scale is then read from
 					// the Bounds that result. If centring failed and was only logged, the scale
@@ -139,7 +139,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(-53543183 ^ -2083480564 ^ BnLs.inLf.pn4Q.xn4y) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.Hidden)
+				else if (mode == ThemedForm.DEyz.Hidden)
 				{
 					BFMonitorScale = vpT.NIsy().GetMonitorForPrimary(ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Null, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.WithSplitsIfNeeded);
 					if (BFMonitorScale == null)
@@ -147,7 +147,7 @@ namespace ValtaRel
 						throw new Exception(InH5.AnHh.KnQX(unchecked(-(-59060572)) ^ 1998399304 ^ BnLs.inLf.pn4Q.tnLM) + Name);
 					}
 				}
-				else if (mode == Mk7.DEyz.DoNothingDisableFontScaling)
+				else if (mode == ThemedForm.DEyz.DoNothingDisableFontScaling)
 				{
 					// Set before the monitor lookup, so it stays Never even if the lookup throws
 					// below.
@@ -184,7 +184,7 @@ namespace ValtaRel
 					FormBorderStyle = FormBorderStyle.FixedToolWindow;
 				}
 				// The scaling pass and the resize to the scaled controls read the setup mode as YpH.
-				YpH = mode == Mk7.DEyz.Hidden ? jEyi.Hidden : mode == Mk7.DEyz.DoNothingDisableFontScaling ? jEyi.DoNothingDisableFontScaling : jEyi.MostExceptTitleBar;
+				YpH = mode == ThemedForm.DEyz.Hidden ? jEyi.Hidden : mode == ThemedForm.DEyz.DoNothingDisableFontScaling ? jEyi.DoNothingDisableFontScaling : jEyi.MostExceptTitleBar;
 				npv = true;
 				// Reading Handle here makes sure the native window exists, so the window settings
 				// made above are already in place when it is created.
@@ -202,7 +202,7 @@ namespace ValtaRel
 						XI11.nI1k.Sleep(25u, false);
 					}
 				}
-				if (mode == Mk7.DEyz.Hidden)
+				if (mode == ThemedForm.DEyz.Hidden)
 				{
 					SetupHiddenWindowPRIVATE();
 					CheckHandlesUITHREADONLY(force: true, InH5.AnHh.KnQX(-683474306 ^ -25494664 ^ BnLs.inLf.pn4Q.Tn48));
@@ -293,7 +293,7 @@ namespace ValtaRel
 
 		/// <summary>
 		/// Hides Form.ShowDialog() with new, so this only runs when it is called through a
-		/// Mk7-typed reference. The dialog is owned by a temporary cam.Bay that is disposed once
+		/// ThemedForm-typed reference. The dialog is owned by a temporary cam.Bay that is disposed once
 		/// the dialog closes.
 		/// </summary>
 		[Obsolete("This will create a hidden parent window to use, so that .NET doesn't use some shitty hidden/weird parent.")]
@@ -319,7 +319,7 @@ namespace ValtaRel
 		/// with Show disposes it, but merely hiding it keeps the loop running. The owner is
 		/// disabled for the whole time, and DialogResult is read after disposal.
 		/// </summary>
-		public DialogResult ShowDialogWithMessagePump(Mk7 owner = null)
+		public DialogResult ShowDialogWithMessagePump(ThemedForm owner = null)
 		{
 			if (owner != null)
 			{

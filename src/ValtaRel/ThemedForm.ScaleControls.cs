@@ -23,7 +23,7 @@ namespace ValtaRel
     /// <summary>
     /// Note that this file may continue in partial class files.
     /// </summary>
-    public partial class Mk7 : Form
+    public partial class ThemedForm : Form
     {
         /// <summary>
         /// Re-scales this form's controls to the chosen monitor's scale. Must run on the UI thread.
@@ -44,42 +44,42 @@ namespace ValtaRel
             // ms; a shorter overlap falls through to the P1v check below.
             if (cpZ.IsRunning && cpZ.nI3t(500L))
             {
-                dITI.wITl.VITc($"[Mk7.ScaleAllControlsIfNeeded] {Name}: still busy scaling {Name}, so skipping (reason = {reason}) after stopwatch time {cpZ.WIid()}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc($"[ThemedForm.ScaleAllControlsIfNeeded] {Name}: still busy scaling {Name}, so skipping (reason = {reason}) after stopwatch time {cpZ.WIid()}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 return;
             }
 
             if (HandleCACHETHREADSAFE == IntPtr.Zero)
             {
-                dITI.wITl.VITc($"[Mk7.ScaleAllControlsIfNeeded] {Name}: Skipping because the handle of {Name} is not created (reason = {reason}).", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc($"[ThemedForm.ScaleAllControlsIfNeeded] {Name}: Skipping because the handle of {Name} is not created (reason = {reason}).", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 return;
             }
 
             if (P1v)
             {
-                dITI.wITl.VITc($"[Mk7.ScaleAllControlsIfNeeded] {Name}: {Name} is already scaling, so trying again later (reason = {reason}).", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc($"[ThemedForm.ScaleAllControlsIfNeeded] {Name}: {Name} is already scaling, so trying again later (reason = {reason}).", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 // Unlike the other early exits, this one re-queues the same call after a delay
                 // instead of dropping it. The retry omits
                 // controlToScaleForAddingNewControlsAfterScaling, so a retried call always scales
                 // the whole form.
-                AIeX.Start(vpT, FS5.cSh.OSi(50M), "Mk7.ScaleAllControlsIfNeededUITHREADONLY.Retry", new KEiY(() => ScaleAllControlsIfNeededUITHREADONLY(forceScaleEvenIfSameDpiAsLastTime, forceScaleValue, forceFormRect, reason)));
+                AIeX.Start(vpT, FS5.cSh.OSi(50M), "ThemedForm.ScaleAllControlsIfNeededUITHREADONLY.Retry", new KEiY(() => ScaleAllControlsIfNeededUITHREADONLY(forceScaleEvenIfSameDpiAsLastTime, forceScaleValue, forceFormRect, reason)));
                 return;
             }
 
             if (KImH.PnDx())
             {
-                dITI.wITl.VITc("[Mk7.ScaleAllControlsIfNeeded] " + Name + ": Skipping because scaling is currently suspended.", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("[ThemedForm.ScaleAllControlsIfNeeded] " + Name + ": Skipping because scaling is currently suspended.", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 return;
             }
 
             if (BFControlScaleMode != ControlScaleModeEnum.Auto)
             {
-                dITI.wITl.VITc("[Mk7.ScaleAllControlsIfNeeded] " + Name + ": Skipping because of the control scale mode.", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("[ThemedForm.ScaleAllControlsIfNeeded] " + Name + ": Skipping because of the control scale mode.", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 return;
             }
 
             try
             {
-                CheckHandlesUITHREADONLY(true, "Mk7.ScaleAllControlsIfNeeded>" + reason);
+                CheckHandlesUITHREADONLY(true, "ThemedForm.ScaleAllControlsIfNeeded>" + reason);
                 // Set only after the early exits above, so a skipped call never blocks the retry
                 // path.
                 P1v = true;
@@ -100,7 +100,7 @@ namespace ValtaRel
                         // lookup.
                         if (monitor.BIgo() == forceScaleValue)
                         {
-                            dITI.wITl.VITc("[Mk7.ScaleAllControlsIfNeeded] " + Name + ": Using the monitor with the forced scale " + tme.XmG(monitor), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
+                            dITI.wITl.VITc("[ThemedForm.ScaleAllControlsIfNeeded] " + Name + ": Using the monitor with the forced scale " + tme.XmG(monitor), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                             this.BFMonitorScale = monitor;
                             break;
                         }
@@ -110,7 +110,7 @@ namespace ValtaRel
                 if (BFMonitorScale == null)
                     this.BFMonitorScale = vpT.NIsy().GetMonitor(this.Bounds, false, BFMonitorNoMatchModeEnum.Primary, BFGetMonitorsSplitsModeEnum.NoSplits);
 
-                dITI.wITl.VITc($"[Mk7.ScaleAllControlsIfNeeded2] {Name}: Scaling {Name} (reason = {reason}, BEFORE = {tme.vkT(Bounds)}) to {tme.XmG(BFMonitorScale)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc($"[ThemedForm.ScaleAllControlsIfNeeded2] {Name}: Scaling {Name} (reason = {reason}, BEFORE = {tme.vkT(Bounds)}) to {tme.XmG(BFMonitorScale)}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 // Stores 0 when no monitor could be resolved.
                 BpM = BFMonitorScale?.BIgo() ?? 0M;
                 cpZ.StartWithReset();
@@ -122,17 +122,17 @@ namespace ValtaRel
                 {
                     // The default font is set both before and after scaling the controls, so
                     // controls created during the pass also inherit the scaled font.
-                    zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, controlToScaleForAddingNewControlsAfterScaling, zms.LEyF.Regular, false, "Mk7.ScaleAllControlsIfNeeded " + Name + " [BeforeScalingControls].");
+                    zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, controlToScaleForAddingNewControlsAfterScaling, zms.LEyF.Regular, false, "ThemedForm.ScaleAllControlsIfNeeded " + Name + " [BeforeScalingControls].");
                     var newControls = new List<Control>();
                     ScaleAllControlsIfNeededPRIVATE(BFMonitorScale, Name, D1S, controlToScaleForAddingNewControlsAfterScaling, forceFormRect.ToRectangle(), newControls, this.bp3, reason);
                     newControls.Clear();
-                    zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, controlToScaleForAddingNewControlsAfterScaling, zms.LEyF.Regular, false, "Mk7.ScaleAllControlsIfNeeded " + Name + " [AfterScalingControls].");
+                    zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, controlToScaleForAddingNewControlsAfterScaling, zms.LEyF.Regular, false, "ThemedForm.ScaleAllControlsIfNeeded " + Name + " [AfterScalingControls].");
                 }
                 else
                 {
                     using (new eI3Z.vI3M(this, true))
                     {
-                        zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, this, zms.LEyF.Regular, false, "Mk7.ScaleAllControlsIfNeeded " + Name + " [BeforeScalingControls3].");
+                        zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, this, zms.LEyF.Regular, false, "ThemedForm.ScaleAllControlsIfNeeded " + Name + " [BeforeScalingControls3].");
 
                         // AutoScroll stays off while controls are scaled and the window is
                         // resized. The resize method's name says it needs auto-scroll disabled; it
@@ -142,9 +142,9 @@ namespace ValtaRel
                         ScaleAllControlsIfNeededPRIVATE(BFMonitorScale, Name, D1S, this, forceFormRect.ToRectangle(), newControls, this.bp3, reason);
                         newControls.Clear();
 
-                        zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, this, zms.LEyF.Regular, false, "Mk7.ScaleAllControlsIfNeeded " + Name + " [AfterScalingControls3].");
+                        zms.SetControlDefaultFontScaledWithFontModeUITHREADONLY(BFMonitorScale, this, zms.LEyF.Regular, false, "ThemedForm.ScaleAllControlsIfNeeded " + Name + " [AfterScalingControls3].");
                     }
-                    ResizeWindowToControlDimensionsIfNeededNEEDSAUTOSCROLLDISABLED(false, false, "Mk7.ScaleAllControlsIfNeededPRIVATE2");
+                    ResizeWindowToControlDimensionsIfNeededNEEDSAUTOSCROLLDISABLED(false, false, "ThemedForm.ScaleAllControlsIfNeededPRIVATE2");
 
                     if (YpH == jEyi.MostExceptTitleBar)
                     {
@@ -166,11 +166,11 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                dITI.wITl.VITc("[Mk7.ScaleAllControlsIfNeeded6] " + Name + " -- EXCEPTION", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc("[ThemedForm.ScaleAllControlsIfNeeded6] " + Name + " -- EXCEPTION", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
             finally
             {
-                dITI.wITl.VITc($"[Mk7.ScaleAllControlsIfNeeded5] {Name}: Done scaling {Name} (reason = {reason}) in stopwatch time {perfCounter.WIid()} -- (AFTER = {tme.vkT(Bounds)}).", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc($"[ThemedForm.ScaleAllControlsIfNeeded5] {Name}: Done scaling {Name} (reason = {reason}) in stopwatch time {perfCounter.WIid()} -- (AFTER = {tme.vkT(Bounds)}).", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 //Make sure we unlock this all back to normal even if we fail to do some reason!!
                 D1S = true;
                 // P1v is cleared in finally so a thrown exception cannot leave the form stuck in

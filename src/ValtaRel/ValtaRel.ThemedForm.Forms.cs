@@ -8,7 +8,7 @@ namespace ValtaRel
     /// <summary>
     /// The specification for using 'BFForm' with Basement Framework systems.<br />Has support for Mk. 7.
     /// </summary>
-    public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+    public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
     {
         /// <summary>
         /// Sizes the window so its client area just holds every visible control that is not docked
@@ -156,7 +156,7 @@ namespace ValtaRel
         /// hIvc minus a scaled margin, leaves room for a scrollbar on the axis that was not
         /// clamped, and moves the window back when more than 30% of it sits off an edge.
         /// </summary>
-        private static void SetWindowSizeSmartNEEDSAUTOSCROLLDISABLED(Mk7 form, Size sizeNew, string reason)
+        private static void SetWindowSizeSmartNEEDSAUTOSCROLLDISABLED(ThemedForm form, Size sizeNew, string reason)
         {
             if (form == null)
             {
@@ -304,7 +304,7 @@ namespace ValtaRel
         /// <param name="formName">The name of the new BFForm.</param>
         /// <param name="windowIcon">An optional parameter specifying a custom icon the new BFForm may use instead of the default framework icon.</param>
         /// <param name="loadFormSize">An optional parameter specifying the __size__ of the new BFForm during its loading process.</param>
-        protected void Fkw(UTv.xTF.KEiY defaultKeyboardShortcuts, Mk7 targetForm, string formName = "", Icon windowIcon = null, Size? loadFormSize = null)
+        protected void Fkw(UTv.xTF.KEiY defaultKeyboardShortcuts, ThemedForm targetForm, string formName = "", Icon windowIcon = null, Size? loadFormSize = null)
         {
             // The single-shortcut overloads wrap their argument in a one-element array. This array
             // is never null, even when the argument itself is null.
@@ -319,7 +319,7 @@ namespace ValtaRel
         /// <param name="formName">The name of the new BFForm.</param>
         /// <param name="windowIcon">An optional parameter specifying a custom icon the new BFForm may use instead of the default framework icon.</param>
         /// <param name="loadFormSize">An optional parameter specifying the __size__ of the new BFForm during its loading process.</param>
-        protected void Tkp(UTv.xTF.KEiY[] defaultKeyboardShortcuts, Mk7 targetForm, string formName = "", Icon windowIcon = null, Size? loadFormSize = null)
+        protected void Tkp(UTv.xTF.KEiY[] defaultKeyboardShortcuts, ThemedForm targetForm, string formName = "", Icon windowIcon = null, Size? loadFormSize = null)
         {
             SetupFormPRIVATE(defaultKeyboardShortcuts, DEyz.TargetForm, targetForm, null, Point.Empty, Rectangle.Empty, formName, windowIcon, false, loadFormSize);
         }

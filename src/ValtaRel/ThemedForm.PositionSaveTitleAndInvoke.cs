@@ -8,7 +8,7 @@ using BFClientTools.BFPublicEnums;
 
 namespace ValtaRel
 {
-    public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+    public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
     {
         private void SaveWindowPositionIfNeededPRIVATE()
         {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace ValtaRel
 {
-    public partial class Mk7
+    public partial class ThemedForm
     {
         /// <summary>
         /// The rest of the state machine declared in smV1.mk6.11.mk7.cs: the awaiting counterpart

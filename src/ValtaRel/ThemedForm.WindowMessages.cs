@@ -28,10 +28,10 @@ using zIfU;
 
 namespace ValtaRel;
 
-public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 {
 	// A handler of DpiChanged (which Form.OnDpiChanged raises before it scales), not an override:
-	// Mono's WinForms has no DpiChangedEventArgs, and an override of it stops Mk7 loading there.
+	// Mono's WinForms has no DpiChangedEventArgs, and an override of it stops ThemedForm loading there.
 	private void SubscribeDpiChanged() => DpiChanged += OnDpiChanged;
 
 	private void OnDpiChanged(object sender, DpiChangedEventArgs e)
@@ -44,7 +44,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		}
 		catch (Exception ex)
 		{
-			Telemetry.VITc("Unable to handle OnDpiChanged() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(OnDpiChanged), 1537);
+			Telemetry.VITc("Unable to handle OnDpiChanged() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(OnDpiChanged), 1537);
 		}
 	}
 
@@ -70,12 +70,12 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 				if (Gps == IntPtr.Zero)
 				{
 					Gps = m.HWnd;
-					Telemetry.VITc("Created window '" + Name + "' with handle ", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1332);
+					Telemetry.VITc("Created window '" + Name + "' with handle ", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1332);
 				}
 				else
 				{
 					Gps = m.HWnd;
-					Telemetry.VITc("Recreated window '" + Name + "' with handle " + Wma.tme.Skl(Gps), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1337);
+					Telemetry.VITc("Recreated window '" + Name + "' with handle " + Wma.tme.Skl(Gps), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1337);
 				}
 				// Per-monitor awareness and non-client scaling must be set during WM_NCCREATE,
 				// before the frame is laid out, so this runs ahead of base processing.
@@ -84,7 +84,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 					BFNativeMethods.SetThreadDpiAwarenessContext_WIN10_6017_OrHIGHER(new IntPtr(-3));
 					if (!BFNativeMethods.EnableNonClientDpiScaling_WIN10_6017_OrHIGHER(HandleCACHETHREADSAFE))
 					{
-						Telemetry.VITc("Unable to enable non-client DPI scaling for window '" + Name + "'", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1347);
+						Telemetry.VITc("Unable to enable non-client DPI scaling for window '" + Name + "'", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1347);
 					}
 				}
 				base.WndProc(ref m);
@@ -93,7 +93,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			// Zero means the shutdown message was never registered, so it can never match.
 			if (Npr > 0u && m.Msg == Npr)
 			{
-				Telemetry.VITc("Received shutdown message for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1358);
+				Telemetry.VITc("Received shutdown message for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1358);
 				vpT.ExitApplicationSAFE("Shutdown requested through window '" + Name + "'", zIfU.GIf2.OEpT.None, "", false, true);
 				return;
 			}
@@ -113,7 +113,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 					throw new Exception("[WM_GETDPISCALEDSIZE] LPARAM SIZE is missing");
 				}
 				SIZE size = (SIZE)sizeValue;
-				Telemetry.VITc($"[WM_GETDPISCALEDSIZE] parsed DPI of window '{Name}' as '{scale.ToString(System.Globalization.CultureInfo.InvariantCulture)}', LPARAM SIZE was {size.ToString()}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1383);
+				Telemetry.VITc($"[WM_GETDPISCALEDSIZE] parsed DPI of window '{Name}' as '{scale.ToString(System.Globalization.CultureInfo.InvariantCulture)}', LPARAM SIZE was {size.ToString()}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1383);
 				return;
 			}
 			// 736 is WM_DPICHANGED. A DPI below 96 leaves the scale at 0. For example, 120 gives a
@@ -145,7 +145,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			{
 				if (IsThreadCurrentlyBlockingUITHREADONLY)
 				{
-					Telemetry.VITc($"Thread blocking in '{Name}' with {m.Msg} (WPARAM {Wma.tme.Skl(m.WParam)}, LPARAM {Wma.tme.Skl(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1416);
+					Telemetry.VITc($"Thread blocking in '{Name}' with {m.Msg} (WPARAM {Wma.tme.Skl(m.WParam)}, LPARAM {Wma.tme.Skl(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1416);
 					m.Result = IntPtr.Zero;
 					return;
 				}
@@ -155,13 +155,13 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 					// refresh. Base processing still runs afterwards either way.
 					if (m.LParam != IntPtr.Zero && StringComparisons.EqualsOrdinalIgnoreCase(Marshal.PtrToStringUni(m.LParam) ?? "", new string[] { "<setting-name>" }))
 					{
-						Telemetry.VITc("Theme setting changed for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1426);
+						Telemetry.VITc("Theme setting changed for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1426);
 						ThemeOrLanguageOrDpiChangedBASE();
 					}
 				}
 				catch (Exception ex)
 				{
-					Telemetry.VITc("Unable to handle setting change for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1432);
+					Telemetry.VITc("Unable to handle setting change for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1432);
 				}
 				base.WndProc(ref m);
 				return;
@@ -169,7 +169,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			// Blocking is only traced here, and the message is still handled normally.
 			if (BFLogger.GetLogLevel() >= BFLogLevelEnum.L2_Detailed && IsThreadCurrentlyBlockingUITHREADONLY)
 			{
-				Telemetry.VITc($"Thread blocking in '{Name}' with {m.Msg} (WPARAM {Wma.tme.Skl(m.WParam)}, LPARAM {Wma.tme.Skl(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1441);
+				Telemetry.VITc($"Thread blocking in '{Name}' with {m.Msg} (WPARAM {Wma.tme.Skl(m.WParam)}, LPARAM {Wma.tme.Skl(m.LParam)}) in {ypS}", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1441);
 			}
 			// 786 is WM_HOTKEY, and WPARAM is the registered hotkey ID. The first registered
 			// hotkey with that ID wins. An unknown ID throws, which ends up in the outer catch.
@@ -177,7 +177,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			{
 				if (vpT.AreHotkeysPaused())
 				{
-					Telemetry.VITc("Ignoring hotkey while hotkeys are paused for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1448);
+					Telemetry.VITc("Ignoring hotkey while hotkeys are paused for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1448);
 					return;
 				}
 				int hotkeyId = (int)m.WParam;
@@ -187,7 +187,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 					{
 						continue;
 					}
-					Telemetry.VITc($"Hotkey pressed in '{Name}': {hotkey.Name} ({hotkey.KeyCombination}) with ID {o5T.t5X.e52(hotkeyId, null)}.", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1458);
+					Telemetry.VITc($"Hotkey pressed in '{Name}': {hotkey.Name} ({hotkey.KeyCombination}) with ID {o5T.t5X.e52(hotkeyId, null)}.", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1458);
 					hotkey.PrimaryHandler?.Invoke(hotkey.Tag);
 					if (hotkey.SecondaryHandler != null)
 					{
@@ -250,7 +250,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		}
 		catch (Exception ex)
 		{
-			Telemetry.VITc("Unable to handle WndProc() so calling default handler for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(WndProc), 1523);
+			Telemetry.VITc("Unable to handle WndProc() so calling default handler for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1523);
 		}
 	}
 
@@ -258,7 +258,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 	/// Returns true only for a form with a cached handle whose window is visible and not hung. A
 	/// null form returns false.
 	/// </summary>
-	public static bool CkZ(Mk7 form)
+	public static bool CkZ(ThemedForm form)
 	{
 		if (form == null || form.HandleCACHETHREADSAFE == IntPtr.Zero)
 		{
@@ -285,7 +285,7 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 		}
 		catch (Exception ex)
 		{
-			Telemetry.VITc("Unable to handle ProcessDialogChar() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(ProcessDialogChar), 1557);
+			Telemetry.VITc("Unable to handle ProcessDialogChar() for window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(ProcessDialogChar), 1557);
 			return false;
 		}
 	}
@@ -297,11 +297,11 @@ public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 			// The name is built from the product ID, so every window of the same product registers
 			// the same message ID and can be closed together.
 			Npr = BFNativeMethods.RegisterWindowMessage("DEA7A609-7E16-47F2-96A6-D38D2CCE1058_SHUTDOWN_" + vpT.ProductID.ToString().ToUpperInvariant() + "/{15FCF26DA620}");
-			Telemetry.VITc("Successfully setup messageID (for auto-closing) for Window '" + Name + "'", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1568);
+			Telemetry.VITc("Successfully setup messageID (for auto-closing) for Window '" + Name + "'", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(SetupAutoCloseMessageHandler), 1568);
 		}
 		catch (Exception ex)
 		{
-			Telemetry.VITc("Failed to setup messageID (for auto-closing) for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(Mk7), nameof(SetupAutoCloseMessageHandler), 1572);
+			Telemetry.VITc("Failed to setup messageID (for auto-closing) for Window '" + Name + "'", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(SetupAutoCloseMessageHandler), 1572);
 		}
 	}
 }

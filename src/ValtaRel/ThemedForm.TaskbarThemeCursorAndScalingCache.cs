@@ -22,7 +22,7 @@ using zIfU;
 
 namespace ValtaRel
 {
- public partial class Mk7 : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+ public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
  {
 #region Public Theme or Language Switch / DPI Change Interface
 
@@ -72,7 +72,7 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(AddToWindowsTaskbarIfNeededUITHREADONLY) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(AddToWindowsTaskbarIfNeededUITHREADONLY) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
 
             return false;
@@ -93,11 +93,11 @@ namespace ValtaRel
                 // The work is posted with BeginInvoke rather than run inline, so this returns
                 // before t1n runs and may be called from paths that must not block on the UI
                 // thread.
-                BeginInvokeCustomVoid(nameof(Mk7) + "." + nameof(ThemeOrLanguageOrDpiChangedBASE), t1n);
+                BeginInvokeCustomVoid(nameof(ThemedForm) + "." + nameof(ThemeOrLanguageOrDpiChangedBASE), t1n);
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(ThemeOrLanguageOrDpiChangedBASE) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(ThemeOrLanguageOrDpiChangedBASE) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
 		}
 
@@ -166,7 +166,7 @@ namespace ValtaRel
 				{
 					// The timer is created only once and reused by later enable calls. It ticks
 					// about every 250 ms and pauses while a callback runs, so ticks never overlap.
-					VpJ = new wIp2(vpT, nameof(Mk7) + "." + nameof(zwd), true, cSh.OSi(250.0M), BFTimerModeEnum.PauseDuringCallbacks, TimerMouseCursorHideCallback);
+					VpJ = new wIp2(vpT, nameof(ThemedForm) + "." + nameof(zwd), true, cSh.OSi(250.0M), BFTimerModeEnum.PauseDuringCallbacks, TimerMouseCursorHideCallback);
 				}
 
 				VpJ.Start(true);
@@ -192,7 +192,7 @@ namespace ValtaRel
 
                 if (!zwd)
                 {
-                    nFX.ShowCursor(nameof(Mk7) + "." + nameof(TimerMouseCursorHideCallback));
+                    nFX.ShowCursor(nameof(ThemedForm) + "." + nameof(TimerMouseCursorHideCallback));
                     DTu.Dispose(ref VpJ);
                     return;
                 }
@@ -209,7 +209,7 @@ namespace ValtaRel
                     CURSORINFOFlagsEnum flags;
                     if (!nFX.IsCursorVisible(out flags))
                     {
-                        nFX.ShowCursor(nameof(Mk7) + "." + nameof(TimerMouseCursorHideCallback));
+                        nFX.ShowCursor(nameof(ThemedForm) + "." + nameof(TimerMouseCursorHideCallback));
                     }
                     return;
                 }
@@ -220,12 +220,12 @@ namespace ValtaRel
                 if (!vp7.HI3x(5L))
                 {
                     // Hide the cursor
-                    nFX.HideCursor(vpT, nameof(Mk7) + "." + nameof(TimerMouseCursorHideCallback));
+                    nFX.HideCursor(vpT, nameof(ThemedForm) + "." + nameof(TimerMouseCursorHideCallback));
                 }
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(TimerMouseCursorHideCallback) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(TimerMouseCursorHideCallback) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
         #endregion
@@ -239,7 +239,7 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCache) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCache) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -257,12 +257,12 @@ namespace ValtaRel
                 // unscaled values are replaced.
                 if (bp3.ContainsKey(control))
                 {
-                    wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCacheWorker) + "()###Exception: control AddUnscaledControlToControlScalingCache: Already exists: " + tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.Warn, BFLogLevelEnum.L2_Detailed, true, true);
+                    wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCacheWorker) + "()###Exception: control AddUnscaledControlToControlScalingCache: Already exists: " + tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.Warn, BFLogLevelEnum.L2_Detailed, true, true);
                     bp3[control] = new YEyy(control);
                 }
                 else
                 {
-                    wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCacheWorker) + "()###Exception: control AddUnscaledControlToControlScalingCache added: " + tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true);
+                    wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCacheWorker) + "()###Exception: control AddUnscaledControlToControlScalingCache added: " + tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true);
                     bp3.Add(control, new YEyy(control));
                 }
 
@@ -275,7 +275,7 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCacheWorker) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(AddUnscaledControlToControlScalingCacheWorker) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
@@ -295,7 +295,7 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(RemoveControlFromControlScalingCache) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(RemoveControlFromControlScalingCache) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
 		}
 
@@ -307,7 +307,7 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                wITl.VITc(nameof(Mk7) + "." + Name + "." + nameof(RemoveAllControlsFromControlScalingCache) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                wITl.VITc(nameof(ThemedForm) + "." + Name + "." + nameof(RemoveAllControlsFromControlScalingCache) + "###Exception", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
             }
         }
         #endregion

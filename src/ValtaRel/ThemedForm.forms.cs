@@ -7,10 +7,10 @@ using Microsoft.Win32;
 namespace ValtaRel
 {
     /// <summary>
-    /// The state of the form base that the other Mk7 files read and write, and the few small
+    /// The state of the form base that the other ThemedForm files read and write, and the few small
     /// members they call that no file holds.
     /// </summary>
-    public partial class Mk7
+    public partial class ThemedForm
     {
         /// <summary>How the window takes part in scaling, from its setup mode (SetupFormPRIVATE); Unset until it is set up.</summary>
         protected enum jEyi
@@ -21,7 +21,7 @@ namespace ValtaRel
             DoNothingDisableFontScaling
         }
 
-        private static Mk7 rna0;
+        private static ThemedForm rna0;
 
         /// <summary>The startup object every form receives (bfData).</summary>
         protected internal zIfU.GIf2 vpT;
@@ -153,7 +153,7 @@ namespace ValtaRel
         }
 
         #region Saved window placement
-        // The value names are the ones SaveWindowPositionIfNeededPRIVATE writes (Mk7.PositionSaveTitleAndInvoke.cs).
+        // The value names are the ones SaveWindowPositionIfNeededPRIVATE writes (ThemedForm.PositionSaveTitleAndInvoke.cs).
         private string ReadSavedValuePRIVATE(string valueName) => oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), valueName, false);
 
         private int ReadSavedIntPRIVATE(string valueName) => int.TryParse(ReadSavedValuePRIVATE(valueName), out int value) ? value : 0;
@@ -208,7 +208,7 @@ namespace ValtaRel
             }
             catch (Exception ex)
             {
-                dITI.wITl.VITc(nameof(Mk7) + "." + formName + "." + nameof(ScaleAllControlsIfNeededPRIVATE) + " " + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(nameof(ThemedForm) + "." + formName + "." + nameof(ScaleAllControlsIfNeededPRIVATE) + " " + reason, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
     }

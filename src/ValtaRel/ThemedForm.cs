@@ -4,11 +4,11 @@ using System.Windows.Forms;
 
 namespace ValtaRel
 {
-    public partial class Mk7 : System.Windows.Forms.Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
+    public partial class ThemedForm : System.Windows.Forms.Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
     {
         #region EVVONEX INNER Properties
         [System.Obsolete("This is only here for the crappy VS designer.", true)]
-        public Mk7()
+        public ThemedForm()
         {
             hpK = false;
             vpT = zIfU.GIf2.aIfv();
@@ -23,7 +23,7 @@ namespace ValtaRel
             ypS = XI11.nI1k.GetCurrentThreadName();
         }
 
-        public Mk7(zIfU.GIf2 bfData, string name, bool creationFlag)
+        public ThemedForm(zIfU.GIf2 bfData, string name, bool creationFlag)
         {
             v1j();
             // A null data system is refused before any events are subscribed, so no handlers are
