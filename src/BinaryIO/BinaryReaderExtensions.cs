@@ -1,7 +1,7 @@
 using System.IO;
 using System.Text;
 
-namespace qEf2 {
+namespace BinaryIO {
     internal static class REfT {
 
         public static string BEfU (this BinaryReader reader,

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using qEf2;
+using BinaryIO;
 using Entries;
 using EntryGroups;
 using EntrySets;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using NEKz;
-using qEf2;
+using BinaryIO;
 
 namespace GarneNix.Trees;
 

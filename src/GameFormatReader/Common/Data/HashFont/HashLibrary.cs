@@ -6,7 +6,7 @@ namespace GameFormatReader.Common.Data.HashFont
     using NEKz;
     using pEBh;
     using PEKZ;
-    using qEf2;
+    using BinaryIO;
     using qENS;
     using rEOB;
     using System.Collections.Generic;
@@ -89,21 +89,21 @@ namespace GameFormatReader.Common.Data.HashFont
                 }
 
                 this.Version = versionTag;
-                qEf2.REfT.QEfF(reader, 0);
-                qEf2.REfT.QEfF(reader, 1);
+                BinaryIO.REfT.QEfF(reader, 0);
+                BinaryIO.REfT.QEfF(reader, 1);
                 this.SetHeaderSize(reader.ReadUInt32());
                 uint infoOffset = reader.ReadUInt32();
                 uint dataOffset = reader.ReadUInt32();
                 ushort count = reader.ReadUInt16();
-                qEf2.REfT.QEfF(reader, 65535);
-                qEf2.REfT.AEfv(reader, 0u);
+                BinaryIO.REfT.QEfF(reader, 65535);
+                BinaryIO.REfT.AEfv(reader, 0u);
                 // The header ends with a 16-byte trailer: a fixed 32-bit value, the header size
                 // again, then the version tag checked again; the seek targets are absolute, with
                 // header offsets relative to start.
                 reader.BaseStream.Seek(start + this.GetHeaderSize() - 16L, SeekOrigin.Begin);
-                qEf2.REfT.AEfv(reader, 3741317854u);
-                qEf2.REfT.AEfv(reader, this.GetHeaderSize());
-                qEf2.REfT.qEfr(reader, versionTag);
+                BinaryIO.REfT.AEfv(reader, 3741317854u);
+                BinaryIO.REfT.AEfv(reader, this.GetHeaderSize());
+                BinaryIO.REfT.qEfr(reader, versionTag);
                 // infoOffset is relative to start, like the trailer seek that adds start.
                 reader.BaseStream.Seek(start + infoOffset, SeekOrigin.Begin);
 
