@@ -2,7 +2,7 @@ using System.IO;
 using System.Text;
 
 namespace BinaryIO {
-    internal static class REfT {
+    internal static class BinaryReaderExtensions {
 
         public static string BEfU (this BinaryReader reader,
            Encoding encoding,

@@ -60,12 +60,12 @@ namespace NEKz
             DirectorySize(binaryReader.ReadUInt16());
             TreeSize(binaryReader.ReadUInt32());
 
-            BinaryIO.REfT.AEfv(binaryReader, 0u);
+            BinaryIO.BinaryReaderExtensions.AEfv(binaryReader, 0u);
             // Jumps over the tree body (tree size minus 40) to read the two trailer values, then
             // seeks back by that distance plus the 8 bytes just read to return to the tree start.
             binaryReader.BaseStream.Seek((long)(TreeSize() - 16u - 24u), SeekOrigin.Current);
-            BinaryIO.REfT.AEfv(binaryReader, 3740662494u);
-            BinaryIO.REfT.AEfv(binaryReader, TreeSize());
+            BinaryIO.BinaryReaderExtensions.AEfv(binaryReader, 3740662494u);
+            BinaryIO.BinaryReaderExtensions.AEfv(binaryReader, TreeSize());
             binaryReader.BaseStream.Seek(-8L - (TreeSize() - 16u - 24u), SeekOrigin.Current);
 
             // Create a binary reader of a virtual stream

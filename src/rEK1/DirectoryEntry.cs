@@ -41,7 +41,7 @@ namespace rEK1
         protected override bool wnJA(BinaryReader br)
         {
             uint fileCount = br.ReadUInt32();
-            BinaryIO.REfT.AEfv(br, (uint)(br.BaseStream.Length - 8L));
+            BinaryIO.BinaryReaderExtensions.AEfv(br, (uint)(br.BaseStream.Length - 8L));
             // Each index takes 4 bytes. Rejecting a count larger than the remaining bytes keeps a
             // corrupt count from forcing a huge allocation.
             if (fileCount > (br.BaseStream.Length - br.BaseStream.Position) / 4)
@@ -53,10 +53,10 @@ namespace rEK1
             ArchiveIndices(indices);
 
             br.ReadUInt16();
-            BinaryIO.REfT.QEfF(br, 0);
+            BinaryIO.BinaryReaderExtensions.QEfF(br, 0);
             br.ReadUInt32();
             uint directoryCount = br.ReadUInt32();
-            BinaryIO.REfT.AEfv(br, fileCount);
+            BinaryIO.BinaryReaderExtensions.AEfv(br, fileCount);
             uint wideNameLength = br.ReadUInt32();
             br.ReadUInt32();
             // Each record is 12 bytes. The sum is done in long so two large uint counts cannot
@@ -83,7 +83,7 @@ namespace rEK1
                 ushort first = br.ReadUInt16();
                 ushort childCount = br.ReadUInt16();
                 ushort firstChild = br.ReadUInt16();
-                BinaryIO.REfT.QEfF(br, 0);
+                BinaryIO.BinaryReaderExtensions.QEfF(br, 0);
                 children.Add(new Tuple<ushort, ushort, ushort>(first, childCount, firstChild));
             }
 
@@ -109,7 +109,7 @@ namespace rEK1
                 // A zero name field means the record has no name, and nothing is read.
                 string name = records[i].Item2 == 0
                     ? string.Empty
-                    : BinaryIO.REfT.pEfS(br, ascii ? Encoding.ASCII : Encoding.Unicode);
+                    : BinaryIO.BinaryReaderExtensions.pEfS(br, ascii ? Encoding.ASCII : Encoding.Unicode);
 
                 ushort index = records[i].Item5;
                 // Bit 28 of flags marks a directory; a clear bit means a file.

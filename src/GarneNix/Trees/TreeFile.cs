@@ -57,22 +57,22 @@ public class TreeFile : iEKb
             return true;
         }
 
-        REfT.QEfF(br, 1);
+        BinaryReaderExtensions.QEfF(br, 1);
         ushort titleLength = br.ReadUInt16();
         ushort nameLength = br.ReadUInt16();
-        REfT.QEfF(br, 0);
+        BinaryReaderExtensions.QEfF(br, 0);
 
         ushort major = br.ReadUInt16();
         ushort minor = br.ReadUInt16();
-        REfT.AEfv(br, 0u);
+        BinaryReaderExtensions.AEfv(br, 0u);
         uint build = br.ReadUInt32();
         uint groupCount = br.ReadUInt32();
         uint itemCount = br.ReadUInt32();
 
         Version = new FileHeader(major, minor, build, groupCount, itemCount);
 
-        Title = REfT.pEfS(br, Encoding.Unicode);
-        Name = REfT.pEfS(br, Encoding.Unicode);
+        Title = BinaryReaderExtensions.pEfS(br, Encoding.Unicode);
+        Name = BinaryReaderExtensions.pEfS(br, Encoding.Unicode);
         if (Title.Length != titleLength - 1)
         {
             throw new InvalidDataException();
@@ -83,12 +83,12 @@ public class TreeFile : iEKb
             throw new InvalidDataException();
         }
 
-        REfT.QEfF(br, 0);
+        BinaryReaderExtensions.QEfF(br, 0);
         br.ReadUInt16();
-        REfT.QEfF(br, 0);
-        REfT.AEfv(br, groupCount + itemCount);
-        REfT.AEfv(br, groupCount);
-        REfT.AEfv(br, itemCount);
+        BinaryReaderExtensions.QEfF(br, 0);
+        BinaryReaderExtensions.AEfv(br, groupCount + itemCount);
+        BinaryReaderExtensions.AEfv(br, groupCount);
+        BinaryReaderExtensions.AEfv(br, itemCount);
         uint unicodeLength = br.ReadUInt32();
         br.ReadUInt32();
 
@@ -114,7 +114,7 @@ public class TreeFile : iEKb
             ushort key = br.ReadUInt16();
             ushort count = br.ReadUInt16();
             ushort start = br.ReadUInt16();
-            REfT.QEfF(br, 0);
+            BinaryReaderExtensions.QEfF(br, 0);
             ranges.Add(new ChildRange(key, count, start));
         }
 
@@ -143,7 +143,7 @@ public class TreeFile : iEKb
             }
             else
             {
-                entryName = REfT.pEfS(br, entry.IsAscii ? Encoding.ASCII : Encoding.Unicode);
+                entryName = BinaryReaderExtensions.pEfS(br, entry.IsAscii ? Encoding.ASCII : Encoding.Unicode);
             }
 
             ushort index = entry.Index;

@@ -77,17 +77,17 @@ namespace HashToolkit.Packages
 
                 ushort major = headerReader.ReadUInt16();
                 ushort minor = headerReader.ReadUInt16();
-                BinaryIO.REfT.AEfv(headerReader, 0u);
+                BinaryIO.BinaryReaderExtensions.AEfv(headerReader, 0u);
                 uint first = headerReader.ReadUInt32();
                 uint second = headerReader.ReadUInt32();
                 uint third = headerReader.ReadUInt32();
                 GarneNix.Trees.FileHeader version = new(major, minor, first, second, third);
 
                 ushort nameLength = headerReader.ReadUInt16();
-                BinaryIO.REfT.QEfF(headerReader, 0);
+                BinaryIO.BinaryReaderExtensions.QEfF(headerReader, 0);
                 uint headerFirst = headerReader.ReadUInt32();
                 uint headerSecond = headerReader.ReadUInt32();
-                string name = BinaryIO.REfT.pEfS(headerReader, Encoding.Unicode);
+                string name = BinaryIO.BinaryReaderExtensions.pEfS(headerReader, Encoding.Unicode);
 
                 // The stored length counts a terminator, so a 5-character name is stored with
                 // nameLength 6.
@@ -105,7 +105,7 @@ namespace HashToolkit.Packages
             {
                 // Each type id is read after the reader is aligned, presumably to 4 bytes; value
                 // descriptors later refer to these ids by a one-byte index into this list.
-                BinaryIO.REfT.AEfv(a, 4u);
+                BinaryIO.BinaryReaderExtensions.AEfv(a, 4u);
                 types.Add((QIP.xIG)a.ReadUInt32());
             }
 

@@ -91,8 +91,8 @@ namespace GameFormatReader.Common.Data.HashFont
             SetKind((HEsm)reader.ReadUInt16());
             // Two bytes are skipped here and their value is kept nowhere.
             reader.ReadUInt16();
-            // Check helper from BinaryIO.REfT, called with 0; the same call appears after the counts.
-            BinaryIO.REfT.QEfF(reader, 0);
+            // Check helper from BinaryIO.BinaryReaderExtensions, called with 0; the same call appears after the counts.
+            BinaryIO.BinaryReaderExtensions.QEfF(reader, 0);
             ushort primaryCount = reader.ReadUInt16();
             ushort secondaryCount = reader.ReadUInt16();
             ushort tertiaryCount = reader.ReadUInt16();
@@ -111,7 +111,7 @@ namespace GameFormatReader.Common.Data.HashFont
 
             ushort labelTableCount = reader.ReadUInt16();
             ushort extraCount = reader.ReadUInt16();
-            BinaryIO.REfT.QEfF(reader, 0);
+            BinaryIO.BinaryReaderExtensions.QEfF(reader, 0);
 
             // Each table is a run of unsigned 16-bit indexes, two bytes per entry; a count of 0
             // gives an empty list, never null.

@@ -35,7 +35,7 @@ namespace GameFormatReader.Common.Data.HashFont
             reader.ReadUInt16();
             ushort nodeCount = reader.ReadUInt16();
             ushort labelCount = reader.ReadUInt16();
-            BinaryIO.REfT.QEfF(reader, 0);
+            BinaryIO.BinaryReaderExtensions.QEfF(reader, 0);
             reader.ReadUInt32();
 
             // Each node header is 20 bytes: a checked field, six 16-bit fields, then a 32-bit name
@@ -43,7 +43,7 @@ namespace GameFormatReader.Common.Data.HashFont
             var nodeHeaders = new List<NodeHeader>(nodeCount);
             for (int i = 0; i < nodeCount; ++i)
             {
-                BinaryIO.REfT.QEfF(reader, 0);
+                BinaryIO.BinaryReaderExtensions.QEfF(reader, 0);
                 ushort parentIndex = reader.ReadUInt16();
                 ushort childNodeCount = reader.ReadUInt16();
                 ushort firstChildNodeIndex = reader.ReadUInt16();
@@ -74,7 +74,7 @@ namespace GameFormatReader.Common.Data.HashFont
             for (int i = 0; i < nodeCount; ++i)
             {
                 reader.BaseStream.Seek(stringBase + nodeHeaders[i].NameOffset * 2u, SeekOrigin.Begin);
-                string name = BinaryIO.REfT.BEfU(reader, System.Text.Encoding.Unicode, nodeHeaders[i].NameLength);
+                string name = BinaryIO.BinaryReaderExtensions.BEfU(reader, System.Text.Encoding.Unicode, nodeHeaders[i].NameLength);
                 nodes.Add(new iEBf(null, name));
             }
 
@@ -94,7 +94,7 @@ namespace GameFormatReader.Common.Data.HashFont
             for (int i = 0; i < labelCount; ++i)
             {
                 reader.BaseStream.Seek(stringBase + labelHeaders[i].NameOffset * 2u, SeekOrigin.Begin);
-                string name = BinaryIO.REfT.BEfU(reader, System.Text.Encoding.Unicode, labelHeaders[i].NameLength);
+                string name = BinaryIO.BinaryReaderExtensions.BEfU(reader, System.Text.Encoding.Unicode, labelHeaders[i].NameLength);
                 iEBf parent = null;
                 if (labelHeaders[i].ParentIndex != 65535)
                 {

@@ -89,21 +89,21 @@ namespace GameFormatReader.Common.Data.HashFont
                 }
 
                 this.Version = versionTag;
-                BinaryIO.REfT.QEfF(reader, 0);
-                BinaryIO.REfT.QEfF(reader, 1);
+                BinaryIO.BinaryReaderExtensions.QEfF(reader, 0);
+                BinaryIO.BinaryReaderExtensions.QEfF(reader, 1);
                 this.SetHeaderSize(reader.ReadUInt32());
                 uint infoOffset = reader.ReadUInt32();
                 uint dataOffset = reader.ReadUInt32();
                 ushort count = reader.ReadUInt16();
-                BinaryIO.REfT.QEfF(reader, 65535);
-                BinaryIO.REfT.AEfv(reader, 0u);
+                BinaryIO.BinaryReaderExtensions.QEfF(reader, 65535);
+                BinaryIO.BinaryReaderExtensions.AEfv(reader, 0u);
                 // The header ends with a 16-byte trailer: a fixed 32-bit value, the header size
                 // again, then the version tag checked again; the seek targets are absolute, with
                 // header offsets relative to start.
                 reader.BaseStream.Seek(start + this.GetHeaderSize() - 16L, SeekOrigin.Begin);
-                BinaryIO.REfT.AEfv(reader, 3741317854u);
-                BinaryIO.REfT.AEfv(reader, this.GetHeaderSize());
-                BinaryIO.REfT.qEfr(reader, versionTag);
+                BinaryIO.BinaryReaderExtensions.AEfv(reader, 3741317854u);
+                BinaryIO.BinaryReaderExtensions.AEfv(reader, this.GetHeaderSize());
+                BinaryIO.BinaryReaderExtensions.qEfr(reader, versionTag);
                 // infoOffset is relative to start, like the trailer seek that adds start.
                 reader.BaseStream.Seek(start + infoOffset, SeekOrigin.Begin);
 
