@@ -202,7 +202,7 @@ namespace ClientTools
                 StringBuilder sb = new StringBuilder(100);
                 BFNativeMethods.wcsftime(sb, (UInt32)sb.Capacity, formatCRT, ref t);
 
-                output = EVDADOR.vZs.MZe(sb);
+                output = EVDADOR.StringBuilderExtensions.MZe(sb);
             }
             catch (Exception ex)
             {

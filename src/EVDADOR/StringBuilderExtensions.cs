@@ -14,7 +14,7 @@ namespace EVDADOR
     /// Extension helpers that write HTML fragments into a StringBuilder and edit its text in place;
     /// most return the same builder so calls can be chained.
     /// </summary>
-    public static partial class vZs
+    public static partial class StringBuilderExtensions
     {
 
         public static void AppendWithNewLine(this StringBuilder a, string b) { }

@@ -472,7 +472,7 @@ namespace GarneNix
 				if (ElvoRio.BFNativeMethods.SHLoadIndirectString(indirectString, sb, sb.Capacity, IntPtr.Zero) != 0)
 					return "";
 
-				return EVDADOR.vZs.MZe(sb);
+				return EVDADOR.StringBuilderExtensions.MZe(sb);
 			}
 			catch (Exception e) { dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); return ""; }
 		}

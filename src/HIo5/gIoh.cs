@@ -68,7 +68,7 @@ namespace HIo5
     using static HI46.iI4Y;
     using static h6oF.NM04;
     using static Aoa8.DKkx;
-    using static EVDADOR.vZs;
+    using static EVDADOR.StringBuilderExtensions;
     using static Ab8v.LbHm;
     using static CRj.KR3;
     using static mpz6.iFzg;
@@ -303,7 +303,7 @@ namespace HIo5
                     StringBuilder classNameStringBuilder = new StringBuilder(255);
                     if (ElvoRio.BFNativeMethods.GetClassNameW(windowHandle, classNameStringBuilder, classNameStringBuilder.Capacity) != 0)
                     {
-                        classNameString = EVDADOR.vZs.MZe(classNameStringBuilder);
+                        classNameString = EVDADOR.StringBuilderExtensions.MZe(classNameStringBuilder);
                         returnDidWork = true;
                     }
                     else
@@ -353,7 +353,7 @@ namespace HIo5
                     // GetWindowClassName reports the registered name instead.
                     if (ElvoRio.BFNativeMethods.RealGetWindowClassW(windowHandle, classNameStringBuilder, (UInt32)classNameStringBuilder.Capacity) != 0)
                     {
-                        classNameString = EVDADOR.vZs.MZe(classNameStringBuilder);
+                        classNameString = EVDADOR.StringBuilderExtensions.MZe(classNameStringBuilder);
                         return true;
                     }
                     else
@@ -464,7 +464,7 @@ namespace HIo5
                         // a failed or timed-out send returns false.
                         if (messageReturn != IntPtr.Zero)
                         {
-                            windowText = EVDADOR.vZs.MZe(processMainFileNameStringBuilder);
+                            windowText = EVDADOR.StringBuilderExtensions.MZe(processMainFileNameStringBuilder);
                             returnDidWork = true;
                         }
                         else
@@ -511,12 +511,12 @@ namespace HIo5
                     // success with an empty string.
                     if (MIGH(windowHandle, processMainFileNameStringBuilder, 500) != 0)
                     {
-                        windowText = EVDADOR.vZs.MZe(processMainFileNameStringBuilder);
+                        windowText = EVDADOR.StringBuilderExtensions.MZe(processMainFileNameStringBuilder);
                         returnDidWork = true;
                     }
                     else if (gILf.rILN.GILB() == ElvoRio.BFNativeEnums.HResultCodesEnum.ERROR_SUCCESS)
                     {
-                        windowText = EVDADOR.vZs.MZe(processMainFileNameStringBuilder);
+                        windowText = EVDADOR.StringBuilderExtensions.MZe(processMainFileNameStringBuilder);
                         returnDidWork = true;
                     }
                     else

@@ -172,8 +172,8 @@ namespace RIrG
         {
             StringBuilder sb = new StringBuilder();
             foreach (fIgK monitor in monitors)
-                EVDADOR.vZs.eyE(sb, "", monitor.ToStringBF());
-            return EVDADOR.vZs.MZe(sb);
+                EVDADOR.StringBuilderExtensions.eyE(sb, "", monitor.ToStringBF());
+            return EVDADOR.StringBuilderExtensions.MZe(sb);
         }
 
         /// <summary>

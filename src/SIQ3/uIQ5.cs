@@ -98,13 +98,13 @@ namespace SIQ3
                         }
                         else
                         {
-                            EVDADOR.vZs.eyE(changesState.sbChanges, InH5.AnHh.KnQX(1884340331 ^ 1396923757 ^ BnLs.inLf.pn4Q.Pn46), vyB.xys.hyK(monitorFromEnum.YIg3(), null) + InH5.AnHh.KnQX(1249952090 ^ 1107588453 ^ BnLs.inLf.pn4Q.NnL8));
+                            EVDADOR.StringBuilderExtensions.eyE(changesState.sbChanges, InH5.AnHh.KnQX(1884340331 ^ 1396923757 ^ BnLs.inLf.pn4Q.Pn46), vyB.xys.hyK(monitorFromEnum.YIg3(), null) + InH5.AnHh.KnQX(1249952090 ^ 1107588453 ^ BnLs.inLf.pn4Q.NnL8));
                             break;
                         }
                     }
                 }
 
-                changeReason = EVDADOR.vZs.MZe(changesState.sbChanges);
+                changeReason = EVDADOR.StringBuilderExtensions.MZe(changesState.sbChanges);
                 // An empty reason means no change is required. If an exception occurs, false is
                 // returned, which the caller reads as nothing to change, and the exception message
                 // is placed in changeReason.

@@ -162,22 +162,22 @@ namespace SIQ3
                 string monitorName = vyB.xys.hyK(monitorToSet.nE1O, null);
                 if (monitorToSet.IsAttached != monitorFromEnum.QIFt)
                 {
-                    EVDADOR.vZs.eyE(sbChanges, "\r\n", monitorName + " attached: " + monitorFromEnum.QIFt.ToString() + " -> " + monitorToSet.IsAttached.ToString());
+                    EVDADOR.StringBuilderExtensions.eyE(sbChanges, "\r\n", monitorName + " attached: " + monitorFromEnum.QIFt.ToString() + " -> " + monitorToSet.IsAttached.ToString());
                     return true;
                 }
                 if (!monitorToSet.IsAttached)
                     return true;
                 if (monitorToSet.Bounds != monitorFromEnum.zIvn)
-                    EVDADOR.vZs.eyE(sbChanges, "\r\n", monitorName + " bounds: " + monitorFromEnum.zIvn.ToString() + " -> " + monitorToSet.Bounds.ToString());
+                    EVDADOR.StringBuilderExtensions.eyE(sbChanges, "\r\n", monitorName + " bounds: " + monitorFromEnum.zIvn.ToString() + " -> " + monitorToSet.Bounds.ToString());
                 if (monitorToSet.Orientation != monitorFromEnum.Orientation)
-                    EVDADOR.vZs.eyE(sbChanges, "\r\n", monitorName + " orientation: " + monitorFromEnum.Orientation.ToString() + " -> " + monitorToSet.Orientation.ToString());
+                    EVDADOR.StringBuilderExtensions.eyE(sbChanges, "\r\n", monitorName + " orientation: " + monitorFromEnum.Orientation.ToString() + " -> " + monitorToSet.Orientation.ToString());
                 if ((decimal)monitorToSet.DpiScalingPercent != monitorFromEnum.BIgo() * 100m)
-                    EVDADOR.vZs.eyE(sbChanges, "\r\n", monitorName + " DPI scaling: " + (monitorFromEnum.BIgo() * 100m).ToString() + " -> " + monitorToSet.DpiScalingPercent.ToString());
+                    EVDADOR.StringBuilderExtensions.eyE(sbChanges, "\r\n", monitorName + " DPI scaling: " + (monitorFromEnum.BIgo() * 100m).ToString() + " -> " + monitorToSet.DpiScalingPercent.ToString());
                 GIHB.FIHs rate = monitorToSet.kE1r();
                 if (rate.Numerator > 0 && !rate.Equals(monitorFromEnum.IIFU()))
-                    EVDADOR.vZs.eyE(sbChanges, "\r\n", monitorName + " refresh rate: " + monitorFromEnum.IIFU().Numerator + "/" + monitorFromEnum.IIFU().Denominator + " -> " + rate.Numerator + "/" + rate.Denominator);
+                    EVDADOR.StringBuilderExtensions.eyE(sbChanges, "\r\n", monitorName + " refresh rate: " + monitorFromEnum.IIFU().Numerator + "/" + monitorFromEnum.IIFU().Denominator + " -> " + rate.Numerator + "/" + rate.Denominator);
                 if (monitorToSet.DisplayConfigScaling != default(DisplayConfigScalingEnum) && monitorToSet.DisplayConfigScaling != monitorFromEnum.xIFm)
-                    EVDADOR.vZs.eyE(sbChanges, "\r\n", monitorName + " scaling: " + monitorFromEnum.xIFm.ToString() + " -> " + monitorToSet.DisplayConfigScaling.ToString());
+                    EVDADOR.StringBuilderExtensions.eyE(sbChanges, "\r\n", monitorName + " scaling: " + monitorFromEnum.xIFm.ToString() + " -> " + monitorToSet.DisplayConfigScaling.ToString());
                 return true;
             }
         }

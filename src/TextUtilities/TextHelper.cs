@@ -3,7 +3,7 @@ using System;
 namespace TextUtilities
 {
     /// <summary>
-    /// The character sets and the time text that the StringBuilder helpers (EVDADOR.vZs) work with.
+    /// The character sets and the time text that the StringBuilder helpers (EVDADOR.StringBuilderExtensions) work with.
     /// </summary>
     public static partial class TextHelper
     {

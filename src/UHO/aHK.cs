@@ -57,7 +57,7 @@ namespace UHO
                 data.Append(AnHh.KnQX("3143008259"));
                 data.Append(AnHh.KnQX("2776843808"));
                 XmlDocument toastXml = new XmlDocument();
-                toastXml.LoadXml(EVDADOR.vZs.MZe(data));
+                toastXml.LoadXml(EVDADOR.StringBuilderExtensions.MZe(data));
                 ToastNotification toast = new ToastNotification(toastXml);
                 // The toast expires 5 minutes after it is shown.
                 toast.ExpirationTime = DateTime.Now.AddMinutes(5);

@@ -25,7 +25,7 @@ namespace Wma
 
                 sb.Append(zKD.SKu.LKC(values[i], null));
             }
-            return EVDADOR.vZs.MZe(sb);
+            return EVDADOR.StringBuilderExtensions.MZe(sb);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace aIvs
                     foreach (hIgO.fIgK mi in Monitors)
                     { ret.AppendLine($"  {mi.ToString()}"); }
                 }
-                return EVDADOR.vZs.MZe(ret);
+                return EVDADOR.StringBuilderExtensions.MZe(ret);
             }
             catch (Exception ex)
             {

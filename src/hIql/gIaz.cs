@@ -107,7 +107,7 @@ public partial class gIaz : IDisposable {
             BFDataFileHandlers.BFDataLogging.QITM(path, lIcn.YIcQ(path));
          builder.Append($"{path}");
       }
-      return EVDADOR.vZs.MZe(builder);
+      return EVDADOR.StringBuilderExtensions.MZe(builder);
    }
 
    private void CoreWebView2_ClientCertificateRequested(object? sender, CoreWebView2ClientCertificateRequestedEventArgs e) {

@@ -392,7 +392,7 @@ namespace jSu
                         }
                     }
                 }
-                return EVDADOR.vZs.MZe(strReturn);
+                return EVDADOR.StringBuilderExtensions.MZe(strReturn);
             }
             catch (Exception e)
             {

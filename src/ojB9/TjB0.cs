@@ -572,7 +572,7 @@ namespace ojB9
                     throw new Exception(Nib8.AFWp());
                 }
 
-                return IL3.SetClipboardText(frm.Handle, true, vZs.MZe(sb));
+                return IL3.SetClipboardText(frm.Handle, true, StringBuilderExtensions.MZe(sb));
             }
             catch (Exception error)
             {

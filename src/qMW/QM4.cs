@@ -1000,51 +1000,51 @@ public static partial class QM4
     /// </summary>
     [Gca]
     public static string gM1(this string s)
-        => EVDADOR.vZs.RZt(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.RZt(new StringBuilder(s)).ToString();
 
     /// <summary>
     ///     Removes all white space.
     /// </summary>
     [Gca]
     public static string oMw(this string s)
-        => EVDADOR.vZs.zZ8(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.zZ8(new StringBuilder(s)).ToString();
 
     /// <summary>
     ///     Removes all invisible characters.
     /// </summary>
     [Gca]
     public static string qMp(this string s)
-        => EVDADOR.vZs.WZx(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.WZx(new StringBuilder(s)).ToString();
 
     [Gca]
     public static string lMe(this string s)
-        => EVDADOR.vZs.dZo(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.dZo(new StringBuilder(s)).ToString();
 
     /// <summary>
     ///     Removes all punctuation.
     /// </summary>
     [Gca]
     public static string aMa(this string s)
-        => EVDADOR.vZs.cZG(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.cZG(new StringBuilder(s)).ToString();
 
     [Gca]
     public static string UMq(this string s)
-        => EVDADOR.vZs.oZP(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.oZP(new StringBuilder(s)).ToString();
 
     [Gca]
     public static string PMV(this string s)
-        => EVDADOR.vZs.uZb(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.uZb(new StringBuilder(s)).ToString();
 
     [Gca]
     public static string CMt(this string s)
-        => EVDADOR.vZs.bZz(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.bZz(new StringBuilder(s)).ToString();
 
     /// <summary>
     ///     Removes all control characters (such as horizontal tabs).
     /// </summary>
     [Gca]
     public static string QM8(this string s)
-        => EVDADOR.vZs.fyl(new StringBuilder(s)).ToString();
+        => EVDADOR.StringBuilderExtensions.fyl(new StringBuilder(s)).ToString();
 
     /// <summary>
     ///     Removes all control characters (such as horizontal tabs) except a carriage return character and a new line
@@ -1052,7 +1052,7 @@ public static partial class QM4
     /// </summary>
     [Gca]
     public static string LMx(this string s, bool keepLineBreaks)
-        => EVDADOR.vZs.uyI(new StringBuilder(s), keepLineBreaks).ToString();
+        => EVDADOR.StringBuilderExtensions.uyI(new StringBuilder(s), keepLineBreaks).ToString();
     #endregion
 
     #region Truncate
@@ -2003,7 +2003,7 @@ public static partial class QM4
                 else if (c == ' ' || c == '-' || c == '_')
                     sb.Append(replacementString);
 
-            var finalString = EVDADOR.vZs.MZe(sb);
+            var finalString = EVDADOR.StringBuilderExtensions.MZe(sb);
             if (replacementString.Length > 0)
             {
                 // Runs of the replacement are collapsed and it is stripped from both ends, so "a
@@ -2492,7 +2492,7 @@ public static partial class QM4
             var chr = astr[i];
             // Stops at the first line break, so only the first line is truncated.
             if (chr.Equals('\n') || chr.Equals('\r'))
-                return TruncateLongEndOnPunctuation(EVDADOR.vZs.MZe(bm1), max);
+                return TruncateLongEndOnPunctuation(EVDADOR.StringBuilderExtensions.MZe(bm1), max);
             bm1.Append(chr);
         }
 

@@ -50,7 +50,7 @@ namespace tBJ
                     sb.Append(separator);
                 sb.Append(ehG.zho.Ghz(g));
             }
-            return EVDADOR.vZs.MZe(sb);
+            return EVDADOR.StringBuilderExtensions.MZe(sb);
         }        
         
         
@@ -328,7 +328,7 @@ namespace tBJ
             foreach (Version? v in versions)
             {
                 if (v == null) continue;
-                EVDADOR.vZs.eyE(sb, sep, Qm6.nmY.ToStringBF(v, Zkw.BFVersionFormatEnum.Raw));
+                EVDADOR.StringBuilderExtensions.eyE(sb, sep, Qm6.nmY.ToStringBF(v, Zkw.BFVersionFormatEnum.Raw));
             }
             return sb.ToString();
         }
@@ -340,7 +340,7 @@ namespace tBJ
             foreach(Version? v in versions)
             {
                 if (v == null) continue;
-                EVDADOR.vZs.eyE(sb, sep, Qm6.nmY.ymd(v));
+                EVDADOR.StringBuilderExtensions.eyE(sb, sep, Qm6.nmY.ymd(v));
             }            
             return sb.ToString();
         }        
@@ -448,7 +448,7 @@ namespace tBJ
             StringBuilder sb = new StringBuilder();
             // Null elements become empty strings, so they still take a separator slot.
             foreach (var v in array)            
-                EVDADOR.vZs.eyE(sb, sep, v?.ToString() ?? "");                            
+                EVDADOR.StringBuilderExtensions.eyE(sb, sep, v?.ToString() ?? "");                            
             return sb.ToString();
         }
         

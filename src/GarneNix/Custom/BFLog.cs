@@ -401,11 +401,11 @@ public abstract class BFLog
     public static string GetLogStatus()
     {
         var sb = new StringBuilder();
-        EVDADOR.vZs.xZh(sb, Resources.CURRENT_LOG_MODE__ + GetLogRole().ToString(), "", "");
-        EVDADOR.vZs.xZh(sb, Resources.CURRENT_CODEX_BITTORRENT_CLIENT__ + GetTarget(), "", "");
-        EVDADOR.vZs.xZh(sb, Resources.CURRENT_LOG_LEVEL__ + GetLogLevel().ToString(), "", "");
-        EVDADOR.vZs.xZh(sb, Resources.CURRENT_CODEX_BITTORRENT_CLIENT_LOG_LEVEL__ + GetClientLogLevel().ToString(), "", "");
-        return EVDADOR.vZs.MZe(sb);
+        EVDADOR.StringBuilderExtensions.xZh(sb, Resources.CURRENT_LOG_MODE__ + GetLogRole().ToString(), "", "");
+        EVDADOR.StringBuilderExtensions.xZh(sb, Resources.CURRENT_CODEX_BITTORRENT_CLIENT__ + GetTarget(), "", "");
+        EVDADOR.StringBuilderExtensions.xZh(sb, Resources.CURRENT_LOG_LEVEL__ + GetLogLevel().ToString(), "", "");
+        EVDADOR.StringBuilderExtensions.xZh(sb, Resources.CURRENT_CODEX_BITTORRENT_CLIENT_LOG_LEVEL__ + GetClientLogLevel().ToString(), "", "");
+        return EVDADOR.StringBuilderExtensions.MZe(sb);
     }
 
     public enum LogRole

@@ -275,7 +275,7 @@ namespace GarneNix.ExtensionMethods
                     }
                 }
 
-                return EVDADOR.vZs.MZe(stringBuilder);
+                return EVDADOR.StringBuilderExtensions.MZe(stringBuilder);
             }
             catch (Exception Ex)
             {

@@ -403,7 +403,7 @@ namespace zI7Z
                         st.AppendLine("Problem:" + problem);
                     }
 
-                    throw new Exception("There were some problems during the export of the registry. To increase the chance of success you should close all other programs and services and open the application by double clicking on the executable in a directory where you have write access. Verify that at least one of your network drive(s) is writable by selecting a file try to move it in the Windows file explorer for instance to your desktop." + Environment.NewLine + vZs.MZe(st));
+                    throw new Exception("There were some problems during the export of the registry. To increase the chance of success you should close all other programs and services and open the application by double clicking on the executable in a directory where you have write access. Verify that at least one of your network drive(s) is writable by selecting a file try to move it in the Windows file explorer for instance to your desktop." + Environment.NewLine + StringBuilderExtensions.MZe(st));
                 }
 
                 lIcn.CreateFolderIfNeeded(lIcn.GetFileFolder(filename));
@@ -435,7 +435,7 @@ namespace zI7Z
                         e.AppendLine("Problem:" + problem);
                     }
 
-                    throw new Exception("Problem during export of registry. You should try running the program from an CD or DVD." + Environment.NewLine + vZs.MZe(e));
+                    throw new Exception("Problem during export of registry. You should try running the program from an CD or DVD." + Environment.NewLine + StringBuilderExtensions.MZe(e));
                 }
                 
                 var folder = GetExportFolder(bfData);

@@ -61,7 +61,7 @@ namespace Scripting.Logic {
 				builder.AppendLine(InH5.AnHh.KnQX(855390465 ^ 2086907587 ^ BnLs.inLf.pn4Q.Qn4F));
 				builder.AppendLine();
 				AppendMembers(builder, 0, o, type);
-				result = EVDADOR.vZs.MZe(builder);
+				result = EVDADOR.StringBuilderExtensions.MZe(builder);
 			} catch (Exception ex) {
 				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-93504250 ^ -1938819815 ^ BnLs.inLf.pn4Q.Rn47), InH5.AnHh.KnQX(1249952090 ^ 297867839 ^ BnLs.inLf.pn4Q.Yn4z), 61);
 				result = InH5.AnHh.KnQX(1771785018 ^ 1441949964 ^ BnLs.inLf.pn4Q.SnW4) + Melvorix.MsW.Es9(ex, false, true, true, 0);

@@ -462,7 +462,7 @@ namespace TransferTools.Ingestion.Filter
 							}
 							lineNumber += 1U;
 						}
-						text = EVDADOR.vZs.MZe(stringBuilder);
+						text = EVDADOR.StringBuilderExtensions.MZe(stringBuilder);
 						result = true;
 					}
 				}

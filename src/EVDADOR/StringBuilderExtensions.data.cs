@@ -4,10 +4,10 @@ using System.Text;
 namespace EVDADOR
 {
     /// <summary>
-    /// The removal helpers of vZs that qMW.QM4 calls: each takes out one kind of character from
+    /// The removal helpers of StringBuilderExtensions that qMW.QM4 calls: each takes out one kind of character from
     /// the builder, in place, and returns the same builder.
     /// </summary>
-    public static partial class vZs
+    public static partial class StringBuilderExtensions
     {
         /// <summary>Removes all new lines (carriage return and line feed).</summary>
         public static StringBuilder RZt(StringBuilder a) => RemoveWhere(a, c => c == '\r' || c == '\n');
