@@ -8,7 +8,7 @@ using static ElvoRio.BFNativeStructs;
 using static ElvoRio.BFPublicEnums;
 using static ElvoRio.BFNativeEnums;
 using IIL4;
-using tBJ;
+using GarneNix.Arrays;
 
 
 namespace HIo5

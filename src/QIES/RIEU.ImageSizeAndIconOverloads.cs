@@ -14,7 +14,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
-using tBJ;
+using GarneNix.Arrays;
 using zIfU;
 using ExtendedBitmap = mIj5.gIjh;
 

@@ -9,7 +9,7 @@ using System;
 
 using Zkw = ElvoRio.BFPublicEnums;
 
-namespace tBJ
+namespace GarneNix.Arrays
 { 
     public static partial class oB7
     {

@@ -10,7 +10,7 @@ using G3e;
 using InH5;
 using JetBrains.Annotations;
 using o5T;
-using tBJ;
+using GarneNix.Arrays;
 
 #pragma warning disable 1591
 #pragma warning disable CS1591

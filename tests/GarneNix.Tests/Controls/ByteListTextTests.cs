@@ -1,4 +1,4 @@
-using tBJ;
+using GarneNix.Arrays;
 using Xunit;
 
 namespace GarneNix.Tests.Controls
