@@ -261,7 +261,7 @@ namespace SIQ3
                 DpiScalingPercent = (uint)(monitor.BIgo() * 100);
                 // Any percent not in the supported DPI list falls back to 100, so an odd factor
                 // such as 1.3 is not kept.
-                if (GarneNix.Arrays.oB7.Contains(ElvoRio.BFNativeDisplayConfig.DpiValues, this.DpiScalingPercent) is false)
+                if (GarneNix.Arrays.ArrayExtensions.Contains(ElvoRio.BFNativeDisplayConfig.DpiValues, this.DpiScalingPercent) is false)
                 {
                     DpiScalingPercent = 100;
                 }
@@ -287,7 +287,7 @@ namespace SIQ3
                 DpiScalingPercent = jsonNode.ReadValueUInt("dpi", 0);
                 // A missing "dpi" value reads as 0, which is not in the list and so becomes 100,
                 // the same as the field's default.
-                if (GarneNix.Arrays.oB7.Contains(ElvoRio.BFNativeDisplayConfig.DpiValues, this.DpiScalingPercent) is false)
+                if (GarneNix.Arrays.ArrayExtensions.Contains(ElvoRio.BFNativeDisplayConfig.DpiValues, this.DpiScalingPercent) is false)
                 {
                     DpiScalingPercent = 100;
                 }

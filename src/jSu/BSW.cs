@@ -205,7 +205,7 @@ namespace jSu
                     // Environment.NewLine, so the result uses the platform line ending.
                     if (!options.HasFlag(BFHtmlOptionsEnum.NeverStripExtraLineBreaks))
                     {
-                        html = GarneNix.Arrays.oB7.LB5(html.SplitOrdinalIgnoreCase(InH5.AnHh.KnQX(888436872 << 4 ^ 2035008864 ^ BnLs.inLf.pn4Q.znWL), true, false, 0, null), Environment.NewLine);
+                        html = GarneNix.Arrays.ArrayExtensions.LB5(html.SplitOrdinalIgnoreCase(InH5.AnHh.KnQX(888436872 << 4 ^ 2035008864 ^ BnLs.inLf.pn4Q.znWL), true, false, 0, null), Environment.NewLine);
                     }
 
                     html = html.Trim();

@@ -1531,7 +1531,7 @@ public static partial class QM4
                             splitValues[i] = splitValues[i].Trim();
                         // Removal goes through PKI, so the array is replaced instead of changed in
                         // place.
-                        if (!allowEmptyValues && splitValues[i].Length == 0) splitValues = GarneNix.Arrays.oB7.PKI(splitValues, i);
+                        if (!allowEmptyValues && splitValues[i].Length == 0) splitValues = GarneNix.Arrays.ArrayExtensions.PKI(splitValues, i);
                     }
                 result = splitValues;
             }
@@ -1992,7 +1992,7 @@ public static partial class QM4
             var sb = new StringBuilder();
 
             foreach (var c in s)
-                if (extraCharactersAllowed != null && GarneNix.Arrays.oB7.Contains(extraCharactersAllowed, c))
+                if (extraCharactersAllowed != null && GarneNix.Arrays.ArrayExtensions.Contains(extraCharactersAllowed, c))
                     sb.Append(c);
                 else if (c >= '0' && c <= '9')
                     sb.Append(c);

@@ -113,7 +113,7 @@ namespace zIfU
 
                 hIql.gIaz.GetInstalledWebView2Versions(out List<Version> webView2Versions, out Version primaryVersion, out Version secondaryVersion);
 
-                dITI.wITl.VITc("Discovered WebView2 versions " + GarneNix.Arrays.oB7.GBx(webView2Versions.ToArray()) + " " + Wma.tme.vkB(primaryVersion) + " " + Wma.tme.vkB(secondaryVersion), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+                dITI.wITl.VITc("Discovered WebView2 versions " + GarneNix.Arrays.ArrayExtensions.GBx(webView2Versions.ToArray()) + " " + Wma.tme.vkB(primaryVersion) + " " + Wma.tme.vkB(secondaryVersion), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
 
                 if (webView2Versions.Count > 0 && webView2Versions[webView2Versions.Count - 1].Major > 100)
                 {

@@ -11,7 +11,7 @@ using Zkw = ElvoRio.BFPublicEnums;
 
 namespace GarneNix.Arrays
 { 
-    public static partial class oB7
+    public static partial class ArrayExtensions
     {
         
         [Gca]
@@ -252,19 +252,19 @@ namespace GarneNix.Arrays
         [Gca]
         public static string ConcatWrapped(this string[] values, bool escape = true)
         {
-            return oB7.JoinWrapped(values, "", InH5.AnHh.KnQX(~1619615880 ^ -1582691176 ^ BnLs.inLf.pn4Q.Sn4H), InH5.AnHh.KnQX(1178697754 ^ 2023560161 ^ BnLs.inLf.pn4Q.Sn4H), escape);
+            return ArrayExtensions.JoinWrapped(values, "", InH5.AnHh.KnQX(~1619615880 ^ -1582691176 ^ BnLs.inLf.pn4Q.Sn4H), InH5.AnHh.KnQX(1178697754 ^ 2023560161 ^ BnLs.inLf.pn4Q.Sn4H), escape);
         }
 
         [Gca]
         public static string ConcatWrappedAlt(this string[] values, bool escape = true)
         {
-            return oB7.JoinWrapped(values, "", InH5.AnHh.KnQX(-189008690 ^ -578577408 ^ BnLs.inLf.pn4Q.Tn48), InH5.AnHh.KnQX(2128409294 ^ 939531599 ^ BnLs.inLf.pn4Q.Yn4U), escape);
+            return ArrayExtensions.JoinWrapped(values, "", InH5.AnHh.KnQX(-189008690 ^ -578577408 ^ BnLs.inLf.pn4Q.Tn48), InH5.AnHh.KnQX(2128409294 ^ 939531599 ^ BnLs.inLf.pn4Q.Yn4U), escape);
         }
 
         [Gca]
         public static string JoinWrappedList(this string[] values, bool escape = true)
         {
-            return oB7.JoinWrapped(values, InH5.AnHh.KnQX(1253894659 ^ 892449159 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(-1862942099 ^ -1863464995 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(590266369 ^ 343255181 ^ BnLs.inLf.pn4Q.InWD), escape);
+            return ArrayExtensions.JoinWrapped(values, InH5.AnHh.KnQX(1253894659 ^ 892449159 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(-1862942099 ^ -1863464995 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(590266369 ^ 343255181 ^ BnLs.inLf.pn4Q.InWD), escape);
         }
 
         [Gca]
