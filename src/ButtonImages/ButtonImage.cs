@@ -9,7 +9,7 @@ using mIj5;
 using tImq;
 using xImb;
 using zIfU;
-using zKH;
+using GarneNix.Booleans;
 
 namespace ButtonImages
 {

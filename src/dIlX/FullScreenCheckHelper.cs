@@ -19,7 +19,7 @@ using UIiP;
 using wIlW;
 using zcq;
 using zIfU;
-using zKH;
+using GarneNix.Booleans;
 using yIlF;
 using CcqN;
 using DIlP;

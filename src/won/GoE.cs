@@ -42,7 +42,7 @@ using xISJ;
 using YTs;
 using zI7Z;
 using zIfU;
-using zKH;
+using GarneNix.Booleans;
 namespace won
 {
 public partial class GoE:opq,wIn7

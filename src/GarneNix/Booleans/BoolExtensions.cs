@@ -3,7 +3,7 @@ using System.Globalization;
 
 using zcq;
 
-namespace zKH
+namespace GarneNix.Booleans
 {
     public static class HKr
     {
