@@ -196,7 +196,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
             {
                 using (dRk.NRm section = report.qRK(true, 0, bIcc.lIcn.CIc2(wIna.NTe.StartMenu10_n)))
                 {
-                    section.AddLineFolder(bIcc.lIcn.CIc2(wIna.NTe.Text_n), GarneNix.Booleans.HKr.eKQ(Qnjg.Value), 0);
+                    section.AddLineFolder(bIcc.lIcn.CIc2(wIna.NTe.Text_n), GarneNix.Booleans.BoolExtensions.eKQ(Qnjg.Value), 0);
                 }
             }
             static rnjU()

@@ -44,7 +44,7 @@ namespace BFDataFileHandlers
             set
             {
                 logBufferingEnabled = value;
-                wITl.VITc(L.T(2) + GarneNix.Booleans.HKr.eKQ(IsLogBufferingEnabled), null,
+                wITl.VITc(L.T(2) + GarneNix.Booleans.BoolExtensions.eKQ(IsLogBufferingEnabled), null,
                     ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
                     ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, L.T(3), L.T(4), 46);
             }
@@ -171,11 +171,11 @@ namespace BFDataFileHandlers
                 EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(24));
                 EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(20));
                 EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(105));
-                wITl.VITc(L.T(25) + GarneNix.Booleans.HKr.eKQ(IsLogBufferingEnabled), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
+                wITl.VITc(L.T(25) + GarneNix.Booleans.BoolExtensions.eKQ(IsLogBufferingEnabled), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
                     ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, L.T(26), L.T(27), 153);
-                wITl.VITc(L.T(28) + GarneNix.Booleans.HKr.eKQ(IsTimerEnabled), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
+                wITl.VITc(L.T(28) + GarneNix.Booleans.BoolExtensions.eKQ(IsTimerEnabled), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
                     ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, L.T(29), L.T(30), 154);
-                wITl.VITc(L.T(31) + GarneNix.Booleans.HKr.eKQ(IsExtendedLogging), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
+                wITl.VITc(L.T(31) + GarneNix.Booleans.BoolExtensions.eKQ(IsExtendedLogging), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
                     ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, L.T(32), L.T(33), 155);
             }
             catch (System.Exception e)

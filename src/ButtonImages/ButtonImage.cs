@@ -256,7 +256,7 @@ namespace ButtonImages
 
         public override string ToString()
         {
-            return InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1576413346 ^ BnLs.inLf.pn4Q.Fn4V) + GetOwnerName() + InH5.AnHh.KnQX(-1857822558 ^ -915950981 ^ BnLs.inLf.pn4Q.Xn4b) + HKr.eKQ(SjE4());
+            return InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1576413346 ^ BnLs.inLf.pn4Q.Fn4V) + GetOwnerName() + InH5.AnHh.KnQX(-1857822558 ^ -915950981 ^ BnLs.inLf.pn4Q.Xn4b) + BoolExtensions.eKQ(SjE4());
         }
     }
 }

@@ -321,7 +321,7 @@ namespace GarneNix
             dITI.wITl.VITc("Windows Build Version: " + wOB.SOs.dOK(GetWindowsBuildVersionParts(), null), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
             // Reading the property here runs its own check and logging once during type
             // initialisation.
-            dITI.wITl.VITc("IsProductSupportedOnThisVersionOfWindows: " + GarneNix.Booleans.HKr.eKQ(IsProductSupportedOnThisVersionOfWindows), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
+            dITI.wITl.VITc("IsProductSupportedOnThisVersionOfWindows: " + GarneNix.Booleans.BoolExtensions.eKQ(IsProductSupportedOnThisVersionOfWindows), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
             dITI.wITl.VITc("Windows version found: " + GetWindowsVersion().ToString(), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
         }
 

@@ -46,7 +46,7 @@ namespace HIo5
     using static wOD.LwMI;
     using static xYpu.PsJA;
     using static yUh.yvHa;
-    using static GarneNix.Booleans.HKr;
+    using static GarneNix.Booleans.BoolExtensions;
     using static zS2.ALHJ;
     using static zcq.GcaAttribute;
     using static GI48.oWIv;
@@ -128,16 +128,16 @@ namespace HIo5
                                 if (windowDebugMode == BFPublicEnums.BFWindowDebugModeEnum.Full)
                                 {
                                     GetWindowRectDWM(windowHandle, out Rectangle rectangle, out Boolean hasDWM);
-                                    windowDebugText += KnQX(1178697754 ^ 1630471621 ^ BnLs.inLf.pn4Q.wn4j) + wiC.RiD.ToStringBF(rectangle) + KnQX(-307839273 ^ -521480641 ^ BnLs.inLf.pn4Q.Nn4J) + GarneNix.Booleans.HKr.eKQ(hasDWM) + KnQX(-185926398 ^ -902354513 ^ BnLs.inLf.pn4Q.Sn4H);
+                                    windowDebugText += KnQX(1178697754 ^ 1630471621 ^ BnLs.inLf.pn4Q.wn4j) + wiC.RiD.ToStringBF(rectangle) + KnQX(-307839273 ^ -521480641 ^ BnLs.inLf.pn4Q.Nn4J) + GarneNix.Booleans.BoolExtensions.eKQ(hasDWM) + KnQX(-185926398 ^ -902354513 ^ BnLs.inLf.pn4Q.Sn4H);
                                     // The false argument lets GetWindowTextAuto choose by process
                                     // name, so the title may be fetched with a bounded message.
                                     windowDebugText += KnQX(1640334930 ^ 603712520 ^ BnLs.inLf.pn4Q.hnWd) + yIo1(zIfU.GIf2.TIsX, windowHandle, false) + KnQX(1129887134 ^ 1830582488 ^ BnLs.inLf.pn4Q.bn42);
                                 }
                                 windowDebugText += KnQX(unchecked(-(1914406132)) ^ -1285619086 ^ BnLs.inLf.pn4Q.Gn4D) + FIb3.VIb5.gIbi(windowHandle).ToString();
                                 windowDebugText += KnQX(1208456493 ^ 1031416695 ^ BnLs.inLf.pn4Q.cn4i) + FIb3.VIb5.TIbm(windowHandle).ToString();
-                                windowDebugText += KnQX(-1364189781 ^ -1255632961 ^ 751062682 ^ BnLs.inLf.pn4Q.InWD) + GarneNix.Booleans.HKr.eKQ(eIob(windowHandle));
-                                windowDebugText += KnQX(-1909027890 >> 1 ^ -194145435 ^ BnLs.inLf.pn4Q.VnWg) + GarneNix.Booleans.HKr.eKQ(kIoz(windowHandle));
-                                windowDebugText += KnQX(~1619615880 ^ -719596641 ^ BnLs.inLf.pn4Q.An4g) + GarneNix.Booleans.HKr.eKQ(IsWindowVisibleSimple(windowHandle));
+                                windowDebugText += KnQX(-1364189781 ^ -1255632961 ^ 751062682 ^ BnLs.inLf.pn4Q.InWD) + GarneNix.Booleans.BoolExtensions.eKQ(eIob(windowHandle));
+                                windowDebugText += KnQX(-1909027890 >> 1 ^ -194145435 ^ BnLs.inLf.pn4Q.VnWg) + GarneNix.Booleans.BoolExtensions.eKQ(kIoz(windowHandle));
+                                windowDebugText += KnQX(~1619615880 ^ -719596641 ^ BnLs.inLf.pn4Q.An4g) + GarneNix.Booleans.BoolExtensions.eKQ(IsWindowVisibleSimple(windowHandle));
                                 windowDebugText += KnQX(-1969844227 ^ -1233633279 ^ 1691171405 ^ BnLs.inLf.pn4Q.Xn4b) + vyB.xys.hyK(aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.GIf2.TIsX, windowHandle, "", out UInt32 _, true, default(aIRq.lIRa.tEwG)), null);
                                 windowDebugText += KnQX(-655652143 << 5 ^ 1117736849 ^ BnLs.inLf.pn4Q.FnLq) + processFileName + KnQX(unchecked(459886330 + -286999969) ^ 1968415588 ^ BnLs.inLf.pn4Q.xn4y);
                                 returnText = windowDebugText;

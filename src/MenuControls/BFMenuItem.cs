@@ -442,9 +442,9 @@ namespace B09
                 + InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -425063378 ^ BnLs.inLf.pn4Q.sn4E)
                 + this.ItemType.ToString()
                 + InH5.AnHh.KnQX(~-1843635351 ^ 818185230 ^ BnLs.inLf.pn4Q.Vn44)
-                + GarneNix.Booleans.HKr.eKQ(this.IsAvailable)
+                + GarneNix.Booleans.BoolExtensions.eKQ(this.IsAvailable)
                 + InH5.AnHh.KnQX(~-1843635351 ^ 1988572219 ^ BnLs.inLf.pn4Q.qnWE)
-                + GarneNix.Booleans.HKr.eKQ(this.IsHighlighted);
+                + GarneNix.Booleans.BoolExtensions.eKQ(this.IsHighlighted);
         }
 
         protected override void DrawLayeredWindowWorker(VALLATRO.KYu.rE3p g, string reason)

@@ -21,9 +21,9 @@ namespace SIQ3
 					$"\r\nBounds={wiC.RiD.ToStringBF(Bounds)}" +
 					$"\r\nClone={wiC.RiD.ToStringBF(vE19())}" +
 					$"\r\nDpiScalingPercent={vyB.xys.hyK(DpiScalingPercent, null)}" +
-					$"\r\nIsAttached={GarneNix.Booleans.HKr.eKQ(IsAttached)}" +
-					$"\r\nSourceName={GarneNix.Booleans.HKr.eKQ(PE1B())}" +
-					$"\r\nOrientationEx={GarneNix.Booleans.HKr.eKQ(bE1f())}" +
+					$"\r\nIsAttached={GarneNix.Booleans.BoolExtensions.eKQ(IsAttached)}" +
+					$"\r\nSourceName={GarneNix.Booleans.BoolExtensions.eKQ(PE1B())}" +
+					$"\r\nOrientationEx={GarneNix.Booleans.BoolExtensions.eKQ(bE1f())}" +
 					$"\r\nOrientation={Orientation.ToString()}" +
 					$"\r\nDisplayConfigScaling={DisplayConfigScaling.ToString()}" +
 					$"\r\nMode={kE1r().ToString()}";

@@ -209,7 +209,7 @@ namespace VALLATRO
 
         public override string ToString()
         {
-            return $"Width: {t5X.e52(Width, null)}\r\nHeight: {t5X.e52(Height, null)}\r\nBitsPerPixel: {GarneNix.Booleans.HKr.eKQ(BYZ())}\r\nBitmapColourType: {GarneNix.Booleans.HKr.eKQ(PYm())}";
+            return $"Width: {t5X.e52(Width, null)}\r\nHeight: {t5X.e52(Height, null)}\r\nBitsPerPixel: {GarneNix.Booleans.BoolExtensions.eKQ(BYZ())}\r\nBitmapColourType: {GarneNix.Booleans.BoolExtensions.eKQ(PYm())}";
         }
 
         [Gca]

@@ -148,7 +148,7 @@ namespace Wma
         [Gca]
         public static string mmo(bool a)
         {
-            return GarneNix.Booleans.HKr.eKQ(a);
+            return GarneNix.Booleans.BoolExtensions.eKQ(a);
         }
 
         [Gca]

@@ -45,7 +45,7 @@ namespace dHj
         {
             if (checkTimer == null)
                 return InH5.AnHh.KnQX(-385063868 ^ -1670023518 ^ BnLs.inLf.pn4Q.cn4i);
-            return GarneNix.Booleans.HKr.eKQ(checkTimer.IsRunning);
+            return GarneNix.Booleans.BoolExtensions.eKQ(checkTimer.IsRunning);
         }
 
         internal dHI(zIfU.GIf2 bfData)

@@ -54,7 +54,7 @@ namespace dRk
         /// <summary>A yes/no line.</summary>
         public void FR1(string name, bool value, BFPublicEnums.BFDebugInfoLevelEnum level)
         {
-            Add(name, GarneNix.Booleans.HKr.eKQ(value));
+            Add(name, GarneNix.Booleans.BoolExtensions.eKQ(value));
         }
 
         /// <summary>A folder line.</summary>

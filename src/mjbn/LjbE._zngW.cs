@@ -156,7 +156,7 @@ namespace mjbn
 			// Convert to string
 			public override string ToString()
 			{
-				return "Page : '" + Name + "', Visible : " + GarneNix.Booleans.HKr.eKQ(FngA);
+				return "Page : '" + Name + "', Visible : " + GarneNix.Booleans.BoolExtensions.eKQ(FngA);
 			}
 			protected override void OnPaintBackground(PaintEventArgs a)
 			{

@@ -569,7 +569,7 @@ namespace nIZY
 			builder.AppendLiteral(InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -753033445 ^ BnLs.inLf.pn4Q.enWF));
 			builder.AppendFormatted(valueName);
 			builder.AppendLiteral(InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -375182340 ^ BnLs.inLf.pn4Q.Bn4X));
-			builder.AppendFormatted(GarneNix.Booleans.HKr.eKQ(IsLocked));
+			builder.AppendFormatted(GarneNix.Booleans.BoolExtensions.eKQ(IsLocked));
 			builder.AppendLiteral(InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -1931524904 ^ BnLs.inLf.pn4Q.An4g));
 			builder.AppendFormatted(LoadedFrom.ToString());
 			builder.AppendLiteral(InH5.AnHh.KnQX(-1176472409 ^ -12613374 ^ BnLs.inLf.pn4Q.Yn4U));

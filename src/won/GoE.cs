@@ -337,7 +337,7 @@ AddAttachmentIfHasData(File.ReadAllBytes(fullFilename),filename,false);
 }
 catch(Exception ex)
 {
-wITl.VITc(AnHh.KnQX(213156674^1933199656^inLf.pn4Q.UnLk)+HKr.
+wITl.VITc(AnHh.KnQX(213156674^1933199656^inLf.pn4Q.UnLk)+BoolExtensions.
 eKQ(machineLevelLogging),ex);
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.bIs1().tIdi()+
 AnHh.KnQX(213156674^469342229^inLf.pn4Q.fn4x)+MsW.Es9(ex,true,true,true,0),

@@ -258,7 +258,7 @@ namespace zIfU
 
                 else
                 {
-                    dITI.wITl.VITc(InH5.AnHh.KnQX(-307839273 ^ -1256618929 ^ BnLs.inLf.pn4Q.XnLw) + GarneNix.Booleans.HKr.eKQ(QIOK.PnDx()) + InH5.AnHh.KnQX(855390465 ^ 1830218088 ^ BnLs.inLf.pn4Q.FnLq) + reason + InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -564136217 ^ BnLs.inLf.pn4Q.enWF) + processPathForAutoStart, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-745913582 ^ -1789838881 ^ BnLs.inLf.pn4Q.Yn4U), InH5.AnHh.KnQX(-385063868 ^ -670351533 ^ BnLs.inLf.pn4Q.TnW9), 639);
+                    dITI.wITl.VITc(InH5.AnHh.KnQX(-307839273 ^ -1256618929 ^ BnLs.inLf.pn4Q.XnLw) + GarneNix.Booleans.BoolExtensions.eKQ(QIOK.PnDx()) + InH5.AnHh.KnQX(855390465 ^ 1830218088 ^ BnLs.inLf.pn4Q.FnLq) + reason + InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -564136217 ^ BnLs.inLf.pn4Q.enWF) + processPathForAutoStart, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-745913582 ^ -1789838881 ^ BnLs.inLf.pn4Q.Yn4U), InH5.AnHh.KnQX(-385063868 ^ -670351533 ^ BnLs.inLf.pn4Q.TnW9), 639);
 
                     if (!QIOK.PnDx())
                     {

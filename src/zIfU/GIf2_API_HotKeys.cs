@@ -288,7 +288,7 @@ namespace zIfU
 
             MIOs.SetValue(licenseKey);
 
-            dITI.wITl.VITc("Thread - License Key - Set, Reason: " + reason + ", Is Default: " + GarneNix.Booleans.HKr.eKQ(MIOs.IsDefault()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
+            dITI.wITl.VITc("Thread - License Key - Set, Reason: " + reason + ", Is Default: " + GarneNix.Booleans.BoolExtensions.eKQ(MIOs.IsDefault()), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 
             // When the stored value is the default, an empty string is written to the registry
             // instead of the default value.

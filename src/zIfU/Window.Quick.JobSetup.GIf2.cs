@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using static GarneNix.Booleans.HKr;
+using static GarneNix.Booleans.BoolExtensions;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using zI7Z;
@@ -19,13 +19,13 @@ namespace zIfU
             try { 
                 needShowWizard = false;
 
-                dITI.wITl.VITc(InH5.AnHh.KnQX(-476038363 ^ -1784338050 ^ BnLs.inLf.pn4Q.Rn47) + reason + InH5.AnHh.KnQX(-1182085536 ^ -1748434956 ^ BnLs.inLf.pn4Q.bn42) + GarneNix.Booleans.HKr.eKQ(MIOs.jIZh()) + InH5.AnHh.KnQX(-335452966 ^ -1759307207 ^ BnLs.inLf.pn4Q.WnLy) + MIOs.PnDx() + InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031) ^ 220469430 ^ BnLs.inLf.pn4Q.Yn4U), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(-476038363 ^ -1784338050 ^ BnLs.inLf.pn4Q.Rn47) + reason + InH5.AnHh.KnQX(-1182085536 ^ -1748434956 ^ BnLs.inLf.pn4Q.bn42) + GarneNix.Booleans.BoolExtensions.eKQ(MIOs.jIZh()) + InH5.AnHh.KnQX(-335452966 ^ -1759307207 ^ BnLs.inLf.pn4Q.WnLy) + MIOs.PnDx() + InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031) ^ 220469430 ^ BnLs.inLf.pn4Q.Yn4U), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 
                 // The saved key is cleaned and written back before any check, so every comparison
                 // below sees the cleaned form.
                 MIOs.CIZK(jIXv.AIXF.LicenseKeyClean(MIOs.PnDx()));
 
-                dITI.wITl.VITc(InH5.AnHh.KnQX(2134716651 << 6 ^ -1607234286 ^ BnLs.inLf.pn4Q.anLK) + reason + InH5.AnHh.KnQX(~1698837438 ^ -1496136541 ^ BnLs.inLf.pn4Q.SnW4) + GarneNix.Booleans.HKr.eKQ(MIOs.jIZh()) + InH5.AnHh.KnQX(-185926398 ^ -570554883 ^ BnLs.inLf.pn4Q.jn4w) + MIOs.PnDx() + InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 228248818 ^ BnLs.inLf.pn4Q.FnLq), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                dITI.wITl.VITc(InH5.AnHh.KnQX(2134716651 << 6 ^ -1607234286 ^ BnLs.inLf.pn4Q.anLK) + reason + InH5.AnHh.KnQX(~1698837438 ^ -1496136541 ^ BnLs.inLf.pn4Q.SnW4) + GarneNix.Booleans.BoolExtensions.eKQ(MIOs.jIZh()) + InH5.AnHh.KnQX(-185926398 ^ -570554883 ^ BnLs.inLf.pn4Q.jn4w) + MIOs.PnDx() + InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 228248818 ^ BnLs.inLf.pn4Q.FnLq), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 
                 // Trial or free-key setup happens only on first load, with an empty key, and only
                 // when every other condition here holds. Reloads never create a trial.
@@ -35,7 +35,7 @@ namespace zIfU
                     { //setup trial
                         MIOs.CIZK(hIXh.aIXJ.SetupTrialLicense(this));
 
-                        dITI.wITl.VITc($"Trial: {reason}\r\nnew empty key: [{GarneNix.Booleans.HKr.eKQ(MIOs.jIZh())}] [{MIOs.PnDx()}]", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc($"Trial: {reason}\r\nnew empty key: [{GarneNix.Booleans.BoolExtensions.eKQ(MIOs.jIZh())}] [{MIOs.PnDx()}]", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 
                         // The wizard is requested only if trial setup actually produced a
                         // non-empty key.
@@ -94,7 +94,7 @@ namespace zIfU
                         // An invalid key is replaced by the contents the validator returned, so
                         // the stored key matches what was checked.
                         MIOs.CIZK(contents);
-                        dITI.wITl.VITc($"Invalid: {reason}\r\n[{GarneNix.Booleans.HKr.eKQ(MIOs.jIZh())}] new: [{contents}]", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc($"Invalid: {reason}\r\n[{GarneNix.Booleans.BoolExtensions.eKQ(MIOs.jIZh())}] new: [{contents}]", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                     }
 
                     // When QIBz() fails, the stored key is wiped and the program drops to the free
@@ -102,7 +102,7 @@ namespace zIfU
                     // secondary taskbar is turned back on.
                     if (!QIBz())
                     {
-                        dITI.wITl.VITc($"Reset: {reason}\r\n[{GarneNix.Booleans.HKr.eKQ(MIOs.jIZh())}] new: [{contents}]", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
+                        dITI.wITl.VITc($"Reset: {reason}\r\n[{GarneNix.Booleans.BoolExtensions.eKQ(MIOs.jIZh())}] new: [{contents}]", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                         MIOs.aIZf("");
 
                         LicenseKeyDowngradeBackupSettings();

@@ -5,7 +5,7 @@ using zcq;
 
 namespace GarneNix.Booleans
 {
-    public static class HKr
+    public static class BoolExtensions
     {
         [Gca]
         public static string eKQ(this bool value)
