@@ -5,7 +5,7 @@ namespace UKR
     using System.Globalization;
     using System.Runtime.CompilerServices;
 
-    public static partial class SK9
+    public static partial class CharExtensions
     {
         public static string JKN(this char ch)
             => ch.ToString(CultureInfo.InvariantCulture);

@@ -518,7 +518,7 @@ public static partial class QM4
             {
                 result = false;
                 foreach (var c in search)
-                    if (s.IndexOf(UKR.SK9.JKN(c), comparison) >= 0)
+                    if (s.IndexOf(UKR.CharExtensions.JKN(c), comparison) >= 0)
                     {
                         result = true;
                         break;
@@ -1930,7 +1930,7 @@ public static partial class QM4
                 s = s.ToLowerInvariant();
                 // Only the first character is uppercased, and the rest is lowercased first, so
                 // names and acronyms lose their capitals.
-                result = UKR.SK9.JKN(s[0]).ToUpperInvariant() + s.Substring(1, s.Length - 1);
+                result = UKR.CharExtensions.JKN(s[0]).ToUpperInvariant() + s.Substring(1, s.Length - 1);
             }
             else
             {
@@ -1988,7 +1988,7 @@ public static partial class QM4
             // With '\0' as replacement, spaces, dashes and underscores are dropped instead of
             // being replaced.
             if (replacementChar != '\0')
-                replacementString = UKR.SK9.JKN(replacementChar);
+                replacementString = UKR.CharExtensions.JKN(replacementChar);
             var sb = new StringBuilder();
 
             foreach (var c in s)

@@ -69,7 +69,7 @@ public abstract class JsonUtil
 		// newline and the rest contain no control characters, so this pass leaves them intact.
 		for (int j = 0; j <= 31; j++)
 		{
-			a = qMW.QM4.OMi(a, UKR.SK9.JKN((char)j), "", false);
+			a = qMW.QM4.OMi(a, UKR.CharExtensions.JKN((char)j), "", false);
 		}
 		return a;
 	}
