@@ -2,7 +2,7 @@ namespace Entries {
 
     public class Entry {
         public ushort GetAddress () => address; private readonly ushort address;
-        public hENi.kEN3 Type => type; private readonly hENi.kEN3 type;
+        public hENi.ResourceQualifierKind Type => type; private readonly hENi.ResourceQualifierKind type;
         public ushort Priority => priority; private readonly ushort priority;
         public float GetOffset () => offset; private readonly float offset;
         public string Value => value; private readonly string value;
@@ -11,7 +11,7 @@ namespace Entries {
         /// used in the shared index array.
         /// </summary>
         internal Entry (ushort address,
-           hENi.kEN3 type,
+           hENi.ResourceQualifierKind type,
            ushort priority,
            float offset,
            string value) => (this.address,

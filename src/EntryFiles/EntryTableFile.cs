@@ -52,7 +52,7 @@ namespace EntryFiles {
                 // Only the type and the 32-bit string offset of each value record are kept; the
                 // other three 16-bit fields are read to stay aligned.
                 reader.ReadUInt16();
-                var type = (hENi.kEN3)reader.ReadUInt16();
+                var type = (hENi.ResourceQualifierKind)reader.ReadUInt16();
                 reader.ReadUInt16();
                 reader.ReadUInt16();
                 valueRecords.Add(new ValueRecord(type, reader.ReadUInt32()));
@@ -131,9 +131,9 @@ namespace EntryFiles {
         }
 
         private struct ValueRecord {
-            public hENi.kEN3 Type;
+            public hENi.ResourceQualifierKind Type;
             public uint StringOffset;
-            public ValueRecord (hENi.kEN3 type, uint stringOffset) => (Type, StringOffset) = (type, stringOffset);
+            public ValueRecord (hENi.ResourceQualifierKind type, uint stringOffset) => (Type, StringOffset) = (type, stringOffset);
         }
     }
 

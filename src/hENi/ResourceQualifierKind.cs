@@ -10,7 +10,7 @@ namespace hENi;
 /// Members take implicit values from zero upward, so inserting or reordering shifts every stored or
 /// exchanged number.
 /// </summary>
-public enum kEN3
+public enum ResourceQualifierKind
 {
     Language,
     Contrast,

@@ -38,11 +38,11 @@ namespace GarneNix.Tests.Data
 
             Assert.Equal(2, file.GetEntries().Count);
             var first = file.GetEntries()[0];
-            Assert.Equal(hENi.kEN3.Language, first.Type);
+            Assert.Equal(hENi.ResourceQualifierKind.Language, first.Type);
             Assert.Equal("en-US", first.Value);
             Assert.Equal(700, first.Priority);
             Assert.Equal(2.5f, first.GetOffset());
-            Assert.Equal(hENi.kEN3.Scale, file.GetEntries()[1].Type);
+            Assert.Equal(hENi.ResourceQualifierKind.Scale, file.GetEntries()[1].Type);
             Assert.Equal("200", file.GetEntries()[1].Value);
 
             var set = Assert.Single(file.GetSets());
