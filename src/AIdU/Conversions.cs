@@ -42,7 +42,7 @@ namespace AIdU
     {
         internal static string Describe(System.Exception ex, bool forPublicDisplay, bool includeExceptionMessage, bool includeStackTrace, int totalRadiatingFromSource)
         {
-            return Melvorix.MsW.Es9(ex, forPublicDisplay, includeExceptionMessage, includeStackTrace, totalRadiatingFromSource) ?? "";
+            return Melvorix.ExceptionHelper.Es9(ex, forPublicDisplay, includeExceptionMessage, includeStackTrace, totalRadiatingFromSource) ?? "";
         }
     }
 

@@ -80,7 +80,7 @@ namespace AIkK
                 using ( pIJO.AIJB<ElvoRio.BFNativeInterfaces.ITaskbarList3> taskbarList = ElvoRio.BFNativeInterfaceHelpers.GetITaskbarList3_CallsHrInit ( true ) )
                 {
                     // A zero icon handle removes the overlay, so no bitmap is needed here.
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().SetOverlayIcon ( windowHandle, System.IntPtr.Zero, "" ), InH5.AnHh.KnQX ( -1364189781 ^ -1255632961 ^ 110414493 ^ BnLs.inLf.pn4Q.HnLV ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().SetOverlayIcon ( windowHandle, System.IntPtr.Zero, "" ), InH5.AnHh.KnQX ( -1364189781 ^ -1255632961 ^ 110414493 ^ BnLs.inLf.pn4Q.HnLV ), "" );
                     return true;
                 }
             }
@@ -102,7 +102,7 @@ namespace AIkK
                 {
                     // No-progress hides the taskbar progress bar entirely, and any earlier value
                     // is not shown.
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().SetProgressState ( windowHandle, ElvoRio.BFNativeEnums.TaskbarProgressStateEnum.TBPF_NOPROGRESS ), InH5.AnHh.KnQX ( -745913582 ^ -315322400 ^ BnLs.inLf.pn4Q.Gn4D ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().SetProgressState ( windowHandle, ElvoRio.BFNativeEnums.TaskbarProgressStateEnum.TBPF_NOPROGRESS ), InH5.AnHh.KnQX ( -745913582 ^ -315322400 ^ BnLs.inLf.pn4Q.Gn4D ), "" );
                     return true;
                 }
             }
@@ -121,7 +121,7 @@ namespace AIkK
                 using ( pIJO.AIJB<ElvoRio.BFNativeInterfaces.ITaskbarList3> taskbarList = ElvoRio.BFNativeInterfaceHelpers.GetITaskbarList3_CallsHrInit ( true ) )
                 {
                     // The indeterminate state shows a marquee and takes no value.
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().SetProgressState ( windowHandle, ElvoRio.BFNativeEnums.TaskbarProgressStateEnum.TBPF_INDETERMINATE ), InH5.AnHh.KnQX ( -252404653 ^ -1414383852 ^ BnLs.inLf.pn4Q.Yn4z ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().SetProgressState ( windowHandle, ElvoRio.BFNativeEnums.TaskbarProgressStateEnum.TBPF_INDETERMINATE ), InH5.AnHh.KnQX ( -252404653 ^ -1414383852 ^ BnLs.inLf.pn4Q.Yn4z ), "" );
                     return true;
                 }
             }
@@ -169,12 +169,12 @@ namespace AIkK
                 // Init
                 using ( pIJO.AIJB<ElvoRio.BFNativeInterfaces.ITaskbarList3> taskbarList = ElvoRio.BFNativeInterfaceHelpers.GetITaskbarList3_CallsHrInit ( true ) )
                 {
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().SetProgressValue ( windowHandle, current, total ), InH5.AnHh.KnQX ( unchecked ( -1702607780 - 365030530 ) ^ -1548929499 ^ BnLs.inLf.pn4Q.wn4j ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().SetProgressValue ( windowHandle, current, total ), InH5.AnHh.KnQX ( unchecked ( -1702607780 - 365030530 ) ^ -1548929499 ^ BnLs.inLf.pn4Q.wn4j ), "" );
                     // The state is set after the value because, with the taskbar API, setting a
                     // value while the state is no-progress or indeterminate switches the bar to
                     // normal. Setting the state second makes the requested state, such as paused
                     // or error, the one shown.
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().SetProgressState ( windowHandle, state ), InH5.AnHh.KnQX ( 1641767670 ^ 148426766 ^ BnLs.inLf.pn4Q.lnWs ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().SetProgressState ( windowHandle, state ), InH5.AnHh.KnQX ( 1641767670 ^ 148426766 ^ BnLs.inLf.pn4Q.lnWs ), "" );
                     return true;
                 }
             }
@@ -231,7 +231,7 @@ namespace AIkK
                 // AddTab lives on the base ITaskbarList interface, so ITaskbarList3 is not needed.
                 // The COM object is released when the using ends, before true is returned.
                 using ( pIJO.AIJB<ElvoRio.BFNativeInterfaces.ITaskbarList> taskbarList = ElvoRio.BFNativeInterfaceHelpers.GetITaskbarList_CallsHrInit ( true ) )
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().AddTab ( windowHandle ), InH5.AnHh.KnQX ( -230338834 ^ -1464869370 ^ BnLs.inLf.pn4Q.enWF ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().AddTab ( windowHandle ), InH5.AnHh.KnQX ( -230338834 ^ -1464869370 ^ BnLs.inLf.pn4Q.enWF ), "" );
                 // True only means the AddTab result check did not throw.
                 return true;
             }
@@ -249,7 +249,7 @@ namespace AIkK
             {
                 // Init
                 using ( pIJO.AIJB<ElvoRio.BFNativeInterfaces.ITaskbarList> taskbarList = ElvoRio.BFNativeInterfaceHelpers.GetITaskbarList_CallsHrInit ( true ) )
-                    Melvorix.MsW.RsC ( taskbarList.kIJ3 ().DeleteTab ( windowHandle ), InH5.AnHh.KnQX ( 2072922194 ^ 1439486978 ^ BnLs.inLf.pn4Q.bn42 ), "" );
+                    Melvorix.ExceptionHelper.RsC ( taskbarList.kIJ3 ().DeleteTab ( windowHandle ), InH5.AnHh.KnQX ( 2072922194 ^ 1439486978 ^ BnLs.inLf.pn4Q.bn42 ), "" );
                 // True only means the DeleteTab result check did not throw.
                 return true;
             }

@@ -400,7 +400,7 @@ namespace BFDataFileHandlers
             {
                 if (IsConsoleOutputAllowed)
                 {
-                    PdH.Gdr.Xdf(L.T(91) + Melvorix.MsW.Es9(e, false, true, true, 0), true);
+                    PdH.Gdr.Xdf(L.T(91) + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0), true);
                 }
 
                 // Each failed write is counted, and a successful flush resets the count. At
@@ -516,7 +516,7 @@ namespace BFDataFileHandlers
             {
                 trimFailureCount++;
                 dITI.wITl.eITd(null, true, L.T(96), L.T(97), 0,
-                    L.T(111) + path + L.T(112) + Environment.NewLine + Melvorix.MsW.Es9(ex, false, true, true, 0), false,
+                    L.T(111) + path + L.T(112) + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), false,
                     ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true);
             }
         }
@@ -577,7 +577,7 @@ namespace BFDataFileHandlers
             {
                 if (IsConsoleOutputAllowed)
                 {
-                    PdH.Gdr.Xdf(L.T(101) + Melvorix.MsW.Es9(e, false, true, true, 0), true);
+                    PdH.Gdr.Xdf(L.T(101) + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0), true);
                 }
 
                 // Shares the failure counter with FlushBufferToFile; reaching 100 here disables

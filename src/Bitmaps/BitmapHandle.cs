@@ -29,8 +29,8 @@ namespace Bitmaps
             Handle = newBitmap.GetHbitmap();
             if (Handle != IntPtr.Zero) return;
             // A zero handle only throws when Required is true; the message adds the file name and
-            // the text from Melvorix.MsW.AsA.
-            if (Required && Handle == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(1163787770 << 6 ^ 677663115 ^ BnLs.inLf.pn4Q.xn4y) + FName + InH5.AnHh.KnQX(-962612217 ^ -274360473 ^ BnLs.inLf.pn4Q.Tn48) + Melvorix.MsW.AsA());
+            // the text from Melvorix.ExceptionHelper.AsA.
+            if (Required && Handle == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(1163787770 << 6 ^ 677663115 ^ BnLs.inLf.pn4Q.xn4y) + FName + InH5.AnHh.KnQX(-962612217 ^ -274360473 ^ BnLs.inLf.pn4Q.Tn48) + Melvorix.ExceptionHelper.AsA());
         }
 
         public BitmapHandle(string FName, bool Required, Bitmap newBitmap, Color Background)
@@ -41,7 +41,7 @@ namespace Bitmaps
             // transparency leaves uncovered.
             Handle = newBitmap.GetHbitmap(Background);
             if (Handle != IntPtr.Zero) return;
-            if (Required && Handle == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(-1857822558 ^ -31680887 ^ BnLs.inLf.pn4Q.sn4E) + FName + InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -2066071098 ^ BnLs.inLf.pn4Q.VnWS) + Melvorix.MsW.AsA());
+            if (Required && Handle == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(-1857822558 ^ -31680887 ^ BnLs.inLf.pn4Q.sn4E) + FName + InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -2066071098 ^ BnLs.inLf.pn4Q.VnWS) + Melvorix.ExceptionHelper.AsA());
         }
 
         /// <summary>

@@ -243,7 +243,7 @@ namespace CalroRel
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
 
-                PISU.TIS2.NIS0(qngO(), Rngm, ingJ(), BFMessageBlockModeEnum.Block, qngO().bIs1().tIdi() + InH5.AnHh.KnQX(unchecked(-(-59060572)) ^ 1982803293 ^ BnLs.inLf.pn4Q.RnLJ) + Melvorix.MsW.Es9(ex, true, true, true, 0), BFMessageFocusModeEnum.DoNothing);
+                PISU.TIS2.NIS0(qngO(), Rngm, ingJ(), BFMessageBlockModeEnum.Block, qngO().bIs1().tIdi() + InH5.AnHh.KnQX(unchecked(-(-59060572)) ^ 1982803293 ^ BnLs.inLf.pn4Q.RnLJ) + Melvorix.ExceptionHelper.Es9(ex, true, true, true, 0), BFMessageFocusModeEnum.DoNothing);
             }
         }
 

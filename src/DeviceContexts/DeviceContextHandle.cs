@@ -37,7 +37,7 @@ namespace DeviceContexts
             int y = (int)G.Transform.OffsetY;
             graphics = G;
             Hdc = G.GetHdc();
-            if (Hdc == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(-1425942415 ^ -1040019753 ^ BnLs.inLf.pn4Q.lnWs) + FName + InH5.AnHh.KnQX(2134716651 << 6 ^ -1159329467 ^ BnLs.inLf.pn4Q.RnLJ) + Melvorix.MsW.AsA());
+            if (Hdc == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(-1425942415 ^ -1040019753 ^ BnLs.inLf.pn4Q.lnWs) + FName + InH5.AnHh.KnQX(2134716651 << 6 ^ -1159329467 ^ BnLs.inLf.pn4Q.RnLJ) + Melvorix.ExceptionHelper.AsA());
             // A non-zero transform offset is carried over to the HDC as the viewport origin, so
             // native drawing lines up with the Graphics.
             if (x == 0 && y == 0) return;
@@ -52,7 +52,7 @@ namespace DeviceContexts
             // A window DC from GetDC must be returned with ReleaseDC on the same window handle.
             Hdc = GetDC(windowHandle);
             if (Hdc != IntPtr.Zero) return;
-            if (Hdc == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(~1022739090 ^ -432381014 ^ BnLs.inLf.pn4Q.YnLz) + FName + InH5.AnHh.KnQX(-385063868 ^ -1972594786 ^ BnLs.inLf.pn4Q.LnLm) + Melvorix.MsW.AsA());
+            if (Hdc == IntPtr.Zero) throw new Exception(InH5.AnHh.KnQX(~1022739090 ^ -432381014 ^ BnLs.inLf.pn4Q.YnLz) + FName + InH5.AnHh.KnQX(-385063868 ^ -1972594786 ^ BnLs.inLf.pn4Q.LnLm) + Melvorix.ExceptionHelper.AsA());
         }
 
         public void Dispose()

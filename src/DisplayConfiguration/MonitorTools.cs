@@ -172,7 +172,7 @@ namespace SIQ3
                 // Only the ACTIVE bit is added here. The other flags on the path are kept.
                 displayConfigPaths[monitorPathInfoIndex].flags |= BFNativeEnums.DISPLAYCONFIG_PATH_INFO_FlagsEnum.DISPLAYCONFIG_PATH_ACTIVE;
 
-                Melvorix.MsW.RsC(SetDisplayConfigRawUITHREADONLY(bfData, iE1T.ApplyAndSaveSettings, displayConfigPaths, displayConfigModes, BFNativeEnums.SetDisplayConfigFlagsEnum.NULL, "EnableMonitorUITHREADONLY::e.2"), "EnableMonitorUITHREADONLY::e.3", "");
+                Melvorix.ExceptionHelper.RsC(SetDisplayConfigRawUITHREADONLY(bfData, iE1T.ApplyAndSaveSettings, displayConfigPaths, displayConfigModes, BFNativeEnums.SetDisplayConfigFlagsEnum.NULL, "EnableMonitorUITHREADONLY::e.2"), "EnableMonitorUITHREADONLY::e.3", "");
 
                 return true;
             }

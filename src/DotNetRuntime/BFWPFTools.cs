@@ -249,7 +249,7 @@ namespace DotNetRuntime
             catch (Exception e)
             {
                 wITl.VITc(RsxL.Current.Rsx.Language.AliasRsxCurrentRsxLanguageNetFrameworkGetFullFileNameForAssemblyIfExistsEsGivenThisNameTheResolveFailedAasB + QM4.aZS(name), e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                method = RsxL.Current.Rsx.Language.Microsoft.Windows.LogsMod.Zs8.MsOb + Melvorix.MsW.Es9(e, false, true, true, 0);
+                method = RsxL.Current.Rsx.Language.Microsoft.Windows.LogsMod.Zs8.MsOb + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0);
                 return "";
             }
         }
@@ -310,7 +310,7 @@ namespace FT9
                         // rights. This throws, and the catch below maps it to Process_DPI_Unaware.
                         if (bFProcess.wIJD() != IntPtr.Zero)
                         {
-                            MsW.RsC(GetProcessDpiAwareness(bFProcess.wIJD(), out ProcessDpiAwarenessEnum ProcessDpiAwareness), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetProcessDPIAwarenessGetProcessDpiAwarenessNotAccessibleForDpiAwarenessCall, "");
+                            ExceptionHelper.RsC(GetProcessDpiAwareness(bFProcess.wIJD(), out ProcessDpiAwarenessEnum ProcessDpiAwareness), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetProcessDPIAwarenessGetProcessDpiAwarenessNotAccessibleForDpiAwarenessCall, "");
                             return ProcessDpiAwareness;
                         }
                         throw new Exception(RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetProcessDPIAwarenessGetProcessDpiAwarenessNotAccessibleForDpiAwarenessCall);
@@ -322,7 +322,7 @@ namespace FT9
                     {
                         if (tempOpen.wIJD() != IntPtr.Zero)
                         {
-                            MsW.RsC(GetProcessDpiAwareness(tempOpen.wIJD(), out ProcessDpiAwarenessEnum ProcessDpiAwareness), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetProcessDPIAwarenessGetProcessDpiAwarenessNotAccessibleForDpiAwarenessCall, "");
+                            ExceptionHelper.RsC(GetProcessDpiAwareness(tempOpen.wIJD(), out ProcessDpiAwarenessEnum ProcessDpiAwareness), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetProcessDPIAwarenessGetProcessDpiAwarenessNotAccessibleForDpiAwarenessCall, "");
                             return ProcessDpiAwareness;
                         }
                         throw new Exception(RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetProcessDPIAwarenessGetProcessDpiAwarenessNotAccessibleForDpiAwarenessCall);
@@ -353,7 +353,7 @@ namespace FT9
                     dpiY = 1;
                     return false; //not supported
                 }
-                MsW.RsC(GetDpiForMonitor(hMonitor, dpiType, out dpiX, out dpiY), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorIntPtrHmonitorCallFailed2 + D5Q.ToStringBF(hMonitor) + RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorDebugInfo + debugInfo, "");
+                ExceptionHelper.RsC(GetDpiForMonitor(hMonitor, dpiType, out dpiX, out dpiY), RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorIntPtrHmonitorCallFailed2 + D5Q.ToStringBF(hMonitor) + RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageDpiAwarenessSafeGetDpiForMonitorDebugInfo + debugInfo, "");
                 return true;
             }
             catch (Exception ex)

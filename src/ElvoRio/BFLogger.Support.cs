@@ -46,7 +46,7 @@ namespace ElvoRio
             string text = record.messageToWrite;
             if (record.exceptionCanBeNull != null)
             {
-                text = (text + Environment.NewLine + Melvorix.MsW.Es9(record.exceptionCanBeNull, false, true, true, 0)).Trim();
+                text = (text + Environment.NewLine + Melvorix.ExceptionHelper.Es9(record.exceptionCanBeNull, false, true, true, 0)).Trim();
             }
             LoggingRecord full = new LoggingRecord(record.methodFileName, record.methodName, record.sourceLineNumber, record.userComment ?? "", text, record.exceptionCanBeNull, record.logMode, record.logLevel, showAlertOnFail, false);
             if (ThreadLog.TryWriteLine(full, trimDuplicateEntries))

@@ -28,7 +28,7 @@ namespace ElvoRio
             var holder = new pIJO.AIJB<T>(releaseOnDispose, typeof(T).Name, (T)(object)new CTaskbarList());
             try
             {
-                Melvorix.MsW.RsC(hrInit(holder.kIJ3()), typeof(T).Name + ".HrInit", "");
+                Melvorix.ExceptionHelper.RsC(hrInit(holder.kIJ3()), typeof(T).Name + ".HrInit", "");
                 return holder;
             }
             catch

@@ -172,11 +172,11 @@ namespace ElvoRio
             {
                 if (windowHandle != IntPtr.Zero)
                 {
-                    Melvorix.MsW.RsC(resolver.GetAppIDForWindow(windowHandle, out string windowAppId, out uint _, out uint _, out uint _), "GetAppIDForWindow", "");
+                    Melvorix.ExceptionHelper.RsC(resolver.GetAppIDForWindow(windowHandle, out string windowAppId, out uint _, out uint _, out uint _), "GetAppIDForWindow", "");
                     return windowAppId ?? "";
                 }
                 IntPtr appId;
-                Melvorix.MsW.RsC(resolver.GetAppIDForProcess(processId, out appId, out int _, out int _, out int _), "GetAppIDForProcess", "");
+                Melvorix.ExceptionHelper.RsC(resolver.GetAppIDForProcess(processId, out appId, out int _, out int _, out int _), "GetAppIDForProcess", "");
                 try
                 {
                     return appId == IntPtr.Zero ? "" : Marshal.PtrToStringUni(appId) ?? "";

@@ -15,10 +15,10 @@ namespace ElvoRio
             return Wma.tme.EkA(count, zeroUnit, oneUnit, manyUnit, numberFormat);
         }
 
-        /// <summary>An exception as the text an error box shows (Melvorix.MsW.Es9 for public display).</summary>
+        /// <summary>An exception as the text an error box shows (Melvorix.ExceptionHelper.Es9 for public display).</summary>
         public static string ConvertExceptionToString(Exception ex)
         {
-            return Melvorix.MsW.Es9(ex, true, true, true, 0) ?? "";
+            return Melvorix.ExceptionHelper.Es9(ex, true, true, true, 0) ?? "";
         }
 
         /// <summary>

@@ -414,7 +414,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -436,7 +436,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -518,7 +518,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -540,7 +540,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -574,7 +574,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -599,7 +599,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -618,7 +618,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -637,7 +637,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -656,7 +656,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -693,7 +693,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -799,7 +799,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -821,7 +821,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -840,7 +840,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -859,7 +859,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -920,7 +920,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -939,7 +939,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 
@@ -958,7 +958,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address, e);
+            throw Melvorix.ExceptionHelper.IsO(address, e);
         }
     }
 
@@ -977,7 +977,7 @@ public partial class KI8N : WebClient
         }
         catch (Exception e)
         {
-            throw Melvorix.MsW.IsO(address.ToString(), e);
+            throw Melvorix.ExceptionHelper.IsO(address.ToString(), e);
         }
     }
 

@@ -94,7 +94,7 @@ namespace GarneNix
                 // The failure is always logged, but the blocking message is shown only when this
                 // value is set.
                 if (zIfU.GIf2.TIsX != null) {
-                    PISU.TIS2.NIS0(zIfU.GIf2.TIsX, BFPublicEnums.LinkTagID.NULL, this.ParentForm as ValtaRel.ThemedForm, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex, false, true, true, 0), BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
+                    PISU.TIS2.NIS0(zIfU.GIf2.TIsX, BFPublicEnums.LinkTagID.NULL, this.ParentForm as ValtaRel.ThemedForm, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
                 }
             }
         }

@@ -105,7 +105,7 @@ namespace GarneNix
                 // hash, not in note, and the result is false.
                 if (isRetry)
                 {
-                    hash = AnHh.KnQX(-1160861851 << 1 ^ 1452147750 ^ BnLs.inLf.pn4Q.Pn46) + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                    hash = AnHh.KnQX(-1160861851 << 1 ^ 1452147750 ^ BnLs.inLf.pn4Q.Pn46) + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
                     note = "";
                     return false;
                 }

@@ -435,7 +435,7 @@ namespace GarneNix
 
                     // The native return code is checked first, so a failed call stops here before
                     // the state value is looked at.
-                    Melvorix.MsW.RsC(BFNativeMethods.SLIsGenuineLocal(ref slidGenuineConnectionObject, out BFNativeEnums.SLIsGenuineLocalStateEnum licensingStatus, IntPtr.Zero), InH5.AnHh.KnQX(-230338834 ^ -1381307769 ^ BnLs.inLf.pn4Q.FnLq), ""); // SLGenuineState.SL_GEN_STATE_IS_GENUINE
+                    Melvorix.ExceptionHelper.RsC(BFNativeMethods.SLIsGenuineLocal(ref slidGenuineConnectionObject, out BFNativeEnums.SLIsGenuineLocalStateEnum licensingStatus, IntPtr.Zero), InH5.AnHh.KnQX(-230338834 ^ -1381307769 ^ BnLs.inLf.pn4Q.FnLq), ""); // SLGenuineState.SL_GEN_STATE_IS_GENUINE
                     // Any state other than genuine, including states that may still allow use, is
                     // treated as not activated. The state name is added to the logged message.
                     if (licensingStatus != BFNativeEnums.SLIsGenuineLocalStateEnum.SL_GEN_STATE_IS_GENUINE)

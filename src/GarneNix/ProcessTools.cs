@@ -523,7 +523,7 @@ namespace GarneNix
                 // int.MinValue marks failure. On success exitCode is always 0, because the child's
                 // real exit code is never read.
                 exitCode = int.MinValue;
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
                 return false;
             }
 
@@ -716,7 +716,7 @@ namespace GarneNix
 
                         // A failed HRESULT from QueryService throws, which makes the method return
                         // false so callers can fall back.
-                        Melvorix.MsW.RsC(serviceProvider.Get().QueryService(ref SID_STopLevelBrowser, ref guidOfIShellBrowser, out shellBrowser.Instance), "QueryService", "");
+                        Melvorix.ExceptionHelper.RsC(serviceProvider.Get().QueryService(ref SID_STopLevelBrowser, ref guidOfIShellBrowser, out shellBrowser.Instance), "QueryService", "");
 
                         #region Process with unelevated privileges
 
@@ -759,7 +759,7 @@ namespace GarneNix
 
                 CApplicationActivationManager pam = new CApplicationActivationManager();
 
-                Melvorix.MsW.RsC(pam.ActivateApplication(universalAppId, null, 0, out processId), "ActivateApplication", "");
+                Melvorix.ExceptionHelper.RsC(pam.ActivateApplication(universalAppId, null, 0, out processId), "ActivateApplication", "");
 
                 // A zero process ID counts as failure even when the activation call itself
                 // succeeded.

@@ -104,7 +104,7 @@ namespace GarneNix
             catch (Exception e)
             {
                 dITI.wITl.VITc("", e, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1038437996 ^ -329331740 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -1013247663 ^ BnLs.inLf.pn4Q.An4g), 81);
-                TIS2.ShowError(bfData, null, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, InH5.AnHh.KnQX(520396443 >> 3 ^ 159913375 ^ BnLs.inLf.pn4Q.RnLG) + Environment.NewLine + Melvorix.MsW.Es9(e, false, true, true, 0), "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true);
+                TIS2.ShowError(bfData, null, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, InH5.AnHh.KnQX(520396443 >> 3 ^ 159913375 ^ BnLs.inLf.pn4Q.RnLG) + Environment.NewLine + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0), "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true);
                 return true;
             }
         }

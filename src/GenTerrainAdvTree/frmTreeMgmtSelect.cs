@@ -52,7 +52,7 @@ namespace GenTerrainAdvTree
                 // ShowError needs bfData, so a null bfData is only logged, with no message box.
                 if (bfData != null)
                 {
-                    PISU.TIS2.ShowError(bfData, owner, BFMessageBlockModeEnum.Block, bfData.bIs1().tIdi() + AnHh.KnQX(-696440947 >> 6 ^ -1478484460 ^ BnLs.inLf.pn4Q.XnLw) + Melvorix.MsW.Es9(ex, false, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                    PISU.TIS2.ShowError(bfData, owner, BFMessageBlockModeEnum.Block, bfData.bIs1().tIdi() + AnHh.KnQX(-696440947 >> 6 ^ -1478484460 ^ BnLs.inLf.pn4Q.XnLw) + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
                 }
                 selectedItem = null;
                 return false;

@@ -40,7 +40,7 @@ namespace HIo5
                 {
                     uint reserved1, reserved2, reserved3;
                     // The three uint outputs are required by the call but never read.
-                    Melvorix.MsW.RsC(bfData.wIsi().AppIDResolverWin10THROWS.kIJ3().GetAppIDForWindow(windowHandle, out appId, out reserved1, out reserved2, out reserved3), "IoHandler.ResolveAppUserModelId GetAppIDForWindow", "");
+                    Melvorix.ExceptionHelper.RsC(bfData.wIsi().AppIDResolverWin10THROWS.kIJ3().GetAppIDForWindow(windowHandle, out appId, out reserved1, out reserved2, out reserved3), "IoHandler.ResolveAppUserModelId GetAppIDForWindow", "");
                 }
 
                 //results ending in this suffix are not cached

@@ -336,7 +336,7 @@ namespace HIo5
 			}
 			catch (Exception ex)
 			{
-			reason = $"FAIL: threw: {Melvorix.MsW.Es9(ex, false, true, true)}";
+			reason = $"FAIL: threw: {Melvorix.ExceptionHelper.Es9(ex, false, true, true)}";
 			BFLogger.RLog($"{vIoM(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)}", ex);
 			// On failure rectCurrent is Rectangle.Empty, not the last rect read.
 			rectCurrent = Rectangle.Empty;

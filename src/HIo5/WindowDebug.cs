@@ -269,7 +269,7 @@ namespace HIo5
                 // Any failure is logged together with a description of the window, and the method
                 // returns false with the exception text in reason instead of throwing.
                 dITI.wITl.VITc(string.Concat(InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 686528954 ^ BnLs.inLf.pn4Q.VnWg), vIoM(windowHandleToCheck, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal)), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(746894496 ^ 1962831710 ^ BnLs.inLf.pn4Q.An4B), InH5.AnHh.KnQX(-364667116 >> 3 ^ -1222303340 ^ BnLs.inLf.pn4Q.An4g), 239);
-                reason = string.Concat(InH5.AnHh.KnQX(1447085603 ^ 1294154418 ^ BnLs.inLf.pn4Q.qnWE), Melvorix.MsW.Es9(ex, false, true, true, 0));
+                reason = string.Concat(InH5.AnHh.KnQX(1447085603 ^ 1294154418 ^ BnLs.inLf.pn4Q.qnWE), Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0));
                 result = false;
             }
 

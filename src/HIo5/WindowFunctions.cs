@@ -100,7 +100,7 @@ namespace HIo5
                 // Every failure returns false, so a false result alone does not tell "not modal"
                 // apart from "check failed"; the reason text does.
                 LogWriter.Log("", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                reason = nameof(WindowFunctions) + "." + nameof(IsWindowModalOfOwnerWindow) + " failed: " + Melvorix.MsW.Es9(exception, false, true, true, 0);
+                reason = nameof(WindowFunctions) + "." + nameof(IsWindowModalOfOwnerWindow) + " failed: " + Melvorix.ExceptionHelper.Es9(exception, false, true, true, 0);
                 return false;
             }
         }

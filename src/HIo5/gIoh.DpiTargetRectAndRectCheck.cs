@@ -241,7 +241,7 @@ namespace HIo5
                 dITI.wITl.VITc($"{InH5.AnHh.KnQX(-1954357114 ^ -1191936056 ^ BnLs.inLf.pn4Q.VnWg)}{timerRetryTimeout.WIid()}{InH5.AnHh.KnQX(1381925561 ^ 406167723 ^ BnLs.inLf.pn4Q.An4g)}{wiC.RiD.ToStringBF(rectTarget)}{InH5.AnHh.KnQX(873860987 ^ 1268640393 ^ BnLs.inLf.pn4Q.UnLk)}{vIoM(windowHandle, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, false, ElvoRio.BFPublicEnums.BFWindowDebugModeEnum.Normal)}", exTimer, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-962612217 ^ -1641944045 ^ BnLs.inLf.pn4Q.XnLw), InH5.AnHh.KnQX(-1409282273 ^ -642939512 ^ BnLs.inLf.pn4Q.RnLJ), 2112);
                 // Only the exception path sets reasonOut here; on a normal return it comes from
                 // the worker.
-                reasonOut = string.Concat(InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 708168054 ^ BnLs.inLf.pn4Q.Pn46), Melvorix.MsW.Es9(exTimer, false, true, true, 0));
+                reasonOut = string.Concat(InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 708168054 ^ BnLs.inLf.pn4Q.Pn46), Melvorix.ExceptionHelper.Es9(exTimer, false, true, true, 0));
             }
 
             return false;

@@ -18,7 +18,7 @@ using static ElvoRio.BFNativeMethods;
 
 using static FIb3.VIb5;
 
-using static Melvorix.MsW;
+using static Melvorix.ExceptionHelper;
 using static Melvorix.dITI;
 
 using static ElvoRio.BFWindowHandleHelper;
@@ -165,7 +165,7 @@ namespace HIo5
                 dITI.wITl.VITc(KnQX(725043382 << 2 ^ -671359561 ^ BnLs.inLf.pn4Q.rnWv) + s5L.D5Q.ToStringBF(windowHandle), ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, KnQX(-1903482288 ^ -410420242 ^ BnLs.inLf.pn4Q.lnWs), KnQX(-364667116 >> 3 ^ -663145455 ^ BnLs.inLf.pn4Q.YnLz), 148);
                 // This method never throws. On failure, the text carries the handle and the
                 // exception details.
-                returnText = KnQX(unchecked(-(961298302)) ^ -1446167076 ^ BnLs.inLf.pn4Q.anLK) + s5L.D5Q.ToStringBF(windowHandle) + KnQX(-1064210425 ^ -1242899893 ^ BnLs.inLf.pn4Q.cn4i) + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                returnText = KnQX(unchecked(-(961298302)) ^ -1446167076 ^ BnLs.inLf.pn4Q.anLK) + s5L.D5Q.ToStringBF(windowHandle) + KnQX(-1064210425 ^ -1242899893 ^ BnLs.inLf.pn4Q.cn4i) + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return returnText;
         }

@@ -79,7 +79,7 @@ namespace Ifc {
             /// </summary>
             public override bool Initialize(IFilterGraph graph, IntPtr hwnd, MFVideoAspectRatioMode aspectRatioMode) {
                 try {
-                    Melvorix.MsW.RsC(CoCreateInstance(new Guid("B8E8BD60-0BFE-11D0-AF91-00AA00B67A42"), null, CoCreateInstanceContextFlags.INPROC_SERVER, typeof(IBaseFilter).GUID, out object obj), "Create EVR Failed", "");
+                    Melvorix.ExceptionHelper.RsC(CoCreateInstance(new Guid("B8E8BD60-0BFE-11D0-AF91-00AA00B67A42"), null, CoCreateInstanceContextFlags.INPROC_SERVER, typeof(IBaseFilter).GUID, out object obj), "Create EVR Failed", "");
                     if (obj == null) {
                         throw new Exception("Unable to create the EVR");
                     }
@@ -87,13 +87,13 @@ namespace Ifc {
                     if (evrFilter == null) {
                         throw new Exception("Unable to get IBaseFilter interface for EVR");
                     }
-                    Melvorix.MsW.RsC(graph.AddFilter(evrFilter, "Enhanced Video Renderer"), "Add EVR Filter Failed", "");
+                    Melvorix.ExceptionHelper.RsC(graph.AddFilter(evrFilter, "Enhanced Video Renderer"), "Add EVR Filter Failed", "");
                     IMFGetService iMFGetService = evrFilter as IMFGetService;
                     if (iMFGetService == null) {
                         throw new Exception("Unable to get IMFGetService from EVR");
                     }
                     // Asks the EVR for its display service to get IMFVideoDisplayControl.
-                    Melvorix.MsW.RsC(iMFGetService.GetService(MrVideoRenderService, typeof(IMFVideoDisplayControl).GUID, out obj), "Get MR_VIDEO_DISPLAY_SERVICE Failed on EVR", "");
+                    Melvorix.ExceptionHelper.RsC(iMFGetService.GetService(MrVideoRenderService, typeof(IMFVideoDisplayControl).GUID, out obj), "Get MR_VIDEO_DISPLAY_SERVICE Failed on EVR", "");
                     if (obj == null) {
                         throw new Exception("EVR display service returned NULL");
                     }
@@ -115,7 +115,7 @@ namespace Ifc {
                         prefs |= (MFVideoRenderPrefs.DoNotClipToDevice | MFVideoRenderPrefs.DoNotRepaintOnStop);
                         displayControl.SetRenderingPrefs(prefs);
                     }
-                    Melvorix.MsW.RsC(displayControl.SetAspectRatioMode(aspectRatioMode), "Failed to set for and return aspect ratio mode", "");
+                    Melvorix.ExceptionHelper.RsC(displayControl.SetAspectRatioMode(aspectRatioMode), "Failed to set for and return aspect ratio mode", "");
                     return true;
                 }
                 catch (Exception ex) {
@@ -132,7 +132,7 @@ namespace Ifc {
                         if (displayControl == null) {
                             throw new Exception("EVR display control is NULL");
                         }
-                        Melvorix.MsW.RsC(displayControl.SetVideoWindow(handle), "Failed to set EVR video window", "");
+                        Melvorix.ExceptionHelper.RsC(displayControl.SetVideoWindow(handle), "Failed to set EVR video window", "");
                     }
                     return true;
                 }
@@ -152,7 +152,7 @@ namespace Ifc {
                             throw new Exception("EVR display control is NULL");
                         }
                         RECT bounds2 = new RECT(bounds);
-                        Melvorix.MsW.RsC(displayControl.SetVideoPosition(IntPtr.Zero, ref bounds2), "Failed to set EVR video window", "");
+                        Melvorix.ExceptionHelper.RsC(displayControl.SetVideoPosition(IntPtr.Zero, ref bounds2), "Failed to set EVR video window", "");
                         return true;
                     }
                     return true;
@@ -168,7 +168,7 @@ namespace Ifc {
                         if (displayControl == null) {
                             throw new Exception("EVR display control is NULL");
                         }
-                        Melvorix.MsW.RsC(displayControl.RepaintVideo(), "Failed to repaint", "");
+                        Melvorix.ExceptionHelper.RsC(displayControl.RepaintVideo(), "Failed to repaint", "");
                     }
                     return true;
                 }
@@ -191,7 +191,7 @@ namespace Ifc {
                     }
                     SIZE sz = default(SIZE);
                     SIZE sizeAR = default(SIZE);
-                    Melvorix.MsW.RsC(displayControl.GetNativeVideoSize(ref sz, ref sizeAR), "Failed get to video size from EVR", "");
+                    Melvorix.ExceptionHelper.RsC(displayControl.GetNativeVideoSize(ref sz, ref sizeAR), "Failed get to video size from EVR", "");
                     size = sz.ToSize();
                     return true;
                 }

@@ -130,7 +130,7 @@ namespace Ifc {
                    throw new Exception("MediaPlayer Graph engine is NULL");
                 }
 
-                Melvorix.MsW.RsC(graphBuilder.AddSourceFilter(pszFileName, null, out source), "Failed to AddSourceFilter", "");
+                Melvorix.ExceptionHelper.RsC(graphBuilder.AddSourceFilter(pszFileName, null, out source), "Failed to AddSourceFilter", "");
 
                 if (source == null) {
                     throw new Exception("pSource was NULL");
@@ -276,7 +276,7 @@ namespace Ifc {
                 if (seeking == null) {
                     return 0L;
                 }
-                Melvorix.MsW.esD(seeking.GetDuration(out num), "Retrieving Duration Failed", "");
+                Melvorix.ExceptionHelper.esD(seeking.GetDuration(out num), "Retrieving Duration Failed", "");
                 num2 = num / 10000L;
             }
             catch (Exception ex) {
@@ -304,7 +304,7 @@ namespace Ifc {
                 // NoPositioning leaves the stop time unchanged, so a GIF stop time set earlier
                 // survives the seek.
                 long positionStop = 0L;
-                Melvorix.MsW.esD(iMediaSeeking.SetPositions(ref num, AM_SEEKING_SeekingFlags.AbsolutePositioning, ref positionStop, AM_SEEKING_SeekingFlags.NoPositioning), "Seek Failed", "");
+                Melvorix.ExceptionHelper.esD(iMediaSeeking.SetPositions(ref num, AM_SEEKING_SeekingFlags.AbsolutePositioning, ref positionStop, AM_SEEKING_SeekingFlags.NoPositioning), "Seek Failed", "");
                 result = true;
             }
             catch (Exception ex) {
@@ -324,7 +324,7 @@ namespace Ifc {
                 if (iMediaSeeking == null) {
                     return 0L;
                 }
-                Melvorix.MsW.esD(iMediaSeeking.GetPositions(out num, out _), "GetCurrentPosition Failed", "");
+                Melvorix.ExceptionHelper.esD(iMediaSeeking.GetPositions(out num, out _), "GetCurrentPosition Failed", "");
                 millisecond = num / 10000L;
             }
             catch (Exception ex) {
@@ -387,8 +387,8 @@ namespace Ifc {
                     throw new Exception("Graph does not support seeking");
                 }
                 long num = 0;
-                Melvorix.MsW.esD(iMediaSeeking.GetDuration(out long num2), "GetDuration Failed", "");
-                Melvorix.MsW.esD(iMediaSeeking.SetPositions(ref num, AM_SEEKING_SeekingFlags.NoPositioning, ref num2, AM_SEEKING_SeekingFlags.AbsolutePositioning), "SetPositions Failed", "");
+                Melvorix.ExceptionHelper.esD(iMediaSeeking.GetDuration(out long num2), "GetDuration Failed", "");
+                Melvorix.ExceptionHelper.esD(iMediaSeeking.SetPositions(ref num, AM_SEEKING_SeekingFlags.NoPositioning, ref num2, AM_SEEKING_SeekingFlags.AbsolutePositioning), "SetPositions Failed", "");
                 return true;
             }
             catch (Exception ex) {
@@ -403,7 +403,7 @@ namespace Ifc {
         private bool InitializeGraph() {
             try {
                 TearDownGraph();
-                Melvorix.MsW.RsC(CoCreateInstance(new Guid("E436EBB3-524F-11CE-9F53-0020AF0BA770"), null, CoCreateInstanceContextFlags.INPROC_SERVER, new Guid("56a868a9-0ad4-11ce-b03a-0020af0ba770"), out object obj), "Create FilterGraph Failed", "");
+                Melvorix.ExceptionHelper.RsC(CoCreateInstance(new Guid("E436EBB3-524F-11CE-9F53-0020AF0BA770"), null, CoCreateInstanceContextFlags.INPROC_SERVER, new Guid("56a868a9-0ad4-11ce-b03a-0020af0ba770"), out object obj), "Create FilterGraph Failed", "");
                 if (obj == null) {
                     throw new Exception("Unable to create graph");
                 }
@@ -431,7 +431,7 @@ namespace Ifc {
 
                 // Graph events are posted to the message window as message 32769 and handled in
                 // HandleGraphEvent.
-                Melvorix.MsW.RsC(mediaEvent.SetNotifyWindow(messageWindow.fIuq(), 32769, IntPtr.Zero), "Set Event Window", "");
+                Melvorix.ExceptionHelper.RsC(mediaEvent.SetNotifyWindow(messageWindow.fIuq(), 32769, IntPtr.Zero), "Set Event Window", "");
 
                 State = PlayerState.Stopped;
                 return true;
@@ -508,7 +508,7 @@ namespace Ifc {
                         }
                     }
                 }
-                Melvorix.MsW.esD(pSource.EnumPins(out enumPins), "Failed to enum pins", "");
+                Melvorix.ExceptionHelper.esD(pSource.EnumPins(out enumPins), "Failed to enum pins", "");
                 while ((uint)enumPins.Next(1u, out pin, IntPtr.Zero) == 0u) {
                     // Each pin is rendered on its own; a failing pin does not stop the loop, and
                     // it only counts as success if at least one pin renders.
@@ -550,7 +550,7 @@ namespace Ifc {
         /// </summary>
         private bool AddFilterByCLSID(IGraphBuilder pGraph, Guid clsid, out IBaseFilter ppF, string wszName) {
             try {
-                Melvorix.MsW.RsC(CoCreateInstance(clsid, null, CoCreateInstanceContextFlags.INPROC_SERVER, new Guid("56a86895-0ad4-11ce-b03a-0020af0ba770"), out object obj), "Create DShow Filter Failed", "");
+                Melvorix.ExceptionHelper.RsC(CoCreateInstance(clsid, null, CoCreateInstanceContextFlags.INPROC_SERVER, new Guid("56a86895-0ad4-11ce-b03a-0020af0ba770"), out object obj), "Create DShow Filter Failed", "");
                 if (obj == null) {
                     throw new Exception("Unable to create dshow filter object");
                 }
@@ -561,7 +561,7 @@ namespace Ifc {
                 if (pGraph == null) {
                     throw new Exception("Graph is NULL");
                 }
-                Melvorix.MsW.RsC(pGraph.AddFilter(ppF, wszName), "Filter add failed", "");
+                Melvorix.ExceptionHelper.RsC(pGraph.AddFilter(ppF, wszName), "Filter add failed", "");
                 return true;
             }
             catch (Exception ex) {

@@ -28,7 +28,7 @@ namespace JIJw
                 if (compatibleDc == IntPtr.Zero)
                 {
                     base.Dispose();
-                    throw new Exception("CreateCompatibleDC failed: " + FName + " " + Melvorix.MsW.AsA());
+                    throw new Exception("CreateCompatibleDC failed: " + FName + " " + Melvorix.ExceptionHelper.AsA());
                 }
             }
         }

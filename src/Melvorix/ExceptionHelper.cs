@@ -19,7 +19,7 @@ using System.Net.Http.Headers;
 
 namespace Melvorix
 {
-    public static partial class MsW
+    public static partial class ExceptionHelper
     {
         public delegate void ExceptionCallback(Exception ex);
 

@@ -19,7 +19,7 @@ namespace PISU
             {
                 if (ex != null)
                 {
-                    details = ((details ?? "") + Environment.NewLine + Melvorix.MsW.Es9(ex)).Trim();
+                    details = ((details ?? "") + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex)).Trim();
                 }
                 new GarneNix.MessageBoxes.DialogPresenter(bfData, owner, blockMode, focusMode, needTopMostNoOwner, () => rI23.QI25.Create(bfData, message, details, messageMode));
             }

@@ -42,7 +42,7 @@ namespace PdH
             WriteLineBlank(false);
 
             // As its an exception i am not creating this exception, therefore no need to log it
-            Xdf(Melvorix.MsW.Es9(ex, false, true, true, 0), includeCurrentDateTime);
+            Xdf(Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), includeCurrentDateTime);
             // Shows the closing prompt in red and waits for a key before returning.
             Write_WorkerInternal(ConsoleColor.Red, includeCurrentDateTime);
         }
@@ -219,7 +219,7 @@ namespace PdH
 
         public static void qdQ(Exception ex, bool includeCurrentDateTime = true)
         {
-            Xdf(Melvorix.MsW.Es9(ex, false, true, true, 0), includeCurrentDateTime);
+            Xdf(Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), includeCurrentDateTime);
         }
 
         public static void Xdf(string text, bool includeCurrentDateTime = true)

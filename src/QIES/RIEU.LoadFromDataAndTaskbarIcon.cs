@@ -130,7 +130,7 @@ namespace QIES
                     catch (Exception exUnHandled)
                     {
                         dITI.wITl.VITc(
-                            InH5.AnHh.KnQX(~1619615880 ^ -354921200 ^ BnLs.inLf.pn4Q.RnLJ) + Melvorix.MsW.Es9(exUnHandled, false, true, true, 0),
+                            InH5.AnHh.KnQX(~1619615880 ^ -354921200 ^ BnLs.inLf.pn4Q.RnLJ) + Melvorix.ExceptionHelper.Es9(exUnHandled, false, true, true, 0),
                             null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
@@ -446,7 +446,7 @@ namespace QIES
                 shortcutArgs = "";
                 // The exception text is put into matchMethod so the caller can see why no icon was
                 // found.
-                matchMethod = InH5.AnHh.KnQX(~914771354 ^ -1509937713 ^ BnLs.inLf.pn4Q.anLK) + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                matchMethod = InH5.AnHh.KnQX(~914771354 ^ -1509937713 ^ BnLs.inLf.pn4Q.anLK) + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
                 return null;
             }
         }

@@ -351,7 +351,7 @@ namespace QIES
                 // Any exception in the search is logged and turned into a null result, with the
                 // exception text kept in debugInfo.
                 debugInfo = string.Concat(InH5.AnHh.KnQX(unchecked(1001908837 + 1976675840) ^ -206255803 ^ BnLs.inLf.pn4Q.hnWd),
-                    Melvorix.MsW.Es9(ex, false, true, true, 0));
+                    Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0));
                 buttonImageType = BFIconImageTypeEnum.NULL;
                 imageFilename = "";
                 return null;

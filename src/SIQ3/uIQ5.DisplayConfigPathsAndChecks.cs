@@ -23,12 +23,12 @@ namespace SIQ3
             if (trySuppliedDisplayConfigFirst)
             {
                 if (SetDisplayConfigPathsUITHREADONLY(driverless, reasonForSorting, displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_USE_SUPPLIED_DISPLAY_CONFIG | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_APPLY, "SuppliedDisplayConfig - " + reason_HardwareActionReasonToLog_Text) != 0)
-                    Melvorix.MsW.RsC(SetDisplayConfigPathsUITHREADONLY(driverless, reasonForSorting, displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_APPLY | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_ALLOW_PATH_ORDER_CHANGES | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_TOPOLOGY_SUPPLIED, "TopologySupplied retry - " + reason_HardwareActionReasonToLog_Text), "SuppliedDisplayConfig failed - " + reason_HardwareActionReasonToLog_Text, "");
+                    Melvorix.ExceptionHelper.RsC(SetDisplayConfigPathsUITHREADONLY(driverless, reasonForSorting, displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_APPLY | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_ALLOW_PATH_ORDER_CHANGES | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_TOPOLOGY_SUPPLIED, "TopologySupplied retry - " + reason_HardwareActionReasonToLog_Text), "SuppliedDisplayConfig failed - " + reason_HardwareActionReasonToLog_Text, "");
             }
             else
             {
                 if (SetDisplayConfigPathsUITHREADONLY(driverless, reasonForSorting, displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_APPLY | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_ALLOW_PATH_ORDER_CHANGES | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_TOPOLOGY_SUPPLIED, "TopologySupplied - " + reason_HardwareActionReasonToLog_Text) != 0)
-                    Melvorix.MsW.RsC(SetDisplayConfigPathsUITHREADONLY(driverless, reasonForSorting, displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_USE_SUPPLIED_DISPLAY_CONFIG | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_APPLY, "SuppliedDisplayConfig retry - " + reason_HardwareActionReasonToLog_Text), "TopologySupplied failed - " + reason_HardwareActionReasonToLog_Text, "");
+                    Melvorix.ExceptionHelper.RsC(SetDisplayConfigPathsUITHREADONLY(driverless, reasonForSorting, displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_USE_SUPPLIED_DISPLAY_CONFIG | ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.SDC_APPLY, "SuppliedDisplayConfig retry - " + reason_HardwareActionReasonToLog_Text), "TopologySupplied failed - " + reason_HardwareActionReasonToLog_Text, "");
             }
         }
 

@@ -111,7 +111,7 @@ namespace SIQ3
                 dITI.wITl.VITc(InH5.AnHh.KnQX(-1903482288 ^ -1177021070 ^ BnLs.inLf.pn4Q.InWD) + (monitorFromEnum.BIgo() * 100m).ToString() + InH5.AnHh.KnQX(-1141904921 ^ -258773936 ^ BnLs.inLf.pn4Q.Bn4X) + monitorToSet.DpiScalingPercent.ToString() + InH5.AnHh.KnQX(-653108458 ^ -946717873 ^ BnLs.inLf.pn4Q.xnW0) + monitorToSet.ToString(), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-189008690 ^ -1747013536 ^ BnLs.inLf.pn4Q.LnLm), InH5.AnHh.KnQX(693565282 ^ 1647185003 ^ BnLs.inLf.pn4Q.Bn4X), 91);
 
                 // The returned HRESULT is handed to the result checker together with a message.
-                Melvorix.MsW.RsC(new HResultCodesEnum?(DisplayConfigSetDeviceInfo(ref dpiScaleSet)), InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1685421957 ^ BnLs.inLf.pn4Q.znWL), "");
+                Melvorix.ExceptionHelper.RsC(new HResultCodesEnum?(DisplayConfigSetDeviceInfo(ref dpiScaleSet)), InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 1685421957 ^ BnLs.inLf.pn4Q.znWL), "");
                 return true;
             }
 

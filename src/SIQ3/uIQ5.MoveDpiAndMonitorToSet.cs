@@ -71,7 +71,7 @@ namespace SIQ3
                 // settingsChanged is set before the call, so it stays true even if the call then
                 // throws and the old API takes over.
                 settingsChanged = true;
-                Melvorix.MsW.RsC(SetDisplayConfigRawUITHREADONLY(bfData, setMonitorConfigMode, before_needsApplyReason_stats_hc.displayConfigPaths, before_needsApplyReason_stats_hc.displayConfigModes, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.NULL, "new SetDisplayConfig: " + before_needsApplyReason_stats_hc.needsApplyReason), "SetDisplayConfig: " + before_needsApplyReason_stats_hc.needsApplyReason, "");
+                Melvorix.ExceptionHelper.RsC(SetDisplayConfigRawUITHREADONLY(bfData, setMonitorConfigMode, before_needsApplyReason_stats_hc.displayConfigPaths, before_needsApplyReason_stats_hc.displayConfigModes, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum.NULL, "new SetDisplayConfig: " + before_needsApplyReason_stats_hc.needsApplyReason), "SetDisplayConfig: " + before_needsApplyReason_stats_hc.needsApplyReason, "");
             }
             catch (Exception ex)
             {

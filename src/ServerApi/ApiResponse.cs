@@ -84,12 +84,12 @@ namespace ynb
 
                     // This replaces any message read from the body with the exception text
                     // followed by the raw body.
-                    this.ResponseMessage = (Melvorix.MsW.Es9(ex, true, true, true, 0) + Environment.NewLine + response).Trim();
+                    this.ResponseMessage = (Melvorix.ExceptionHelper.Es9(ex, true, true, true, 0) + Environment.NewLine + response).Trim();
                 }
 
                 if (string.IsNullOrWhiteSpace(this.ResponseMessage))
                 {
-                    this.ResponseMessage = Melvorix.MsW.Es9(ex, true, true, true, 0);
+                    this.ResponseMessage = Melvorix.ExceptionHelper.Es9(ex, true, true, true, 0);
                 }
 
                 BFLogger.VITc("Response error: " + this.PcI + " - " + this.ResponseMessage, logLevel : BFPublicEnums.BFLogLevelEnum.L2_Detailed, logMode: BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, showAlertOnFail: true);
@@ -277,7 +277,7 @@ namespace ynb
 
                 BFAPIResponseStatusEnum rememberStatus = BFPublicEnums.BFAPIResponseStatusEnum.OK;
 
-                string exMessage = EES.yEU.kE4(bfData) + Environment.NewLine + bfData.bIs1().tIdi() + ": " + Melvorix.MsW.Es9(ex, true, true, true, 0);
+                string exMessage = EES.yEU.kE4(bfData) + Environment.NewLine + bfData.bIs1().tIdi() + ": " + Melvorix.ExceptionHelper.Es9(ex, true, true, true, 0);
 
                 wn4.AnL? apiException = ex as wn4.AnL;
                 if (apiException != null)

@@ -23,7 +23,7 @@ namespace TI3T
             pI3g = CreateRoundRectRgn(x, y, x + width, y + height, ellipseWidth, ellipseHeight);
             if (pI3g == IntPtr.Zero)
             {
-                throw new Exception("CreateRoundRectRgn failed " + width + "x" + height + " " + Melvorix.MsW.AsA());
+                throw new Exception("CreateRoundRectRgn failed " + width + "x" + height + " " + Melvorix.ExceptionHelper.AsA());
             }
         }
 

@@ -197,7 +197,7 @@ namespace VALBEBEX
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-                error = Melvorix.MsW.Es9(ex) ?? "";
+                error = Melvorix.ExceptionHelper.Es9(ex) ?? "";
                 if (resetOnError) { keys = ""; }
                 hasHotKeyValue = false;
                 // bfData is checked with ?. but bIs1's result is not, so a null

@@ -313,7 +313,7 @@ namespace VALLATRO
                         if (ownBitmap) bitmap?.Dispose();
                     }
                 }
-                catch (Exception ex) { $"Tried image loading with SkiaSharp - {Melvorix.MsW.Es9(ex, false, true, true)}".Log(BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(1415843426), AnHh.KnQX(-1401315215), 322); }
+                catch (Exception ex) { $"Tried image loading with SkiaSharp - {Melvorix.ExceptionHelper.Es9(ex, false, true, true)}".Log(BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(1415843426), AnHh.KnQX(-1401315215), 322); }
                 // Reports the SVG error when there was one, since that is the more specific cause.
                 // Otherwise it reports a generic failure.
                 throw exForThrowLater ?? new Exception(AnHh.KnQX(-1256133629));

@@ -55,7 +55,7 @@ namespace VVj
 			catch (Exception ex)
 			{
 				dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				PISU.TIS2.ShowError(bfData, owner, BFMessageBlockModeEnum.Block, "QhYCKy8VfjEGAQVmPDd3ABsjBAAOXH0GMB98HQ5qehEKCxJAITMjDzR9FBUASQQ3BB14CEMpfxUnSjABKhorfUEyAA12NTI=|MCUnPit6VFIpHBQ4KSggP1M7NBQrQAMkIj9GMl4bAC42PD5QLE5be15cIQ==\u000D\u000A" + MsW.Es9(ex, true, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+				PISU.TIS2.ShowError(bfData, owner, BFMessageBlockModeEnum.Block, "QhYCKy8VfjEGAQVmPDd3ABsjBAAOXH0GMB98HQ5qehEKCxJAITMjDzR9FBUASQQ3BB14CEMpfxUnSjABKhorfUEyAA12NTI=|MCUnPit6VFIpHBQ4KSggP1M7NBQrQAMkIj9GMl4bAC42PD5QLE5be15cIQ==\u000D\u000A" + ExceptionHelper.Es9(ex, true, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
 				return false;
 			}
 		}
@@ -104,7 +104,7 @@ namespace VVj
 			catch (Exception ex)
 			{
 				dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "+sfhDCvuBtfa2Mn7+dsAk/fxrczGBeUfoublxyQFpuOw3/P1BzgX/8hhFtrPFeNgF/XHnwfst85PXIyF/FYRZlzJzHyINHaHqP4cuDJtkABuEFKu54DXv8HEsrOrxs7IXusUlRcvRPJzLg|6pKLkMGI7oFR0Nen+ciJ++63vIULjJsGmLc7FlwyL+pZobZNvgWeVc7FLzfTFVMgF2NsnwbmssUnQ8GJ853xLpvHOe2VN3WIHZPesbg==\u000D\u000A" + MsW.Es9(ex, true, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+				PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "+sfhDCvuBtfa2Mn7+dsAk/fxrczGBeUfoublxyQFpuOw3/P1BzgX/8hhFtrPFeNgF/XHnwfst85PXIyF/FYRZlzJzHyINHaHqP4cuDJtkABuEFKu54DXv8HEsrOrxs7IXusUlRcvRPJzLg|6pKLkMGI7oFR0Nen+ciJ++63vIULjJsGmLc7FlwyL+pZobZNvgWeVc7FLzfTFVMgF2NsnwbmssUnQ8GJ853xLpvHOe2VN3WIHZPesbg==\u000D\u000A" + ExceptionHelper.Es9(ex, true, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
 			}
 		}
 
@@ -276,7 +276,7 @@ namespace VVj
 			catch (Exception ex)
 			{
 				dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-				PISU.TIS2.ShowError(bfData, owner, BFMessageBlockModeEnum.Block, "SJn8DFptkWiALu6yzNDEFzhhDYgLInYjUI+vs+weML09W3RS2ORRaCA8V57zhBomkW4E8xFSUcRoUp65LvGkBmB|mCAWN44/H7iEzD3y82hGnF71fwoUnFMYaCQB0/MFvPGEC+9Dmx7wi7gDIFHK6g==\u000D\u000A" + MsW.Es9(ex, true, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+				PISU.TIS2.ShowError(bfData, owner, BFMessageBlockModeEnum.Block, "SJn8DFptkWiALu6yzNDEFzhhDYgLInYjUI+vs+weML09W3RS2ORRaCA8V57zhBomkW4E8xFSUcRoUp65LvGkBmB|mCAWN44/H7iEzD3y82hGnF71fwoUnFMYaCQB0/MFvPGEC+9Dmx7wi7gDIFHK6g==\u000D\u000A" + ExceptionHelper.Es9(ex, true, true, true, 0), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
 				return null;
 			}
 		}

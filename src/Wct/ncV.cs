@@ -185,14 +185,14 @@ namespace Wct
 					// audio-data lock held, so no device-list refresh can run at the same time.
 					using (var varpolicyConfig = new pIJO.AIJB<IPolicyConfigVista>(true, "PolicyConfigVista", new CPolicyConfigClientVista() as IPolicyConfigVista))
 					{
-						Melvorix.MsW.esD(varpolicyConfig.kIJ3().SetDefaultEndpoint(deviceId, ConvertBFAudioDeviceRoleEnumToIMMDeviceERole(role)), "The call to IPolicyConfigVista.SetDefaultEndpoint() failed", "");
+						Melvorix.ExceptionHelper.esD(varpolicyConfig.kIJ3().SetDefaultEndpoint(deviceId, ConvertBFAudioDeviceRoleEnumToIMMDeviceERole(role)), "The call to IPolicyConfigVista.SetDefaultEndpoint() failed", "");
 
 						// The same role is set twice with a short pause between. The second call
 						// is what the later read-back check relies on, so removing the pause or
 						// the repeat may let that check fail.
 						XI11.nI1k.Sleep(FS5.cSh.OSi(100m), false);
 
-						Melvorix.MsW.esD(varpolicyConfig.kIJ3().SetDefaultEndpoint(deviceId, ConvertBFAudioDeviceRoleEnumToIMMDeviceERole(role)), "The call to IPolicyConfigVista.SetDefaultEndpoint() failed", "");
+						Melvorix.ExceptionHelper.esD(varpolicyConfig.kIJ3().SetDefaultEndpoint(deviceId, ConvertBFAudioDeviceRoleEnumToIMMDeviceERole(role)), "The call to IPolicyConfigVista.SetDefaultEndpoint() failed", "");
 					}
 				}
 
@@ -284,13 +284,13 @@ namespace Wct
 						{
 							// The peak is always read from the eMultimedia default endpoint of the
 							// given flow, never from the communications default.
-							Melvorix.MsW.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceERole.eMultimedia, out multimediaDevice.qIJZ), "Failed to get the default audio endpoint.", "");
+							Melvorix.ExceptionHelper.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceERole.eMultimedia, out multimediaDevice.qIJZ), "Failed to get the default audio endpoint.", "");
 
 							using (var audioMeter = new pIJO.AIJB<IAudioMeterInformation>(true, "AudioMeterInformation"))
 							{
 								var audioMeterInformationGuid = new Guid("C02216F6-8C67-4B5B-9D00-D008E73E0064");
-								Melvorix.MsW.RsC(multimediaDevice.kIJ3().Activate(ref audioMeterInformationGuid, CoCreateInstanceContextFlags.ALL, IntPtr.Zero, out audioMeter.WIJy), "Failed to get IAudioMeterInformation.", "");
-								Melvorix.MsW.esD(audioMeter.kIJ3().GetPeakValue(out var peakValue), "Failed to get the peak value.", "");
+								Melvorix.ExceptionHelper.RsC(multimediaDevice.kIJ3().Activate(ref audioMeterInformationGuid, CoCreateInstanceContextFlags.ALL, IntPtr.Zero, out audioMeter.WIJy), "Failed to get IAudioMeterInformation.", "");
+								Melvorix.ExceptionHelper.esD(audioMeter.kIJ3().GetPeakValue(out var peakValue), "Failed to get the peak value.", "");
 								// GetPeakValue returns a float in 0.0 to 1.0. It is passed through
 								// unscaled, so 0.25 stays 0.25 rather than becoming 25.
 								peak = (decimal)peakValue;
@@ -324,12 +324,12 @@ namespace Wct
 					{
 						using (var multimediaDevice = new pIJO.AIJB<IMMDevice>(true, "MMDevice"))
 						{
-							Melvorix.MsW.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(IMMDeviceEDataFlow.eRender, IMMDeviceERole.eMultimedia, out multimediaDevice.qIJZ), "Failed to get the default audio endpoint.", "");
+							Melvorix.ExceptionHelper.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(IMMDeviceEDataFlow.eRender, IMMDeviceERole.eMultimedia, out multimediaDevice.qIJZ), "Failed to get the default audio endpoint.", "");
 
 							using (var audioEndpointVolume = new pIJO.AIJB<IAudioEndpointVolume>(true, "AudioEndpointVolumeControl"))
 							{
 								var audioEndpointVolumeInterfaceCOMClassGuid = typeof(IAudioEndpointVolume).GUID;
-								Melvorix.MsW.RsC(multimediaDevice.kIJ3().Activate(ref audioEndpointVolumeInterfaceCOMClassGuid, default(CoCreateInstanceContextFlags), IntPtr.Zero, out audioEndpointVolume.WIJy), "Failed to get IAudioEndpointVolume.", "");
+								Melvorix.ExceptionHelper.RsC(multimediaDevice.kIJ3().Activate(ref audioEndpointVolumeInterfaceCOMClassGuid, default(CoCreateInstanceContextFlags), IntPtr.Zero, out audioEndpointVolume.WIJy), "Failed to get IAudioEndpointVolume.", "");
 
 								methodGetAudioEndpointVolumeControl(audioEndpointVolume.kIJ3());
 							}
@@ -363,8 +363,8 @@ namespace Wct
 					{
 						using (var varendpoints = new pIJO.AIJB<IMMDeviceCollection>(true, "MMDeviceCollection"))
 						{
-							Melvorix.MsW.RsC(varenumerator.kIJ3().EnumAudioEndpoints(IMMDeviceEDataFlow.eRender, IMMDeviceEDeviceState.Active, out varendpoints.qIJZ), "Failed to enumerate the audio endpoints.", "");
-							Melvorix.MsW.RsC(varendpoints.kIJ3().GetCount(out var varcount), "Failed to get count of endpoint devices.", "");
+							Melvorix.ExceptionHelper.RsC(varenumerator.kIJ3().EnumAudioEndpoints(IMMDeviceEDataFlow.eRender, IMMDeviceEDeviceState.Active, out varendpoints.qIJZ), "Failed to enumerate the audio endpoints.", "");
+							Melvorix.ExceptionHelper.RsC(varendpoints.kIJ3().GetCount(out var varcount), "Failed to get count of endpoint devices.", "");
 
 							if (varcount == 0u)
 							{
@@ -375,25 +375,25 @@ namespace Wct
 							{
 								using (var vardevice = new pIJO.AIJB<IMMDevice>(true, "MMDevice"))
 								{
-									Melvorix.MsW.RsC(varendpoints.kIJ3().Item(deviceIndex, out vardevice.qIJZ), "Failed to retrieve IMMDevice from IMMDeviceCollection", "");
+									Melvorix.ExceptionHelper.RsC(varendpoints.kIJ3().Item(deviceIndex, out vardevice.qIJZ), "Failed to retrieve IMMDevice from IMMDeviceCollection", "");
 
 									using (var varsessionManager = new pIJO.AIJB<IAudioSessionManager2>(true, "AudioSessionManager2"))
 									{
 										var varaudioSessionManager2COMClassGuid = typeof(IAudioSessionManager2).GUID;
-										Melvorix.MsW.RsC(vardevice.kIJ3().Activate(ref varaudioSessionManager2COMClassGuid, default(CoCreateInstanceContextFlags), IntPtr.Zero, out varsessionManager.WIJy), "Failed to get IAudioSessionManager2", "");
+										Melvorix.ExceptionHelper.RsC(vardevice.kIJ3().Activate(ref varaudioSessionManager2COMClassGuid, default(CoCreateInstanceContextFlags), IntPtr.Zero, out varsessionManager.WIJy), "Failed to get IAudioSessionManager2", "");
 
 										using (var varsessionEnumerator = new pIJO.AIJB<IAudioSessionEnumerator>(true, "AudioSessionEnumerator: Get"))
 										{
 											// The HRESULT from GetSessionEnumerator is not
 											// checked. A failure shows up later, at GetCount.
 											varsessionManager.kIJ3().GetSessionEnumerator(out varsessionEnumerator.qIJZ);
-											Melvorix.MsW.RsC(varsessionEnumerator.kIJ3().GetCount(out var varsessionCount), "Failed to get count of audio sessions.", "");
+											Melvorix.ExceptionHelper.RsC(varsessionEnumerator.kIJ3().GetCount(out var varsessionCount), "Failed to get count of audio sessions.", "");
 
 											for (var sessionIndex = 0; sessionIndex < varsessionCount; sessionIndex++)
 											{
 												using (var varsessionControl = new pIJO.AIJB<IAudioSessionControl>(true, "AudioSessionControl"))
 												{
-													Melvorix.MsW.RsC(varsessionEnumerator.kIJ3().GetSession(sessionIndex, out varsessionControl.qIJZ), "Failed to get the audio session.", "");
+													Melvorix.ExceptionHelper.RsC(varsessionEnumerator.kIJ3().GetSession(sessionIndex, out varsessionControl.qIJZ), "Failed to get the audio session.", "");
 
 													var varsessionControl2 = varsessionControl.qIJZ as IAudioSessionControl2;
 
@@ -468,8 +468,8 @@ namespace Wct
 					{
 						using (var varendpoints = new pIJO.AIJB<IMMDeviceCollection>(true, "MMDeviceCollection"))
 						{
-							Melvorix.MsW.RsC(varenumerator.kIJ3().EnumAudioEndpoints(IMMDeviceEDataFlow.eRender, IMMDeviceEDeviceState.Active, out varendpoints.qIJZ), "Failed to enumerate the audio endpoints.", "");
-							Melvorix.MsW.RsC(varendpoints.kIJ3().GetCount(out var varcount), "Failed to get count of endpoint devices.", "");
+							Melvorix.ExceptionHelper.RsC(varenumerator.kIJ3().EnumAudioEndpoints(IMMDeviceEDataFlow.eRender, IMMDeviceEDeviceState.Active, out varendpoints.qIJZ), "Failed to enumerate the audio endpoints.", "");
+							Melvorix.ExceptionHelper.RsC(varendpoints.kIJ3().GetCount(out var varcount), "Failed to get count of endpoint devices.", "");
 
 							if (varcount == 0u)
 							{
@@ -480,23 +480,23 @@ namespace Wct
 							{
 								using (var vardevice = new pIJO.AIJB<IMMDevice>(true, "MMDevice"))
 								{
-									Melvorix.MsW.RsC(varendpoints.kIJ3().Item(deviceIndex, out vardevice.qIJZ), "Failed to retrieve IMMDevice from IMMDeviceCollection", "");
+									Melvorix.ExceptionHelper.RsC(varendpoints.kIJ3().Item(deviceIndex, out vardevice.qIJZ), "Failed to retrieve IMMDevice from IMMDeviceCollection", "");
 
 									using (var varsessionManager = new pIJO.AIJB<IAudioSessionManager2>(true, "AudioSessionManager2"))
 									{
 										var varaudioSessionManager2COMClassGuid = typeof(IAudioSessionManager2).GUID;
-										Melvorix.MsW.RsC(vardevice.kIJ3().Activate(ref varaudioSessionManager2COMClassGuid, default(CoCreateInstanceContextFlags), IntPtr.Zero, out varsessionManager.WIJy), "Failed to get IAudioSessionManager2.", "");
+										Melvorix.ExceptionHelper.RsC(vardevice.kIJ3().Activate(ref varaudioSessionManager2COMClassGuid, default(CoCreateInstanceContextFlags), IntPtr.Zero, out varsessionManager.WIJy), "Failed to get IAudioSessionManager2.", "");
 
 										using (var varsessionEnumerator = new pIJO.AIJB<IAudioSessionEnumerator>(true, "AudioSessionEnumerator: Get"))
 										{
 											varsessionManager.kIJ3().GetSessionEnumerator(out varsessionEnumerator.qIJZ);
-											Melvorix.MsW.RsC(varsessionEnumerator.kIJ3().GetCount(out var varsessionCount), "Failed to get count of audio sessions.", "");
+											Melvorix.ExceptionHelper.RsC(varsessionEnumerator.kIJ3().GetCount(out var varsessionCount), "Failed to get count of audio sessions.", "");
 
 											for (var sessionIndex = 0; sessionIndex < varsessionCount; sessionIndex++)
 											{
 												using (var varsessionControl = new pIJO.AIJB<IAudioSessionControl>(true, "AudioSessionControl"))
 												{
-													Melvorix.MsW.RsC(varsessionEnumerator.kIJ3().GetSession(sessionIndex, out varsessionControl.qIJZ), "Failed to get the audio session.", "");
+													Melvorix.ExceptionHelper.RsC(varsessionEnumerator.kIJ3().GetSession(sessionIndex, out varsessionControl.qIJZ), "Failed to get the audio session.", "");
 
 													var varsessionControl2 = varsessionControl.qIJZ as IAudioSessionControl2;
 
@@ -857,30 +857,30 @@ namespace Wct
 						using (var varendpoints = new pIJO.AIJB<IMMDeviceCollection>(true, "MMDeviceCollection"))
 						{
 							hr = varenumerator.kIJ3().EnumAudioEndpoints(IMMDeviceEDataFlow.eCapture, IMMDeviceEDeviceState.Active, out varendpoints.qIJZ);
-							Melvorix.MsW.RsC(hr, "Couldn't get the active microphone endpoints.", "");
-							Melvorix.MsW.RsC(varendpoints.kIJ3().GetCount(out var varcount), "Couldn't get the count of active microphone endpoints.", "");
+							Melvorix.ExceptionHelper.RsC(hr, "Couldn't get the active microphone endpoints.", "");
+							Melvorix.ExceptionHelper.RsC(varendpoints.kIJ3().GetCount(out var varcount), "Couldn't get the count of active microphone endpoints.", "");
 
 							for (var deviceIndex = 0u; deviceIndex < varcount; deviceIndex++)
 							{
 								using (var device = new pIJO.AIJB<IMMDevice>(true, "MMDevice"))
 								{
-									Melvorix.MsW.RsC(varendpoints.kIJ3().Item(deviceIndex, out device.qIJZ), "Failed to find the device index", "");
+									Melvorix.ExceptionHelper.RsC(varendpoints.kIJ3().Item(deviceIndex, out device.qIJZ), "Failed to find the device index", "");
 
 									using (var varsessionManager = new pIJO.AIJB<IAudioSessionManager2>(true, "AudioSessionManager2"))
 									{
 										var varaudioSessionManager2COMClassGuid = typeof(IAudioSessionManager2).GUID;
-										Melvorix.MsW.RsC(device.kIJ3().Activate(ref varaudioSessionManager2COMClassGuid, CoCreateInstanceContextFlags.ALL, IntPtr.Zero, out varsessionManager.WIJy), "Retrieve session manager failed", "");
+										Melvorix.ExceptionHelper.RsC(device.kIJ3().Activate(ref varaudioSessionManager2COMClassGuid, CoCreateInstanceContextFlags.ALL, IntPtr.Zero, out varsessionManager.WIJy), "Retrieve session manager failed", "");
 
 										using (var varsessionEnumerator = new pIJO.AIJB<IAudioSessionEnumerator>(true, "AudioSessionEnumerator: Get"))
 										{
-											Melvorix.MsW.RsC(varsessionManager.kIJ3().GetSessionEnumerator(out varsessionEnumerator.qIJZ), "Retrieve session enumerator failed.", "");
-											Melvorix.MsW.RsC(varsessionEnumerator.kIJ3().GetCount(out var varsessionCount), "Retrieve session enumerator count failed.", "");
+											Melvorix.ExceptionHelper.RsC(varsessionManager.kIJ3().GetSessionEnumerator(out varsessionEnumerator.qIJZ), "Retrieve session enumerator failed.", "");
+											Melvorix.ExceptionHelper.RsC(varsessionEnumerator.kIJ3().GetCount(out var varsessionCount), "Retrieve session enumerator count failed.", "");
 
 											for (var sessionIndex = 0; sessionIndex < varsessionCount; sessionIndex++)
 											{
 												using (var varsessionControl = new pIJO.AIJB<IAudioSessionControl>(false, "AudioSessionControl"))
 												{
-													Melvorix.MsW.RsC(varsessionEnumerator.kIJ3().GetSession(sessionIndex, out varsessionControl.qIJZ), "Retrieve session control failed.", "");
+													Melvorix.ExceptionHelper.RsC(varsessionEnumerator.kIJ3().GetSession(sessionIndex, out varsessionControl.qIJZ), "Retrieve session control failed.", "");
 
 													var pAudioSessionControl2 = varsessionControl.qIJZ as IAudioSessionControl2;
 
@@ -899,7 +899,7 @@ namespace Wct
 														continue;
 													}
 
-													Melvorix.MsW.RsC(varsessionControl.kIJ3().GetState(out var state), "Retrieve session control state failed.", "");
+													Melvorix.ExceptionHelper.RsC(varsessionControl.kIJ3().GetState(out var state), "Retrieve session control state failed.", "");
 
 													if (state != AudioSessionState.AudioSessionStateActive)
 													{
@@ -956,8 +956,8 @@ namespace Wct
 					{
 						using (var endpoints = new pIJO.AIJB<IMMDeviceCollection>(true, "MMDeviceCollection"))
 						{
-							Melvorix.MsW.RsC(deviceEnumerator.kIJ3().EnumAudioEndpoints(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceEDeviceState.Active, out endpoints.qIJZ), "Failed to enumerate the audio endpoints.", "");
-							Melvorix.MsW.RsC(endpoints.kIJ3().GetCount(out var count), "Failed to get count of endpoint devices.", "");
+							Melvorix.ExceptionHelper.RsC(deviceEnumerator.kIJ3().EnumAudioEndpoints(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceEDeviceState.Active, out endpoints.qIJZ), "Failed to enumerate the audio endpoints.", "");
+							Melvorix.ExceptionHelper.RsC(endpoints.kIJ3().GetCount(out var count), "Failed to get count of endpoint devices.", "");
 
 							// When there are no active devices, this returns before the callback
 							// runs, so the cached list is not replaced with an empty one.
@@ -971,13 +971,13 @@ namespace Wct
 								// Both defaults are read once, before the loop. If either read
 								// fails, for example because no device holds that role, the whole
 								// enumeration fails and no list is delivered.
-								Melvorix.MsW.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceERole.eMultimedia, out defaultMultimediaDevice.qIJZ), "Failed to get the default multimedia audio endpoint.", "");
+								Melvorix.ExceptionHelper.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceERole.eMultimedia, out defaultMultimediaDevice.qIJZ), "Failed to get the default multimedia audio endpoint.", "");
 
 								using (var defaultMultimediaDeviceHelper = new IMMDeviceHelper(defaultMultimediaDevice.kIJ3(), "DefaultMultimediaDevice"))
 								{
 									using (var defaultCommunicationsDevice = new pIJO.AIJB<IMMDevice>(true, "DefaultCommunicationsDevice"))
 									{
-										Melvorix.MsW.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceERole.eCommunications, out defaultCommunicationsDevice.qIJZ), "Failed to get the default communications audio endpoint.", "");
+										Melvorix.ExceptionHelper.RsC(deviceEnumerator.kIJ3().GetDefaultAudioEndpoint(ConvertBFAudioDeviceModeEnumToIMMDeviceEDataFlow(mode), IMMDeviceERole.eCommunications, out defaultCommunicationsDevice.qIJZ), "Failed to get the default communications audio endpoint.", "");
 
 										using (var defaultCommunicationsDeviceHelper = new IMMDeviceHelper(defaultCommunicationsDevice.kIJ3(), "DefaultCommunicationsDevice"))
 										{
@@ -985,7 +985,7 @@ namespace Wct
 											{
 												using (var device = new pIJO.AIJB<IMMDevice>(true, "MMDevice"))
 												{
-													Melvorix.MsW.RsC(endpoints.kIJ3().Item(deviceIndex, out device.qIJZ), "Failed to retrieve IMMDevice from IMMDeviceCollection", "");
+													Melvorix.ExceptionHelper.RsC(endpoints.kIJ3().Item(deviceIndex, out device.qIJZ), "Failed to retrieve IMMDevice from IMMDeviceCollection", "");
 
 													using (var deviceHelper = new IMMDeviceHelper(device.kIJ3(), "MMDevice"))
 													{

@@ -322,7 +322,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                result = "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                result = "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return result;
         }
@@ -354,7 +354,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                result = "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                result = "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return result;
         }
@@ -369,7 +369,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                result = "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                result = "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return result;
         }
@@ -384,7 +384,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                result = "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                result = "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return result;
         }
@@ -421,7 +421,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                result = "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                result = "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return result;
         }
@@ -458,7 +458,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                result = "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                result = "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
             return result;
         }
@@ -480,7 +480,7 @@ namespace Wma
             }
             catch (Exception ex)
             {
-                return "Exception: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                return "Exception: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
         }
 

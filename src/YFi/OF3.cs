@@ -198,7 +198,7 @@ public abstract class OF3
             // On failure the returned text carries the error description, so callers always get a
             // string and must use the out flag to tell success apart.
             isUsingAllCPUs = false;
-            result = AnHh.KnQX(-655652143 << 5 ^ 1177645237 ^ BnLs.inLf.pn4Q.Yn4z) + Melvorix.MsW.Es9(ex, false, true, true, 0);
+            result = AnHh.KnQX(-655652143 << 5 ^ 1177645237 ^ BnLs.inLf.pn4Q.Yn4z) + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
         }
 
         return result;

@@ -565,7 +565,7 @@ namespace Yn7
                     true, nameof(AuthenticateNoWindowBLOCKS), $@"{nameof(UnO)}.cs", 168);
                 // Any exception during authentication logs the user out, so a half-finished login
                 // never leaves stale credentials active.
-                EES.yEU.Logout(false, "Exception: " + Melvorix.MsW.Es9(e, false, true, true, 0));
+                EES.yEU.Logout(false, "Exception: " + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0));
             }
         }
 
@@ -646,7 +646,7 @@ namespace Yn7
             {
                 dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true,
                     true, nameof(AuthenticateNoWindowAsync), $@"{nameof(UnO)}.cs", 226);
-                EES.yEU.Logout(false, "Logging Out With Exception: " + Melvorix.MsW.Es9(e, false, true, true, 0));
+                EES.yEU.Logout(false, "Logging Out With Exception: " + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0));
             }
         }
 
@@ -708,7 +708,7 @@ namespace Yn7
             {
                 dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true,
                     true, nameof(AuthenticateWithWindowBLOCKS), $@"{nameof(UnO)}.cs", 274);
-                EES.yEU.Logout(false, "Exception:" + Melvorix.MsW.Es9(e, false, true, true, 0));
+                EES.yEU.Logout(false, "Exception:" + Melvorix.ExceptionHelper.Es9(e, false, true, true, 0));
             }
         }
 

@@ -442,7 +442,7 @@ namespace ZENMEREN
                 dITI.wITl.VITc("", ex, BFEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFEnums.BFLogLevelEnum.L1_Important, true, true);
                 // A failed paste is logged and also shown in a blocking message with the exception
                 // details.
-                PISU.TIS2.NIS0(vpT, helpLink.LinkOnlineHelp, this, BFEnums.BFMessageBlockModeEnum.Block, vpT.bIs1().tIdi() + Environment.NewLine + Melvorix.MsW.Es9(ex, true, true, true, 0), BFEnums.BFMessageFocusModeEnum.DoNothing);
+                PISU.TIS2.NIS0(vpT, helpLink.LinkOnlineHelp, this, BFEnums.BFMessageBlockModeEnum.Block, vpT.bIs1().tIdi() + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex, true, true, true, 0), BFEnums.BFMessageFocusModeEnum.DoNothing);
             }
         }
 

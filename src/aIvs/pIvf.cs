@@ -92,7 +92,7 @@ namespace aIvs
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "aIvs", "ToString");
-                return "Failed to convert monitors to string: " + Melvorix.MsW.Es9(ex, false, true, true, 0);
+                return "Failed to convert monitors to string: " + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             }
         }
         private BFMonitorEnumResultEnum UpdateMonitorsUITHREADONLY_NOLOCKS(wEkd forceMode, string reason)
@@ -869,7 +869,7 @@ namespace aIvs
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "aIvs", "GetMonitorsWorkerTHROWS");
-                throw new Exception("Failed in GetMonitorsWorkerTHROWS, details:" + Environment.NewLine + Melvorix.MsW.Es9(ex, false, true, true, 0));
+                throw new Exception("Failed in GetMonitorsWorkerTHROWS, details:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0));
             }
         }
 

@@ -390,7 +390,7 @@ namespace dHj
                 if (showMessageOnCheckError)
                 {
                     if (IsSilentUpdateReason())
-                        cIgu.TIgW.UIgD(bfData, Melvorix.MsW.QsR(bfData.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdate_Strings_ErrorDownload, []), ex, true));
+                        cIgu.TIgW.UIgD(bfData, Melvorix.ExceptionHelper.QsR(bfData.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdate_Strings_ErrorDownload, []), ex, true));
                     else
                         PISU.TIS2.ShowError(bfData, null, ElvoRio.BFPublicEnums.BFMessageBlockModeEnum.Block, bfData.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdate_Strings_ErrorDownload, []), "", ElvoRio.BFPublicEnums.LinkTagID.NULL, ElvoRio.BFPublicEnums.BFMessageFocusModeEnum.ForceFocusWindow, ex);
                 }

@@ -73,7 +73,7 @@ namespace hI2
                 // The failure is logged before the message is shown, so the log entry exists
                 // whatever the user does with the message.
                 dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-499312041), InH5.AnHh.KnQX(-539081657));
-                PISU.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                PISU.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.Es9(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
             }
         }
         private void btnContextMenuRemove_Click(object sender, EventArgs e)
@@ -89,7 +89,7 @@ namespace hI2
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-886068800), InH5.AnHh.KnQX(-270371126));
-                PISU.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.MsW.Es9(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
+                PISU.TIS2.ShowError(mParentMk7, this, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.Es9(ex), "", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, true);
             }
         }
         

@@ -280,7 +280,7 @@ namespace nu
                         {
                             // A read error puts the error text in the compare column. It then
                             // never equals a hash, so the row ends up marked as failed.
-                            item.DnTB(2).Text = InH5.AnHh.KnQX(-1107516937 ^ -1032770151 ^ BnLs.inLf.pn4Q.UnLk) + Melvorix.MsW.Es9(ex);
+                            item.DnTB(2).Text = InH5.AnHh.KnQX(-1107516937 ^ -1032770151 ^ BnLs.inLf.pn4Q.UnLk) + Melvorix.ExceptionHelper.Es9(ex);
                         }
                     }
                     // Checked before and after each file, so cancel takes effect between files but
@@ -334,7 +334,7 @@ namespace nu
                                 {
                                     // A write error is shown and the loop goes on to the next
                                     // file.
-                                    PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, InH5.AnHh.KnQX(-1286345664 >> 1 ^ -991857779 ^ BnLs.inLf.pn4Q.Ln4p) + Melvorix.MsW.Es9(ex) + Environment.NewLine + hashFile, "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                                    PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, InH5.AnHh.KnQX(-1286345664 >> 1 ^ -991857779 ^ BnLs.inLf.pn4Q.Ln4p) + Melvorix.ExceptionHelper.Es9(ex) + Environment.NewLine + hashFile, "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
                                 }
                             }
                         }
@@ -386,7 +386,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "CalculateHashes()", "KW.cs", 335);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while calculating the hash:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while calculating the hash:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
                 return false;
             }
             finally
@@ -425,7 +425,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "btnAddFiles_Click(object sender, EventArgs e)", "KW.cs", 368);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Add Files:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Add Files:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -452,7 +452,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "FormMain_DragDrop(object sender, DragEventArgs e)", "KW.cs", 400);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Drag & Drop Files:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Drag & Drop Files:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -472,7 +472,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "FormMain_DragEnter(object sender, DragEventArgs e)", "KW.cs", 419);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Drag & Drop Files:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Drag & Drop Files:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -526,7 +526,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessMD5File(string path)", "KW.cs", 462);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while processing .md5 file:" + Environment.NewLine + path + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while processing .md5 file:" + Environment.NewLine + path + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -574,7 +574,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "ProcessSFVFile(string path)", "KW.cs", 504);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while processing .sfv file:" + Environment.NewLine + path + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while processing .sfv file:" + Environment.NewLine + path + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -703,7 +703,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "AddFile(Gj7P.ej7o<yIN>.Hn2k manageItems, string path, string compareHash, bool skipFolderCheck, out bool stopAdding)", "KW.cs", 660);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while entering folder or file:" + Environment.NewLine + Melvorix.MsW.Es9(ex) + Environment.NewLine + path, "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while entering folder or file:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex) + Environment.NewLine + path, "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
                 stopAdding = true;
             }
         }
@@ -770,7 +770,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "btnAddFolder_Click(object sender, EventArgs e)", "KW.cs", 731);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Add Folder:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Add Folder:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -796,7 +796,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "btnRemove_Click(object sender, EventArgs e)", "KW.cs", 757);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Remove:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Remove:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -830,7 +830,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "mniCopyHash_Click(object sender, EventArgs e)", "KW.cs", 794);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while copying hash:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while copying hash:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -947,7 +947,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 759269509 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(-1857822558 ^ -1047112687 ^ BnLs.inLf.pn4Q.UnWX), 901);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while saving SFV file:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while saving SFV file:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -971,7 +971,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "mniSetCompareHash_Click(object sender, EventArgs e)", "KW.cs", 923);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Set Compare Hash:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Set Compare Hash:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -989,7 +989,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "mniCopyFileName_Click(object sender, EventArgs e)", "KW.cs", 942);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Set Compare Hash from Clipboard:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Set Compare Hash from Clipboard:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -1048,7 +1048,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "mniClearCompareHash_Click(object sender, EventArgs e)", "KW.cs", 991);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Clear Compare Hash:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Clear Compare Hash:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -1132,7 +1132,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "mniCopyFileName_Click(object sender, EventArgs e)", "KW.cs", 1071);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Copy Filename:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Copy Filename:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -1153,7 +1153,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "mniCopyFileWithPath_Click(object sender, EventArgs e)", "KW.cs", 1094);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Copy File with Path:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Copy File with Path:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
 
@@ -1208,7 +1208,7 @@ namespace nu
             catch (Exception ex)
             {
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "MniSubmitHashToVirusTotal_Click(object sender, EventArgs e)", "KW.cs", 1149);
-                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Submit to VirusTotal:" + Environment.NewLine + Melvorix.MsW.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
+                PISU.TIS2.ShowError(vpT, this, BFMessageBlockModeEnum.Block, "An unhandled error occured while Submit to VirusTotal:" + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false);
             }
         }
         #endregion

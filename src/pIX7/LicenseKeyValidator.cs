@@ -431,7 +431,7 @@ namespace pIX7 {
                 licensePro = BFPublicEnums.BFLicenseProEnum.Free;
 
                 dITI.wITl.VITc("License Key Validate:: EXCEPTION (BAD)", null, BFPublicEnums.BFLogModeEnum.Fail, BFPublicEnums.BFLogLevelEnum.L1_Important);
-                error = "Cheat detected! " + Melvorix.MsW.Es9(exKeyValidate);
+                error = "Cheat detected! " + Melvorix.ExceptionHelper.Es9(exKeyValidate);
                 return false;
             }
         }

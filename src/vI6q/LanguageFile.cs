@@ -419,8 +419,8 @@ namespace vI6q
                 {
                     lineInfo = string.Concat(AnHh.KnQX(-1844291292 ^ -1521646702 ^ inLf.pn4Q.InWD), o5T.t5X.e52(lineNumber), Environment.NewLine);
                 }
-                Errors = string.Concat(Errors, lineInfo, MsW.Es9(ex, false, true, true, 0));
-                wITl.VITc(string.Concat(new string[] { AnHh.KnQX(-2009593143 ^ 29971554 ^ -819430710 ^ inLf.pn4Q.Yn4U), FilePath, AnHh.KnQX(-53543183 ^ -705659657 ^ inLf.pn4Q.Tn48), lineNumber.ToString(), Environment.NewLine, MsW.Es9(ex, false, true, true, 0) }), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-910786162 ^ -990275920 ^ inLf.pn4Q.Nn4J), AnHh.KnQX(1178697754 ^ 1870595904 ^ inLf.pn4Q.Tn48), 224);
+                Errors = string.Concat(Errors, lineInfo, ExceptionHelper.Es9(ex, false, true, true, 0));
+                wITl.VITc(string.Concat(new string[] { AnHh.KnQX(-2009593143 ^ 29971554 ^ -819430710 ^ inLf.pn4Q.Yn4U), FilePath, AnHh.KnQX(-53543183 ^ -705659657 ^ inLf.pn4Q.Tn48), lineNumber.ToString(), Environment.NewLine, ExceptionHelper.Es9(ex, false, true, true, 0) }), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-910786162 ^ -990275920 ^ inLf.pn4Q.Nn4J), AnHh.KnQX(1178697754 ^ 1870595904 ^ inLf.pn4Q.Tn48), 224);
                 return false;
             }
         }

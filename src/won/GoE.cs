@@ -276,7 +276,7 @@ inLf.pn4Q.xnW0),false);
 }
 catch(Exception ex)
 {
-wITl.VITc(AnHh.KnQX(-1387356864^-181372526^inLf.pn4Q.An4B)+MsW.Es9(ex,false,true,true,0),
+wITl.VITc(AnHh.KnQX(-1387356864^-181372526^inLf.pn4Q.An4B)+ExceptionHelper.Es9(ex,false,true,true,0),
 null,BFPublicEnums.BFLogModeEnum.Fail);
 }
 }
@@ -319,7 +319,7 @@ catch(Exception ex)
 // Any exception in the OK handler is logged and shown, and the dialog stays open.
 wITl.VITc("",ex);
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.bIs1().tIdi()+
-AnHh.KnQX(1982361036^654127661^inLf.pn4Q.UnWX)+MsW.Es9(ex,true,true,true,0),
+AnHh.KnQX(1982361036^654127661^inLf.pn4Q.UnWX)+ExceptionHelper.Es9(ex,true,true,true,0),
 BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
 }
 }
@@ -340,7 +340,7 @@ catch(Exception ex)
 wITl.VITc(AnHh.KnQX(213156674^1933199656^inLf.pn4Q.UnLk)+BoolExtensions.
 eKQ(machineLevelLogging),ex);
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.bIs1().tIdi()+
-AnHh.KnQX(213156674^469342229^inLf.pn4Q.fn4x)+MsW.Es9(ex,true,true,true,0),
+AnHh.KnQX(213156674^469342229^inLf.pn4Q.fn4x)+ExceptionHelper.Es9(ex,true,true,true,0),
 BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
 }
 }
@@ -371,7 +371,7 @@ catch(Exception ex)
 {
 wITl.VITc("",ex);
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.bIs1().tIdi()+
-AnHh.KnQX(-246794088^-1076579266^inLf.pn4Q.Qn4F)+MsW.Es9(ex,true,true,true,0),
+AnHh.KnQX(-246794088^-1076579266^inLf.pn4Q.Qn4F)+ExceptionHelper.Es9(ex,true,true,true,0),
 BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
 }
 }
@@ -424,7 +424,7 @@ catch(Exception ex)
 {
 wITl.VITc("",ex);
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.bIs1().tIdi()+
-AnHh.KnQX(-910786162^-2100567519^inLf.pn4Q.Bn4X)+MsW.Es9(ex,true,true,true,0),
+AnHh.KnQX(-910786162^-2100567519^inLf.pn4Q.Bn4X)+ExceptionHelper.Es9(ex,true,true,true,0),
 BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
 }
 }
@@ -444,7 +444,7 @@ catch(Exception ex)
 {
 wITl.VITc("",ex);
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.bIs1().tIdi()+
-AnHh.KnQX(2039977383^933884735^inLf.pn4Q.TnWW)+MsW.Es9(ex,true,true,true,0),
+AnHh.KnQX(2039977383^933884735^inLf.pn4Q.TnWW)+ExceptionHelper.Es9(ex,true,true,true,0),
 BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
 }
 }

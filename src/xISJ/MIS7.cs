@@ -18,7 +18,7 @@ namespace xISJ
         {
             if (ex != null)
             {
-                message = message + Environment.NewLine + Melvorix.MsW.Es9(ex);
+                message = message + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex);
             }
             List<uIS3.kIS5> buttons = new List<uIS3.kIS5>();
             if (permittedResponses == BFPublicEnums.BFMessageModeEnum.Question)

@@ -105,7 +105,7 @@ namespace xjb
 				wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(263086578 ^ 1890843251 ^ inLf.pn4Q.xn4y), AnHh.KnQX(1163787770 << 6 ^ 1561820474 ^ inLf.pn4Q.RnLG), 90);
 				value = "";
 				isSettingLocked = false;
-				error = MsW.Es9(e, false, true, true, 0);
+				error = ExceptionHelper.Es9(e, false, true, true, 0);
 				return false;
 			}
 		}
@@ -139,7 +139,7 @@ namespace xjb
 			catch (Exception e)
 			{
 				wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(~-830590478 ^ 751413776 ^ inLf.pn4Q.Ln4p), AnHh.KnQX(213156674 ^ 1422508906 ^ inLf.pn4Q.An4B), 122);
-				error = MsW.Es9(e, false, true, true, 0);
+				error = ExceptionHelper.Es9(e, false, true, true, 0);
 				return false;
 			}
 		}

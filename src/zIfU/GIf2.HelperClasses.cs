@@ -201,7 +201,7 @@ namespace zIfU
 						}
 						if (this.exceptionsCaughtInDelegateFlags.HasFlag(GIf2.yEps.qEpf) && GIf2.TIsX != null)
 						{
-							PISU.TIS2.ShowError(GIf2.TIsX, null, BFMessageBlockModeEnum.Block, Melvorix.MsW.QsR(InH5.AnHh.KnQX(-385063868 ^ -1226405743 ^ BnLs.inLf.pn4Q.FnLq), ex, false), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, default(Guid?), true);
+							PISU.TIS2.ShowError(GIf2.TIsX, null, BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.QsR(InH5.AnHh.KnQX(-385063868 ^ -1226405743 ^ BnLs.inLf.pn4Q.FnLq), ex, false), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, default(Guid?), true);
 						}
 						if (this.exceptionsCaughtInDelegateFlags.HasFlag(GIf2.yEps.uEpc))
 						{

@@ -250,7 +250,7 @@ namespace zIfU
                 AudioNotificationClient = new GIf2.WEp6(this);
                 // The client object is kept in a field so the same instance can be passed to
                 // Unregister later.
-                Melvorix.MsW.RsC(enumerator.RegisterEndpointNotificationCallback(AudioNotificationClient), "", "");
+                Melvorix.ExceptionHelper.RsC(enumerator.RegisterEndpointNotificationCallback(AudioNotificationClient), "", "");
             }
             catch (Exception ex)
             {
@@ -269,7 +269,7 @@ namespace zIfU
                 ElvoRio.BFNativeInterfaces.IMMDeviceEnumerator enumerator = new ElvoRio.BFNativeInterfaceHelpers.CMMDeviceEnumerator() as ElvoRio.BFNativeInterfaces.IMMDeviceEnumerator;
                 if (enumerator == null)
                     throw new Exception("Failed to create hardware enumerator");
-                Melvorix.MsW.RsC(enumerator.UnregisterEndpointNotificationCallback(AudioNotificationClient), "", "");
+                Melvorix.ExceptionHelper.RsC(enumerator.UnregisterEndpointNotificationCallback(AudioNotificationClient), "", "");
 
                 // Cleared only after a successful unregister; if unregister throws, the field
                 // keeps the client and a later call retries.

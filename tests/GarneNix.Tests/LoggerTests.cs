@@ -63,7 +63,7 @@ namespace GarneNix.Tests
         public void Es9_ListsInnerExceptionsAndTypes()
         {
             var ex = new InvalidOperationException("outer", new ArgumentException("inner"));
-            string text = Melvorix.MsW.Es9(ex, false, true, true, 0);
+            string text = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
             Assert.Contains("outer", text);
             Assert.Contains("inner", text);
             Assert.True(text.IndexOf("outer", StringComparison.Ordinal) < text.IndexOf("inner", StringComparison.Ordinal));
@@ -75,7 +75,7 @@ namespace GarneNix.Tests
         {
             Exception ex = new Exception("level6");
             for (int i = 5; i >= 0; i--) ex = new Exception("level" + i, ex);
-            string text = Melvorix.MsW.Es9(ex, false, true, false, 0);
+            string text = Melvorix.ExceptionHelper.Es9(ex, false, true, false, 0);
             Assert.Contains("level4", text);
             Assert.DoesNotContain("level5", text);
         }
@@ -83,18 +83,18 @@ namespace GarneNix.Tests
         [Fact]
         public void Es9_NullGivesEmpty_QsRJoinsPriorText()
         {
-            Assert.Equal("", Melvorix.MsW.Es9(null, false, true, true, 0));
-            string text = Melvorix.MsW.QsR("  before ", new Exception("after"), false);
+            Assert.Equal("", Melvorix.ExceptionHelper.Es9(null, false, true, true, 0));
+            string text = Melvorix.ExceptionHelper.QsR("  before ", new Exception("after"), false);
             Assert.StartsWith("before" + Environment.NewLine + "after", text);
         }
 
         [Fact]
         public void RsC_ThrowsOnFailureCodeOnly()
         {
-            Melvorix.MsW.RsC(ElvoRio.BFNativeEnums.HResultCodesEnum.SUCCESS, "M");
-            var ex = Assert.Throws<Exception>(() => Melvorix.MsW.RsC(ElvoRio.BFNativeEnums.HResultCodesEnum.ERROR_TIMEOUT, "M", "n"));
+            Melvorix.ExceptionHelper.RsC(ElvoRio.BFNativeEnums.HResultCodesEnum.SUCCESS, "M");
+            var ex = Assert.Throws<Exception>(() => Melvorix.ExceptionHelper.RsC(ElvoRio.BFNativeEnums.HResultCodesEnum.ERROR_TIMEOUT, "M", "n"));
             Assert.Contains("ERROR_TIMEOUT", ex.Message);
-            Assert.Throws<Exception>(() => Melvorix.MsW.RsC(null, "M"));
+            Assert.Throws<Exception>(() => Melvorix.ExceptionHelper.RsC(null, "M"));
         }
     }
 }

@@ -76,12 +76,12 @@ namespace IfE
                     hResult = HResultCodesEnum.SUCCESS;
                 }
                 SafeRelease(pinTo);
-                Melvorix.MsW.RsC(hResult, InH5.AnHh.KnQX(~2087252623 ^ -1944736973 ^ BnLs.inLf.pn4Q.Fn4V), "");
+                Melvorix.ExceptionHelper.RsC(hResult, InH5.AnHh.KnQX(~2087252623 ^ -1944736973 ^ BnLs.inLf.pn4Q.Fn4V), "");
                 return true;
             }
             catch (Exception e)
             {
-                BFSingleton.Logger.BFLog(Melvorix.MsW.Es9(e, false, true, true, 0), null, BFLogModeEnum.Fail, BFLogLevelEnum.L2_Detailed);
+                BFSingleton.Logger.BFLog(Melvorix.ExceptionHelper.Es9(e, false, true, true, 0), null, BFLogModeEnum.Fail, BFLogLevelEnum.L2_Detailed);
                 isConnected = false;
                 return false;
             }
@@ -96,7 +96,7 @@ namespace IfE
             try
             {
                 pin = null;
-                Melvorix.MsW.esD(filter.EnumPins(out enumerator), InH5.AnHh.KnQX(1988732321 << 6 ^ -1839741292 ^ BnLs.inLf.pn4Q.Un4d), "");
+                Melvorix.ExceptionHelper.esD(filter.EnumPins(out enumerator), InH5.AnHh.KnQX(1988732321 << 6 ^ -1839741292 ^ BnLs.inLf.pn4Q.Un4d), "");
                 bool pinIsDirection = false;
                 // Pins are fetched one at a time; the loop ends on any result other than S_OK,
                 // including S_FALSE once the enumeration is exhausted.
@@ -135,7 +135,7 @@ namespace IfE
             }
             catch (Exception e)
             {
-                BFSingleton.Logger.BFLog(Melvorix.MsW.Es9(e, false, true, true, 0), null, BFLogModeEnum.Fail, BFLogLevelEnum.L2_Detailed);
+                BFSingleton.Logger.BFLog(Melvorix.ExceptionHelper.Es9(e, false, true, true, 0), null, BFLogModeEnum.Fail, BFLogLevelEnum.L2_Detailed);
                 pin = null;
                 SafeRelease(enumerator);
                 return false;
@@ -145,7 +145,7 @@ namespace IfE
         {
             try
             {
-                Melvorix.MsW.esD(pin.QueryDirection(out PIN_DIRECTION pinDir), InH5.AnHh.KnQX(2134716651 << 6 ^ -1060203695 ^ BnLs.inLf.pn4Q.Fn4V), "");
+                Melvorix.ExceptionHelper.esD(pin.QueryDirection(out PIN_DIRECTION pinDir), InH5.AnHh.KnQX(2134716651 << 6 ^ -1060203695 ^ BnLs.inLf.pn4Q.Fn4V), "");
                 // found is set only when QueryDirection succeeded; on failure the catch sets it to
                 // false.
                 found = (pinDir == pinDirection);
@@ -153,7 +153,7 @@ namespace IfE
             }
             catch (Exception e)
             {
-                BFSingleton.Logger.BFLog(Melvorix.MsW.Es9(e, false, true, true, 0), null, BFLogModeEnum.Fail, BFLogLevelEnum.L2_Detailed);
+                BFSingleton.Logger.BFLog(Melvorix.ExceptionHelper.Es9(e, false, true, true, 0), null, BFLogModeEnum.Fail, BFLogLevelEnum.L2_Detailed);
                 found = false;
                 return false;
             }

@@ -228,7 +228,7 @@ namespace oI7H
             catch (Exception ex)
             {
                 dITI.wITl.VITc(InH5.AnHh.KnQX(-(1966069047) ^ 1566605161 ^ xKdm.MGgq(BnLs.inLf.pn4Q.knW7, BnLs.inLf.pn4Q.rn43)), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(~-966571984 ^ 1289907333 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(-1187095866 ^ -1892411628 ^ BnLs.inLf.pn4Q.znWL), 132);
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
                 // CurrentUser is a placeholder so the out parameter is assigned. It must not be
                 // used when the method returns false.
                 registryHive = ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser;
@@ -559,7 +559,7 @@ namespace oI7H
                 SYTETOR.WFj.Add(InH5.AnHh.KnQX(2134716651 << 6 ^ -2076721923 ^ BnLs.inLf.pn4Q.Bn4X));
                 // The error text combines the formatted exception with the hive, path and value
                 // name, so the caller can show the full context without reading the log.
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(~2087252623 ^ -646192410 ^ BnLs.inLf.pn4Q.enWF), registryHive, regPath, regValueName);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(~2087252623 ^ -646192410 ^ BnLs.inLf.pn4Q.enWF), registryHive, regPath, regValueName);
                 return false;
             }
         }
@@ -614,7 +614,7 @@ namespace oI7H
             {
                 dITI.wITl.VITc(RegError(InH5.AnHh.KnQX(-1387356864 ^ -1653448198 ^ BnLs.inLf.pn4Q.Un4d), registryHive, regPath), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1481407671 ^ 751925321 ^ BnLs.inLf.pn4Q.tnLM), InH5.AnHh.KnQX(-848854757 ^ -396905210 ^ BnLs.inLf.pn4Q.YnLz), 70);
                 SYTETOR.WFj.Add(InH5.AnHh.KnQX(2128409294 ^ 1074266029 ^ BnLs.inLf.pn4Q.Sn4H));
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegError(InH5.AnHh.KnQX(725043382 << 2 ^ -1014694095 ^ BnLs.inLf.pn4Q.sn4E), registryHive, regPath);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegError(InH5.AnHh.KnQX(725043382 << 2 ^ -1014694095 ^ BnLs.inLf.pn4Q.sn4E), registryHive, regPath);
                 return false;
             }
         }
@@ -722,7 +722,7 @@ namespace oI7H
                 }
                 SYTETOR.WFj.Add(InH5.AnHh.KnQX(unchecked(1386257124 - -533833881) ^ 2134850363 ^ BnLs.inLf.pn4Q.Nn4J));
                 value = valueIfNotExistsOrError;
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(693565282 ^ 94154565 ^ BnLs.inLf.pn4Q.knWf), registryHive, regPath, regValueName);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(693565282 ^ 94154565 ^ BnLs.inLf.pn4Q.knWf), registryHive, regPath, regValueName);
                 return false;
             }
         }
@@ -1067,7 +1067,7 @@ namespace oI7H
                 {
                     dITI.wITl.VITc(RegValueError(InH5.AnHh.KnQX(1982361036 ^ 722321956 ^ BnLs.inLf.pn4Q.Vn44), registryHive, regPath, regValueName), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(2134716651 << 6 ^ -360816377 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -1113795387 ^ BnLs.inLf.pn4Q.Pn46), 211);
                 }
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 646205822 ^ BnLs.inLf.pn4Q.knWf), registryHive, regPath, regValueName);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 646205822 ^ BnLs.inLf.pn4Q.knWf), registryHive, regPath, regValueName);
                 return new string[0];
             }
         }
@@ -1120,7 +1120,7 @@ namespace oI7H
                 {
                     dITI.wITl.VITc(RegValueError(InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 876236395 ^ BnLs.inLf.pn4Q.xn4y), registryHive, regPath, regValueName), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -900362202 ^ BnLs.inLf.pn4Q.LnL5), InH5.AnHh.KnQX(~1698837438 ^ -1029756548 ^ BnLs.inLf.pn4Q.Xn4b), 246);
                 }
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(-1231605120 ^ -1290529999 ^ BnLs.inLf.pn4Q.LnL5), registryHive, regPath, regValueName);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(-1231605120 ^ -1290529999 ^ BnLs.inLf.pn4Q.LnL5), registryHive, regPath, regValueName);
                 return new byte[0];
             }
         }
@@ -1205,7 +1205,7 @@ namespace oI7H
             {
                 dITI.wITl.VITc(RegValueError(InH5.AnHh.KnQX(1585541603 ^ 368836692 ^ BnLs.inLf.pn4Q.Bn4X), registryHive, regPath, regValueName), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1025671389 ^ BnLs.inLf.pn4Q.Rn47), InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1069199828 ^ BnLs.inLf.pn4Q.tnLM), 32);
                 SYTETOR.WFj.Add(InH5.AnHh.KnQX(-70070245 ^ -555574526 ^ BnLs.inLf.pn4Q.YnLz));
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(1253894659 ^ 922806864 ^ BnLs.inLf.pn4Q.Wn4G), registryHive, regPath, regValueName);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(1253894659 ^ 922806864 ^ BnLs.inLf.pn4Q.Wn4G), registryHive, regPath, regValueName);
                 return false;
             }
         }
@@ -1302,7 +1302,7 @@ namespace oI7H
             catch (Exception ex)
             {
                 dITI.wITl.VITc(RegValueError(InH5.AnHh.KnQX(-230138159 ^ -719240880 ^ BnLs.inLf.pn4Q.wn4j), registryHive, regPath, regValueName), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1436410827 ^ -1670896049 ^ BnLs.inLf.pn4Q.znWL), InH5.AnHh.KnQX(-1903482288 ^ -1961983817 ^ BnLs.inLf.pn4Q.LnL5), 84);
-                error = Melvorix.MsW.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(-1213342038 ^ -2035305587 ^ BnLs.inLf.pn4Q.TnW9), registryHive, regPath, regValueName);
+                error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0) + Environment.NewLine + RegValueError(InH5.AnHh.KnQX(-1213342038 ^ -2035305587 ^ BnLs.inLf.pn4Q.TnW9), registryHive, regPath, regValueName);
                 return false;
             }
         }

@@ -348,7 +348,7 @@ namespace ElvoRio.BFHttp
                 dITI.wITl.VITc(InH5.AnHh.KnQX(-1862942099 ^ -1399300773 ^ BnLs.inLf.pn4Q.SnW4) + qMW.QM4.aZS(url), exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -889463448 ^ BnLs.inLf.pn4Q.TnWW), InH5.AnHh.KnQX(unchecked(1137618425 + 1594448452) ^ -1830614377 ^ BnLs.inLf.pn4Q.Un4d), 56);
                 // The exception is logged with the URL and rethrown through a helper that receives
                 // both the URL and the cause.
-                throw Melvorix.MsW.IsO(url, exception);
+                throw Melvorix.ExceptionHelper.IsO(url, exception);
             }
         }
 
@@ -381,7 +381,7 @@ namespace ElvoRio.BFHttp
             catch (Exception exception)
             {
                 dITI.wITl.VITc(InH5.AnHh.KnQX(-499308115 ^ -1925182713 ^ BnLs.inLf.pn4Q.anLK) + qMW.QM4.aZS(url), exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-252404653 ^ -2054469059 ^ BnLs.inLf.pn4Q.cn4i), InH5.AnHh.KnQX(1771785018 ^ 487015886 ^ BnLs.inLf.pn4Q.tnLM), 102);
-                throw Melvorix.MsW.IsO(url, exception);
+                throw Melvorix.ExceptionHelper.IsO(url, exception);
             }
         }
 

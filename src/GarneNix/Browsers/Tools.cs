@@ -59,7 +59,7 @@ namespace GarneNix.Browsers
                     // QueryCurrentDefault gives the association string for the default handler; a
                     // blank result throws so the outer registry fallback at the end of this method
                     // gets its chance.
-                    Melvorix.MsW.esD(appAssociationRegistration.kIJ3().QueryCurrentDefault(Strings.KnQX("Hv."), 1, 1, out string retAssocStr), Strings.KnQX(1219370206 >> 2 ^ 2113992614 ^ Rs.Pn4q), "");
+                    Melvorix.ExceptionHelper.esD(appAssociationRegistration.kIJ3().QueryCurrentDefault(Strings.KnQX("Hv."), 1, 1, out string retAssocStr), Strings.KnQX(1219370206 >> 2 ^ 2113992614 ^ Rs.Pn4q), "");
                     retAssocStr = G9H.L9r.ToString(retAssocStr).Trim();
                     if (retAssocStr.Length == 0) throw new Exception(Strings.KnQX("=8!q7pbmCs38!|a!*\x7F$+ec\"ncg0!w8>lqtj(>b615rb?1v$(pl2{dnp9~|"));
 
@@ -276,7 +276,7 @@ namespace GarneNix.Web
                 dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                 // The out parameter is always assigned. On failure it holds the exception text
                 // instead of the server reply.
-                response = Melvorix.MsW.Es9(ex, false, true, true, 0);
+                response = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
                 return false;
             }
         }

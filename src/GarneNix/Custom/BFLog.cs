@@ -110,7 +110,7 @@ public abstract class BFLog
     {
         if (x is not System.Net.WebException)
             return;
-        xI2H.NI2r.LogException(null, nameof(BFLog), "BFLog.ConnectionErrorCheck", Melvorix.MsW.Es9(x, false, true, true, 0),
+        xI2H.NI2r.LogException(null, nameof(BFLog), "BFLog.ConnectionErrorCheck", Melvorix.ExceptionHelper.Es9(x, false, true, true, 0),
             Sentry.SentryLevel.Error, null, false, Resources.BFLog_ConnectionErrorCheck_tag);
     }
 
@@ -151,7 +151,7 @@ public abstract class BFLog
 
         // The formatted exception is always appended after a newline. WriteLog later removes
         // newline tokens, which folds this into a single line.
-        WriteLog(null, false, callerMemberName, callerFilePath, callerLineNumber, message + Environment.NewLine + Melvorix.MsW.Es9(ex, false, true, true, 0), true,
+        WriteLog(null, false, callerMemberName, callerFilePath, callerLineNumber, message + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), true,
             modeAtEnd, msgLogLevel, gRPCSend);
     }
 
@@ -180,7 +180,7 @@ public abstract class BFLog
             modeAtEnd = BFLogModeEnum.Fail;
         }
 
-        WriteLog(page, false, callerMemberName, callerFilePath, callerLineNumber, message + Environment.NewLine + Melvorix.MsW.Es9(ex, false, true, true, 0), true,
+        WriteLog(page, false, callerMemberName, callerFilePath, callerLineNumber, message + Environment.NewLine + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), true,
             modeAtEnd, msgLogLevel, gRPCSend);
     }
 
@@ -253,9 +253,9 @@ public abstract class BFLog
                 string suffix;
                 if (GetLogRole() != LogRole.Server)
                 {
-                    if (statusLog && Melvorix.MsW.ksJ())
+                    if (statusLog && Melvorix.ExceptionHelper.ksJ())
                     {
-                        suffix = Melvorix.MsW.AsB(Resources.gRPC_SEND_FAIL);
+                        suffix = Melvorix.ExceptionHelper.AsB(Resources.gRPC_SEND_FAIL);
                     }
                     else
                     {
@@ -264,7 +264,7 @@ public abstract class BFLog
                 }
                 else if (mode == BFLogModeEnum.Warn || mode == BFLogModeEnum.Fail)
                 {
-                    suffix = Melvorix.MsW.AsB(Resources.__FAIL__);
+                    suffix = Melvorix.ExceptionHelper.AsB(Resources.__FAIL__);
                 }
                 else
                 {

@@ -150,7 +150,7 @@ namespace GarneNix.ExtensionMethods
             {
                 dITI.wITl.VITc("", Ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1988732321 << 6 ^ -2057237472 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -864664304 ^ BnLs.inLf.pn4Q.Wn4R));
                 return InH5.AnHh.KnQX(~-966571984 ^ 1457858661 ^ BnLs.inLf.pn4Q.anLK)
-                    + Melvorix.MsW.Es9(Ex, false, true, true, 0);
+                    + Melvorix.ExceptionHelper.Es9(Ex, false, true, true, 0);
             }
 
         }
@@ -281,7 +281,7 @@ namespace GarneNix.ExtensionMethods
             {
                 dITI.wITl.VITc("", Ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-476038363 ^ -540111049 ^ BnLs.inLf.pn4Q.SnW4), InH5.AnHh.KnQX(545061979 ^ 991792404 ^ BnLs.inLf.pn4Q.qnWE));
                 return InH5.AnHh.KnQX(-745913582 ^ -456000104 ^ BnLs.inLf.pn4Q.InWD)
-                    + Melvorix.MsW.Es9(Ex, false, true, true, 0);
+                    + Melvorix.ExceptionHelper.Es9(Ex, false, true, true, 0);
             }
         }
         /// <summary>

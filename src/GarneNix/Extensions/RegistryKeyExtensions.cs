@@ -60,7 +60,7 @@ namespace GarneNix.Extensions
             catch (Exception ex)
             {
                 wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-                error = MsW.Es9(ex, false, true, true, 0);
+                error = ExceptionHelper.Es9(ex, false, true, true, 0);
 
                 return false;
             }

@@ -135,7 +135,7 @@ namespace oVP
 		}
 		private void ProcessRequestCompleted(byte[]? result, bool cancelled, System.Exception? error) {
 			try {
-				dITI.wITl.VITc($"Download ended; cancelled = {cancelled.ToString()}; active = {downloadActive.ToString()}; error = {Melvorix.MsW.Es9(error, true, true, true, 0)}");
+				dITI.wITl.VITc($"Download ended; cancelled = {cancelled.ToString()}; active = {downloadActive.ToString()}; error = {Melvorix.ExceptionHelper.Es9(error, true, true, true, 0)}");
 				// Ignores completions that arrive after the form started closing, so a cancelled
 				// request cannot set a result or close the form a second time.
 				if (!downloadActive) {

@@ -8,6 +8,6 @@ public static partial class Util
     /// <summary>Throws when the native call's result is not success (the exception names the code).</summary>
     public static void Assert(ElvoRio.BFNativeEnums.HResultCodesEnum result)
     {
-        Melvorix.MsW.RsC(result, "Util.Assert", "");
+        Melvorix.ExceptionHelper.RsC(result, "Util.Assert", "");
     }
 }

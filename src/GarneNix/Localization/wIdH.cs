@@ -51,7 +51,7 @@ return(countValid>0);}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-1136824777^-223910623^BnLs.inLf.pn4Q.Qn4F),InH5.AnHh.KnQX(1114268477<<6^-155818613^BnLs.inLf.pn4Q.Pn4q),124);
 // Any failure during loading ends the application. forceThreadExitWhenNoLanguages is passed on to
 // control how that exit happens.
-bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(873860987^1819277537^BnLs.inLf.pn4Q.An4B),GIf2.OEpT.None,InH5.AnHh.KnQX(-1364189781^-1255632961^49878933^BnLs.inLf.pn4Q.cnWU)+Environment.NewLine+Melvorix.MsW.Es9(ex,false,true,true,0),forceThreadExitWhenNoLanguages,true);return(false);}}
+bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(873860987^1819277537^BnLs.inLf.pn4Q.An4B),GIf2.OEpT.None,InH5.AnHh.KnQX(-1364189781^-1255632961^49878933^BnLs.inLf.pn4Q.cnWU)+Environment.NewLine+Melvorix.ExceptionHelper.Es9(ex,false,true,true,0),forceThreadExitWhenNoLanguages,true);return(false);}}
 //----------------------------------------------------------------------------------------------------
 internal void LoadLanguagesPreloadSvgs(GIf2 bfData){try{bfData.EIsh().AddThreadPooled(LoadLanguagesPreloadSvgsTHREAD,InH5.AnHh.KnQX(1988732321<<6^-649499331^BnLs.inLf.pn4Q.WnLy));}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-53543183^-2083007790^BnLs.inLf.pn4Q.xn4y),InH5.AnHh.KnQX(-653108458^-1254297123^BnLs.inLf.pn4Q.Pn4q),139);}}

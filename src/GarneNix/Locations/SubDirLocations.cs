@@ -28,7 +28,7 @@ namespace GarneNix.Locations
                 HResultCodesEnum ret = BFNativeMethods.SHGetKnownFolderPath(KIQt.qIQV.EIQ8,
                     SHGetKnownFolderPathFlags.KF_FLAG_DEFAULT, IntPtr.Zero, out IntPtr wszPath);
 
-                Melvorix.MsW.RsC(ret, "", "");
+                Melvorix.ExceptionHelper.RsC(ret, "", "");
 
                 if (wszPath == IntPtr.Zero)
                 {
@@ -83,7 +83,7 @@ namespace GarneNix.Locations
 
                 HResultCodesEnum ret = BFNativeMethods.SHCreateItemFromParsingName(fileWithPath, IntPtr.Zero, new Guid(BFNativeConstants.Guid_IShellItem), out IShellItem shellItem);
 
-                Melvorix.MsW.esD(ret, "", "");
+                Melvorix.ExceptionHelper.esD(ret, "", "");
 
                 if (shellItem == null)
                 {
@@ -92,17 +92,17 @@ namespace GarneNix.Locations
 
                 using var shellLibrary = BFNativeInterfaceHelpers.GetIShellLibrary(true);
 
-                Melvorix.MsW.esD(shellLibrary.kIJ3().LoadLibraryFromItem(shellItem, 0u), "", "");
+                Melvorix.ExceptionHelper.esD(shellLibrary.kIJ3().LoadLibraryFromItem(shellItem, 0u), "", "");
 
                 Guid riid = new Guid(BFNativeConstants.Guid_IShellItemArray);
-                Melvorix.MsW.esD(shellLibrary.kIJ3().GetFolders(1u, ref riid, out IShellItemArray ppv), "", "");
+                Melvorix.ExceptionHelper.esD(shellLibrary.kIJ3().GetFolders(1u, ref riid, out IShellItemArray ppv), "", "");
 
                 if (ppv == null)
                 {
                     throw new Exception("Obtained folder array is null.");
                 }
 
-                Melvorix.MsW.esD(ppv.GetCount(out uint cItems), "", "");
+                Melvorix.ExceptionHelper.esD(ppv.GetCount(out uint cItems), "", "");
 
                 // The entry is added before its folders are read. A library whose folder
                 // enumeration fails part way still appears, with the folders gathered so far.

@@ -536,7 +536,7 @@ namespace dIWx
                 ushort num = ElvoRio.BFNativeMethods.RegisterClassExW(ref x);
                 if (num == 0)
                 {
-                    throw new Exception("RegisterClass failed for [" + ClassName + "]: " + Melvorix.MsW.AsA());
+                    throw new Exception("RegisterClass failed for [" + ClassName + "]: " + Melvorix.ExceptionHelper.AsA());
                 }
                 // An explicit parentHandle takes priority. Otherwise the parent window's handle is
                 // used, and zero creates a top-level window.
@@ -550,7 +550,7 @@ namespace dIWx
                 SetHandle(ElvoRio.BFNativeMethods.CreateWindowExW((uint)exStyle, ClassName, IntPtr.Zero, (uint)style, windowBounds.X, windowBounds.Y, windowBounds.Width, windowBounds.Height, parentHandle.Value, IntPtr.Zero, moduleHandle, IntPtr.Zero));
                 if (GetHandle() == IntPtr.Zero)
                 {
-                    throw new Exception($"CreateWindowEx failed to create handle. Class = [{Melvorix.MsW.AsA()}], lpClassName = [{ClassName}] (ClassID from RegisterClassEx() = [{fmI.Wml.bmE(num, "", true, null)}]), dwStyle = [{style.ToString()}], dwExStyle = [{exStyle.ToString()}], hWndParent = [{Wma.tme.Skl(parentHandle.Value)}], hInstance = [{Wma.tme.Skl(moduleHandle)}].");
+                    throw new Exception($"CreateWindowEx failed to create handle. Class = [{Melvorix.ExceptionHelper.AsA()}], lpClassName = [{ClassName}] (ClassID from RegisterClassEx() = [{fmI.Wml.bmE(num, "", true, null)}]), dwStyle = [{style.ToString()}], dwExStyle = [{exStyle.ToString()}], hWndParent = [{Wma.tme.Skl(parentHandle.Value)}], hInstance = [{Wma.tme.Skl(moduleHandle)}].");
                 }
                 if (!string.IsNullOrWhiteSpace(title))
                 {
@@ -741,7 +741,7 @@ namespace dIWx
                     ElvoRio.BFNativeMethods.DestroyWindow(GetHandle());
                 }
                 SetHandle(IntPtr.Zero);
-                Melvorix.MsW.Hs0(ElvoRio.BFNativeMethods.UnregisterClassW(ClassName, ElvoRio.BFNativeMethods.GetModuleHandle(null)), "UnregisterClass failed for [" + ClassName + "]", "");
+                Melvorix.ExceptionHelper.Hs0(ElvoRio.BFNativeMethods.UnregisterClassW(ClassName, ElvoRio.BFNativeMethods.GetModuleHandle(null)), "UnregisterClass failed for [" + ClassName + "]", "");
             }
             catch (Exception a)
             {
@@ -1666,7 +1666,7 @@ namespace dIWx
             catch (Exception a)
             {
                 dITI.wITl.VITc("", a, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, showAlertOnFail: true, trimDuplicateEntries: true);
-                section.SNX("Error", Melvorix.MsW.Es9(a, false, true, true, 0));
+                section.SNX("Error", Melvorix.ExceptionHelper.Es9(a, false, true, true, 0));
             }
         }
 
@@ -2009,7 +2009,7 @@ namespace dIWx
                     return InvokeOnWindowProcessFromWndProc(wParam);
                 }
                 // Only logs. Processing continues below.
-                if (Melvorix.MsW.ksJ() && IsThreadCurrentlyBlocking)
+                if (Melvorix.ExceptionHelper.ksJ() && IsThreadCurrentlyBlocking)
                 {
                     LogInfo($"Message {windowsMessage.ToString()} received during a blocking call; wParam = {Wma.tme.dkI(wParam)} ; lParam = {Wma.tme.Skl(lParam)} ; Thread = {nI1k.GetCurrentThreadName()} ; Window thread = {ThreadName}", ElvoRio.BFPublicEnums.BFLogModeEnum.Warn, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
                 }

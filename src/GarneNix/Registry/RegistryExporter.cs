@@ -296,7 +296,7 @@ namespace zI7Z
             catch (Exception ex)
             {
                 wITl.VITc(registryHive.ToString() + @"\" + regPath, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "", 201);
-                Problems.Add($"Err:{registryHive.ToString()} \"{regPath}\"{Environment.NewLine}{Melvorix.MsW.Es9(ex)}");
+                Problems.Add($"Err:{registryHive.ToString()} \"{regPath}\"{Environment.NewLine}{Melvorix.ExceptionHelper.Es9(ex)}");
             }
         }
 
@@ -469,7 +469,7 @@ namespace zI7Z
                 filename = "";
                 wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "", 336);
                 TIS2.NIS0(bfData, linkHelp, owner, BFMessageBlockModeEnum.Block,
-                    bfData.bIs1().tIdi() + ":\r\n" + Melvorix.MsW.Es9(e), BFMessageFocusModeEnum.DoNothing);
+                    bfData.bIs1().tIdi() + ":\r\n" + Melvorix.ExceptionHelper.Es9(e), BFMessageFocusModeEnum.DoNothing);
             }
         }
 

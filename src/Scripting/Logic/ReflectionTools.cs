@@ -64,7 +64,7 @@ namespace Scripting.Logic {
 				result = EVDADOR.StringBuilderExtensions.MZe(builder);
 			} catch (Exception ex) {
 				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-93504250 ^ -1938819815 ^ BnLs.inLf.pn4Q.Rn47), InH5.AnHh.KnQX(1249952090 ^ 297867839 ^ BnLs.inLf.pn4Q.Yn4z), 61);
-				result = InH5.AnHh.KnQX(1771785018 ^ 1441949964 ^ BnLs.inLf.pn4Q.SnW4) + Melvorix.MsW.Es9(ex, false, true, true, 0);
+				result = InH5.AnHh.KnQX(1771785018 ^ 1441949964 ^ BnLs.inLf.pn4Q.SnW4) + Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
 			}
 			return result;
 		}
@@ -138,7 +138,7 @@ namespace Scripting.Logic {
 				dITI.wITl.VITc("", ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1136824777 ^ -1021189082 ^ BnLs.inLf.pn4Q.xn4y), InH5.AnHh.KnQX(556414773 ^ 1316152090 ^ BnLs.inLf.pn4Q.sn4E), 138);
 				methodClass = InH5.AnHh.KnQX(1178697754 ^ 1531690727 ^ BnLs.inLf.pn4Q.HnLV);
 				methodParams = InH5.AnHh.KnQX(-1182085536 ^ -856491924 ^ BnLs.inLf.pn4Q.cn4i);
-				return Melvorix.MsW.Es9(ex, false, true, true, 0);
+				return Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
 			}
 		}
 		internal static bool IsInstanceNull() {

@@ -187,7 +187,7 @@ namespace TransferTools.Ingestion.Filter
 				else
 				{
 					Guid guid = new Guid(InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 1428709698 ^ BnLs.inLf.pn4Q.Tn48));
-					Melvorix.MsW.esD(classFactory.CreateInstance(null, ref guid, out object obj), InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 168935327 ^ BnLs.inLf.pn4Q.Rn47), "");
+					Melvorix.ExceptionHelper.esD(classFactory.CreateInstance(null, ref guid, out object obj), InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 168935327 ^ BnLs.inLf.pn4Q.Rn47), "");
 					IFilter filter = obj as IFilter;
 					bool flag5 = filter == null;
 					if (flag5)
@@ -207,7 +207,7 @@ namespace TransferTools.Ingestion.Filter
 						}
 						else
 						{
-							Melvorix.MsW.esD(persistFile.Load(filename, 0), InH5.AnHh.KnQX(-70070245 ^ -157678103 ^ BnLs.inLf.pn4Q.Nn4J), "");
+							Melvorix.ExceptionHelper.esD(persistFile.Load(filename, 0), InH5.AnHh.KnQX(-70070245 ^ -157678103 ^ BnLs.inLf.pn4Q.Nn4J), "");
 							IFILTER_INIT ifilter_INIT = IFILTER_INIT.CANON_PARAGRAPHS | IFILTER_INIT.HARD_LINE_BREAKS | IFILTER_INIT.CANON_HYPHENS | IFILTER_INIT.CANON_SPACES | IFILTER_INIT.APPLY_INDEX_ATTRIBUTES | IFILTER_INIT.FILTER_OWNED_VALUE_OK;
 							IFILTER_FLAGS ifilter_FLAGS;
 							// Init must succeed after the file is loaded; any nonzero return is
@@ -472,7 +472,7 @@ namespace TransferTools.Ingestion.Filter
 				text = "";
 				// If formatting the exception gives an empty message, the emergency error passed
 				// to the constructor is returned so callers never see a blank error on failure.
-				error = Melvorix.MsW.Es9(ex, false, true, true, 0);
+				error = Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0);
 				bool flag17 = error.Length == 0;
 				if (flag17)
 				{

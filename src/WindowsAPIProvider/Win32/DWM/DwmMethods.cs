@@ -42,7 +42,7 @@ public abstract class DwmMethods {
         try {
             // Errors reported by the native call become false through ReturnFalseOnError. Only
             // thrown exceptions reach the catch and get logged.
-            return Melvorix.MsW.ReturnFalseOnError(SetWindowCompositionAttribute(windowHandle, ref f1));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(SetWindowCompositionAttribute(windowHandle, ref f1));
         }
         catch (Exception ex) {
             LogWriteLocalError(nameof(SafeSetWindowCompositionAttribute32), windowHandle, reason, ex, BFLogLevelEnum.L2_Detailed);
@@ -52,7 +52,7 @@ public abstract class DwmMethods {
     
     public static bool SafeGetWindowAttribute(nint windowHandle, DwmGetWindowAttributeEnum dwAttribute, ref RECT pvAttribute, uint cbAttribute, string reason) {
         try {
-            return Melvorix.MsW.ReturnFalseOnError(DwmGetWindowAttribute(windowHandle, dwAttribute, ref pvAttribute, cbAttribute));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmGetWindowAttribute(windowHandle, dwAttribute, ref pvAttribute, cbAttribute));
         }
         catch (Exception ex) {
             LogWriteLocalError(nameof(SafeGetWindowAttribute), windowHandle, reason, ex, BFLogLevelEnum.L2_Detailed);
@@ -70,7 +70,7 @@ public abstract class DwmMethods {
             if (oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win11) {
                 uint cloakedUint = 0;
                 // The size 4 must match the uint passed by ref, or the attribute read fails.
-                if (Melvorix.MsW.ReturnFalseOnError(DwmGetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CLOAKED, ref cloakedUint, 4))) {
+                if (Melvorix.ExceptionHelper.ReturnFalseOnError(DwmGetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CLOAKED, ref cloakedUint, 4))) {
                     cloaked = (DwmWindowAttributeCloakedEnum)cloakedUint;
                     return true;
                 }
@@ -81,7 +81,7 @@ public abstract class DwmMethods {
 
             if (oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win10) {
                 uint cloakedArray = 0;
-                if (Melvorix.MsW.ReturnFalseOnError(DwmGetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CLOAKED, ref cloakedArray, 4))) {
+                if (Melvorix.ExceptionHelper.ReturnFalseOnError(DwmGetWindowAttribute(windowHandle, DwmGetWindowAttributeEnum.DWMWA_CLOAKED, ref cloakedArray, 4))) {
                     cloaked = (DwmWindowAttributeCloakedEnum)cloakedArray;
                     return true;
                 }
@@ -102,7 +102,7 @@ public abstract class DwmMethods {
     
     public static bool SafeSetWindowAttribute(nint windowHandle, DwmGetWindowAttributeEnum dwAttribute, ref int pvAttribute, string reason) {
         try {
-            return Melvorix.MsW.ReturnFalseOnError(DwmSetWindowAttribute(windowHandle, dwAttribute, ref pvAttribute, 4));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmSetWindowAttribute(windowHandle, dwAttribute, ref pvAttribute, 4));
         }
         catch (Exception ex) {
             LogWriteLocalError(nameof(SafeSetWindowAttribute), windowHandle, reason, ex, BFLogLevelEnum.L2_Detailed);
@@ -112,7 +112,7 @@ public abstract class DwmMethods {
     
     public static bool SafeSetWindowAttribute(nint windowHandle, DwmGetWindowAttributeEnum dwAttribute, ref uint pvAttribute, string reason) {
         try {
-            return Melvorix.MsW.ReturnFalseOnError(DwmSetWindowAttribute(windowHandle, dwAttribute, ref pvAttribute, 4));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmSetWindowAttribute(windowHandle, dwAttribute, ref pvAttribute, 4));
         }
         catch (Exception ex) {
             LogWriteLocalError(nameof(SafeSetWindowAttribute), windowHandle, reason, ex, BFLogLevelEnum.L2_Detailed);
@@ -122,7 +122,7 @@ public abstract class DwmMethods {
 
     public static bool SafeExtendFrameIntoClientArea(nint windowHandle, MARGINS margins, string reason) {
         try {
-            return Melvorix.MsW.ReturnFalseOnError(DwmExtendFrameIntoClientArea(windowHandle, ref margins));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmExtendFrameIntoClientArea(windowHandle, ref margins));
         }
         catch (Exception ex) {
             // Frame-extension failures are logged at the important level, while attribute reads
@@ -261,7 +261,7 @@ public abstract class DwmMethods {
             // Only Win10 and Win11 are accepted. Other versions throw, so they are logged and
             // return false.
             if (oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win11 or BFOSVersionEnum.Win10)
-                return Melvorix.MsW.ReturnFalseOnError(DwmpActivateLivePreview_WIN10(enabled, hTarget, hTaskbar, mode, 0));
+                return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmpActivateLivePreview_WIN10(enabled, hTarget, hTaskbar, mode, 0));
 
             throw new Exception(@"The OS is not compatible with this method. " + oIRR.hIR9.tIRZ());
         }
@@ -404,7 +404,7 @@ public abstract class DwmMethods {
         try {
             // The caller owns the returned thumbnail id and must pass it to
             // SafeDwmUnregisterThumbnail to release it. On an exception the id is set to zero.
-            return Melvorix.MsW.ReturnFalseOnError(DwmRegisterThumbnail(windowHandleDestination, windowHandleSource, out phThumbnailId));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmRegisterThumbnail(windowHandleDestination, windowHandleSource, out phThumbnailId));
         }
         catch (Exception ex) {
             // Errors are logged against the source window, not the destination.
@@ -419,7 +419,7 @@ public abstract class DwmMethods {
     /// </summary>
     public static bool SafeDwmUnregisterThumbnail(nint hThumbnailId) {
         try {
-            return Melvorix.MsW.ReturnFalseOnError(DwmUnregisterThumbnail(hThumbnailId));
+            return Melvorix.ExceptionHelper.ReturnFalseOnError(DwmUnregisterThumbnail(hThumbnailId));
         }
         catch (Exception ex) {
             LogWriteLocalErrorNoWindow(nameof(SafeDwmUnregisterThumbnail), @"", ex, BFLogLevelEnum.L2_Detailed);
@@ -429,7 +429,7 @@ public abstract class DwmMethods {
     
     public static bool SafeSetAeroColour(Color colour, string reason) {
         try {
-            if (Melvorix.MsW.ReturnFalseOnError(DwmGetColorizationParameters(out DWMCOLORIZATIONPARAMS dwmParamsOrig), "DwmGetColorizationParameters in SafeSetAeroColour after user attempted change. Checking.")) {
+            if (Melvorix.ExceptionHelper.ReturnFalseOnError(DwmGetColorizationParameters(out DWMCOLORIZATIONPARAMS dwmParamsOrig), "DwmGetColorizationParameters in SafeSetAeroColour after user attempted change. Checking.")) {
                 UInt32 colourUInt32 = (uint)colour.ToArgb();
                 // If both colorization fields already hold the ARGB value, nothing is written and
                 // true is returned, logged as a warning.
@@ -447,12 +447,12 @@ public abstract class DwmMethods {
                 // The user colour preference is updated only after the colorization write
                 // succeeds. If that later step fails, the colorization change stays in place and
                 // false is returned.
-                if (Melvorix.MsW.ReturnFalseOnError(DwmSetColorizationParameters(ref dwmParams, 0))) {
+                if (Melvorix.ExceptionHelper.ReturnFalseOnError(DwmSetColorizationParameters(ref dwmParams, 0))) {
                     if (oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win11 || oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win10) {
                         IMMERSIVE_COLOR_PREFERENCE c = default;
                         // The current preference is read first so its other fields are written
                         // back unchanged.
-                        if (!Melvorix.MsW.ReturnFalseOnError(UxThemeGetUserColorPreferenceWIN10(ref c, false)))
+                        if (!Melvorix.ExceptionHelper.ReturnFalseOnError(UxThemeGetUserColorPreferenceWIN10(ref c, false)))
                             return false;
                         c.color2.R = colour.R;
                         c.color2.G = colour.G;
@@ -461,7 +461,7 @@ public abstract class DwmMethods {
                         // color1 is made equal to color2, so both slots carry the new colour
                         // including its alpha.
                         c.color1 = c.color2;
-                        if (Melvorix.MsW.ReturnFalseOnError(UxThemeSetUserColorPreferenceWIN10(ref c, true)))
+                        if (Melvorix.ExceptionHelper.ReturnFalseOnError(UxThemeSetUserColorPreferenceWIN10(ref c, true)))
                             return true;
                         return false;
                     }
@@ -506,19 +506,19 @@ public abstract class DwmMethods {
         // reason comes first, then a new line, which is why callers are asked to keep reasons on
         // one line.
         dITI.wITl.VITc(reason.Length == 0
-            ? Melvorix.MsW
+            ? Melvorix.ExceptionHelper
                 .Es9(ex, false, true, true, 0) + @" Window handle: " + HIo5.gIoh
                 .vIoM(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal) + @")."
-            : reason + Environment.NewLine + Melvorix.MsW
+            : reason + Environment.NewLine + Melvorix.ExceptionHelper
                 .Es9(ex, false, true, true, 0) + @". Window handle: " + HIo5.gIoh
                 .vIoM(windowHandle, BFLogLevelEnum.L1_Important, false, BFWindowDebugModeEnum.Normal) + @".", null, BFLogModeEnum.Fail, level, true, true);
     }
 
     static void LogWriteLocalErrorNoWindow(string method, string reason, Exception ex, BFLogLevelEnum level) {
         dITI.wITl.VITc(reason.Length == 0
-            ? Melvorix.MsW
+            ? Melvorix.ExceptionHelper
                 .Es9(ex, false, true, true, 0)
-            : reason + Environment.NewLine + Melvorix.MsW
+            : reason + Environment.NewLine + Melvorix.ExceptionHelper
                 .Es9(ex, false, true, true, 0), null, BFLogModeEnum.Fail, level, true, true);
     }
 

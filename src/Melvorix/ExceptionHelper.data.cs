@@ -1,7 +1,7 @@
 namespace Melvorix
 {
     /// <summary>The error checks under the readable names (ErrorHelpers, global.cs) ElvoRio.BFFunctions calls.</summary>
-    public static partial class MsW
+    public static partial class ExceptionHelper
     {
         /// <summary>Throws unless the code is SUCCESS (RsC).</summary>
         public static void CheckHResultSucceededOrThrowException(ElvoRio.BFNativeEnums.HResultCodesEnum? hr, string method, string notes = "") => RsC(hr, method, notes);
