@@ -1,6 +1,6 @@
 using ElvoRio;
 
-namespace ynb
+namespace ServerApi
 {
     public partial class OnP
     {
@@ -9,7 +9,7 @@ namespace ynb
     }
 }
 
-namespace ynb
+namespace ServerApi
 {
     public partial class OnP
     {

@@ -7,7 +7,7 @@ using BFJsonConverter = GarneNix.BattleFrontierUtil4.JsonUtil;
 using static ElvoRio.BFPublicEnums;
 using System.Diagnostics.CodeAnalysis;
 
-namespace ynb
+namespace ServerApi
 {
     /// <summary>
     /// Holds the service reply's status, message, user and timing.
