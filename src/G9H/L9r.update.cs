@@ -4,7 +4,7 @@ using System.Text;
 namespace G9H
 {
     /// <summary>
-    /// The conversions of L9r that the service reply (ServerApi.OnP) calls.
+    /// The conversions of L9r that the service reply (ServerApi.ApiResponse) calls.
     /// </summary>
     partial class L9r
     {

@@ -2,7 +2,7 @@ using ElvoRio;
 
 namespace ServerApi
 {
-    public partial class OnP
+    public partial class ApiResponse
     {
         /// <summary>The user the reply was made for (the service item calls' name for User).</summary>
         public BFAPIUser mcd => User;
@@ -11,7 +11,7 @@ namespace ServerApi
 
 namespace ServerApi
 {
-    public partial class OnP
+    public partial class ApiResponse
     {
         /// <summary>The message the reply came with (the tag picker's name for ResponseMessage).</summary>
         public string tcj => ResponseMessage;

@@ -12,7 +12,7 @@ namespace ServerApi
     /// <summary>
     /// Holds the service reply's status, message, user and timing.
     /// </summary>
-    public partial class OnP
+    public partial class ApiResponse
     {
         public readonly BFPublicEnums.BFAPIResponseStatusEnum PcI;
         public readonly string ResponseMessage;
@@ -29,7 +29,7 @@ namespace ServerApi
         /// <summary>
         /// Status-only reply. ServerTimeSpan is MaxValue whenever the reply carries no timing.
         /// </summary>
-        internal OnP(BFPublicEnums.BFAPIResponseStatusEnum response)
+        internal ApiResponse(BFPublicEnums.BFAPIResponseStatusEnum response)
         {
             this.PcI = response;
             this.ResponseMessage = "";
@@ -44,7 +44,7 @@ namespace ServerApi
         /// A null exception yields ErrorUnknown. A non-empty message from an API exception sets
         /// UserInformed, which later suppresses ShowErrorIfNeeded dialogs.
         /// </summary>
-        internal OnP(Exception? ex)
+        internal ApiResponse(Exception? ex)
         {
             this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.OK;
             this.ResponseMessage = "";
@@ -101,7 +101,7 @@ namespace ServerApi
             }
         }
 
-        internal OnP(Yn7.UnO responseCode, BFJsonNode? responseJson, string requestName)
+        internal ApiResponse(Yn7.UnO responseCode, BFJsonNode? responseJson, string requestName)
         {
             this.PcI = BFPublicEnums.BFAPIResponseStatusEnum.OK;
             this.ResponseMessage = "";
@@ -220,13 +220,13 @@ namespace ServerApi
                 // failure does not cause a retry.
                 if (this.UserInformed)
                 {
-                    BFLogger.VITc("User already informed - exitting OnP.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
+                    BFLogger.VITc("User already informed - exitting ApiResponse.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
                     return;
                 }
 
                 if (tImF.GImg.eImC.PnDx())
                 {
-                    BFLogger.VITc("No Attached IUF Layer - exitting OnP.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
+                    BFLogger.VITc("No Attached IUF Layer - exitting ApiResponse.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
                     return;
                 }
                 this.UserInformed = true;
@@ -389,13 +389,13 @@ namespace ServerApi
                 BFLogger.VITc("Showing user due to error: " + responseStatusForLogging.ToString() + " - " + message, logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
                 if (this.UserInformed)
                 {
-                    BFLogger.VITc("User already informed - exitting OnP.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
+                    BFLogger.VITc("User already informed - exitting ApiResponse.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
                     return;
                 }
 
                 if (tImF.GImg.eImC.PnDx())
                 {
-                    BFLogger.VITc("No Attached IUF Layer - exitting OnP.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
+                    BFLogger.VITc("No Attached IUF Layer - exitting ApiResponse.ShowErrorIfNeeded()", logLevel: BFPublicEnums.BFLogLevelEnum.L1_Important, logMode: BFPublicEnums.BFLogModeEnum.Warn, showAlertOnFail: true);
                     return;
                 }
 

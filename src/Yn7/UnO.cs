@@ -19,7 +19,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public async Task<ServerApi.OnP> SendRequestNoWindowAsync(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters)
+        public async Task<ServerApi.ApiResponse> SendRequestNoWindowAsync(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters)
         {
             try
             {
@@ -30,7 +30,7 @@ namespace Yn7
 
                 if (!skipProLicenseCheck && EES.yEU.mEv(function))
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorNeedProLicense);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorNeedProLicense);
                 }
 
                 BFJsonNode json;
@@ -81,12 +81,12 @@ namespace Yn7
             {
                 dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true,
                     true, nameof(SendRequestNoWindowAsync), $@"{nameof(UnO)}.cs", 300);
-                return new ServerApi.OnP(e);
+                return new ServerApi.ApiResponse(e);
             }
         }
 
         [BFOpCodes.BFIgnore]
-        public ServerApi.OnP SendRequestWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title, BFAPIFunctionEnum function,
+        public ServerApi.ApiResponse SendRequestWithWindowBLOCKS(ValtaRel.ThemedForm owner, string title, BFAPIFunctionEnum function,
             UTv.xTF.KEiY methodEnterLicenseKey, GarneNix.Misc.CacheParameters cacheParameters)
         {
             try
@@ -149,7 +149,7 @@ namespace Yn7
                     if (downloadStatus.lEmF == BFFormDownloadStatusEnum.Cancelled)
                     {
                         //User cancelled the login, likely for a benign reason
-                        Tnq = new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorFailedToDownloadUserCancelled);
+                        Tnq = new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorFailedToDownloadUserCancelled);
                         return Tnq;
                     }
 
@@ -173,7 +173,7 @@ namespace Yn7
             {
                 dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true,
                     true, nameof(SendRequestWithWindowBLOCKS), $@"{nameof(UnO)}.cs", 361);
-                Tnq = new ServerApi.OnP(e);
+                Tnq = new ServerApi.ApiResponse(e);
                 // Unlike the no-window variants, the error is shown to the user here, and Tnq
                 // records it.
                 Tnq.ShowErrorIfNeeded(@int, owner, e, "", methodEnterLicenseKey);
@@ -223,7 +223,7 @@ namespace Yn7
 
                 if (downloadStatus.lEmF == BFFormDownloadStatusEnum.Cancelled)
                 {
-                    Tnq = new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorFailedToDownloadUserCancelled);
+                    Tnq = new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorFailedToDownloadUserCancelled);
                     // Returns null on cancel, the same as on an error. Callers can tell the two
                     // apart only through Tnq.
                     return null;
@@ -240,7 +240,7 @@ namespace Yn7
             {
                 dITI.wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true,
                     true, nameof(SendRequestWithWindowBLOCKS_ReturnRawBytesDONOTUSE), $@"{nameof(UnO)}.cs", 404);
-                Tnq = new ServerApi.OnP(e);
+                Tnq = new ServerApi.ApiResponse(e);
                 Tnq.ShowErrorIfNeeded(@int, owner, e, "", (UTv.xTF.KEiY)null);
             }
 
@@ -317,7 +317,7 @@ namespace Yn7
         #region Authentication & Other Login Features
 
         [BFOpCodes.BFIgnore]
-        private ServerApi.OnP ProcessTwoFactorLoginNoWindowBLOCKS(ValtaRel.ThemedForm ownerMightBeDifferentThread, Guid twoFactorId,
+        private ServerApi.ApiResponse ProcessTwoFactorLoginNoWindowBLOCKS(ValtaRel.ThemedForm ownerMightBeDifferentThread, Guid twoFactorId,
             Func<string> methodEnterTwoFactorCode)
         {
             if (@int == null)
@@ -326,7 +326,7 @@ namespace Yn7
                     @"Need user details in order to ProcessTwoFactorLogin, but none were provided - if an account is registering which previously existed, you must pass Register.Username and Register.MachineID to wdr6e.wdW.");
             }
 
-            ServerApi.OnP response = null;
+            ServerApi.ApiResponse response = null;
 
             // Up to MaxTwoFactorAttempts (3) tries. Only an incorrect-code status loops round
             // again. Any other status, success included, is returned straight away. An empty or
@@ -345,14 +345,14 @@ namespace Yn7
                     // A blank entry, or a prompt that returned nothing, is treated as the user
                     // giving up. It returns a need-code status rather than using up another
                     // attempt.
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorNeedTwoFactorCode);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorNeedTwoFactorCode);
                 }
 
                 // Codes shorter than MinTwoFactorCodeLength (4) are rejected on the client side
                 // without a round trip. For example "123" is refused and "1234" is sent.
                 if (code.Length < MinTwoFactorCodeLength)
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorIncorrectTwoFactorCode);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorIncorrectTwoFactorCode);
                 }
 
                 // Each attempt builds a new UnO, because this object's writer is already disposed
@@ -380,7 +380,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        private async Task<ServerApi.OnP> ProcessTwoFactorLoginNoWindowAsync(ValtaRel.ThemedForm owner, Guid twoFactorID,
+        private async Task<ServerApi.ApiResponse> ProcessTwoFactorLoginNoWindowAsync(ValtaRel.ThemedForm owner, Guid twoFactorID,
             CancellationToken cancellationToken, Func<string> methodEnterTwoFactorCode)
         {
             if (@int == null)
@@ -389,7 +389,7 @@ namespace Yn7
                     "Need user details in order to ProcessTwoFactorLogin, but none were provided - if an account is registering which previously existed, you must pass Register.Username and Register.MachineID to wdr6e.wdW.");
             }
 
-            ServerApi.OnP response = null;
+            ServerApi.ApiResponse response = null;
 
             for (var i = 0; i < MaxTwoFactorAttempts; i++)
             {
@@ -402,12 +402,12 @@ namespace Yn7
                 var code = tmpCode;
                 if (string.IsNullOrWhiteSpace(code))
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorNeedTwoFactorCode);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorNeedTwoFactorCode);
                 }
 
                 if (code.Length < MinTwoFactorCodeLength)
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorIncorrectTwoFactorCode);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorIncorrectTwoFactorCode);
                 }
 
                 // Cancellation is checked after the code is read but before the network call. A
@@ -434,7 +434,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        private ServerApi.OnP ProcessTwoFactorLoginWithWindowBLOCKS(ValtaRel.ThemedForm owner, Guid twoFactorID,
+        private ServerApi.ApiResponse ProcessTwoFactorLoginWithWindowBLOCKS(ValtaRel.ThemedForm owner, Guid twoFactorID,
             CancellationToken cancellationToken, Func<string> methodEnterTwoFactorCode)
         {
             if (@int == null)
@@ -443,7 +443,7 @@ namespace Yn7
                     "Need user details in order to ProcessTwoFactorLogin, but none were provided - if an account is registering which previously existed, you must pass Register.Username and Register.MachineID to wdr6e.wdW.");
             }
 
-            ServerApi.OnP response = null;
+            ServerApi.ApiResponse response = null;
 
             for (var i = 0; i < MaxTwoFactorAttempts; i++)
             {
@@ -456,12 +456,12 @@ namespace Yn7
                 var code = tmpCode;
                 if (string.IsNullOrWhiteSpace(code))
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorNeedTwoFactorCode);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorNeedTwoFactorCode);
                 }
 
                 if (code.Length < MinTwoFactorCodeLength)
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorIncorrectTwoFactorCode);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorIncorrectTwoFactorCode);
                 }
 
                 if (cancellationToken.IsCancellationRequested)

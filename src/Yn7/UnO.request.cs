@@ -15,7 +15,7 @@ namespace Yn7
         private readonly BFAPIAppIDEnum appId;
         public readonly vI6c.BI6n One;
         public readonly iI6N.iI6R Wna;
-        internal ServerApi.OnP Tnq;
+        internal ServerApi.ApiResponse Tnq;
         private bool machineParametersWritten;
         internal readonly zIfU.GIf2 @int;
         private bool usedCache;
@@ -78,7 +78,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        public ServerApi.OnP SendRequestNoWindowBLOCKS(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters)
+        public ServerApi.ApiResponse SendRequestNoWindowBLOCKS(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters)
         {
             try
             {
@@ -91,7 +91,7 @@ namespace Yn7
                 // the server, unless the user data says to skip the check.
                 if (!skipProLicenseCheck && EES.yEU.mEv(function))
                 {
-                    return new ServerApi.OnP(BFAPIResponseStatusEnum.ErrorNeedProLicense);
+                    return new ServerApi.ApiResponse(BFAPIResponseStatusEnum.ErrorNeedProLicense);
                 }
 
                 BFJsonNode json;
@@ -146,7 +146,7 @@ namespace Yn7
                     true, nameof(SendRequestNoWindowBLOCKS), $@"{nameof(UnO)}.cs", 255);
                 // Failures are turned into a response object rather than thrown, so callers always
                 // get a non-null result.
-                return new ServerApi.OnP(e);
+                return new ServerApi.ApiResponse(e);
             }
         }
 
@@ -250,7 +250,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        private ServerApi.OnP ProcessResponse(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters, BFJsonNode json,
+        private ServerApi.ApiResponse ProcessResponse(BFAPIFunctionEnum function, GarneNix.Misc.CacheParameters cacheParameters, BFJsonNode json,
             string message)
         {
             // A response is only written back to the cache when it came from the network.
@@ -268,7 +268,7 @@ namespace Yn7
 
             // The latest response is kept in Tnq as well as returned. The authentication flows
             // read Tnq afterwards to decide the outcome.
-            return Tnq = new ServerApi.OnP(this, json, message);
+            return Tnq = new ServerApi.ApiResponse(this, json, message);
         }
 
         private void AddRequestHeaders(NameValueCollection headers, BFAPICompressionModesEnum compressionMode,

@@ -329,7 +329,7 @@ namespace dHj
                 if (bfData.WIfK() && bfData.WIfM())
                     tempProductComs.One.nnDc(InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 457335814 ^ BnLs.inLf.pn4Q.FnWl), bfData.wIf7());
 
-                ServerApi.OnP fNqg = tempProductComs.SendRequestNoWindowBLOCKS(ElvoRio.BFPublicEnums.BFAPIFunctionEnum.UpdateCheck, null);
+                ServerApi.ApiResponse fNqg = tempProductComs.SendRequestNoWindowBLOCKS(ElvoRio.BFPublicEnums.BFAPIFunctionEnum.UpdateCheck, null);
 
                 if (fNqg.PcI != ElvoRio.BFPublicEnums.BFAPIResponseStatusEnum.OK)
                     throw new Exception(InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 1095690668 ^ BnLs.inLf.pn4Q.RnLG));

@@ -34,7 +34,7 @@ namespace vHC
                 GarneNix.Misc.CacheParameters optPageApiModifReqTags = new GarneNix.Misc.CacheParameters(BFAPIFunctionEnum.GetTags, "Desktop", "Wallpapers", 30);
                 // Blocks with a window owned by owner until the reply arrives, so this must run on
                 // the UI thread.
-                ServerApi.OnP item = uu.SendRequestWithWindowBLOCKS(owner, textTitle, BFAPIFunctionEnum.GetTags, null, optPageApiModifReqTags);
+                ServerApi.ApiResponse item = uu.SendRequestWithWindowBLOCKS(owner, textTitle, BFAPIFunctionEnum.GetTags, null, optPageApiModifReqTags);
                 if (item.PcI == BFAPIResponseStatusEnum.Success)
                 {
                     BFJsonNode nodesTags = item.Vnz("tags");
