@@ -21,7 +21,7 @@ using o5T;
 using oEd7;
 using oI7H;
 using oIRR;
-using oVP;
+using GarneNix.Forms;
 using pE6K;
 using pj23;
 using BFDataFileHandlers;

@@ -8,7 +8,7 @@ using System.Runtime.Versioning;
 using System.Net;
 using System.Drawing;
 
-namespace oVP
+namespace GarneNix.Forms
 {
 	public partial class hVG : GpV.opq
 	{

@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Text;
 using System.Windows.Forms;
 
-namespace oVP
+namespace GarneNix.Forms
 {
 	public partial class hVG
 	{
