@@ -132,7 +132,7 @@ namespace Yn7
                         BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true,
                         nameof(SendRequestWithWindowBLOCKS), $@"{nameof(UnO)}.cs", 328);
 
-                    var downloadStatus = GarneNix.Forms.hVG.DoFileDownload(@int, owner, @int.AIBU(), true,
+                    var downloadStatus = GarneNix.Forms.BFFormDownload.DoFileDownload(@int, owner, @int.AIBU(), true,
                         title, zn3(function), needTopmost, Encoding.UTF8, Vnw,
                         BFHTTPMethodEnum.POSTData, postEntries, bytes, null, null, 0u, false, null, true);
 
@@ -208,7 +208,7 @@ namespace Yn7
 
                 // This variant skips the cache entirely and returns the raw body without parsing.
                 // On cancel or failure it returns null, and the status is left in Tnq.
-                var downloadStatus = GarneNix.Forms.hVG.DoFileDownload(@int, owner, @int.AIBU(), true, title,
+                var downloadStatus = GarneNix.Forms.BFFormDownload.DoFileDownload(@int, owner, @int.AIBU(), true, title,
                     zn3(function), owner.IsWindowTopMost,
                     Encoding.UTF8, Vnw, BFHTTPMethodEnum.POSTData, postEntries, bytes, null, null, 0u, false, null,
                     true);

@@ -296,7 +296,7 @@ attachmentArchive,Base64FormattingOptions.None));
 }
 // The dialog closes with OK only when the download result is zero. In any other case it stays open
 // with all input kept, so the user can retry.
-if(hVG.DoFileDownload(vpT,this,vpT.AIBU(),true,submitUrl,AnHh.KnQX(-1364189781^-1255632961^
+if(BFFormDownload.DoFileDownload(vpT,this,vpT.AIBU(),true,submitUrl,AnHh.KnQX(-1364189781^-1255632961^
 948476162^inLf.pn4Q.Pn46),IsWindowTopMost,Encoding.UTF8,vpT.ProductID,
 BFPublicEnums.BFHTTPMethodEnum.POSTValues,null,null,postValues,null,0u,false,null,false).lEmF==0)
 {

@@ -126,7 +126,7 @@ namespace zIfU
                 {
                     string urls = uIt5.WIth.AI8n(LinkTagID.calrorel_external_download_webview2);
                     dITI.wITl.VITc("Downloading WebView2 runtime (which may prompt for UAC elevation) from " + urls, null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important);
-                    var result = GarneNix.Forms.hVG.DoFileDownload(
+                    var result = GarneNix.Forms.BFFormDownload.DoFileDownload(
                         bfData,
                         null,
                         EIkN.lIkR.HEqD.zEqC(),

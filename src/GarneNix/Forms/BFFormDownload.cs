@@ -10,7 +10,7 @@ using System.Drawing;
 
 namespace GarneNix.Forms
 {
-	public partial class hVG : GpV.opq
+	public partial class BFFormDownload : GpV.opq
 	{
 		/// <summary>
 		/// Shown without taking focus so the download window does not pull input away from other
@@ -43,12 +43,12 @@ namespace GarneNix.Forms
 				try { if (LEmS == null) { throw new System.Exception("Null passed!"); } return G9H.L9r.ToString(ContentEncoding.GetString(LEmS)); } catch (Exception ex) { dITI.wITl.VITc("", ex); return null; }
 			}
 		}
-		internal delegate hVG.kEmT DownloadResultCallback();
+		internal delegate BFFormDownload.kEmT DownloadResultCallback();
 		
 		/// <summary>
 		/// Null while the request runs; set only by a successful completion.
 		/// </summary>
-		private hVG.kEmT? downloadResult; //null-until-finished; non-null = finished
+		private BFFormDownload.kEmT? downloadResult; //null-until-finished; non-null = finished
 		private FI8f.KI8N? webClient;
 		
 		private readonly string downloadUrl; //URL
@@ -350,7 +350,7 @@ namespace GarneNix.Forms
 				} else {
 					dITI.wITl.VITc("Caller is not on windowsthread! Invoking via ...InvokeCustom...");
 					c = invokeForm.InvokeCustomWithReturnValue<kEmT>(
-						nameof(DoFileDownload), nameof(hVG), FS5.cSh.rSa(), true,
+						nameof(DoFileDownload), nameof(BFFormDownload), FS5.cSh.rSa(), true,
 						() => DoFileDownloadPRIVATE(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel));
 				}
 				if (c == null) { throw new Exception("Null returned!"); }
@@ -384,7 +384,7 @@ namespace GarneNix.Forms
 		[zcq.Gca]
 		private static kEmT DoFileDownloadPRIVATE(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
 			try {
-				using (hVG cd = new hVG(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel)) {
+				using (BFFormDownload cd = new BFFormDownload(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel)) {
 					System.Windows.Forms.DialogResult dlg;
 
 					if (ValtaRel.ThemedForm.CkZ(owner)) {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace GarneNix.Forms
 {
-	public partial class hVG
+	public partial class BFFormDownload
 	{
 		private readonly ElvoRio.BFPublicEnums.BFProductID requestProductID;
 		private readonly Encoding requestEncoding;
@@ -17,13 +17,13 @@ namespace GarneNix.Forms
 		private readonly NameValueCollection? requestHeaders;
 
 		[Obsolete("Only for the designer; the download window is built with its request.")]
-		public hVG() {
+		public BFFormDownload() {
 			downloadUrl = "";
 			requestEncoding = Encoding.UTF8;
 			InitializeComponent();
 		}
 
-		public hVG(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh? timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel)
+		public BFFormDownload(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh? timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel)
 			: base(bfData, owner!, needTopMost) {
 			InitializeComponent();
 			downloadUrl = url ?? "";

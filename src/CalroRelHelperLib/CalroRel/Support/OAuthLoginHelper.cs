@@ -264,7 +264,7 @@ namespace CalroRelHelperLib.CalroRel.Support
 				postValues.Add(InH5.AnHh.KnQX(-1425942415 ^ -1780744644 ^ BnLs.inLf.pn4Q.Sn4H), this.parent.appId);
 				postValues.Add(InH5.AnHh.KnQX(1585541603 ^ 482019129 ^ BnLs.inLf.pn4Q.hnWd), this.clientSecret);
 				postValues.Add(InH5.AnHh.KnQX(-1136824777 ^ -1925653810 ^ BnLs.inLf.pn4Q.TnW9), code);
-				GarneNix.Forms.hVG.kEmT downloadedFileData = GarneNix.Forms.hVG.DoFileDownload(this.parent.host.vpT, this.parent.host, null, true, this.parent.title, this.accessTokenUrl, this.parent.host.IsWindowTopMost, System.Text.Encoding.UTF8, ElvoRio.BFPublicEnums.BFProductID.CalroRel, ElvoRio.BFPublicEnums.BFHTTPMethodEnum.POSTValues, null, null, postValues, null, 0U, false, null, true);
+				GarneNix.Forms.BFFormDownload.kEmT downloadedFileData = GarneNix.Forms.BFFormDownload.DoFileDownload(this.parent.host.vpT, this.parent.host, null, true, this.parent.title, this.accessTokenUrl, this.parent.host.IsWindowTopMost, System.Text.Encoding.UTF8, ElvoRio.BFPublicEnums.BFProductID.CalroRel, ElvoRio.BFPublicEnums.BFHTTPMethodEnum.POSTValues, null, null, postValues, null, 0U, false, null, true);
 				// A non-zero download status is logged and no tokens are stored, but the browser
 				// is still closed below.
 				if (downloadedFileData.lEmF != 0)
