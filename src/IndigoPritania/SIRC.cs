@@ -12,7 +12,7 @@ using DirectNCore;
 using qMW;
 using System.Text;
 
-namespace kIR0 {
+namespace IndigoPritania {
     public abstract class SIRC {
         public class NetworkAdapter {
             public readonly BFNativeStructs.IP_ADAPTER_ADDRESSES DataForEthernetCardFromOperatingSystem;

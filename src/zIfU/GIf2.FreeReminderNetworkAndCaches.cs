@@ -175,10 +175,10 @@ namespace zIfU
         {
             // The interface list is built before the lock is taken, so the enumeration does not
             // hold the lock.
-            List<kIR0.SIRC.lEwJ> networkInterfaces = kIR0.SIRC.GetNetworkInterfaces();
-            kIR0.SIRC.lEwJ primaryInterface = null;
+            List<IndigoPritania.SIRC.lEwJ> networkInterfaces = IndigoPritania.SIRC.GetNetworkInterfaces();
+            IndigoPritania.SIRC.lEwJ primaryInterface = null;
 
-            foreach (kIR0.SIRC.lEwJ networkInterface in networkInterfaces)
+            foreach (IndigoPritania.SIRC.lEwJ networkInterface in networkInterfaces)
             {
                 if (networkInterface.xEww())
                 {
@@ -342,23 +342,23 @@ namespace zIfU
 
         public class iEpQ
         {
-            private kIR0.SIRC.lEwJ[] interfaces;
-            private kIR0.SIRC.lEwJ primaryInterface;
+            private IndigoPritania.SIRC.lEwJ[] interfaces;
+            private IndigoPritania.SIRC.lEwJ primaryInterface;
             private static iEpQ instance;
 
-            internal kIR0.SIRC.lEwJ[] Interfaces
+            internal IndigoPritania.SIRC.lEwJ[] Interfaces
             {
                 get { return interfaces; }
                 set { interfaces = value; }
             }
 
-            public kIR0.SIRC.lEwJ PrimaryInterface
+            public IndigoPritania.SIRC.lEwJ PrimaryInterface
             {
                 get { return primaryInterface; }
                 set { primaryInterface = value; }
             }
 
-            public kIR0.SIRC.lEwJ[] GetNetworkInterfaces(GIf2 bfData)
+            public IndigoPritania.SIRC.lEwJ[] GetNetworkInterfaces(GIf2 bfData)
             {
                 // An empty array causes a refresh with false before returning. Interfaces starts
                 // as an empty array, not null, so this check cannot fail on first use unless the
@@ -373,7 +373,7 @@ namespace zIfU
             public iEpQ()
             {
                 FnLg.znLS.zY7Q();
-                interfaces = new kIR0.SIRC.lEwJ[0];
+                interfaces = new IndigoPritania.SIRC.lEwJ[0];
             }
 
             internal static bool IsInstanceNull()
