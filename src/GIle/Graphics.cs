@@ -11,7 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ControlAlignment = TIIC.xIID;
 using GarneNix.Extensions;
-using UKv;
+using GarneNix.Imaging;
 using mKB;
 using GraphicsTools = XIlm.RIly;
 using BFSetting = YIyE.jIyj;

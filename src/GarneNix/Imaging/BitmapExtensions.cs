@@ -6,7 +6,7 @@ using zcq;
 
 using Zkw = ElvoRio.BFPublicEnums;
 
-namespace UKv
+namespace GarneNix.Imaging
 {
     public static class IKF
     {
