@@ -29,18 +29,18 @@ namespace TIkc
                     throw new Exception("Cannot return icon with given size:" + YMn.vME.ToStringBF(size));
                 }
 
-                if (size.Width == 16 && DnDz is not null && GarneNix.Imaging.IKF.IsDisposedBF(DnDz) == false)
+                if (size.Width == 16 && DnDz is not null && GarneNix.Imaging.BitmapExtensions.IsDisposedBF(DnDz) == false)
                 {
                     return new mIj5.gIjh(DnDz, false);
                 }
 
                 if (size.Width == 24 && XnCl is not null &&
-                    GarneNix.Imaging.IKF.IsDisposedBF(XnCl) == false)
+                    GarneNix.Imaging.BitmapExtensions.IsDisposedBF(XnCl) == false)
                 {
                     return new mIj5.gIjh(XnCl, false);
                 }
 
-                if (size.Width == 32 && DnCI is not null && GarneNix.Imaging.IKF.IsDisposedBF(DnCI) == false)
+                if (size.Width == 32 && DnCI is not null && GarneNix.Imaging.BitmapExtensions.IsDisposedBF(DnCI) == false)
                 {
                     return new mIj5.gIjh(DnCI, false);
                 }
@@ -60,7 +60,7 @@ namespace TIkc
                 // evicted and the icon rendered again.
                 if (svgBitmapCache.TryGetValue(svgDataRepresentedString, out returnBitmap) && returnBitmap is not null)
                 {
-                    if (GarneNix.Imaging.IKF.IsDisposedBF(returnBitmap) == false)
+                    if (GarneNix.Imaging.BitmapExtensions.IsDisposedBF(returnBitmap) == false)
                     {
                         return new mIj5.gIjh(returnBitmap, false);
                     }
@@ -113,17 +113,17 @@ namespace TIkc
                     throw new Exception("Cannot return icon with given size:" + size.ToString());
                 }
 
-                if (size.Width == 16 && DnDz is not null && GarneNix.Imaging.IKF.IsDisposedBF(DnDz) == false)
+                if (size.Width == 16 && DnDz is not null && GarneNix.Imaging.BitmapExtensions.IsDisposedBF(DnDz) == false)
                 {
                     return VALLATRO.KYu.FromBitmap(DnDz);
                 }
 
-                if (size.Width == 24 && XnCl is not null && GarneNix.Imaging.IKF.IsDisposedBF(XnCl) == false)
+                if (size.Width == 24 && XnCl is not null && GarneNix.Imaging.BitmapExtensions.IsDisposedBF(XnCl) == false)
                 {
                     return VALLATRO.KYu.FromBitmap(XnCl);
                 }
 
-                if (size.Width == 32 && DnCI is not null && GarneNix.Imaging.IKF.IsDisposedBF(DnCI) == false)
+                if (size.Width == 32 && DnCI is not null && GarneNix.Imaging.BitmapExtensions.IsDisposedBF(DnCI) == false)
                 {
                     return VALLATRO.KYu.FromBitmap(DnCI);
                 }

@@ -8,7 +8,7 @@ using Zkw = ElvoRio.BFPublicEnums;
 
 namespace GarneNix.Imaging
 {
-    public static class IKF
+    public static class BitmapExtensions
     {
         [Gca]
         public static bool IsDisposedBF(this Bitmap bmp)
