@@ -3,7 +3,7 @@ namespace ElvoRio
     public partial class BFPublicEnums
     {
         /// <summary>
-        /// What a graphics target (WIIq.xIIa) was made from: a Graphics or paint event it borrows,
+        /// What a graphics target (Rendering.xIIa) was made from: a Graphics or paint event it borrows,
         /// or a window, control, bitmap or device context it makes its own Graphics on.
         /// </summary>
         public enum GraphicsTargetEnum

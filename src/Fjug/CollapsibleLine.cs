@@ -122,7 +122,7 @@ namespace Fjug
         {
             try
             {
-                using WIIq.xIIa graphics = WIIq.xIIa.PIIt(eNOGRAPHICS, null);
+                using Rendering.xIIa graphics = Rendering.xIIa.PIIt(eNOGRAPHICS, null);
 
                 // work out where the header text and the collapse / expand arrow go
                 arrowRect = DpiRect(graphics, out int headerHalfHeight, out Rectangle textRect);

@@ -33,7 +33,7 @@ namespace Gj7P
             {
                 // The wrapper owns no native graphics of its own; disposing it at the end of the
                 // block is what releases whatever it set up over the paint event's Graphics.
-                using (WIIq.xIIa g = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics, null))
+                using (Rendering.xIIa g = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics, null))
                 {
                     Color backColor = kW4.DWL.BW0(Enabled, false, false, BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection);
                     // The full client area is filled first because OnPaintBackground is left
@@ -312,7 +312,7 @@ namespace Gj7P
         /// columns take the sub-item's. The checkbox and image push the text to the right through
         /// offset.
         /// </summary>
-        private void DrawSubItemContent(WIIq.xIIa g, AnT0 item, un2W subItem, Rectangle bounds, int columnIndex, ColumnHeader column)
+        private void DrawSubItemContent(Rendering.xIIa g, AnT0 item, un2W subItem, Rectangle bounds, int columnIndex, ColumnHeader column)
         {
             int padding = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true);
             // Images are requested at the row height minus padding top and bottom; 20 px rows with

@@ -378,7 +378,7 @@ namespace Hj9d
 					return;
 				}
 
-				using (WIIq.xIIa eNOGRAPHICS2 = WIIq.xIIa.PIIt(eNOGRAPHICS))
+				using (Rendering.xIIa eNOGRAPHICS2 = Rendering.xIIa.PIIt(eNOGRAPHICS))
 				{
 					// The background is drawn first and the colour it used comes back in
 					// backColour, which the text drawing below then uses.

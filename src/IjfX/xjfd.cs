@@ -4,7 +4,7 @@ using QIES;
 using XIlm;
 using System.ComponentModel;
 using System.Drawing;
-using WIIq;
+using Rendering;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;

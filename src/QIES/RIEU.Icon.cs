@@ -89,7 +89,7 @@ namespace QIES
 
                     // Otherwise the icon is drawn into a transparent square canvas of targetSize.
                     mIj5.gIjh bitmap = new mIj5.gIjh(targetSize, targetSize, PixelFormat.Format32bppArgb);
-                    using (WIIq.xIIa graphics = WIIq.xIIa.FromBitmap(bitmap.LIjm, default(Color?)))
+                    using (Rendering.xIIa graphics = Rendering.xIIa.FromBitmap(bitmap.LIjm, default(Color?)))
                     {
                         // The fitted size is centred. For example, 40x40 fitted into 48x48 is
                         // drawn at offset (4, 4), and odd leftovers round down toward the

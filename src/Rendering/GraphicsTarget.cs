@@ -6,7 +6,7 @@ using ElvoRio;
 using DirectNCore;
 using Sentry;
 
-namespace WIIq
+namespace Rendering
 {
   /// <summary>
   /// Wraps one GDI+ Graphics. Surfaces built from a handle or bitmap belong to this object; a

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using static ElvoRio.BFPublicEnums;
 using ThemedPanel = IjfX.xjfd;
-using PaintEventArgsExtra = WIIq.xIIa;
+using PaintEventArgsExtra = Rendering.xIIa;
 using BLEND_MODE = XIlm.RIly.LEms;
 using TEXT_RENDERING_HINT = XIlm.RIly.NEmB;
 

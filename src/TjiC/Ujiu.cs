@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
-using WIIq;
+using Rendering;
 
 namespace TjiC
 {

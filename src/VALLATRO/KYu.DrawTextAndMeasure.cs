@@ -446,14 +446,14 @@ namespace VALLATRO
             {
                 private readonly rE3p owner;
                 private readonly System.Drawing.Bitmap bitmap;
-                private WIIq.xIIa graphics;
+                private Rendering.xIIa graphics;
 
-                public WIIq.xIIa tnrE()
+                public Rendering.xIIa tnrE()
                 {
                     return graphics;
                 }
 
-                private void SetGraphics(WIIq.xIIa value)
+                private void SetGraphics(Rendering.xIIa value)
                 {
                     graphics = value;
                 }
@@ -464,7 +464,7 @@ namespace VALLATRO
                     // The bitmap has the same size as the owner's image, so it can be merged back
                     // at the origin with no scaling.
                     this.bitmap = new(this.owner.rE3x.Width, this.owner.rE3x.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-                    this.SetGraphics(WIIq.xIIa.FromBitmap(this.bitmap, null));
+                    this.SetGraphics(Rendering.xIIa.FromBitmap(this.bitmap, null));
                 }
 
                 /// <summary>

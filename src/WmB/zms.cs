@@ -127,7 +127,7 @@ public static partial class zms
 		protected override void OnRenderSplitButtonBackground(ToolStripItemRenderEventArgs a)
 		{
 			RenderItemBackgroundWORKER(a.Graphics, a.Item, needsBorderOnPressedOrHovered: true, out var isPressed, out var isHovered);
-			using WIIq.xIIa xIIa = WIIq.xIIa.nIIV(a.Graphics);
+			using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(a.Graphics);
 			// The drop-down arrow part is drawn after the background. Its rectangle is returned so
 			// the border can frame only that part.
 			bul.uWz.vuE(MonitorScale, xIIa, new Rectangle(0, 0, a.Item.Width, a.Item.Height), true, a.Item.Enabled, false, false, ArrowDirection.Down, out var ButtonRect);
@@ -183,7 +183,7 @@ public static partial class zms
 			{
 				if (IsDropDownToolStrip(e.ToolStrip))
 				{
-					using (WIIq.xIIa xIIa = WIIq.xIIa.nIIV(e.Graphics))
+					using (Rendering.xIIa xIIa = Rendering.xIIa.nIIV(e.Graphics))
 					{
 						xIIa.DrawBorderInside(e.ToolStrip.ClientRectangle, 1, kW4.DWL.tW9(true), Color.Transparent);
 					}
@@ -221,7 +221,7 @@ public static partial class zms
 		{
 			try
 			{
-				using WIIq.xIIa xIIa = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics);
+				using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics);
 				if (eNOGRAPHICS.Item != null)
 				{
 					bul.uWz.vuE(MonitorScale, xIIa, new Rectangle(0, 0, eNOGRAPHICS.Item.Width, eNOGRAPHICS.Item.Height), true, eNOGRAPHICS.Item.Enabled, false, false, eNOGRAPHICS.Direction, out var _);
@@ -290,7 +290,7 @@ public static partial class zms
 					base.OnRenderItemImage(eNOGRAPHICS);
 					return;
 				}
-				using WIIq.xIIa xIIa = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics);
+				using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics);
 				// The image starts at 16 scaled pixels. It is capped to the image rectangle, then
 				// to that height minus 2 scaled pixels. At 100% with a 16px-high row this gives
 				// 14.
@@ -324,7 +324,7 @@ public static partial class zms
 			}
 		}
 
-		private bool DrawItemImage(WIIq.xIIa graphics, Rectangle bounds, mIj5.gIjh image, int size)
+		private bool DrawItemImage(Rendering.xIIa graphics, Rectangle bounds, mIj5.gIjh image, int size)
 		{
 			if (image.wIjp())
 			{
@@ -347,7 +347,7 @@ public static partial class zms
 		{
 			try
 			{
-				using WIIq.xIIa xIIa = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics);
+				using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics);
 				if (!IsDropDownToolStrip(eNOGRAPHICS.ToolStrip))
 				{
 					base.OnRenderItemCheck(eNOGRAPHICS);
@@ -421,7 +421,7 @@ public static partial class zms
 				{
 					return;
 				}
-				using WIIq.xIIa xIIa = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics);
+				using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics);
 				Color color;
 				Rectangle rectangle;
 				TIIC.xIID xIID;

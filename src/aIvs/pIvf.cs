@@ -1075,7 +1075,7 @@ namespace aIvs
                     decimal modifier = (((decimal)size.Width) / totalMonitorsSize.Width);
 
                     Bitmap btm = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb);
-                    using (WIIq.xIIa size_p = WIIq.xIIa.FromBitmap(btm, kW4.DWL.BW0(true, false, false, BFColourControlsThemeEnum.AutomaticDetection)))
+                    using (Rendering.xIIa size_p = Rendering.xIIa.FromBitmap(btm, kW4.DWL.BW0(true, false, false, BFColourControlsThemeEnum.AutomaticDetection)))
                     {
                         // Draw the monitor layout
                         Rectangle monitorRect;

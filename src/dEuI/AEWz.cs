@@ -347,7 +347,7 @@ namespace dEuI
         {
             try
             {
-                using (WIIq.xIIa noGRaphics = WIIq.xIIa.PIIt(eNOGRAPHICS, null))
+                using (Rendering.xIIa noGRaphics = Rendering.xIIa.PIIt(eNOGRAPHICS, null))
                 {
                     // Fonts are built lazily here and thrown away on a theme, language or DPI
                     // change, so the next paint rebuilds them at the new scale.

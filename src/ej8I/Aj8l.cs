@@ -1029,7 +1029,7 @@ namespace ej8I
             try
             {
 
-                using (WIIq.xIIa esss = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics, kW4.DWL.mWA(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)))
+                using (Rendering.xIIa esss = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics, kW4.DWL.mWA(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)))
                 {
 
                     // Only the thumb start and end are used for painting.

@@ -246,7 +246,7 @@ namespace mjbn
 							((Control)closeButton).Bounds = closeBounds;
 					}
 
-					using (var graphics = WIIq.xIIa.PIIt(eNOGRAPHICS))
+					using (var graphics = Rendering.xIIa.PIIt(eNOGRAPHICS))
 					{
 						// Hover highlighting; the selected page is always highlighted
 						var highlighted = QUARERA.HKq.aKP(this);
@@ -628,7 +628,7 @@ namespace mjbn
 			{
 				try
 				{
-					using (var graphics = WIIq.xIIa.PIIt(eNOGRAPHICS))
+					using (var graphics = Rendering.xIIa.PIIt(eNOGRAPHICS))
 					{
 						// Highlight and border
 						QUARERA.HKq.aKP(this);

@@ -166,7 +166,7 @@ namespace mjbn
 			{
 				try
 				{
-					using (var graphics = WIIq.xIIa.PIIt(eNOGRAPHICS))
+					using (var graphics = Rendering.xIIa.PIIt(eNOGRAPHICS))
 					{
 						graphics.Clear(kW4.DWL.BW0(Enabled));
 						if (MnFW != null)

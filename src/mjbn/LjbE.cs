@@ -499,7 +499,7 @@ namespace mjbn
 		{
 			try
 			{
-				using (var graphics = WIIq.xIIa.PIIt(eNOGRAPHICS))
+				using (var graphics = Rendering.xIIa.PIIt(eNOGRAPHICS))
 				{
 					graphics.Clear(kW4.DWL.BW0(Enabled));
 					graphics.DrawBorderInside(new Rectangle(0, 0, Width, Height),

@@ -19,7 +19,7 @@ using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
 using SkiaSharp;
 using JetBrains.Profiler.Api;
-using LayoutGraphics = WIIq.xIIa;
+using LayoutGraphics = Rendering.xIIa;
 
 namespace ojB9;
 

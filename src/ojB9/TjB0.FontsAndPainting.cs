@@ -222,7 +222,7 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
         {
             UpdateScrollBars();
 
-            using WIIq.xIIa g = WIIq.xIIa.PIIt
+            using Rendering.xIIa g = Rendering.xIIa.PIIt
             (
             eNOGRAPHICS,
             null

@@ -30,7 +30,7 @@ using TIIC;
 using tImq;
 using Ujnm;
 using VjnZ;
-using WIIq;
+using Rendering;
 using WmB;
 using xCc;
 using XIlm;

@@ -730,7 +730,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 		{
 			try
 			{
-				using (WIIq.xIIa graphicsHelper = WIIq.xIIa.PIIt(eNOGRAPHICS, default(Color?)))
+				using (Rendering.xIIa graphicsHelper = Rendering.xIIa.PIIt(eNOGRAPHICS, default(Color?)))
 				{
 					if (SelectedItem != null)
 					{
@@ -769,7 +769,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 				{
 					throw new Exception(InH5.AnHh.KnQX(590266369 ^ 354640861 ^ BnLs.inLf.pn4Q.znWL));
 				}
-				using (WIIq.xIIa graphicsHelper = WIIq.xIIa.nIIV(eNOGRAPHICS.Graphics, default(Color?)))
+				using (Rendering.xIIa graphicsHelper = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics, default(Color?)))
 				{
 					// An unselectable row is never drawn highlighted, even under the mouse.
 					bool isSelected = item.IsSelectable && (eNOGRAPHICS.State & DrawItemState.Selected) == DrawItemState.Selected;

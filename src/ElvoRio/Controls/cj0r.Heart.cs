@@ -1,4 +1,4 @@
-using GraphicsCx = WIIq.xIIa;
+using GraphicsCx = Rendering.xIIa;
 using BorderSides = XIlm.RIly.IEmK;
 using Alignment = TIIC.xIID.NEmO;
 using TextOptions = XIlm.RIly.NEmB;

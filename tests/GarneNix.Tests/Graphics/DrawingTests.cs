@@ -8,7 +8,7 @@ using static ElvoRio.BFPublicEnums;
 namespace GarneNix.Tests.Graphics
 {
     /// <summary>
-    /// The drawing surface (GIle.oIlp, made by WIIq.xIIa) and the image draws it hands on, as the
+    /// The drawing surface (GIle.oIlp, made by Rendering.xIIa) and the image draws it hands on, as the
     /// controls use them.
     /// </summary>
     public class DrawingTests
@@ -23,7 +23,7 @@ namespace GarneNix.Tests.Graphics
         {
             using (Bitmap bitmap = NewBitmap(20, 20))
             {
-                using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap, Color.White))
+                using (Rendering.xIIa g = Rendering.xIIa.FromBitmap(bitmap, Color.White))
                 {
                     g.DrawBorderInside(new Rectangle(0, 0, 20, 20), 2, Red, Blue, 1, System.Drawing.Drawing2D.DashStyle.Solid, true, XIlm.RIly.IEmK.Top | XIlm.RIly.IEmK.Left);
                 }
@@ -44,7 +44,7 @@ namespace GarneNix.Tests.Graphics
             {
                 using (Bitmap bitmap = NewBitmap(20, 20))
                 {
-                    using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap, Color.White))
+                    using (Rendering.xIIa g = Rendering.xIIa.FromBitmap(bitmap, Color.White))
                     {
                         Assert.True(g.DrawCheckBox(new iUl.C2z("test").GetFontScaleMonitor(null, null, "test"), new Rectangle(0, 0, 20, 20), isChecked, Red, Blue, 2m, true));
                     }
@@ -59,7 +59,7 @@ namespace GarneNix.Tests.Graphics
         [Fact]
         public void BestImageForSize_ExactWidthFirst_ThenClosest_EarlierOnATie()
         {
-            using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(NewBitmap(1, 1)))
+            using (Rendering.xIIa g = Rendering.xIIa.FromBitmap(NewBitmap(1, 1)))
             using (Bitmap b16 = NewBitmap(16, 16))
             using (Bitmap b24 = NewBitmap(24, 24))
             using (Bitmap b32 = NewBitmap(32, 32))
@@ -78,7 +78,7 @@ namespace GarneNix.Tests.Graphics
         {
             var format = new TIIC.xIID(TIIC.xIID.NEmO.Near, TIIC.xIID.NEmO.Near, TIIC.xIID.wEm7.SingleLine);
             using (var font = new Font(FontFamily.GenericSansSerif, 12f, GraphicsUnit.Pixel))
-            using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(NewBitmap(200, 50)))
+            using (Rendering.xIIa g = Rendering.xIIa.FromBitmap(NewBitmap(200, 50)))
             {
                 Size plain = g.MeasureString("Hash files", font, format, XIlm.RIly.NEmB.Default, false);
                 Size inflated = g.MeasureString("Hash files", font, format, XIlm.RIly.NEmB.Default, true);
@@ -97,7 +97,7 @@ namespace GarneNix.Tests.Graphics
             using (var font = new Font(FontFamily.GenericSansSerif, 16f, GraphicsUnit.Pixel))
             using (Bitmap bitmap = NewBitmap(120, 30))
             {
-                using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap))
+                using (Rendering.xIIa g = Rendering.xIIa.FromBitmap(bitmap))
                 {
                     g.DrawString("WWW", font, Color.Black, null, new Rectangle(0, 0, 120, 30), format);
                 }
@@ -181,12 +181,12 @@ namespace GarneNix.Tests.Graphics
             using (Bitmap bitmap = NewBitmap(4, 4))
             using (System.Drawing.Graphics borrowed = System.Drawing.Graphics.FromImage(bitmap))
             {
-                WIIq.xIIa onBorrowed = WIIq.xIIa.nIIV(borrowed);
+                Rendering.xIIa onBorrowed = Rendering.xIIa.nIIV(borrowed);
                 Assert.Same(borrowed, onBorrowed.fnu9());
                 onBorrowed.Dispose();
                 borrowed.Clear(Red);
 
-                WIIq.xIIa own = WIIq.xIIa.FromBitmap(bitmap, Blue);
+                Rendering.xIIa own = Rendering.xIIa.FromBitmap(bitmap, Blue);
                 System.Drawing.Graphics ownGraphics = own.fnu9();
                 own.Dispose();
                 Assert.ThrowsAny<Exception>(() => ownGraphics.Clear(Red));
@@ -206,7 +206,7 @@ namespace GarneNix.Tests.Graphics
                 {
                     using (Bitmap bitmap = NewBitmap(120, 30))
                     {
-                        using (WIIq.xIIa g = WIIq.xIIa.FromBitmap(bitmap))
+                        using (Rendering.xIIa g = Rendering.xIIa.FromBitmap(bitmap))
                         {
                             // The second pass is served from the per-thread cache of rendered text.
                             g.DrawString("WW \U0001F600", font, Color.Black, null, new Rectangle(0, 0, 120, 30), format);

@@ -1,4 +1,4 @@
-namespace WIIq
+namespace Rendering
 {
     // The drawing surface (src/Rendering/GraphicsTarget.cs); the two factories below are the names
     // its callers use for the paint-event and borrowed-Graphics cases.
