@@ -175,7 +175,7 @@ namespace QIES
                     throw new Exception(zIfU.GIf2.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 111371055 ^ BnLs.inLf.pn4Q.Fn4V), _ex_3);
 
                 // Final fallback - try Windows Imaging Component
-                return Sfy.NfZ.LoadImageWithWicTHROWS(data);
+                return Sfy.WicImageLoader.LoadImageWithWicTHROWS(data);
             }
         }
 

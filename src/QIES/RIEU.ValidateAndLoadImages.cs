@@ -136,7 +136,7 @@ namespace QIES
                 }
 
                 //Fallback to WIC for anything else.
-                bmpCanBeNullEvenWhenValidNEEDSDISPOSE = Sfy.NfZ.LoadImageWithWicTHROWS(data);
+                bmpCanBeNullEvenWhenValidNEEDSDISPOSE = Sfy.WicImageLoader.LoadImageWithWicTHROWS(data);
                 size = bmpCanBeNullEvenWhenValidNEEDSDISPOSE.Size.ToBFSize();
                 modeUsed = GetImageSizeModeUsedEnum.DFLoadImageFallback;
                 reason = "";
@@ -419,7 +419,7 @@ namespace QIES
                     byte[] data;
                     if (BFIo.ReadAllBytes(filenameToLoad, out data))
                     {
-                        return Sfy.NfZ.LoadImageWithWicTHROWS(data);
+                        return Sfy.WicImageLoader.LoadImageWithWicTHROWS(data);
                     }
                 }
                 throw; //Don't mask original exception.                

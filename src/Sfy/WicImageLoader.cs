@@ -10,7 +10,7 @@ namespace Sfy {
     /// Converts arbitrary image bytes that WIC can decode into a PNG-encoded Bitmap, so later
     /// loading always goes through one format.
     /// </summary>
-    public abstract class NfZ {
+    public abstract class WicImageLoader {
         [zcq.Gca]
         public static Bitmap LoadImageWithWicTHROWS(byte[] dataIn) {
             DirectN.IWICImagingFactory factory = null;
