@@ -157,14 +157,14 @@ namespace Gj7P
                             // from the transparent value and from njhC.
                             if (item.BackColor != Color.Transparent && item.BackColor != njhC)
                             {
-                                g.DrawFilledRectangle(mKB.UKs.gK7(item.BackColor, 100), item.Bounds, 0, true);
+                                g.DrawFilledRectangle(mKB.ColorExtensions.gK7(item.BackColor, 100), item.Bounds, 0, true);
                             }
 
                             // Hover tint applies only to unselected rows, so a selected row keeps
                             // its selection colour while hovered.
                             if (item == TjhG && !item.Selected)
                             {
-                                g.DrawFilledRectangle(mKB.UKs.gK7(kW4.DWL.BW0(Enabled, false, true, BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), 100), item.Bounds, 0, true);
+                                g.DrawFilledRectangle(mKB.ColorExtensions.gK7(kW4.DWL.BW0(Enabled, false, true, BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), 100), item.Bounds, 0, true);
                             }
 
                             if (item.Selected || item == TjhG)

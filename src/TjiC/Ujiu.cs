@@ -376,7 +376,7 @@ namespace TjiC
                                             splitRect.Height++;
                                         }
                                     }
-                                    FillScaledSplitPaddingOverBackground(g, split, base.Size, 1.0m / YnUN.Wji5, mKB.UKs.gK7(Color.White, 20));
+                                    FillScaledSplitPaddingOverBackground(g, split, base.Size, 1.0m / YnUN.Wji5, mKB.ColorExtensions.gK7(Color.White, 20));
                                     DrawSplitLabel(g, splitRect, base.Size, string.Concat(HnUf.wIgZ(), InH5.AnHh.KnQX(1640334930 ^ 1333893778 ^ BnLs.inLf.pn4Q.bn42), o5T.t5X.e52(++splitNumber, null)), textFillColour, textBorderColour, selectedBorderColour);
                                     alreadyDrawnBorders.Add(splitRect);
                                 }

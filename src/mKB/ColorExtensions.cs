@@ -6,7 +6,7 @@ namespace mKB
     using System.Runtime.CompilerServices;
     using tus = DirectNStructure.Colour.RgbColour;
 
-    public static partial class UKs
+    public static partial class ColorExtensions
     {
         public static string ToColourText(this Color colour)
             => tus.FromColor(colour).Hex;

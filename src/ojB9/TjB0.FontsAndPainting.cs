@@ -408,13 +408,13 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
                 // of the row colour.
                 if (!SjKC)
                 {
-                    if (mKB.UKs.PK1(rowColor) >= new decimal(5, 0, 0, false, 1))
+                    if (mKB.ColorExtensions.PK1(rowColor) >= new decimal(5, 0, 0, false, 1))
                     {
-                        bitmapRowColor = mKB.UKs.QKy(rowColor, new(2, 0, 0, false, 1), false);
+                        bitmapRowColor = mKB.ColorExtensions.QKy(rowColor, new(2, 0, 0, false, 1), false);
                     }
                     else
                     {
-                        bitmapRowColor = mKB.UKs.IKZ(rowColor, new(2, 0, 0, false, 1), false);
+                        bitmapRowColor = mKB.ColorExtensions.IKZ(rowColor, new(2, 0, 0, false, 1), false);
                     }
                 }
                 else
@@ -424,13 +424,13 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
             }
             else if (item == Vj7j)
             {
-                if (mKB.UKs.PK1(rowColor) >= new decimal(5, 0, 0, false, 1))
+                if (mKB.ColorExtensions.PK1(rowColor) >= new decimal(5, 0, 0, false, 1))
                 {
-                    bitmapRowColor = mKB.UKs.QKy(rowColor, new(1, 0, 0, false, 1), false);
+                    bitmapRowColor = mKB.ColorExtensions.QKy(rowColor, new(1, 0, 0, false, 1), false);
                 }
                 else
                 {
-                    bitmapRowColor = mKB.UKs.IKZ(rowColor, new(1, 0, 0, false, 1), false);
+                    bitmapRowColor = mKB.ColorExtensions.IKZ(rowColor, new(1, 0, 0, false, 1), false);
                 }
             }
             else

@@ -106,7 +106,7 @@ public class RgbColour : IComparable, IComparable<RgbColour>, IEquatable<RgbColo
 
 	public static RgbColour ThemeColour4 => new RgbColour(kW4.DWL.kW1().R, kW4.DWL.kW1().G, kW4.DWL.kW1().B);
 
-	public static RgbColour LightThemeColour => mKB.UKs.kKO(kW4.DWL.tW9(true, false, false, BFColourControlsThemeEnum.Light));
+	public static RgbColour LightThemeColour => mKB.ColorExtensions.kKO(kW4.DWL.tW9(true, false, false, BFColourControlsThemeEnum.Light));
 
 	[Gca]
 	public static RgbColour FromString(string text)

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace mKB
 {
-    public static partial class UKs
+    public static partial class ColorExtensions
     {
         /// <summary>
         /// The colour that stands out most against this one: black on a light colour (luma above
