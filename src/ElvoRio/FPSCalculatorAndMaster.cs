@@ -1,7 +1,7 @@
 using BFClientTools.BFPublicEnums;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using FontTools = zmp.bmw;
+using FontTools = zmp.FontHelper;
 
 namespace ElvoRio;
 

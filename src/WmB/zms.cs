@@ -569,14 +569,14 @@ public static partial class zms
 				// before the menu font's own size is used.
 				if (fontSizeOverridePx > 4m)
 				{
-					using Font systemMenuFont = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont);
+					using Font systemMenuFont = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont);
 					font = BuildFontWorker(monitor, systemMenuFont.Name, scaleFontSize, fontSizeOverridePx, fontStyle, out fontNameOut);
 					if (font != null)
 					{
 						return font;
 					}
 				}
-				using (Font menuFont = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont))
+				using (Font menuFont = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont))
 				{
 					decimal num2 = menuFont.GetFontSizePixelsAsDecimal();
 					// A menu font under 4px is treated as 12px.
@@ -611,7 +611,7 @@ public static partial class zms
 			{
 				return font;
 			}
-			using Font defaultFont = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
+			using Font defaultFont = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
 			fontNameOut = defaultFont.Name;
 			return new Font(fontNameOut, GetFontSizePx(monitor, scaleFontSize, num), fontStyle, GraphicsUnit.Pixel);
 		}
@@ -646,7 +646,7 @@ public static partial class zms
 					dITI.wITl.VITc(InH5.AnHh.KnQX(50030686 ^ 531702357 ^ BnLs.inLf.pn4Q.Ln4p) + DefaultFontNameSetting.PnDx(), exIGNORED, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
 				}
 			}
-			using (Font font = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont))
+			using (Font font = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont))
 			{
 				Font font2 = BuildFontWorker(monitor, font.Name, scaleFontSize, fontSizePx, fontStyle, out fontNameOut);
 				if (font2 != null)
@@ -669,7 +669,7 @@ public static partial class zms
 			{
 				return font3;
 			}
-			using Font font4 = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
+			using Font font4 = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
 			fontNameOut = font4.Name;
 			return new Font(fontNameOut, GetFontSizePx(monitor, scaleFontSize, fontSizePx), fontStyle, GraphicsUnit.Pixel);
 		}
@@ -692,7 +692,7 @@ public static partial class zms
 			// of the monospaced fallbacks.
 			if (qMW.QM4.StartsWithOrdinalIgnoreCase(languageMui, InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -420864053 ^ BnLs.inLf.pn4Q.Tn48)) || qMW.QM4.StartsWithOrdinalIgnoreCase(languageMui, InH5.AnHh.KnQX(-185926398 ^ -1682894167 ^ BnLs.inLf.pn4Q.sn4E)) || qMW.QM4.StartsWithOrdinalIgnoreCase(languageMui, InH5.AnHh.KnQX(-298144049 << 2 ^ -940241557 ^ BnLs.inLf.pn4Q.xn4y)))
 			{
-				using Font font2 = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont);
+				using Font font2 = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont);
 				font = BuildFontWorker(monitor, font2.Name, scaleFontSize, vmK(13m, fontSizePercent), FontStyle.Regular, out fontNameOut);
 				if (font != null)
 				{
@@ -709,7 +709,7 @@ public static partial class zms
 			{
 				return font;
 			}
-			using Font font3 = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
+			using Font font3 = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
 			fontNameOut = font3.Name;
 			// The default-font fallback keeps that font's size and ignores scaling and percent.
 			return new Font(font3, FontStyle.Regular);
@@ -731,7 +731,7 @@ public static partial class zms
 			string languageMui = AIdU.zId2.GetLanguageMui();
 			if (qMW.QM4.StartsWithOrdinalIgnoreCase(languageMui, InH5.AnHh.KnQX(-1387356864 ^ -1341860261 ^ BnLs.inLf.pn4Q.Ln4p)) || qMW.QM4.StartsWithOrdinalIgnoreCase(languageMui, InH5.AnHh.KnQX(1901625209 >> 3 ^ 195697692 ^ BnLs.inLf.pn4Q.LnL5)) || qMW.QM4.StartsWithOrdinalIgnoreCase(languageMui, InH5.AnHh.KnQX(679816319 << 6 ^ 1559571913 ^ BnLs.inLf.pn4Q.Wn4G)))
 			{
-				using Font font2 = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont);
+				using Font font2 = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.MenuFont);
 				font = BuildFontWorker(monitor, font2.Name, scaleFontSize, fontSizePx, FontStyle.Regular, out fontNameOut);
 				if (font != null)
 				{
@@ -748,7 +748,7 @@ public static partial class zms
 			{
 				return font;
 			}
-			using Font font3 = zmp.bmw.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
+			using Font font3 = zmp.FontHelper.GetSystemFontNEEDSDISPOSE(SystemFonts.DefaultFont);
 			fontNameOut = font3.Name;
 			return new Font(font3, FontStyle.Regular);
 		}

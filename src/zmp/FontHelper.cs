@@ -3,8 +3,8 @@ using System.Drawing;
 
 namespace zmp;
 
-public abstract class bmw {
-	internal static bmw _instance;
+public abstract class FontHelper {
+	internal static FontHelper _instance;
 
 	[zcq.Gca]
 	public static Font GetSystemFontNEEDSDISPOSE(Font systemFont) {
@@ -41,7 +41,7 @@ public abstract class bmw {
 		return _instance == null;
 	}
 
-	internal static bmw GetInstance() {
+	internal static FontHelper GetInstance() {
 		return _instance;
 	}
 }
