@@ -382,7 +382,7 @@ namespace Hj9d
 				{
 					// The background is drawn first and the colour it used comes back in
 					// backColour, which the text drawing below then uses.
-					bul.uWz.Nun(
+					bul.BFColourControlsTools.Nun(
 						this.BFMonitorScale,
 						eNOGRAPHICS2,
 						this,

@@ -268,7 +268,7 @@ public partial class KYu
 				// Both sizes scale with the monitor and the multiplier and are truncated to whole
 				// pixels. A multiplier that brings them below 1 gives 0.
 				var unitSize = (int)((decimal)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true)) * thicknessMultiplier);
-				var borderSize = (int)((decimal)(bul.uWz.vuI(monitorScale)) * thicknessMultiplier);
+				var borderSize = (int)((decimal)(bul.BFColourControlsTools.vuI(monitorScale)) * thicknessMultiplier);
 
 				DrawFilledRectangle(colourForeground, rect, borderSize, allowBlending);
 

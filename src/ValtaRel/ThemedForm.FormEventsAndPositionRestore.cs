@@ -25,7 +25,7 @@ namespace ValtaRel
                 if (!npv)
                     dITI.wITl.VITc(InH5.AnHh.KnQX(~1022739090 ^ -1814114256 ^ BnLs.inLf.pn4Q.UnWX) + Name + InH5.AnHh.KnQX(1219370206 >> 2 ^ 1762211870 ^ BnLs.inLf.pn4Q.rnWv), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(~1698837438 ^ -1280557656 ^ BnLs.inLf.pn4Q.jn4w), InH5.AnHh.KnQX(~-830590478 ^ 1390593927 ^ BnLs.inLf.pn4Q.LnLm), 545);
 
-                bul.uWz.SetWindowThemeIfNeeded(this);
+                bul.BFColourControlsTools.SetWindowThemeIfNeeded(this);
             }
             catch (Exception ex)
             {

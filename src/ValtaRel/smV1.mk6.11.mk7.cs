@@ -95,7 +95,7 @@ namespace ValtaRel
             // final Invalidate(true) repaint the children with the new palette.
             base.BackColor = kW4.DWL.mWA(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection);
             base.ForeColor = kW4.DWL.FWD(true, false, false, ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection);
-            bul.uWz.SetWindowThemeIfNeeded(this);
+            bul.BFColourControlsTools.SetWindowThemeIfNeeded(this);
             this.ThemeOrLanguageOrDpiChangedUITHREADONLY(this.BFMonitorScale);
             Vky(this);
             // Passing true also invalidates every child control, not just the form surface.

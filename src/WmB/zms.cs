@@ -130,7 +130,7 @@ public static partial class zms
 			using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(a.Graphics);
 			// The drop-down arrow part is drawn after the background. Its rectangle is returned so
 			// the border can frame only that part.
-			bul.uWz.vuE(MonitorScale, xIIa, new Rectangle(0, 0, a.Item.Width, a.Item.Height), true, a.Item.Enabled, false, false, ArrowDirection.Down, out var ButtonRect);
+			bul.BFColourControlsTools.vuE(MonitorScale, xIIa, new Rectangle(0, 0, a.Item.Width, a.Item.Height), true, a.Item.Enabled, false, false, ArrowDirection.Down, out var ButtonRect);
 			if (isPressed | isHovered)
 			{
 				xIIa.DrawBorderInside(ButtonRect, 1, kW4.DWL.tW9(true, true));
@@ -224,7 +224,7 @@ public static partial class zms
 				using Rendering.xIIa xIIa = Rendering.xIIa.nIIV(eNOGRAPHICS.Graphics);
 				if (eNOGRAPHICS.Item != null)
 				{
-					bul.uWz.vuE(MonitorScale, xIIa, new Rectangle(0, 0, eNOGRAPHICS.Item.Width, eNOGRAPHICS.Item.Height), true, eNOGRAPHICS.Item.Enabled, false, false, eNOGRAPHICS.Direction, out var _);
+					bul.BFColourControlsTools.vuE(MonitorScale, xIIa, new Rectangle(0, 0, eNOGRAPHICS.Item.Width, eNOGRAPHICS.Item.Height), true, eNOGRAPHICS.Item.Enabled, false, false, eNOGRAPHICS.Direction, out var _);
 				}
 			}
 			catch (Exception ex)

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace bul
 {
     /// <summary>
-    /// A control whose themed back colour uWz.WireControlForBFColourControls sets, now and each
+    /// A control whose themed back colour BFColourControlsTools.WireControlForBFColourControls sets, now and each
     /// time the control's Enabled changes.
     /// </summary>
     public interface BFColourControlsBackColour
@@ -12,7 +12,7 @@ namespace bul
     }
 
     /// <summary>
-    /// A control whose themed fore colour uWz.WireControlForBFColourControls sets.
+    /// A control whose themed fore colour BFColourControlsTools.WireControlForBFColourControls sets.
     /// </summary>
     public interface BFColourControlsForeColour
     {

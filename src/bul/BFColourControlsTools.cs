@@ -18,7 +18,7 @@ namespace bul
 
     #endregion using...
 
-    public static class uWz
+    public static class BFColourControlsTools
     {
         #region methods
 

@@ -637,8 +637,8 @@ namespace oEd7
 						PIWF.hIWg.NIWv(Handle, "");
 					}
 
-					bul.uWz.WireControlForBFColourControlsBackColourHandler(this, this);
-					bul.uWz.WireControlForBFColourControlsForeColourHandler(this, this);
+					bul.BFColourControlsTools.WireControlForBFColourControlsBackColourHandler(this, this);
+					bul.BFColourControlsTools.WireControlForBFColourControlsForeColourHandler(this, this);
 
 					Invalidate();
 

@@ -29,7 +29,7 @@ public partial class BFTextBox
 		Multiline 						= false;
 		// Called after the Transparent defaults are set so colour wiring sees both colours as not
 		// overridden.
-		bul.uWz.WireControlForBFColourControls(this, this, this);
+		bul.BFColourControlsTools.WireControlForBFColourControls(this, this, this);
 	}
 
 	protected override void Dispose(bool disposing)

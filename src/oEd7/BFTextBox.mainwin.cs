@@ -4,7 +4,7 @@ using ElvoRio;
 namespace oEd7
 {
     /// <summary>
-    /// The text box takes its themed colours through bul.uWz (its constructor wires itself).
+    /// The text box takes its themed colours through bul.BFColourControlsTools (its constructor wires itself).
     /// </summary>
     public partial class BFTextBox : bul.BFColourControlsBackColour, bul.BFColourControlsForeColour
     {

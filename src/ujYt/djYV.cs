@@ -313,7 +313,7 @@ namespace ujYt
 					color = bfControlBackColorOverride.BackColorOVERRIDE;
 				}
 				Color borderForeColor;
-				uWz.Nun(monitorScale, g, control, control.ClientRectangle, color, DWL.tW9(control.Enabled, flag2, designMode, BFColourControlsThemeEnum.AutomaticDetection), out borderForeColor, false, true);
+				BFColourControlsTools.Nun(monitorScale, g, control, control.ClientRectangle, color, DWL.tW9(control.Enabled, flag2, designMode, BFColourControlsThemeEnum.AutomaticDetection), out borderForeColor, false, true);
 				// The focus cue is inset by a scaled 2 px on every side. A corner radius of zero
 				// or less draws a square border, otherwise a rounded one.
 				if (showFocusCues && control.Focused)
@@ -321,7 +321,7 @@ namespace ujYt
 					int num = GIf2.YIBH().IUE(monitorScale, 2, true);
 					Rectangle clientRectangle = control.ClientRectangle;
 					Rectangle bounds2 = new Rectangle(clientRectangle.X + num, clientRectangle.Y + num, clientRectangle.Width - num * 2, clientRectangle.Height - num * 2);
-					int cornerRadius = uWz.vuI(monitorScale);
+					int cornerRadius = BFColourControlsTools.vuI(monitorScale);
 					if (cornerRadius <= 0)
 					{
 						g.DrawBorderInside(bounds2, 1, DWL.cW5(), null, 0, xuc.wu2(), true, RIly.IEmK.All);
@@ -345,7 +345,7 @@ namespace ujYt
 					{
 						itemHasImages = bfControlImages.HasImage;
 					}
-					uWz.vuE(monitorScale, g, control.ClientRectangle, itemHasImages, control.Enabled, designMode, flag2, ArrowDirection.Down, out rectangle);
+					BFColourControlsTools.vuE(monitorScale, g, control.ClientRectangle, itemHasImages, control.Enabled, designMode, flag2, ArrowDirection.Down, out rectangle);
 					rectangle.Width -= 1;
 				}
 				int right = 0;

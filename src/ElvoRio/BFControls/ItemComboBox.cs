@@ -1005,9 +1005,9 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 			bool isHighlighted = QUARERA.HKq.iKG(control);
 			Rectangle textBounds = new Rectangle(0, 0, control.Width, control.Height);
 			Color fillColour;
-			bul.uWz.Nun(monitorScale, graphicsHelper, control, textBounds, kW4.DWL.BW0(control.Enabled, droppedDown, isHighlighted, BFColourControlsThemeEnum.AutomaticDetection), kW4.DWL.tW9(control.Enabled, droppedDown, isHighlighted, BFColourControlsThemeEnum.AutomaticDetection), out fillColour, false, true);
+			bul.BFColourControlsTools.Nun(monitorScale, graphicsHelper, control, textBounds, kW4.DWL.BW0(control.Enabled, droppedDown, isHighlighted, BFColourControlsThemeEnum.AutomaticDetection), kW4.DWL.tW9(control.Enabled, droppedDown, isHighlighted, BFColourControlsThemeEnum.AutomaticDetection), out fillColour, false, true);
 			Rectangle arrowBounds;
-			bul.uWz.vuE(monitorScale, graphicsHelper, new Rectangle(0, 0, control.Width, control.Height), true, control.Enabled, isHighlighted, droppedDown, ArrowDirection.Down, out arrowBounds);
+			bul.BFColourControlsTools.vuE(monitorScale, graphicsHelper, new Rectangle(0, 0, control.Width, control.Height), true, control.Enabled, isHighlighted, droppedDown, ArrowDirection.Down, out arrowBounds);
 			if (!hasSelection)
 			{
 				return;

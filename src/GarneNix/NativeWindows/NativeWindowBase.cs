@@ -579,7 +579,7 @@ namespace dIWx
                 // WS_DLGFRAME or WS_BORDER gets no theme.
                 if (style.HasFlag(ElvoRio.BFPublicEnums.BFWindowStyle.WS_DLGFRAME | ElvoRio.BFPublicEnums.BFWindowStyle.WS_BORDER))
                 {
-                    bul.uWz.SetWindowThemeIfNeeded(this);
+                    bul.BFColourControlsTools.SetWindowThemeIfNeeded(this);
                 }
                 HI46.iI4Y.PostMessage(false, GetHandle(), initialUpdateMessageId, UIntPtr.Zero, IntPtr.Zero);
                 MakeWindowCornersRoundedIfNeededDONOTUSE(forceSet: false);
