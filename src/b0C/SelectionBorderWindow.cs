@@ -5,7 +5,7 @@ using SkiaSharp;
 
 namespace b0C
 {
-    public partial class p0D : jI0Q.LayeredWindowBase
+    public partial class SelectionBorderWindow : jI0Q.LayeredWindowBase
     {
         private readonly yC6.kCY borderStyle;
 

@@ -37,7 +37,7 @@ namespace yC6
 		private TIpU.wIp2 closeCheckTimer;
 		public TmU.Am2 I0Q;
 		public TmU.Am2 K0L;
-		private b0C.p0D dropShadow;
+		private b0C.SelectionBorderWindow dropShadow;
 		private RAo.rAx topScrollIndicator; //the top
 		private RAo.rAx bottomScrollIndicator; //the bottom
 		#endregion
@@ -1363,7 +1363,7 @@ namespace yC6
 
 			if (dropShadow == null)
 			{
-				dropShadow = new b0C.p0D(this);
+				dropShadow = new b0C.SelectionBorderWindow(this);
 				KI0O(dropShadow, true);
 			}
 			dropShadow.BringWindowToTop();
