@@ -9,7 +9,7 @@ namespace Gj7P
 {
 	public partial class ej7o<Pj7G> : ListView, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yjnk
 	{
-		private IIeC.pIeD Cjhq;
+		private IIeC.ToolTipWindow Cjhq;
 		private IntPtr vjhV;
 		private sILQ.bILH.wE1a Mjht;
 		private TIpU.wIp2 Wjh8;
@@ -490,7 +490,7 @@ namespace Gj7P
 				bool flag12 = flag11;
 				if (flag12)
 				{
-					this.Cjhq = new IIeC.pIeD(zIfU.GIf2.TIsX, InH5.AnHh.KnQX(2072922194 ^ 1992460340 ^ BnLs.inLf.pn4Q.Nn4J), base.Handle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
+					this.Cjhq = new IIeC.ToolTipWindow(zIfU.GIf2.TIsX, InH5.AnHh.KnQX(2072922194 ^ 1992460340 ^ BnLs.inLf.pn4Q.Nn4J), base.Handle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
 				}
 			}
 			catch (Exception ex)

@@ -389,7 +389,7 @@ namespace Gj7P
 
                 if ((columnIndex == 0) && showTooltip)
                 {
-                    Cjhq.OnMouseEnter(RectangleToScreen(hit.SubItem.Bounds), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_RightMiddleOrLeftMiddle, 2, IIeC.pIeD.DIeR.mSb(), IIeC.pIeD.CIeN.mSb(), false, true, true, text, InH5.AnHh.KnQX(~1022739090 ^ -38422117 ^ BnLs.inLf.pn4Q.Gn4D));
+                    Cjhq.OnMouseEnter(RectangleToScreen(hit.SubItem.Bounds), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_RightMiddleOrLeftMiddle, 2, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, text, InH5.AnHh.KnQX(~1022739090 ^ -38422117 ^ BnLs.inLf.pn4Q.Gn4D));
 
                     return;
                 }
@@ -403,7 +403,7 @@ namespace Gj7P
                     return;
                 }
 
-                Cjhq.OnMouseEnter(RectangleToScreen(hit.SubItem.Bounds), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_RightMiddleOrLeftMiddle, 2, IIeC.pIeD.DIeR.mSb(), IIeC.pIeD.CIeN.mSb(), false, true, true, text, InH5.AnHh.KnQX(-655652143 << 5 ^ 1745765102 ^ BnLs.inLf.pn4Q.cn4i));
+                Cjhq.OnMouseEnter(RectangleToScreen(hit.SubItem.Bounds), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_RightMiddleOrLeftMiddle, 2, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, text, InH5.AnHh.KnQX(-655652143 << 5 ^ 1745765102 ^ BnLs.inLf.pn4Q.cn4i));
             }
             catch (Exception ex)
             {

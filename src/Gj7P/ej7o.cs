@@ -383,7 +383,7 @@ namespace Gj7P
               rectHDR.Left += 2;
 
               Cjhq.OnMouseEnter(RectangleToScreen(rectHDR.ToRectangle()), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_RightMiddleOrLeftMiddle, 2,
-                IIeC.pIeD.DIeR.mSb(), IIeC.pIeD.CIeN.mSb(), false, true, true, CHText, "NoSaveSize");
+                IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, CHText, "NoSaveSize");
 
               ret = BFNativeMethods.DefSubclassProc(hWnd, uMsg, wParam, lParam);
               break;

@@ -9,9 +9,9 @@ using TIpU;
 
 namespace IIeC
 {
-    public partial class pIeD : LayeredWindowBase
+    public partial class ToolTipWindow : LayeredWindowBase
     {
-        static pIeD()
+        static ToolTipWindow()
         {
             global::FnLg.znLS.zY7Q();
             // The default show delay is 500 ms, and the default grace period after the pointer

@@ -55,11 +55,11 @@ namespace ValtaRel
 
         public System.Boolean IsWindowTopMost => HIo5.gIoh.IsWindowTopMost(this);
 
-        public IIeC.pIeD GetDefaultToolTip()
+        public IIeC.ToolTipWindow GetDefaultToolTip()
         {
             // A new tooltip is built when none exists or when NIuB reports anything other than
             // false, so callers always get a usable instance.
-            if (QpB?.NIuB() != false) QpB = new IIeC.pIeD(vpT, $"Default tooltip for form {Name}", HandleCACHETHREADSAFE, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
+            if (QpB?.NIuB() != false) QpB = new IIeC.ToolTipWindow(vpT, $"Default tooltip for form {Name}", HandleCACHETHREADSAFE, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
             return QpB;
         }
 

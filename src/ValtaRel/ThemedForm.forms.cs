@@ -95,7 +95,7 @@ namespace ValtaRel
         private BFPoint apO;
 
         // Tooltip and cached resources
-        private IIeC.pIeD QpB;
+        private IIeC.ToolTipWindow QpB;
         // The window's font cache: WmB.zms builds each scaled font once per window and reuses it.
         internal readonly Dictionary<string, Font> Upi = new Dictionary<string, Font>();
 
@@ -128,7 +128,7 @@ namespace ValtaRel
         private bool awj() => base.TopMost;
 
         /// <summary>The form's default tool tip, made when first asked for (GetDefaultToolTip).</summary>
-        public IIeC.pIeD lwl() => GetDefaultToolTip();
+        public IIeC.ToolTipWindow lwl() => GetDefaultToolTip();
 
         /// <summary>Keeps the form above the others or not (TopMost); an owned dialog clears it and takes its owner's.</summary>
         public void hkh(bool value) => base.TopMost = value;

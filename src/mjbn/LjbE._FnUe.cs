@@ -107,7 +107,7 @@ namespace mjbn
 						side = ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_RightMiddle;
 					else
 						side = ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_BottomMiddle;
-					QUARERA.HKq.qKo(this).lwl().OnMouseEnter(this, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.Bounds, side, 3, IIeC.pIeD.DIeR.mSb(), IIeC.pIeD.CIeN.mSb(), false, true, true, VnS7.WnhE());
+					QUARERA.HKq.qKo(this).lwl().OnMouseEnter(this, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.Bounds, side, 3, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, VnS7.WnhE());
 				}
 				catch (Exception e1)
 				{

@@ -66,7 +66,7 @@ namespace ojB9
 
 		private bool wj7L;
 
-		private IIeC.pIeD hj74;
+		private IIeC.ToolTipWindow hj74;
 
 		private MouseEventArgs cj7W;
 
@@ -330,7 +330,7 @@ namespace ojB9
 			while (!ReferenceEquals(previous, current));
 		}
 
-		private IIeC.pIeD ToolTip
+		private IIeC.ToolTipWindow ToolTip
 		{
 			get
 			{
@@ -338,7 +338,7 @@ namespace ojB9
 				// one. This check is not synchronized, so it is only valid from the UI thread.
 				if (hj74 == null)
 				{
-					hj74 = new IIeC.pIeD(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(~1619615880 ^ -582215679 ^ BnLs.inLf.pn4Q.hnWd), IntPtr.Zero, BFToolTipColourThemeModeEnum.AppWindow);
+					hj74 = new IIeC.ToolTipWindow(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(~1619615880 ^ -582215679 ^ BnLs.inLf.pn4Q.hnWd), IntPtr.Zero, BFToolTipColourThemeModeEnum.AppWindow);
 				}
 				return hj74;
 			}

@@ -28,7 +28,7 @@ namespace yC6
 		private B09.S0A parentItem;
 		private int maxTextWidth;
 		private readonly pI31.fI3k lastHiddenTimer;
-		private IIeC.pIeD toolTip;
+		private IIeC.ToolTipWindow toolTip;
 		private TIeT.AIeX delayShowTimer;
 		private TIeT.AIeX delayHideTimer;
 		private kCY.TEZv drawnSide;
@@ -320,11 +320,11 @@ namespace yC6
 				return lastHiddenTimer;
 			}
 		}
-		private IIeC.pIeD? GetToolTip()
+		private IIeC.ToolTipWindow? GetToolTip()
 		{
 			return toolTip;
 		}
-		private void SetToolTip(IIeC.pIeD? value)
+		private void SetToolTip(IIeC.ToolTipWindow? value)
 		{
 			toolTip = value;
 		}
@@ -1312,7 +1312,7 @@ namespace yC6
 				// The tooltip is rebuilt when missing or when NIuB() reports the old one.
 				if (GetToolTip() is null || GetToolTip().NIuB())
 				{
-					SetToolTip(new IIeC.pIeD(aIu2, InH5.AnHh.KnQX(-539085880 ^ -2070146893 ^ BnLs.inLf.pn4Q.Yn4z), fIuq(), BFToolTipColourThemeModeEnum.AppWindow));
+					SetToolTip(new IIeC.ToolTipWindow(aIu2, InH5.AnHh.KnQX(-539085880 ^ -2070146893 ^ BnLs.inLf.pn4Q.Yn4z), fIuq(), BFToolTipColourThemeModeEnum.AppWindow));
 				}
 
 				ItemText = item.q0x; //hover text!
@@ -1321,7 +1321,7 @@ namespace yC6
 					ItemText = item.d0V;
 				}
 
-				GetToolTip().OnMouseEnter(item.OICU().ToSystemDrawingRectangle(), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_TopMiddle, 2, (uint)IIeC.pIeD.DIeR.mSb(), (uint)IIeC.pIeD.CIeN.mSb(), false, true, true, ItemText, InH5.AnHh.KnQX(unchecked(-1902551000 + 1715495205) ^ -1957280589 ^ BnLs.inLf.pn4Q.UnLk));
+				GetToolTip().OnMouseEnter(item.OICU().ToSystemDrawingRectangle(), BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_TopMiddle, 2, (uint)IIeC.ToolTipWindow.DIeR.mSb(), (uint)IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, ItemText, InH5.AnHh.KnQX(unchecked(-1902551000 + 1715495205) ^ -1957280589 ^ BnLs.inLf.pn4Q.UnLk));
 			}
 			catch (System.Exception Error)
 			{

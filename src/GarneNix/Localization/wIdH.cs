@@ -218,9 +218,9 @@ catch(Exception ex){if(currentLanguage==null){dITI.wITl.VITc(InH5.AnHh.KnQX(~-19
 else{dITI.wITl.VITc(InH5.AnHh.KnQX(-189008690^-1370257060^BnLs.inLf.pn4Q.enWF)+currentLanguage.NI6G+InH5.AnHh.KnQX(1647785640<<5^3883573^BnLs.inLf.pn4Q.Yn4U)+langKey.ToString(),ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-230138159^-1989651700^BnLs.inLf.pn4Q.WnLy),InH5.AnHh.KnQX(1781784353^1656102350^BnLs.inLf.pn4Q.NnL8),399);}}
 return(InH5.AnHh.KnQX(unchecked(-(1635128217))^-2014813422^BnLs.inLf.pn4Q.cnWU));}
 //----------------------------------------------------------------------------------------------------
-public bool SetValueFromKey(ijx.Vj8.Key a,Control control,tImq.FIma imageSvg=null,IIeC.pIeD setToolTip=null){return(SetValue(a,control,imageSvg,setToolTip));}
+public bool SetValueFromKey(ijx.Vj8.Key a,Control control,tImq.FIma imageSvg=null,IIeC.ToolTipWindow setToolTip=null){return(SetValue(a,control,imageSvg,setToolTip));}
 //----------------------------------------------------------------------------------------------------
-public bool SetValue(object langKey,Control control,tImq.FIma imageSvg=null,IIeC.pIeD setToolTip=null){try{if(control==null){throw new Exception(InH5.AnHh.KnQX(679816319<<6^1312217406^BnLs.inLf.pn4Q.anLK)+langKey.ToString()+InH5.AnHh.KnQX(unchecked(1212185706-2020493549)^-1258904382^BnLs.inLf.pn4Q.WnLy));}
+public bool SetValue(object langKey,Control control,tImq.FIma imageSvg=null,IIeC.ToolTipWindow setToolTip=null){try{if(control==null){throw new Exception(InH5.AnHh.KnQX(679816319<<6^1312217406^BnLs.inLf.pn4Q.anLK)+langKey.ToString()+InH5.AnHh.KnQX(unchecked(1212185706-2020493549)^-1258904382^BnLs.inLf.pn4Q.WnLy));}
 string text=GetString(langKey);
 // An empty translation counts as failure, and the control's text is left unchanged. The return
 // value is then false.
@@ -241,7 +241,7 @@ if(imageSvg!=null){header.ImageSvg=imageSvg;}
 return(true);}
 catch(Exception ex){dITI.wITl.VITc(InH5.AnHh.KnQX(1641767670^962988128^BnLs.inLf.pn4Q.XnLw)+currentLanguage?.NI6G,ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(~914771354^-1003036243^BnLs.inLf.pn4Q.Nn4J),InH5.AnHh.KnQX(1219370206>>2^155782438^BnLs.inLf.pn4Q.qnWE),456);return(false);}}
 //----------------------------------------------------------------------------------------------------
-public bool SetValue(object langKey,ToolStripItem item,tImq.FIma imageSvg=null,IIeC.pIeD setToolTip=null){try{if(item==null){throw new Exception(InH5.AnHh.KnQX(-1038437996^-1123838887^BnLs.inLf.pn4Q.xn4y)+langKey.ToString()+InH5.AnHh.KnQX(-1387356864^-615684519^BnLs.inLf.pn4Q.Rn47));}
+public bool SetValue(object langKey,ToolStripItem item,tImq.FIma imageSvg=null,IIeC.ToolTipWindow setToolTip=null){try{if(item==null){throw new Exception(InH5.AnHh.KnQX(-1038437996^-1123838887^BnLs.inLf.pn4Q.xn4y)+langKey.ToString()+InH5.AnHh.KnQX(-1387356864^-615684519^BnLs.inLf.pn4Q.Rn47));}
 string text=GetString(langKey);
 if(text.Length==0){throw new Exception(InH5.AnHh.KnQX(unchecked(-1902551000+1715495205)^-107572527^BnLs.inLf.pn4Q.Nn4J)+text);}
 item.Text=text;

@@ -650,7 +650,7 @@ namespace AjEO
 							{
 								return;
 							}
-							QUARERA.HKq.qKo(_control).lwl().OnMouseEnter(_control, BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_BottomLeft, 1, IIeC.pIeD.DIeR.mSb(), IIeC.pIeD.CIeN.mSb(), false, true, true, _control.Text, InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -1591183873 ^ BnLs.inLf.pn4Q.anLK) + _control.Text);
+							QUARERA.HKq.qKo(_control).lwl().OnMouseEnter(_control, BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_BottomLeft, 1, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, _control.Text, InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -1591183873 ^ BnLs.inLf.pn4Q.anLK) + _control.Text);
 						}
 						ToolTipIsShowing = true;
 						_control.Invalidate();
