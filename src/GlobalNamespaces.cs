@@ -164,7 +164,7 @@ namespace Aj1m { }
 namespace ArXq { }
 namespace AtDs { }
 namespace Atpy { }
-namespace B09 { }
+namespace MenuControls { }
 namespace BFGP { }
 namespace BFoH { }
 namespace BIX2 { }

@@ -4,7 +4,7 @@ using static ElvoRio.BFNativeEnums;
 using BFClientTools.BFPublicEnums;
 using SkiaSharp;
 
-namespace B09
+namespace MenuControls
 {
     /// <summary>
     /// One row of a popup menu, drawn by this class and owned by OwnerMenu. Its selection, submenu

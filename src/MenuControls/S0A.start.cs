@@ -1,4 +1,4 @@
-namespace B09
+namespace MenuControls
 {
     /// <summary>
     /// The menu item's constructor and the names its callers (the menus, the language manager) use

@@ -10,7 +10,7 @@ using G9H;
 using OIkv;
 using MEvS;
 using aIks;
-using B09;
+using MenuControls;
 using spf;
 using XJCj;
 using TGCP;

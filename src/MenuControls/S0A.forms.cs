@@ -1,4 +1,4 @@
-namespace B09
+namespace MenuControls
 {
     /// <summary>
     /// The rest of the names the context menu kCY calls on its items (the others are in
