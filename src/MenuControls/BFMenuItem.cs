@@ -10,7 +10,7 @@ namespace MenuControls
     /// One row of a popup menu, drawn by this class and owned by OwnerMenu. Its selection, submenu
     /// opening, clicks, tooltips and focus are all coordinated through that owner.
     /// </summary>
-    public partial class S0A : jI0Q.LayeredWindowBase
+    public partial class BFMenuItem : jI0Q.LayeredWindowBase
     {
         public enum tEZW
         {
@@ -83,7 +83,7 @@ namespace MenuControls
                 if (value && !this.IsSelectable)
                 {
                     this.isSelected = false;
-                    foreach (S0A item in this.OwnerMenu.BI0D<S0A>())
+                    foreach (BFMenuItem item in this.OwnerMenu.BI0D<BFMenuItem>())
                     {
                         if (item != this)
                         {
@@ -126,7 +126,7 @@ namespace MenuControls
                     }
                     // Only one item per owner menu may be selected. Setting this one clears all
                     // others, each through its own setter.
-                    foreach (S0A item in this.OwnerMenu.BI0D<S0A>())
+                    foreach (BFMenuItem item in this.OwnerMenu.BI0D<BFMenuItem>())
                     {
                         if (item != this)
                         {

@@ -35,10 +35,10 @@ namespace vI6q
         public string FI6t() => ProgressText;
 
         /// <summary>This language's item in a language menu built by the language manager.</summary>
-        public MenuControls.S0A? CId6;
+        public MenuControls.BFMenuItem? CId6;
 
         /// <summary>This language's item in the tray menu's language menu.</summary>
-        public MenuControls.S0A? MIdY;
+        public MenuControls.BFMenuItem? MIdY;
 
         /// <summary>This language's item in a standard (tool strip) language menu.</summary>
         public MEvS.kEvU? OIdd;

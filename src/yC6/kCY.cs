@@ -25,7 +25,7 @@ namespace yC6
 		public UTv.xTF.KEiY D06; //This is the event for before show.
 		public UTv.xTF.KEiY F0d; //This is the event for after hide.
 
-		private MenuControls.S0A parentItem;
+		private MenuControls.BFMenuItem parentItem;
 		private int maxTextWidth;
 		private readonly pI31.fI3k lastHiddenTimer;
 		private IIeC.ToolTipWindow toolTip;
@@ -43,9 +43,9 @@ namespace yC6
 		#endregion
 
 		#region Classes
-		public delegate void EEZQ(MenuControls.S0A menuItem);
-		public delegate void hEZL(MenuControls.S0A menuItem);
-		public delegate void DEZ4(MenuControls.S0A menuItem);
+		public delegate void EEZQ(MenuControls.BFMenuItem menuItem);
+		public delegate void hEZL(MenuControls.BFMenuItem menuItem);
+		public delegate void DEZ4(MenuControls.BFMenuItem menuItem);
 
 		/// <summary>
 		/// Working state for PlaceNextToRectangle. It is passed by ref, so each Place*Side attempt
@@ -65,35 +65,35 @@ namespace yC6
 		/// Convenience overload. It passes the localized captions and appends bfData.MIBA() to the
 		/// restart caption.
 		/// </summary>
-		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, out MenuControls.S0A mniSettings)
+		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, out MenuControls.BFMenuItem mniSettings)
 		{
 			SetupCommonTrayMenuItems(bfData, productLogoIconOverrideCANBENULL, linkCompare, linkPurchase, linkHelp, methodEnterLicenseKey, methodSettings, methodAbout, methodLanguageChangedExtra, InH5.AnHh.KnQX(1835433888 ^ -896263182 ^ -86520700 ^ BnLs.inLf.pn4Q.Vn44), InH5.AnHh.KnQX(~1022739090 ^ -214514955 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(1585541603 ^ 724271056 ^ BnLs.inLf.pn4Q.RnLJ), InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1898279159 ^ BnLs.inLf.pn4Q.RnLG), InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1537457862 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(855390465 ^ 1157227405 ^ BnLs.inLf.pn4Q.KnWT) + bfData.MIBA(), InH5.AnHh.KnQX(1988732321 << 6 ^ -2122654306 ^ BnLs.inLf.pn4Q.Pn46), InH5.AnHh.KnQX(181262066 >> 3 ^ 1368172643 ^ BnLs.inLf.pn4Q.UnWX), InH5.AnHh.KnQX(181262066 >> 3 ^ 2055203897 ^ BnLs.inLf.pn4Q.WnLy), out mniSettings);
 		}
 
-		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, string textFreeVsPro, string textBuyLicenseKey, string textEnterLicenseKey, string textSettings, string textLanguage, string textRestartApp, string textHelp, string textAbout, string textExit, out MenuControls.S0A mniSettings)
+		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, string textFreeVsPro, string textBuyLicenseKey, string textEnterLicenseKey, string textSettings, string textLanguage, string textRestartApp, string textHelp, string textAbout, string textExit, out MenuControls.BFMenuItem mniSettings)
 		{
 			try
 			{
 				// Flagged items are gathered first and removed afterwards, because removing them
 				// during the enumeration would change the collection being walked. This also lets
 				// the method run again without doubling the standard entries.
-				List<MenuControls.S0A> itemsToRemove = new();
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				List<MenuControls.BFMenuItem> itemsToRemove = new();
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					if (item.l0M())
 					{
 						itemsToRemove.Add(item);
 					}
 				}
-				foreach (MenuControls.S0A item in itemsToRemove)
+				foreach (MenuControls.BFMenuItem item in itemsToRemove)
 				{
 					RemoveAndCloseItem(item);
 				}
 
 				// Counted after the removal, so it only sees items that were kept. When any
 				// remain, a separator goes between the title and them.
-				bool addSeparator = this.MI04<MenuControls.S0A>() > 0;
-				MenuControls.S0A titleItem;
+				bool addSeparator = this.MI04<MenuControls.BFMenuItem>() > 0;
+				MenuControls.BFMenuItem titleItem;
 				if (productLogoIconOverrideCANBENULL == null)
 				{
 					titleItem = CreateItem(bfData.SIBf(), bfData.AIBU(), false, null); //This is the application name at the top.
@@ -169,7 +169,7 @@ namespace yC6
 				if (allowSettings & allowLanguages && mINw.rIN1.FING(bfData.ProductID) && bfData.bIs1().Languages.Count > 1) //don't show if only 1 language
 				{
 					needSeparator = true;
-					MenuControls.S0A mniLanguage = CreateItem(textLanguage, EIkN.lIkR.PEPk.lEP1(), false, null);
+					MenuControls.BFMenuItem mniLanguage = CreateItem(textLanguage, EIkN.lIkR.PEPk.lEP1(), false, null);
 					mniLanguage.nA2(new kCY(bfData, InH5.AnHh.KnQX(-1903482288 ^ -1061705858 ^ BnLs.inLf.pn4Q.TnWW)));
 
 					foreach (vI6q.LanguageFile language in bfData.bIs1().Languages) //Languages!
@@ -193,7 +193,7 @@ namespace yC6
 							languageText = string.Concat(language.AI6P, InH5.AnHh.KnQX(unchecked(-(-1381925561)) ^ 10911510 ^ BnLs.inLf.pn4Q.Wn4R), language.SI6b, InH5.AnHh.KnQX(-1903482288 ^ -1338792534 ^ BnLs.inLf.pn4Q.Gn4D));
 						}
 
-						language.MIdY = new MenuControls.S0A(mniLanguage.EAT(), MenuControls.S0A.tEZW.Normal, languageText, language.GIdc, null, null, null, true, false, false, false, null, null, null, null);
+						language.MIdY = new MenuControls.BFMenuItem(mniLanguage.EAT(), MenuControls.BFMenuItem.tEZW.Normal, languageText, language.GIdc, null, null, null, true, false, false, false, null, null, null, null);
 						// Ticks the entry whose code matches the current UI language.
 						language.MIdY.MAd(qMW.QM4.EqualsOrdinalIgnoreCase(bfData.bIs1().yId9(), new string[] { language.wI6z }));
 						language.MIdY.QIuJ(language);
@@ -267,29 +267,29 @@ namespace yC6
 		/// Wraps the no-argument callback in the item's click delegate. A null callback gives an
 		/// item with no click action.
 		/// </summary>
-		private MenuControls.S0A CreateItem(string text, tImq.FIma image, bool isProOnly, UTv.xTF.KEiY? methodCallbackClick)
+		private MenuControls.BFMenuItem CreateItem(string text, tImq.FIma image, bool isProOnly, UTv.xTF.KEiY? methodCallbackClick)
 		{
-			MenuControls.S0A item;
+			MenuControls.BFMenuItem item;
 
 			// The item is created either way; only the click delegate differs.
 			if (methodCallbackClick is not null)
 			{
-				item = new(this, MenuControls.S0A.tEZW.Normal, text, image, new kCY.EEZQ((menuItem) =>
+				item = new(this, MenuControls.BFMenuItem.tEZW.Normal, text, image, new kCY.EEZQ((menuItem) =>
 				{
 					methodCallbackClick();
 				}), null, null, true, false, isProOnly, false, null, null, null, null);
 			}
 			else
 			{
-				item = new(this, MenuControls.S0A.tEZW.Normal, text, image, null, null, null, true, false, isProOnly, false, null, null, null, null);
+				item = new(this, MenuControls.BFMenuItem.tEZW.Normal, text, image, null, null, null, true, false, isProOnly, false, null, null, null, null);
 			}
 			item.m0Z(true);
 			return item;
 		}
 
-		private MenuControls.S0A CreateSeparator()
+		private MenuControls.BFMenuItem CreateSeparator()
 		{
-			MenuControls.S0A item = new(this, MenuControls.S0A.tEZW.SeparatorNoText, "", null, null, null, null, true, false, false, false, null, null, null, null);
+			MenuControls.BFMenuItem item = new(this, MenuControls.BFMenuItem.tEZW.SeparatorNoText, "", null, null, null, null, true, false, false, false, null, null, null, null);
 			item.m0Z(true);
 			return item;
 		}
@@ -297,11 +297,11 @@ namespace yC6
 		/// <summary>
 		/// Get or sets value only (dumb)! 
 		/// </summary>
-		public MenuControls.S0A? lCf()
+		public MenuControls.BFMenuItem? lCf()
 		{
 			return parentItem;
 		}
-		internal void uCs(MenuControls.S0A? item)
+		internal void uCs(MenuControls.BFMenuItem? item)
 		{
 			parentItem = item;
 		}
@@ -632,7 +632,7 @@ namespace yC6
 			//Recursive (no need for Closures since we pass the variables in, not out).
 			//Find a contextMenu.subMenu, to match windowHandle against, if not found, then continue on child subMenus also.
 
-			foreach (MenuControls.S0A item in menu.BI0D<MenuControls.S0A>())
+			foreach (MenuControls.BFMenuItem item in menu.BI0D<MenuControls.BFMenuItem>())
 			{
 				if (item.EAT() is not null)
 				{
@@ -686,7 +686,7 @@ namespace yC6
 				// Closes the other menu's submenus so two submenu chains are not open at once.
 				if (nativeContextMenuToCloseSubMenus is not null)
 				{
-					foreach (MenuControls.S0A item in nativeContextMenuToCloseSubMenus.BI0D<MenuControls.S0A>())
+					foreach (MenuControls.BFMenuItem item in nativeContextMenuToCloseSubMenus.BI0D<MenuControls.BFMenuItem>())
 					{
 						item.EAT()?.HideContextMenuThisOnlyAndChildrenUITHREADONLY(false, InH5.AnHh.KnQX(-335452966 ^ -225864377 ^ BnLs.inLf.pn4Q.xnW0));
 					}
@@ -711,7 +711,7 @@ namespace yC6
 
 				// Visibility of each child follows S0o() after sizing. Hidden items are
 				// force-hidden.
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					if (item.S0o())
 					{
@@ -844,7 +844,7 @@ namespace yC6
 				//Auto resize width
 				int textWidth = 0;
 				int maxWidth = qIuI(xCK(), true);
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					// Text is measured with the bold font, so the width also fits bold items.
 					BFSize textSize = VALLATRO.KYu.rE3p.MeasureStringStatic(item.d0V, K0L, BFSize.MaxSize, true, out _);
@@ -872,11 +872,11 @@ namespace yC6
 				// textWidth 100 at unit scale: 6+16+6+6+100+6+16+6 = 162.
 				int itemWidth = HC8() + PCo() + HC8() + HC8() + textWidth + HC8() + PCo() + HC8();
 
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					if (item.S0o())
 					{
-						if (item.R05() == MenuControls.S0A.tEZW.SeparatorNoText)
+						if (item.R05() == MenuControls.BFMenuItem.tEZW.SeparatorNoText)
 						{
 							// Separators are 3 gap units tall instead of a full item height.
 							item.Bounds = new BFRectangle(RCz(), itemY, itemWidth, RCz() * 3);
@@ -1199,7 +1199,7 @@ namespace yC6
 			// submenu outlives its parent.
 			void HideNow(bool isDelayed)
 			{
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					item.EAT()?.HideContextMenuThisOnlyAndChildrenUITHREADONLY(false, string.Concat(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -1230321413 ^ BnLs.inLf.pn4Q.KnWT), reason));
 					item.IsSelected = false;
@@ -1288,7 +1288,7 @@ namespace yC6
 		#endregion
 
 		#region Tool Tips
-		public void ShowToolTipForItemIfNeededUITHREADONLY(MenuControls.S0A item)
+		public void ShowToolTipForItemIfNeededUITHREADONLY(MenuControls.BFMenuItem item)
 		{
 			string ItemText;
 
@@ -1382,7 +1382,7 @@ namespace yC6
 
 			// The up arrow shows when the first shown item is not at its resting top offset,
 			// meaning content is scrolled.
-			MenuControls.S0A firstShownItem = this.QI0N<MenuControls.S0A>(new jI0Q.LayeredWindowBase.FEwA<MenuControls.S0A>(IsItemShown));
+			MenuControls.BFMenuItem firstShownItem = this.QI0N<MenuControls.BFMenuItem>(new jI0Q.LayeredWindowBase.FEwA<MenuControls.BFMenuItem>(IsItemShown));
 			if (firstShownItem != null && firstShownItem.Bounds.Top != RCz())
 			{
 				topScrollIndicator.ShowWindow(false);
@@ -1400,7 +1400,7 @@ namespace yC6
 			bottomScrollIndicator.BringWindowToTop();
 			bottomScrollIndicator.Bounds = new BFRectangle(BIDZ() - indicatorWidth / 2, Height - indicatorHeight - RCz(), indicatorWidth, indicatorHeight);
 
-			MenuControls.S0A lastShownItem = this.oI0B<MenuControls.S0A>(new jI0Q.LayeredWindowBase.FEwA<MenuControls.S0A>(IsItemShown));
+			MenuControls.BFMenuItem lastShownItem = this.oI0B<MenuControls.BFMenuItem>(new jI0Q.LayeredWindowBase.FEwA<MenuControls.BFMenuItem>(IsItemShown));
 			// The down arrow shows when the last shown item does not end one gap above the bottom,
 			// meaning more items lie below.
 			if (lastShownItem != null && lastShownItem.Bounds.Bottom != Height - RCz())
@@ -1412,7 +1412,7 @@ namespace yC6
 				bottomScrollIndicator.HideWindow(false);
 			}
 		}
-		private bool IsItemShown(MenuControls.S0A item)
+		private bool IsItemShown(MenuControls.BFMenuItem item)
 		{
 			return item.S0o();
 		}
@@ -1423,7 +1423,7 @@ namespace yC6
 		/// Reuses the caller's separator. One for which NIuB() is true is closed and replaced, so
 		/// calling this again does not add duplicates.
 		/// </summary>
-		public void SC4(ref MenuControls.S0A? separator, object? tag = null)
+		public void SC4(ref MenuControls.BFMenuItem? separator, object? tag = null)
 		{
 			if (separator != null && separator.NIuB() == true)
 			{
@@ -1432,12 +1432,12 @@ namespace yC6
 			}
 			if (separator == null)
 			{
-				separator = new MenuControls.S0A(this, MenuControls.S0A.tEZW.SeparatorNoText, "", null, null, null, null, true, false, false, false, null, null, null, tag);
+				separator = new MenuControls.BFMenuItem(this, MenuControls.BFMenuItem.tEZW.SeparatorNoText, "", null, null, null, null, true, false, false, false, null, null, null, tag);
 				AddItem(separator);
 			}
 		}
 
-		public void bCW(ref MenuControls.S0A? separator, string text, object? tag = null)
+		public void bCW(ref MenuControls.BFMenuItem? separator, string text, object? tag = null)
 		{
 			if (separator is not null && separator.NIuB() == true)
 			{
@@ -1446,12 +1446,12 @@ namespace yC6
 			}
 			if (separator is null)
 			{
-				separator = new MenuControls.S0A(this, MenuControls.S0A.tEZW.SeparatorWithText, text, null, null, null, null, true, false, false, false, null, null, null, tag);
+				separator = new MenuControls.BFMenuItem(this, MenuControls.BFMenuItem.tEZW.SeparatorWithText, text, null, null, null, null, true, false, false, false, null, null, null, tag);
 				AddItem(separator);
 			}
 		}
 
-		public void AddOrUpdateItem(ref MenuControls.S0A? item, object textLangKey, tImq.FIma? image = null, kCY.EEZQ? methodCallbackClick = null, bool isSelectable = true, bool isChecked = false, bool isProOnly = false, bool isDefaultActionItem = false, string needsSubMenuName = "", UTv.xTF.KEiY? methodSubMenuBeforeContextMenuShown = null, UTv.xTF.KEiY? methodSubMenuAfterContextMenuHidden = null, tImq.FIma? hoverButtonImage = null, kCY.EEZQ? methodCallbackHoverButtonClick = null, object? tag = null)
+		public void AddOrUpdateItem(ref MenuControls.BFMenuItem? item, object textLangKey, tImq.FIma? image = null, kCY.EEZQ? methodCallbackClick = null, bool isSelectable = true, bool isChecked = false, bool isProOnly = false, bool isDefaultActionItem = false, string needsSubMenuName = "", UTv.xTF.KEiY? methodSubMenuBeforeContextMenuShown = null, UTv.xTF.KEiY? methodSubMenuAfterContextMenuHidden = null, tImq.FIma? hoverButtonImage = null, kCY.EEZQ? methodCallbackHoverButtonClick = null, object? tag = null)
 		{
 			AddOrUpdateItem(ref item, aIu2.bIs1().GetString(textLangKey), image, methodCallbackClick, isSelectable, isChecked, isProOnly, isDefaultActionItem, needsSubMenuName, methodSubMenuBeforeContextMenuShown, methodSubMenuAfterContextMenuHidden, hoverButtonImage, methodCallbackHoverButtonClick, tag);
 		}
@@ -1459,7 +1459,7 @@ namespace yC6
 		/// <summary>
 		/// Creates a new item, or updates the existing one (a closed item is replaced by a new one).
 		/// </summary>
-		public void AddOrUpdateItem(ref MenuControls.S0A? item, string text, tImq.FIma? image = null, kCY.EEZQ? methodCallbackClick = null, bool isSelectable = true, bool isChecked = false, bool isProOnly = false, bool isDefaultActionItem = false, string needsSubMenuName = "", UTv.xTF.KEiY? methodSubMenuBeforeContextMenuShown = null, UTv.xTF.KEiY? methodSubMenuAfterContextMenuHidden = null, tImq.FIma? hoverButtonImage = null, kCY.EEZQ? methodCallbackHoverButtonClick = null, object? tag = null)
+		public void AddOrUpdateItem(ref MenuControls.BFMenuItem? item, string text, tImq.FIma? image = null, kCY.EEZQ? methodCallbackClick = null, bool isSelectable = true, bool isChecked = false, bool isProOnly = false, bool isDefaultActionItem = false, string needsSubMenuName = "", UTv.xTF.KEiY? methodSubMenuBeforeContextMenuShown = null, UTv.xTF.KEiY? methodSubMenuAfterContextMenuHidden = null, tImq.FIma? hoverButtonImage = null, kCY.EEZQ? methodCallbackHoverButtonClick = null, object? tag = null)
 		{
 			// The loop runs at most twice. An item for which NIuB() is true is closed and nulled,
 			// and the next pass creates a fresh one in its place.
@@ -1494,7 +1494,7 @@ namespace yC6
 				}
 				else
 				{
-					item = new MenuControls.S0A(this, MenuControls.S0A.tEZW.Normal, text, image, methodCallbackClick, null, null, isSelectable, isChecked, isProOnly, isDefaultActionItem, null, hoverButtonImage, methodCallbackHoverButtonClick, tag);
+					item = new MenuControls.BFMenuItem(this, MenuControls.BFMenuItem.tEZW.Normal, text, image, methodCallbackClick, null, null, isSelectable, isChecked, isProOnly, isDefaultActionItem, null, hoverButtonImage, methodCallbackHoverButtonClick, tag);
 					if (needsSubMenuName.Length > 0)
 					{
 						item.y0O(needsSubMenuName, methodSubMenuBeforeContextMenuShown, methodSubMenuAfterContextMenuHidden);
@@ -1504,9 +1504,9 @@ namespace yC6
 				}
 			}
 		}
-		public MenuControls.S0A? AddItem(string text, tImq.FIma? image = null, kCY.EEZQ? methodCallbackClick = null, kCY.hEZL? methodCallbackMouseEnter = null, kCY.DEZ4? methodCallbackMouseLeave = null, bool isSelectable = true, bool isChecked = false, kCY? subMenu = null, tImq.FIma? hoverButtonImage = null, kCY.EEZQ? methodCallbackHoverButtonClick = null, object? tag = null)
+		public MenuControls.BFMenuItem? AddItem(string text, tImq.FIma? image = null, kCY.EEZQ? methodCallbackClick = null, kCY.hEZL? methodCallbackMouseEnter = null, kCY.DEZ4? methodCallbackMouseLeave = null, bool isSelectable = true, bool isChecked = false, kCY? subMenu = null, tImq.FIma? hoverButtonImage = null, kCY.EEZQ? methodCallbackHoverButtonClick = null, object? tag = null)
 		{
-			MenuControls.S0A item = new(this, MenuControls.S0A.tEZW.Normal, text, image, methodCallbackClick, methodCallbackMouseEnter, methodCallbackMouseLeave, isSelectable, isChecked, false, false, subMenu, hoverButtonImage, methodCallbackHoverButtonClick, tag);
+			MenuControls.BFMenuItem item = new(this, MenuControls.BFMenuItem.tEZW.Normal, text, image, methodCallbackClick, methodCallbackMouseEnter, methodCallbackMouseLeave, isSelectable, isChecked, false, false, subMenu, hoverButtonImage, methodCallbackHoverButtonClick, tag);
 			AddItem(item);
 			return item;
 		}
@@ -1514,19 +1514,19 @@ namespace yC6
 		public void PCu(object? tag = null)
 		{
 			// Unlike CreateSeparator, these separators are built with false for the fourth flag.
-			AddItem(new MenuControls.S0A(this, MenuControls.S0A.tEZW.SeparatorNoText, "", null, null, null, null, false, false, false, false, null, null, null, tag));
+			AddItem(new MenuControls.BFMenuItem(this, MenuControls.BFMenuItem.tEZW.SeparatorNoText, "", null, null, null, null, false, false, false, false, null, null, null, tag));
 		}
 		public void UCD(string text, object? tag = null)
 		{
-			AddItem(new MenuControls.S0A(this, MenuControls.S0A.tEZW.SeparatorWithText, text, null, null, null, null, false, false, false, false, null, null, null, tag));
+			AddItem(new MenuControls.BFMenuItem(this, MenuControls.BFMenuItem.tEZW.SeparatorWithText, text, null, null, null, null, false, false, false, false, null, null, null, tag));
 		}
-		public MenuControls.S0A AddItem(MenuControls.S0A item)
+		public MenuControls.BFMenuItem AddItem(MenuControls.BFMenuItem item)
 		{
 			KI0O(item, true);
 			return item;
 		}
 
-		public MenuControls.S0A? InsertItem(int index, MenuControls.S0A item)
+		public MenuControls.BFMenuItem? InsertItem(int index, MenuControls.BFMenuItem item)
 		{
 			try
 			{
@@ -1545,7 +1545,7 @@ namespace yC6
 			try
 			{
 				int count = 0;
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					if (item.lAI())
 					{
@@ -1571,7 +1571,7 @@ namespace yC6
 			{
 				for (int index = 0; index < MI0L(); index += 1)
 				{
-					MenuControls.S0A? item = JI0M(index) as MenuControls.S0A;
+					MenuControls.BFMenuItem? item = JI0M(index) as MenuControls.BFMenuItem;
 					if (item == null)
 					{
 						continue;
@@ -1590,11 +1590,11 @@ namespace yC6
 			}
 		}
 
-		private MenuControls.S0A? GetSelectedItem()
+		private MenuControls.BFMenuItem? GetSelectedItem()
 		{
 			try
 			{
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					if (item.IsSelected)
 					{
@@ -1616,7 +1616,7 @@ namespace yC6
 			{
 				if (index >= 0 && index < MI0L())
 				{
-					MenuControls.S0A? item = JI0M(index) as MenuControls.S0A;
+					MenuControls.BFMenuItem? item = JI0M(index) as MenuControls.BFMenuItem;
 					if (item is not null)
 					{
 						SelectItem(item);
@@ -1629,7 +1629,7 @@ namespace yC6
 			}
 		}
 
-		public void SelectItem(MenuControls.S0A item)
+		public void SelectItem(MenuControls.BFMenuItem item)
 		{
 			try
 			{
@@ -1651,7 +1651,7 @@ namespace yC6
 		{
 			try
 			{
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					if (item.lAI())
 					{
@@ -1673,7 +1673,7 @@ namespace yC6
 		{
 			try
 			{
-				foreach (MenuControls.S0A item in this.YI0A<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.YI0A<MenuControls.BFMenuItem>())
 				{
 					if (item.lAI())
 					{
@@ -1687,11 +1687,11 @@ namespace yC6
 				dITI.wITl.VITc("", Error, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-848854757 ^ -1573082914 ^ BnLs.inLf.pn4Q.sn4E), InH5.AnHh.KnQX(unchecked(1386257124 - -533833881) ^ 1131600004 ^ BnLs.inLf.pn4Q.TnW9), 335);
 			}
 		}
-		public IEnumerable<MenuControls.S0A> P0n
+		public IEnumerable<MenuControls.BFMenuItem> P0n
 		{
 			get
 			{
-				foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+				foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 				{
 					yield return item;
 				}
@@ -1703,7 +1703,7 @@ namespace yC6
 		/// <summary>
 		/// This sub function removes the item and also makes sure the window is closed.
 		/// </summary>
-		public void RemoveAndCloseItem(MenuControls.S0A item)
+		public void RemoveAndCloseItem(MenuControls.BFMenuItem item)
 		{
 			try
 			{
@@ -1799,14 +1799,14 @@ namespace yC6
 		/// </summary>
 		protected override nint WndProcKeyDown(nint hwnd, sIbB.CIbs.WindowsMessage message, BFNativeEnums.VirtualKeysEnum wParamVK, nint lParam, bool allowCallsToDefWindowProc)
 		{
-			MenuControls.S0A? selectedItem;
+			MenuControls.BFMenuItem? selectedItem;
 			try
 			{
 				// Enter clicks only the selected item; with none selected the key is consumed and
 				// nothing happens.
 				if (wParamVK == BFNativeEnums.VirtualKeysEnum.VK_RETURN)
 				{
-					foreach (MenuControls.S0A item in this.BI0D<MenuControls.S0A>())
+					foreach (MenuControls.BFMenuItem item in this.BI0D<MenuControls.BFMenuItem>())
 					{
 						if (item.IsSelected)
 						{
@@ -1897,7 +1897,7 @@ namespace yC6
 					if (selectedItem.EAT().IsVisible)
 					{
 						selectedItem.EAT().FocusWindow();
-						foreach (MenuControls.S0A subItem in selectedItem.EAT().BI0D<MenuControls.S0A>())
+						foreach (MenuControls.BFMenuItem subItem in selectedItem.EAT().BI0D<MenuControls.BFMenuItem>())
 						{
 							if (subItem.lAI())
 							{
@@ -1941,7 +1941,7 @@ namespace yC6
 			// stays selected when it is the only selectable one.
 			for (int index = selectedIndex - 1; index >= 0; index--)
 			{
-				if (JI0M(index) is MenuControls.S0A item && item.lAI())
+				if (JI0M(index) is MenuControls.BFMenuItem item && item.lAI())
 				{
 					SelectItem(index);
 					return;
@@ -1950,7 +1950,7 @@ namespace yC6
 
 			for (int index = MI0L() - 1; index > selectedIndex; index--)
 			{
-				if (JI0M(index) is MenuControls.S0A item && item.lAI())
+				if (JI0M(index) is MenuControls.BFMenuItem item && item.lAI())
 				{
 					SelectItem(index);
 					return;
@@ -1969,7 +1969,7 @@ namespace yC6
 			// Searches down, then wraps to the top, with the same rule as SelectPreviousItem.
 			for (int index = selectedIndex + 1; index < MI0L(); index += 1)
 			{
-				if (JI0M(index) is MenuControls.S0A item && item.lAI())
+				if (JI0M(index) is MenuControls.BFMenuItem item && item.lAI())
 				{
 					SelectItem(index);
 					return;
@@ -1978,7 +1978,7 @@ namespace yC6
 
 			for (int index = 0; index < selectedIndex; index += 1)
 			{
-				if (JI0M(index) is MenuControls.S0A item && item.lAI())
+				if (JI0M(index) is MenuControls.BFMenuItem item && item.lAI())
 				{
 					SelectItem(index);
 					return;

@@ -145,10 +145,10 @@ public void MirrorControlIfNeeded(Control control){try{if(IsCurrentLanguageRTL==
 control.Left=parent.Width-(control.Left+control.Width);}}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(1126882936^1060865868^1331999634^BnLs.inLf.pn4Q.VnWg),InH5.AnHh.KnQX(1717301895>>3^1185234372^BnLs.inLf.pn4Q.An4g),549);}}
 //----------------------------------------------------------------------------------------------------
-public bool BuildLanguagesMenuDONOTUSETHISFORTRAYMENUS(MenuControls.S0A mniLanguages,LanguageSelectedHandler languageMenuItemClickHandler){try{if(mniLanguages.EAT()==null)throw new Exception(InH5.AnHh.KnQX(147500349^32060803^27683285^BnLs.inLf.pn4Q.NnL8));
+public bool BuildLanguagesMenuDONOTUSETHISFORTRAYMENUS(MenuControls.BFMenuItem mniLanguages,LanguageSelectedHandler languageMenuItemClickHandler){try{if(mniLanguages.EAT()==null)throw new Exception(InH5.AnHh.KnQX(147500349^32060803^27683285^BnLs.inLf.pn4Q.NnL8));
 // The menu must start with exactly two items. New entries are inserted just before those two, so
 // the two items stay at the bottom and the languages appear above them in sorted order.
-if(mniLanguages.MI04<MenuControls.S0A>()!=2)throw new Exception(InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053)^-345762258^BnLs.inLf.pn4Q.YnLz));
+if(mniLanguages.MI04<MenuControls.BFMenuItem>()!=2)throw new Exception(InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053)^-345762258^BnLs.inLf.pn4Q.YnLz));
 // Each language holds its own item for this menu type, so this overload can be used only once per
 // loaded set. A second call throws on the first language and the error is logged.
 foreach(var language in Languages){if(language.CId6!=null)throw new Exception(InH5.AnHh.KnQX(~914771354^-911856613^BnLs.inLf.pn4Q.FnWl));
@@ -156,13 +156,13 @@ if(language.fI6o!=BFLanguageStatusEnum.LoadedSuccessfully)continue;
 string caption=language.AI6P;
 // The caption shows both names only when they differ, compared ordinally and ignoring case.
 if(!qMW.QM4.EqualsOrdinalIgnoreCase(language.AI6P,language.SI6b)){caption=language.AI6P+InH5.AnHh.KnQX(-246794088^-702341875^BnLs.inLf.pn4Q.wn4j)+language.SI6b+InH5.AnHh.KnQX(1585541603^2008765939^BnLs.inLf.pn4Q.Tn48);}
-language.CId6=new MenuControls.S0A(mniLanguages.F0h,MenuControls.S0A.tEZW.Normal,caption,language.GIdc,null,null,null,true,false,false,false,null,null,null,null);
+language.CId6=new MenuControls.BFMenuItem(mniLanguages.F0h,MenuControls.BFMenuItem.tEZW.Normal,caption,language.GIdc,null,null,null,true,false,false,false,null,null,null,null);
 language.CId6.QIuJ(language);
 yC6.kCY.EEZQ clickHandlers=language.CId6.xAH();clickHandlers+=item=>{languageMenuItemClickHandler(language);};language.CId6.dAQ(clickHandlers);
-mniLanguages.EAT().InsertItem(mniLanguages.MI04<MenuControls.S0A>()-2,language.CId6);}
+mniLanguages.EAT().InsertItem(mniLanguages.MI04<MenuControls.BFMenuItem>()-2,language.CId6);}
 // Having only the two original items afterwards means no language loaded successfully. That is
 // reported as a failure.
-if(mniLanguages.MI04<MenuControls.S0A>()==2)throw new Exception(InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031)^1965127850^BnLs.inLf.pn4Q.Sn4H));
+if(mniLanguages.MI04<MenuControls.BFMenuItem>()==2)throw new Exception(InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031)^1965127850^BnLs.inLf.pn4Q.Sn4H));
 return true;}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-298144049<<2^-531110824^BnLs.inLf.pn4Q.XnLw),InH5.AnHh.KnQX(-1231605120^-1064278297^BnLs.inLf.pn4Q.Rn47),590);return false;}}
 //----------------------------------------------------------------------------------------------------

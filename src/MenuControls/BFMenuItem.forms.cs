@@ -2,9 +2,9 @@ namespace MenuControls
 {
     /// <summary>
     /// The rest of the names the context menu kCY calls on its items (the others are in
-    /// MenuControls/S0A.start.cs).
+    /// MenuControls/BFMenuItem.start.cs).
     /// </summary>
-    public partial class S0A
+    public partial class BFMenuItem
     {
         /// <summary>Creates the item's submenu, or keeps the open one, with its before-show and after-hide actions (CreateSubMenu).</summary>
         public void y0O(string name, UTv.xTF.KEiY setAction, UTv.xTF.KEiY setSubmenusAction) => CreateSubMenu(name, setAction, setSubmenusAction);

@@ -4,13 +4,13 @@ namespace MenuControls
     /// The menu item's constructor and the names its callers (the menus, the language manager) use
     /// for its parts.
     /// </summary>
-    public partial class S0A
+    public partial class BFMenuItem
     {
         /// <summary>
         /// A row of ownerMenu, drawn as a child window of it. The menu adds it (AddItem/InsertItem).
         /// A default-action item is drawn bold; a pro-only item is marked as such.
         /// </summary>
-        public S0A(yC6.kCY ownerMenu, tEZW itemType, string caption, tImq.FIma? image, yC6.kCY.EEZQ? clickAction, yC6.kCY.hEZL? mouseEnterAction, yC6.kCY.DEZ4? mouseLeaveAction, bool isSelectable, bool isChecked, bool isProOnly, bool isDefaultActionItem, yC6.kCY? subMenu, tImq.FIma? hoverButtonImage, yC6.kCY.EEZQ? hoverButtonClickAction, object? tag)
+        public BFMenuItem(yC6.kCY ownerMenu, tEZW itemType, string caption, tImq.FIma? image, yC6.kCY.EEZQ? clickAction, yC6.kCY.hEZL? mouseEnterAction, yC6.kCY.DEZ4? mouseLeaveAction, bool isSelectable, bool isChecked, bool isProOnly, bool isDefaultActionItem, yC6.kCY? subMenu, tImq.FIma? hoverButtonImage, yC6.kCY.EEZQ? hoverButtonClickAction, object? tag)
             : base(ownerMenu.aIu2, caption, WindowStyleType.ChildControl, BFRectangle.Empty, ownerMenu)
         {
             this.OwnerMenu = ownerMenu;
