@@ -160,11 +160,11 @@ namespace BFCommonControls
                 if (zIfU.GIf2.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -1026565383 ^ BnLs.inLf.pn4Q.qnWE));
 
-                QUARERA.HKq.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialFacebook, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 693816447 ^ BnLs.inLf.pn4Q.Pn46)));
-                QUARERA.HKq.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialInstagram, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(545061979 ^ 1532962506 ^ BnLs.inLf.pn4Q.WnLy)));
-                QUARERA.HKq.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialBluesky, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(~2087252623 ^ -595950661 ^ BnLs.inLf.pn4Q.FnLq)));
-                QUARERA.HKq.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialX, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(-276942087 ^ -274563695 ^ BnLs.inLf.pn4Q.FnWl)));
-                QUARERA.HKq.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialLinkedIn, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031) ^ 1100435071 ^ BnLs.inLf.pn4Q.RnLG)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialFacebook, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 693816447 ^ BnLs.inLf.pn4Q.Pn46)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialInstagram, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(545061979 ^ 1532962506 ^ BnLs.inLf.pn4Q.WnLy)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialBluesky, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(~2087252623 ^ -595950661 ^ BnLs.inLf.pn4Q.FnLq)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialX, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(-276942087 ^ -274563695 ^ BnLs.inLf.pn4Q.FnWl)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialLinkedIn, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031) ^ 1100435071 ^ BnLs.inLf.pn4Q.RnLG)));
 
                 int iconSize = ((Control)picSocialFacebook).Width - zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
                 Size actualSize;
@@ -181,7 +181,7 @@ namespace BFCommonControls
                 picSocialX.Image = (Image)xIcon.oImV(iconSize, out actualSize, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, null, tImq.FIma.FEer.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL).aIji();
 
                 Control parentWithBackColour;
-                BackColorOVERRIDE = QUARERA.HKq.FindParentControlWithBackColour(this, out parentWithBackColour, false);
+                BackColorOVERRIDE = QUARERA.WindowsFormsExtensions.FindParentControlWithBackColour(this, out parentWithBackColour, false);
                 result = base.ThemeOrLanguageOrDpiChangedUITHREADONLY(monitorScale);
             }
             catch (Exception ex)

@@ -194,7 +194,7 @@ namespace Common
 				this.BFHelpButton_Controls_LinkOnlineHelpMethod = methodGetHelpLinkTag;
 				this.BFHelpButton_Controls_linkOnlineHelpFallback = linkHelpTagFallback;
 				this.BFHelpButton_Controls_SupportRequestMessage = supportRequestMessage;
-				QUARERA.HKq.FindFormAsBFFormBase(this);
+				QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this);
 				// Dereferences the interop object, so a null bfData throws here; the catch logs it
 				// and no menu is attached.
 				this.Text = this.BFHelpButton_Controls_BFInterop.bIs1().OIdD(ijx.Vj8.Key.Words_Help, Array.Empty<object>());

@@ -5,7 +5,7 @@ namespace ElvoRio
 {
     /// <summary>
     /// Control helpers under the names the control files call; the parent colour search is
-    /// QUARERA.HKq's.
+    /// QUARERA.WindowsFormsExtensions's.
     /// </summary>
     public static class BFControlTools
     {
@@ -15,10 +15,10 @@ namespace ElvoRio
         /// </summary>
         public static bool HasDarkParent(Control control)
         {
-            return QUARERA.HKq.FindParentControlWithBackColour(control, out _, false).GetBrightness() < 0.5f;
+            return QUARERA.WindowsFormsExtensions.FindParentControlWithBackColour(control, out _, false).GetBrightness() < 0.5f;
         }
 
         public static System.Drawing.Color FindParentControlWithBackColour(Control control, out Control? controlUsed, bool lookAtThisControlBackColor = true)
-            => QUARERA.HKq.FindParentControlWithBackColour(control, out controlUsed, lookAtThisControlBackColor);
+            => QUARERA.WindowsFormsExtensions.FindParentControlWithBackColour(control, out controlUsed, lookAtThisControlBackColor);
     }
 }

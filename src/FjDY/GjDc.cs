@@ -653,7 +653,7 @@ namespace FjDY
 
             // The background colour is taken from the nearest parent that has one, so the control
             // blends into its container after a theme change.
-            this.BackColorOVERRIDE = QUARERA.HKq.FindParentControlWithBackColour(this, out c, false);
+            this.BackColorOVERRIDE = QUARERA.WindowsFormsExtensions.FindParentControlWithBackColour(this, out c, false);
 
 			return base.ThemeOrLanguageOrDpiChangedUITHREADONLY(monitorScale);
 		}

@@ -129,7 +129,7 @@ namespace Fjug
 
                 // Clear the background - mostly because the base Control draws the whole background the colour of our BackColor
                 // but we only want a portion with that background colour. Clear everything and then paint over it once.
-                Color backColour = QUARERA.HKq.FindParentControlWithBackColour(this, out _, true);
+                Color backColour = QUARERA.WindowsFormsExtensions.FindParentControlWithBackColour(this, out _, true);
                 // Clears to the nearest parent's colour, not to BackColor, which is Transparent;
                 // everything after this draws on top of it, so this must come first.
                 graphics.Clear(backColour);

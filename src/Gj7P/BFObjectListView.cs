@@ -339,7 +339,7 @@ public partial class ej7o<Pj7G> : ListView
 			dITI.wITl.VITc(BFStrings.Exception_OSRefusedValidParameters + $": {wiC.RiD.ToStringBF(windowRect)}, {BFMonitorScale?.ToStringBF() ?? BFStrings.BFMouseMoveInterceptor_CurrentFontBeingEnlargedBecauseWhiteSpaceExists}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true);
 			this.Invalidate(true);
 			ThemeOrLanguageOrDpiChangedUITHREADONLY(BFMonitorScale);
-			BFPoint cursorPoint = QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true));
+			BFPoint cursorPoint = QUARERA.WindowsFormsExtensions.PointToClient(this, WFT.nFX.vFH(true));
             AnT0? lvi = (AnT0?)GetItemAt(cursorPoint.X, cursorPoint.Y);
 			if (lvi == null) return;
 			un2W? lvsi = lvi.GetSubItemAt(cursorPoint.X, cursorPoint.Y) as un2W;

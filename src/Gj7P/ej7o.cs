@@ -50,7 +50,7 @@ namespace Gj7P
 
           case (int)WindowsMessage.WM_LBUTTONDOWN:
             {
-              var info = HitTestNative(QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true)));
+              var info = HitTestNative(QUARERA.WindowsFormsExtensions.PointToClient(this, WFT.nFX.vFH(true)));
 
               if (info.iItem < 0)
               {
@@ -160,7 +160,7 @@ namespace Gj7P
                 break;
               }
 
-              var cp = QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true));
+              var cp = QUARERA.WindowsFormsExtensions.PointToClient(this, WFT.nFX.vFH(true));
 
               var item = GetItemAt(cp.X, cp.Y);
 

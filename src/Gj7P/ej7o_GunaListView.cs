@@ -172,7 +172,7 @@ namespace Gj7P
                                 // Selected and hovered rows both get a one-scaled-pixel border
                                 // drawn inside the row bounds.
                                 g.DrawBorderInside(item.Bounds, zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true),
-                                    kW4.DWL.tW9(true, QUARERA.HKq.aKP(this), false, BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection),
+                                    kW4.DWL.tW9(true, QUARERA.WindowsFormsExtensions.aKP(this), false, BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection),
                                     null, 0, DashStyle.Solid, true, XIlm.RIly.IEmK.All);
                             }
 

@@ -397,7 +397,7 @@ namespace Hj9d
 					if (this.Kj9S == BFPublicEnums.BFLabelSizeModeEnum.ScaleTextDownToFitLabel)
 					{
 						// ScaleDownTextToFitWidth
-						QUARERA.HKq.SetScaledDownFontToFitTextInGivenWidthUITHREADONLY(
+						QUARERA.WindowsFormsExtensions.SetScaledDownFontToFitTextInGivenWidthUITHREADONLY(
 							this,
 							this,
 							eNOGRAPHICS2,

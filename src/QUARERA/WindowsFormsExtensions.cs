@@ -12,7 +12,7 @@ using BFTextFormatFlags = TIIC.xIID;
 
 namespace QUARERA
 {
-    public static partial class HKq
+    public static partial class WindowsFormsExtensions
     {
         public static BFPoint PointToClient(this System.Windows.Forms.Control control, BFPoint point)
         {

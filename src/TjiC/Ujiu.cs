@@ -1096,7 +1096,7 @@ namespace TjiC
                 }
                 // The layout and redraw are posted back to the control's thread, because this
                 // method runs on a worker thread.
-                QUARERA.HKq.qKo(this).BeginInvokeCustomVoid(InH5.AnHh.KnQX(-853022577 ^ -1241370348 ^ BnLs.inLf.pn4Q.WnLy), new UTv.xTF.KEiY(UpdateMonitorSelectorFromPreview));
+                QUARERA.WindowsFormsExtensions.qKo(this).BeginInvokeCustomVoid(InH5.AnHh.KnQX(-853022577 ^ -1241370348 ^ BnLs.inLf.pn4Q.WnLy), new UTv.xTF.KEiY(UpdateMonitorSelectorFromPreview));
             }
             catch (Exception ex)
             {

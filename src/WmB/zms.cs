@@ -854,7 +854,7 @@ public static partial class zms
 			{
 				throw new Exception(InH5.AnHh.KnQX(-1136824777 ^ -954469756 ^ BnLs.inLf.pn4Q.WnLy));
 			}
-			QUARERA.HKq.SetControlFontUITHREADONLY(control, AdjustFontStyleUITHREADONLY_DONOTUSE(control.Font, fontStyle), true);
+			QUARERA.WindowsFormsExtensions.SetControlFontUITHREADONLY(control, AdjustFontStyleUITHREADONLY_DONOTUSE(control.Font, fontStyle), true);
 		}
 		catch (Exception ex)
 		{
@@ -1224,17 +1224,17 @@ public static partial class zms
 			// already has a font.
 			if (useOwnFont)
 			{
-				QUARERA.HKq.SetControlFontUITHREADONLY(control, SetControlDefaultFontScaled_GetFont(monitorScale, fontsCacheCANBENULL, fontSizePercent, control.Font.Style, fontMode, InH5.AnHh.KnQX(~-1914128872 ^ 110063979 ^ BnLs.inLf.pn4Q.tnLM)), true);
+				QUARERA.WindowsFormsExtensions.SetControlFontUITHREADONLY(control, SetControlDefaultFontScaled_GetFont(monitorScale, fontsCacheCANBENULL, fontSizePercent, control.Font.Style, fontMode, InH5.AnHh.KnQX(~-1914128872 ^ 110063979 ^ BnLs.inLf.pn4Q.tnLM)), true);
 				dITI.wITl.VITc(InH5.AnHh.KnQX(-706711971 ^ -1679961443 ^ BnLs.inLf.pn4Q.TnWW) + Wma.tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed);
 			}
 			else if (control.Parent != null && control.Parent.Font == control.Font)
 			{
-				QUARERA.HKq.SetControlFontUITHREADONLY(control, control.Font, true);
+				QUARERA.WindowsFormsExtensions.SetControlFontUITHREADONLY(control, control.Font, true);
 				dITI.wITl.VITc(InH5.AnHh.KnQX(-70070245 ^ -28165726 ^ BnLs.inLf.pn4Q.LnL5) + Wma.tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed);
 			}
 			else
 			{
-				QUARERA.HKq.SetControlFontUITHREADONLY(control, SetControlDefaultFontScaled_GetFont(monitorScale, fontsCacheCANBENULL, fontSizePercent, control.Font.Style, fontMode, InH5.AnHh.KnQX(590266369 ^ 1945650440 ^ BnLs.inLf.pn4Q.UnWX)), true);
+				QUARERA.WindowsFormsExtensions.SetControlFontUITHREADONLY(control, SetControlDefaultFontScaled_GetFont(monitorScale, fontsCacheCANBENULL, fontSizePercent, control.Font.Style, fontMode, InH5.AnHh.KnQX(590266369 ^ 1945650440 ^ BnLs.inLf.pn4Q.UnWX)), true);
 				dITI.wITl.VITc(InH5.AnHh.KnQX(-1231605120 ^ -340699722 ^ BnLs.inLf.pn4Q.Vn44) + Wma.tme.Ckr(control, BFLogLevelEnum.L2_Detailed), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed);
 			}
 		}
@@ -1327,7 +1327,7 @@ public static partial class zms
 				scalableToolStrip.BFMonitorScale = monitorScale;
 			}
 			Font font = SetControlDefaultFontScaled_GetFont(monitorScale, fontsCacheCANBENULL, BuildDefaultFontSizePercentEnum.Size_100_Percent, FontStyle.Regular, BFFontModeEnum.Normal, InH5.AnHh.KnQX(-706711971 ^ -52839993 ^ BnLs.inLf.pn4Q.Tn48));
-			QUARERA.HKq.SetControlFontUITHREADONLY(toolStrip, font, true);
+			QUARERA.WindowsFormsExtensions.SetControlFontUITHREADONLY(toolStrip, font, true);
 			int maxTextWidth = 100;
 			TIIC.xIID format = new TIIC.xIID(TIIC.xIID.NEmO.Near, TIIC.xIID.NEmO.Near, TIIC.xIID.wEm7.SingleLine);
 			foreach (ToolStripItem item in toolStrip.Items)

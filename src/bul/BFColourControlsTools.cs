@@ -131,7 +131,7 @@ namespace bul
             {
                 roundness = 0;
             }
-            backColourOfControls = QUARERA.HKq.FindParentControlWithBackColour(control, out var backgroundControl, getBackgroundFromParentControl);
+            backColourOfControls = QUARERA.WindowsFormsExtensions.FindParentControlWithBackColour(control, out var backgroundControl, getBackgroundFromParentControl);
             g.Clear(backColourOfControls);
             // With a transparent border, only the fill is drawn, at full size.
             if (borderColour == Color.Transparent)

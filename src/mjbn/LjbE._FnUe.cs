@@ -107,7 +107,7 @@ namespace mjbn
 						side = ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_RightMiddle;
 					else
 						side = ElvoRio.BFPublicEnums.BFToolTipSideEnum.Outside_BottomMiddle;
-					QUARERA.HKq.qKo(this).lwl().OnMouseEnter(this, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.Bounds, side, 3, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, VnS7.WnhE());
+					QUARERA.WindowsFormsExtensions.qKo(this).lwl().OnMouseEnter(this, ElvoRio.BFPublicEnums.BFToolTipMonitorModeEnum.Bounds, side, 3, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, VnS7.WnhE());
 				}
 				catch (Exception e1)
 				{
@@ -174,7 +174,7 @@ namespace mjbn
 				{
 					base.OnMouseLeave(e);
 					Invalidate();
-					QUARERA.HKq.qKo(this).lwl().OnMouseLeave("76", false);
+					QUARERA.WindowsFormsExtensions.qKo(this).lwl().OnMouseLeave("76", false);
 				}
 				catch (Exception e1)
 				{
@@ -249,10 +249,10 @@ namespace mjbn
 					using (var graphics = Rendering.xIIa.PIIt(eNOGRAPHICS))
 					{
 						// Hover highlighting; the selected page is always highlighted
-						var highlighted = QUARERA.HKq.aKP(this);
+						var highlighted = QUARERA.WindowsFormsExtensions.aKP(this);
 						if (VnS7.FngA)
 							highlighted = true;
-						var backColor = kW4.DWL.BW0(Enabled, highlighted, QUARERA.HKq.iKG(this));
+						var backColor = kW4.DWL.BW0(Enabled, highlighted, QUARERA.WindowsFormsExtensions.iKG(this));
 						graphics.Clear(backColor);
 
 						// Image
@@ -279,15 +279,15 @@ namespace mjbn
 						var textBounds = new Rectangle(enUq(), 0, Width - rnUV(), Height);
 						if (closeButton != null)
 							textBounds.Width -= Width - ((Control)closeButton).Left;
-						graphics.DrawString(GnUa(), JnSO.SjbO, kW4.DWL.FWD(Enabled, highlighted, QUARERA.HKq.iKG(this)), null, textBounds, AnUt());
+						graphics.DrawString(GnUa(), JnSO.SjbO, kW4.DWL.FWD(Enabled, highlighted, QUARERA.WindowsFormsExtensions.iKG(this)), null, textBounds, AnUt());
 
 						if (JnSO.GjbA)
 						{
 							// Top and bottom lines when hovered - vertical mode
-							if (Enabled && (highlighted || QUARERA.HKq.iKG(this)))
+							if (Enabled && (highlighted || QUARERA.WindowsFormsExtensions.iKG(this)))
 							{
-								graphics.DrawFilledRectangle(kW4.DWL.tW9(true, QUARERA.HKq.aKP(this), false), new Rectangle(0, 0, Width, JnSO.SjbJ));
-								graphics.DrawFilledRectangle(kW4.DWL.tW9(true, QUARERA.HKq.aKP(this), false), new Rectangle(0, Height - JnSO.SjbJ, Width, JnSO.SjbJ));
+								graphics.DrawFilledRectangle(kW4.DWL.tW9(true, QUARERA.WindowsFormsExtensions.aKP(this), false), new Rectangle(0, 0, Width, JnSO.SjbJ));
+								graphics.DrawFilledRectangle(kW4.DWL.tW9(true, QUARERA.WindowsFormsExtensions.aKP(this), false), new Rectangle(0, Height - JnSO.SjbJ, Width, JnSO.SjbJ));
 							}
 						}
 						else
@@ -631,7 +631,7 @@ namespace mjbn
 					using (var graphics = Rendering.xIIa.PIIt(eNOGRAPHICS))
 					{
 						// Highlight and border
-						QUARERA.HKq.aKP(this);
+						QUARERA.WindowsFormsExtensions.aKP(this);
 						if (gjEx)
 						{
 							graphics.DrawFilledRectangle(kW4.DWL.aWN(true), new Rectangle(0, 0, Width, Height));

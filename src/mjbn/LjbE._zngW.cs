@@ -45,8 +45,8 @@ namespace mjbn
 
 
 			public zIfU.GIf2 qngO() => zIfU.GIf2.xIsT();
-			public ValtaRel.ThemedForm ingJ() => QUARERA.HKq.qKo(this);
-			public LbS.CbU Vng5() => QUARERA.HKq.qKo(this) as LbS.CbU ?? throw new Exception("Missing control 'FindForm().Parent'");
+			public ValtaRel.ThemedForm ingJ() => QUARERA.WindowsFormsExtensions.qKo(this);
+			public LbS.CbU Vng5() => QUARERA.WindowsFormsExtensions.qKo(this) as LbS.CbU ?? throw new Exception("Missing control 'FindForm().Parent'");
 
 			public LjbE Tngi()
 			{

@@ -105,7 +105,7 @@ namespace mjbn
 				((Control)page).Location = Point.Empty;
 				pages.Add(page);
 				base.Controls.Add(page);
-				var form = QUARERA.HKq.FindFormAsBFFormBase(this);
+				var form = QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this);
 				if (form != null)
 					form.AddUnscaledControlToControlScalingCache(page);
 				page.nnFN = new FnUe(zIfU.GIf2.xIsT(), this, page, hasCloseButton);
@@ -539,7 +539,7 @@ namespace mjbn
 					// block keeps these calls paired even when the layout throws.
 					foreach (var p in pages)
 						if (p.nnFN != null)
-							QUARERA.HKq.hKt(p.nnFN);
+							QUARERA.WindowsFormsExtensions.hKt(p.nnFN);
 					if (GjbA)
 						MoveSizeControlsVertical();
 					else
@@ -549,7 +549,7 @@ namespace mjbn
 				{
 					foreach (var p in pages)
 						if (p.nnFN != null)
-							QUARERA.HKq.AK8(p.nnFN);
+							QUARERA.WindowsFormsExtensions.AK8(p.nnFN);
 				}
 				Invalidate(true);
 			}
@@ -1034,7 +1034,7 @@ namespace mjbn
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public LbS.CbU djbf => QUARERA.HKq.FindFormAsBFFormBase(this) as LbS.CbU;
+		public LbS.CbU djbf => QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this) as LbS.CbU;
 
 		[Bindable(false)]
 		[Browsable(false)]
@@ -1075,6 +1075,6 @@ namespace mjbn
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ValtaRel.ThemedForm ojbR => QUARERA.HKq.qKo(this);
+		public ValtaRel.ThemedForm ojbR => QUARERA.WindowsFormsExtensions.qKo(this);
 	}
 }

@@ -431,12 +431,12 @@ public partial class TjB0<KjBA> : Control
                     // as it was before the click.
                     if (Value == KnXy && EnTI != null)
                     {
-                        QUARERA.HKq.hKt(EnTI);
+                        QUARERA.WindowsFormsExtensions.hKt(EnTI);
                     }
                     TnXz?.Invoke(null, null);
                     if (Value == KnXy && EnTI != null)
                     {
-                        QUARERA.HKq.AK8(EnTI);
+                        QUARERA.WindowsFormsExtensions.AK8(EnTI);
                     }
                     // When Value is already at KnXy, the setter clamps the increment back to KnXy
                     // and raises YnXb. That is how a down click at the bottom becomes a request

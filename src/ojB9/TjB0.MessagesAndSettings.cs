@@ -210,7 +210,7 @@ namespace ojB9 {
 				if (m.Msg == wmNcHitTest) {
 					// A non-client hit test over an item answers 1 (HTCLIENT) and skips the
 					// default hit test.
-					ListViewHitTest(QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true)), out _, out _, out bndn hitLocation);
+					ListViewHitTest(QUARERA.WindowsFormsExtensions.PointToClient(this, WFT.nFX.vFH(true)), out _, out _, out bndn hitLocation);
 					if (hitLocation == bndn.OnItem) {
 						m.Result = (IntPtr) 1;
 						return;

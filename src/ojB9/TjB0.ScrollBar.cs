@@ -116,7 +116,7 @@ namespace ojB9
                         Rectangle screenBounds = parent != null ? parent.RectangleToScreen(base.Bounds) : Rectangle.Empty;
                         if (wiC.RiD.Contains(screenBounds, cursorPos))
                         {
-                            cursorPos = QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true));
+                            cursorPos = QUARERA.WindowsFormsExtensions.PointToClient(this, WFT.nFX.vFH(true));
                             // A synthetic left press at the current cursor repeats the scroll step
                             // while the button is held.
                             OnMouseDown(new MouseEventArgs(MouseButtons.Left, 0, cursorPos.X, cursorPos.Y, 0));
@@ -155,7 +155,7 @@ namespace ojB9
                     // still on the bar.
                     if (xnT6)
                     {
-                        BFPoint cursorPos = QUARERA.HKq.PointToClient(this, WFT.nFX.vFH(true));
+                        BFPoint cursorPos = QUARERA.WindowsFormsExtensions.PointToClient(this, WFT.nFX.vFH(true));
                         OnMouseDown(new MouseEventArgs(MouseButtons.Left, 0, cursorPos.X, cursorPos.Y, 0));
                     }
                     else

@@ -224,7 +224,7 @@ namespace ujYt
 		/// </summary>
 		public virtual OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(fIgK monitorScale)
 		{
-			HKq.SetControlFontUITHREADONLY(this, zms.BuildDefaultFont(BFMonitorScale, true, FontStyle.Regular, BuildDefaultFontSizePercentEnum.Size_100_Percent, decimal.Zero), true);
+			WindowsFormsExtensions.SetControlFontUITHREADONLY(this, zms.BuildDefaultFont(BFMonitorScale, true, FontStyle.Regular, BuildDefaultFontSizePercentEnum.Size_100_Percent, decimal.Zero), true);
 			return OverrideReturnValue.NotFromBaseCall;
 		}
 
@@ -291,7 +291,7 @@ namespace ujYt
 			Rectangle rectangle2 = default(Rectangle);
 			try
 			{
-				bool designMode = HKq.iKG(control);
+				bool designMode = WindowsFormsExtensions.iKG(control);
 				bool flag;
 				// An open drop-down menu always draws the button as pressed. isPressedOverride can
 				// force the pressed look as well.
@@ -301,7 +301,7 @@ namespace ujYt
 				}
 				else
 				{
-					flag = HKq.aKP(control);
+					flag = WindowsFormsExtensions.aKP(control);
 				}
 				bool flag2 = flag | isPressedOverride;
 				control.Text = L9r.t9D(control.Text);
@@ -407,7 +407,7 @@ namespace ujYt
 				Rectangle bounds = new Rectangle(control.ClientRectangle.X + num3 + right, num4, control.ClientRectangle.Width - num3 * 2 - right - rectangle.Width, control.Height - num4 * 2);
 				// The font is first shrunk to fit bounds.Width. An end ellipsis is added only if
 				// the text is still truncated afterwards.
-				HKq.SetScaledDownFontToFitTextInGivenWidthUITHREADONLY(bfControlFont, control, g, control.Text, bounds.Width);
+				WindowsFormsExtensions.SetScaledDownFontToFitTextInGivenWidthUITHREADONLY(bfControlFont, control, g, control.Text, bounds.Width);
 				if (bfControlFont.LastMeasuredForFontSizing_IsTextTruncated)
 				{
 					textFormat.oII7(xIID.wEm7.SingleLineWithEllipsisEnd);

@@ -674,7 +674,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 			{
 				base.OnDropDown(e);
 				Refresh();
-				QUARERA.HKq.qKo(this).lwl().OnMouseLeave(InH5.AnHh.KnQX(-1425942415 ^ -1504892001 ^ BnLs.inLf.pn4Q.Nn4J), false);
+				QUARERA.WindowsFormsExtensions.qKo(this).lwl().OnMouseLeave(InH5.AnHh.KnQX(-1425942415 ^ -1504892001 ^ BnLs.inLf.pn4Q.Nn4J), false);
 			}
 			catch (Exception exception)
 			{
@@ -688,7 +688,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 			{
 				base.OnDropDownClosed(e);
 				Refresh();
-				QUARERA.HKq.qKo(this).lwl().OnMouseLeave(InH5.AnHh.KnQX(-1409282273 ^ -1398138131 ^ BnLs.inLf.pn4Q.anLi), false);
+				QUARERA.WindowsFormsExtensions.qKo(this).lwl().OnMouseLeave(InH5.AnHh.KnQX(-1409282273 ^ -1398138131 ^ BnLs.inLf.pn4Q.anLi), false);
 			}
 			catch (Exception exception)
 			{
@@ -968,7 +968,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 			try
 			{
 				STD.DTu.Dispose(ref boldFont);
-				QUARERA.HKq.UOl(this);
+				QUARERA.WindowsFormsExtensions.UOl(this);
 				result = OverrideReturnValue.NotFromBaseCall;
 			}
 			catch (Exception exception)
@@ -1002,7 +1002,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 		/// </summary>
 		internal static void DrawTwoPartDropDownBox(hIgO.fIgK monitorScale, Control control, bool enabled, bool droppedDown, bool isRtl, bool hasSelection, string text, tImq.FIma imageSvg, bool isSelectable, bool isGroup, bool forceTextLeft, GIle.oIlp graphicsHelper, Font font, int itemHeight)
 		{
-			bool isHighlighted = QUARERA.HKq.iKG(control);
+			bool isHighlighted = QUARERA.WindowsFormsExtensions.iKG(control);
 			Rectangle textBounds = new Rectangle(0, 0, control.Width, control.Height);
 			Color fillColour;
 			bul.BFColourControlsTools.Nun(monitorScale, graphicsHelper, control, textBounds, kW4.DWL.BW0(control.Enabled, droppedDown, isHighlighted, BFColourControlsThemeEnum.AutomaticDetection), kW4.DWL.tW9(control.Enabled, droppedDown, isHighlighted, BFColourControlsThemeEnum.AutomaticDetection), out fillColour, false, true);

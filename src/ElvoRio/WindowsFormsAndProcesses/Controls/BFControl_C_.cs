@@ -650,7 +650,7 @@ namespace AjEO
 							{
 								return;
 							}
-							QUARERA.HKq.qKo(_control).lwl().OnMouseEnter(_control, BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_BottomLeft, 1, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, _control.Text, InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -1591183873 ^ BnLs.inLf.pn4Q.anLK) + _control.Text);
+							QUARERA.WindowsFormsExtensions.qKo(_control).lwl().OnMouseEnter(_control, BFToolTipMonitorModeEnum.WorkArea, BFToolTipSideEnum.Outside_BottomLeft, 1, IIeC.ToolTipWindow.DIeR.mSb(), IIeC.ToolTipWindow.CIeN.mSb(), false, true, true, _control.Text, InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -1591183873 ^ BnLs.inLf.pn4Q.anLK) + _control.Text);
 						}
 						ToolTipIsShowing = true;
 						_control.Invalidate();
@@ -660,7 +660,7 @@ namespace AjEO
 						_baseWndProc(ref m);
 						ToolTipIsShowing = false;
 						_control.Invalidate();
-						QUARERA.HKq.qKo(_control).lwl().OnMouseLeave(InH5.AnHh.KnQX(~-830590478 ^ 1941636827 ^ BnLs.inLf.pn4Q.hnWd) + _control.Text, false);
+						QUARERA.WindowsFormsExtensions.qKo(_control).lwl().OnMouseLeave(InH5.AnHh.KnQX(~-830590478 ^ 1941636827 ^ BnLs.inLf.pn4Q.hnWd) + _control.Text, false);
 						return;
 					default:
 						_baseWndProc(ref m);

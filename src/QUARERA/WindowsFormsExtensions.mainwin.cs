@@ -13,7 +13,7 @@ namespace QUARERA
     }
 
     /// <summary>
-    /// A control that keeps the GDI font handle HKq.SetNativeFont gave it, so the next call can
+    /// A control that keeps the GDI font handle WindowsFormsExtensions.SetNativeFont gave it, so the next call can
     /// delete it.
     /// </summary>
     public interface IFontHandleOwner
@@ -22,10 +22,10 @@ namespace QUARERA
     }
 
     /// <summary>
-    /// The helpers HKq's extensions call under their framework names: the window messages and
+    /// The helpers WindowsFormsExtensions's extensions call under their framework names: the window messages and
     /// themes, the error display, the theme colours, the mouse.
     /// </summary>
-    public static partial class HKq
+    public static partial class WindowsFormsExtensions
     {
         /// <summary>ApplyThemeToComboBox under the name its callers use.</summary>
         public static void UOl(this System.Windows.Forms.ComboBox comboBox) => ApplyThemeToComboBox(comboBox);
