@@ -101,7 +101,7 @@ namespace Ifc {
                     if (displayControl == null) {
                         // Releases the service object so it does not leak when it lacks the
                         // expected interface.
-                        IfE.Wfj.SafeRelease(obj);
+                        BFGarneNix.DirectShow.Wfj.SafeRelease(obj);
                         throw new Exception("Unable to get IMFVideoDisplayControl from EVR");
                     }
                     if (!SetVideoWindowHandle(hwnd)) {
@@ -202,8 +202,8 @@ namespace Ifc {
                 }
             }
             public override void Dispose() {
-                IfE.Wfj.SafeRelease(evrFilter);
-                IfE.Wfj.SafeRelease(displayControl);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(evrFilter);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(displayControl);
             }
             /// <summary>
             /// Readiness depends only on the display control, which is released when the renderer
@@ -227,12 +227,12 @@ namespace Ifc {
                     if (evrFilter == null) {
                         return true;
                     }
-                    if (!IfE.Wfj.RemoveUnconnectedRenderer(graph, evrFilter, out bool isRemoved)) {
+                    if (!BFGarneNix.DirectShow.Wfj.RemoveUnconnectedRenderer(graph, evrFilter, out bool isRemoved)) {
                        throw new Exception("Unable to remove unconnected renderer");
                     }
                     if (isRemoved) {
-                        IfE.Wfj.SafeRelease(evrFilter);
-                        IfE.Wfj.SafeRelease(displayControl);
+                        BFGarneNix.DirectShow.Wfj.SafeRelease(evrFilter);
+                        BFGarneNix.DirectShow.Wfj.SafeRelease(displayControl);
                         evrFilter = null;
                         displayControl = null;
                     }

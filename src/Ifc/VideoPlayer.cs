@@ -168,7 +168,7 @@ namespace Ifc {
             finally {
                 // The graph holds its own reference to the source filter, so the local one is
                 // released on success and failure alike.
-                IfE.Wfj.SafeRelease(source);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(source);
             }
         }
         /// <summary>
@@ -462,9 +462,9 @@ namespace Ifc {
                 if (renderer != null) {
                     renderer.Dispose();
                 }
-                IfE.Wfj.SafeRelease(mediaEvent);
-                IfE.Wfj.SafeRelease(mediaControl);
-                IfE.Wfj.SafeRelease(graphBuilder);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(mediaEvent);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(mediaControl);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(graphBuilder);
                 graphBuilder = null;
                 mediaControl = null;
                 mediaEvent = null;
@@ -523,7 +523,7 @@ namespace Ifc {
                     throw new Exception("Unable to remove unconnected video renderer");
                 }
                 if (audioRenderer != null) {
-                    if (!IfE.Wfj.RemoveUnconnectedRenderer(graphBuilder, audioRenderer, out _)) {
+                    if (!BFGarneNix.DirectShow.Wfj.RemoveUnconnectedRenderer(graphBuilder, audioRenderer, out _)) {
                         dITI.wITl.VITc("", new Exception("Unable to remove unconnected audio renderer"), BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
@@ -537,10 +537,10 @@ namespace Ifc {
                 result2 = false;
             }
             finally {
-                IfE.Wfj.SafeRelease(enumPins);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(enumPins);
                 // The graph keeps its own reference to the audio renderer, so this local one is
                 // released.
-                IfE.Wfj.SafeRelease(audioRenderer);
+                BFGarneNix.DirectShow.Wfj.SafeRelease(audioRenderer);
             }
             return result2;
         }

@@ -4,7 +4,7 @@ using BFClientTools.BFPublicEnums;
 using System;
 using static ElvoRio.BFNativeEnums;
 using static ElvoRio.BFNativeInterfaces;
-namespace IfE
+namespace BFGarneNix.DirectShow
 {
     /// <summary>
     ///    Helper class for DirectX C# wrapper logic
