@@ -101,7 +101,7 @@ namespace Ifc {
                     if (displayControl == null) {
                         // Releases the service object so it does not leak when it lacks the
                         // expected interface.
-                        BFGarneNix.DirectShow.Wfj.SafeRelease(obj);
+                        BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(obj);
                         throw new Exception("Unable to get IMFVideoDisplayControl from EVR");
                     }
                     if (!SetVideoWindowHandle(hwnd)) {
@@ -202,8 +202,8 @@ namespace Ifc {
                 }
             }
             public override void Dispose() {
-                BFGarneNix.DirectShow.Wfj.SafeRelease(evrFilter);
-                BFGarneNix.DirectShow.Wfj.SafeRelease(displayControl);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(evrFilter);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(displayControl);
             }
             /// <summary>
             /// Readiness depends only on the display control, which is released when the renderer
@@ -227,12 +227,12 @@ namespace Ifc {
                     if (evrFilter == null) {
                         return true;
                     }
-                    if (!BFGarneNix.DirectShow.Wfj.RemoveUnconnectedRenderer(graph, evrFilter, out bool isRemoved)) {
+                    if (!BFGarneNix.DirectShow.DirectShowHelper.RemoveUnconnectedRenderer(graph, evrFilter, out bool isRemoved)) {
                        throw new Exception("Unable to remove unconnected renderer");
                     }
                     if (isRemoved) {
-                        BFGarneNix.DirectShow.Wfj.SafeRelease(evrFilter);
-                        BFGarneNix.DirectShow.Wfj.SafeRelease(displayControl);
+                        BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(evrFilter);
+                        BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(displayControl);
                         evrFilter = null;
                         displayControl = null;
                     }

@@ -168,7 +168,7 @@ namespace Ifc {
             finally {
                 // The graph holds its own reference to the source filter, so the local one is
                 // released on success and failure alike.
-                BFGarneNix.DirectShow.Wfj.SafeRelease(source);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(source);
             }
         }
         /// <summary>
@@ -462,9 +462,9 @@ namespace Ifc {
                 if (renderer != null) {
                     renderer.Dispose();
                 }
-                BFGarneNix.DirectShow.Wfj.SafeRelease(mediaEvent);
-                BFGarneNix.DirectShow.Wfj.SafeRelease(mediaControl);
-                BFGarneNix.DirectShow.Wfj.SafeRelease(graphBuilder);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(mediaEvent);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(mediaControl);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(graphBuilder);
                 graphBuilder = null;
                 mediaControl = null;
                 mediaEvent = null;
@@ -523,7 +523,7 @@ namespace Ifc {
                     throw new Exception("Unable to remove unconnected video renderer");
                 }
                 if (audioRenderer != null) {
-                    if (!BFGarneNix.DirectShow.Wfj.RemoveUnconnectedRenderer(graphBuilder, audioRenderer, out _)) {
+                    if (!BFGarneNix.DirectShow.DirectShowHelper.RemoveUnconnectedRenderer(graphBuilder, audioRenderer, out _)) {
                         dITI.wITl.VITc("", new Exception("Unable to remove unconnected audio renderer"), BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                     }
                 }
@@ -537,10 +537,10 @@ namespace Ifc {
                 result2 = false;
             }
             finally {
-                BFGarneNix.DirectShow.Wfj.SafeRelease(enumPins);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(enumPins);
                 // The graph keeps its own reference to the audio renderer, so this local one is
                 // released.
-                BFGarneNix.DirectShow.Wfj.SafeRelease(audioRenderer);
+                BFGarneNix.DirectShow.DirectShowHelper.SafeRelease(audioRenderer);
             }
             return result2;
         }

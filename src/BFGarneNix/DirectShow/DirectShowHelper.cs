@@ -9,7 +9,7 @@ namespace BFGarneNix.DirectShow
     /// <summary>
     ///    Helper class for DirectX C# wrapper logic
     /// </summary>
-    internal abstract class Wfj
+    internal abstract class DirectShowHelper
     {
         /// <summary>
         ///    Drops the passed reference to a COM object, handling the case when it's null.
@@ -158,12 +158,12 @@ namespace BFGarneNix.DirectShow
                 return false;
             }
         }
-        private static Wfj instance;
+        private static DirectShowHelper instance;
         internal static bool IsInstanceNull()
         {
             return instance == null;
         }
-        internal static Wfj GetInstance()
+        internal static DirectShowHelper GetInstance()
         {
             return instance;
         }
