@@ -1,7 +1,7 @@
 using NAudio.Wave;
 using GarneNix.Lib;
 
-namespace cYd;
+namespace GarneNix.Lib.Media.Audio;
 
 public abstract class PY6
 {
