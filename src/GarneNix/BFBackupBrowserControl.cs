@@ -79,12 +79,12 @@ namespace GarneNix
                 if (this.textBoxPath.Text.Length != 0)
                 {
                     bIcc.lIcn.sIcU(this.textBoxPath.Text, true);
-                    GarneNix.Lib.Media.Audio.PY6.PlayAudioFile(zIfU.GIf2.xIsT(), this.textBoxPath.Text);
+                    GarneNix.Lib.Media.Audio.AudioPlaybackEngine.PlayAudioFile(zIfU.GIf2.xIsT(), this.textBoxPath.Text);
                 }
                 else if (this.fileToPlayWhenEmpty.Length != 0)
                 {
                     bIcc.lIcn.sIcU(this.fileToPlayWhenEmpty, true);
-                    GarneNix.Lib.Media.Audio.PY6.PlayAudioFile(zIfU.GIf2.xIsT(), this.fileToPlayWhenEmpty);
+                    GarneNix.Lib.Media.Audio.AudioPlaybackEngine.PlayAudioFile(zIfU.GIf2.xIsT(), this.fileToPlayWhenEmpty);
                 }
             }
             catch (System.Exception ex)

@@ -3,7 +3,7 @@ using GarneNix.Lib;
 
 namespace GarneNix.Lib.Media.Audio;
 
-public abstract class PY6
+public abstract class AudioPlaybackEngine
 {
     /// <summary>
     /// Returns true once playback is queued on the interface thread; file and device errors inside
