@@ -5,7 +5,7 @@ using System.Threading;
 using Microsoft.Win32;
 using zIfU;
 using dITI;
-using oI7H;
+using DirectNShell.Registry;
 using bIcc;
 using aIRq;
 using oIRR;
@@ -84,7 +84,7 @@ namespace BFDataFileHandlers
                 if (saveToRegistry)
                 {
                     string err;
-                    if (!oI7H.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), L.T(5), o5T.t5X.e52((int)level, null), Microsoft.Win32.RegistryValueKind.String, out err))
+                    if (!DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), L.T(5), o5T.t5X.e52((int)level, null), Microsoft.Win32.RegistryValueKind.String, out err))
                     {
                         throw new Exception(L.T(6) + err);
                     }

@@ -57,7 +57,7 @@ namespace GarneNix
                         Application.Run(FormMain);
 
                         //Write current version.
-                        oI7H.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(-683474306 ^ -1072785975 ^ BnLs.inLf.pn4Q.fn4x), MUK.DUB.GetVersionCurrentString(ElvoRio.BFPublicEnums.BFVersionFormatEnum.Raw), RegistryValueKind.String);
+                        DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-683474306 ^ -1072785975 ^ BnLs.inLf.pn4Q.fn4x), MUK.DUB.GetVersionCurrentString(ElvoRio.BFPublicEnums.BFVersionFormatEnum.Raw), RegistryValueKind.String);
                     }
                 }
             }, GIf2.yEps.MainForm, false);

@@ -37,16 +37,16 @@ namespace ValtaRel
 
                     // Every value key is built from Name, which is why an empty Name is refused
                     // above: all windows would then share one set of keys.
-                    oI7H.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(~1698837438 ^ -1039665825 ^ BnLs.inLf.pn4Q.XnLw) + Name + InH5.AnHh.KnQX(2134716651 << 6 ^ -670896879 ^ BnLs.inLf.pn4Q.fn4x));
-                    oI7H.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(1163787770 << 6 ^ 128578293 ^ BnLs.inLf.pn4Q.UnWX) + Name + InH5.AnHh.KnQX(~1022739090 ^ -1012599053 ^ BnLs.inLf.pn4Q.anLi));
-                    oI7H.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(-1231605120 ^ -327672678 ^ BnLs.inLf.pn4Q.enWF) + Name + InH5.AnHh.KnQX(-1491047622 ^ -1180435471 ^ BnLs.inLf.pn4Q.xnW0));
-                    oI7H.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(-230338834 ^ -1018895803 ^ BnLs.inLf.pn4Q.TnW9) + Name + InH5.AnHh.KnQX(-910786162 ^ -1861441998 ^ BnLs.inLf.pn4Q.XnLw));
+                    DirectNShell.Registry.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(~1698837438 ^ -1039665825 ^ BnLs.inLf.pn4Q.XnLw) + Name + InH5.AnHh.KnQX(2134716651 << 6 ^ -670896879 ^ BnLs.inLf.pn4Q.fn4x));
+                    DirectNShell.Registry.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(1163787770 << 6 ^ 128578293 ^ BnLs.inLf.pn4Q.UnWX) + Name + InH5.AnHh.KnQX(~1022739090 ^ -1012599053 ^ BnLs.inLf.pn4Q.anLi));
+                    DirectNShell.Registry.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-1231605120 ^ -327672678 ^ BnLs.inLf.pn4Q.enWF) + Name + InH5.AnHh.KnQX(-1491047622 ^ -1180435471 ^ BnLs.inLf.pn4Q.xnW0));
+                    DirectNShell.Registry.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-230338834 ^ -1018895803 ^ BnLs.inLf.pn4Q.TnW9) + Name + InH5.AnHh.KnQX(-910786162 ^ -1861441998 ^ BnLs.inLf.pn4Q.XnLw));
 
-                    oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(282449369 ^ 1008487538 ^ BnLs.inLf.pn4Q.knWf) + Name + InH5.AnHh.KnQX(-1160861851 << 1 ^ 2048815905 ^ BnLs.inLf.pn4Q.Fn4V), o5T.t5X.e52(Bounds.X, null), RegistryValueKind.String);
-                    oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(1781784353 ^ 1448723629 ^ BnLs.inLf.pn4Q.SnW4) + Name + InH5.AnHh.KnQX(282449369 ^ 1811070684 ^ BnLs.inLf.pn4Q.WnLy), o5T.t5X.e52(Bounds.Y, null), RegistryValueKind.String);
-                    oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(2072922194 ^ 1486764804 ^ BnLs.inLf.pn4Q.Pn46) + Name + InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -602021910 ^ BnLs.inLf.pn4Q.Sn4H), o5T.t5X.e52(Bounds.Width, null), RegistryValueKind.String);
-                    oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(-1136824777 ^ -1925397860 ^ BnLs.inLf.pn4Q.TnW9) + Name + InH5.AnHh.KnQX(1253894659 ^ 1161811828 ^ BnLs.inLf.pn4Q.Fn4V), o5T.t5X.e52(Bounds.Height, null), RegistryValueKind.String);
-                    oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(-1182085536 ^ -1188816108 ^ BnLs.inLf.pn4Q.anLi) + Name + InH5.AnHh.KnQX(~1698837438 ^ -2076294562 ^ BnLs.inLf.pn4Q.xnW0), WindowState.ToString(), RegistryValueKind.String);
+                    DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(282449369 ^ 1008487538 ^ BnLs.inLf.pn4Q.knWf) + Name + InH5.AnHh.KnQX(-1160861851 << 1 ^ 2048815905 ^ BnLs.inLf.pn4Q.Fn4V), o5T.t5X.e52(Bounds.X, null), RegistryValueKind.String);
+                    DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(1781784353 ^ 1448723629 ^ BnLs.inLf.pn4Q.SnW4) + Name + InH5.AnHh.KnQX(282449369 ^ 1811070684 ^ BnLs.inLf.pn4Q.WnLy), o5T.t5X.e52(Bounds.Y, null), RegistryValueKind.String);
+                    DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(2072922194 ^ 1486764804 ^ BnLs.inLf.pn4Q.Pn46) + Name + InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -602021910 ^ BnLs.inLf.pn4Q.Sn4H), o5T.t5X.e52(Bounds.Width, null), RegistryValueKind.String);
+                    DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-1136824777 ^ -1925397860 ^ BnLs.inLf.pn4Q.TnW9) + Name + InH5.AnHh.KnQX(1253894659 ^ 1161811828 ^ BnLs.inLf.pn4Q.Fn4V), o5T.t5X.e52(Bounds.Height, null), RegistryValueKind.String);
+                    DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-1182085536 ^ -1188816108 ^ BnLs.inLf.pn4Q.anLi) + Name + InH5.AnHh.KnQX(~1698837438 ^ -2076294562 ^ BnLs.inLf.pn4Q.xnW0), WindowState.ToString(), RegistryValueKind.String);
 
                     // Unscaled sizes are stored too, so a layout saved on a monitor with one scale
                     // can be sized for another. For example, a width of 1500 at a scale of 1.5 is
@@ -56,8 +56,8 @@ namespace ValtaRel
                         int newWidth = YgZ.qgM.KgV((decimal)Width / BFMonitorScale.BIgo());
                         int newHeight = YgZ.qgM.KgV((decimal)Height / BFMonitorScale.BIgo());
 
-                        oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(-539085880 ^ -1597999543 ^ BnLs.inLf.pn4Q.xn4y) + Name + InH5.AnHh.KnQX(556414773 ^ 782830204 ^ BnLs.inLf.pn4Q.Fn4V), o5T.t5X.e52(newWidth, null), RegistryValueKind.String);
-                        oI7H.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77(), InH5.AnHh.KnQX(1129887134 ^ 795953995 ^ BnLs.inLf.pn4Q.Pn4q) + Name + InH5.AnHh.KnQX(-706711971 ^ -1125751863 ^ BnLs.inLf.pn4Q.lnWs), o5T.t5X.e52(newHeight, null), RegistryValueKind.String);
+                        DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-539085880 ^ -1597999543 ^ BnLs.inLf.pn4Q.xn4y) + Name + InH5.AnHh.KnQX(556414773 ^ 782830204 ^ BnLs.inLf.pn4Q.Fn4V), o5T.t5X.e52(newWidth, null), RegistryValueKind.String);
+                        DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(1129887134 ^ 795953995 ^ BnLs.inLf.pn4Q.Pn4q) + Name + InH5.AnHh.KnQX(-706711971 ^ -1125751863 ^ BnLs.inLf.pn4Q.lnWs), o5T.t5X.e52(newHeight, null), RegistryValueKind.String);
                     }
 
                     // The remembered pair is updated only after every write has succeeded, so a

@@ -6,7 +6,7 @@ using VIJ8;
 using UTv.xTF;
 using Rs4;
 using InH5;
-using oI7H;
+using DirectNShell.Registry;
 using zIfU;
 using GarneNix.Booleans;
 using dITI;
@@ -202,7 +202,7 @@ namespace nIZY
 
 			// Only the per-user app value is removed. Machine and policy values remain and will
 			// load again.
-			return oI7H.EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77() + registryKeyPath, valueName);
+			return DirectNShell.Registry.EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName);
 		}
 
 		public bool TrySetValue(T value)
@@ -328,7 +328,7 @@ namespace nIZY
 				else
 				{
 					//Check HKLM GPO.
-					a = DecryptValue(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, oI7H.EI7r.NI7h() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.EI7r.NI7h() + registryKeyPath, valueName, false).Trim());
 
 					if (a.Length > 0)
 					{
@@ -342,7 +342,7 @@ namespace nIZY
 					}
 
 					//Check HKCU GPO.
-					a = DecryptValue(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.NI7h() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.NI7h() + registryKeyPath, valueName, false).Trim());
 
 					if (a.Length > 0)
 					{
@@ -355,7 +355,7 @@ namespace nIZY
 						return;
 					}
 
-					a = DecryptValue(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, oI7H.EI7r.zI77() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName, false).Trim());
 
 					if (a.Length > 0)
 					{
@@ -368,7 +368,7 @@ namespace nIZY
 						return;
 					}
 
-					a = DecryptValue(oI7H.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName, false).Trim());
 
 					// Only the per-user app key leaves the setting unlocked, because it is the key
 					// that SaveSetting and DeleteValue write to.
@@ -439,7 +439,7 @@ namespace nIZY
 						}
 					default:
 						{
-							oI7H.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, oI7H.EI7r.zI77() + registryKeyPath, valueName, EncryptValue(FormatValue(CurrentValue)), Microsoft.Win32.RegistryValueKind.String);
+							DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName, EncryptValue(FormatValue(CurrentValue)), Microsoft.Win32.RegistryValueKind.String);
 
 							// Refreshes the cache so readers do not keep serving the value that
 							// was just replaced.

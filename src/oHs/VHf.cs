@@ -8,7 +8,7 @@ using ElvoRio;
 using System.Security.Cryptography;
 using System.Windows;
 using static ElvoRio.BFPublicEnums;
-using oI7H;
+using DirectNShell.Registry;
 using xQK;
 using oIRR;
 using HOJk;

@@ -24,7 +24,7 @@ using hibr;
 using oI60;
 using XYb6;
 using fID8;
-using oI7H;
+using DirectNShell.Registry;
 using pI31;
 using PHMz;
 using YIwM;

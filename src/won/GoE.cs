@@ -19,7 +19,7 @@ using Microsoft.Win32;
 using MImc;
 using o5T;
 using oEd7;
-using oI7H;
+using DirectNShell.Registry;
 using oIRR;
 using GarneNix.Forms;
 using pE6K;

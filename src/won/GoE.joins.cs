@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ElvoRio;
 using InH5;
 using BnLs;
-using oI7H;
+using DirectNShell.Registry;
 using ValtaRel;
 using zIfU;
 

@@ -6,7 +6,7 @@ using InH5;
 using FnLg;
 using BnLs;
 using dITI;
-using oI7H;
+using DirectNShell.Registry;
 using qMW;
 using Melvorix;
 namespace xjb

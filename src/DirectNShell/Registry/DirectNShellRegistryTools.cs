@@ -11,7 +11,7 @@ using BFClientTools.BFPublicEnums;
 
 #endregion
 
-namespace oI7H
+namespace DirectNShell.Registry
 {
     /// <summary>
     /// Tools for accessing registry keys and values, including reading and writing.

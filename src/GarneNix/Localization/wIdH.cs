@@ -1,4 +1,4 @@
-using BFClientTools.BFPublicEnums;using bIcc;using oI7H;using System;using System.Collections.Generic;using System.Drawing;using System.Windows.Forms;using zIfU;
+using BFClientTools.BFPublicEnums;using bIcc;using DirectNShell.Registry;using System;using System.Collections.Generic;using System.Drawing;using System.Windows.Forms;using zIfU;
 namespace wIdH{public partial class VIdr{
 //----------------------------------------------------------------------------------------------------
 private bool showLanguageErrors;private vI6q.LanguageFile currentLanguage;public readonly List<vI6q.LanguageFile> Languages;private bool saveCultureCodeToRegistry;internal readonly Type CallerType;

@@ -157,12 +157,12 @@ namespace TransferTools.Ingestion.Filter
 
 		private string ReadRegistryDefault(string registryKeyName)
 		{
-			return oI7H.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, "", false);
+			return DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, "", false);
 		}
 
 		private string ReadRegistryValue(string registryKeyName, string registryValueName)
 		{
-			return oI7H.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, registryValueName, false);
+			return DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, registryValueName, false);
 		}
 
 		private IFilter LoadAndInitIFilter(string filename)

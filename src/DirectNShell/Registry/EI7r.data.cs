@@ -1,4 +1,4 @@
-namespace oI7H
+namespace DirectNShell.Registry
 {
     public static partial class EI7r
     {

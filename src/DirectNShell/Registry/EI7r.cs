@@ -1,4 +1,4 @@
-namespace oI7H
+namespace DirectNShell.Registry
 {
     /// <summary>
     /// Registry helpers (global.cs imports them statically); the members come in with the files that call them.
