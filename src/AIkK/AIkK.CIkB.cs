@@ -22,7 +22,7 @@ public static partial class CIkB
       {
         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
         returnedExtraInfo = "";
-        return DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(-680101930 << 1 ^ -2135086412 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(1163787770 << 6 ^ 1247836669 ^ BnLs.inLf.pn4Q.HnLV), false);
+        return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(-680101930 << 1 ^ -2135086412 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(1163787770 << 6 ^ 1247836669 ^ BnLs.inLf.pn4Q.HnLV), false);
       }
 
       internal static bool OYK2() => CIkB.bnjF.iu.GYKT == null;
@@ -105,7 +105,7 @@ public static partial class CIkB
         returnedExtraInfo = "";
         // Every early exit in this method returns "" but still reports ValueLoadedFromSource,
         // unlike the Vnj9 and unj7 loaders, which report DefaultValue when nothing is found.
-        if (DirectNShell.Registry.EI7r.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1114268477 << 6 ^ -932808247 ^ BnLs.inLf.pn4Q.Wn4R)) != ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists)
+        if (DirectNShell.Registry.DirectNShellRegistryTools.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1114268477 << 6 ^ -932808247 ^ BnLs.inLf.pn4Q.Wn4R)) != ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists)
           return "";
         // Each call uses a fresh finder, and EnumWindows runs the callback synchronously, so
         // foundWindow reflects only this enumeration once it returns.
@@ -113,7 +113,7 @@ public static partial class CIkB
         ElvoRio.BFNativeMethods.EnumWindows(new sILQ.bILH.hE1x(finder.akk), IntPtr.Zero);
         if (!finder.foundWindow)
           return "";
-        string path = DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(1641767670 ^ 1472394788 ^ BnLs.inLf.pn4Q.znWL), InH5.AnHh.KnQX(724685064 << 1 ^ 890653692 ^ BnLs.inLf.pn4Q.LnLm), true);
+        string path = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(1641767670 ^ 1472394788 ^ BnLs.inLf.pn4Q.znWL), InH5.AnHh.KnQX(724685064 << 1 ^ 890653692 ^ BnLs.inLf.pn4Q.LnLm), true);
         // The LocalMachine value is used only if it starts with the expected prefix
         // (case-insensitive, ordinal) and lMb reports at least 2 for the second marker. Otherwise
         // the result is "".
@@ -150,7 +150,7 @@ public static partial class CIkB
           returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
           returnedExtraInfo = "";
           // The result is true only when JI7D returns exactly 1. Any other number gives false.
-          return DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(2031472895 ^ 111072661 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(~1619615880 ^ -782381953 ^ BnLs.inLf.pn4Q.TnWW), 1, false) == 1;
+          return DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(2031472895 ^ 111072661 ^ BnLs.inLf.pn4Q.UnLk), InH5.AnHh.KnQX(~1619615880 ^ -782381953 ^ BnLs.inLf.pn4Q.TnWW), 1, false) == 1;
         }
         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
         returnedExtraInfo = "";
@@ -287,7 +287,7 @@ public static partial class CIkB
       {
         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
         returnedExtraInfo = "";
-        return DirectNShell.Registry.EI7r.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(679816319 << 6 ^ 369458546 ^ BnLs.inLf.pn4Q.InWD), InH5.AnHh.KnQX(2031472895 ^ 1583999304 ^ BnLs.inLf.pn4Q.wn4j), false, false);
+        return DirectNShell.Registry.DirectNShellRegistryTools.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(679816319 << 6 ^ 369458546 ^ BnLs.inLf.pn4Q.InWD), InH5.AnHh.KnQX(2031472895 ^ 1583999304 ^ BnLs.inLf.pn4Q.wn4j), false, false);
       }
 
       internal string ako(
@@ -297,7 +297,7 @@ public static partial class CIkB
       {
         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
         returnedExtraInfo = "";
-        return DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(2134716651 << 6 ^ -361767501 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(679816319 << 6 ^ 2088474160 ^ BnLs.inLf.pn4Q.Vn44), false);
+        return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(2134716651 << 6 ^ -361767501 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(679816319 << 6 ^ 2088474160 ^ BnLs.inLf.pn4Q.Vn44), false);
       }
 
       internal Color akp(
@@ -309,7 +309,7 @@ public static partial class CIkB
         returnedExtraInfo = "";
         // The alpha is always 255, so the resulting colour is opaque whatever the stored value
         // holds. When the value is read, 0U is passed as the fallback.
-        return G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.EI7r.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1585541603 ^ 1613553915 ^ BnLs.inLf.pn4Q.Gn4D), InH5.AnHh.KnQX(2031472895 ^ 1343413582 ^ BnLs.inLf.pn4Q.jn4w), 0U, false), byte.MaxValue);
+        return G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.DirectNShellRegistryTools.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(1585541603 ^ 1613553915 ^ BnLs.inLf.pn4Q.Gn4D), InH5.AnHh.KnQX(2031472895 ^ 1343413582 ^ BnLs.inLf.pn4Q.jn4w), 0U, false), byte.MaxValue);
       }
 
       internal int akq(
@@ -319,7 +319,7 @@ public static partial class CIkB
       {
         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
         returnedExtraInfo = "";
-        return DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(unchecked (1001908837 + 1976675840) ^ -2020602309 ^ BnLs.inLf.pn4Q.znWL), InH5.AnHh.KnQX(1219370206 >> 2 ^ 990166793 ^ BnLs.inLf.pn4Q.Tn48), 0, false);
+        return DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(unchecked (1001908837 + 1976675840) ^ -2020602309 ^ BnLs.inLf.pn4Q.znWL), InH5.AnHh.KnQX(1219370206 >> 2 ^ 990166793 ^ BnLs.inLf.pn4Q.Tn48), 0, false);
       }
 
       internal string akr(
@@ -329,7 +329,7 @@ public static partial class CIkB
       {
         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
         returnedExtraInfo = "";
-        return DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(-1387356864 ^ -790120163 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(unchecked (-(-59060572)) ^ 202435695 ^ BnLs.inLf.pn4Q.Fn4V), false);
+        return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(-1387356864 ^ -790120163 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(unchecked (-(-59060572)) ^ 202435695 ^ BnLs.inLf.pn4Q.Fn4V), false);
       }
 
       internal static bool uYKL() => CIkB.Vnj9.ix.bYKQ == null;
@@ -446,7 +446,7 @@ public static partial class CIkB
         }
         // Only an explicit NotExists stops the lookup. Any other result continues, unlike aki,
         // which requires Exists.
-        if (DirectNShell.Registry.EI7r.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(679816319 << 6 ^ 140461117 ^ BnLs.inLf.pn4Q.jn4w)) == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.NotExists)
+        if (DirectNShell.Registry.DirectNShellRegistryTools.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(679816319 << 6 ^ 140461117 ^ BnLs.inLf.pn4Q.jn4w)) == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.NotExists)
         {
           returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
           returnedExtraInfo = "";

@@ -37,7 +37,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
             if (qMW.QM4.EqualsOrdinalIgnoreCase(windowClass, new[] { bIcc.lIcn.CIc2(wIna.NTe.StartMenu11_n) })
                 && qMW.QM4.EqualsOrdinalIgnoreCase(host.wIsi().GetProcessMainFileName(windowHandle), new[] { bIcc.lIcn.CIc2() })
                 && xnj3.cnjM.Value.Length > 0
-                && DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Exstart), bIcc.lIcn.CIc2(wIna.NTe.StartMenu_ClassicModternUI_n), 1, false) > 0
+                && DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Exstart), bIcc.lIcn.CIc2(wIna.NTe.StartMenu_ClassicModternUI_n), 1, false) > 0
                 && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.Start11_DV2ControlHost_n)) != IntPtr.Zero
                 && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartMenu_Experience_n)) != IntPtr.Zero)
             {
@@ -50,7 +50,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
             if (qMW.QM4.EqualsOrdinalIgnoreCase(windowClass, new[] { bIcc.lIcn.CIc2(wIna.NTe.Start10_n) })
                 && qMW.QM4.EqualsOrdinalIgnoreCase(host.wIsi().GetProcessMainFileName(windowHandle), new[] { bIcc.lIcn.CIc2() })
                 && unj7.lnjh.Value.Length > 0
-                && DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Explorer), bIcc.lIcn.CIc2(wIna.NTe.UseClassicStartMenu_n), 1, false) > 0
+                && DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Explorer), bIcc.lIcn.CIc2(wIna.NTe.UseClassicStartMenu_n), 1, false) > 0
                 && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.Start10_DV2ControlHost_n)) != IntPtr.Zero
                 && HIo5.gIoh.JIGf(windowHandle, bIcc.lIcn.CIc2(wIna.NTe.StartMenu_NewApp_n)) != IntPtr.Zero)
             {
@@ -234,7 +234,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                     // set.
                     if (zIfU.GIf2.TIsX == null)
                         throw new Exception(bIcc.lIcn.CIc2(wIna.NTe.tb_n));
-                    if (DirectNShell.Registry.EI7r.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Start10_n)) == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.NotExists)
+                    if (DirectNShell.Registry.DirectNShellRegistryTools.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Start10_n)) == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.NotExists)
                     {
                         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
                         returnedExtraInfo = "";
@@ -342,13 +342,13 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                 {
                     returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
                     returnedExtraInfo = "";
-                    return DirectNShell.Registry.EI7r.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.Start11_n), false, false);
+                    return DirectNShell.Registry.DirectNShellRegistryTools.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.Start11_n), false, false);
                 }
                 internal string akd(string valueCurrent, out ElvoRio.BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)
                 {
                     returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
                     returnedExtraInfo = "";
-                    return DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.SearchKey_n), false);
+                    return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.SearchKey_n), false);
                 }
                 internal Color ake(Color valueCurrent, out ElvoRio.BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)
                 {
@@ -356,14 +356,14 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                     returnedExtraInfo = "";
                     // The stored number is converted to a colour with 255 passed as the last
                     // argument, whatever the stored value is. A missing value reads as 0u.
-                    return G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.EI7r.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.SearchKeyVirtualKeyCodeString_n), 0u, false), 255);
+                    return G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.DirectNShellRegistryTools.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.SearchKeyVirtualKeyCodeString_n), 0u, false), 255);
                 }
                 internal int akf(int valueCurrent, out ElvoRio.BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)
                 {
                     returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
                     returnedExtraInfo = "";
                     // A missing value reads as 0, which matches the setting's own default.
-                    return DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.Tag11_n), 0, false);
+                    return DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Reg_Search), bIcc.lIcn.CIc2(wIna.NTe.Tag11_n), 0, false);
                 }
             }
         }

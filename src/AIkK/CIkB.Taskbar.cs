@@ -200,7 +200,7 @@ namespace AIkK
                     case ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10:
                         {
                             // Enable or Disable Secondary Taskbar
-                            if ( DirectNShell.Registry.EI7r.WriteValue ( ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX ( -230138159 ^ -1427048973 ^ BnLs.inLf.pn4Q.XnLw ), InH5.AnHh.KnQX ( ~2087252623 ^ -1074222736 ^ BnLs.inLf.pn4Q.SnW4 ), o5T.t5X.e52 ( G9H.L9r.A9B ( enabled ), null ), Microsoft.Win32.RegistryValueKind.DWord ) == false )
+                            if ( DirectNShell.Registry.DirectNShellRegistryTools.WriteValue ( ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX ( -230138159 ^ -1427048973 ^ BnLs.inLf.pn4Q.XnLw ), InH5.AnHh.KnQX ( ~2087252623 ^ -1074222736 ^ BnLs.inLf.pn4Q.SnW4 ), o5T.t5X.e52 ( G9H.L9r.A9B ( enabled ), null ), Microsoft.Win32.RegistryValueKind.DWord ) == false )
                                 throw new System.Exception ( InH5.AnHh.KnQX ( -2009593143 ^ 29971554 ^ -728670 ^ BnLs.inLf.pn4Q.Rn47 ) );
                             else
                                 HI46.iI4Y.NI4X ( sIbB.CIbs.WindowsMessage.WM_SETTINGCHANGE_DONOTUSE, System.UIntPtr.Zero, System.IntPtr.Zero );
@@ -527,7 +527,7 @@ namespace AIkK
             {
                 // Only a stored value of 1 reports centred; any other value reports left-aligned.
                 if ( oIRR.hIR9.tIRZ () == ElvoRio.BFPublicEnums.BFOSVersionEnum.Win11 )
-                    return ( 1 == DirectNShell.Registry.EI7r.JI7D ( ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX ( -1176472409 ^ -492702284 ^ BnLs.inLf.pn4Q.Yn4z ), InH5.AnHh.KnQX ( unchecked ( 1212185706 - 2020493549 ^ -1543602660 ^ BnLs.inLf.pn4Q.Pn4q ) ), 1, true ) );
+                    return ( 1 == DirectNShell.Registry.DirectNShellRegistryTools.JI7D ( ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX ( -1176472409 ^ -492702284 ^ BnLs.inLf.pn4Q.Yn4z ), InH5.AnHh.KnQX ( unchecked ( 1212185706 - 2020493549 ^ -1543602660 ^ BnLs.inLf.pn4Q.Pn4q ) ), 1, true ) );
                 else
                     // If versions other than Win11 are used, it should be assumed the taskbar is not centred.
                     return false;

@@ -58,21 +58,21 @@ namespace AIkK
         {
             try
             {
-                Byte[] iconStreams = DirectNShell.Registry.EI7r.ReadValueByteArray(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify", "IconStreams", true);
+                Byte[] iconStreams = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueByteArray(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify", "IconStreams", true);
                 List<ynjG> trayIcons = new List<ynjG>();
                 // IconStreams is read as back-to-back 8-byte ids, so a trailing partial block is
                 // ignored (20 bytes give 2 ids). An empty array gives an empty list.
                 for (var index = 0; index < iconStreams.Length / 8; index++)
                 {
                     UInt64 iconId = BitConverter.ToUInt64(iconStreams, index * 8);
-                    var settingsKeyExists = DirectNShell.Registry.EI7r.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "", false, true);
+                    var settingsKeyExists = DirectNShell.Registry.DirectNShellRegistryTools.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "", false, true);
                     // Ids without a NotifyIconSettings subkey are skipped, so the result can hold
                     // fewer entries than there are ids.
                     if (settingsKeyExists == true)
                     {
-                        uint isPromoted = DirectNShell.Registry.EI7r.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "IsPromoted", 0u, true);
-                        Guid guidPromoted = DirectNShell.Registry.EI7r.bI7B(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "GuidPromoted", true);
-                        string executablePath = DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "ExecutablePath", true);
+                        uint isPromoted = DirectNShell.Registry.DirectNShellRegistryTools.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "IsPromoted", 0u, true);
+                        Guid guidPromoted = DirectNShell.Registry.DirectNShellRegistryTools.bI7B(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "GuidPromoted", true);
+                        string executablePath = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\TrayNotify\NotifyIconSettings\" + tym.oyy.Lyk(iconId, null), "ExecutablePath", true);
                         executablePath = QM4.OMi(executablePath, "\\", @"\", false);
                         if (QM4.StartsWithOrdinalIgnoreCase(executablePath, @"%") == true)
                         {
@@ -131,7 +131,7 @@ namespace AIkK
                     {
                         // The read default is 2, so a missing NoTaskGrouping value counts as
                         // nonzero and gives NoGrouping.
-                        if (DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Policies\Microsoft\Windows\Explorer", "NoTaskGrouping", 2, false) != 0)
+                        if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Policies\Microsoft\Windows\Explorer", "NoTaskGrouping", 2, false) != 0)
                         {
                             return ElvoRio.BFPublicEnums.TaskbarButtonGroupingModeEnum.NoGrouping;
                         }
@@ -142,7 +142,7 @@ namespace AIkK
                     }
                     if (CIkB.onjD.TnjA != null && CIkB.onjD.TnjA.Value == true)
                     {
-                        if (DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoTaskGrouping", 2, false) != 0)
+                        if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoTaskGrouping", 2, false) != 0)
                         {
                             return ElvoRio.BFPublicEnums.TaskbarButtonGroupingModeEnum.NoGrouping;
                         }
@@ -169,7 +169,7 @@ namespace AIkK
                 {
                     // On Win10 a TaskbarGlomLevel of 1 forces NoGrouping; any other value falls
                     // through to the LIkG check.
-                    if (DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\Advanced", "TaskbarGlomLevel", 0, false) == 1)
+                    if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\Advanced", "TaskbarGlomLevel", 0, false) == 1)
                     {
                         return ElvoRio.BFPublicEnums.TaskbarButtonGroupingModeEnum.NoGrouping;
                     }
@@ -208,7 +208,7 @@ namespace AIkK
                     {
                         // As in the grouping check, a missing value reads as 2 and so gives
                         // IconsAndText.
-                        if (DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Policies\Microsoft\Windows\Explorer", "NoTaskGrouping", 2, false) != 0)
+                        if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Policies\Microsoft\Windows\Explorer", "NoTaskGrouping", 2, false) != 0)
                         {
                             return ElvoRio.BFPublicEnums.TaskbarButtonIconTextModeEnum.IconsAndText;
                         }
@@ -219,7 +219,7 @@ namespace AIkK
                     }
                     if (CIkB.onjD.TnjA != null && CIkB.onjD.TnjA.Value == true)
                     {
-                        if (DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoTaskGrouping", 2, false) != 0)
+                        if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoTaskGrouping", 2, false) != 0)
                         {
                             return ElvoRio.BFPublicEnums.TaskbarButtonIconTextModeEnum.IconsAndText;
                         }
@@ -242,7 +242,7 @@ namespace AIkK
                 }
                 if (oIRR.hIR9.tIRZ() == ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10)
                 {
-                    if (DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\Advanced", "TaskbarGlomLevel", 0, false) == 1)
+                    if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\!retcwd!\Windows\CurrentVersion\Explorer\Advanced", "TaskbarGlomLevel", 0, false) == 1)
                     {
                         return ElvoRio.BFPublicEnums.TaskbarButtonIconTextModeEnum.IconsAndText;
                     }

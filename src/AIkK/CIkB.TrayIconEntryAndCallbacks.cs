@@ -145,7 +145,7 @@ namespace AIkK
                     // Steps run from cheapest to most costly: registry check, main window, owning
                     // process, loaded modules. Each failure returns TnjF with mode DefaultValue
                     // before any later step runs.
-                    if (!DirectNShell.Registry.EI7r.EI7u(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, TnjU, TnjR, false, false))
+                    if (!DirectNShell.Registry.DirectNShellRegistryTools.EI7u(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, TnjU, TnjR, false, false))
                     {
                         {
                             returnedValueMode = BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
@@ -211,7 +211,7 @@ namespace AIkK
             {
                 returnedValueMode = BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
                 returnedExtraInfo = TnjF;
-                bool result = DirectNShell.Registry.EI7r.JI7D(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, TnjA, TnjT, 0, true) != 0;
+                bool result = DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, TnjA, TnjT, 0, true) != 0;
                 if (!result)
                     return false;
                 if (oIRR.hIR9.tIRZ() != BFPublicEnums.BFOSVersionEnum.Win11)
@@ -232,7 +232,7 @@ namespace AIkK
                     returnedExtraInfo = TnjF;
                 }
                 // Returns the raw registry value, with 0 as the fallback passed to the reader.
-                return DirectNShell.Registry.EI7r.JI7D(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, TnjD, TnjE, 0, true);
+                return DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, TnjD, TnjE, 0, true);
             }
 
             internal bool aln(bool valueCurrent, out BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)

@@ -68,7 +68,7 @@ namespace AIkK
             returnedExtraInfo = "";
             if (installationPath.Length == 0)
                 return false;
-            return DirectNShell.Registry.EI7r.JI7D(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, registryPath, valueName, 1, false) == 1;
+            return DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, registryPath, valueName, 1, false) == 1;
         }
 
         /// <summary>Start11: its installation folder and its taskbar flag.</summary>

@@ -240,7 +240,7 @@ namespace Adq
         /// </summary>
         private bool IsItemRegistered(BFContextMenuFlagsEnum menuFlag)
         {
-            bool commandMatches = DirectNShell.Registry.EI7r.ReadValueString(
+            bool commandMatches = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(
                 GetRegistryHive(menuFlag),
                 GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(~1022739090 ^ -733479218 ^ BnLs.inLf.pn4Q.fn4x) + _text + InH5.AnHh.KnQX(-1182085536 ^ -379714521 ^ BnLs.inLf.pn4Q.UnWX),
                 "",
@@ -250,7 +250,7 @@ namespace Adq
             if (!commandMatches)
                 return false;
 
-            bool iconMatches = DirectNShell.Registry.EI7r.ReadValueString(
+            bool iconMatches = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(
                 GetRegistryHive(menuFlag),
                 GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(1717301895 >> 3 ^ 2011877649 ^ BnLs.inLf.pn4Q.rnWv) + _text,
                 InH5.AnHh.KnQX(1988732321 << 6 ^ -258987919 ^ BnLs.inLf.pn4Q.Wn4R),
@@ -263,7 +263,7 @@ namespace Adq
             // The third check looks for a value whose name is built from the item id.
             // DeleteItemByItemIDWorker finds items by this same name, so both places must build it
             // the same way.
-            return DirectNShell.Registry.EI7r.ReadValueString(
+            return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(
                 GetRegistryHive(menuFlag),
                 GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -255870914 ^ BnLs.inLf.pn4Q.znWL) + _text,
                 InH5.AnHh.KnQX(-1949401866 >> 4 ^ -2063507454 ^ BnLs.inLf.pn4Q.Wn4G)
@@ -323,20 +323,20 @@ namespace Adq
         /// </summary>
         private void WriteItem(BFContextMenuFlagsEnum menuFlag)
         {
-            bool failed = !DirectNShell.Registry.EI7r.WriteValue(GetRegistryHive(menuFlag), GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(-364667116 >> 3 ^ -1482402152 ^ BnLs.inLf.pn4Q.enWF) + _text + InH5.AnHh.KnQX(1781784353 ^ 924317559 ^ BnLs.inLf.pn4Q.Vn44), "", (object)GetCommandLine(menuFlag), RegistryValueKind.String);
+            bool failed = !DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(GetRegistryHive(menuFlag), GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(-364667116 >> 3 ^ -1482402152 ^ BnLs.inLf.pn4Q.enWF) + _text + InH5.AnHh.KnQX(1781784353 ^ 924317559 ^ BnLs.inLf.pn4Q.Vn44), "", (object)GetCommandLine(menuFlag), RegistryValueKind.String);
             if (failed)
             {
                 throw new Exception(InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -408740382 ^ BnLs.inLf.pn4Q.LnLm));
             }
 
-            failed = !DirectNShell.Registry.EI7r.WriteValue(GetRegistryHive(menuFlag), GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(-70070245 ^ -1904732946 ^ BnLs.inLf.pn4Q.RnLJ) + _text, InH5.AnHh.KnQX(-189008690 ^ -620851150 ^ BnLs.inLf.pn4Q.bn42), (object)_icon, RegistryValueKind.String);
+            failed = !DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(GetRegistryHive(menuFlag), GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(-70070245 ^ -1904732946 ^ BnLs.inLf.pn4Q.RnLJ) + _text, InH5.AnHh.KnQX(-189008690 ^ -620851150 ^ BnLs.inLf.pn4Q.bn42), (object)_icon, RegistryValueKind.String);
 
             if (failed)
             {
                 throw new Exception(InH5.AnHh.KnQX(1647785640 << 5 ^ 820015118 ^ BnLs.inLf.pn4Q.KnWT));
             }
 
-            failed = !DirectNShell.Registry.EI7r.WriteValue(GetRegistryHive(menuFlag), GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(-476038363 ^ -1461878658 ^ BnLs.inLf.pn4Q.Bn4X) + _text, InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -608672061 ^ BnLs.inLf.pn4Q.HnLV) + _itemID, (object)InH5.AnHh.KnQX(-645596526 ^ -739454016 ^ BnLs.inLf.pn4Q.RnLG), RegistryValueKind.String);
+            failed = !DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(GetRegistryHive(menuFlag), GetRegistryRoot(menuFlag) + InH5.AnHh.KnQX(-476038363 ^ -1461878658 ^ BnLs.inLf.pn4Q.Bn4X) + _text, InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -608672061 ^ BnLs.inLf.pn4Q.HnLV) + _itemID, (object)InH5.AnHh.KnQX(-645596526 ^ -739454016 ^ BnLs.inLf.pn4Q.RnLG), RegistryValueKind.String);
 
             if (failed)
             {
@@ -391,16 +391,16 @@ namespace Adq
             {
                 // A failed enumeration is turned into an exception so that it is logged with the
                 // hive, path and id below, instead of passing silently.
-                if (!DirectNShell.Registry.EI7r.GetSubKeyNames(registryHive, registryPath, out string[] subKeyNames))
+                if (!DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyNames(registryHive, registryPath, out string[] subKeyNames))
                     throw new Exception(InH5.AnHh.KnQX(263086578 ^ 1624671048 ^ BnLs.inLf.pn4Q.anLK));
 
                 for (int i = 0; i < subKeyNames.Length; i++)
                 {
                     string subKeyName = subKeyNames[i];
 
-                    if (DirectNShell.Registry.EI7r.EI7u(registryHive, registryPath + InH5.AnHh.KnQX(~1698837438 ^ -597639648 ^ BnLs.inLf.pn4Q.Yn4U) + subKeyName, InH5.AnHh.KnQX(1447085603 ^ 959981089 ^ BnLs.inLf.pn4Q.anLK) + itemID, false, false))
+                    if (DirectNShell.Registry.DirectNShellRegistryTools.EI7u(registryHive, registryPath + InH5.AnHh.KnQX(~1698837438 ^ -597639648 ^ BnLs.inLf.pn4Q.Yn4U) + subKeyName, InH5.AnHh.KnQX(1447085603 ^ 959981089 ^ BnLs.inLf.pn4Q.anLK) + itemID, false, false))
                     {
-                        DirectNShell.Registry.EI7r.DeleteSubKeyRecursive(registryHive, registryPath + InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 693989743 ^ BnLs.inLf.pn4Q.Pn46) + subKeyName);
+                        DirectNShell.Registry.DirectNShellRegistryTools.DeleteSubKeyRecursive(registryHive, registryPath + InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 693989743 ^ BnLs.inLf.pn4Q.Pn46) + subKeyName);
                     }
                 }
             }
@@ -464,7 +464,7 @@ namespace Adq
         {
             try
             {
-                if (!DirectNShell.Registry.EI7r.GetSubKeyNames(registryHive, registryPath, out string[] subKeyNames))
+                if (!DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyNames(registryHive, registryPath, out string[] subKeyNames))
                     throw new Exception(InH5.AnHh.KnQX(-683474306 ^ -1851834411 ^ BnLs.inLf.pn4Q.Yn4U));
 
                 for (int i = 0; i < subKeyNames.Length; i++)
@@ -476,7 +476,7 @@ namespace Adq
                     // here.
                     if (subKeyName.Equals(text, StringComparison.OrdinalIgnoreCase))
                     {
-                        DirectNShell.Registry.EI7r.DeleteSubKeyRecursive(registryHive, registryPath + InH5.AnHh.KnQX(1219370206 >> 2 ^ 447355558 ^ BnLs.inLf.pn4Q.NnL8) + subKeyName);
+                        DirectNShell.Registry.DirectNShellRegistryTools.DeleteSubKeyRecursive(registryHive, registryPath + InH5.AnHh.KnQX(1219370206 >> 2 ^ 447355558 ^ BnLs.inLf.pn4Q.NnL8) + subKeyName);
                     }
                 }
             }
@@ -514,15 +514,15 @@ namespace Adq
             {
                 // The label is read from the verb key's default value, the same place
                 // CreateCustomVerb writes it.
-                if (!DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -1595740190 ^ BnLs.inLf.pn4Q.jn4w) + verbName, "", false).Equals(text, StringComparison.Ordinal))
+                if (!DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-2009593143 ^ 29971554 ^ -1595740190 ^ BnLs.inLf.pn4Q.jn4w) + verbName, "", false).Equals(text, StringComparison.Ordinal))
                 {
                     result = false;
                 }
-                else if (!DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-252404653 ^ -1441142333 ^ BnLs.inLf.pn4Q.enWF) + verbName, InH5.AnHh.KnQX(-997252079 << 5 ^ -912762390 ^ BnLs.inLf.pn4Q.An4B), false).Equals(iconEXE, StringComparison.Ordinal))
+                else if (!DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-252404653 ^ -1441142333 ^ BnLs.inLf.pn4Q.enWF) + verbName, InH5.AnHh.KnQX(-997252079 << 5 ^ -912762390 ^ BnLs.inLf.pn4Q.An4B), false).Equals(iconEXE, StringComparison.Ordinal))
                 {
                     result = false;
                 }
-                else if (!DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(1641767670 ^ 1335761798 ^ BnLs.inLf.pn4Q.bn42) + verbName + InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -1754641327 ^ BnLs.inLf.pn4Q.XnLw), "", false).Equals(command, StringComparison.Ordinal))
+                else if (!DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(1641767670 ^ 1335761798 ^ BnLs.inLf.pn4Q.bn42) + verbName + InH5.AnHh.KnQX(unchecked(1212185706 - 2020493549) ^ -1754641327 ^ BnLs.inLf.pn4Q.XnLw), "", false).Equals(command, StringComparison.Ordinal))
                 {
                     result = false;
                 }
@@ -576,18 +576,18 @@ namespace Adq
                 {
                     // The label, icon and command are written in order, and the first failure
                     // stops the rest. The values already written stay in the registry.
-                    bool failed = !DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(1641767670 ^ 1851392865 ^ BnLs.inLf.pn4Q.Fn4V) + verbName, "", (object)text, RegistryValueKind.String);
+                    bool failed = !DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(1641767670 ^ 1851392865 ^ BnLs.inLf.pn4Q.Fn4V) + verbName, "", (object)text, RegistryValueKind.String);
 
                     if (failed)
                         throw new Exception(InH5.AnHh.KnQX(1988732321 << 6 ^ -222445925 ^ BnLs.inLf.pn4Q.UnWX));
 
                     // The icon is stored wrapped around iconEXE, not as the raw value passed in.
-                    failed = !DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 346919168 ^ BnLs.inLf.pn4Q.Yn4U) + verbName, InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 978539446 ^ BnLs.inLf.pn4Q.VnWg), (object)(InH5.AnHh.KnQX(-1387356864 ^ -616023440 ^ BnLs.inLf.pn4Q.KnWT) + iconEXE + InH5.AnHh.KnQX(-1436410827 ^ -1726818653 ^ BnLs.inLf.pn4Q.VnWg)), RegistryValueKind.String);
+                    failed = !DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 346919168 ^ BnLs.inLf.pn4Q.Yn4U) + verbName, InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 978539446 ^ BnLs.inLf.pn4Q.VnWg), (object)(InH5.AnHh.KnQX(-1387356864 ^ -616023440 ^ BnLs.inLf.pn4Q.KnWT) + iconEXE + InH5.AnHh.KnQX(-1436410827 ^ -1726818653 ^ BnLs.inLf.pn4Q.VnWg)), RegistryValueKind.String);
 
                     if (failed)
                         throw new Exception(InH5.AnHh.KnQX(-364667116 >> 3 ^ -1998330339 ^ BnLs.inLf.pn4Q.RnLJ));
 
-                    failed = !DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-848854757 ^ -1070732847 ^ BnLs.inLf.pn4Q.Nn4J) + verbName + InH5.AnHh.KnQX(-696440947 >> 6 ^ -8172602 ^ BnLs.inLf.pn4Q.FnWl), "", (object)command, RegistryValueKind.String);
+                    failed = !DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-848854757 ^ -1070732847 ^ BnLs.inLf.pn4Q.Nn4J) + verbName + InH5.AnHh.KnQX(-696440947 >> 6 ^ -8172602 ^ BnLs.inLf.pn4Q.FnWl), "", (object)command, RegistryValueKind.String);
 
                     if (failed)
                         throw new Exception(InH5.AnHh.KnQX(-1136824777 ^ -85897968 ^ BnLs.inLf.pn4Q.Yn4U));

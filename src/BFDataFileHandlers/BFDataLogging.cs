@@ -84,7 +84,7 @@ namespace BFDataFileHandlers
                 if (saveToRegistry)
                 {
                     string err;
-                    if (!DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), L.T(5), o5T.t5X.e52((int)level, null), Microsoft.Win32.RegistryValueKind.String, out err))
+                    if (!DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), L.T(5), o5T.t5X.e52((int)level, null), Microsoft.Win32.RegistryValueKind.String, out err))
                     {
                         throw new Exception(L.T(6) + err);
                     }
@@ -143,7 +143,7 @@ namespace BFDataFileHandlers
 
                 // Registry values 1 to 3 map to levels L1 to L3; any other value, including a
                 // missing one read as 0, disables logging.
-                res = EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(19), 0, false);
+                res = DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(19), 0, false);
                 if (res == 1)
                 {
                     wITl.qITv(ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
@@ -163,14 +163,14 @@ namespace BFDataFileHandlers
 
                 // Buffering is on unless the registry value is exactly 1, so a missing value (read
                 // as 0) enables it.
-                logBufferingEnabled = EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(22), 0, false) != 1;
-                IsTimerEnabled = EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(23), 0, false) != 0;
-                IsExtendedLogging = EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(21), 0, false) != 0;
+                logBufferingEnabled = DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(22), 0, false) != 1;
+                IsTimerEnabled = DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(23), 0, false) != 0;
+                IsExtendedLogging = DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(21), 0, false) != 0;
                 SYTETOR.WFj.TimerEnabled = IsTimerEnabled;
                 // Removes these registry values each time the settings are reloaded.
-                EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(24));
-                EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(20));
-                EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), L.T(105));
+                DirectNShellRegistryTools.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(24));
+                DirectNShellRegistryTools.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(20));
+                DirectNShellRegistryTools.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), L.T(105));
                 wITl.VITc(L.T(25) + GarneNix.Booleans.BoolExtensions.eKQ(IsLogBufferingEnabled), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,
                     ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, L.T(26), L.T(27), 153);
                 wITl.VITc(L.T(28) + GarneNix.Booleans.BoolExtensions.eKQ(IsTimerEnabled), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail,

@@ -260,7 +260,7 @@ namespace CalroRel
                     if (xISJ.MIS7.Show(qngO(), ingJ(), LinkTagID.NULL, qngO().bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_ChangeToFreeFromTrialPrompt), BFMessageFocusModeEnum.DoNothing, null, BFMessageModeEnum.Question))
                     {
                         tbrtLicenseKeyText.Text = "";
-                        DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 212063095 ^ BnLs.inLf.pn4Q.LnL5), (object)InH5.AnHh.KnQX(1641767670 ^ 1186089975 ^ BnLs.inLf.pn4Q.wn4j), RegistryValueKind.String);
+                        DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 212063095 ^ BnLs.inLf.pn4Q.LnL5), (object)InH5.AnHh.KnQX(1641767670 ^ 1186089975 ^ BnLs.inLf.pn4Q.wn4j), RegistryValueKind.String);
                     }
                 }
                 else
@@ -268,7 +268,7 @@ namespace CalroRel
                     if (xISJ.MIS7.Show(qngO(), ingJ(), LinkTagID.NULL, qngO().bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_ChangeToFreeFromPaidPrompt), BFMessageFocusModeEnum.DoNothing, null, BFMessageModeEnum.Question))
                     {
                         tbrtLicenseKeyText.Text = "";
-                        DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -393656342 ^ BnLs.inLf.pn4Q.Rn47), (object)InH5.AnHh.KnQX(1982361036 ^ 1429989782 ^ BnLs.inLf.pn4Q.Pn46), RegistryValueKind.String);
+                        DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(unchecked(-(1635128217)) ^ -393656342 ^ BnLs.inLf.pn4Q.Rn47), (object)InH5.AnHh.KnQX(1982361036 ^ 1429989782 ^ BnLs.inLf.pn4Q.Pn46), RegistryValueKind.String);
                     }
                 }
 
@@ -503,7 +503,7 @@ namespace CalroRel
         /// </summary>
         private string GetTheOtherTrialLicenceString()
         {
-            if (DirectNShell.Registry.EI7r.EI7u(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "K0Tdk0lverFreeKey5", false, true))
+            if (DirectNShell.Registry.DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "K0Tdk0lverFreeKey5", false, true))
             {
                 return "";
             }

@@ -595,13 +595,13 @@ namespace Core5
                 // Reached only when no running process matched.
                 string key_name = GetRegistryKeyName(productID);
 
-                string exe_path = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\PelroRa Software\" + key_name, "Installed To", true);
+                string exe_path = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\PelroRa Software\" + key_name, "Installed To", true);
 
                 // An empty value from the native registry view leads to a second read under
                 // WOW6432Node, where 32-bit installs are registered on 64-bit Windows.
                 if (exe_path.Length == 0)
                 {
-                    exe_path = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\WOW6432Node\PelroRa Software\" + key_name, "Installed To", true);
+                    exe_path = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\WOW6432Node\PelroRa Software\" + key_name, "Installed To", true);
 
                     if (exe_path.Length == 0)
                     {

@@ -50,7 +50,7 @@ namespace DotNetRuntime
                 }
                 // A missing key or unreadable value names ends up in the catch below, so callers
                 // get an empty list rather than an exception.
-                if (!DirectNShell.Registry.EI7r.GetSubKeyValueNames(BFRegistryHiveEnum.LocalMachine, registrySubKey, out var valuesNames))
+                if (!DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyValueNames(BFRegistryHiveEnum.LocalMachine, registrySubKey, out var valuesNames))
                 {
                     throw new Exception("Could not get sub key valueNames from registry key:" + registrySubKey);
                 }
@@ -59,7 +59,7 @@ namespace DotNetRuntime
                 {
                     // A value name is only turned into a version when this check on its registry
                     // value passes. Value names that fail it are skipped silently.
-                    if (DirectNShell.Registry.EI7r.EI7u(BFRegistryHiveEnum.LocalMachine, registrySubKey, valueName, false, true))
+                    if (DirectNShell.Registry.DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.LocalMachine, registrySubKey, valueName, false, true))
                     {
                         System.Version tempVersion = L9r.tRj(valueName);
                         // Only versions with a major number of 5 or more are kept, so older
@@ -371,9 +371,9 @@ namespace FT9
             {
                 // The first read treats a value of 0 as "not set", so the decimal read below only
                 // runs when the setting exists and is non-zero.
-                if (DirectNShell.Registry.EI7r.JI7D(BFRegistryHiveEnum.CurrentUser, RsxLGlobal.Current.Rsx.Language.Control.ControlPanel.Desktop, RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageWpfToolsIsSystemUsingCustomScalingLogPixels, 0, true) != 0)
+                if (DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFRegistryHiveEnum.CurrentUser, RsxLGlobal.Current.Rsx.Language.Control.ControlPanel.Desktop, RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageWpfToolsIsSystemUsingCustomScalingLogPixels, 0, true) != 0)
                 {
-                    decimal valueLogPixels = DirectNShell.Registry.EI7r.TI7f(BFRegistryHiveEnum.CurrentUser, RsxLGlobal.Current.Rsx.Language.Control.ControlPanel.Desktop, RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageWpfToolsIsSystemUsingCustomScalingLogPixels, decimal.Zero, true);
+                    decimal valueLogPixels = DirectNShell.Registry.DirectNShellRegistryTools.TI7f(BFRegistryHiveEnum.CurrentUser, RsxLGlobal.Current.Rsx.Language.Control.ControlPanel.Desktop, RsxLGlobal.Current.Rsx.Language.AliasRsxCurrentRsxLanguageWpfToolsIsSystemUsingCustomScalingLogPixels, decimal.Zero, true);
                     // A LogPixels of zero or less is not a usable scale, so it is reported the
                     // same way as no custom scaling: false with a value of 0.
                     if (valueLogPixels > 0)

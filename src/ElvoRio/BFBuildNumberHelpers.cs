@@ -14,7 +14,7 @@ namespace ElvoRio
             machineIdentifier = "";
             try
             {
-                machineIdentifier = DirectNShell.Registry.EI7r.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Microsoft\Cryptography\", "MachineGuid", true).Trim();
+                machineIdentifier = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Microsoft\Cryptography\", "MachineGuid", true).Trim();
                 return machineIdentifier.Length > 0 ? BFPublicEnums.BFBNGetUniqueMachineIdentifierReply.OK : BFPublicEnums.BFBNGetUniqueMachineIdentifierReply.NoMachineGuid;
             }
             catch (Exception ex)

@@ -15,9 +15,9 @@ namespace ElvoRio
         {
             foreach (BFPublicEnums.BFRegistryHiveEnum hive in new[] { BFPublicEnums.BFRegistryHiveEnum.LocalMachine, BFPublicEnums.BFRegistryHiveEnum.CurrentUser })
             {
-                if (DirectNShell.Registry.EI7r.CheckValueExists(hive, key, valueName) == BFPublicEnums.BFRegistryExistsEnum.Exists)
+                if (DirectNShell.Registry.DirectNShellRegistryTools.CheckValueExists(hive, key, valueName) == BFPublicEnums.BFRegistryExistsEnum.Exists)
                 {
-                    value = DirectNShell.Registry.EI7r.ReadValueString(hive, key, valueName, false);
+                    value = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(hive, key, valueName, false);
                     return false;
                 }
             }

@@ -19,7 +19,7 @@ public static class TimeZoneHelper
             try
             {
 
-                using RegistryKey hklmKey = DirectNShell.Registry.EI7r.GetRegistryKey(BFRegistryHiveEnum.LocalMachine);
+                using RegistryKey hklmKey = DirectNShell.Registry.DirectNShellRegistryTools.GetRegistryKey(BFRegistryHiveEnum.LocalMachine);
                 using RegistryKey _keyZones = hklmKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Time Zones") ??
                     throw new Exception("No time zone registry key."); ;
 

@@ -80,7 +80,7 @@ public class KVA : GpV.opq, VInJ.wIn7
 				// The licence is accepted without asking when it matches the "UserName" value
 				// under the current-user registry key. Both sides are trimmed before the ordinal
 				// Equals, so case still matters.
-				if (DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "UserName", logErrors: false).Trim()
+				if (DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "UserName", logErrors: false).Trim()
 					.Equals(selectedLicense))
 				{
 					base.DialogResult = System.Windows.Forms.DialogResult.OK;

@@ -6,7 +6,7 @@ namespace GI3L
 {
     /// <summary>
     /// An existing registry key opened for reading, for the native calls that take a key handle
-    /// (SI34): the copy source of EI7r.CopyKeyRecursive. Disposing closes the key.
+    /// (SI34): the copy source of DirectNShellRegistryTools.CopyKeyRecursive. Disposing closes the key.
     /// </summary>
     public sealed partial class wI3Q : IDisposable
     {

@@ -578,8 +578,8 @@ namespace GarneNix
         /// </summary>
         public static string GetWindowsBuildVersion()
         {
-            int major = DirectNShell.Registry.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(unchecked(-(-1381925561)) ^ 2082011527 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(~1619615880 ^ -1612784231 ^ BnLs.inLf.pn4Q.anLi), 0, false);
-            int minor = DirectNShell.Registry.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(679816319 << 6 ^ 738358596 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1942554090 ^ BnLs.inLf.pn4Q.NnL8), 0, false);
+            int major = DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(unchecked(-(-1381925561)) ^ 2082011527 ^ BnLs.inLf.pn4Q.bn42), InH5.AnHh.KnQX(~1619615880 ^ -1612784231 ^ BnLs.inLf.pn4Q.anLi), 0, false);
+            int minor = DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(679816319 << 6 ^ 738358596 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1942554090 ^ BnLs.inLf.pn4Q.NnL8), 0, false);
 
             // Off Windows (Mono) the registry holds no Windows version: the runtime's own OS version is read instead.
             if (major == 0 && Environment.OSVersion.Platform != PlatformID.Win32NT)
@@ -588,7 +588,7 @@ namespace GarneNix
             // case the version is parsed from a text value split into parts instead.
             if (major == 0)
             {
-                string[] parts = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1441373352 ^ BnLs.inLf.pn4Q.lnWs), InH5.AnHh.KnQX(693565282 ^ 1599373516 ^ BnLs.inLf.pn4Q.KnWT), true).SplitOrdinalIgnoreCase(InH5.AnHh.KnQX(-230338834 ^ -1598195997 ^ BnLs.inLf.pn4Q.Wn4R), true);
+                string[] parts = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1441373352 ^ BnLs.inLf.pn4Q.lnWs), InH5.AnHh.KnQX(693565282 ^ 1599373516 ^ BnLs.inLf.pn4Q.KnWT), true).SplitOrdinalIgnoreCase(InH5.AnHh.KnQX(-230338834 ^ -1598195997 ^ BnLs.inLf.pn4Q.Wn4R), true);
                 // At least two parts are needed, because both major and minor are taken from that
                 // string.
                 if (parts.Length < 2)
@@ -609,8 +609,8 @@ namespace GarneNix
             // Build and revision are read separately from major and minor.
             // GetWindowsBuildVersionParts uses only these two, so a wrong major or minor does not
             // change any threshold test.
-            int windowsBuildNumber = DirectNShell.Registry.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1862942099 ^ -841812531 ^ BnLs.inLf.pn4Q.Vn44), InH5.AnHh.KnQX(-696440947 >> 6 ^ -815767610 ^ BnLs.inLf.pn4Q.Un4d), 0, true);
-            int windowsRevisionNumber = DirectNShell.Registry.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1213342038 ^ -174919692 ^ BnLs.inLf.pn4Q.hnWd), InH5.AnHh.KnQX(-655652143 << 5 ^ 1953613542 ^ BnLs.inLf.pn4Q.lnWs), 0, true);
+            int windowsBuildNumber = DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1862942099 ^ -841812531 ^ BnLs.inLf.pn4Q.Vn44), InH5.AnHh.KnQX(-696440947 >> 6 ^ -815767610 ^ BnLs.inLf.pn4Q.Un4d), 0, true);
+            int windowsRevisionNumber = DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFRegistryHiveEnum.LocalMachine, InH5.AnHh.KnQX(-1213342038 ^ -174919692 ^ BnLs.inLf.pn4Q.hnWd), InH5.AnHh.KnQX(-655652143 << 5 ^ 1953613542 ^ BnLs.inLf.pn4Q.lnWs), 0, true);
 
             // The Version constructor throws for negative components, so a negative registry value
             // ends the read with an exception.

@@ -57,7 +57,7 @@ namespace GarneNix
                         Application.Run(FormMain);
 
                         //Write current version.
-                        DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-683474306 ^ -1072785975 ^ BnLs.inLf.pn4Q.fn4x), MUK.DUB.GetVersionCurrentString(ElvoRio.BFPublicEnums.BFVersionFormatEnum.Raw), RegistryValueKind.String);
+                        DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(-683474306 ^ -1072785975 ^ BnLs.inLf.pn4Q.fn4x), MUK.DUB.GetVersionCurrentString(ElvoRio.BFPublicEnums.BFVersionFormatEnum.Raw), RegistryValueKind.String);
                     }
                 }
             }, GIf2.yEps.MainForm, false);

@@ -776,7 +776,7 @@ namespace GarneNix
 
 				// A subkey list that cannot be read becomes an exception, so the caller gets an
 				// empty list instead of a partial one.
-				if (DirectNShell.Registry.EI7r.GetSubKeyNames(BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(-1949401866 >> 4 ^ -133117449 ^ BnLs.inLf.pn4Q.anLi), out string[] listOfSubKeys) == false)
+				if (DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyNames(BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(-1949401866 >> 4 ^ -133117449 ^ BnLs.inLf.pn4Q.anLi), out string[] listOfSubKeys) == false)
 					throw new Exception(InH5.AnHh.KnQX(-1373617747 ^ -2098488148 ^ BnLs.inLf.pn4Q.knWf));
 
 				foreach (string registrySubKey in listOfSubKeys)
@@ -785,7 +785,7 @@ namespace GarneNix
 					if (!qMW.QM4.StartsWithOrdinalIgnoreCase(registrySubKey, new[] { InH5.AnHh.KnQX(-1031070423 ^ -1416631159 ^ BnLs.inLf.pn4Q.lnWs) }))
 						continue;
 
-					string xpath = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(520396443 >> 3 ^ 514445362 ^ BnLs.inLf.pn4Q.Ln4p) + registrySubKey + InH5.AnHh.KnQX(-603801112 ^ -1490604079 ^ BnLs.inLf.pn4Q.WnLy), InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1878370627 ^ BnLs.inLf.pn4Q.An4B), true);
+					string xpath = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(520396443 >> 3 ^ 514445362 ^ BnLs.inLf.pn4Q.Ln4p) + registrySubKey + InH5.AnHh.KnQX(-603801112 ^ -1490604079 ^ BnLs.inLf.pn4Q.WnLy), InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1878370627 ^ BnLs.inLf.pn4Q.An4B), true);
 					if (xpath.Length == 0)
 						continue;
 
@@ -795,7 +795,7 @@ namespace GarneNix
 					if (!bIcc.lIcn.dIcS(item, false))
 						continue;
 
-					string xpath2 = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 324775062 ^ BnLs.inLf.pn4Q.An4B) + registrySubKey + InH5.AnHh.KnQX(-645596526 ^ -1566268315 ^ BnLs.inLf.pn4Q.rnWv), InH5.AnHh.KnQX(1988732321 << 6 ^ -531236248 ^ BnLs.inLf.pn4Q.hnWd), true);
+					string xpath2 = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 324775062 ^ BnLs.inLf.pn4Q.An4B) + registrySubKey + InH5.AnHh.KnQX(-645596526 ^ -1566268315 ^ BnLs.inLf.pn4Q.rnWv), InH5.AnHh.KnQX(1988732321 << 6 ^ -531236248 ^ BnLs.inLf.pn4Q.hnWd), true);
 					if (xpath2.Length == 0)
 						continue;
 

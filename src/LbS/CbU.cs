@@ -223,7 +223,7 @@ namespace LbS
                 // backup's copies.
                 var existingValues = new Dictionary<string, string>();
 
-                if (DirectNShell.Registry.EI7r.GetSubKeyValueNames(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.hI7W(true), out var currentSettingsKeys))
+                if (DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyValueNames(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.hI7W(true), out var currentSettingsKeys))
                 {
                     dITI.wITl.VITc(InH5.AnHh.KnQX(27544828 ^ 1329184338 ^ BnLs.inLf.pn4Q.Qn4F) + o5T.t5X.e52(currentSettingsKeys.Length, null), null, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(556414773 ^ 1462409778 ^ BnLs.inLf.pn4Q.Rn47), InH5.AnHh.KnQX(1481407671 ^ 376530469 ^ BnLs.inLf.pn4Q.TnWW), 193);
 
@@ -231,7 +231,7 @@ namespace LbS
                     // within one key, so each name is added once.
                     foreach (var key in currentSettingsKeys)
                     {
-                        existingValues.Add(key, DirectNShell.Registry.EI7r.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.hI7W(true), key, true));
+                        existingValues.Add(key, DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.hI7W(true), key, true));
                     }
                 }
 
@@ -249,9 +249,9 @@ namespace LbS
                 // The steps run in a fixed order: clear any stale ".RESTORED" copy, copy the live
                 // key to it, then delete the live key. Deleting before the copy succeeds would
                 // lose the settings, and the finally block relies on this copy to roll back.
-                DirectNShell.Registry.EI7r.DeleteSubKeyRecursive(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + ".RESTORED");
-                DirectNShell.Registry.EI7r.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.EI7r.zI77(), BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.EI7r.zI77() + ".RESTORED");
-                DirectNShell.Registry.EI7r.DeleteSubKeyRecursive(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77());
+                DirectNShell.Registry.DirectNShellRegistryTools.DeleteSubKeyRecursive(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + ".RESTORED");
+                DirectNShell.Registry.DirectNShellRegistryTools.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + ".RESTORED");
+                DirectNShell.Registry.DirectNShellRegistryTools.DeleteSubKeyRecursive(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
 
                 // Double quotes are stripped from the path because the path is wrapped in the
                 // argument string passed to the helper. A false return is turned into an exception
@@ -265,12 +265,12 @@ namespace LbS
                 // backup held for the same names.
                 foreach (var key in existingValues.Keys)
                 {
-                    DirectNShell.Registry.EI7r.WriteValue(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.hI7W(true), key, existingValues[key], RegistryValueKind.String);
+                    DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.hI7W(true), key, existingValues[key], RegistryValueKind.String);
                 }
 
                 // If the restored settings hold no value under this name and no key was supplied,
                 // the key captured before the restore is reused.
-                if (DirectNShell.Registry.EI7r.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -672410470 ^ BnLs.inLf.pn4Q.fn4x), true).Length == 0 && licenseKeyToOverwrite.Length == 0)
+                if (DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -672410470 ^ BnLs.inLf.pn4Q.fn4x), true).Length == 0 && licenseKeyToOverwrite.Length == 0)
                 {
                     licenseKeyToOverwrite = currentLicenseKey;
                 }
@@ -302,13 +302,13 @@ namespace LbS
                 // Runs on success and failure. Fewer than 5 values under the settings key is taken
                 // as a failed or partial restore; the ".RESTORED" copy is then copied back and
                 // removed. When 5 or more values exist, the ".RESTORED" copy is left in place.
-                if (DirectNShell.Registry.EI7r.GetSubKeyValueNames(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), out var testSettingsValue))
+                if (DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyValueNames(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), out var testSettingsValue))
                 {
                     if (testSettingsValue.Length < 5)
                     {
                         dITI.wITl.VITc("Restore settings did not complete correctly, recopy over to prevent damage due to invalid settings", null, BFPublicEnums.BFLogModeEnum.Warn, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-1286345664 >> 1 ^ -1816113964 ^ BnLs.inLf.pn4Q.An4g), InH5.AnHh.KnQX(-1409282273 ^ -297875429 ^ BnLs.inLf.pn4Q.hnWd), 245);
-                        DirectNShell.Registry.EI7r.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.EI7r.zI77() + ".RESTORED", BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.EI7r.zI77());
-                        DirectNShell.Registry.EI7r.DeleteSubKeyRecursive(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + ".RESTORED");
+                        DirectNShell.Registry.DirectNShellRegistryTools.CopyKeyRecursive(BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + ".RESTORED", BFNativeEnums.RegOpenKey.HKEY_CURRENT_USER, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
+                        DirectNShell.Registry.DirectNShellRegistryTools.DeleteSubKeyRecursive(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + ".RESTORED");
                     }
                 }
             }

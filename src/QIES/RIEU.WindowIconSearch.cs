@@ -75,7 +75,7 @@ namespace QIES
                             InH5.AnHh.KnQX(-(853022577) ^ -1201717737 ^ BnLs.inLf.pn4Q.cn4i), true, false, 0, default(UTv.xTF.KEi9));
 
                         if (appIdParts.Length != 0
-                            && DirectNShell.Registry.EI7r.GetSubKeyNames(BFRegistryHiveEnum.LocalMachine,
+                            && DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyNames(BFRegistryHiveEnum.LocalMachine,
                                 InH5.AnHh.KnQX(-400762574 ^ -1167234375 ^ 653167345 ^ BnLs.inLf.pn4Q.tnLM), out string[] packageKeys))
                         {
                             for (int packageIndex = 0; packageIndex < packageKeys.Length; packageIndex++)
@@ -85,7 +85,7 @@ namespace QIES
                                 // of the app id. The app keys beneath them must then equal the
                                 // whole id, ignoring case.
                                 if (qMW.QM4.StartsWithOrdinalIgnoreCase(packageKey, new string[] { appIdParts[0] })
-                                    && DirectNShell.Registry.EI7r.GetSubKeyNames(BFRegistryHiveEnum.LocalMachine,
+                                    && DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyNames(BFRegistryHiveEnum.LocalMachine,
                                         string.Concat(InH5.AnHh.KnQX(~2087252623 ^ -1353081865 ^ BnLs.inLf.pn4Q.knWf), packageKey), out string[] appKeys))
                                 {
                                     for (int appIndex = 0; appIndex < appKeys.Length; appIndex++)

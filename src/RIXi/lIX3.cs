@@ -77,7 +77,7 @@ namespace RIXi
                 // The candidate folder names come from registry subkeys under ClassesRoot, not
                 // from listing the folder itself. If the subkeys cannot be read, the method
                 // returns the empty list.
-                if (DirectNShell.Registry.EI7r.GetSubKeyNames(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.ClassesRoot, InH5.AnHh.KnQX(-1031070423 ^ -1980618760 ^ BnLs.inLf.pn4Q.Bn4X), out subDirs))
+                if (DirectNShell.Registry.DirectNShellRegistryTools.GetSubKeyNames(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.ClassesRoot, InH5.AnHh.KnQX(-1031070423 ^ -1980618760 ^ BnLs.inLf.pn4Q.Bn4X), out subDirs))
                 {
                     foreach (string subDir in subDirs)
                     {

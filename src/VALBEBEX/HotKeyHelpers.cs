@@ -223,10 +223,10 @@ namespace VALBEBEX
                 // When DisableLockWorkstation exists under either hive, no combination from
                 // WindowsReservedCombos is reported as reserved; only AlwaysReservedCombos,
                 // checked before this, still applies.
-                if (DirectNShell.Registry.EI7r.CheckValueExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation") == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists || DirectNShell.Registry.EI7r.CheckValueExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation") == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists) { return false; }
+                if (DirectNShell.Registry.DirectNShellRegistryTools.CheckValueExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation") == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists || DirectNShell.Registry.DirectNShellRegistryTools.CheckValueExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation") == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists) { return false; }
 
                 // Combinations freed by the user's settings are not reserved.
-                string freedKeys = DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, "PLACEHOLDER_REGISTRY_PATH", "PLACEHOLDER_VALUE_NAME", false);
+                string freedKeys = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, "PLACEHOLDER_REGISTRY_PATH", "PLACEHOLDER_VALUE_NAME", false);
                 // Each character of the stored value names one freed key. A key counts as matching
                 // when its enum name ends in "_" plus that character, and the check only looks at
                 // the end of the text after "WIN+", so any combination ending that way is treated

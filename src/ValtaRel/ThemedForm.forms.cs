@@ -154,7 +154,7 @@ namespace ValtaRel
 
         #region Saved window placement
         // The value names are the ones SaveWindowPositionIfNeededPRIVATE writes (ThemedForm.PositionSaveTitleAndInvoke.cs).
-        private string ReadSavedValuePRIVATE(string valueName) => DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), valueName, false);
+        private string ReadSavedValuePRIVATE(string valueName) => DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), valueName, false);
 
         private int ReadSavedIntPRIVATE(string valueName) => int.TryParse(ReadSavedValuePRIVATE(valueName), out int value) ? value : 0;
 

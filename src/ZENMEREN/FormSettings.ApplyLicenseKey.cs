@@ -67,7 +67,7 @@ namespace ZENMEREN
 
                 if (bWriteLicenseRegistryValue)
                 {
-                    DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "RUC", InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -1648475063 ^ BnLs.inLf.pn4Q.RnLJ), Microsoft.Win32.RegistryValueKind.String);
+                    DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "RUC", InH5.AnHh.KnQX(-438941767 ^ 230833001 ^ -1648475063 ^ BnLs.inLf.pn4Q.RnLJ), Microsoft.Win32.RegistryValueKind.String);
                 }
 
                 if (!ApplicationInfo.TIB8())

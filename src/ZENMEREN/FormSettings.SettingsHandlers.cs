@@ -137,7 +137,7 @@ namespace ZENMEREN
         {
             try
             {
-                zI7Z.HI7M registryManager = new(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77());
+                zI7Z.HI7M registryManager = new(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
                 registryManager.SaveSettingsToFileWithWindow(vpT, this, nPQ.LinkOnlineHelp, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Controls_btnBackupSettings), vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RegistryExportSuccess), InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 2018886944 ^ BnLs.inLf.pn4Q.VnWg), out string fileChecksum);
 
                 // The saved-settings handler only ever receives a non-null checksum. It is copied

@@ -356,7 +356,7 @@ namespace ZENMEREN
         {
             // When this current-user registry check is true the file is not read at all, and the
             // caller treats the result as no stored key.
-            if (DirectNShell.Registry.EI7r.EI7u(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-252404653 ^ -1663186574 ^ BnLs.inLf.pn4Q.Pn4q), false, true))
+            if (DirectNShell.Registry.DirectNShellRegistryTools.EI7u(BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(-252404653 ^ -1663186574 ^ BnLs.inLf.pn4Q.Pn4q), false, true))
             {
                 return "";
             }

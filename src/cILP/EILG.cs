@@ -28,7 +28,7 @@ namespace cILP
         {
             returnedExtraInfo = "";
             string key = InH5.AnHh.KnQX("cILP.EILG.XILz.Key");
-            if (DirectNShell.Registry.EI7r.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key) != ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists)
+            if (DirectNShell.Registry.DirectNShellRegistryTools.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key) != ElvoRio.BFPublicEnums.BFRegistryExistsEnum.Exists)
             {
                 returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
                 return null;
@@ -36,9 +36,9 @@ namespace cILP
             returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.ValueLoadedFromSource;
             return new CustomThemeColours
             {
-                iEwU = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.EI7r.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key, InH5.AnHh.KnQX("cILP.EILG.XILz.Foreground"), 0u, false)),
-                kEwg = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.EI7r.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key, InH5.AnHh.KnQX("cILP.EILG.XILz.ForegroundDimmed"), 0u, false)),
-                kEwE = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.EI7r.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key, InH5.AnHh.KnQX("cILP.EILG.XILz.Background"), 0u, false)),
+                iEwU = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.DirectNShellRegistryTools.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key, InH5.AnHh.KnQX("cILP.EILG.XILz.Foreground"), 0u, false)),
+                kEwg = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.DirectNShellRegistryTools.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key, InH5.AnHh.KnQX("cILP.EILG.XILz.ForegroundDimmed"), 0u, false)),
+                kEwE = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.DirectNShellRegistryTools.RI70(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, key, InH5.AnHh.KnQX("cILP.EILG.XILz.Background"), 0u, false)),
             };
         }, null);
     }

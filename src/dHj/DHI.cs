@@ -363,7 +363,7 @@ namespace dHj
 
                 if (IsSilentUpdateReason())
                 {
-                    string skippedVersionText = DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(1747777553 ^ 638824835 ^ BnLs.inLf.pn4Q.TnWW), true);
+                    string skippedVersionText = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(1747777553 ^ 638824835 ^ BnLs.inLf.pn4Q.TnWW), true);
                     if (skippedVersionText.Length > 0)
                     {
                         Version skippedVersion = G9H.L9r.tRj(skippedVersionText);

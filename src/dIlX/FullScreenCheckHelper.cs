@@ -65,7 +65,7 @@ using GIlY;
 using BFPublicEnums = ElvoRio.BFPublicEnums;
 using SpinLock = UIiP.GIiG;
 using BoolTools = ElvoRio.BFFormatting.BFBoolFormatter;
-using BFRegistryTools = DirectNShell.Registry.EI7r;
+using BFRegistryTools = DirectNShell.Registry.DirectNShellRegistryTools;
 using GetWindowInfoHelper = HIo5.gIoh;
 using WindowStyleHelper = GarneNix.ExtensionMethods.ExtensionMethods_WindowStyle;
 using StringTools = qMW.QM4;

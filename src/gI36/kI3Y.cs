@@ -6,7 +6,7 @@ namespace gI36
 {
     /// <summary>
     /// A registry key opened for writing, made when it is not there, for the native calls that
-    /// take a key handle (DI3d): the copy target of EI7r.CopyKeyRecursive. Disposing closes the key.
+    /// take a key handle (DI3d): the copy target of DirectNShellRegistryTools.CopyKeyRecursive. Disposing closes the key.
     /// </summary>
     public sealed partial class kI3Y : IDisposable
     {

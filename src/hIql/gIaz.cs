@@ -55,10 +55,10 @@ public partial class gIaz : IDisposable {
          installedVersionsFromRegistry = new List<Version>();
          // Duplicate or unparsable values are dropped, so the list holds each version at most once
          // and may end up empty when nothing is installed.
-         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Wow6432Node\Microsoft\EdgeUpdate\Clients\" + WBF1.webviewClsid, "pv", false)));
-         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"Software\Microsoft\Windows\CurrentVersion\Uninstall\Microsoft EdgeWebView", "DisplayVersion", false)));
-         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\EdgeUpdate\Clients\" + WBF1.webviewClsid, "pv", false)));
-         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Uninstall\Microsoft EdgeWebView", "DisplayVersion", false)));
+         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"SOFTWARE\Wow6432Node\Microsoft\EdgeUpdate\Clients\" + WBF1.webviewClsid, "pv", false)));
+         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, @"Software\Microsoft\Windows\CurrentVersion\Uninstall\Microsoft EdgeWebView", "DisplayVersion", false)));
+         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\EdgeUpdate\Clients\" + WBF1.webviewClsid, "pv", false)));
+         installedVersionsFromRegistry.AddIfUniqueAndNonNull(aNEG.TryParse(DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Uninstall\Microsoft EdgeWebView", "DisplayVersion", false)));
          // Sorted ascending, so the last entry is the highest version found across both hives and
          // both key locations.
          installedVersionsFromRegistry.Sort();

@@ -202,7 +202,7 @@ namespace nIZY
 
 			// Only the per-user app value is removed. Machine and policy values remain and will
 			// load again.
-			return DirectNShell.Registry.EI7r.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName);
+			return DirectNShell.Registry.DirectNShellRegistryTools.DeleteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + registryKeyPath, valueName);
 		}
 
 		public bool TrySetValue(T value)
@@ -328,7 +328,7 @@ namespace nIZY
 				else
 				{
 					//Check HKLM GPO.
-					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.EI7r.NI7h() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.DirectNShellRegistryTools.NI7h() + registryKeyPath, valueName, false).Trim());
 
 					if (a.Length > 0)
 					{
@@ -342,7 +342,7 @@ namespace nIZY
 					}
 
 					//Check HKCU GPO.
-					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.NI7h() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.NI7h() + registryKeyPath, valueName, false).Trim());
 
 					if (a.Length > 0)
 					{
@@ -355,7 +355,7 @@ namespace nIZY
 						return;
 					}
 
-					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + registryKeyPath, valueName, false).Trim());
 
 					if (a.Length > 0)
 					{
@@ -368,7 +368,7 @@ namespace nIZY
 						return;
 					}
 
-					a = DecryptValue(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName, false).Trim());
+					a = DecryptValue(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + registryKeyPath, valueName, false).Trim());
 
 					// Only the per-user app key leaves the setting unlocked, because it is the key
 					// that SaveSetting and DeleteValue write to.
@@ -439,7 +439,7 @@ namespace nIZY
 						}
 					default:
 						{
-							DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77() + registryKeyPath, valueName, EncryptValue(FormatValue(CurrentValue)), Microsoft.Win32.RegistryValueKind.String);
+							DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + registryKeyPath, valueName, EncryptValue(FormatValue(CurrentValue)), Microsoft.Win32.RegistryValueKind.String);
 
 							// Refreshes the cache so readers do not keep serving the value that
 							// was just replaced.

@@ -31,7 +31,7 @@ namespace oHs
                 {
                     returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
                     returnedExtraInfo = "";
-                    return EI7r.EI7u(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("1186430298"), AnHh.KnQX("2118182441"), true, false);
+                    return DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("1186430298"), AnHh.KnQX("2118182441"), true, false);
                 }
                 else
                 {

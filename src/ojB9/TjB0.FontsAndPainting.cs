@@ -196,7 +196,7 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
                 throw new Exception(InH5.AnHh.KnQX(-655652143 << 5 ^ 493568676 ^ BnLs.inLf.pn4Q.VnWS));
             }
 
-            int borderPixels = DirectNShell.Registry.EI7r.UI7C(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 1725033657 ^ BnLs.inLf.pn4Q.xn4y), 0, -20, 20, false);
+            int borderPixels = DirectNShell.Registry.DirectNShellRegistryTools.UI7C(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(unchecked(1994056723 - 1561301255) ^ 1725033657 ^ BnLs.inLf.pn4Q.xn4y), 0, -20, 20, false);
 
             ItemHeight = MjBi.ym7() + borderPixels + wj7C;
         }

@@ -26,7 +26,7 @@ namespace s6w
             value = "";
             try
             {
-                value = DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.EI7r.zI77() + "\\Permissions", permission, false) ?? "";
+                value = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.LocalMachine, DirectNShell.Registry.DirectNShellRegistryTools.zI77() + "\\Permissions", permission, false) ?? "";
             }
             catch (Exception ex)
             {

@@ -246,7 +246,7 @@ namespace vI6q
             {
                 // The force option is read again on every Load, so a registry change applies from
                 // the next load.
-                bool forceLoad = EI7r.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, EI7r.zI77(), AnHh.KnQX(725043382 << 2 ^ -1685915026 ^ inLf.pn4Q.InWD), false, false);
+                bool forceLoad = DirectNShellRegistryTools.EI7u(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShellRegistryTools.zI77(), AnHh.KnQX(725043382 << 2 ^ -1685915026 ^ inLf.pn4Q.InWD), false, false);
                 // State is reset before any validation, so a failed or repeated load never mixes
                 // with values from an earlier load.
                 Status = ElvoRio.BFPublicEnums.BFLanguageStatusEnum.NotLoaded;

@@ -236,9 +236,9 @@ message=vpT.SIBf()+Environment.NewLine+hIR9.GetWindowsNameNice(true)
 +Environment.NewLine+Environment.NewLine+message;
 // Name and e-mail are saved to the current user's registry before sending, so they are remembered
 // even when the post fails.
-EI7r.WriteValue(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),AnHh.KnQX(
+DirectNShellRegistryTools.WriteValue(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),AnHh.KnQX(
 1647785640<<5^372253211^inLf.pn4Q.UnWX),txtName.Text,RegistryValueKind.String);
-EI7r.WriteValue(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),AnHh.KnQX(
+DirectNShellRegistryTools.WriteValue(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),AnHh.KnQX(
 282449369^969163852^inLf.pn4Q.jn4w),txtEmail.Text,RegistryValueKind.String);
 wITl.VITc(AnHh.KnQX(-1436410827^-220700893^inLf.pn4Q.XnLw));
 NameValueCollection postValues=new NameValueCollection();
@@ -267,7 +267,7 @@ if(chkAttachSettings.Checked)
 // A failure reading the settings is logged and does not stop the send.
 try
 {
-string value=new HI7M(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,EI7r.zI77()).kI7a;
+string value=new HI7M(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77()).kI7a;
 if(value.Length>0)
 {
 AddAttachmentIfHasData(Encoding.UTF8.GetBytes(value),AnHh.KnQX(-848854757^-740002288^

@@ -27,9 +27,9 @@ this.firstActivation=true;
 InitializeComponent();
 Text=title??"";
 lblWarning.Text=description??"";
-txtName.Text=EI7r.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),AnHh.KnQX(
+txtName.Text=DirectNShellRegistryTools.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),AnHh.KnQX(
 1647785640<<5^372253211^inLf.pn4Q.UnWX),false);
-txtEmail.Text=EI7r.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),AnHh.KnQX(
+txtEmail.Text=DirectNShellRegistryTools.ReadValueString(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),AnHh.KnQX(
 282449369^969163852^inLf.pn4Q.jn4w),false);
 txtSubject.Text=subject??"";
 txtMessage.Text=message??"";

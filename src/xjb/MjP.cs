@@ -58,12 +58,12 @@ namespace xjb
 		{
 			try
 			{
-				if (EI7r.ParseRegistryString(this.qEj, out BFRegistryHiveEnum hive, out string keyPath, out string valueName, out error))
+				if (DirectNShellRegistryTools.ParseRegistryString(this.qEj, out BFRegistryHiveEnum hive, out string keyPath, out string valueName, out error))
 				{
 					// The policy path is derived from the option's own key path. The machine and
 					// user policy copies are checked before the option's own hive is read.
-					string policyKeyPath = QM4.OMi(keyPath, EI7r.zI77(), EI7r.NI7h(), false);
-					value = EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, policyKeyPath, valueName, false).Trim();
+					string policyKeyPath = QM4.OMi(keyPath, DirectNShellRegistryTools.zI77(), DirectNShellRegistryTools.NI7h(), false);
+					value = DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, policyKeyPath, valueName, false).Trim();
 					// A policy value counts as present only when it is non-empty after trimming.
 					// Any such value wins and marks the option as locked.
 					if (value.Length > 0)
@@ -71,7 +71,7 @@ namespace xjb
 						isSettingLocked = true;
 						return true;
 					}
-					value = EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, policyKeyPath, valueName, false).Trim();
+					value = DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, policyKeyPath, valueName, false).Trim();
 					if (value.Length > 0)
 					{
 						isSettingLocked = true;
@@ -79,13 +79,13 @@ namespace xjb
 					}
 					// A non-empty value under the machine hive also locks the option. This check
 					// runs even when the option's own hive is the machine hive.
-					value = EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, keyPath, valueName, false, out error);
+					value = DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, keyPath, valueName, false, out error);
 					if (value.Length > 0)
 					{
 						isSettingLocked = true;
 						return true;
 					}
-					value = EI7r.ReadValueString(hive, keyPath, valueName, false, out error);
+					value = DirectNShellRegistryTools.ReadValueString(hive, keyPath, valueName, false, out error);
 					// At this point an empty value with no error is a success, and the option is
 					// unlocked.
 					if (error.Length <= 0)
@@ -113,7 +113,7 @@ namespace xjb
 		{
 			try
 			{
-				if (!EI7r.ParseRegistryString(this.qEj, out BFRegistryHiveEnum hive, out string keyPath, out string valueName, out error))
+				if (!DirectNShellRegistryTools.ParseRegistryString(this.qEj, out BFRegistryHiveEnum hive, out string keyPath, out string valueName, out error))
 				{
 					throw new Exception(AnHh.KnQX(-70070245 ^ -157729301 ^ inLf.pn4Q.Nn4J) + error);
 				}
@@ -122,14 +122,14 @@ namespace xjb
 				value = value.Trim();
 				if (value.Length == 0)
 				{
-					if (!EI7r.DeleteValue(hive, keyPath, valueName, out error))
+					if (!DirectNShellRegistryTools.DeleteValue(hive, keyPath, valueName, out error))
 					{
 						throw new Exception(AnHh.KnQX(-745913582 ^ -749639882 ^ inLf.pn4Q.FnWl) + error);
 					}
 				}
 				else
 				{
-					if (!EI7r.WriteValue(hive, keyPath, valueName, value, RegistryValueKind.String, out error))
+					if (!DirectNShellRegistryTools.WriteValue(hive, keyPath, valueName, value, RegistryValueKind.String, out error))
 					{
 						throw new Exception(AnHh.KnQX(unchecked(459886330 + -286999969) ^ 2134260977 ^ inLf.pn4Q.cn4i) + error);
 					}

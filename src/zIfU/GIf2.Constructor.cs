@@ -108,7 +108,7 @@ namespace zIfU
                 BFLicenceTools.ReadProductIDFromLicence(out string detectedProductName, out Guid detectedProductId);
                 throw new Exception(string.Concat(InH5.AnHh.KnQX(2128409294 ^ 1740433801 ^ BnLs.inLf.pn4Q.cnWU), detectedProductName, InH5.AnHh.KnQX(-910786162 ^ -1496331504 ^ BnLs.inLf.pn4Q.anLK)));
             }
-            if (dIsF() != BEpX.FEph && DirectNShell.Registry.EI7r.zI77().Length == 0)
+            if (dIsF() != BEpX.FEph && DirectNShell.Registry.DirectNShellRegistryTools.zI77().Length == 0)
             {
                 throw new Exception(InH5.AnHh.KnQX(1126882936 ^ 1060865868 ^ 1263479482 ^ BnLs.inLf.pn4Q.InWD));
             }
@@ -119,7 +119,7 @@ namespace zIfU
             {
                 throw new Exception(InH5.AnHh.KnQX(-1909027890 >> 1 ^ -1283096323 ^ BnLs.inLf.pn4Q.tnLM));
             }
-            DirectNShell.Registry.EI7r.zI77();
+            DirectNShell.Registry.DirectNShellRegistryTools.zI77();
             InitializeProductInfo();
             GetProductTitle();
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1844291292 ^ -1936252155 ^ BnLs.inLf.pn4Q.xnW0), false, BFLogLevelEnum.L1_Important);

@@ -150,27 +150,27 @@ namespace zIfU
 				}
 				if (AIBm() == OEpT.RestartAppResetAllSettingsToDefault || AIBm() == OEpT.RestartAppResetAllSettingsToDefaultKeepLicenseKey)
 				{
-					dITI.wITl.VITc(AnHh.KnQX(-745913582 ^ -520238428 ^ inLf.pn4Q.VnWg) + DirectNShell.Registry.EI7r.zI77(), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(1585541603 ^ 270430793 ^ inLf.pn4Q.Qn4F), AnHh.KnQX(693565282 ^ 878317659 ^ inLf.pn4Q.HnLV), 143);
+					dITI.wITl.VITc(AnHh.KnQX(-745913582 ^ -520238428 ^ inLf.pn4Q.VnWg) + DirectNShell.Registry.DirectNShellRegistryTools.zI77(), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(1585541603 ^ 270430793 ^ inLf.pn4Q.Qn4F), AnHh.KnQX(693565282 ^ 878317659 ^ inLf.pn4Q.HnLV), 143);
 					// The reset runs only when the settings path is non-empty. With an empty path
 					// nothing is deleted and a failure is logged instead.
-					if (DirectNShell.Registry.EI7r.zI77().Length != 0)
+					if (DirectNShell.Registry.DirectNShellRegistryTools.zI77().Length != 0)
 					{
 						// The kept value is read before the subkey is deleted because the delete
 						// removes it too. It is written back further down only in the keep mode.
-						string keptValue = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), AnHh.KnQX(-230138159 ^ -719140234 ^ inLf.pn4Q.wn4j), false);
-						if (DirectNShell.Registry.EI7r.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), out _))
+						string keptValue = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), AnHh.KnQX(-230138159 ^ -719140234 ^ inLf.pn4Q.wn4j), false);
+						if (DirectNShell.Registry.DirectNShellRegistryTools.DeleteSubKeyRecursive(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), out _))
 						{
-							dITI.wITl.VITc(AnHh.KnQX(994190425 << 6 ^ -2106127407 ^ inLf.pn4Q.Wn4R) + DirectNShell.Registry.EI7r.zI77(), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(~-1843635351 ^ 1701015295 ^ inLf.pn4Q.NnL8), AnHh.KnQX(725043382 << 2 ^ -1554309201 ^ inLf.pn4Q.Fn4V), 154);
+							dITI.wITl.VITc(AnHh.KnQX(994190425 << 6 ^ -2106127407 ^ inLf.pn4Q.Wn4R) + DirectNShell.Registry.DirectNShellRegistryTools.zI77(), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(~-1843635351 ^ 1701015295 ^ inLf.pn4Q.NnL8), AnHh.KnQX(725043382 << 2 ^ -1554309201 ^ inLf.pn4Q.Fn4V), 154);
 						}
 						else
 						{
-							dITI.wITl.VITc(AnHh.KnQX(-185926398 ^ -2121003286 ^ inLf.pn4Q.cn4i) + DirectNShell.Registry.EI7r.zI77(), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-603801112 ^ -1581308753 ^ inLf.pn4Q.Wn4G), AnHh.KnQX(27544828 ^ 613697895 ^ inLf.pn4Q.YnLz), 156);
+							dITI.wITl.VITc(AnHh.KnQX(-185926398 ^ -2121003286 ^ inLf.pn4Q.cn4i) + DirectNShell.Registry.DirectNShellRegistryTools.zI77(), null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-603801112 ^ -1581308753 ^ inLf.pn4Q.Wn4G), AnHh.KnQX(27544828 ^ 613697895 ^ inLf.pn4Q.YnLz), 156);
 						}
 						if (AIBm() == OEpT.RestartAppResetAllSettingsToDefaultKeepLicenseKey)
 						{
 							// This rewrites the single saved value under the recreated path after
 							// the recursive delete. In the plain reset mode nothing survives.
-							DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), AnHh.KnQX(27544828 ^ 237452363 ^ inLf.pn4Q.Fn4V), keptValue, RegistryValueKind.String);
+							DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), AnHh.KnQX(27544828 ^ 237452363 ^ inLf.pn4Q.Fn4V), keptValue, RegistryValueKind.String);
 						}
 					}
 					else

@@ -89,7 +89,7 @@ namespace zIfU
 
                 // A missing or unreadable last-reminder value is expected to come back as
                 // DateTime.MinValue, which skips the 30-day check and lets the reminder show.
-                DateTime lastReminder = G9H.L9r.h9e((object)DirectNShell.Registry.EI7r.aI79(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(-696440947 >> 6 ^ -1977146030 ^ BnLs.inLf.pn4Q.cn4i), 0L, false));
+                DateTime lastReminder = G9H.L9r.h9e((object)DirectNShell.Registry.DirectNShellRegistryTools.aI79(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(-696440947 >> 6 ^ -1977146030 ^ BnLs.inLf.pn4Q.cn4i), 0L, false));
                 if (lastReminder != DateTime.MinValue)
                 {
                     // The stored value is written from DateTime.UtcNow below, so it is compared
@@ -121,12 +121,12 @@ namespace zIfU
                 // The timestamp is written before the tray reminder is shown, so a failure while
                 // showing it still counts as a reminder and the next attempt waits another 30
                 // days.
-                string keyPath = DirectNShell.Registry.EI7r.zI77();
+                string keyPath = DirectNShell.Registry.DirectNShellRegistryTools.zI77();
                 string valueName = InH5.AnHh.KnQX(1163787770 << 6 ^ 1886817296 ^ BnLs.inLf.pn4Q.bnLO);
                 DateTime now = DateTime.UtcNow;
                 // Ticks are stored as a string value under the current user's hive, so each
                 // Windows user gets their own reminder interval.
-                DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, keyPath, valueName, (object)G3e.r3p.c3a(now.Ticks, null), RegistryValueKind.String);
+                DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, keyPath, valueName, (object)G3e.r3p.c3a(now.Ticks, null), RegistryValueKind.String);
 
                 // The callback opens the licence link when the user acts on the reminder.
                 cIgu.TIgW.UIgD(this, message, 0, new UTv.xTF.KEiY(OpenFreeLicenseReminderLink));

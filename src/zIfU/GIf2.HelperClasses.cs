@@ -117,7 +117,7 @@ namespace zIfU
 				// The key is cleared before the registry value is written and before the
 				// free-version callback runs.
 				this.app.LicenseKeySet("", InH5.AnHh.KnQX(-1141904921 ^ -1230241199 ^ BnLs.inLf.pn4Q.Nn4J));
-				DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(~-1843635351 ^ 1700895123 ^ BnLs.inLf.pn4Q.NnL8), InH5.AnHh.KnQX(693565282 ^ 752214099 ^ BnLs.inLf.pn4Q.LnL5), RegistryValueKind.String);
+				DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(~-1843635351 ^ 1700895123 ^ BnLs.inLf.pn4Q.NnL8), InH5.AnHh.KnQX(693565282 ^ 752214099 ^ BnLs.inLf.pn4Q.LnL5), RegistryValueKind.String);
 				this.methodUseFreeVersion();
 				return true;
 			}

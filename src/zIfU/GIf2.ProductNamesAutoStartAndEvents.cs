@@ -251,7 +251,7 @@ namespace zIfU
 
                     // When jIZh holds, the value is removed whatever PnDx says, so an auto-start
                     // entry never survives while this setting is in that state.
-                    DirectNShell.Registry.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.mI73(), QIBC());
+                    DirectNShell.Registry.DirectNShellRegistryTools.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.mI73(), QIBC());
 
                     return;
                 }
@@ -262,7 +262,7 @@ namespace zIfU
 
                     if (!QIOK.PnDx())
                     {
-                        DirectNShell.Registry.EI7r.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.mI73(), QIBC());
+                        DirectNShell.Registry.DirectNShellRegistryTools.DeleteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.mI73(), QIBC());
 
                         return;
                     }
@@ -271,12 +271,12 @@ namespace zIfU
 
                     // The value is rewritten only when it differs, ignoring case, so repeated
                     // calls leave the registry untouched once it is in step.
-                    if (qMW.QM4.EqualsOrdinalIgnoreCase(DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.mI73(), QIBC(), false), autoStartString))
+                    if (qMW.QM4.EqualsOrdinalIgnoreCase(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.mI73(), QIBC(), false), autoStartString))
                     {
                         return;
                     }
 
-                    DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.mI73(), QIBC(), autoStartString, RegistryValueKind.String);
+                    DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.mI73(), QIBC(), autoStartString, RegistryValueKind.String);
 
                     return;
                 }

@@ -175,7 +175,7 @@ namespace zIfU
             if (brandingAssemblyID > 0)
                 return brandingAssemblyID;
 
-            tIfA(DirectNShell.Registry.EI7r.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "BrandingAssemblyID", 0, false));
+            tIfA(DirectNShell.Registry.DirectNShellRegistryTools.JI7D(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "BrandingAssemblyID", 0, false));
             return brandingAssemblyID;
         }
 
@@ -190,7 +190,7 @@ namespace zIfU
 
             // Stored as a string value rather than a DWORD; the reader in AIf0 is expected to
             // parse it back with a default of 0.
-            DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "BrandingAssemblyID", o5T.t5X.e52(brandingAssemblyID, null), Microsoft.Win32.RegistryValueKind.String);
+            DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "BrandingAssemblyID", o5T.t5X.e52(brandingAssemblyID, null), Microsoft.Win32.RegistryValueKind.String);
         }
 
         #region Authenticated User Token

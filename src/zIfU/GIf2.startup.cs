@@ -87,7 +87,7 @@ namespace zIfU
         /// </summary>
         private Guid LIfP()
         {
-            return G9H.L9r.M9R(DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "TrayIconGuid", false));
+            return G9H.L9r.M9R(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "TrayIconGuid", false));
         }
 
         /// <summary>True while the program runs on a pro trial (jIOJ, as the licence check set it).</summary>

@@ -294,12 +294,12 @@ namespace zIfU
             // instead of the default value.
             if (MIOs.IsDefault())
             {
-                DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "LicenseKey", "", RegistryValueKind.String);
+                DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "LicenseKey", "", RegistryValueKind.String);
             }
             else
             {
                 // The value is trimmed once more before it is written.
-                DirectNShell.Registry.EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "LicenseKey", MIOs.GetValue().Trim(), RegistryValueKind.String);
+                DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "LicenseKey", MIOs.GetValue().Trim(), RegistryValueKind.String);
             }
 
             // The key is reloaded right after saving, so the free, trial and licensed properties

@@ -49,7 +49,7 @@ namespace zIfU
                         {
                             // If this registry check is true, the free key file is skipped and
                             // only a log entry is written.
-                            if (DirectNShell.Registry.EI7r.EI7u(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), InH5.AnHh.KnQX(1114268477 << 6 ^ -1399384216 ^ BnLs.inLf.pn4Q.znWL), false, true))
+                            if (DirectNShell.Registry.DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(1114268477 << 6 ^ -1399384216 ^ BnLs.inLf.pn4Q.znWL), false, true))
                             {
                                 dITI.wITl.VITc(InH5.AnHh.KnQX(1163787770 << 6 ^ 677653177 ^ BnLs.inLf.pn4Q.xn4y), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
                             }
@@ -167,7 +167,7 @@ namespace zIfU
                 var fileName = bIcc.lIcn.Combine(HI7M.cI7y(this), HI7M.sI7k());
                 dITI.wITl.VITc(InH5.AnHh.KnQX(-1909027890 >> 1 ^ -1921563199 ^ BnLs.inLf.pn4Q.An4g) + fileName, null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 //downgrade backup files
-                new HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77()).SaveSettingsToFileNoWindow(fileName);
+                new HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(fileName);
             }
             catch (Exception ex)
             {

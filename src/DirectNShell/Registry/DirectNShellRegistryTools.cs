@@ -17,7 +17,7 @@ namespace DirectNShell.Registry
     /// Tools for accessing registry keys and values, including reading and writing.
     /// BFClientTools defaults are implemented, which throw exceptions with helpful error messages and contents for debugging.
     /// </summary>
-    public static partial class EI7r
+    public static partial class DirectNShellRegistryTools
     {
 
         #region Properties

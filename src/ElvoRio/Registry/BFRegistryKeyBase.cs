@@ -35,7 +35,7 @@ namespace ElvoRio.Registry
         {
             try
             {
-                using (RegistryKey hRegistryHive = DirectNShell.Registry.EI7r.GetRegistryKey(registryHive))
+                using (RegistryKey hRegistryHive = DirectNShell.Registry.DirectNShellRegistryTools.GetRegistryKey(registryHive))
                 {
                     // Only the writable mode creates the subkey when missing; read-only mode opens
                     // it and gets null if it does not exist.

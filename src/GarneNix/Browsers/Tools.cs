@@ -74,7 +74,7 @@ namespace GarneNix.Browsers
 
                     // The association string is used as a ClassesRoot key to read the command
                     // text; an empty value throws into the catch and then into the fallback.
-                    string retProgIdValue = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.ClassesRoot, retAssocStr + Strings.KnQX("0i+.owa*\x7F#&\"~(xs"), "", true);
+                    string retProgIdValue = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.ClassesRoot, retAssocStr + Strings.KnQX("0i+.owa*\x7F#&\"~(xs"), "", true);
                     if (retProgIdValue.Length == 0) throw new Exception(Strings.KnQX(-1064210425 ^ -442040566 ^ Rs.YnLz));
 
                     ret = GetDefaultWebBrowserFilenameWORKER(retProgIdValue, Strings.KnQX(-438941767 ^ 230833001 ^ -1568676098 ^ Rs.An4g), true);
@@ -93,7 +93,7 @@ namespace GarneNix.Browsers
 
                 // The fallback reads a fixed ClassesRoot key, and an empty value throws to the
                 // outer catch, which returns "".
-                string fallbackCommand = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.ClassesRoot, Strings.KnQX(-1213342038 ^ -447546993 ^ Rs.Wn4R), "", true);
+                string fallbackCommand = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.ClassesRoot, Strings.KnQX(-1213342038 ^ -447546993 ^ Rs.Wn4R), "", true);
                 if (fallbackCommand.Length == 0) throw new Exception(Strings.KnQX(-1364189781 ^ -1255632961 ^ 1437051830 ^ Rs.TnWW));
 
                 string fallback = GetDefaultWebBrowserFilenameWORKER(fallbackCommand, Strings.KnQX(".{xst3u{y{z=8!>66wbY'\x18!,h0(i6f/\"?7'9"), true);

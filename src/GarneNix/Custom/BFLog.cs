@@ -55,11 +55,11 @@ public abstract class BFLog
             // While this flag is set, WriteLog returns at once, so logging triggered by the
             // registry reads below is dropped rather than recursing.
             IsInitializing = true;
-            SetTarget(DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, Resources.SOFTWARE_OPENSSH, Resources.TARGET, false));
+            SetTarget(DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, Resources.SOFTWARE_OPENSSH, Resources.TARGET, false));
             if (GetTarget().Length > 0)
             {
                 SetLogLevel(PT1.ETm<BFLogLevelEnum>.PTo(
-                    DirectNShell.Registry.EI7r.JI7D(BFRegistryHiveEnum.LocalMachine, Resources.SOFTWARE_OPENSSH, Resources.CodexWindowsTDHAProxyLoggingLevel, 0, false),
+                    DirectNShell.Registry.DirectNShellRegistryTools.JI7D(BFRegistryHiveEnum.LocalMachine, Resources.SOFTWARE_OPENSSH, Resources.CodexWindowsTDHAProxyLoggingLevel, 0, false),
                     BFLogLevelEnum.L0_Disabled, false));
                 SetClientLogLevel(hcf.icN.fcB(out _));
             }

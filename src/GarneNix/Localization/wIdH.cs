@@ -13,12 +13,12 @@ public string yId9(){return(currentLanguage==null?InH5.AnHh.KnQX(2134716651<<6^-
 //----------------------------------------------------------------------------------------------------
 public string LanguageCodeOrDefault{get{string savedCode=SavedLanguageCode;if(savedCode.Length>0)return(savedCode.ToLowerInvariant());return(InH5.AnHh.KnQX(2064452299<<3^-645766961^BnLs.inLf.pn4Q.SnW4).ToLowerInvariant());}}
 //----------------------------------------------------------------------------------------------------
-public string SavedLanguageCode{get{return(EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),InH5.AnHh.KnQX(-1862942099^-1370889669^BnLs.inLf.pn4Q.Gn4D),true).Trim().ToLowerInvariant());}}
+public string SavedLanguageCode{get{return(DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),InH5.AnHh.KnQX(-1862942099^-1370889669^BnLs.inLf.pn4Q.Gn4D),true).Trim().ToLowerInvariant());}}
 //----------------------------------------------------------------------------------------------------
 public bool LoadLanguagesUITHREADONLY(GIf2 bfData,BFLoadLanguageModeEnum mode,bool allowCultureCodeRegistrySave,bool showLanguagePromptWhenPreviousNotFound,bool forceThreadExitWhenNoLanguages){try{saveCultureCodeToRegistry=allowCultureCodeRegistrySave;
 // Per-user flag, false when absent. When it is set, each language file with load errors shows a
 // blocking error dialog during loading.
-showLanguageErrors=EI7r.EI7u(BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),InH5.AnHh.KnQX(2039977383^1587284723^BnLs.inLf.pn4Q.bnLO),false,false);
+showLanguageErrors=DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),InH5.AnHh.KnQX(2039977383^1587284723^BnLs.inLf.pn4Q.bnLO),false,false);
 string languagesFolder=lIcn.Combine(lIcn.gIcd(),InH5.AnHh.KnQX(-230138159^-137682890^BnLs.inLf.pn4Q.LnL5));
 lIcn.dIcS(languagesFolder,true);
 dITI.wITl.VITc(InH5.AnHh.KnQX(~2087252623^-844239634^BnLs.inLf.pn4Q.TnWW)+mode.ToString()+InH5.AnHh.KnQX(-1141904921^-2021480919^BnLs.inLf.pn4Q.SnW4)+languagesFolder,null,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-1286345664>>1^-2121724723^BnLs.inLf.pn4Q.Xn4b),InH5.AnHh.KnQX(-1436410827^-1656893669^BnLs.inLf.pn4Q.InWD),70);
@@ -122,7 +122,7 @@ catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFa
 finally{try{if(currentLanguage!=null){dITI.wITl.VITc(InH5.AnHh.KnQX(1163787770<<6^1917656511^BnLs.inLf.pn4Q.YnLz)+currentLanguage.wI6z,null,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-364667116>>3^-1007390916^BnLs.inLf.pn4Q.Gn4D),InH5.AnHh.KnQX(921100232^1134191476^BnLs.inLf.pn4Q.cn4i),341);
 // The actually chosen code is saved, not the requested one. A fallback choice therefore replaces
 // the user's saved code.
-if(saveCultureCodeToRegistry){EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),InH5.AnHh.KnQX(-603801112^-2025390581^BnLs.inLf.pn4Q.Yn4z),currentLanguage.wI6z,Microsoft.Win32.RegistryValueKind.String);}
+if(saveCultureCodeToRegistry){DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),InH5.AnHh.KnQX(-603801112^-2025390581^BnLs.inLf.pn4Q.Yn4z),currentLanguage.wI6z,Microsoft.Win32.RegistryValueKind.String);}
 if(callLanguageLoad){currentLanguage.Load(bfData);
 // If the reload did not succeed, this call runs the selection again with the same code. It cannot
 // pick that language a second time, because every matching loop skips languages that did not load
@@ -132,7 +132,7 @@ if(currentLanguage.fI6o!=BFLanguageStatusEnum.LoadedSuccessfully){SetCurrentLang
 else{dITI.wITl.VITc(InH5.AnHh.KnQX(2134716651<<6^-2061349028^BnLs.inLf.pn4Q.An4g),null,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-1862942099^-1551882457^BnLs.inLf.pn4Q.VnWg),InH5.AnHh.KnQX(282449369^196566984^BnLs.inLf.pn4Q.qnWE),334);
 // With no current language at all, the saved code is cleared to an empty string, so the next start
 // goes through system-culture detection.
-if(saveCultureCodeToRegistry){EI7r.WriteValue(BFRegistryHiveEnum.CurrentUser,EI7r.zI77(),InH5.AnHh.KnQX(27544828^197707374^BnLs.inLf.pn4Q.RnLG),"",Microsoft.Win32.RegistryValueKind.String);}}
+if(saveCultureCodeToRegistry){DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),InH5.AnHh.KnQX(27544828^197707374^BnLs.inLf.pn4Q.RnLG),"",Microsoft.Win32.RegistryValueKind.String);}}
 if(raiseThemeOrLanguageOrDpiChangedEvent){bfData.RaiseThemeOrLanguageOrDpiChangedEventUITHREADONLY(InH5.AnHh.KnQX(681608544>>1^675100808^BnLs.inLf.pn4Q.SnW4));}}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(unchecked(-1902551000+1715495205)^-1950290808^BnLs.inLf.pn4Q.xn4y),InH5.AnHh.KnQX(213156674^1248702045^BnLs.inLf.pn4Q.Yn4U),360);}}}
 //----------------------------------------------------------------------------------------------------

@@ -129,7 +129,7 @@ namespace zI7Z
                     output.AppendLine($"[{uh3.dh5.qhm(registryHive)}]");
                 }
             
-                using (var hiveKey = DirectNShell.Registry.EI7r.GetRegistryKey(registryHive))
+                using (var hiveKey = DirectNShell.Registry.DirectNShellRegistryTools.GetRegistryKey(registryHive))
                 {
                     using (var key = hiveKey.OpenSubKey(regPath, RegistryKeyPermissionCheck.ReadSubTree))
                     {
@@ -485,7 +485,7 @@ namespace zI7Z
                 if (GImg.vImr.PnDx() == false)
                 {
                     {
-                        var lastVersionRaw = DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), "lastCheckedVersion", true).Trim();
+                        var lastVersionRaw = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), "lastCheckedVersion", true).Trim();
 
                         if (lastVersionRaw.Length != 0)
                         {
@@ -509,7 +509,7 @@ namespace zI7Z
                         }
                     }
 
-                    new HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
+                    new HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
 
                     // The callback receives an empty filename when the save failed.
                     var afterExport = GIf2.JIKP;

@@ -14,7 +14,7 @@ namespace GarneNix.Tests.Start
         {
             // The name Program writes the version under (a hidden string, the same call).
             string versionName = InH5.AnHh.KnQX(-683474306 ^ -1072785975 ^ BnLs.inLf.pn4Q.fn4x);
-            DirectNShell.Registry.EI7r.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), versionName, "", Microsoft.Win32.RegistryValueKind.String);
+            DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), versionName, "", Microsoft.Win32.RegistryValueKind.String);
             string file = Path.GetTempFileName();
             try
             {
@@ -35,7 +35,7 @@ namespace GarneNix.Tests.Start
                     Assert.True(run.Main.IsCompleted);
                 }
                 Assert.Equal(MUK.DUB.GetVersionCurrentString(ElvoRio.BFPublicEnums.BFVersionFormatEnum.Raw),
-                    DirectNShell.Registry.EI7r.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.EI7r.zI77(), versionName, false));
+                    DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), versionName, false));
             }
             finally
             {

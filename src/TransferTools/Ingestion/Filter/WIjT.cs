@@ -157,12 +157,12 @@ namespace TransferTools.Ingestion.Filter
 
 		private string ReadRegistryDefault(string registryKeyName)
 		{
-			return DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, "", false);
+			return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, "", false);
 		}
 
 		private string ReadRegistryValue(string registryKeyName, string registryValueName)
 		{
-			return DirectNShell.Registry.EI7r.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, registryValueName, false);
+			return DirectNShell.Registry.DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, registryKeyName, registryValueName, false);
 		}
 
 		private IFilter LoadAndInitIFilter(string filename)

@@ -147,7 +147,7 @@ public abstract class DwmMethods {
         try {
             byte[] bytes;
             if (oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win11 || oIRR.hIR9.tIRZ() is BFOSVersionEnum.Win10) {
-                bytes = DirectNShell.Registry.EI7r.ReadValueByteArray(
+                bytes = DirectNShell.Registry.DirectNShellRegistryTools.ReadValueByteArray(
                     BFRegistryHiveEnum.CurrentUser,
                     @"Software\Microsoft\Windows\DWM",
                     @"AccentColorPalette",
@@ -202,7 +202,7 @@ public abstract class DwmMethods {
                 }
                 
                 // If the value is missing, 0 is the default, so the fallback starts from black.
-                Color themeColour = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.EI7r.RI70(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\DWM", @"ColorPrevalence", 0u, true));
+                Color themeColour = G9H.L9r.UIntToColourRGBA(DirectNShell.Registry.DirectNShellRegistryTools.RI70(BFRegistryHiveEnum.CurrentUser, @"SOFTWARE\Microsoft\Windows\DWM", @"ColorPrevalence", 0u, true));
                 // The theme colour is made opaque and blended 0.29 toward black before it is
                 // returned.
                 return EW2.WWT.oWv(Color.FromArgb(255, themeColour.R, themeColour.G, themeColour.B), Color.FromArgb(255, 0, 0, 0), 0.29m, false);
@@ -326,7 +326,7 @@ public abstract class DwmMethods {
         try {
             // The preview starts only when the AlwaysHibernateThumbnails check returns true. When
             // it returns false, nothing is activated and false is returned.
-            if (DirectNShell.Registry.EI7r.EI7u(BFRegistryHiveEnum.CurrentUser, @"Software\Microsoft\Windows\DWM", @"AlwaysHibernateThumbnails", false, true)) {
+            if (DirectNShell.Registry.DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.CurrentUser, @"Software\Microsoft\Windows\DWM", @"AlwaysHibernateThumbnails", false, true)) {
                 LogWriteLocalInfo(nameof(SafeInvokeAeroPeekDesktopEnable), @"SafeInvokeAeroPeek: " + reason);
                 // Mode 1 with no target window is the desktop preview. It pairs with the mode-1
                 // disable below.

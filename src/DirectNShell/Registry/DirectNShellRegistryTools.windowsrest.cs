@@ -1,6 +1,6 @@
 namespace DirectNShell.Registry
 {
-    public static partial class EI7r
+    public static partial class DirectNShellRegistryTools
     {
         /// <summary>A DWORD value (JI7D); valueIfNotExistsOrError when it is missing or can't be read.</summary>
         public static int GetRegistryEntryDWORD(BFRegistryHiveEnum registryHive, string regPath, string regValueName, int valueIfNotExistsOrError, bool logErrors) => JI7D(registryHive, regPath, regValueName, valueIfNotExistsOrError, logErrors);

@@ -1,6 +1,6 @@
 namespace DirectNShell.Registry
 {
-    public static partial class EI7r
+    public static partial class DirectNShellRegistryTools
     {
         /// <summary>
         /// Reads the value as a DWORD (JI7D) and tells whether it is bigger than zero; a missing

@@ -1,6 +1,6 @@
 namespace DirectNShell.Registry
 {
-    public static partial class EI7r
+    public static partial class DirectNShellRegistryTools
     {
         /// <summary>The key whose values start programs when the user signs in (each value a command line), under the current user.</summary>
         public static string mI73()

@@ -1,6 +1,6 @@
 namespace DirectNShell.Registry
 {
-    public static partial class EI7r
+    public static partial class DirectNShellRegistryTools
     {
         /// <summary>The key the proxy settings live under: the settings all products share (GlobalSettingsKey).</summary>
         public static string GetProxySettingsPath()
