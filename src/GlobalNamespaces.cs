@@ -338,7 +338,6 @@ namespace mINw { }
 namespace oIRR { }
 namespace AIkK { }
 namespace nTH { }
-namespace dIWx { }
 namespace I5A { }
 namespace Utilities { }
 namespace QUARERA_CMM_Control_Calendar_Month_SavedControls { }

@@ -7,7 +7,7 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using ElvoRio;
 using dITI;
-using dIWx;
+using GarneNix.NativeWindows;
 using FnLg;
 using FS5;
 using VALLATRO;

@@ -2,7 +2,7 @@ namespace jI0Q;
 
 using System.Collections.Generic;
 
-using dIWx;
+using GarneNix.NativeWindows;
 
 using ElvoRio;
 

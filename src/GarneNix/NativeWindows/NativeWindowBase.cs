@@ -16,7 +16,7 @@ using UTv.xTF;
 using XI11;
 using zIfU;
 
-namespace dIWx
+namespace GarneNix.NativeWindows
 {
     public partial class vIW8 : IDisposable
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-namespace dIWx
+namespace GarneNix.NativeWindows
 {
     public partial class vIW8
     {

@@ -1,4 +1,4 @@
-namespace dIWx
+namespace GarneNix.NativeWindows
 {
     public partial class vIW8
     {
