@@ -15,7 +15,7 @@ using GarneNix.Imaging;
 using mKB;
 using GraphicsTools = XIlm.RIly;
 using BFSetting = YIyE.jIyj;
-using IWindow = GarneNix.NativeWindows.vIW8;
+using IWindow = GarneNix.NativeWindows.NativeWindowBase;
 using ThemeColours = kW4.DWL;
 using ImageDrawing = QIES.RIEU;
 using CachedImage = mIj5.gIjh;

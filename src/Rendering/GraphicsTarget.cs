@@ -79,7 +79,7 @@ namespace Rendering
       return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromHwnd, new System.Nullable<nint>(), new System.Nullable<nint>( hwnd ), null );
     }
 
-    public static xIIa FromNativeWindow( GarneNix.NativeWindows.vIW8 window, System.Nullable<System.Drawing.Color> colourBackground = null )
+    public static xIIa FromNativeWindow( GarneNix.NativeWindows.NativeWindowBase window, System.Nullable<System.Drawing.Color> colourBackground = null )
     {
       return new xIIa( colourBackground, ElvoRio.BFPublicEnums.GraphicsTargetEnum.FromNativeWindow, new System.Nullable<nint>(), new System.Nullable<nint>( window.fIuq() ), null );
     }

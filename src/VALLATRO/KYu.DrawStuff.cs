@@ -448,7 +448,7 @@ public partial class KYu
         /// <summary>
         /// Outlines the whole window area starting at 0,0.
         /// </summary>
-        public bool DrawRectangle(SKColor colour, GarneNix.NativeWindows.vIW8 window, int thickness, int roundedCornerRadius = 0, bool allowBlending = true)
+        public bool DrawRectangle(SKColor colour, GarneNix.NativeWindows.NativeWindowBase window, int thickness, int roundedCornerRadius = 0, bool allowBlending = true)
         {
             return DrawRectangle(colour, new BFRectangle(0, 0, window.Width, window.Height), thickness, roundedCornerRadius, allowBlending);
         }
@@ -508,7 +508,7 @@ public partial class KYu
         /// <summary>
         /// Fills the whole window area starting at 0,0.
         /// </summary>
-        public bool DrawFilledRectangle(SKColor colour, GarneNix.NativeWindows.vIW8 window, int roundedCornerRadius = 0, bool allowBlending = true)
+        public bool DrawFilledRectangle(SKColor colour, GarneNix.NativeWindows.NativeWindowBase window, int roundedCornerRadius = 0, bool allowBlending = true)
         {
             return DrawFilledRectangle(colour, new BFRectangle(0, 0, window.Width, window.Height), roundedCornerRadius, allowBlending);
         }

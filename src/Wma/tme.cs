@@ -164,7 +164,7 @@ namespace Wma
         }
 
         [Gca]
-        public static string Imb(GarneNix.NativeWindows.vIW8 window)
+        public static string Imb(GarneNix.NativeWindows.NativeWindowBase window)
         {
             return window != null ? window.ToString() : "null";
         }

@@ -13,7 +13,7 @@ namespace bul
     using System.Windows.Forms;
     using static ElvoRio.BFNativeEnums;
     using BaseForm2 = ValtaRel.ThemedForm;
-    using MainWindow = GarneNix.NativeWindows.vIW8;
+    using MainWindow = GarneNix.NativeWindows.NativeWindowBase;
     using COLORREF_RGBA = ElvoRio.BFNativeStructs.COLORREF_RGBA;
 
     #endregion using...

@@ -36,7 +36,7 @@ using static sIbB.CIbs;
 /// <summary>
 /// The base class of all windows (popup forms, normal non-resizable forms, and fully resizable forms)
 /// </summary>
-public abstract partial class LayeredWindowBase : vIW8
+public abstract partial class LayeredWindowBase : NativeWindowBase
 {
     #region Public Subclasses
 
@@ -78,7 +78,7 @@ public abstract partial class LayeredWindowBase : vIW8
         /// One flag per child, in the order they were marked. These are only released when Dispose
         /// runs.
         /// </summary>
-        private readonly List<vIW8.xEwL> m_closingFlags;
+        private readonly List<NativeWindowBase.xEwL> m_closingFlags;
 
         /// <summary>
         /// Marks all child windows of the given window as about to be closed

@@ -23,7 +23,7 @@ namespace zIfU
                     false,
                     true
                     );
-            PIKG = new List<GarneNix.NativeWindows.vIW8>();
+            PIKG = new List<GarneNix.NativeWindows.NativeWindowBase>();
             JIKP = null;
             CIKb = null;
             uIOS = new ThreadLocal<object>(() => null);

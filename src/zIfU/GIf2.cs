@@ -28,7 +28,7 @@ namespace zIfU
         private readonly ElvoRio.BFPublicEnums.BFProductID MIK8;
         private static GIf2 SIKx;
         internal static readonly UIiP.GIiG hIKo;
-        internal static readonly System.Collections.Generic.List<GarneNix.NativeWindows.vIW8> PIKG;
+        internal static readonly System.Collections.Generic.List<GarneNix.NativeWindows.NativeWindowBase> PIKG;
         public static GIf2.JEp2 JIKP;
         public static GIf2.sEpU CIKb;
         public readonly pI31.fI3k eIKz;

@@ -18,7 +18,7 @@ using zIfU;
 
 namespace GarneNix.NativeWindows
 {
-    public partial class vIW8 : IDisposable
+    public partial class NativeWindowBase : IDisposable
     {
         /// <summary>
         /// Set the out value to nonzero to make that value the window procedure's result and skip
@@ -33,11 +33,11 @@ namespace GarneNix.NativeWindows
         /// </summary>
         public class LayoutSuspension : IDisposable
         {
-            private readonly vIW8 owner;
+            private readonly NativeWindowBase owner;
 
             private ElvoRio.BFSize initialSize;
 
-            internal LayoutSuspension(vIW8 window)
+            internal LayoutSuspension(NativeWindowBase window)
             {
                 znLS.zY7Q();
                 initialSize = ElvoRio.BFSize.Empty;
@@ -96,7 +96,7 @@ namespace GarneNix.NativeWindows
 
         public bool AllowClose;
 
-        private vIW8 parentWindow;
+        private NativeWindowBase parentWindow;
 
         private bool handleDpiChanges;
 
@@ -320,12 +320,12 @@ namespace GarneNix.NativeWindows
             redirectMouseWheelToChildren = value;
         }
 
-        public vIW8 GetParentWindow()
+        public NativeWindowBase GetParentWindow()
         {
             return parentWindow;
         }
 
-        public void SetParentWindow(vIW8 value)
+        public void SetParentWindow(NativeWindowBase value)
         {
             parentWindow = value;
         }
@@ -450,7 +450,7 @@ namespace GarneNix.NativeWindows
         /// Registers a window class unique to this instance, creates the window on the calling
         /// thread and records that thread. All later messages and invokes run on that thread.
         /// </summary>
-        public vIW8(GIf2 application, bool messageOnly, string name, string title, ElvoRio.BFRectangle windowBounds, ElvoRio.BFPublicEnums.BFWindowStyle style = ElvoRio.BFPublicEnums.BFWindowStyle.NULL__WS_OVERLAPPED__TILED, ElvoRio.BFPublicEnums.BFWindowStyleEx exStyle = ElvoRio.BFPublicEnums.BFWindowStyleEx.NULL__WS_EX_LEFT__LTRREADING__RIGHTSCROLLBAR, ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum classStyle = ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum.NULL, vIW8 windowParent = null, IntPtr? parentHandle = null, ElvoRio.BFPublicEnums.BFShowMouseCursorEnum showMouseCursor = ElvoRio.BFPublicEnums.BFShowMouseCursorEnum.ShowMouseCursor, IntPtr? cursor = null, bool enableDoubleClicks = false, string nameSuffix = "")
+        public NativeWindowBase(GIf2 application, bool messageOnly, string name, string title, ElvoRio.BFRectangle windowBounds, ElvoRio.BFPublicEnums.BFWindowStyle style = ElvoRio.BFPublicEnums.BFWindowStyle.NULL__WS_OVERLAPPED__TILED, ElvoRio.BFPublicEnums.BFWindowStyleEx exStyle = ElvoRio.BFPublicEnums.BFWindowStyleEx.NULL__WS_EX_LEFT__LTRREADING__RIGHTSCROLLBAR, ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum classStyle = ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum.NULL, NativeWindowBase windowParent = null, IntPtr? parentHandle = null, ElvoRio.BFPublicEnums.BFShowMouseCursorEnum showMouseCursor = ElvoRio.BFPublicEnums.BFShowMouseCursorEnum.ShowMouseCursor, IntPtr? cursor = null, bool enableDoubleClicks = false, string nameSuffix = "")
         {
             znLS.zY7Q();
             instanceId = oIjj.IIjI.sIjE(null);
@@ -2212,7 +2212,7 @@ namespace GarneNix.NativeWindows
                                 return IntPtr.Zero;
                             }
                             // lastMousePosition is static, so it holds the last position seen by
-                            // any vIW8. A move to the position already recorded is
+                            // any NativeWindowBase. A move to the position already recorded is
                             // dropped before any hover handling.
                             if (WFT.nFX.aFr(out ElvoRio.BFPoint mousePosition))
                             {
@@ -2490,7 +2490,7 @@ namespace GarneNix.NativeWindows
         /// <summary>
         /// lastMousePosition is shared by every instance.
         /// </summary>
-        static vIW8()
+        static NativeWindowBase()
         {
             znLS.zY7Q();
             lastMousePosition = ElvoRio.BFPoint.Empty;

@@ -1,6 +1,6 @@
 namespace GarneNix.NativeWindows
 {
-    public partial class vIW8
+    public partial class NativeWindowBase
     {
         /// <summary>The window's handle (GetHandle), as the drawing and text helpers read it.</summary>
         public nint fIuq() => GetHandle();

@@ -3,10 +3,10 @@ using System.Threading;
 
 namespace GarneNix.NativeWindows
 {
-    public partial class vIW8
+    public partial class NativeWindowBase
     {
         /// <summary>The parent window (GetParentWindow), under the name the layered windows call.</summary>
-        public vIW8 bIuk() => GetParentWindow();
+        public NativeWindowBase bIuk() => GetParentWindow();
 
         /// <summary>A value scaled to the window's monitor (ScaleValue).</summary>
         public int qIuI(int value, bool round = true) => ScaleValue(value, round);
@@ -87,9 +87,9 @@ namespace GarneNix.NativeWindows
         /// </summary>
         public partial class xEwL : IDisposable
         {
-            private vIW8 window;
+            private NativeWindowBase window;
 
-            public xEwL(vIW8 window)
+            public xEwL(NativeWindowBase window)
             {
                 this.window = window;
                 Interlocked.Increment(ref window.closingFlagCount);
@@ -97,7 +97,7 @@ namespace GarneNix.NativeWindows
 
             public void Dispose()
             {
-                vIW8 w = Interlocked.Exchange(ref window, null);
+                NativeWindowBase w = Interlocked.Exchange(ref window, null);
                 if (w != null)
                 {
                     Interlocked.Decrement(ref w.closingFlagCount);
