@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 
-namespace EjMa {
+namespace GarneNix.Tray {
 	public sealed partial class djMe : IDisposable {
 		public delegate void FnU3(djMe notifyIcon, MouseButtons mouseButtons, System.Drawing.Point? point);
 

@@ -1,4 +1,4 @@
-namespace EjMa
+namespace GarneNix.Tray
 {
     public sealed partial class djMe
     {

@@ -1,4 +1,4 @@
-namespace EjMa
+namespace GarneNix.Tray
 {
     /// <summary>The members the startup object (zIfU.GIf2) sets the tray icon up with.</summary>
     public sealed partial class djMe
