@@ -256,7 +256,7 @@ namespace zIfU
             return MIOb != null;
         }
 
-        public void TrayIconSetupUITHREADONLY(yC6.kCY nativeContextMenu, bool allowIconDoubleClick, bool automaticallyShowTrayMenuOnRightClick, GarneNix.Tray.djMe.FnU3 methodMouseClick, GarneNix.Tray.djMe.FnU3 methodMouseDoubleClick)
+        public void TrayIconSetupUITHREADONLY(yC6.kCY nativeContextMenu, bool allowIconDoubleClick, bool automaticallyShowTrayMenuOnRightClick, GarneNix.Tray.TrayNotifyIcon.FnU3 methodMouseClick, GarneNix.Tray.TrayNotifyIcon.FnU3 methodMouseDoubleClick)
         {
             try
             {
@@ -286,7 +286,7 @@ namespace zIfU
 
                 dITI.wITl.VITc("Setting up tray for menuItem " + ehG.zho.Ghz(contextMenuItem), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important);
 
-                MIOb = new GarneNix.Tray.djMe(this, contextMenuItem, allowIconDoubleClick, automaticallyShowTrayMenuOnRightClick, false);
+                MIOb = new GarneNix.Tray.TrayNotifyIcon(this, contextMenuItem, allowIconDoubleClick, automaticallyShowTrayMenuOnRightClick, false);
                 TrayIconSetIconDefaultUITHREADONLY();
                 TrayIconSetVisibleUITHREADONLY(true);
 

@@ -92,9 +92,9 @@ namespace zIfU
         public readonly hIMT.TIMd<GIf2.iEpQ> WIOo;
         private readonly UIiP.GIiG BIOG;
         private Random DIOP;
-        internal GarneNix.Tray.djMe MIOb;
-        internal GarneNix.Tray.djMe.FnU3 lIOz;
-        internal GarneNix.Tray.djMe.FnU3 yI7l;
+        internal GarneNix.Tray.TrayNotifyIcon MIOb;
+        internal GarneNix.Tray.TrayNotifyIcon.FnU3 lIOz;
+        internal GarneNix.Tray.TrayNotifyIcon.FnU3 yI7l;
         private readonly pI31.fI3k lI7I;
         private static GIf2 KnPk;
 

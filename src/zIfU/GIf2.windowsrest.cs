@@ -50,13 +50,13 @@ namespace zIfU
     public partial class GIf2
     {
         /// <summary>The handler of a click on the tray icon (lIOz); null when none is set.</summary>
-        public GarneNix.Tray.djMe.FnU3 NotifyIconClickHandler => lIOz;
+        public GarneNix.Tray.TrayNotifyIcon.FnU3 NotifyIconClickHandler => lIOz;
 
         /// <summary>The handler of a double click on the tray icon (yI7l), taken for a click when there is no click handler.</summary>
-        public GarneNix.Tray.djMe.FnU3 FallbackClickHandler => yI7l;
+        public GarneNix.Tray.TrayNotifyIcon.FnU3 FallbackClickHandler => yI7l;
 
         /// <summary>The program's tray icon (MIOb); null until TrayIconSetupUITHREADONLY made it.</summary>
-        public GarneNix.Tray.djMe TrayIconHost => MIOb;
+        public GarneNix.Tray.TrayNotifyIcon TrayIconHost => MIOb;
 
         /// <summary>The title of the program's tray notifications: the product's title.</summary>
         public string GetNotificationTitle() => mINw.rIN1.PIfn(pIsl(), nameof(GetNotificationTitle));

@@ -9,7 +9,7 @@ namespace zIfU
 {
     public partial class GIf2 : IDisposable
     {
-    private void TrayIconGUIThread_BalloonTipClickedUITHREADONLY(GarneNix.Tray.djMe notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
+    private void TrayIconGUIThread_BalloonTipClickedUITHREADONLY(GarneNix.Tray.TrayNotifyIcon notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
     {
         try
         {
@@ -46,7 +46,7 @@ namespace zIfU
 			dITI.wITl.VITc("", ex);
 		}
     }
-    private void TrayIconGUIThread_BalloonTipClosedUITHREADONLY(GarneNix.Tray.djMe notifyIcon)
+    private void TrayIconGUIThread_BalloonTipClosedUITHREADONLY(GarneNix.Tray.TrayNotifyIcon notifyIcon)
     {
         try
         {
@@ -75,7 +75,7 @@ namespace zIfU
 			dITI.wITl.VITc("", ex);
 		}
     }
-    private void TrayIconGUIThread_MouseClickUITHREADONLY(GarneNix.Tray.djMe notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
+    private void TrayIconGUIThread_MouseClickUITHREADONLY(GarneNix.Tray.TrayNotifyIcon notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
     {
         try
         {
@@ -94,7 +94,7 @@ namespace zIfU
 			dITI.wITl.VITc("", ex);
 		}
     }
-    private void TrayIconGUIThread_MouseDoubleClickUITHREADONLY(GarneNix.Tray.djMe notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
+    private void TrayIconGUIThread_MouseDoubleClickUITHREADONLY(GarneNix.Tray.TrayNotifyIcon notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
     {
         try
         {

@@ -6,16 +6,16 @@ using ElvoRio;
 using BFClientTools.BFPublicEnums;
 
 namespace GarneNix.Tray {
-	public sealed partial class djMe : IDisposable {
-		public delegate void FnU3(djMe notifyIcon, MouseButtons mouseButtons, System.Drawing.Point? point);
+	public sealed partial class TrayNotifyIcon : IDisposable {
+		public delegate void FnU3(TrayNotifyIcon notifyIcon, MouseButtons mouseButtons, System.Drawing.Point? point);
 
-		public delegate void NotifyIconHandler(djMe notifyIcon);
+		public delegate void NotifyIconHandler(TrayNotifyIcon notifyIcon);
 
 		private static readonly uint taskbarCreatedMessage = BFNativeMethods.RegisterWindowMessage("TaskbarCreated");
 		internal class NotifyIconNativeWindow : NativeWindow {
-			private readonly djMe owner;
+			private readonly TrayNotifyIcon owner;
 			private GCHandle gcHandle;
-			internal NotifyIconNativeWindow(djMe owner) {
+			internal NotifyIconNativeWindow(TrayNotifyIcon owner) {
 				this.owner = owner;
 			}
 			public void SetPinned(bool pinned) {
@@ -65,7 +65,7 @@ namespace GarneNix.Tray {
 
 		private bool visible;
 
-		private readonly UIiP.GIiG updateLock = new UIiP.GIiG(nameof(djMe), null, false, true);
+		private readonly UIiP.GIiG updateLock = new UIiP.GIiG(nameof(TrayNotifyIcon), null, false, true);
 		public readonly Guid Id = Guid.Empty;
 		internal NotifyIconNativeWindow nativeWindow;
 		private TIeT.AIeX doubleClickTimer;
@@ -152,12 +152,12 @@ namespace GarneNix.Tray {
 				UpdateIcon("ExplorerVisible");
 			}
 		}
-		public djMe(zIfU.GIf2 appInfo, Guid id, bool doubleClickEnabled, bool showContextMenuOnRightClick, bool useIdAsIs = false) {
+		public TrayNotifyIcon(zIfU.GIf2 appInfo, Guid id, bool doubleClickEnabled, bool showContextMenuOnRightClick, bool useIdAsIs = false) {
 			Id = id;
 			// An empty GUID cannot serve as a shell icon identity under NIF_GUID, so one is
 			// generated and the case is logged as a failure.
 			if (Id == Guid.Empty) {
-				dITI.wITl.VITc($"{nameof(djMe)} Id was empty", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", ".ctor", 104);
+				dITI.wITl.VITc($"{nameof(TrayNotifyIcon)} Id was empty", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", ".ctor", 104);
 				Id = oIjj.IIjI.sIjE(default(DateTime?));
 			}
 			if (!useIdAsIs) {
@@ -166,12 +166,12 @@ namespace GarneNix.Tray {
 				// value differs.
 				Id = new Guid(rIjc.XIjn.GetHashMD5(ehG.zho.Ghz(Id) + "_" + bIcc.lIcn.FIcY(), Encoding.Unicode));
 			}
-			dITI.wITl.VITc($"{nameof(djMe)} Id Set=" + ehG.zho.Ghz(Id), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", ".ctor", 112);
+			dITI.wITl.VITc($"{nameof(TrayNotifyIcon)} Id Set=" + ehG.zho.Ghz(Id), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", ".ctor", 112);
 			DoubleClickEnabled = doubleClickEnabled;
 			ShowContextMenuOnRightClick = showContextMenuOnRightClick;
 			text = appInfo.SIBf();
 			nativeWindow = new NotifyIconNativeWindow(this);
-			UpdateIcon($"{nameof(djMe)} constructor");
+			UpdateIcon($"{nameof(TrayNotifyIcon)} constructor");
 		}
 
 		public void Dispose() {
@@ -299,7 +299,7 @@ namespace GarneNix.Tray {
 								dITI.wITl.VITc($"UpdateIcon NIM_MODIFY Fail Reason={reason} IconText={Text}", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", nameof(UpdateIcon), 281);
 								return;
 							}
-							dITI.wITl.VITc($"{nameof(djMe)}.{nameof(UpdateIcon)} called NIM_MODIFY Reason={reason} IconText={Text}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "GarneNix", nameof(UpdateIcon), 277);
+							dITI.wITl.VITc($"{nameof(TrayNotifyIcon)}.{nameof(UpdateIcon)} called NIM_MODIFY Reason={reason} IconText={Text}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "GarneNix", nameof(UpdateIcon), 277);
 							return;
 						}
 						// A delete before the add clears any entry left under the same GUID, since
@@ -314,7 +314,7 @@ namespace GarneNix.Tray {
 						// old callback format that WndProc does not decode.
 						BFNativeMethods.Shell_NotifyIcon(BFNativeEnums.ShellNotifyIconMessage.NIM_SETVERSION, ref d);
 						IsAdded = true;
-						dITI.wITl.VITc($"{nameof(djMe)}.{nameof(UpdateIcon)} called ADD Reason={reason} IconText={Text}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "GarneNix", nameof(UpdateIcon), 266);
+						dITI.wITl.VITc($"{nameof(TrayNotifyIcon)}.{nameof(UpdateIcon)} called ADD Reason={reason} IconText={Text}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "GarneNix", nameof(UpdateIcon), 266);
 						return;
 					}
 					if (IsAdded) {
@@ -322,7 +322,7 @@ namespace GarneNix.Tray {
 							dITI.wITl.VITc($"UpdateIcon NIM_DELETE Fail Reason={reason} IconText={Text}", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", nameof(UpdateIcon), 295);
 							return;
 						}
-						dITI.wITl.VITc($"{nameof(djMe)}.{nameof(UpdateIcon)} called HIDE. Reason={reason} IconText={Text}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "GarneNix", nameof(UpdateIcon), 290);
+						dITI.wITl.VITc($"{nameof(TrayNotifyIcon)}.{nameof(UpdateIcon)} called HIDE. Reason={reason} IconText={Text}", null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L2_Detailed, true, true, "GarneNix", nameof(UpdateIcon), 290);
 						IsAdded = false;
 						return;
 					}
@@ -426,7 +426,7 @@ namespace GarneNix.Tray {
 				dITI.wITl.VITc("_doubleclickTimeHOOK=" + vyB.xys.hyK(num, null), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", nameof(WndProc_MouseUp), 431);
 				// The single click is raised only when the timer expires without a second click,
 				// so MouseClick always arrives late by up to the double-click time.
-				doubleClickTimer = TIeT.AIeX.Start(zIfU.GIf2.xIsT(), FS5.cSh.OSi(num), $"{nameof(djMe)}.{nameof(WndProc_MouseUp)}", new UTv.xTF.KEiY(() => OnMouseClick(mouseButtons, point)));
+				doubleClickTimer = TIeT.AIeX.Start(zIfU.GIf2.xIsT(), FS5.cSh.OSi(num), $"{nameof(TrayNotifyIcon)}.{nameof(WndProc_MouseUp)}", new UTv.xTF.KEiY(() => OnMouseClick(mouseButtons, point)));
 			} catch (Exception ex) {
 				dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", nameof(WndProc_MouseUp), 436);
 			}

@@ -1,6 +1,6 @@
 namespace GarneNix.Tray
 {
-    public sealed partial class djMe
+    public sealed partial class TrayNotifyIcon
     {
         /// <summary>The hidden window the shell sends the icon's messages to.</summary>
         public NativeWindow MessageWindow => nativeWindow;
