@@ -33,7 +33,7 @@ namespace FileSearch
             if (searchFolders) flags = FINDEX_SEARCH_OPS.FindExSearchLimitToDirectories;
             Handle = BFNativeMethods.FindFirstFileEx(path + InH5.AnHh.KnQX(-1093591618 ^ -2140186642 ^ BnLs.inLf.pn4Q.Gn4D), level, out w32fd, flags, IntPtr.Zero, buffer);
             // Both zero and the invalid-handle value count as failure.
-            if (Handle != IntPtr.Zero && Handle != KIQt.qIQV.LILl)
+            if (Handle != IntPtr.Zero && Handle != KIQt.NativeValues.LILl)
             {
                 return;
             }

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace KIQt
 {
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public abstract class qIQV
+    public abstract class NativeValues
     {
         public static readonly Guid EIQ8;
         public static readonly nint ZeroHandle;
@@ -37,12 +37,12 @@ namespace KIQt
 		public static readonly nint DpiAwarenessContextPerMonitorAwareV2;
 		public static readonly nint DpiAwarenessContextUnawareGdiScaled;
 
-		private static qIQV instance;
+		private static NativeValues instance;
 
 		/// <summary>
 		/// FnLg.znLS.zY7Q runs before any field is set, so EIQ8's text lookup comes after it.
 		/// </summary>
-		static qIQV()
+		static NativeValues()
         {
             FnLg.znLS.zY7Q();
             // The Guid constructor throws FormatException if the decoded text is not a valid GUID,
@@ -113,7 +113,7 @@ namespace KIQt
             return instance == null;
         }
 
-        internal static qIQV GetInstance()
+        internal static NativeValues GetInstance()
         {
             return instance;
         }

@@ -25,7 +25,7 @@ namespace GarneNix.Locations
         {
             try
             {
-                HResultCodesEnum ret = BFNativeMethods.SHGetKnownFolderPath(KIQt.qIQV.EIQ8,
+                HResultCodesEnum ret = BFNativeMethods.SHGetKnownFolderPath(KIQt.NativeValues.EIQ8,
                     SHGetKnownFolderPathFlags.KF_FLAG_DEFAULT, IntPtr.Zero, out IntPtr wszPath);
 
                 Melvorix.ExceptionHelper.RsC(ret, "", "");
