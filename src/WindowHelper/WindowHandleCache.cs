@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 
-namespace vIPc
+namespace WindowHelper
 {
     public class HIPn
     {

@@ -170,12 +170,12 @@ public partial class GIf2 : IDisposable
         kIOD = a;
     }
 
-    public vIPc.HIPn mIsP()
+    public WindowHelper.HIPn mIsP()
     {
         return vIOC;
     }
 
-    private void gIsb(vIPc.HIPn a)
+    private void gIsb(WindowHelper.HIPn a)
     {
         vIOC = a;
     }

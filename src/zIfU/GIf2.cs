@@ -57,7 +57,7 @@ namespace zIfU
         private Wgb.ugP fIOW;
         private dHj.dHI tIOu;
         private GarneNix.CommandLine.AppCommandLine kIOD;
-        private vIPc.HIPn vIOC;
+        private WindowHelper.HIPn vIOC;
         private UIa5.hIah pIO0;
         private IIaM.pIai eIOA;
         private GIf2.eEp9 jIO9;
