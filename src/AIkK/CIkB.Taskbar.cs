@@ -399,7 +399,7 @@ namespace AIkK
         /// </summary>
         /// <param name="monitorBounds">Rectangle position of the secondary taskbar's monitor.</param>
         [zcq.Gca]
-        public static nint GetWindowsTaskbarSecondaryHandle ( WindowHelper.HIPn windowEnum, System.Drawing.Rectangle monitorBounds )
+        public static nint GetWindowsTaskbarSecondaryHandle ( WindowHelper.WindowHandleCache windowEnum, System.Drawing.Rectangle monitorBounds )
         {
             // Get Window List
             try

@@ -6,7 +6,7 @@ using BFClientTools.BFPublicEnums;
 
 namespace WindowHelper
 {
-    public class HIPn
+    public class WindowHandleCache
     {
         #region CLASS VARIABLES
 
@@ -25,7 +25,7 @@ namespace WindowHelper
 
         #region CONSTRUCTION/DESTRUCTION
 
-        internal HIPn()
+        internal WindowHandleCache()
         {
 
             handleLock = new UIiP.GIiG("HIPnonFLock", null, false, true); //we don't lock application-wide on GIP s

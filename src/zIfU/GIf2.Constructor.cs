@@ -190,7 +190,7 @@ namespace zIfU
             kIsM(new aIRq.lIRa(this));
             hIsw(new wIdH.VIdr(propertyReplacementType));
             lIsm(aIvs.pIvf.Create(this, InH5.AnHh.KnQX(263086578 ^ 1913956933 ^ BnLs.inLf.pn4Q.Wn4G)));
-            gIsb(new WindowHelper.HIPn());
+            gIsb(new WindowHelper.WindowHandleCache());
             mIst(new dHj.dHI(this));
             kIso(new GarneNix.CommandLine.AppCommandLine(commandLineOverrideNonCommandAsCommand, ""));
             PIs5(new LI1q.HI1a());

@@ -170,12 +170,12 @@ public partial class GIf2 : IDisposable
         kIOD = a;
     }
 
-    public WindowHelper.HIPn mIsP()
+    public WindowHelper.WindowHandleCache mIsP()
     {
         return vIOC;
     }
 
-    private void gIsb(WindowHelper.HIPn a)
+    private void gIsb(WindowHelper.WindowHandleCache a)
     {
         vIOC = a;
     }

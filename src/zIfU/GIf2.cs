@@ -57,7 +57,7 @@ namespace zIfU
         private Wgb.ugP fIOW;
         private dHj.dHI tIOu;
         private GarneNix.CommandLine.AppCommandLine kIOD;
-        private WindowHelper.HIPn vIOC;
+        private WindowHelper.WindowHandleCache vIOC;
         private UIa5.hIah pIO0;
         private IIaM.pIai eIOA;
         private GIf2.eEp9 jIO9;
