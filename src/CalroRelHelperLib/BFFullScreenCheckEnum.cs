@@ -38,7 +38,7 @@ namespace DIl9
         private readonly hIgO.fIgK[] monitors;
 
         public readonly bool Success;
-        internal readonly List<wIlW.dIl4> SIli;
+        internal readonly List<wIlW.WindowLastInfoHelper> SIli;
         public Rectangle MonitorsFull;
         private readonly nint desktopWindow;
 
@@ -50,7 +50,7 @@ namespace DIl9
 
         public kIlA(zIfU.GIf2 app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
         {
-            SIli = new List<wIlW.dIl4>();
+            SIli = new List<wIlW.WindowLastInfoHelper>();
             MonitorsFull = Rectangle.Empty;
             desktopWindow = IntPtr.Zero;
             try
@@ -443,7 +443,7 @@ namespace DIl9
                     return;
                 }
             }
-            SIli.Add(new wIlW.dIl4(windowHandle, windowClass, rect, reason));
+            SIli.Add(new wIlW.WindowLastInfoHelper(windowHandle, windowClass, rect, reason));
         }
 
         private bool RectFillsMonitor(Rectangle rect, Rectangle monitorRect, string windowClass)

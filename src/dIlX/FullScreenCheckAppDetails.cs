@@ -2,9 +2,9 @@ namespace dIlX
 {
     /// <summary>
     /// One window that covers a monitor, as the full-screen check lists it: the window details the
-    /// check (DIl9.kIlA) keeps (wIlW.dIl4) under the names the full-screen helper reads.
+    /// check (DIl9.kIlA) keeps (wIlW.WindowLastInfoHelper) under the names the full-screen helper reads.
     /// </summary>
-    public class FullScreenCheckAppDetails : wIlW.dIl4
+    public class FullScreenCheckAppDetails : wIlW.WindowLastInfoHelper
     {
         public FullScreenCheckAppDetails(IntPtr handle, string windowClass, Rectangle boundsIncludingBorders, BFFullScreenReasonEnum reason)
             : base(handle, windowClass, boundsIncludingBorders, reason)
@@ -14,7 +14,7 @@ namespace dIlX
         /// <summary>The window.</summary>
         public IntPtr Handle => jIlu;
 
-        /// <summary>The window's class (kept by dIl4 in WindowTitle).</summary>
+        /// <summary>The window's class (kept by WindowLastInfoHelper in WindowTitle).</summary>
         public string WindowClass => WindowTitle;
 
         /// <summary>The window's rectangle with its borders.</summary>

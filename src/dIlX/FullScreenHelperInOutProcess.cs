@@ -35,7 +35,7 @@ namespace dIlX
                 var check = new DIl9.kIlA(bfData, () => bfData.NIsy().GetMonitorsTHROWS(BFGetMonitorsSortModeEnum.SortByDeviceID, BFGetMonitorsBoundsModeEnum.IgnoreDuplicateBounds, BFGetMonitorsSplitsModeEnum.NoSplits, BFGetMonitorsAttachedModeEnum.ShowAttachedOnly, BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors),
                     methodCheckCompatibilityRules == null ? (DIl9.kIlA.CheckCompatibilityRulesHandler)((c, h, p, w, m) => false) : methodCheckCompatibilityRules.Invoke);
                 IsValid = check.Success;
-                foreach (wIlW.dIl4 window in check.SIli)
+                foreach (wIlW.WindowLastInfoHelper window in check.SIli)
                 {
                     DetectFullScreenCachedResults.Add(new FullScreenCheckAppDetails(window.jIlu, window.WindowTitle, window.WindowRect, window.Reason));
                 }

@@ -9,14 +9,14 @@ namespace wIlW
     /// Immutable snapshot: every field is readonly and set once in the constructor, so a logged
     /// entry cannot change after capture.
     /// </summary>
-    public partial class dIl4
+    public partial class WindowLastInfoHelper
     {
         public readonly IntPtr jIlu = IntPtr.Zero;
         public readonly string WindowTitle = "";
         public readonly Rectangle WindowRect;
         public readonly BFPublicEnums.BFFullScreenReasonEnum Reason;
 
-        public dIl4(IntPtr windowHandle, string windowTitle, Rectangle rect, BFPublicEnums.BFFullScreenReasonEnum reason)
+        public WindowLastInfoHelper(IntPtr windowHandle, string windowTitle, Rectangle rect, BFPublicEnums.BFFullScreenReasonEnum reason)
         {
             jIlu = windowHandle;
             WindowTitle = windowTitle;
