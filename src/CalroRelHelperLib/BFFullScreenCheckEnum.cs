@@ -7,7 +7,7 @@ using UIiP;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 
-namespace DIl9
+namespace CalroRelHelperLib
 {
     public class kIlA
     {

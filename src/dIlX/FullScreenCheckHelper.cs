@@ -7,7 +7,7 @@ using aIRq;
 using ElvoRio;
 using BFTools;
 using dITI;
-using DIl9;
+using CalroRelHelperLib;
 using FIb3;
 using GaH;
 using HIo5;
