@@ -9,10 +9,10 @@ using BFClientTools.BFPublicEnums;
 
 namespace CalroRelHelperLib
 {
-    public class kIlA
+    public class BFFullScreenCheckEnum
     {
         public delegate hIgO.fIgK[] GetMonitorsHandler();
-        public delegate bool CheckCompatibilityRulesHandler(kIlA bfFullScreenCheckEnum, IntPtr windowHandle, string processPath, string windowClass, Rectangle monitorsFull);
+        public delegate bool CheckCompatibilityRulesHandler(BFFullScreenCheckEnum bfFullScreenCheckEnum, IntPtr windowHandle, string processPath, string windowClass, Rectangle monitorsFull);
 
         public static bool fIlK(string windowName) => qMW.QM4.EqualsOrdinalIgnoreCase(windowName, new[]
         {
@@ -42,13 +42,13 @@ namespace CalroRelHelperLib
         public Rectangle MonitorsFull;
         private readonly nint desktopWindow;
 
-        static kIlA()
+        static BFFullScreenCheckEnum()
         {
-            monitorsLock = new UIiP.GIiG(nameof(kIlA), null, false, true);
+            monitorsLock = new UIiP.GIiG(nameof(BFFullScreenCheckEnum), null, false, true);
             lastMonitors = null;
         }
 
-        public kIlA(zIfU.GIf2 app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
+        public BFFullScreenCheckEnum(zIfU.GIf2 app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
         {
             SIli = new List<wIlW.WindowLastInfoHelper>();
             MonitorsFull = Rectangle.Empty;
@@ -62,7 +62,7 @@ namespace CalroRelHelperLib
                     // A successful read is cached under the shared lock so a later instance whose
                     // read fails can fall back to it.
                     monitors = getMonitors();
-                    using (monitorsLock.Lock(nameof(kIlA), null))
+                    using (monitorsLock.Lock(nameof(BFFullScreenCheckEnum), null))
                     {
                         lastMonitors = monitors;
                     }
@@ -76,7 +76,7 @@ namespace CalroRelHelperLib
                         throw new Exception("Failed to retrieve monitor data.");
                     }
                     dITI.wITl.VITc("Failed to retrieve monitor data, using the previous monitor data.", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                    using (monitorsLock.Lock(nameof(kIlA), null))
+                    using (monitorsLock.Lock(nameof(BFFullScreenCheckEnum), null))
                     {
                         monitors = lastMonitors;
                     }

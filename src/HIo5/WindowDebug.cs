@@ -96,7 +96,7 @@ namespace HIo5
                     return false;
                 }
 
-                if (CalroRelHelperLib.kIlA.fIlK(className))
+                if (CalroRelHelperLib.BFFullScreenCheckEnum.fIlK(className))
                 {
                     reason = string.Concat(InH5.AnHh.KnQX(50030686 ^ 1561727477 ^ BnLs.inLf.pn4Q.FnLq), className);
                     return false;

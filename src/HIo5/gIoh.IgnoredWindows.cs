@@ -192,7 +192,7 @@ public abstract partial class gIoh
                     return true;
                 }
 
-                if (CalroRelHelperLib.kIlA.fIlK(windowClass))
+                if (CalroRelHelperLib.BFFullScreenCheckEnum.fIlK(windowClass))
                 {
                     reason = string.Concat(InH5.AnHh.KnQX(2072922194 ^ 67406760 ^ BnLs.inLf.pn4Q.UnLk), windowClass);
                     return true;

@@ -138,7 +138,7 @@ namespace dHj
                 }
 
                 // essential to check if any known processes are running full screen
-                var fullScreenCheck = new CalroRelHelperLib.kIlA(bfData, GetMonitors, (check, windowHandle, processPath, windowClass, monitorsFull) => false);
+                var fullScreenCheck = new CalroRelHelperLib.BFFullScreenCheckEnum(bfData, GetMonitors, (check, windowHandle, processPath, windowClass, monitorsFull) => false);
                 if (fullScreenCheck.SIli.Count > 0)
                 {
                     procString = "";

@@ -2,7 +2,7 @@ namespace dIlX
 {
     /// <summary>
     /// One window that covers a monitor, as the full-screen check lists it: the window details the
-    /// check (CalroRelHelperLib.kIlA) keeps (wIlW.WindowLastInfoHelper) under the names the full-screen helper reads.
+    /// check (CalroRelHelperLib.BFFullScreenCheckEnum) keeps (wIlW.WindowLastInfoHelper) under the names the full-screen helper reads.
     /// </summary>
     public class FullScreenCheckAppDetails : wIlW.WindowLastInfoHelper
     {

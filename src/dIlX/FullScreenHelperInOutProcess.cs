@@ -2,7 +2,7 @@ namespace dIlX
 {
     /// <summary>
     /// One run of the full-screen detection for FullScreenCheckHelper: it runs the program's check
-    /// (CalroRelHelperLib.kIlA) over all top-level windows and monitors in this process and gives its results
+    /// (CalroRelHelperLib.BFFullScreenCheckEnum) over all top-level windows and monitors in this process and gives its results
     /// as FullScreenCheckAppDetails, with the primary monitor's bounds. IsValid is false when the
     /// check failed (as where the Windows calls are missing).
     /// </summary>
@@ -16,8 +16,8 @@ namespace dIlX
         {
         }
 
-        /// <summary>Asked for each candidate window: true lets the window count as full screen (as kIlA's CheckCompatibilityRulesHandler).</summary>
-        public delegate bool MethodCheckCompatibilityRules(CalroRelHelperLib.kIlA bfFullScreenCheckEnum, IntPtr windowHandle, string processPath, string windowClass, Rectangle monitorsFull);
+        /// <summary>Asked for each candidate window: true lets the window count as full screen (as BFFullScreenCheckEnum's CheckCompatibilityRulesHandler).</summary>
+        public delegate bool MethodCheckCompatibilityRules(CalroRelHelperLib.BFFullScreenCheckEnum bfFullScreenCheckEnum, IntPtr windowHandle, string processPath, string windowClass, Rectangle monitorsFull);
 
         /// <summary>True when the check ran through.</summary>
         public readonly bool IsValid;
@@ -32,8 +32,8 @@ namespace dIlX
         {
             try
             {
-                var check = new CalroRelHelperLib.kIlA(bfData, () => bfData.NIsy().GetMonitorsTHROWS(BFGetMonitorsSortModeEnum.SortByDeviceID, BFGetMonitorsBoundsModeEnum.IgnoreDuplicateBounds, BFGetMonitorsSplitsModeEnum.NoSplits, BFGetMonitorsAttachedModeEnum.ShowAttachedOnly, BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors),
-                    methodCheckCompatibilityRules == null ? (CalroRelHelperLib.kIlA.CheckCompatibilityRulesHandler)((c, h, p, w, m) => false) : methodCheckCompatibilityRules.Invoke);
+                var check = new CalroRelHelperLib.BFFullScreenCheckEnum(bfData, () => bfData.NIsy().GetMonitorsTHROWS(BFGetMonitorsSortModeEnum.SortByDeviceID, BFGetMonitorsBoundsModeEnum.IgnoreDuplicateBounds, BFGetMonitorsSplitsModeEnum.NoSplits, BFGetMonitorsAttachedModeEnum.ShowAttachedOnly, BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors),
+                    methodCheckCompatibilityRules == null ? (CalroRelHelperLib.BFFullScreenCheckEnum.CheckCompatibilityRulesHandler)((c, h, p, w, m) => false) : methodCheckCompatibilityRules.Invoke);
                 IsValid = check.Success;
                 foreach (wIlW.WindowLastInfoHelper window in check.SIli)
                 {
