@@ -451,7 +451,7 @@ namespace CalroRel
                     return;
                 }
 
-                string backupPath = bIcc.lIcn.Combine(zI7Z.HI7M.cI7y(qngO()), zI7Z.HI7M.sI7k());
+                string backupPath = bIcc.lIcn.Combine(zI7Z.RegistryExporter.cI7y(qngO()), zI7Z.RegistryExporter.sI7k());
                 if (!bIcc.lIcn.sIcU(backupPath, false))
                 {
                     return;

@@ -152,7 +152,7 @@ namespace ZENMEREN
                     return true;
                 }
 
-                var RestorePath = bIcc.lIcn.Combine(zI7Z.HI7M.cI7y(ApplicationInfo), zI7Z.HI7M.sI7k());
+                var RestorePath = bIcc.lIcn.Combine(zI7Z.RegistryExporter.cI7y(ApplicationInfo), zI7Z.RegistryExporter.sI7k());
                 // With no backup file present, there is nothing to offer, and the apply counts as
                 // done.
                 if (!bIcc.lIcn.sIcU(RestorePath, false))

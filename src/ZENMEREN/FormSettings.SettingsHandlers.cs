@@ -137,7 +137,7 @@ namespace ZENMEREN
         {
             try
             {
-                zI7Z.HI7M registryManager = new(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
+                zI7Z.RegistryExporter registryManager = new(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
                 registryManager.SaveSettingsToFileWithWindow(vpT, this, nPQ.LinkOnlineHelp, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Controls_btnBackupSettings), vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RegistryExportSuccess), InH5.AnHh.KnQX(unchecked(-1062859103 - 1971209275) ^ 2018886944 ^ BnLs.inLf.pn4Q.VnWg), out string fileChecksum);
 
                 // The saved-settings handler only ever receives a non-null checksum. It is copied
@@ -196,7 +196,7 @@ namespace ZENMEREN
                     // GetLicenseKeyNoVerification is read only after ForceFreeMode and the
                     // deletions above. Moving this line earlier could change which key the
                     // registry manager is given.
-                    zI7Z.HI7M registryManager = new(BFRegistryHiveEnum.CurrentUser, m_licenseManager.GetLicenseKeyNoVerification());
+                    zI7Z.RegistryExporter registryManager = new(BFRegistryHiveEnum.CurrentUser, m_licenseManager.GetLicenseKeyNoVerification());
                     if (registryManager.TryRestoreSettingsFromFileWithWindow(vpT, this, nPQ.LinkOnlineHelp, null, true, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Controls_btnRestoreSettings), vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RegistryRestoreSuccess), fileBackup, IsWindowTopMost, out BFPublicValueTuple vt9) == false)
                     {
                         using (BMB9.b9L restoreRegistryFailureMessageBox = new(vpT, this, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Controls_btnRestoreSettings), vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RegistryRestoreFailure), vt9.GetStatus1Or2Text(), IsWindowTopMost))
@@ -212,7 +212,7 @@ namespace ZENMEREN
 
                     // As in the other branch, this is built after the deletions, so its key comes
                     // from the state they leave behind.
-                    zI7Z.HI7M registryManager = new(BFRegistryHiveEnum.CurrentUser, m_licenseManager.GetLicenseKeyNoVerification());
+                    zI7Z.RegistryExporter registryManager = new(BFRegistryHiveEnum.CurrentUser, m_licenseManager.GetLicenseKeyNoVerification());
                     if (registryManager.TryRestoreSettingsFromFileWithWindow(vpT, this, nPQ.LinkOnlineHelp, null, true, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Controls_btnRestoreSettings), vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RegistryRestoreSuccess), fileBackup, IsWindowTopMost, out BFPublicValueTuple vt10) == false)
                     {
                         using (BMB9.b9L restoreRegistryFailureMessageBox = new(vpT, this, vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Controls_btnRestoreSettings), vpT.bIs1().OIdD(ijx.Vj8.Key.BFFormSettings_Strings_RegistryRestoreFailure), vt10.GetStatus1Or2Text(), IsWindowTopMost))

@@ -267,7 +267,7 @@ if(chkAttachSettings.Checked)
 // A failure reading the settings is logged and does not stop the send.
 try
 {
-string value=new HI7M(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77()).kI7a;
+string value=new RegistryExporter(BFPublicEnums.BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77()).kI7a;
 if(value.Length>0)
 {
 AddAttachmentIfHasData(Encoding.UTF8.GetBytes(value),AnHh.KnQX(-848854757^-740002288^

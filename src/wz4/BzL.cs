@@ -162,7 +162,7 @@ namespace wz4
         {
             try
             {
-                zI7Z.HI7M appSettings = new zI7Z.HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
+                zI7Z.RegistryExporter appSettings = new zI7Z.RegistryExporter(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77());
                 appSettings.SaveSettingsToFileWithWindow(qngO(), this.ingJ(), Rngm, qngO().bIs1().OIdD(LangH_FormSettings.BFFormSettings_Controls_btnBackupSettings), qngO().bIs1().OIdD(LangH_FormSettings.BFFormSettings_Strings_RegistryExportSuccess), "", out string exportedFilePath);
                 // A null path means the user cancelled the save dialog. The notification hook is
                 // then skipped.
@@ -178,7 +178,7 @@ namespace wz4
             string importUnzippedFolder = null;
             try
             {
-                string startPath = zI7Z.HI7M.cI7y(qngO());
+                string startPath = zI7Z.RegistryExporter.cI7y(qngO());
                 // If the remembered backup folder is missing, the file dialog falls back to My
                 // Documents.
                 if (!bIcc.lIcn.dIcS(startPath, false))

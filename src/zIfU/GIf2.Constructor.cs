@@ -218,7 +218,7 @@ namespace zIfU
             eIKz.LogMethodStage(InH5.AnHh.KnQX(-1382551077 ^ -475050691 ^ BnLs.inLf.pn4Q.TnWW), false, BFLogLevelEnum.L1_Important);
             if (dIsF() == BEpX.yepQ)
             {
-                zI7Z.HI7M.AutoExportIfNeeded(this);
+                zI7Z.RegistryExporter.AutoExportIfNeeded(this);
                 // Update filenames are resolved for every update-check mode and for both EXE and
                 // MSI packages, and only in Full mode.
                 foreach (BFUpdateCheckLaunchModeEnum updateCheckLaunchMode in EnumTools.EnumHelper<BFUpdateCheckLaunchModeEnum>.GetValues())

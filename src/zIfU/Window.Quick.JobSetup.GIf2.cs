@@ -164,10 +164,10 @@ namespace zIfU
         {
             try
             {
-                var fileName = bIcc.lIcn.Combine(HI7M.cI7y(this), HI7M.sI7k());
+                var fileName = bIcc.lIcn.Combine(RegistryExporter.cI7y(this), RegistryExporter.sI7k());
                 dITI.wITl.VITc(InH5.AnHh.KnQX(-1909027890 >> 1 ^ -1921563199 ^ BnLs.inLf.pn4Q.An4g) + fileName, null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true);
                 //downgrade backup files
-                new HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(fileName);
+                new RegistryExporter(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(fileName);
             }
             catch (Exception ex)
             {

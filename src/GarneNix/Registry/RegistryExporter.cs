@@ -20,7 +20,7 @@ using tImF;
 
 namespace zI7Z
 {
-    public class HI7M
+    public class RegistryExporter
     {
         public readonly List<string> Problems;
         public readonly string Content;
@@ -29,13 +29,13 @@ namespace zI7Z
         public string kI7a => Content;
         readonly StringBuilder builder = new StringBuilder();
         bool lastSaveFailed;
-        internal static HI7M Current;
+        internal static RegistryExporter Current;
         
         /// <summary>
         /// Builds the full .reg text once, at construction. If the export throws, Content stays
         /// empty and the error is only logged; problems per key go into Problems.
         /// </summary>
-        public HI7M(ElvoRio.BFPublicEnums.BFRegistryHiveEnum hive, string path)
+        public RegistryExporter(ElvoRio.BFPublicEnums.BFRegistryHiveEnum hive, string path)
         {
             Problems = new List<string>();
             Content = "";
@@ -509,7 +509,7 @@ namespace zI7Z
                         }
                     }
 
-                    new HI7M(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
+                    new RegistryExporter(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
 
                     // The callback receives an empty filename when the save failed.
                     var afterExport = GIf2.JIKP;
@@ -535,7 +535,7 @@ namespace zI7Z
             return Current == null;
         }
 
-        internal static HI7M GetCurrent()
+        internal static RegistryExporter GetCurrent()
         {
             return Current;
         }
