@@ -136,7 +136,7 @@ namespace FjDY
                 // formatted name.
                 if (keyInfo.VIWV != 0)
                 {
-                    txtHotKey.Text = VALBEBEX.zSr.USQ(keyInfo);
+                    txtHotKey.Text = VALBEBEX.HotKeyHelpers.USQ(keyInfo);
                 }
                 else
                 {
@@ -331,7 +331,7 @@ namespace FjDY
         {
             HIWp key = new HIWp(keyCode, false);
 
-            kEvU m = new kEvU(VALBEBEX.zSr.USQ(key), image);
+            kEvU m = new kEvU(VALBEBEX.HotKeyHelpers.USQ(key), image);
             m.Tag = key;
 
             // Each lambda captures its own key instance, so every item selects its own key.
@@ -434,7 +434,7 @@ namespace FjDY
                 string errorMessage;
                 bool c;
 
-                VALBEBEX.zSr.FormatHotKey(null, ref hotKeyCombo, true, keyCodeMode, out c, out errorMessage);
+                VALBEBEX.HotKeyHelpers.FormatHotKey(null, ref hotKeyCombo, true, keyCodeMode, out c, out errorMessage);
 
                 // Formatting clears the string to show that the combination is invalid; the
                 // message it produced is shown to the user.
@@ -446,7 +446,7 @@ namespace FjDY
 
                 // Reserved-shortcut checking runs only on a combination that has already been
                 // formatted successfully.
-                if (VALBEBEX.zSr.IsKeyComboSystemReserved(checkReservedMode, hotKeyCombo))
+                if (VALBEBEX.HotKeyHelpers.IsKeyComboSystemReserved(checkReservedMode, hotKeyCombo))
                 {
                     TIS2.NIS0(ownerForm.vpT, linkHelp, ownerForm, BFMessageBlockModeEnum.Block, ownerForm.vpT.bIs1().OIdD(Vj8.Key.BFHotKey_ErrorSystemReserved), BFMessageFocusModeEnum.DoNothing);
                     return false;

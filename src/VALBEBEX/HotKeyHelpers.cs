@@ -10,7 +10,7 @@ using BFStringHelpers = ElvoRio.TextTools;
 
 namespace VALBEBEX
 {
-    public static class zSr
+    public static class HotKeyHelpers
     {
         #region Fields
 

@@ -75,7 +75,7 @@ namespace zIfU
                 else
                 {
                     string name = hotkey.KeyCombination;
-                    hotkeyFormat = $"- {hotkey.Name}{Environment.NewLine}{VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}{Environment.NewLine}";
+                    hotkeyFormat = $"- {hotkey.Name}{Environment.NewLine}{VALBEBEX.HotKeyHelpers.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}{Environment.NewLine}";
 
                     // Reports the single failed key and passes its name on, so the user may choose
                     // to remove it.
@@ -131,7 +131,7 @@ namespace zIfU
                     {
                         string hotkeyFormat;
                         string name = hotkey.KeyCombination;
-                        hotkeyFormat = $"  - '{hotkey.Name}': {VALBEBEX.zSr.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}";
+                        hotkeyFormat = $"  - '{hotkey.Name}': {VALBEBEX.HotKeyHelpers.FormatHotKey(this, ref name, false, BFHotKeyHelpersKeyCodeModeEnum.ShowRequired)}";
                         errorText.AppendLine(hotkeyFormat);
                         keysToRemove.Add(hotkey.KeyCombination);
                     }

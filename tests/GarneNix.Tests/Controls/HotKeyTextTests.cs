@@ -53,7 +53,7 @@ namespace GarneNix.Tests.Controls
                 var text = box.Controls.OfType<oEd7.BFTextBox>().Single();
                 var modifiers = box.Controls.OfType<kj0H.cj0r>().Single();
                 // Key number 1 is the left mouse button, which has a fixed name.
-                Assert.Equal(VALBEBEX.zSr.USQ(new DIWe.HIWp(VirtualKeysEnum.VK_LBUTTON, false)), text.Text);
+                Assert.Equal(VALBEBEX.HotKeyHelpers.USQ(new DIWe.HIWp(VirtualKeysEnum.VK_LBUTTON, false)), text.Text);
                 Assert.True(modifiers.DjAY);
                 Assert.True(modifiers.gjAd);
                 Assert.False(modifiers.RjA6);
