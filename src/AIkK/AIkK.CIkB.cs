@@ -262,12 +262,12 @@ public static partial class CIkB
         out string returnedExtraInfo)
       {
         // Precondition: TIsX must be set. Otherwise loading this setting throws.
-        if (zIfU.GIf2.TIsX == null)
+        if (zIfU.BFData.TIsX == null)
           throw new Exception(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -1622172476 ^ BnLs.inLf.pn4Q.FnLq));
         List<(uint, string)> processes;
         // If no process matches the pattern, the setting falls back to "" as DefaultValue rather
         // than a loaded value.
-        if (zIfU.GIf2.TIsX.wIsi().IsProcessRunningList(false, JI7F.eI7g.PatternToRegEx(InH5.AnHh.KnQX(2134716651 << 6 ^ -1753386557 ^ BnLs.inLf.pn4Q.Xn4b)), out processes) != ElvoRio.BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
+        if (zIfU.BFData.TIsX.wIsi().IsProcessRunningList(false, JI7F.eI7g.PatternToRegEx(InH5.AnHh.KnQX(2134716651 << 6 ^ -1753386557 ^ BnLs.inLf.pn4Q.Xn4b)), out processes) != ElvoRio.BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
         {
           returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
           returnedExtraInfo = "";
@@ -435,7 +435,7 @@ public static partial class CIkB
       {
         // Precondition: TIsX must be set before this setting loads. Otherwise loading throws
         // instead of falling back to a default.
-        if (zIfU.GIf2.TIsX == null)
+        if (zIfU.BFData.TIsX == null)
           throw new Exception(InH5.AnHh.KnQX(unchecked (-(1954357114)) ^ -15129800 ^ BnLs.inLf.pn4Q.tnLM));
         // The lookup runs only on Win10. Any other OS version yields "" as DefaultValue.
         if (oIRR.hIR9.tIRZ() != ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10)
@@ -461,7 +461,7 @@ public static partial class CIkB
           returnedExtraInfo = "";
           return "";
         }
-        uint processIdByWindowHandle = aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.GIf2.TIsX, taskBarWindowHandle, "", out uint _, true, default(aIRq.lIRa.tEwG));
+        uint processIdByWindowHandle = aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.BFData.TIsX, taskBarWindowHandle, "", out uint _, true, default(aIRq.lIRa.tEwG));
         // A process id of 0 means the owning process could not be determined.
         if (processIdByWindowHandle == 0U)
         {

@@ -12,7 +12,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
         /// the first match wins, so the replacement menus are tested before the built-in Windows
         /// ones.
         /// </summary>
-        public static bool CIkp(zIfU.GIf2 host, nint windowHandle, string windowText, bool includeSearch, out ElvoRio.BFPublicEnums.StartMenuTypeEnum startMenuType, bool checkSystemMenus = true)
+        public static bool CIkp(zIfU.BFData host, nint windowHandle, string windowText, bool includeSearch, out ElvoRio.BFPublicEnums.StartMenuTypeEnum startMenuType, bool checkSystemMenus = true)
         {
             // A zero handle is rejected before the window class is looked up, because the lookup
             // needs a real window.
@@ -232,7 +232,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                 {
                     // The loader needs the host instance, so it fails hard if that has not been
                     // set.
-                    if (zIfU.GIf2.TIsX == null)
+                    if (zIfU.BFData.TIsX == null)
                         throw new Exception(bIcc.lIcn.CIc2(wIna.NTe.tb_n));
                     if (DirectNShell.Registry.DirectNShellRegistryTools.CheckKeyExists(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, bIcc.lIcn.CIc2(wIna.NTe.Start10_n)) == ElvoRio.BFPublicEnums.BFRegistryExistsEnum.NotExists)
                     {
@@ -240,7 +240,7 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                         returnedExtraInfo = "";
                         return false;
                     }
-                    if (zIfU.GIf2.TIsX.wIsi().IsProcessRunning(false, JI7F.eI7g.vI7v(bIcc.lIcn.CIc2(wIna.NTe.SearchApp_n))) != ElvoRio.BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
+                    if (zIfU.BFData.TIsX.wIsi().IsProcessRunning(false, JI7F.eI7g.vI7v(bIcc.lIcn.CIc2(wIna.NTe.SearchApp_n))) != ElvoRio.BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
                     {
                         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
                         returnedExtraInfo = "";
@@ -321,9 +321,9 @@ namespace AIkK // Controller_StartMenu //CustomStartMenu
                 /// </summary>
                 internal string akb(string valueCurrent, out ElvoRio.BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)
                 {
-                    if (zIfU.GIf2.TIsX == null)
+                    if (zIfU.BFData.TIsX == null)
                         throw new Exception(bIcc.lIcn.CIc2(wIna.NTe.DefaultLang10ProcessAdded_n));
-                    if (zIfU.GIf2.TIsX.wIsi().IsProcessRunningList(false, JI7F.eI7g.PatternToRegEx(bIcc.lIcn.CIc2(wIna.NTe.Search_n)), out List<(uint, string)> processes) != ElvoRio.BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
+                    if (zIfU.BFData.TIsX.wIsi().IsProcessRunningList(false, JI7F.eI7g.PatternToRegEx(bIcc.lIcn.CIc2(wIna.NTe.Search_n)), out List<(uint, string)> processes) != ElvoRio.BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
                     {
                         returnedValueMode = ElvoRio.BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
                         returnedExtraInfo = "";

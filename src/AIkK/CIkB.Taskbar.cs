@@ -493,7 +493,7 @@ namespace AIkK
         /// returned.
         /// </summary>
         [zcq.Gca]
-        public static uint GetWindowsTaskbarProcessId ( zIfU.GIf2 bfData )
+        public static uint GetWindowsTaskbarProcessId ( zIfU.BFData bfData )
         {
             // Check if the expected Window returns its Process's main filename.
             try
@@ -540,7 +540,7 @@ namespace AIkK
         /// <summary>
         /// Refreshes the Windows Taskbar.
         /// </summary>
-        public static void RefreshWindowsTaskbar ( zIfU.GIf2 bfData )
+        public static void RefreshWindowsTaskbar ( zIfU.BFData bfData )
         {
             // Cause the Windows Taskbar to refresh on a pooled thread
             try

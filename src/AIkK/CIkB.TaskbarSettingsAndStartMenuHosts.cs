@@ -272,7 +272,7 @@ namespace AIkK
         /// True only on Win10, for a non-null window reported as ApplicationFrameHost.exe whose
         /// window property names include one ending in \StartMenuExperienceHost.exe.
         /// </summary>
-        public static bool uIkk(zIfU.GIf2 bfData, IntPtr param_windowHandle, string param_executableName)
+        public static bool uIkk(zIfU.BFData bfData, IntPtr param_windowHandle, string param_executableName)
         {
             if (param_windowHandle == IntPtr.Zero)
             {
@@ -305,7 +305,7 @@ namespace AIkK
         /// <summary>
         /// Same checks as uIkk, but the property name must end in \SearchApp.exe.
         /// </summary>
-        public static bool aIk1(zIfU.GIf2 bfData, IntPtr param_windowHandle, string param_executableName)
+        public static bool aIk1(zIfU.BFData bfData, IntPtr param_windowHandle, string param_executableName)
         {
             if (param_windowHandle == IntPtr.Zero)
             {
@@ -337,7 +337,7 @@ namespace AIkK
         /// True only on Win10, for a window reported as ShellExperienceHost.exe that has a property
         /// name ending in \ShellExperienceHost.exe.
         /// </summary>
-        public static bool jIkw(zIfU.GIf2 bfData, IntPtr param_windowHandle, string param_executableName)
+        public static bool jIkw(zIfU.BFData bfData, IntPtr param_windowHandle, string param_executableName)
         {
             if (param_windowHandle == IntPtr.Zero)
             {
@@ -367,7 +367,7 @@ namespace AIkK
             }
             return false;
         }
-        public static IntPtr GetStartMenuWindowHandle(zIfU.GIf2 bfData, string reason, out ElvoRio.BFPublicEnums.StartMenuTypeEnum startMenuType)
+        public static IntPtr GetStartMenuWindowHandle(zIfU.BFData bfData, string reason, out ElvoRio.BFPublicEnums.StartMenuTypeEnum startMenuType)
         {
             try
             {

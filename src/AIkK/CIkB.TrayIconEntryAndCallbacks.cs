@@ -22,9 +22,9 @@ namespace AIkK
                     List<(uint processId, string name)>? processesOutput;
                     // The process helper must already exist; a null here means this was called
                     // before that setup.
-                    if (zIfU.GIf2.TIsX == null)
+                    if (zIfU.BFData.TIsX == null)
                         throw new Exception($"Should not get here in {nameof(TnjF)}()"!);
-                    if (zIfU.GIf2.TIsX.wIsi().IsProcessRunningList(false,
+                    if (zIfU.BFData.TIsX.wIsi().IsProcessRunningList(false,
                         JI7F.eI7g.PatternToRegEx("^warsow\\.exe$"), out processesOutput)
                         == BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
                     {
@@ -163,7 +163,7 @@ namespace AIkK
                     }
                     uint processId;
                     string rawProcessPath;
-                    processId = aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.GIf2.TIsX!, windowHandleMainNeg, TnjF, out _, true);
+                    processId = aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.BFData.TIsX!, windowHandleMainNeg, TnjF, out _, true);
                     // Process id 0 is treated as the lookup failing.
                     if (processId == 0U)
                     {
@@ -304,7 +304,7 @@ namespace AIkK
         }
         private sealed class jh
         {
-            public zIfU.GIf2 bfData;
+            public zIfU.BFData bfData;
             public string reason;
             public nint windowHandleStartMenu;
             public BFPublicEnums.StartMenuTypeEnum startMenuTypeFromDelegate;

@@ -46,10 +46,10 @@ namespace AIkK
         /// </summary>
         private static string GetRunningProcessFolder(string processPattern, out BFPublicEnums.BFCacheSingleValueEnum returnedValueMode, out string returnedExtraInfo)
         {
-            if (zIfU.GIf2.TIsX == null)
+            if (zIfU.BFData.TIsX == null)
                 throw new Exception($"Should not get here in {nameof(GetRunningProcessFolder)}()");
             returnedExtraInfo = "";
-            if (zIfU.GIf2.TIsX.wIsi().IsProcessRunningList(false, JI7F.eI7g.PatternToRegEx(processPattern), out List<(uint processId, string name)> processes) != BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
+            if (zIfU.BFData.TIsX.wIsi().IsProcessRunningList(false, JI7F.eI7g.PatternToRegEx(processPattern), out List<(uint processId, string name)> processes) != BFPublicEnums.BFProcessHelpersIsProcessRunningEnum.ProcessIsRunning)
             {
                 returnedValueMode = BFPublicEnums.BFCacheSingleValueEnum.DefaultValue;
                 return "";

@@ -7,7 +7,7 @@ namespace ArV
     public abstract partial class jrq : GarneNix.UniversalAppHelper
     {
         /// <summary>The real window behind a universal app's frame window (GetUniversalAppRealWindow).</summary>
-        public static IntPtr drG(zIfU.GIf2 bfData, IntPtr windowHandle, string universalAppId, aIRq.lIRa.tEwG processMainFileMode, out bool isRealHandleFound)
+        public static IntPtr drG(zIfU.BFData bfData, IntPtr windowHandle, string universalAppId, aIRq.lIRa.tEwG processMainFileMode, out bool isRealHandleFound)
         {
             return GetUniversalAppRealWindow(bfData, windowHandle, universalAppId, processMainFileMode, out isRealHandleFound);
         }

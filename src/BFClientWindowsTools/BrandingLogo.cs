@@ -8,11 +8,11 @@ using System.Xml.XPath;
 using ElvoRio;
 using BFClientTools.BFPublicEnums;
 using BFBrandingLogoHandler = UTv.xTF.KEiY;
-using LogoLoadedHandler = zIfU.GIf2.rEpF;
+using LogoLoadedHandler = zIfU.BFData.rEpF;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         // Delegates and events
         public event BFBrandingLogoHandler ShowLicenceWindow
@@ -478,7 +478,7 @@ namespace zIfU
             return EIKt;
         }
 
-        public static GIf2 StaticInstance
+        public static BFData StaticInstance
         {
             get
             {
@@ -490,7 +490,7 @@ namespace zIfU
             }
         }
 
-        public static GIf2 CurrentInstance
+        public static BFData CurrentInstance
         {
             get
             {

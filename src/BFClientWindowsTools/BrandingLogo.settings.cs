@@ -4,7 +4,7 @@ using ElvoRio;
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// Adds the branding logo in a corner of the parent and returns it; null when branding is

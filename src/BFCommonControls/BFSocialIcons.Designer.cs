@@ -58,10 +58,10 @@ namespace BFCommonControls
         {
             try
             {
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(~1619615880 ^ -1354084201 ^ BnLs.inLf.pn4Q.Un4d));
 
-                uIt5.WIth.SafeOpenUrl(zIfU.GIf2.TIsX, zIfU.GIf2.TIsX.pIKc());
+                uIt5.WIth.SafeOpenUrl(zIfU.BFData.TIsX, zIfU.BFData.TIsX.pIKc());
             }
             catch (Exception ex)
             {
@@ -73,10 +73,10 @@ namespace BFCommonControls
         {
             try
             {
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(-655652143 << 5 ^ 1901811235 ^ BnLs.inLf.pn4Q.Pn4q));
 
-                uIt5.WIth.SafeOpenUrl(zIfU.GIf2.TIsX, zIfU.GIf2.TIsX.WIK6());
+                uIt5.WIth.SafeOpenUrl(zIfU.BFData.TIsX, zIfU.BFData.TIsX.WIK6());
             }
             catch (Exception ex)
             {
@@ -88,10 +88,10 @@ namespace BFCommonControls
         {
             try
             {
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(-1107516937 ^ -958906370 ^ BnLs.inLf.pn4Q.WnLy));
 
-                uIt5.WIth.SafeOpenUrl(zIfU.GIf2.TIsX, zIfU.GIf2.TIsX.JIKX());
+                uIt5.WIth.SafeOpenUrl(zIfU.BFData.TIsX, zIfU.BFData.TIsX.JIKX());
             }
             catch (Exception ex)
             {
@@ -103,10 +103,10 @@ namespace BFCommonControls
         {
             try
             {
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -594106444 ^ BnLs.inLf.pn4Q.Xn4b));
 
-                uIt5.WIth.SafeOpenUrl(zIfU.GIf2.TIsX, zIfU.GIf2.TIsX.MIK2());
+                uIt5.WIth.SafeOpenUrl(zIfU.BFData.TIsX, zIfU.BFData.TIsX.MIK2());
             }
             catch (Exception ex)
             {
@@ -118,10 +118,10 @@ namespace BFCommonControls
         {
             try
             {
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(181262066 >> 3 ^ 906153784 ^ BnLs.inLf.pn4Q.InWD));
 
-                uIt5.WIth.SafeOpenUrl(zIfU.GIf2.TIsX, zIfU.GIf2.TIsX.lIKS());
+                uIt5.WIth.SafeOpenUrl(zIfU.BFData.TIsX, zIfU.BFData.TIsX.lIKS());
             }
             catch (Exception ex)
             {
@@ -136,11 +136,11 @@ namespace BFCommonControls
                 if (MUK.DUB.FUG.Value)
                     return;
 
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(-1182085536 ^ -149658748 ^ BnLs.inLf.pn4Q.Qn4F));
 
                 string value;
-                if (s6w.q61.H6p(zIfU.GIf2.TIsX, InH5.AnHh.KnQX(1249952090 ^ 2089754246 ^ BnLs.inLf.pn4Q.znWL), "", out value))
+                if (s6w.q61.H6p(zIfU.BFData.TIsX, InH5.AnHh.KnQX(1249952090 ^ 2089754246 ^ BnLs.inLf.pn4Q.znWL), "", out value))
                     return;
 
                 if (Parent != null)
@@ -157,16 +157,16 @@ namespace BFCommonControls
             ElvoRio.BFPublicEnums.OverrideReturnValue result = default;
             try
             {
-                if (zIfU.GIf2.TIsX == null)
+                if (zIfU.BFData.TIsX == null)
                     throw new Exception(InH5.AnHh.KnQX(-1286345664 >> 1 ^ -1026565383 ^ BnLs.inLf.pn4Q.qnWE));
 
-                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialFacebook, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 693816447 ^ BnLs.inLf.pn4Q.Pn46)));
-                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialInstagram, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(545061979 ^ 1532962506 ^ BnLs.inLf.pn4Q.WnLy)));
-                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialBluesky, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(~2087252623 ^ -595950661 ^ BnLs.inLf.pn4Q.FnLq)));
-                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialX, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(-276942087 ^ -274563695 ^ BnLs.inLf.pn4Q.FnWl)));
-                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialLinkedIn, string.Concat(zIfU.GIf2.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031) ^ 1100435071 ^ BnLs.inLf.pn4Q.RnLG)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialFacebook, string.Concat(zIfU.BFData.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 693816447 ^ BnLs.inLf.pn4Q.Pn46)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialInstagram, string.Concat(zIfU.BFData.TIsX.MIBA(), InH5.AnHh.KnQX(545061979 ^ 1532962506 ^ BnLs.inLf.pn4Q.WnLy)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialBluesky, string.Concat(zIfU.BFData.TIsX.MIBA(), InH5.AnHh.KnQX(~2087252623 ^ -595950661 ^ BnLs.inLf.pn4Q.FnLq)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialX, string.Concat(zIfU.BFData.TIsX.MIBA(), InH5.AnHh.KnQX(-276942087 ^ -274563695 ^ BnLs.inLf.pn4Q.FnWl)));
+                QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this)?.lwl().SetToolTipOnControl((Control)picSocialLinkedIn, string.Concat(zIfU.BFData.TIsX.MIBA(), InH5.AnHh.KnQX(unchecked(-296707128 - -1571261031) ^ 1100435071 ^ BnLs.inLf.pn4Q.RnLG)));
 
-                int iconSize = ((Control)picSocialFacebook).Width - zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+                int iconSize = ((Control)picSocialFacebook).Width - zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
                 Size actualSize;
 
                 picSocialFacebook.Image = (Image)EIkN.lIkR.NEa2.bEaU().oImV(iconSize, out actualSize, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL, null, tImq.FIma.FEer.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL).aIji();

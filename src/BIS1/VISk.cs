@@ -15,7 +15,7 @@ namespace BIS1
         /// Shows the message with the given buttons and blocks until one is pressed. Closing the
         /// dialog any other way, or an error, answers Cancel.
         /// </summary>
-        public static DialogResult Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.LinkTagID linkTagID, string message, List<uIS3.kIS5> buttons, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner = true)
+        public static DialogResult Show(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.LinkTagID linkTagID, string message, List<uIS3.kIS5> buttons, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner = true)
         {
             try
             {

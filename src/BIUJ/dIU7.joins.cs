@@ -9,7 +9,7 @@ partial class dIU7
 	/// validator kept for OK, the designer controls laid out, the default text in the box. The
 	/// accepted text starts empty. The static slot holds this dialog until it closes.
 	/// </summary>
-	internal dIU7(zIfU.GIf2 bfData, string defaultText, tEkY inputType, iEk6 validateInput) : base(bfData, nameof(dIU7), false)
+	internal dIU7(zIfU.BFData bfData, string defaultText, tEkY inputType, iEk6 validateInput) : base(bfData, nameof(dIU7), false)
 	{
 		this.inputType = inputType;
 		this.validateInput = validateInput;

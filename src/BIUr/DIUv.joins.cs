@@ -12,7 +12,7 @@ partial class DIUv
 	/// link id and the description are the extra button's tip. No idle timer is set, so only OK and
 	/// Cancel close it.
 	/// </summary>
-	private DIUv(zIfU.GIf2 bfData, string title, string description, LinkTagID linkTagId, string defaultText, tEkY inputType, iEk6 validateInput) : base(bfData, nameof(DIUv), false)
+	private DIUv(zIfU.BFData bfData, string title, string description, LinkTagID linkTagId, string defaultText, tEkY inputType, iEk6 validateInput) : base(bfData, nameof(DIUv), false)
 	{
 		this.inputType = inputType;
 		this.validateInput = validateInput;
@@ -31,7 +31,7 @@ partial class DIUv
 		this.FormClosed += (sender, e) => instance = null;
 	}
 
-	internal static DIUv Create(zIfU.GIf2 bfData, string title, string description, LinkTagID linkTagId, string defaultText, tEkY inputType, iEk6 validateInput)
+	internal static DIUv Create(zIfU.BFData bfData, string title, string description, LinkTagID linkTagId, string defaultText, tEkY inputType, iEk6 validateInput)
 	{
 		return new DIUv(bfData, title, description, linkTagId, defaultText, inputType, validateInput);
 	}

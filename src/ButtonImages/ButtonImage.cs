@@ -102,7 +102,7 @@ namespace ButtonImages
             this.toolStripItem = toolStripItem;
         }
 
-        public void ujES(GIf2 source)
+        public void ujES(BFData source)
         {
             GjEv(source.AIBU());
         }
@@ -204,7 +204,7 @@ namespace ButtonImages
 
             // The margin is scaled for the monitor; with no monitor attached, a null scale is
             // passed.
-            var margin = GIf2.YIBH().IUE(monitor?.BFMonitorScale, 4, true);
+            var margin = BFData.YIBH().IUE(monitor?.BFMonitorScale, 4, true);
             return EjEL(control.ClientRectangle.Height - margin * 2, out size, colourMode);
         }
 

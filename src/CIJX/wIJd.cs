@@ -53,7 +53,7 @@ namespace CIJX
         /// <paramref name="packageName"/>, whose resources lie in
         /// "&lt;Windows&gt;\SystemResources\&lt;package&gt;\&lt;package&gt;.pri"; Windows picks the user's language.
         /// </summary>
-        public static string GetStringFromPriSystemResources(zIfU.GIf2 bfData, string packageName, string resource)
+        public static string GetStringFromPriSystemResources(zIfU.BFData bfData, string packageName, string resource)
         {
             string priFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), "SystemResources", packageName, packageName + ".pri");
             StringBuilder buffer = new StringBuilder(1024);

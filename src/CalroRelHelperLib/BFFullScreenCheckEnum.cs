@@ -32,7 +32,7 @@ namespace CalroRelHelperLib
         private static readonly UIiP.GIiG monitorsLock;
         private static hIgO.fIgK[] lastMonitors;
 
-        private readonly zIfU.GIf2 app;
+        private readonly zIfU.BFData app;
         private readonly CheckCompatibilityRulesHandler checkCompatibilityRules;
 
         private readonly hIgO.fIgK[] monitors;
@@ -48,7 +48,7 @@ namespace CalroRelHelperLib
             lastMonitors = null;
         }
 
-        public BFFullScreenCheckEnum(zIfU.GIf2 app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
+        public BFFullScreenCheckEnum(zIfU.BFData app, GetMonitorsHandler getMonitors, CheckCompatibilityRulesHandler methodCheckCompatibilityRules)
         {
             SIli = new List<wIlW.WindowLastInfoHelper>();
             MonitorsFull = Rectangle.Empty;

@@ -24,7 +24,7 @@ namespace Common
 
 		private MEvS.kEvU BFHelpButton_Controls_mniExtraLink5;
 
-		private zIfU.GIf2 BFHelpButton_Controls_BFInterop;
+		private zIfU.BFData BFHelpButton_Controls_BFInterop;
 
 		private string BFHelpButton_Controls_SupportRequestMessage;
 
@@ -161,22 +161,22 @@ namespace Common
 		/// item is added and whether a delegate supplies the help tag; all of them go through
 		/// SetupWorker.
 		/// </summary>
-		public void Setup_OnlineHelpLink_AndReportaBug_OR_SupportRequest_MenuItems(zIfU.GIf2 bfData, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
+		public void Setup_OnlineHelpLink_AndReportaBug_OR_SupportRequest_MenuItems(zIfU.BFData bfData, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
 		{
 			this.SetupWorker(bfData, true, null, linkHelpTagFallback, supportRequestMessage);
 		}
 
-		internal void Setup_OnlineHelpLink_MenuItems_NoSupportRequest(zIfU.GIf2 bfData, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
+		internal void Setup_OnlineHelpLink_MenuItems_NoSupportRequest(zIfU.BFData bfData, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
 		{
 			this.SetupWorker(bfData, false, null, linkHelpTagFallback, supportRequestMessage);
 		}
 
-		public void Setup_OnlineHelpLink_AndReportaBug_OR_SupportRequest_MenuItems_MethodGetHelpLinkTag(zIfU.GIf2 bfData, BFHelpButton_Controls.HelpLinkTagMethod methodGetHelpLinkTag, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
+		public void Setup_OnlineHelpLink_AndReportaBug_OR_SupportRequest_MenuItems_MethodGetHelpLinkTag(zIfU.BFData bfData, BFHelpButton_Controls.HelpLinkTagMethod methodGetHelpLinkTag, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
 		{
 			this.SetupWorker(bfData, true, methodGetHelpLinkTag, linkHelpTagFallback, supportRequestMessage);
 		}
 
-		internal void Setup_OnlineHelpLink_MenuItems_NoSupportRequest_MethodGetHelpLinkTag(zIfU.GIf2 bfData, BFHelpButton_Controls.HelpLinkTagMethod methodGetHelpLinkTag, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
+		internal void Setup_OnlineHelpLink_MenuItems_NoSupportRequest_MethodGetHelpLinkTag(zIfU.BFData bfData, BFHelpButton_Controls.HelpLinkTagMethod methodGetHelpLinkTag, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
 		{
 			this.SetupWorker(bfData, false, methodGetHelpLinkTag, linkHelpTagFallback, supportRequestMessage);
 		}
@@ -186,7 +186,7 @@ namespace Common
 		/// so the link getters can resolve even if the menu is never built because the registry
 		/// setting hides it.
 		/// </summary>
-		private void SetupWorker(zIfU.GIf2 bfData, bool allowSupportRequests, BFHelpButton_Controls.HelpLinkTagMethod methodGetHelpLinkTag, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
+		private void SetupWorker(zIfU.BFData bfData, bool allowSupportRequests, BFHelpButton_Controls.HelpLinkTagMethod methodGetHelpLinkTag, BFPublicEnums.LinkTagID linkHelpTagFallback, string supportRequestMessage)
 		{
 			try
 			{

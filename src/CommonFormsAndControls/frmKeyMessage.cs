@@ -19,7 +19,7 @@ namespace CommonFormsAndControls
         /// thread lives, and closes itself on the first timer tick after the thread has ended
         /// (TimerUpdateCallback). Close ends the wait early.
         /// </summary>
-        public frmKeyMessage(zIfU.GIf2 bfData, LI1q.HI1a.Qnnu watchedThread)
+        public frmKeyMessage(zIfU.BFData bfData, LI1q.HI1a.Qnnu watchedThread)
             : base(bfData, nameof(frmKeyMessage), false)
         {
             this.watchedThread = watchedThread;

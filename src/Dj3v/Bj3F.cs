@@ -48,7 +48,7 @@ namespace Dj3v
 #pragma warning disable IDE0060 
 
         internal static Bj3F icF3;
-        private zIfU.GIf2 bfData;
+        private zIfU.BFData bfData;
         private ValtaRel.ThemedForm owner;
         private ElvoRio.BFPublicEnums.LinkTagID registerLink;
         private ElvoRio.BFPublicEnums.LinkTagID myAccountLink;
@@ -90,7 +90,7 @@ namespace Dj3v
         /// this throws. Empty button texts are allowed and hide the Register and My Account
         /// buttons.
         /// </summary>
-        public void Setup(zIfU.GIf2 bfData,
+        public void Setup(zIfU.BFData bfData,
                         ValtaRel.ThemedForm owner,
                         ElvoRio.BFPublicEnums.LinkTagID linkRegister,
                         ElvoRio.BFPublicEnums.LinkTagID linkMyAccount,

@@ -26,12 +26,12 @@ namespace DjSS
                 boundSetting = setting;
                 checkedChanged = onCheckedChanged;
                 this.enabledWhen = enabledWhen;
-                if (zIfU.GIf2.TIsX != null)
+                if (zIfU.BFData.TIsX != null)
                 {
-                    Text = zIfU.GIf2.TIsX.bIs1().OIdD(captionKey);
+                    Text = zIfU.BFData.TIsX.bIs1().OIdD(captionKey);
                     if (lockLabel != null)
                     {
-                        zIfU.GIf2.TIsX.SettingADMShowLocked(setting.jIZh(), lockLabel);
+                        zIfU.BFData.TIsX.SettingADMShowLocked(setting.jIZh(), lockLabel);
                     }
                 }
                 Checked = setting.PnDx();

@@ -165,7 +165,7 @@ namespace DotNetRuntime
         /// search runs once more with the suffix added. On failure it returns an empty string and
         /// "method" holds the error text.
         /// </summary>
-        public static string GetFullFileNameForAssemblyIfExists(zIfU.GIf2 bfData, string name, out string method)
+        public static string GetFullFileNameForAssemblyIfExists(zIfU.BFData bfData, string name, out string method)
         {
             try
             {

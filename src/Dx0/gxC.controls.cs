@@ -9,7 +9,7 @@ namespace Dx0
         /// The advanced settings list as its callers open it: with the data system, the window
         /// that opens it and whether it must stay on top.
         /// </summary>
-        public gxC(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, bool needTopMost)
+        public gxC(zIfU.BFData bfData, ValtaRel.ThemedForm owner, bool needTopMost)
             : base(bfData, owner, needTopMost)
         {
             InitializeComponent();

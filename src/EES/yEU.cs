@@ -35,13 +35,13 @@ namespace EES
         }
 
         /// <summary>The first line of every service error the user sees.</summary>
-        public static string kE4(zIfU.GIf2 bfData)
+        public static string kE4(zIfU.BFData bfData)
         {
             return bfData.bIs1().OIdD(ijx.Vj8.Key.BFAPI_ErrorCommunicatingWithServer);
         }
 
         /// <summary>The heading of a service error shown with a reply's own message (the same line as kE4).</summary>
-        public static string bEW(zIfU.GIf2 bfData)
+        public static string bEW(zIfU.BFData bfData)
         {
             return kE4(bfData);
         }

@@ -15,15 +15,15 @@ namespace ES6 {
         public readonly Guid Id;
         public string Name;
         public string KeyCombination;
-        internal readonly zIfU.GIf2.zEpr PrimaryHandler;
-        internal readonly zIfU.GIf2.AEpH SecondaryHandler;
+        internal readonly zIfU.BFData.zEpr PrimaryHandler;
+        internal readonly zIfU.BFData.AEpH SecondaryHandler;
 
         internal readonly object Tag;
         internal int HotKeyId;
         private IntPtr _windowHandle = IntPtr.Zero;
         private static iSY s_instance;
 
-        internal iSY(Guid a, string name, string keys, object b, zIfU.GIf2.zEpr c, zIfU.GIf2.AEpH d) {
+        internal iSY(Guid a, string name, string keys, object b, zIfU.BFData.zEpr c, zIfU.BFData.AEpH d) {
             Id = Guid.Empty;
             Name = "";
             KeyCombination = "";
@@ -52,7 +52,7 @@ namespace ES6 {
             _windowHandle = IntPtr.Zero;
         }
 
-        internal bool Bind(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, string reason) {
+        internal bool Bind(zIfU.BFData bfData, ValtaRel.ThemedForm owner, string reason) {
             try {
                 // Any earlier registration is released first, so binding twice never leaves a
                 // stale id registered.

@@ -11,14 +11,14 @@ namespace EjdW
     /// </summary>
     public partial class Ujd4 : ujYt.djYV
     {
-        private zIfU.GIf2 bfData;
+        private zIfU.BFData bfData;
         private ToolTip toolTip;
 
         /// <summary>The help page of the window; NULL when it has none.</summary>
         public BFPublicEnums.LinkTagID LinkOnlineHelp { get; set; } = BFPublicEnums.LinkTagID.NULL;
 
         /// <summary>Sets the data system, the help link and the tip shown over the button.</summary>
-        public void Wjdu(zIfU.GIf2 bfData, BFPublicEnums.LinkTagID linkOnlineHelp, string tip)
+        public void Wjdu(zIfU.BFData bfData, BFPublicEnums.LinkTagID linkOnlineHelp, string tip)
         {
             this.bfData = bfData;
             LinkOnlineHelp = linkOnlineHelp;
@@ -36,7 +36,7 @@ namespace EjdW
             {
                 if (LinkOnlineHelp != BFPublicEnums.LinkTagID.NULL)
                 {
-                    uIt5.WIth.SafeOpenUrl(bfData ?? zIfU.GIf2.TIsX, LinkOnlineHelp);
+                    uIt5.WIth.SafeOpenUrl(bfData ?? zIfU.BFData.TIsX, LinkOnlineHelp);
                 }
             }
             catch (Exception ex)

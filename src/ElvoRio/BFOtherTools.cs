@@ -25,7 +25,7 @@ namespace ElvoRio
         /// The first text that says what the value means: the message that came with it when it
         /// has one, else the value's name.
         /// </summary>
-        public static string GetStringEnumFirstValue(Enum value, zIfU.GIf2 bfData, string message)
+        public static string GetStringEnumFirstValue(Enum value, zIfU.BFData bfData, string message)
         {
             if (!string.IsNullOrWhiteSpace(message))
             {

@@ -7,7 +7,7 @@ namespace ElvoRio
         /// After the delay the action is handed to the program's window thread (without waiting
         /// for it); with no window the action is not run and that is logged. Failures are logged.
         /// </summary>
-        public static void Start(zIfU.GIf2 bfData, FS5.cSh delay, string name, Action action)
+        public static void Start(zIfU.BFData bfData, FS5.cSh delay, string name, Action action)
         {
             System.Threading.Timer? timer = null;
             timer = new System.Threading.Timer(_ =>

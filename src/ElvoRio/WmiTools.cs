@@ -21,7 +21,7 @@ namespace ElvoRio
   public abstract class WMIHelpers
   {
     public static ManagementObjectSearcher BuildSearcherTHROWS(
-      GIf2 bfData,
+      BFData bfData,
       int maxResults,
       string rootPathExtra,
       string query,
@@ -206,7 +206,7 @@ namespace ElvoRio
     /// path.
     /// </summary>
     public static DateTime GetValueFromQueryDateTime(
-      GIf2 bfData,
+      BFData bfData,
       string query,
       string column)
     {
@@ -235,7 +235,7 @@ namespace ElvoRio
     }
 
     public static string GetValueFromQuery(
-      GIf2 bfData,
+      BFData bfData,
       string query,
       string column)
     {

@@ -102,7 +102,7 @@ public partial class KI8N : WebClient
         }
         if (setUserAgent)
         {
-            string userAgent = BuildRequestUserAgent(zIfU.GIf2.TIsX, targetUrl);
+            string userAgent = BuildRequestUserAgent(zIfU.BFData.TIsX, targetUrl);
             if (userAgent.Length > 0)
             {
                 K3x.Q38.yiE(Headers, HttpHeaderEnum.User_Agent, userAgent);
@@ -186,7 +186,7 @@ public partial class KI8N : WebClient
     }
 
     [Gca]
-    public static string BuildRequestUserAgent(zIfU.GIf2 bfData, string targetUrl)
+    public static string BuildRequestUserAgent(zIfU.BFData bfData, string targetUrl)
     {
         string userAgentFinal;
         try

@@ -6,7 +6,7 @@ namespace FI9Y
     /// </summary>
     public partial class nI9c : GarneNix.NativeWindows.NativeWindowBase
     {
-        public nI9c(zIfU.GIf2 application, bool messageOnly, string name, string title, ElvoRio.BFRectangle windowBounds)
+        public nI9c(zIfU.BFData application, bool messageOnly, string name, string title, ElvoRio.BFRectangle windowBounds)
             : base(application, messageOnly, name, title, windowBounds)
         {
         }

@@ -234,7 +234,7 @@ namespace FjDY
                     btnRemove.Visible = false;
                     btnSpecial.Visible = false;
 
-                    Height -= txtHotKey.Height + GIf2.YIBH().IUE(GIf2.YIBH().GetFontScaleMonitor(ownerForm.vpT, this, InH5.AnHh.KnQX(-1231605120 ^ -886296849 ^ BnLs.inLf.pn4Q.Wn4G)), 16, true);
+                    Height -= txtHotKey.Height + BFData.YIBH().IUE(BFData.YIBH().GetFontScaleMonitor(ownerForm.vpT, this, InH5.AnHh.KnQX(-1231605120 ^ -886296849 ^ BnLs.inLf.pn4Q.Wn4G)), 16, true);
                 }
 
                 if (inputMode == BFHotKeyHelpersInputModeEnum.MouseOnly || inputMode == BFHotKeyHelpersInputModeEnum.KeyboardAndMouse)
@@ -290,7 +290,7 @@ namespace FjDY
 
                 // Lock, print and individual left/right modifier keys are offered only for the
                 // VoiceBot product.
-                if (GIf2.TIsX != null && GIf2.TIsX.ProductID == BFProductID.VoiceBot)
+                if (BFData.TIsX != null && BFData.TIsX.ProductID == BFProductID.VoiceBot)
                 {
                     mnuSpecial.Items.Add(new uEr7());
 

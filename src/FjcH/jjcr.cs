@@ -10,7 +10,7 @@ namespace FjcH
     /// </summary>
     public class jjcr : Vjn8<int>
     {
-        public jjcr(GIf2 parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
+        public jjcr(BFData parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
         {
         }
     }

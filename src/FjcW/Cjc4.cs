@@ -10,7 +10,7 @@ namespace FjcW
     /// </summary>
     public class Cjc4 : Vjn8<decimal>
     {
-        public Cjc4(GIf2 parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
+        public Cjc4(BFData parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
         {
         }
     }

@@ -94,14 +94,14 @@ namespace Fjug
                 {
                     // The collapsed height is 16 units, scaled for the monitor, which is two
                     // header half-heights, so only the header line stays visible.
-                    Height = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 16, true);
+                    Height = zIfU.BFData.YIBH().IUE(BFMonitorScale, 16, true);
                     collapsed = true;
                 }
                 else
                 {
                     // ExpandedHeight is given in unscaled units and scaled here, so the same value
                     // gives the same look at any DPI.
-                    Height = zIfU.GIf2.YIBH().IUE(BFMonitorScale, ExpandedHeight, true);
+                    Height = zIfU.BFData.YIBH().IUE(BFMonitorScale, ExpandedHeight, true);
                     collapsed = false;
                 }
 
@@ -200,17 +200,17 @@ namespace Fjug
 
         private ElvoRio.BFRectangle DpiRect(GIle.oIlp graphics, out int headerHalfHeight, out Rectangle textRect)
         {
-            int arrowSize = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+            int arrowSize = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
 
-            int arrowGap = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true);
+            int arrowGap = zIfU.BFData.YIBH().IUE(BFMonitorScale, 1, true);
 
             // measure the text
             SizeF textSize = (SizeF)graphics.pIIl(Text, ControlFont, iy6.vyY.hyd(CreateStringFormat()), default(XIlm.RIly.NEmB), true, true);
 
-            headerHalfHeight = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+            headerHalfHeight = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
             // Header is two half-heights tall and starts at the top, so Y is always 0; at 8 units
             // scaled this makes a 16-unit header, the same height used for the collapsed state.
-            textRect = new Rectangle(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true), headerHalfHeight - headerHalfHeight, (int)textSize.Width, headerHalfHeight * 2);
+            textRect = new Rectangle(zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true), headerHalfHeight - headerHalfHeight, (int)textSize.Width, headerHalfHeight * 2);
 
             // the returned rectangle holds our arrow image - it's not drawn here. Leave room for it on the right of the text if we can collapse.
             if (IsCollapsible)
@@ -341,7 +341,7 @@ namespace Fjug
             headerRect.X = 0;
             headerRect.Y = 0;
             // Same height as the header in DpiRect, so the clickable area matches what is drawn.
-            headerRect.Height = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true) * 2;
+            headerRect.Height = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true) * 2;
             return headerRect.ContainsMouseCursorConvertScreenToClient(this);
         }
 

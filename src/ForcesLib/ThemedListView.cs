@@ -485,12 +485,12 @@ namespace Gj7P
 					}
 				}
 				// The tooltip helper is created at most once per control, and only when
-				// zIfU.GIf2.TIsX is available.
-				bool flag11 = !MUK.DUB.FUG.Value && this.Cjhq == null && zIfU.GIf2.TIsX != null;
+				// zIfU.BFData.TIsX is available.
+				bool flag11 = !MUK.DUB.FUG.Value && this.Cjhq == null && zIfU.BFData.TIsX != null;
 				bool flag12 = flag11;
 				if (flag12)
 				{
-					this.Cjhq = new IIeC.ToolTipWindow(zIfU.GIf2.TIsX, InH5.AnHh.KnQX(2072922194 ^ 1992460340 ^ BnLs.inLf.pn4Q.Nn4J), base.Handle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
+					this.Cjhq = new IIeC.ToolTipWindow(zIfU.BFData.TIsX, InH5.AnHh.KnQX(2072922194 ^ 1992460340 ^ BnLs.inLf.pn4Q.Nn4J), base.Handle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum.AppWindow);
 				}
 			}
 			catch (Exception ex)

@@ -284,7 +284,7 @@ namespace GIle
             // Thickness is truncated to an int, so a multiplier that brings the scaled value below
             // 1 gives 0. With a thickness of 0, the boxes overlap exactly and the X is drawn with
             // a 1 px pen.
-            var thickness = (int)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true) * thicknessMultiplier);
+            var thickness = (int)(zIfU.BFData.YIBH().IUE(monitorScale, 1, true) * thicknessMultiplier);
             // The corner radius comes straight from the Windows-version scale factor times the
             // multiplier. At scale 1.0 the radius is 1, and any value below 1 falls back to square
             // corners.
@@ -320,7 +320,7 @@ namespace GIle
         /// </summary>
         public bool DrawRadioButton(IMonitorScale monitorScale, Rectangle rect, bool isChecked, Color colourForeground, Color colourBackground, decimal thicknessMultiplier = 1.0m, bool callSetupGraphics = true)
         {
-            var thickness = (int)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true) * thicknessMultiplier);
+            var thickness = (int)(zIfU.BFData.YIBH().IUE(monitorScale, 1, true) * thicknessMultiplier);
             DrawFilledCircle(colourForeground, rect, callSetupGraphics);
             rect.X += thickness;
             rect.Y += thickness;

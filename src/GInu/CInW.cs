@@ -11,7 +11,7 @@ namespace GInu
         /// start &lt;exe&gt;", found on the PATH), for the restart mode RestartAppWithDotMemoryProfiling.
         /// A profiler that cannot be started is logged.
         /// </summary>
-        public static bool StartDotMemoryConsole(zIfU.GIf2 bfData)
+        public static bool StartDotMemoryConsole(zIfU.BFData bfData)
         {
             try
             {

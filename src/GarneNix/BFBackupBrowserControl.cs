@@ -79,12 +79,12 @@ namespace GarneNix
                 if (this.textBoxPath.Text.Length != 0)
                 {
                     bIcc.lIcn.sIcU(this.textBoxPath.Text, true);
-                    GarneNix.Lib.Media.Audio.AudioPlaybackEngine.PlayAudioFile(zIfU.GIf2.xIsT(), this.textBoxPath.Text);
+                    GarneNix.Lib.Media.Audio.AudioPlaybackEngine.PlayAudioFile(zIfU.BFData.xIsT(), this.textBoxPath.Text);
                 }
                 else if (this.fileToPlayWhenEmpty.Length != 0)
                 {
                     bIcc.lIcn.sIcU(this.fileToPlayWhenEmpty, true);
-                    GarneNix.Lib.Media.Audio.AudioPlaybackEngine.PlayAudioFile(zIfU.GIf2.xIsT(), this.fileToPlayWhenEmpty);
+                    GarneNix.Lib.Media.Audio.AudioPlaybackEngine.PlayAudioFile(zIfU.BFData.xIsT(), this.fileToPlayWhenEmpty);
                 }
             }
             catch (System.Exception ex)
@@ -93,8 +93,8 @@ namespace GarneNix
                 
                 // The failure is always logged, but the blocking message is shown only when this
                 // value is set.
-                if (zIfU.GIf2.TIsX != null) {
-                    PISU.TIS2.NIS0(zIfU.GIf2.TIsX, BFPublicEnums.LinkTagID.NULL, this.ParentForm as ValtaRel.ThemedForm, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
+                if (zIfU.BFData.TIsX != null) {
+                    PISU.TIS2.NIS0(zIfU.BFData.TIsX, BFPublicEnums.LinkTagID.NULL, this.ParentForm as ValtaRel.ThemedForm, BFPublicEnums.BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.Es9(ex, false, true, true, 0), BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace GarneNix
         }
 
         /// <summary>Whether the file is the program that hosts universal apps' frame windows (DirectNCore.L.processDirectiveUAP).</summary>
-        public static bool IsUniversalAppHostFile(zIfU.GIf2 bfData, string path)
+        public static bool IsUniversalAppHostFile(zIfU.BFData bfData, string path)
         {
             return !string.IsNullOrEmpty(path) && string.Equals(Path.GetFileName(path), DirectNCore.L.processDirectiveUAP, StringComparison.OrdinalIgnoreCase);
         }

@@ -22,7 +22,7 @@ namespace GarneNix
         {
             // Everything runs inside the callback given here, on the thread this call starts. Main
             // only awaits that startup.
-            await GIf2.StartWithNewThreadAsync(GIf2.BEpX.None, EIkN.lIkR.vEq5.QEq3(), null, null, Guid.Empty, InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), null, InputLag.AdvancedSettingsSetup.SetupAdvancedSettings, ElvoRio.BFPublicEnums.BFLogFlagsEnum.None, ElvoRio.BFPublicEnums.LinkTagID.garnenix_oldversion, async bfData =>
+            await BFData.StartWithNewThreadAsync(BFData.BEpX.None, EIkN.lIkR.vEq5.QEq3(), null, null, Guid.Empty, InH5.AnHh.KnQX(unchecked(-(961298302)) ^ -505798277 ^ BnLs.inLf.pn4Q.wn4j), null, InputLag.AdvancedSettingsSetup.SetupAdvancedSettings, ElvoRio.BFPublicEnums.BFLogFlagsEnum.None, ElvoRio.BFPublicEnums.LinkTagID.garnenix_oldversion, async bfData =>
             {
                 // A true result means a menu command was handled or failed and has already been
                 // reported, so no window opens.
@@ -60,14 +60,14 @@ namespace GarneNix
                         DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(ElvoRio.BFPublicEnums.BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77(), InH5.AnHh.KnQX(-683474306 ^ -1072785975 ^ BnLs.inLf.pn4Q.fn4x), MUK.DUB.GetVersionCurrentString(ElvoRio.BFPublicEnums.BFVersionFormatEnum.Raw), RegistryValueKind.String);
                     }
                 }
-            }, GIf2.yEps.MainForm, false);
+            }, BFData.yEps.MainForm, false);
         }
 
         /// <summary>
         /// Command handling ends in one of two ways, add or remove. Any exception is logged and
         /// shown, and the method still returns true so startup stops.
         /// </summary>
-        static private bool ProcessContextMenus(GIf2 bfData)
+        static private bool ProcessContextMenus(BFData bfData)
         {
             //Returns FALSE when no context menu command was given, means continue.
             //Returns TRUE when a context menu command was handled or failed, means stop.

@@ -12,7 +12,7 @@ namespace GarneNix
 		#region WIN32
 
 		[Gca]
-		public static bool LegacyAppInWindowsAppsFolder2(zIfU.GIf2 bfData, string processPath)
+		public static bool LegacyAppInWindowsAppsFolder2(zIfU.BFData bfData, string processPath)
 		{
 			// The WindowsApps folder is tested first, then a second folder under another root.
 			if (qMW.QM4.StartsWithOrdinalIgnoreCase(processPath, new[] { bIcc.lIcn.GetFolderFor_ProgramFiles_WindowsAppsDONOTENUMERATE(bfData) }))
@@ -37,7 +37,7 @@ namespace GarneNix
 		}
 
 		[Gca]
-		public static bool GetUniversalAppDetails(zIfU.GIf2 bfData, IntPtr windowHandle, out uint processId, out string processPath, out IntPtr windowHandleReal, out string universalAppId, out bool isUniversalApp, out string appName)
+		public static bool GetUniversalAppDetails(zIfU.BFData bfData, IntPtr windowHandle, out uint processId, out string processPath, out IntPtr windowHandleReal, out string universalAppId, out bool isUniversalApp, out string appName)
 		{
 			try
 			{
@@ -96,7 +96,7 @@ namespace GarneNix
 		}
 
 		[Gca]
-		public static bool IsUniversalAppWindow(zIfU.GIf2 bfData, IntPtr processWindow, string windowClass)
+		public static bool IsUniversalAppWindow(zIfU.BFData bfData, IntPtr processWindow, string windowClass)
 		{
 			if (oIRR.hIR9.tIRZ() != BFOSVersionEnum.Win11 && oIRR.hIR9.tIRZ() != BFOSVersionEnum.Win10)
 				return false;
@@ -163,7 +163,7 @@ namespace GarneNix
 		}
 
 		[Gca]
-		public static IntPtr GetUniversalAppRealWindow(zIfU.GIf2 bfData, IntPtr windowHandle, string universalAppId, aIRq.lIRa.tEwG processMainFileMode, out bool isCoreWindowChild)
+		public static IntPtr GetUniversalAppRealWindow(zIfU.BFData bfData, IntPtr windowHandle, string universalAppId, aIRq.lIRa.tEwG processMainFileMode, out bool isCoreWindowChild)
 		{
 			if (oIRR.hIR9.tIRZ() != BFOSVersionEnum.Win11 && oIRR.hIR9.tIRZ() != BFOSVersionEnum.Win10)
 			{
@@ -286,7 +286,7 @@ namespace GarneNix
 		#endregion
 
 		[Gca]
-		private static bool IsWindowOfUniversalApp(zIfU.GIf2 bfData, IntPtr windowHandle, string universalAppId)
+		private static bool IsWindowOfUniversalApp(zIfU.BFData bfData, IntPtr windowHandle, string universalAppId)
 		{
 			// A handle must be non-zero and still valid, match the app id case-insensitively, and
 			// have the expected class name. The checks stop at the first one that fails.
@@ -762,7 +762,7 @@ namespace GarneNix
 
 
 		[Gca]
-		public static List<ValueTuple<string, string, string>> GetInstalledUniversalApps(zIfU.GIf2 bfData)
+		public static List<ValueTuple<string, string, string>> GetInstalledUniversalApps(zIfU.BFData bfData)
 		{
 			try
 			{

@@ -19,7 +19,7 @@ namespace GenTerrainAdvTree
         private WEYJ.UEY7 txtFilter;
         private EjdW.Ujd4 lblFilter;
 
-        public static bool ShowTreeView(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, LinkTagID linkHelp, List<SelectItem> items, string textTitle, string textErrorSelectItem, out SelectItem selectedItem)
+        public static bool ShowTreeView(zIfU.BFData bfData, ValtaRel.ThemedForm owner, LinkTagID linkHelp, List<SelectItem> items, string textTitle, string textErrorSelectItem, out SelectItem selectedItem)
         {
             try
             {

@@ -10,7 +10,7 @@ namespace GenTerrainAdvTree
         /// filter box filters the tree again. The dialog has no help button, so linkHelp is not
         /// shown anywhere.
         /// </summary>
-        private frmTreeMgmtSelect(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, LinkTagID linkHelp, List<SelectItem> items, string textTitle, string textErrorSelectItem)
+        private frmTreeMgmtSelect(zIfU.BFData bfData, ValtaRel.ThemedForm owner, LinkTagID linkHelp, List<SelectItem> items, string textTitle, string textErrorSelectItem)
             : base(bfData, owner, false)
         {
             this.allItems = items;

@@ -45,7 +45,7 @@ namespace Gj7P
                     base.SmallImageList = new ImageList();
                 // The 19x19 base size is scaled by BFMonitorScale. This must happen after
                 // collecting the checked items and before restoring them.
-                base.SmallImageList.ImageSize = zIfU.GIf2.YIBH().EUT(BFMonitorScale, new Size(19, 19), true);
+                base.SmallImageList.ImageSize = zIfU.BFData.YIBH().EUT(BFMonitorScale, new Size(19, 19), true);
 
                 if (CheckBoxes)
                 {

@@ -173,7 +173,7 @@ public partial class ej7o<Pj7G> : ListView
 			if (lv.Columns.Count == 0) return;
 
 			hIgO.fIgK? fontMonitor = lv.BFMonitorScale;
-			if (fontMonitor == null) fontMonitor = zIfU.GIf2.YIBH().GetFontScaleMonitor(zIfU.GIf2.xIsT(), lv, nameof(ResizeColumnsToFitAutomaticallyDONOTUSE));
+			if (fontMonitor == null) fontMonitor = zIfU.BFData.YIBH().GetFontScaleMonitor(zIfU.BFData.xIsT(), lv, nameof(ResizeColumnsToFitAutomaticallyDONOTUSE));
 
 			List<BFResizeObj> resizeObjList = new List<BFResizeObj>();
 			foreach (var colHeader in lv.Columns.Cast<ColumnHeader>())
@@ -209,7 +209,7 @@ public partial class ej7o<Pj7G> : ListView
 					if (lv.CheckBoxes && columnIndex == 0)	{ paddingOffset += 24; }
 					if (hasImageScaledColumn && columnIndex == 0)	{ paddingOffset += 24; }
 
-					resizeObjList[columnIndex].WidthMinimumPureBeforeScaling = zIfU.GIf2.YIBH().IUE(fontMonitor, paddingOffset, true);
+					resizeObjList[columnIndex].WidthMinimumPureBeforeScaling = zIfU.BFData.YIBH().IUE(fontMonitor, paddingOffset, true);
 					resizeObjList[columnIndex].WidthInnerContentIgnoringPadding = ej7o<Pj7G>.MeasureLabelTextAsWidth(lv, resizeObjList[columnIndex].TitleTextLabel);
 
 					foreach (var lvi in lv.bjhE)
@@ -346,7 +346,7 @@ public partial class ej7o<Pj7G> : ListView
 			if (lvsi == null) return;
             // A browser is opened only for a sub-item with a non-empty URL.
             if (lvsi.mn2M.Length != 0)
-                uIt5.WIth.SafeOpenUrlString(zIfU.GIf2.xIsT(), lvsi.mn2M, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
+                uIt5.WIth.SafeOpenUrlString(zIfU.BFData.xIsT(), lvsi.mn2M, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
         }
 		catch (Exception ex) { dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
 	}

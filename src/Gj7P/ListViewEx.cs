@@ -164,7 +164,7 @@ namespace Gj7P
 
                 if (Wjh8 == null)
                 {
-                    Wjh8 = new(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(1447085603 ^ 1698085239 ^ BnLs.inLf.pn4Q.VnWg), false, FS5.cSh.OSi(100m), BFTimerModeEnum.PauseDuringCallbacks, TimerDragScrollCallback);
+                    Wjh8 = new(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(1447085603 ^ 1698085239 ^ BnLs.inLf.pn4Q.VnWg), false, FS5.cSh.OSi(100m), BFTimerModeEnum.PauseDuringCallbacks, TimerDragScrollCallback);
                 }
 
                 if (Wjh8.IsRunning == false)
@@ -272,7 +272,7 @@ namespace Gj7P
 
                 // The top edge zone starts below the header, so hovering over the column headers
                 // counts as near the top; the extra margin is a font-scaled 10.
-                if (mousePosition.Y <= controlAbsoluteArea.Top + headerArea.Height + zIfU.GIf2.YIBH().IUE(zIfU.GIf2.YIBH().GetFontScaleMonitor(zIfU.GIf2.xIsT(), this, InH5.AnHh.KnQX(-1231780666 ^ -1342793071 ^ BnLs.inLf.pn4Q.cnWU)), 10, true))
+                if (mousePosition.Y <= controlAbsoluteArea.Top + headerArea.Height + zIfU.BFData.YIBH().IUE(zIfU.BFData.YIBH().GetFontScaleMonitor(zIfU.BFData.xIsT(), this, InH5.AnHh.KnQX(-1231780666 ^ -1342793071 ^ BnLs.inLf.pn4Q.cnWU)), 10, true))
                 {
                     for (int x = 0; x < 2; x++)
                     {
@@ -281,7 +281,7 @@ namespace Gj7P
                         SendMessage(Handle, (uint)WindowsMessage.WM_VSCROLL, (nint)BFNativeEnums.WindowsMessageComCtlSb.SB_LINEUP, 0);
                     }
                 }
-                else if (mousePosition.Y >= controlAbsoluteArea.Bottom - zIfU.GIf2.YIBH().IUE(zIfU.GIf2.YIBH().GetFontScaleMonitor(zIfU.GIf2.xIsT(), this, InH5.AnHh.KnQX(855390465 ^ 632684620 ^ BnLs.inLf.pn4Q.fn4x)), 10, true) - SystemInformation.HorizontalScrollBarHeight)
+                else if (mousePosition.Y >= controlAbsoluteArea.Bottom - zIfU.BFData.YIBH().IUE(zIfU.BFData.YIBH().GetFontScaleMonitor(zIfU.BFData.xIsT(), this, InH5.AnHh.KnQX(855390465 ^ 632684620 ^ BnLs.inLf.pn4Q.fn4x)), 10, true) - SystemInformation.HorizontalScrollBarHeight)
                 {
                     for (int x = 0; x < 2; x++)
                     {

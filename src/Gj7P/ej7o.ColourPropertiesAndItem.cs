@@ -477,7 +477,7 @@ namespace Gj7P
 			{
 				svgMe.BjEU(control, item);
 			}
-			public void ApplyIconSetting(GIf2 setting)
+			public void ApplyIconSetting(BFData setting)
 			{
 				svgMe.ujES(setting);
 			}

@@ -116,7 +116,7 @@ namespace Gj7P {
 
 				images.BjEU(owner, toolStripItem);
 			}
-			public void SetImageSource(GIf2 source) {
+			public void SetImageSource(BFData source) {
 				images.ujES(source);
 			}
 			public void ClearImages(){

@@ -68,8 +68,8 @@ namespace Gj7P
                         // uses to hide rows of collapsed groups.
                         BO1.QOk.E7l(groupStates, group, groupState);
 
-                        int margin = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
-                        int textPadding = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true);
+                        int margin = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
+                        int textPadding = zIfU.BFData.YIBH().IUE(BFMonitorScale, 4, true);
                         TIIC.xIID headerFormat = new TIIC.xIID(TIIC.xIID.NEmO.Near, TIIC.xIID.NEmO.Centre, TIIC.xIID.wEm7.SingleLineWithEllipsisEnd, TIIC.xIID.cEmJ.None, false);
                         g.pIIl(group.Header, kjhX, headerFormat, default(XIlm.RIly.NEmB), true, true);
                         // Clears the header band before the icon, line and caption are drawn, so
@@ -78,7 +78,7 @@ namespace Gj7P
 
                         // The icon is square and sits 3 scaled pixels in from the top and bottom
                         // of the header. A 24 px header at 100% scale gives an 18 px icon.
-                        int iconSize = groupBounds.Height - zIfU.GIf2.YIBH().IUE(BFMonitorScale, 3, true) * 2;
+                        int iconSize = groupBounds.Height - zIfU.BFData.YIBH().IUE(BFMonitorScale, 3, true) * 2;
                         // Only collapsible groups get an icon. Otherwise iconSize is zeroed so the
                         // divider line can run to the right margin.
                         if (groupState.HasFlag(BFNativeEnums.LVGROUPStateEnum.LVGS_COLLAPSIBLE))
@@ -171,7 +171,7 @@ namespace Gj7P
                             {
                                 // Selected and hovered rows both get a one-scaled-pixel border
                                 // drawn inside the row bounds.
-                                g.DrawBorderInside(item.Bounds, zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true),
+                                g.DrawBorderInside(item.Bounds, zIfU.BFData.YIBH().IUE(BFMonitorScale, 1, true),
                                     kW4.DWL.tW9(true, QUARERA.WindowsFormsExtensions.aKP(this), false, BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection),
                                     null, 0, DashStyle.Solid, true, XIlm.RIly.IEmK.All);
                             }
@@ -242,7 +242,7 @@ namespace Gj7P
 
                 if (bfColumnHeader.ImageSvg != null)
                 {
-                    int padding = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true);
+                    int padding = zIfU.BFData.YIBH().IUE(BFMonitorScale, 4, true);
                     // The image is square, sized to the header height minus padding on both sides.
                     // It is narrowed to fit if the column is thinner than that.
                     Rectangle imageBounds = new Rectangle(bounds.X + padding, bounds.Y + padding, bounds.Height - padding * 2, bounds.Height - padding * 2);
@@ -314,7 +314,7 @@ namespace Gj7P
         /// </summary>
         private void DrawSubItemContent(Rendering.xIIa g, AnT0 item, un2W subItem, Rectangle bounds, int columnIndex, ColumnHeader column)
         {
-            int padding = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true);
+            int padding = zIfU.BFData.YIBH().IUE(BFMonitorScale, 4, true);
             // Images are requested at the row height minus padding top and bottom; 20 px rows with
             // 4 px padding ask for 12 px.
             int imageSize = bounds.Height - padding * 2;

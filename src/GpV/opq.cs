@@ -15,7 +15,7 @@ namespace GpV
         {
         }
 
-        public opq(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, bool needTopMost)
+        public opq(zIfU.BFData bfData, ValtaRel.ThemedForm owner, bool needTopMost)
             : base(bfData, nameof(opq), false)
         {
             Name = GetType().Name;

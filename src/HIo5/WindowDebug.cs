@@ -14,7 +14,7 @@ namespace HIo5
         /// one of the positive rules below; every early return sets reason, so callers can log why
         /// a window was accepted or rejected.
         /// </summary>
-        public static bool IsWindowContextMenuThatOverlapsBounds(zIfU.GIf2 bfData, Rectangle rectBounds, nint windowHandleToCheck, out string reason)
+        public static bool IsWindowContextMenuThatOverlapsBounds(zIfU.BFData bfData, Rectangle rectBounds, nint windowHandleToCheck, out string reason)
         {
             bool result = false;
             Rectangle windowBounds;
@@ -64,7 +64,7 @@ namespace HIo5
                 // The window's width is compared against a value derived from the target area's
                 // monitor with the argument 1000; a wider window is rejected with its bounds
                 // appended to reason.
-                if (monitorRect != null && windowBounds.Width > zIfU.GIf2.YIBH().IUE(monitorRect, 1000, true))
+                if (monitorRect != null && windowBounds.Width > zIfU.BFData.YIBH().IUE(monitorRect, 1000, true))
                 {
                     reason = string.Concat(InH5.AnHh.KnQX(2031472895 ^ 653830626 ^ BnLs.inLf.pn4Q.FnLq), wiC.RiD.ToStringBF(windowBounds));
                     return false;

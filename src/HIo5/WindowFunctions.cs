@@ -5,7 +5,7 @@ using static ElvoRio.BFNativeMethods;
 using static ElvoRio.BFNativeEnums;
 using static ElvoRio.BFPublicEnums;
 using static HIo5.gIoh;
-using DataCatalog = zIfU.GIf2;
+using DataCatalog = zIfU.BFData;
 using Countup = pI31.fI3k;
 using ThreadTools = XI11.nI1k;
 using LogWriter = DirectNCore.L;

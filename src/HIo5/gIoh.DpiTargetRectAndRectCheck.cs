@@ -12,7 +12,7 @@ namespace HIo5
         /// This function returns the target rect for which then after using one of our SetWindow..() functions will have the final rect that you want, after any OS SWP_NOSENDCHANGING adjustments
         /// </summary>
         [zcq.Gca]
-        public static bool GetWindowTargetRectAdjustedForDPI(zIfU.GIf2 bfData, IntPtr windowHandle, Rectangle rectIn, out Rectangle rectOut, out long elapsedMS)
+        public static bool GetWindowTargetRectAdjustedForDPI(zIfU.BFData bfData, IntPtr windowHandle, Rectangle rectIn, out Rectangle rectOut, out long elapsedMS)
         {
             LambdaDataObjectExpression lambdaData = new LambdaDataObjectExpression { bfData = bfData, rectIn = rectIn };
             try
@@ -164,7 +164,7 @@ namespace HIo5
         /// </summary>
         [zcq.Gca]
         public static bool IsWindowAtCorrectRect(
-            zIfU.GIf2 bfData,
+            zIfU.BFData bfData,
             IntPtr windowHandle,
             Rectangle rectTarget,
             int deltaPX,
@@ -250,7 +250,7 @@ namespace HIo5
 
         sealed partial class LambdaDataObjectExpression
         {
-            public zIfU.GIf2 bfData;
+            public zIfU.BFData bfData;
             public Rectangle rectIn;
             public IntPtr dpiAwarenessContextTargetWindow;
             public BFC.HCU3 dpiWindow;

@@ -4,7 +4,7 @@ namespace HIo5;
 
 public abstract partial class gIoh
 {
-    public static bool IsCommonWindowThatShouldAlwaysBeIgnored(zIfU.GIf2 bfData, IntPtr windowHandle, bool ignoreNullWindowHandles, string processPath, string windowClass, bool isCalroRelHookDetectionMode, bool checkUniversalWindowForRealHandle, out string reason)
+    public static bool IsCommonWindowThatShouldAlwaysBeIgnored(zIfU.BFData bfData, IntPtr windowHandle, bool ignoreNullWindowHandles, string processPath, string windowClass, bool isCalroRelHookDetectionMode, bool checkUniversalWindowForRealHandle, out string reason)
     {
         ElvoRio.BFPublicEnums.BFWindowStyle windowStyle = default;
         ElvoRio.BFPublicEnums.BFWindowStyleEx windowStyleExtended = default;

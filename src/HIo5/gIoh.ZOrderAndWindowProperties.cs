@@ -16,7 +16,7 @@ namespace HIo5
         /// the target and inserting after the first window bIG0 accepts whose topmost state
         /// matches. Returns false if windowHandleToSet is not visible or anything throws.
         /// </summary>
-        public static bool PlaceWindowBehindOtherWindow(GIf2 bfData, nint windowHandleToSet, nint windowHandleToBeBehind, string reason, bool isInternalCallNoLogWarnings = false)
+        public static bool PlaceWindowBehindOtherWindow(BFData bfData, nint windowHandleToSet, nint windowHandleToBeBehind, string reason, bool isInternalCallNoLogWarnings = false)
         {
             try
             {
@@ -97,7 +97,7 @@ namespace HIo5
         /// receives a short text naming which path was taken, also on failure.
         /// </summary>
         public static bool PlaceWindowAboveOtherWindow
-        (GIf2 bfData, nint windowHandleToSet, nint windowHandleToBeAbove, string reason, out string method, bool isInternalCallNoLogWarnings = false)
+        (BFData bfData, nint windowHandleToSet, nint windowHandleToBeAbove, string reason, out string method, bool isInternalCallNoLogWarnings = false)
         {
             try
             {
@@ -227,7 +227,7 @@ namespace HIo5
         /// Decides whether a top-level window is a real candidate to stack against. An empty class
         /// name, one listed class, and seven class-name prefixes are rejected first.
         /// </summary>
-        public static bool bIG0(GIf2 bfData, nint windowHandle)
+        public static bool bIG0(BFData bfData, nint windowHandle)
         {
             string windowClassName = DIoZ(windowHandle);
 

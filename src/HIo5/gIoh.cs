@@ -86,14 +86,14 @@ namespace HIo5
             String returnText = "";
             try
             {
-                if (zIfU.GIf2.TIsX != null)
+                if (zIfU.BFData.TIsX != null)
                 {
                     if (windowHandle != IntPtr.Zero)
                     {
                         // This returns only a short line with the handle, and skips the window
                         // queries, when the log level is default. The exceptions are when the
                         // caller asks for the data anyway or the product is WindowInspector.
-                        if (!ignoreLogModeAndReturnData && dITI.wITl.IITF() == default && zIfU.GIf2.TIsX.ProductID != BFPublicEnums.BFProductID.WindowInspector)
+                        if (!ignoreLogModeAndReturnData && dITI.wITl.IITF() == default && zIfU.BFData.TIsX.ProductID != BFPublicEnums.BFProductID.WindowInspector)
                         {
                             returnText = KnQX(-680101930 << 1 ^ -529207466 ^ BnLs.inLf.pn4Q.Qn4F) + s5L.D5Q.ToStringBF(windowHandle);
                         }
@@ -105,12 +105,12 @@ namespace HIo5
                         {
                             // A missing wIsi() is thrown and caught below, so the caller gets an
                             // error text instead of an exception.
-                            if (zIfU.GIf2.TIsX.wIsi() == null)
+                            if (zIfU.BFData.TIsX.wIsi() == null)
                             {
                                 throw new Exception(KnQX(unchecked(1137618425 + 1594448452) ^ -844699127 ^ BnLs.inLf.pn4Q.anLK));
                             }
 
-                            String processFileName = zIfU.GIf2.TIsX.wIsi().GetProcessMainFileName(windowHandle, default(aIRq.lIRa.tEwG));
+                            String processFileName = zIfU.BFData.TIsX.wIsi().GetProcessMainFileName(windowHandle, default(aIRq.lIRa.tEwG));
 
                             // The default mode gives only the handle and the process file name.
                             // Every other mode adds class, bounds and state flags, and Full also
@@ -131,14 +131,14 @@ namespace HIo5
                                     windowDebugText += KnQX(1178697754 ^ 1630471621 ^ BnLs.inLf.pn4Q.wn4j) + wiC.RiD.ToStringBF(rectangle) + KnQX(-307839273 ^ -521480641 ^ BnLs.inLf.pn4Q.Nn4J) + GarneNix.Booleans.BoolExtensions.eKQ(hasDWM) + KnQX(-185926398 ^ -902354513 ^ BnLs.inLf.pn4Q.Sn4H);
                                     // The false argument lets GetWindowTextAuto choose by process
                                     // name, so the title may be fetched with a bounded message.
-                                    windowDebugText += KnQX(1640334930 ^ 603712520 ^ BnLs.inLf.pn4Q.hnWd) + yIo1(zIfU.GIf2.TIsX, windowHandle, false) + KnQX(1129887134 ^ 1830582488 ^ BnLs.inLf.pn4Q.bn42);
+                                    windowDebugText += KnQX(1640334930 ^ 603712520 ^ BnLs.inLf.pn4Q.hnWd) + yIo1(zIfU.BFData.TIsX, windowHandle, false) + KnQX(1129887134 ^ 1830582488 ^ BnLs.inLf.pn4Q.bn42);
                                 }
                                 windowDebugText += KnQX(unchecked(-(1914406132)) ^ -1285619086 ^ BnLs.inLf.pn4Q.Gn4D) + FIb3.VIb5.gIbi(windowHandle).ToString();
                                 windowDebugText += KnQX(1208456493 ^ 1031416695 ^ BnLs.inLf.pn4Q.cn4i) + FIb3.VIb5.TIbm(windowHandle).ToString();
                                 windowDebugText += KnQX(-1364189781 ^ -1255632961 ^ 751062682 ^ BnLs.inLf.pn4Q.InWD) + GarneNix.Booleans.BoolExtensions.eKQ(eIob(windowHandle));
                                 windowDebugText += KnQX(-1909027890 >> 1 ^ -194145435 ^ BnLs.inLf.pn4Q.VnWg) + GarneNix.Booleans.BoolExtensions.eKQ(kIoz(windowHandle));
                                 windowDebugText += KnQX(~1619615880 ^ -719596641 ^ BnLs.inLf.pn4Q.An4g) + GarneNix.Booleans.BoolExtensions.eKQ(IsWindowVisibleSimple(windowHandle));
-                                windowDebugText += KnQX(-1969844227 ^ -1233633279 ^ 1691171405 ^ BnLs.inLf.pn4Q.Xn4b) + vyB.xys.hyK(aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.GIf2.TIsX, windowHandle, "", out UInt32 _, true, default(aIRq.lIRa.tEwG)), null);
+                                windowDebugText += KnQX(-1969844227 ^ -1233633279 ^ 1691171405 ^ BnLs.inLf.pn4Q.Xn4b) + vyB.xys.hyK(aIRq.lIRa.GetProcessIdByWindowHandle(zIfU.BFData.TIsX, windowHandle, "", out UInt32 _, true, default(aIRq.lIRa.tEwG)), null);
                                 windowDebugText += KnQX(-655652143 << 5 ^ 1117736849 ^ BnLs.inLf.pn4Q.FnLq) + processFileName + KnQX(unchecked(459886330 + -286999969) ^ 1968415588 ^ BnLs.inLf.pn4Q.xn4y);
                                 returnText = windowDebugText;
                             }
@@ -379,7 +379,7 @@ namespace HIo5
         #region GetWindowTextAuto
 
         [zcq.Gca]
-        public static String yIo1(zIfU.GIf2 bfData, IntPtr windowHandle, Boolean useGetWindowText)
+        public static String yIo1(zIfU.BFData bfData, IntPtr windowHandle, Boolean useGetWindowText)
         {
             try
             {
@@ -391,7 +391,7 @@ namespace HIo5
             }
         }
 
-        public static Boolean GetWindowTextAuto(zIfU.GIf2 bfData, IntPtr windowHandle, Boolean useGetWindowText, out String windowText)
+        public static Boolean GetWindowTextAuto(zIfU.BFData bfData, IntPtr windowHandle, Boolean useGetWindowText, out String windowText)
         {
             Boolean returnDidWork;
             try
@@ -574,7 +574,7 @@ namespace HIo5
 
         #region IsWindowHung
         [zcq.Gca]
-        public static Boolean IsWindowHung(zIfU.GIf2 bfData, IntPtr windowHandle, out String reason)
+        public static Boolean IsWindowHung(zIfU.BFData bfData, IntPtr windowHandle, out String reason)
         {
             Boolean returnIsHung;
             try

@@ -65,7 +65,7 @@ namespace HIo5
         public static string Get_WindowClass(IntPtr windowHandle) => DIoZ(windowHandle);
 
         /// <summary>The window's title (yIo1); useGetWindowText as yIo1 takes it.</summary>
-        public static string Get_WindowTitle(zIfU.GIf2 bfData, IntPtr windowHandle, bool useGetWindowText) => yIo1(bfData, windowHandle, useGetWindowText);
+        public static string Get_WindowTitle(zIfU.BFData bfData, IntPtr windowHandle, bool useGetWindowText) => yIo1(bfData, windowHandle, useGetWindowText);
 
         /// <summary>The window's class name (DIoZ); "" when it can't be read.</summary>
         public static string WindowClassName(IntPtr windowHandle) => DIoZ(windowHandle);
@@ -204,7 +204,7 @@ namespace HIo5
         /// Whether the user can resize the window (it has a sizing frame), whether it is maximized
         /// and whether it is minimized. False when the window can't be read.
         /// </summary>
-        public static bool IsWindowResizable(zIfU.GIf2 bfData, IntPtr windowHandle, out bool windowResizable, out bool windowIsMaximized, out bool windowIsMinimized)
+        public static bool IsWindowResizable(zIfU.BFData bfData, IntPtr windowHandle, out bool windowResizable, out bool windowIsMaximized, out bool windowIsMinimized)
         {
             windowResizable = false;
             windowIsMaximized = false;

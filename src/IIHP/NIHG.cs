@@ -170,18 +170,18 @@ namespace IIHP
         /// fallback path, plus any device path taken from source, identifies it, for use with
         /// HasSameFallbackPath.
         /// </summary>
-        public static NIHG gIHb(GIf2 source, string fallbackDevicePath)
+        public static NIHG gIHb(BFData source, string fallbackDevicePath)
         {
             return new NIHG(source, 0u, "", "", "", "", 0u, 0u, 0m, fallbackDevicePath);
         }
 
-        public static NIHG PIHz(GIf2 source, uint monitorId, string devicePath, string serialNumber, string manufactureCode, string manufactureProductCode, uint manufactureYear, uint manufactureWeek, decimal displaySizeInches, string fallbackDevicePath)
+        public static NIHG PIHz(BFData source, uint monitorId, string devicePath, string serialNumber, string manufactureCode, string manufactureProductCode, uint manufactureYear, uint manufactureWeek, decimal displaySizeInches, string fallbackDevicePath)
         {
             return new NIHG(source, monitorId, devicePath, serialNumber, manufactureCode, manufactureProductCode, manufactureYear, manufactureWeek, displaySizeInches, fallbackDevicePath);
         }
 
         [Gca]
-        public static NIHG FromJson(GIf2 source, BFJsonNode node)
+        public static NIHG FromJson(BFData source, BFJsonNode node)
         {
             // A missing Monitor_ID reads as 1, while the Create paths pass the id straight
             // through. Every other missing field reads as empty or zero. These key names must stay
@@ -190,7 +190,7 @@ namespace IIHP
             return result;
         }
 
-        private NIHG(GIf2 source, uint monitorId, string devicePath, string serialNumber, string manufactureCode, string manufactureProductCode, uint manufactureYear, uint manufactureWeek, decimal displaySizeInches, string fallbackDevicePath)
+        private NIHG(BFData source, uint monitorId, string devicePath, string serialNumber, string manufactureCode, string manufactureProductCode, uint manufactureYear, uint manufactureWeek, decimal displaySizeInches, string fallbackDevicePath)
         {
             FnLg.znLS.zY7Q();
             // The string fields start as empty before the setters run.

@@ -36,7 +36,7 @@ namespace IIHP
         }
 
         /// <summary>A monitor identity read from JSON (FromJson).</summary>
-        public static NIHG dIQl(zIfU.GIf2 source, ElvoRio.BFJsonNode node)
+        public static NIHG dIQl(zIfU.BFData source, ElvoRio.BFJsonNode node)
         {
             return FromJson(source, node);
         }

@@ -4,23 +4,23 @@ namespace IISz
 {
     public static partial class YISb
     {
-        public static bool Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result, BFMessageFocusModeEnum focusMode)
+        public static bool Show(zIfU.BFData bfData, ValtaRel.ThemedForm owner, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result, BFMessageFocusModeEnum focusMode)
         {
             return ShowWORKER(bfData, owner, focusMode, linkTagId, title, description, defaultText, inputType, false, validateInput, out result);
         }
 
-        public static bool Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result)
+        public static bool Show(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, iEk6 validateInput, out string result)
         {
             return ShowWORKER(bfData, owner, focusMode, linkTagId, title, description, defaultText, inputType, false, validateInput, out result);
         }
 
         /// <summary>The input box with no owner; needTopMostNoOwner keeps it above other windows.</summary>
-        public static bool uIgI(zIfU.GIf2 bfData, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, bool needTopMostNoOwner, iEk6 validateInput, out string result)
+        public static bool uIgI(zIfU.BFData bfData, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, bool needTopMostNoOwner, iEk6 validateInput, out string result)
         {
             return ShowWORKER(bfData, null, focusMode, linkTagId, title, description, defaultText, inputType, needTopMostNoOwner, validateInput, out result);
         }
 
-        private static bool ShowWORKER(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, bool needTopMostNoOwner, iEk6 validateInput, out string result)
+        private static bool ShowWORKER(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFMessageFocusModeEnum focusMode, LinkTagID linkTagId, string title, string description, string defaultText, tEkY inputType, bool needTopMostNoOwner, iEk6 validateInput, out string result)
         {
             result = "";
             try

@@ -177,7 +177,7 @@ namespace IIeC
 
             // The text wraps at a width of 750 scaled for the monitor and is capped at a height of
             // 1000.
-            int maxWidth = zIfU.GIf2.YIBH().IUE(GetMonitor(controlBounds), 750, true);
+            int maxWidth = zIfU.BFData.YIBH().IUE(GetMonitor(controlBounds), 750, true);
             ElvoRio.BFSize textSize = global::VALLATRO.KYu.rE3p.MeasureStringStatic(text, GetToolTipFont(controlBounds), new ElvoRio.BFSize(maxWidth, 1000), false, out var _);
             // The popup is the measured text plus 8 for the text inset (4 per side), 2 for the
             // border (1 per side) and 2 for the shadow offset. DrawLayeredWindowWorker removes
@@ -824,7 +824,7 @@ namespace IIeC
             try
             {
                 // The corner radius is 5, scaled for the monitor of the current bounds.
-                int radius = zIfU.GIf2.YIBH().IUE(GetMonitor(Bounds), 5, true);
+                int radius = zIfU.BFData.YIBH().IUE(GetMonitor(Bounds), 5, true);
                 // shadow
                 int shadowOffset = 2;
                 // The shadow is drawn three times, at offsets 2, 1 and 0, each with alpha 75. The

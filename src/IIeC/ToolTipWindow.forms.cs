@@ -12,7 +12,7 @@ namespace IIeC
         /// under the mouse asks for it, coloured after the given theme mode. It starts with no
         /// text, no registered controls and the default grace period after the mouse leaves.
         /// </summary>
-        public ToolTipWindow(zIfU.GIf2 application, string name, nint ownerHandle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum colourThemeMode)
+        public ToolTipWindow(zIfU.BFData application, string name, nint ownerHandle, ElvoRio.BFPublicEnums.BFToolTipColourThemeModeEnum colourThemeMode)
             : base(application, name, WindowStyleType.Popup, HiddenOffScreenBounds, null, ownerHandle, topMost: true, transparent: true, noActivate: true)
         {
             this.colourThemeMode = colourThemeMode;

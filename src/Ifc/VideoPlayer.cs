@@ -80,7 +80,7 @@ namespace Ifc {
         /// <summary>
         /// Everything starts empty; no graph exists until OpenFile runs InitializeGraph.
         /// </summary>
-        public VideoPlayer(zIfU.GIf2 owner) {
+        public VideoPlayer(zIfU.BFData owner) {
             fileName = "";
             messageWindow = new PlayerMessageWindow(owner, this);
             graphBuilder = null;

@@ -8,7 +8,7 @@ using System.Linq.Expressions;
 using InputLag;
 using System.Windows;
 
-using GSIf2d = zIfU.GIf2;
+using GSIf2d = zIfU.BFData;
 using LinkTagID = ElvoRio.BFPublicEnums.LinkTagID;
 
 internal static class AdvancedSettingsSetup

@@ -19,7 +19,7 @@ namespace JIra
     /// </summary>
     internal abstract partial class GIre
     {
-        internal static BFMonitorEnumResultEnum GetMonitors(zIfU.GIf2 bfData, string fromLastEnumDisplayConfigPathsSerialized, string fromLastEnumDisplayConfigModesSerialized, string fromLastEnumRawDisplayMonitorsSerialized, string reason, out List<hIgO.fIgK> monitors, out DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out DISPLAYCONFIG_MODE_INFO[] displayConfigModes, out string rawDisplayMonitorsSerializedJSON, out string debugCSV)
+        internal static BFMonitorEnumResultEnum GetMonitors(zIfU.BFData bfData, string fromLastEnumDisplayConfigPathsSerialized, string fromLastEnumDisplayConfigModesSerialized, string fromLastEnumRawDisplayMonitorsSerialized, string reason, out List<hIgO.fIgK> monitors, out DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out DISPLAYCONFIG_MODE_INFO[] displayConfigModes, out string rawDisplayMonitorsSerializedJSON, out string debugCSV)
         {
             monitors = null;
             displayConfigPaths = new DISPLAYCONFIG_PATH_INFO[0];

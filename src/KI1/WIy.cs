@@ -98,12 +98,12 @@ namespace KI1
                 return false;
             }
         }
-        public static bool StartIpcHandler(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
+        public static bool StartIpcHandler(zIfU.BFData bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
         {
             // This handler runs infinitely
             try
             {
-                if (zIfU.GIf2.MIBO())
+                if (zIfU.BFData.MIBO())
                 {
                     return false;
                 }
@@ -133,19 +133,19 @@ namespace KI1
         /// method is async void and loops on its own, so the call returns at its first await and
         /// this thread only waits for shutdown.
         /// </summary>
-        private static void StartIpcHandlerTHREAD(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
+        private static void StartIpcHandlerTHREAD(zIfU.BFData bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync)
         {
             try
             {
                 while (true)
                 {
-                    if (zIfU.GIf2.MIBO())
+                    if (zIfU.BFData.MIBO())
                     {
                         return;
                     }
 
                     StartIpcHandlerWorkerTHREAD(bfData, ownerForInvoking, ipcMode, securityMode, ipcHandlerCallbackAsync);
-                    zIfU.GIf2.eIBh().WaitOne();
+                    zIfU.BFData.eIBh().WaitOne();
                 }
             }
             catch (OperationCanceledException) { }
@@ -159,7 +159,7 @@ namespace KI1
         /// As async void, exceptions thrown after the first await never reach the caller's catch.
         /// The catch blocks below are the only handling for them.
         /// </summary>
-        private static async void StartIpcHandlerWorkerTHREAD(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync) // async void = Fire and Forget (e.g. for events)
+        private static async void StartIpcHandlerWorkerTHREAD(zIfU.BFData bfData, ValtaRel.ThemedForm ownerForInvoking, BFIpcData.IpcModeEnum ipcMode, iIe.WIp.eE3C securityMode, JE3W ipcHandlerCallbackAsync) // async void = Fire and Forget (e.g. for events)
         {
             try
             {
@@ -196,7 +196,7 @@ namespace KI1
                     {
                         try
                         {
-                            if (zIfU.GIf2.MIBO())
+                            if (zIfU.BFData.MIBO())
                             {
                                 return;
                             }
@@ -207,12 +207,12 @@ namespace KI1
                             // incoming connection. If the eIBh() handle wins, EndWaitForConnection
                             // still blocks until a client connects; the MIBO() check after it then
                             // returns without reading.
-                            System.Threading.WaitHandle.WaitAny(new System.Threading.WaitHandle[] { zIfU.GIf2.eIBh(), result.AsyncWaitHandle });
+                            System.Threading.WaitHandle.WaitAny(new System.Threading.WaitHandle[] { zIfU.BFData.eIBh(), result.AsyncWaitHandle });
                             pipeServerWorker.EndWaitForConnection(result);
 
                             // The wait above can also end because of eIBh(), so shutdown is
                             // checked again before the request is read.
-                            if (zIfU.GIf2.MIBO())
+                            if (zIfU.BFData.MIBO())
                             {
                                 return;
                             }
@@ -244,7 +244,7 @@ namespace KI1
                             // The handler may have taken long enough for shutdown to begin. In
                             // that case no reply is written, and the client's read fails and it
                             // retries.
-                            if (zIfU.GIf2.MIBO())
+                            if (zIfU.BFData.MIBO())
                             {
                                 return;
                             }

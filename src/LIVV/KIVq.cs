@@ -22,7 +22,7 @@ namespace LIVV
         private readonly string startUrl;
         private readonly nncy loadCompleteHandler;
 
-        private KIVq(zIfU.GIf2 bfData, string title, Guid engineId, string url, bool isResizable, Point location, nncy loadCompleteHandler) : base(bfData, nameof(KIVq), false)
+        private KIVq(zIfU.BFData bfData, string title, Guid engineId, string url, bool isResizable, Point location, nncy loadCompleteHandler) : base(bfData, nameof(KIVq), false)
         {
             this.engineId = engineId;
             this.startUrl = url ?? "";
@@ -55,7 +55,7 @@ namespace LIVV
         /// window closes and returns how it closed (owned by owner when that is a usable form).
         /// Otherwise the window is shown and None comes back at once.
         /// </summary>
-        public static DialogResult ShowWebBrowser(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, string title, Guid engineId, string url, bool isModal, bool isResizable, Point location, nncy loadCompleteHandler)
+        public static DialogResult ShowWebBrowser(zIfU.BFData bfData, ValtaRel.ThemedForm owner, string title, Guid engineId, string url, bool isModal, bool isResizable, Point location, nncy loadCompleteHandler)
         {
             KIVq browser = new KIVq(bfData, title, engineId, url, isResizable, location, loadCompleteHandler);
             if (!isModal)

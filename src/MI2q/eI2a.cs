@@ -137,7 +137,7 @@ namespace MI2q
         /// The message sits above a row of the given buttons, right-aligned in the order given;
         /// each button's Tag holds its kIS5. Closing any other way leaves the result Cancel.
         /// </summary>
-        private eI2a(zIfU.GIf2 bfData, string message, System.Collections.Generic.List<kIS5> buttons) : base(bfData, nameof(eI2a), false)
+        private eI2a(zIfU.BFData bfData, string message, System.Collections.Generic.List<kIS5> buttons) : base(bfData, nameof(eI2a), false)
         {
             Wk8(InitializeComponent);
             this.btnCancel.Visible = false;
@@ -155,7 +155,7 @@ namespace MI2q
             this.FormClosed += (sender, e) => fnxW = null;
         }
 
-        internal static eI2a Create(zIfU.GIf2 bfData, string message, System.Collections.Generic.List<kIS5> buttons)
+        internal static eI2a Create(zIfU.BFData bfData, string message, System.Collections.Generic.List<kIS5> buttons)
         {
             return new eI2a(bfData, message, buttons);
         }

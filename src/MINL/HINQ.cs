@@ -116,7 +116,7 @@ internal class HINQ
                 return true;
         }
 
-        if (GetProcessIdByWindowHandle(GIf2.TIsX, hWnd, "", out _, true, default) != _wowGetProcessId)
+        if (GetProcessIdByWindowHandle(BFData.TIsX, hWnd, "", out _, true, default) != _wowGetProcessId)
             return true;
 
         if (_requireForeground && GetForegroundWindow(true) != hWnd)

@@ -24,7 +24,7 @@ namespace MIPg
         /// NULL__WS_OVERLAPPED__TILED, which the helpers read as "not fetched yet", so the style is
         /// read only if a check needs it.
         /// </summary>
-        public static ElvoRio.BFPublicEnums.BFWindowIDEnum GetWindowID(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static ElvoRio.BFPublicEnums.BFWindowIDEnum GetWindowID(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             ElvoRio.BFPublicEnums.BFWindowStyle windowStyle = ElvoRio.BFPublicEnums.BFWindowStyle.NULL__WS_OVERLAPPED__TILED;
             return GetWindowID(bfData, windowHandle, windowClass, ref processPath, ref windowStyle);
@@ -38,7 +38,7 @@ namespace MIPg
         /// of Spotify child, since they differ only by the maximize-box style bit. Office 2013 must
         /// stay ahead of Office 2016.
         /// </summary>
-        public static ElvoRio.BFPublicEnums.BFWindowIDEnum GetWindowID(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static ElvoRio.BFPublicEnums.BFWindowIDEnum GetWindowID(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             // Shared by all five Photoshop checks as the cached file major version. The first
             // check reads the version once, and the next four reuse it instead of querying the
@@ -227,7 +227,7 @@ namespace MIPg
                 || windowID == ElvoRio.BFPublicEnums.BFWindowIDEnum.AdobePhotoshopUnknown;
         }
 
-        public static bool IsWindow_AllMyNotesOrganizer(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_AllMyNotesOrganizer(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (((windowClass.StartsWith("", StringComparison.OrdinalIgnoreCase)) || (windowClass.StartsWith("", StringComparison.OrdinalIgnoreCase))) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"AllMy Notes Organizer.exe", StringComparison.OrdinalIgnoreCase)));
         }
@@ -237,17 +237,17 @@ namespace MIPg
             return windowClass.Equals("AcrobatSDIWindow", StringComparison.OrdinalIgnoreCase);
         }
 
-        public static bool IsWindow_AsSimpleAsPhotoshop(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_AsSimpleAsPhotoshop(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        public static bool IsWindow_Avast(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Avast(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        public static bool IsWindow_Bluebeam(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Bluebeam(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.StartsWith("Qt5QWindowIcon", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"\Bluebeam Revu.exe", StringComparison.OrdinalIgnoreCase));
         }
@@ -262,12 +262,12 @@ namespace MIPg
             return windowClass.Equals("PuTTY", StringComparison.OrdinalIgnoreCase) || windowClass.Equals("mIRC", StringComparison.OrdinalIgnoreCase);
         }
 
-        public static bool IsWindow_EAOrigin(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_EAOrigin(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        public static bool IsWindow_ElectaLiveMeeting(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_ElectaLiveMeeting(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.StartsWith("", StringComparison.OrdinalIgnoreCase)
                 && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)
@@ -279,14 +279,14 @@ namespace MIPg
         /// Matches only windows whose style has the maximize box, and GetWindowID reports these as
         /// eMClientSizableWindow.
         /// </summary>
-        public static bool IsWindow_eMClient(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static bool IsWindow_eMClient(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             return (windowClass.StartsWith("eMClient sizable window", StringComparison.OrdinalIgnoreCase)
                 && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"\eM Client.exe", StringComparison.OrdinalIgnoreCase)
                 && Get_WindowStyleIfNull(windowHandle, ref windowStyle).HasBit(ElvoRio.BFPublicEnums.BFWindowStyle.WS_MAXIMIZEBOX__TABSTOP));
         }
 
-        public static bool IsWindow_EpicLauncher(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_EpicLauncher(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             // EqualsAny and EndsWithAny are the extension helpers used throughout. This check is
             // not part of GetWindowID's chain.
@@ -303,7 +303,7 @@ namespace MIPg
             return windowClass.Equals("classFoxit", StringComparison.OrdinalIgnoreCase);
         }
 
-        public static bool IsWindow_GoogleChrome(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_GoogleChrome(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             // Chrome uses numbered window classes, so the class is matched by prefix, not by
             // equality.
@@ -313,17 +313,17 @@ namespace MIPg
                 || Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        public static bool IsWindow_Hamachi(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Hamachi(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.EqualsAny("CrypticGatekeeper") && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(@"\hamachi-2-ui.exe"));
         }
 
-        public static bool IsWindow_InternetExplorer(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_InternetExplorer(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.EqualsAny("IEFrame") && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(@"\iexplore.exe"));
         }
 
-        public static bool IsWindow_iTunes(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static bool IsWindow_iTunes(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             // Requires a sizable frame, so iTunes windows without WS_THICKFRAME are left to later
             // checks.
@@ -342,17 +342,17 @@ namespace MIPg
         /// it is null or empty. A class fetched here is written back to GetWindowID's variable and
         /// used by every later check.
         /// </summary>
-        public static bool IsWindow_MozillaFirefox(zIfU.GIf2 bfData, nint windowHandle, ref string windowClass, ref string processPath)
+        public static bool IsWindow_MozillaFirefox(zIfU.BFData bfData, nint windowHandle, ref string windowClass, ref string processPath)
         {
             return (Get_WindowClass(windowHandle, ref windowClass).EqualsAny("MozillaWindowClass") && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(@"\firefox.exe"));
         }
 
-        public static bool IsWindow_MozillaThunderbird(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_MozillaThunderbird(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.EqualsAny("MozillaWindowClass") && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(""));
         }
 
-        public static bool IsWindow_MicrosoftOfficeCommunicator(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_MicrosoftOfficeCommunicator(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
@@ -361,12 +361,12 @@ namespace MIPg
         /// Pass checkWindowStyle false to match on the executable alone, skipping the style and
         /// child-window tests.
         /// </summary>
-        public static bool IsWindow_MicrosoftOffice2013(zIfU.GIf2 bfData, nint windowHandle, bool checkWindowStyle, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static bool IsWindow_MicrosoftOffice2013(zIfU.BFData bfData, nint windowHandle, bool checkWindowStyle, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             return IsWindow_MicrosoftOffice_Ex(bfData, windowHandle, 15, checkWindowStyle, ref processPath, ref windowStyle);
         }
 
-        public static bool IsWindow_MicrosoftOffice2016(zIfU.GIf2 bfData, nint windowHandle, bool checkWindowStyle, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static bool IsWindow_MicrosoftOffice2016(zIfU.BFData bfData, nint windowHandle, bool checkWindowStyle, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             return IsWindow_MicrosoftOffice_Ex(bfData, windowHandle, 16, checkWindowStyle, ref processPath, ref windowStyle);
         }
@@ -376,7 +376,7 @@ namespace MIPg
         /// targets the Office15 folder and 16 targets Office16, so each version only matches its
         /// own install folder.
         /// </summary>
-        private static bool IsWindow_MicrosoftOffice_Ex(zIfU.GIf2 bfData, nint windowHandle, int officeVersion, bool checkWindowStyle, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        private static bool IsWindow_MicrosoftOffice_Ex(zIfU.BFData bfData, nint windowHandle, int officeVersion, bool checkWindowStyle, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             if (
                         Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"\Microsoft Office\Office" + StringEx.ConvertFromIntIfAny(officeVersion) + @"\OUTLOOK.EXE", StringComparison.OrdinalIgnoreCase)
@@ -415,22 +415,22 @@ namespace MIPg
             return false;
         }
 
-        public static bool IsWindow_Opera(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Opera(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("OperaWindowClass", StringComparison.OrdinalIgnoreCase) || windowClass.StartsWith("", StringComparison.OrdinalIgnoreCase)) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"Opera.exe", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_PaperPort(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_PaperPort(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.Equals("AMInput MainWindow", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"\pspcanman.exe", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_Rdio(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Rdio(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.StartsWith("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_Skype_VSSkype(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static bool IsWindow_Skype_VSSkype(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
                 || windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
@@ -439,7 +439,7 @@ namespace MIPg
                 && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_SmartDraw(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_SmartDraw(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
                 && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)
@@ -463,18 +463,18 @@ namespace MIPg
             return (windowClass.Equals("", StringComparison.OrdinalIgnoreCase) && !Get_WindowStyleIfNull(windowHandle, ref windowStyle).HasBit(ElvoRio.BFPublicEnums.BFWindowStyle.WS_MAXIMIZEBOX__TABSTOP));
         }
 
-        public static bool IsWindow_TeamViewer(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_TeamViewer(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase))
                 || (windowClass.Equals("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        public static bool IsWindow_Trillian(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Trillian(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.StartsWith("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_VLCMediaPlayer(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_VLCMediaPlayer(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.Equals("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase));
         }
@@ -484,7 +484,7 @@ namespace MIPg
             return windowClass.Equals("", StringComparison.OrdinalIgnoreCase);
         }
 
-        public static bool IsWindow_WinAmp(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_WinAmp(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
                 || windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
@@ -494,12 +494,12 @@ namespace MIPg
                 && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(""));
         }
 
-        public static bool IsWindow_Explorer(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Explorer(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.EqualsAny("CabinetWClass") || windowClass.EqualsAny("ExploreWClass")) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(@"\explorer.exe"));
         }
 
-        public static bool IsWindow_WindowsLiveMessenger(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_WindowsLiveMessenger(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
                 || windowClass.Equals("", StringComparison.OrdinalIgnoreCase)
@@ -507,12 +507,12 @@ namespace MIPg
                 && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_WindowsMediaPlayer(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_WindowsMediaPlayer(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.Equals("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsWindow_Zune(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        public static bool IsWindow_Zune(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.EqualsAny("") && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(""));
         }
@@ -522,7 +522,7 @@ namespace MIPg
         /// executable's file major version, for example 12 for the CS5 check in GetWindowID. The
         /// class is tested first, so non-Photoshop windows never trigger the version lookup.
         /// </summary>
-        public static bool IsWindow_AdobePhotoshop(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath, ref int fileMajorVersion, int requiredMajorVersion)
+        public static bool IsWindow_AdobePhotoshop(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath, ref int fileMajorVersion, int requiredMajorVersion)
         {
             // The minor version is only needed so the cache helper can tell whether a version was
             // already read. It is discarded afterwards.
@@ -532,27 +532,27 @@ namespace MIPg
                 && (requiredMajorVersion == 0 || fileMajorVersion == requiredMajorVersion));
         }
 
-        private static bool IsWindow_AdobeDreamweaver(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        private static bool IsWindow_AdobeDreamweaver(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        private static bool IsWindow_AdobeFireworks(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        private static bool IsWindow_AdobeFireworks(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("SWT_Window0", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"Adobe Fireworks.app/Contents/MacOS/Fireworks", StringComparison.OrdinalIgnoreCase)));
         }
 
-        private static bool IsWindow_AdobeIllustrator(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        private static bool IsWindow_AdobeIllustrator(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("IllustratorUI", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith(@"\Adobe Illustrator.exe", StringComparison.OrdinalIgnoreCase)));
         }
 
-        private static bool IsWindow_AdobeInDesign(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        private static bool IsWindow_AdobeInDesign(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return ((windowClass.Equals("", StringComparison.OrdinalIgnoreCase)) && (Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWith("", StringComparison.OrdinalIgnoreCase)));
         }
 
-        private static bool IsWindow_Wacup(zIfU.GIf2 bfData, nint windowHandle, string windowClass, ref string processPath)
+        private static bool IsWindow_Wacup(zIfU.BFData bfData, nint windowHandle, string windowClass, ref string processPath)
         {
             return (windowClass.Equals("", StringComparison.OrdinalIgnoreCase) && Get_ModuleFileName(bfData, windowHandle, ref processPath).EndsWithAny(""));
         }
@@ -561,13 +561,13 @@ namespace MIPg
         /// Convenience overload. Starting with empty strings forces both the class and the path to
         /// be looked up.
         /// </summary>
-        public static bool IsWindow_Questrade(zIfU.GIf2 bfData, nint windowHandle)
+        public static bool IsWindow_Questrade(zIfU.BFData bfData, nint windowHandle)
         {
             string tempStr1 = "", tempStr2 = "";
             return IsWindow_Questrade(bfData, windowHandle, ref tempStr1, ref tempStr2);
         }
 
-        public static bool IsWindow_Questrade(zIfU.GIf2 bfData, nint windowHandle, ref string processPath, ref string windowClass)
+        public static bool IsWindow_Questrade(zIfU.BFData bfData, nint windowHandle, ref string processPath, ref string windowClass)
         {
             try
             {
@@ -594,7 +594,7 @@ namespace MIPg
         /// Convenience overload with nothing cached: empty path and class, and the style at the
         /// "not fetched" sentinel.
         /// </summary>
-        public static bool IsWindow_MicrosoftTeamsMainWindow(zIfU.GIf2 bfData, nint windowHandle)
+        public static bool IsWindow_MicrosoftTeamsMainWindow(zIfU.BFData bfData, nint windowHandle)
         {
             string tempStr1 = "", tempStr2 = "";
             ElvoRio.BFPublicEnums.BFWindowStyle tempStyle = ElvoRio.BFPublicEnums.BFWindowStyle.NULL__WS_OVERLAPPED__TILED;
@@ -606,7 +606,7 @@ namespace MIPg
         /// maximize box all match. Windows titled "Microsoft Teams meeting" are excluded so meeting
         /// windows are not taken for the main window.
         /// </summary>
-        public static bool IsWindow_MicrosoftTeamsMainWindow(zIfU.GIf2 bfData, nint windowHandle, ref string processPath, ref string windowClass, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
+        public static bool IsWindow_MicrosoftTeamsMainWindow(zIfU.BFData bfData, nint windowHandle, ref string processPath, ref string windowClass, ref ElvoRio.BFPublicEnums.BFWindowStyle windowStyle)
         {
             try
             {
@@ -626,7 +626,7 @@ namespace MIPg
         /// <summary>
         /// Resolves the path and class if needed, then applies the string-only test below.
         /// </summary>
-        public static bool IsWindow_Steam(zIfU.GIf2 bfData, nint windowHandle, ref string processPath, ref string windowClass)
+        public static bool IsWindow_Steam(zIfU.BFData bfData, nint windowHandle, ref string processPath, ref string windowClass)
         {
             try
             {
@@ -684,7 +684,7 @@ namespace MIPg
             return windowStyle;
         }
 
-        public static string Get_ModuleFileName(zIfU.GIf2 bfData, nint windowHandle, ref string processPath)
+        public static string Get_ModuleFileName(zIfU.BFData bfData, nint windowHandle, ref string processPath)
         {
             // A null or empty path means unknown. Any other value is returned as-is and never
             // re-validated against the window.
@@ -702,7 +702,7 @@ namespace MIPg
         /// above zero. A path cached by Get_ModuleFileName alone is looked up again here to obtain
         /// the version. A file reporting version 0.0 is looked up on every call.
         /// </summary>
-        public static string Get_ProcessMainFileName_WithCache(zIfU.GIf2 bfData, nint windowHandle, ref string processPath, ref int majorVersion, ref int minorVersion)
+        public static string Get_ProcessMainFileName_WithCache(zIfU.BFData bfData, nint windowHandle, ref string processPath, ref int majorVersion, ref int minorVersion)
         {
             if (processPath != null)
             {

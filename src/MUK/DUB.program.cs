@@ -21,7 +21,7 @@ namespace MUK
         }
 
         /// <summary>BFFunctions.GetSystemFolder under the name its callers use.</summary>
-        public static string XUw(zIfU.GIf2 bfData, ElvoRio.BFPublicEnums.GetSystemFolderModeEnum mode, bool createFolderIfNotExists, string subFolderOrFilename, bool expectSubFolderAndDotFromMain = true)
+        public static string XUw(zIfU.BFData bfData, ElvoRio.BFPublicEnums.GetSystemFolderModeEnum mode, bool createFolderIfNotExists, string subFolderOrFilename, bool expectSubFolderAndDotFromMain = true)
         {
             return GetSystemFolder(bfData, mode, createFolderIfNotExists, subFolderOrFilename, expectSubFolderAndDotFromMain);
         }

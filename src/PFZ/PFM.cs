@@ -30,7 +30,7 @@ namespace PFZ
         /// </summary>
         static readonly cSh cSh_PullPushNotificationTimerIntervalS = cSh.QSM(60);//performed every ? seconds
 
-        readonly GIf2 iGIf2;
+        readonly BFData iGIf2;
         readonly LEik iLEik_PushNotificationHandler;
         readonly fI3k mLastActivityTimer;
 
@@ -73,7 +73,7 @@ namespace PFZ
             }
         }
 
-        public PFM(GIf2 gIf2, LEik pushNotificationHandler)
+        public PFM(BFData gIf2, LEik pushNotificationHandler)
         {
             mLastActivityTimer = new fI3k(true);
             PositionID = oIjj.IIjI.sIjE(null);
@@ -160,7 +160,7 @@ namespace PFZ
         {
             try
             {
-                if (GIf2.MIBO() == false)
+                if (BFData.MIBO() == false)
                 {
                     if (mClientIDGetOrGuidNone() != Guid.Empty)
                     {
@@ -320,7 +320,7 @@ namespace PFZ
                 {
                     wITl.qIT6("PushNotification", nameof(RegisterClientOnBackgroundThread) + ": start: " + reason);
 
-                    if (GIf2.MIBO())
+                    if (BFData.MIBO())
                     {
                         return;
                     }

@@ -13,7 +13,7 @@ namespace PISU
         /// Shows a message. The details and, when given, the exception's text go into the box
         /// that More Information opens.
         /// </summary>
-        public static void Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageModeEnum messageMode, string message, string details = "", BFPublicEnums.LinkTagID linkTagID = BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum focusMode = BFPublicEnums.BFMessageFocusModeEnum.DoNothing, Exception ex = null, bool needTopMostNoOwner = true)
+        public static void Show(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageModeEnum messageMode, string message, string details = "", BFPublicEnums.LinkTagID linkTagID = BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum focusMode = BFPublicEnums.BFMessageFocusModeEnum.DoNothing, Exception ex = null, bool needTopMostNoOwner = true)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace PISU
         /// <summary>
         /// Shows an error message; logError also writes the message to the log.
         /// </summary>
-        public static void ShowError(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, string message, string details = "", BFPublicEnums.LinkTagID linkTagID = BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum focusMode = BFPublicEnums.BFMessageFocusModeEnum.DoNothing, Exception ex = null, bool needTopMostNoOwner = true, bool logError = false)
+        public static void ShowError(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, string message, string details = "", BFPublicEnums.LinkTagID linkTagID = BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum focusMode = BFPublicEnums.BFMessageFocusModeEnum.DoNothing, Exception ex = null, bool needTopMostNoOwner = true, bool logError = false)
         {
             if (logError)
             {

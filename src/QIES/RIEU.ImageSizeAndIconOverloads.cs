@@ -337,7 +337,7 @@ public static partial class RIEU
 
     // ---------------SHELL functions------------------------
     [WarnCallingWholeMethod_Time]
-    public static ExtendedBitmap GetIconFromFileAsBitmap(GIf2 bfData, string path, int targetSize, string universalAppId, bool logExceptions, string reason, out string debugInfo)
+    public static ExtendedBitmap GetIconFromFileAsBitmap(BFData bfData, string path, int targetSize, string universalAppId, bool logExceptions, string reason, out string debugInfo)
     {
         // Uses the current shared colour theme when the caller does not force one.
         return GetIconFromFileAsBitmap(bfData, path, targetSize, universalAppId, BFPublicPropertiesSHARED.WindowsColourTheme.Value, logExceptions, reason, out debugInfo);
@@ -345,13 +345,13 @@ public static partial class RIEU
 
 
     [WarnCallingWholeMethod_Time]
-    public static Bitmap? GetIconFromFileAsBitmapNullable(GIf2 bfData, string path, int targetSize, string universalAppId, bool logExceptions, string reason, out string debugInfo)
+    public static Bitmap? GetIconFromFileAsBitmapNullable(BFData bfData, string path, int targetSize, string universalAppId, bool logExceptions, string reason, out string debugInfo)
     {
         return GetIconFromFileAsBitmapNullable(bfData, path, targetSize, universalAppId, BFPublicPropertiesSHARED.WindowsColourTheme.Value, logExceptions, reason, out debugInfo).AsNullable();
     }
 
     [WarnCallingWholeMethod_Time]
-    public static ExtendedBitmap GetIconFromFileAsBitmap(GIf2 bfData, string path, int targetSize, string universalAppId, WindowsColourThemeEnum forceThemeOverride, bool logExceptions, string reason, out string debugInfo)
+    public static ExtendedBitmap GetIconFromFileAsBitmap(BFData bfData, string path, int targetSize, string universalAppId, WindowsColourThemeEnum forceThemeOverride, bool logExceptions, string reason, out string debugInfo)
     {
         try
         {

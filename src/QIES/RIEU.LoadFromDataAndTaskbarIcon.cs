@@ -155,12 +155,12 @@ namespace QIES
             catch (ExternalException _ex_1)
             {
                 dITI.wITl.VITc(InH5.AnHh.KnQX(2134716651 << 6 ^ -2076864699 ^ BnLs.inLf.pn4Q.Bn4X), _ex_1, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                throw new Exception(zIfU.GIf2.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(1747777553 ^ 986988458 ^ BnLs.inLf.pn4Q.Wn4R), _ex_1);
+                throw new Exception(zIfU.BFData.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(1747777553 ^ 986988458 ^ BnLs.inLf.pn4Q.Wn4R), _ex_1);
             }
             catch (OutOfMemoryException _ex_2)
             {
                 dITI.wITl.VITc(InH5.AnHh.KnQX(~-1843635351 ^ 1586900198 ^ BnLs.inLf.pn4Q.VnWg), _ex_2, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-                throw new Exception(zIfU.GIf2.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(-189008690 ^ -1505545355 ^ BnLs.inLf.pn4Q.Wn4R), _ex_2);
+                throw new Exception(zIfU.BFData.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(-189008690 ^ -1505545355 ^ BnLs.inLf.pn4Q.Wn4R), _ex_2);
             }
             catch (Exception _ex_3)
             {
@@ -172,7 +172,7 @@ namespace QIES
                 // Any other message falls through to the WIC decoder, which can throw out of this
                 // method.
                 if (_ex_3.Message.EqualsOrdinalIgnoreCase(InH5.AnHh.KnQX(282449369 ^ 934809380 ^ BnLs.inLf.pn4Q.wn4j)))
-                    throw new Exception(zIfU.GIf2.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 111371055 ^ BnLs.inLf.pn4Q.Fn4V), _ex_3);
+                    throw new Exception(zIfU.BFData.TIsX?.bIs1()?.OIdD(ijx.Vj8.Key.Words_InvalidImageFile) ?? InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 111371055 ^ BnLs.inLf.pn4Q.Fn4V), _ex_3);
 
                 // Final fallback - try Windows Imaging Component
                 return Sfy.WicImageLoader.LoadImageWithWicTHROWS(data);
@@ -188,7 +188,7 @@ namespace QIES
         [zcq.Gca]
         // Resolves the taskbar icon of a window's application
         // Returns the shortcut path, arguments and the method used to match it
-        public static Bitmap GetPinnedTaskbarIcon(zIfU.GIf2 bfData, IntPtr windowHandle, int targetSize, uint processId, string processPath, string processArgs, string windowAppId, string universalAppId, oQr.zQg<string, List<string>> cacheLinks, out string shortcutPath,
+        public static Bitmap GetPinnedTaskbarIcon(zIfU.BFData bfData, IntPtr windowHandle, int targetSize, uint processId, string processPath, string processArgs, string windowAppId, string universalAppId, oQr.zQg<string, List<string>> cacheLinks, out string shortcutPath,
           out string shortcutArgs, out string matchMethod, out bool useWindowIconIfReturnIsNull)
         {
             try
@@ -280,7 +280,7 @@ namespace QIES
         // Primary icon extraction function
         // Tries the window icon, the app's own icon and matching shortcut links in turn
         private static Bitmap GetPinnedTaskbarIconWorker(
-            zIfU.GIf2 bfData,
+            zIfU.BFData bfData,
             IntPtr windowHandle,
             int targetSize,
             string processPath,

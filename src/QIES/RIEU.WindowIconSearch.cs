@@ -15,7 +15,7 @@ namespace QIES
         /// values. A zero handle returns null with type NULL.
         /// </summary>
         [zcq.Gca]
-        private static Bitmap? GetIconFromWindowNullableWorker(zIfU.GIf2 bfData,
+        private static Bitmap? GetIconFromWindowNullableWorker(zIfU.BFData bfData,
             IntPtr windowHandle, string processPath, string universalAppId, int targetImageSize, WindowsColourThemeEnum themeWindowsUI,
             out BFIconImageTypeEnum buttonImageType, out string debugInfo, out string? imageFilename)
         {

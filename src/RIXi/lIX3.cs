@@ -63,7 +63,7 @@ namespace RIXi
         /// </summary>
         [zcq.Gca]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Maintainability", "AV1515:Identifier has non-separated or non-alphabetic characters")]
-        public static List<string> GetInstalledAppFolderFilesDONOTUSE(zIfU.GIf2 bfData, string folderMatch, string filenamePattern)
+        public static List<string> GetInstalledAppFolderFilesDONOTUSE(zIfU.BFData bfData, string folderMatch, string filenamePattern)
         {
             // Returns the full paths of files under the first app subfolder whose name matches the
             // pattern. Every failure returns an empty list, never null.
@@ -196,7 +196,7 @@ namespace RIXi
                 // versions use the same PRI resource here.
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11 || oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win10)
                 {
-                    string priValue = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(1647785640 << 5 ^ 1537667669 ^ BnLs.inLf.pn4Q.Ln4p), InH5.AnHh.KnQX(1641767670 ^ 804079746 ^ BnLs.inLf.pn4Q.TnWW));
+                    string priValue = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(1647785640 << 5 ^ 1537667669 ^ BnLs.inLf.pn4Q.Ln4p), InH5.AnHh.KnQX(1641767670 ^ 804079746 ^ BnLs.inLf.pn4Q.TnWW));
                     if (priValue.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -324,7 +324,7 @@ namespace RIXi
                 // other source is tried, and other versions never read a source at all.
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11 || oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win10)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(-276942087 ^ -1211132817 ^ BnLs.inLf.pn4Q.XnLw), InH5.AnHh.KnQX(-910786162 ^ -87059714 ^ BnLs.inLf.pn4Q.VnWg));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(-276942087 ^ -1211132817 ^ BnLs.inLf.pn4Q.XnLw), InH5.AnHh.KnQX(-910786162 ^ -87059714 ^ BnLs.inLf.pn4Q.VnWg));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -382,7 +382,7 @@ namespace RIXi
                         returnedExtraInfo = InH5.AnHh.KnQX(-1176472409 ^ -2026516050 ^ BnLs.inLf.pn4Q.Sn4H);
                         return new string[] { value };
                     }
-                    value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -109704477 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(282449369 ^ 750015121 ^ BnLs.inLf.pn4Q.SnW4));
+                    value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(unchecked(-1702607780 - 365030530) ^ -109704477 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(282449369 ^ 750015121 ^ BnLs.inLf.pn4Q.SnW4));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -423,7 +423,7 @@ namespace RIXi
                         returnedExtraInfo = InH5.AnHh.KnQX(-335452966 ^ -1126402181 ^ BnLs.inLf.pn4Q.UnWX);
                         return new string[] { value };
                     }
-                    value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(-230138159 ^ -1879309336 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(2072922194 ^ 901276058 ^ BnLs.inLf.pn4Q.TnWW));
+                    value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(-230138159 ^ -1879309336 ^ BnLs.inLf.pn4Q.Wn4G), InH5.AnHh.KnQX(2072922194 ^ 901276058 ^ BnLs.inLf.pn4Q.TnWW));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -450,7 +450,7 @@ namespace RIXi
                 // another source. A miss returns the defaults.
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(-1903482288 ^ -1902420012 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(-364667116 >> 3 ^ -532017273 ^ BnLs.inLf.pn4Q.HnLV));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(-1903482288 ^ -1902420012 ^ BnLs.inLf.pn4Q.VnWS), InH5.AnHh.KnQX(-364667116 >> 3 ^ -532017273 ^ BnLs.inLf.pn4Q.HnLV));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -463,7 +463,7 @@ namespace RIXi
                 }
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win10)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(-53543183 ^ -1507176605 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(-230138159 ^ -561358846 ^ BnLs.inLf.pn4Q.knWf));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(-53543183 ^ -1507176605 ^ BnLs.inLf.pn4Q.enWF), InH5.AnHh.KnQX(-230138159 ^ -561358846 ^ BnLs.inLf.pn4Q.knWf));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -540,7 +540,7 @@ namespace RIXi
                 // gets the defaults without any lookup.
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(-696440947 >> 6 ^ -466110201 ^ BnLs.inLf.pn4Q.qnWE), InH5.AnHh.KnQX(~914771354 ^ -1126437212 ^ BnLs.inLf.pn4Q.RnLJ));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(-696440947 >> 6 ^ -466110201 ^ BnLs.inLf.pn4Q.qnWE), InH5.AnHh.KnQX(~914771354 ^ -1126437212 ^ BnLs.inLf.pn4Q.RnLJ));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -609,7 +609,7 @@ namespace RIXi
             {
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(2134716651 << 6 ^ -215105852 ^ BnLs.inLf.pn4Q.SnW4), InH5.AnHh.KnQX(1901625209 >> 3 ^ 1145670073 ^ BnLs.inLf.pn4Q.An4g));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(2134716651 << 6 ^ -215105852 ^ BnLs.inLf.pn4Q.SnW4), InH5.AnHh.KnQX(1901625209 >> 3 ^ 1145670073 ^ BnLs.inLf.pn4Q.An4g));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -645,7 +645,7 @@ namespace RIXi
             {
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 740099527 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(~1698837438 ^ -1623802594 ^ BnLs.inLf.pn4Q.LnL5));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(147500349 ^ 32060803 ^ 740099527 ^ BnLs.inLf.pn4Q.YnLz), InH5.AnHh.KnQX(~1698837438 ^ -1623802594 ^ BnLs.inLf.pn4Q.LnL5));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;
@@ -701,7 +701,7 @@ namespace RIXi
             {
                 if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
                 {
-                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(2072922194 ^ 1993204890 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(725043382 << 2 ^ -2047906660 ^ BnLs.inLf.pn4Q.Tn48));
+                    string value = CIJX.wIJd.GetStringFromPriSystemResources(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(2072922194 ^ 1993204890 ^ BnLs.inLf.pn4Q.Nn4J), InH5.AnHh.KnQX(725043382 << 2 ^ -2047906660 ^ BnLs.inLf.pn4Q.Tn48));
                     if (value.Length > 0)
                     {
                         returnedValueMode = BFCacheSingleValueEnum.ValueLoadedFromSource;

@@ -17,7 +17,7 @@ namespace RIrG
 
 		#region GetMonitorsMethods
 		[zcq.Gca]
-		internal static BFMonitorEnumResultEnum GetMonitorsUITHREADONLY(zIfU.GIf2 bfData, string fromLastEnumDisplayConfigPathsSerialized, string fromLastEnumDisplayConfigModesSerialized, string fromLastEnumRawDisplayMonitorsSerialized, string reason, out List<fIgK> monitors, out BFMonitorLastUpdateModeEnum lastMode, out BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, out string rawDisplayMonitorsSerializedJSON, out string debugCSV)
+		internal static BFMonitorEnumResultEnum GetMonitorsUITHREADONLY(zIfU.BFData bfData, string fromLastEnumDisplayConfigPathsSerialized, string fromLastEnumDisplayConfigModesSerialized, string fromLastEnumRawDisplayMonitorsSerialized, string reason, out List<fIgK> monitors, out BFMonitorLastUpdateModeEnum lastMode, out BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, out string rawDisplayMonitorsSerializedJSON, out string debugCSV)
 		{
 			try
 			{

@@ -18,7 +18,7 @@ namespace SIQ3
         /// reordering allowed. The retry result goes to RsC with the first failure's text; a
         /// successful first attempt skips the retry.
         /// </summary>
-        private static void ApplyDisplayConfigPathsWithFallbackUITHREADONLY(zIfU.GIf2 driverless, uIQ5.iE1T reasonForSorting, ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, Boolean trySuppliedDisplayConfigFirst, string reason_HardwareActionReasonToLog_Text)
+        private static void ApplyDisplayConfigPathsWithFallbackUITHREADONLY(zIfU.BFData driverless, uIQ5.iE1T reasonForSorting, ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, Boolean trySuppliedDisplayConfigFirst, string reason_HardwareActionReasonToLog_Text)
         {
             if (trySuppliedDisplayConfigFirst)
             {
@@ -33,7 +33,7 @@ namespace SIQ3
         }
 
         [zcq.Gca]
-        private static ElvoRio.BFNativeEnums.HResultCodesEnum SetDisplayConfigPathsUITHREADONLY(zIfU.GIf2 driverless, uIQ5.iE1T reasonForSorting, ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum flags, string reason_HardwareActionReasonToLog_Text)
+        private static ElvoRio.BFNativeEnums.HResultCodesEnum SetDisplayConfigPathsUITHREADONLY(zIfU.BFData driverless, uIQ5.iE1T reasonForSorting, ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, ElvoRio.BFNativeEnums.SetDisplayConfigFlagsEnum flags, string reason_HardwareActionReasonToLog_Text)
         {
             // The virtual-mode and virtual-refresh-rate flags are added only when tIRZ() is at
             // least 100 and 110 respectively. Each flag name carries its minimum Windows release.
@@ -76,7 +76,7 @@ namespace SIQ3
             }
         }
 
-        private static void SetMonitorConfig_GetMonitorDataUITHREADONLY(zIfU.GIf2 bfData, List<uIQ5.kE1U> monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, string reason = "")
+        private static void SetMonitorConfig_GetMonitorDataUITHREADONLY(zIfU.BFData bfData, List<uIQ5.kE1U> monitorsToSet, out hIgO.fIgK[] monitorsFromEnum, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_PATH_INFO[] displayConfigPaths, out ElvoRio.BFNativeDisplayConfig.DISPLAYCONFIG_MODE_INFO[] displayConfigModes, string reason = "")
         {
             monitorsFromEnum = bfData.NIsy().GetMonitorsTHROWS(ElvoRio.BFPublicEnums.BFGetMonitorsSortModeEnum.SortByPathIndex, ElvoRio.BFPublicEnums.BFGetMonitorsBoundsModeEnum.AllMonitors, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.NoSplits, ElvoRio.BFPublicEnums.BFGetMonitorsAttachedModeEnum.ShowAll, ElvoRio.BFPublicEnums.BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors);
             displayConfigPaths = bfData.NIsy().zIrW();

@@ -13,7 +13,7 @@ namespace SIQ3
         /// <summary>
         /// [UI THREAD]
         /// </summary>
-        private static void SetMonitorConfig_MoveMonitorsUITHREADONLY(zIfU.GIf2 bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, bool forceApply, bool allowRefreshRateDeltaCheck, ref bool settingsChanged)
+        private static void SetMonitorConfig_MoveMonitorsUITHREADONLY(zIfU.BFData bfData, iE1T setMonitorConfigMode, List<kE1U> monitorsToSet, bool forceApply, bool allowRefreshRateDeltaCheck, ref bool settingsChanged)
         {
             // Holds the paths, modes and apply reason shared between this method and the
             // per-monitor callback given to ForEachMonitorToSet.
@@ -84,7 +84,7 @@ namespace SIQ3
         /// <summary>
         /// [UI THREAD]
         /// </summary>
-        private static bool SetMonitorConfig_SetDpiUITHREADONLY(zIfU.GIf2 bfData, List<kE1U> monitorsToSet, out bool dpiValueWasChanged)
+        private static bool SetMonitorConfig_SetDpiUITHREADONLY(zIfU.BFData bfData, List<kE1U> monitorsToSet, out bool dpiValueWasChanged)
         {
             dpiValueWasChanged = false;
             try
@@ -275,7 +275,7 @@ namespace SIQ3
             /// <summary>
             /// RetainLayoutLastWorkingLayout
             /// </summary>
-            public kE1U(zIfU.GIf2 bfData, BFJsonNode jsonNode)
+            public kE1U(zIfU.BFData bfData, BFJsonNode jsonNode)
             {
                 NE17 = IIHP.NIHG.dIQl(bfData, jsonNode.GetChildNode("namePair"));
                 IsAttached = jsonNode.ReadValueBool("attached", false);

@@ -33,7 +33,7 @@ namespace SIeL
         /// <summary>
         /// Starts the condition checker. 
         /// </summary>
-        public static ConditionChecker Start(GIf2 bfData, 
+        public static ConditionChecker Start(BFData bfData, 
                                                       UInt32 checkConditionFrequencyMS, 
                                                       string name,
                                                       CheckConditionMethod methodCheckCondition, 
@@ -48,7 +48,7 @@ namespace SIeL
         /// <summary>
         /// Use Start to create an instance.
         /// </summary>
-        private ConditionChecker(GIf2 bfData, UInt32 checkConditionFrequencyMS, string name, CheckConditionMethod methodCheckCondition, KEiY methodConditionTrue)
+        private ConditionChecker(BFData bfData, UInt32 checkConditionFrequencyMS, string name, CheckConditionMethod methodCheckCondition, KEiY methodConditionTrue)
         {
             // Fields get values before the try so a failure while building the timer leaves a
             // usable object whose Stop does nothing.

@@ -210,7 +210,7 @@ namespace ServerApi
         }
 
 
-        public void ShowErrorIfNeeded(zIfU.GIf2? bfData, ValtaRel.ThemedForm? ownerMightBeDifferentThread, string message, string extraDebugging, BFAPIResponseStatusEnum responseStatusForLogging)
+        public void ShowErrorIfNeeded(zIfU.BFData? bfData, ValtaRel.ThemedForm? ownerMightBeDifferentThread, string message, string extraDebugging, BFAPIResponseStatusEnum responseStatusForLogging)
         {
             try
             {
@@ -256,7 +256,7 @@ namespace ServerApi
         /// below. OK, user-cancelled, pro-licence and trial-expired statuses return without the
         /// generic dialog. Unlisted statuses keep the default message.
         /// </summary>
-        public void ShowErrorIfNeeded(zIfU.GIf2? bfData, ValtaRel.ThemedForm owner, Exception ex, string extraDebugging, UTv.xTF.KEiY methodEnterLicenseKey)
+        public void ShowErrorIfNeeded(zIfU.BFData? bfData, ValtaRel.ThemedForm owner, Exception ex, string extraDebugging, UTv.xTF.KEiY methodEnterLicenseKey)
         {
             try
             {
@@ -382,7 +382,7 @@ namespace ServerApi
         /// UserInformed is set even when bfDataCANBENULL is null and nothing was shown. The link
         /// opens only when Show returns true.
         /// </summary>
-        public void ShowErrorPromptIfNeeded(zIfU.GIf2? bfDataCANBENULL, ValtaRel.ThemedForm? owner, string message, BFAPIResponseStatusEnum responseStatusForLogging, LinkTagID linkTagID)
+        public void ShowErrorPromptIfNeeded(zIfU.BFData? bfDataCANBENULL, ValtaRel.ThemedForm? owner, string message, BFAPIResponseStatusEnum responseStatusForLogging, LinkTagID linkTagID)
         {
             try
             {

@@ -10,7 +10,7 @@ namespace SjcL
     /// </summary>
     public class UjcQ : Vjn8<uint>
     {
-        public UjcQ(GIf2 parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
+        public UjcQ(BFData parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
         {
         }
     }

@@ -150,7 +150,7 @@ public partial class pqo : jI0Q.LayeredWindowBase
         }
     }
 
-    public static void ShowSplashScreen(zIfU.GIf2 bfData, string reason)
+    public static void ShowSplashScreen(zIfU.BFData bfData, string reason)
     {
         try
         {
@@ -178,7 +178,7 @@ public partial class pqo : jI0Q.LayeredWindowBase
 
     #region Functions (1) 
 
-    private static void ShowSplashScreenTHREAD(zIfU.GIf2 bfData, string reason)
+    private static void ShowSplashScreenTHREAD(zIfU.BFData bfData, string reason)
     {
         try
         {

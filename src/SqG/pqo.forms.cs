@@ -8,7 +8,7 @@ public partial class pqo
     /// The splash window: a top-most popup of SplashSize (scaled to its monitor), centred on that
     /// monitor, that listens for the close-all message CloseAllSplashScreensDONOTUSE broadcasts.
     /// </summary>
-    public pqo(zIfU.GIf2 bfData)
+    public pqo(zIfU.BFData bfData)
         : base(bfData, nameof(pqo), WindowStyleType.Popup, HiddenOffScreenBounds, topMost: true)
     {
         closeAllSplashScreensMessage = BFNativeMethods.RegisterWindowMessage(InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987395296 ^ BnLs.inLf.pn4Q.LnL5));

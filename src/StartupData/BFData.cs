@@ -16,7 +16,7 @@ using static ElvoRio.BFNativeEnums;
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         public delegate void rEpF(SystemParametersInfoActionEnum action);
         public delegate void JEp2(string filename);
@@ -28,7 +28,7 @@ namespace zIfU
 
         public delegate BFLicenseCheckListEnum oEpg();
         public delegate void sEpS();
-        public delegate System.Threading.Tasks.Task NEpB(GIf2 bfData);
+        public delegate System.Threading.Tasks.Task NEpB(BFData bfData);
 
         public delegate System.Threading.Tasks.Task AEpH(object data);
 

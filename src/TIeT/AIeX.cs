@@ -8,7 +8,7 @@ namespace TIeT
     {
         private readonly TIpU.wIp2 timer;
 
-        private AIeX(zIfU.GIf2 owner, FS5.cSh delay, string name, UTv.xTF.KEiY callback)
+        private AIeX(zIfU.BFData owner, FS5.cSh delay, string name, UTv.xTF.KEiY callback)
         {
             timer = new TIpU.wIp2(owner, name, false, delay, ElvoRio.BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, () =>
             {
@@ -20,7 +20,7 @@ namespace TIeT
         /// <summary>
         /// Calls the callback once, the given delay from now.
         /// </summary>
-        public static AIeX Start(zIfU.GIf2 owner, FS5.cSh delay, string name, UTv.xTF.KEiY callback)
+        public static AIeX Start(zIfU.BFData owner, FS5.cSh delay, string name, UTv.xTF.KEiY callback)
         {
             AIeX call = new AIeX(owner, delay, name, callback);
             call.timer.Start(true);

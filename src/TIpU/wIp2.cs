@@ -34,7 +34,7 @@ namespace TIpU
 
         private bool disposed;
 
-        public wIp2(zIfU.GIf2 owner, string name, bool threadIsLongRunning, FS5.cSh interval, BFTimerModeEnum mode, UTv.xTF.KEiY callback)
+        public wIp2(zIfU.BFData owner, string name, bool threadIsLongRunning, FS5.cSh interval, BFTimerModeEnum mode, UTv.xTF.KEiY callback)
         {
             this.name = name ?? "";
             this.threadIsLongRunning = threadIsLongRunning;

@@ -30,5 +30,5 @@ public partial class ThemedForm : Form
 	/// </summary>
 	public delegate bool MessageHandler(ref Message m);
 
-	private delegate void eEyZ(zIfU.GIf2.AEpH methodAsync, object data);
+	private delegate void eEyZ(zIfU.BFData.AEpH methodAsync, object data);
 }

@@ -295,7 +295,7 @@ namespace TjiC
                             {
                                 blockedDrawMethod(this, g);
                             }
-                            g.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 2, true), Color.FromArgb(255, 100, 100, 100), default(Color?));
+                            g.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 2, true), Color.FromArgb(255, 100, 100, 100), default(Color?));
                         }
                         else
                         {
@@ -331,11 +331,11 @@ namespace TjiC
                             Color selectedBorderColour = kW4.DWL.tW9(base.Enabled, GnUR, IsMouseHovered, BFColourControlsThemeEnum.Dark);
                             if (base.Enabled && IsSelected)
                             {
-                                g.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 3, true), kW4.DWL.DWZ(), default(Color?));
+                                g.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 3, true), kW4.DWL.DWZ(), default(Color?));
                             }
                             else
                             {
-                                g.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 2, true), selectedBorderColour, default(Color?));
+                                g.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 2, true), selectedBorderColour, default(Color?));
                             }
                             Color textFillColour = kW4.DWL.FWD(base.Enabled, GnUR, IsMouseHovered, BFColourControlsThemeEnum.Dark);
                             Color textBorderColour = Color.Black;
@@ -396,13 +396,13 @@ namespace TjiC
                                 {
                                     numberRect.Height = base.Height;
                                 }
-                                using (Font font = WmB.zms.CalculateBestFontSizeTHROWS(g, fontStyle, numberRect.Size, zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 10, true), (decimal)zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 100, true), HnUf.wIgZ()))
+                                using (Font font = WmB.zms.CalculateBestFontSizeTHROWS(g, fontStyle, numberRect.Size, zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 10, true), (decimal)zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 100, true), HnUf.wIgZ()))
                                 {
                                     StringFormat stringFormat = new StringFormat(StringFormatFlags.NoWrap);
                                     stringFormat.Alignment = StringAlignment.Center;
                                     stringFormat.LineAlignment = StringAlignment.Center;
                                     stringFormat.Trimming = StringTrimming.None;
-                                    g.DrawStringFancyNO_UNICODE(HnUf.wIgZ(), numberRect, font, stringFormat, textFillColour, textFillColour, textBorderColour, zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 3, true), out var _);
+                                    g.DrawStringFancyNO_UNICODE(HnUf.wIgZ(), numberRect, font, stringFormat, textFillColour, textFillColour, textBorderColour, zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 3, true), out var _);
                                 }
                             }
                             if (HnUf.YIg3() > 0u && YnUN.Oji0(Pn2z.ShowMonitorDetails) && HnUf.oIFK.WIQd().Length > 0)
@@ -419,9 +419,9 @@ namespace TjiC
                                 int num5 = (int)((decimal)base.Height * 0.12m);
                                 Rectangle r = new Rectangle(0, base.Height - num4 - num5, base.Width, num4);
                                 string text = string.Concat(monitorName, Environment.NewLine, videoCardName);
-                                using (Font detailsFont = WmB.zms.CalculateBestFontSizeTHROWS(g, FontStyle.Regular, r.Size, 0, (decimal)zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 100, true), text))
+                                using (Font detailsFont = WmB.zms.CalculateBestFontSizeTHROWS(g, FontStyle.Regular, r.Size, 0, (decimal)zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 100, true), text))
                                 {
-                                    g.DrawStringFancyNO_UNICODE(text, r, detailsFont, detailsFormat, textFillColour, textFillColour, textBorderColour, zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 3, true), out var _);
+                                    g.DrawStringFancyNO_UNICODE(text, r, detailsFont, detailsFormat, textFillColour, textFillColour, textBorderColour, zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 3, true), out var _);
                                 }
                             }
                         }
@@ -474,7 +474,7 @@ namespace TjiC
                 {
                     return;
                 }
-                g.DrawBorderInside(stringRect, zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 1, true), borderColour, default(Color?));
+                g.DrawBorderInside(stringRect, zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 1, true), borderColour, default(Color?));
                 if (text.Length == 0)
                 {
                     return;
@@ -485,10 +485,10 @@ namespace TjiC
                 stringFormat.Trimming = StringTrimming.None;
                 // The label text area is inset by 5 scaled pixels and uses a quarter of the
                 // split's width and half of its height.
-                Rectangle rectangle = new Rectangle(stringRect.X + zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 5, true), stringRect.Y + zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 5, true), stringRect.Width / 4, stringRect.Height / 2);
-                using (Font font = WmB.zms.CalculateBestFontSizeTHROWS(g, FontStyle.Regular, rectangle.Size, 0, (decimal)zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 100, true), text))
+                Rectangle rectangle = new Rectangle(stringRect.X + zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 5, true), stringRect.Y + zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 5, true), stringRect.Width / 4, stringRect.Height / 2);
+                using (Font font = WmB.zms.CalculateBestFontSizeTHROWS(g, FontStyle.Regular, rectangle.Size, 0, (decimal)zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 100, true), text))
                 {
-                    g.DrawStringFancyNO_UNICODE(text, rectangle, font, stringFormat, textFillColour, textFillColour, textBorderColour, zIfU.GIf2.YIBH().IUE(YnUN.BFMonitorScale, 3, true), out var _);
+                    g.DrawStringFancyNO_UNICODE(text, rectangle, font, stringFormat, textFillColour, textFillColour, textBorderColour, zIfU.BFData.YIBH().IUE(YnUN.BFMonitorScale, 3, true), out var _);
                 }
             }
 
@@ -590,11 +590,11 @@ namespace TjiC
             }
             // The timer is not created when this flag is true. Otherwise the callback runs once
             // straight away so it does not have to wait for the first tick.
-            updateTimer = new TIpU.wIp2(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(-53543183 ^ -1091428247 ^ BnLs.inLf.pn4Q.hnWd), true, FS5.cSh.QSM(1m), BFTimerModeEnum.PauseDuringCallbacks, new UTv.xTF.KEiY(TimerUpdateCallback));
+            updateTimer = new TIpU.wIp2(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(-53543183 ^ -1091428247 ^ BnLs.inLf.pn4Q.hnWd), true, FS5.cSh.QSM(1m), BFTimerModeEnum.PauseDuringCallbacks, new UTv.xTF.KEiY(TimerUpdateCallback));
             TimerUpdateCallback();
         }
 
-        public void SetupRealTime(object langKey, Control controlForLangKeyText, gIyt.mIyV setting, zIfU.GIf2 bfData, Pn2z features, mjvt.yjvV monitorBoxMenu, List<uint> selectedMonitorIds, List<uint> blockedMonitorIds, BFGetMonitorsSplitsModeEnum splitsMode, MnUc selectedMonitorChangedRealTime, UTv.xTF.nEiQ methodEnabledExtra)
+        public void SetupRealTime(object langKey, Control controlForLangKeyText, gIyt.mIyV setting, zIfU.BFData bfData, Pn2z features, mjvt.yjvV monitorBoxMenu, List<uint> selectedMonitorIds, List<uint> blockedMonitorIds, BFGetMonitorsSplitsModeEnum splitsMode, MnUc selectedMonitorChangedRealTime, UTv.xTF.nEiQ methodEnabledExtra)
         {
         }
 
@@ -602,7 +602,7 @@ namespace TjiC
         /// Rebuilds all boxes from the current monitor list. Existing boxes are disposed first,
         /// then the selection is applied and the layout is redrawn.
         /// </summary>
-        public void Setup(zIfU.GIf2 bfData, Pn2z features, mjvt.yjvV monitorBoxMenu, uint selectedMonitorId, uint blockMonitorId, BFGetMonitorsSplitsModeEnum splitsMode, LnUI methodDrawMonitorBox, tnUE methodGetMonitorBoxData)
+        public void Setup(zIfU.BFData bfData, Pn2z features, mjvt.yjvV monitorBoxMenu, uint selectedMonitorId, uint blockMonitorId, BFGetMonitorsSplitsModeEnum splitsMode, LnUI methodDrawMonitorBox, tnUE methodGetMonitorBoxData)
         {
             isSetup = true;
             this.features = features;
@@ -625,7 +625,7 @@ namespace TjiC
             if (this.features.HasFlag(Pn2z.CombineAllMonitors))
             {
                 Size desktopSize = aIvs.pIvf.EIvm(monitors, out Point desktopTopLeft, out _);
-                hIgO.fIgK item = new hIgO.fIgK(zIfU.GIf2.xIsT(), IIHP.NIHG.gIHb(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(1641767670 ^ 477078823 ^ BnLs.inLf.pn4Q.Wn4G)), (rIHj.TIHI)null, 0u, 0u, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.GetMonitorEmptyMatch, "", 0u, default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), ElvoRio.BFNativeEnums.DisplayConfigScalingEnum.NULL);
+                hIgO.fIgK item = new hIgO.fIgK(zIfU.BFData.xIsT(), IIHP.NIHG.gIHb(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(1641767670 ^ 477078823 ^ BnLs.inLf.pn4Q.Wn4G)), (rIHj.TIHI)null, 0u, 0u, "", "", BFMonitorDriverModeEnum.NULL, BFMonitorAddSource.GetMonitorEmptyMatch, "", 0u, default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), default(ElvoRio.BFNativeDisplayConfig.ID), default(ElvoRio.BFNativeStructs.LUID), ElvoRio.BFNativeEnums.DisplayConfigScalingEnum.NULL);
                 item.zIvn = new Rectangle(desktopTopLeft, desktopSize);
                 item.fIFV = true;
                 monitors = new hIgO.fIgK[] { item };
@@ -1024,7 +1024,7 @@ namespace TjiC
                 // instanceId, and duplicates are set to throw.
                 if (previewUpdateCount <= 2)
                 {
-                    zIfU.GIf2.xIsT().EIsh().AddThreadSta(new UTv.xTF.KEiY(TimerUpdateCallbackTHREAD), InH5.AnHh.KnQX(693565282 ^ 1174925483 ^ BnLs.inLf.pn4Q.sn4E) + ehG.zho.Ghz(instanceId), BFThreadManagerDuplicateModeEnum.NoDuplicatesThrowException, "", null, null, false);
+                    zIfU.BFData.xIsT().EIsh().AddThreadSta(new UTv.xTF.KEiY(TimerUpdateCallbackTHREAD), InH5.AnHh.KnQX(693565282 ^ 1174925483 ^ BnLs.inLf.pn4Q.sn4E) + ehG.zho.Ghz(instanceId), BFThreadManagerDuplicateModeEnum.NoDuplicatesThrowException, "", null, null, false);
                 }
             }
             catch (Exception ex)
@@ -1179,7 +1179,7 @@ namespace TjiC
         /// </summary>
         private int GetBoxMargin()
         {
-            return zIfU.GIf2.YIBH().IUE(BFMonitorScale, 10, true);
+            return zIfU.BFData.YIBH().IUE(BFMonitorScale, 10, true);
         }
 
         [DefaultValue(System.Windows.Forms.BorderStyle.None)]
@@ -1233,7 +1233,7 @@ namespace TjiC
                 using (xIIa xIIa2 = xIIa.PIIt(eNOGRAPHICS, null))
                 {
                     xIIa2.Clear(kW4.DWL.BW0(base.Enabled, false, false, BFColourControlsThemeEnum.Dark));
-                    xIIa2.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true), kW4.DWL.tW9(base.Enabled, false, false, BFColourControlsThemeEnum.Dark), default(Color?));
+                    xIIa2.DrawBorderInside(new Rectangle(0, 0, base.Width, base.Height), zIfU.BFData.YIBH().IUE(BFMonitorScale, 1, true), kW4.DWL.tW9(base.Enabled, false, false, BFColourControlsThemeEnum.Dark), default(Color?));
                 }
             }
             catch (Exception ex)

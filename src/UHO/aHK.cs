@@ -37,7 +37,7 @@ namespace UHO
                 // The registry values go in before the notifier is made, so the app id is known
                 // when Show runs.
                 DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("1260439343") + appId, AnHh.KnQX("3748284050"), 1, RegistryValueKind.DWord);
-                DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("105100299") + appId, AnHh.KnQX("3883221702"), mINw.rIN1.PIfn(zIfU.GIf2.pIsl(), AnHh.KnQX("2111430781")), RegistryValueKind.String);
+                DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("105100299") + appId, AnHh.KnQX("3883221702"), mINw.rIN1.PIfn(zIfU.BFData.pIsl(), AnHh.KnQX("2111430781")), RegistryValueKind.String);
                 DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("2063185363") + appId, AnHh.KnQX("2119175699"), iconFile, RegistryValueKind.String);
                 DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("310814630") + appId, AnHh.KnQX("4211437244"), iconFile, RegistryValueKind.String);
                 DirectNShell.Registry.DirectNShellRegistryTools.WriteValue(BFRegistryHiveEnum.CurrentUser, AnHh.KnQX("81284245") + appId, AnHh.KnQX("3791911385"), bIcc.lIcn.FIcY(), RegistryValueKind.String);

@@ -3,7 +3,7 @@ using System;
 namespace UIa5
 {
     /// <summary>
-    /// One of the startup object's services (GIf2.WIBj): the constructor makes it in every mode past Helper and
+    /// One of the startup object's services (BFData.WIBj): the constructor makes it in every mode past Helper and
     /// Dispose releases it at exit. The files call nothing else on it, so it holds nothing else.
     /// </summary>
     public sealed partial class hIah : IDisposable

@@ -96,7 +96,7 @@ namespace VALBEBEX
             return GetKeyNameFromVirtualKey(hotKey.VIWV);
         }
         
-        public static string FormatHotKey(zIfU.GIf2 bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode)
+        public static string FormatHotKey(zIfU.BFData bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode)
         {
             return FormatHotKey(bfData, ref keys, resetOnError, keyCodeMode, out bool hasHotKeyValue_, out _);
         }
@@ -106,7 +106,7 @@ namespace VALBEBEX
         /// key's display name. On failure the error is logged and returned in error, keys is
         /// cleared when resetOnError is set, and the output becomes the error marker text.
         /// </summary>
-        public static string FormatHotKey(zIfU.GIf2 bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode, out bool hasHotKeyValue, out string error)
+        public static string FormatHotKey(zIfU.BFData bfData, ref string keys, bool resetOnError, ElvoRio.BFPublicEnums.BFHotKeyHelpersKeyCodeModeEnum keyCodeMode, out bool hasHotKeyValue, out string error)
         {
             string output = "";
             try

@@ -267,7 +267,7 @@ public partial class KYu
 			{
 				// Both sizes scale with the monitor and the multiplier and are truncated to whole
 				// pixels. A multiplier that brings them below 1 gives 0.
-				var unitSize = (int)((decimal)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true)) * thicknessMultiplier);
+				var unitSize = (int)((decimal)(zIfU.BFData.YIBH().IUE(monitorScale, 1, true)) * thicknessMultiplier);
 				var borderSize = (int)((decimal)(bul.BFColourControlsTools.vuI(monitorScale)) * thicknessMultiplier);
 
 				DrawFilledRectangle(colourForeground, rect, borderSize, allowBlending);
@@ -317,7 +317,7 @@ public partial class KYu
 
 			try
 			{
-				var unitSize = (int)((decimal)(zIfU.GIf2.YIBH().IUE(monitorScale, 1, true)) * thicknessMultiplier);
+				var unitSize = (int)((decimal)(zIfU.BFData.YIBH().IUE(monitorScale, 1, true)) * thicknessMultiplier);
 
 				DrawFilledCircle(colourForeground, rect, allowBlending);
 

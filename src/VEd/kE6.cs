@@ -34,14 +34,14 @@ namespace VEd
 		/// Rebuilds the list in place. With no setup delegate, the list stays empty and a warning
 		/// may be logged, depending on bfData.
 		/// </summary>
-		internal static void SetupAdvancedSettings(GIf2 bfData, OE30 methodSetupAdvancedSettings)
+		internal static void SetupAdvancedSettings(BFData bfData, OE30 methodSetupAdvancedSettings)
 		{
 			rE2.Clear();
 			if (methodSetupAdvancedSettings != null)
 			{
 				methodSetupAdvancedSettings(bfData, rE2);
 			}
-			else if (bfData.dIsF() != GIf2.BEpX.Helper)
+			else if (bfData.dIsF() != BFData.BEpX.Helper)
 			{
 				wITl.VITc(AnHh.KnQX(-335452966 ^ -1711097847 ^ inLf.pn4Q.Rn47), null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(-1382551077 ^ -653517627 ^ inLf.pn4Q.tnLM), AnHh.KnQX(679816319 << 6 ^ 2047594703 ^ inLf.pn4Q.Yn4z), 21);
 			}
@@ -108,6 +108,6 @@ namespace VEd
 		{
 			return Bn5x;
 		}
-		public delegate void OE30(GIf2 bfData, List<MjP> advancedSettings);
+		public delegate void OE30(BFData bfData, List<MjP> advancedSettings);
 	}
 }

@@ -27,7 +27,7 @@ namespace VIUX
         /// Returns true only when the dialog closed with OK and an entry was picked; every other
         /// path, including errors, yields empty text and the default value.
         /// </summary>
-        public static bool ShowPrompt(GIf2 bfData, ThemedForm owner, BFMessageBlockModeEnum blockMode, BFMessageFocusModeEnum focusMode, string message, List<BjL9<TValue>.snYZ> listItems, TValue valueDefaultSelect, bool needTopMostNoOwner, out string returnText, out TValue returnValue)
+        public static bool ShowPrompt(BFData bfData, ThemedForm owner, BFMessageBlockModeEnum blockMode, BFMessageFocusModeEnum focusMode, string message, List<BjL9<TValue>.snYZ> listItems, TValue valueDefaultSelect, bool needTopMostNoOwner, out string returnText, out TValue returnValue)
         {
             try
             {

@@ -13,7 +13,7 @@ namespace VIUX
         /// button's Tag holds its kIS5, which Button_Click reads. Closing any other way leaves the
         /// result Cancel.
         /// </summary>
-        private QIU6(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, string message, List<BjL9<TValue>.snYZ> listItems, TValue valueDefaultSelect) : base(bfData, "BFFormMessageChoiceList", false)
+        private QIU6(zIfU.BFData bfData, ValtaRel.ThemedForm owner, string message, List<BjL9<TValue>.snYZ> listItems, TValue valueDefaultSelect) : base(bfData, "BFFormMessageChoiceList", false)
         {
             InitializeComponent();
             this.Controls.Add(new Label { Location = new Point(8, 8), Size = new Size(498, 20), Text = message ?? "", AutoEllipsis = true });

@@ -31,7 +31,7 @@ namespace VVj
 		/// <summary>
 		/// Will download API functions from the server and display them. Returns true if a download took place, false if download canceled.
 		/// </summary>
-		public static bool ShowAPIFunctionDownloader(GIf2 bfData, ThemedForm owner, List<DEmc> userMacros, bool allowMultipleMacrosToBeLoaded, LinkTagID linkHelp, tEmd methodEditCodeAsync, BFAPIItemTypeIDEnum itemTypeID,
+		public static bool ShowAPIFunctionDownloader(BFData bfData, ThemedForm owner, List<DEmc> userMacros, bool allowMultipleMacrosToBeLoaded, LinkTagID linkHelp, tEmd methodEditCodeAsync, BFAPIItemTypeIDEnum itemTypeID,
 			string textTitle, string textLoading, string textbtnInstall, string textbtnClose,
 			string textcolName, string textcolCreatedBy, string textcolContributors, string textcolLanguage, string textcolDownloads, string textcolLastModified, string textFilterLanguageVBONLY)
 		{
@@ -266,7 +266,7 @@ namespace VVj
 			}
 		}
 
-		private static List<TEJ> GetAPIFunctions(GIf2 bfData, ThemedForm owner, string textLoading, BFAPIItemTypeIDEnum itemTypeID)
+		private static List<TEJ> GetAPIFunctions(BFData bfData, ThemedForm owner, string textLoading, BFAPIItemTypeIDEnum itemTypeID)
 		{
 			try
 			{

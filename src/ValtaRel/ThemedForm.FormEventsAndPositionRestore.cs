@@ -83,7 +83,7 @@ namespace ValtaRel
             {
                 // When MIBO is true, only the base handler runs; theming, scaling and taskbar
                 // handling are all skipped.
-                if (zIfU.GIf2.MIBO())
+                if (zIfU.BFData.MIBO())
                 {
                     base.OnVisibleChanged(e);
                     return;
@@ -229,7 +229,7 @@ namespace ValtaRel
 
                 // The stored size is passed through UUU with BFMonitorScale before the checks
                 // below.
-                newSize = zIfU.GIf2.YIBH().UUU(BFMonitorScale, new BFSize(O1y(), B1k()), true);
+                newSize = zIfU.BFData.YIBH().UUU(BFMonitorScale, new BFSize(O1y(), B1k()), true);
 
                 // A result under 50 pixels on either side is treated as an error and leaves Bounds
                 // unchanged.

@@ -33,7 +33,7 @@ namespace ValtaRel
         /// </summary>
         private void ScaleAllControlsIfNeededUITHREADONLY(bool forceScaleEvenIfSameDpiAsLastTime, decimal forceScaleValue, RECT forceFormRect, string reason, Control controlToScaleForAddingNewControlsAfterScaling = null)
         {
-            if (GIf2.MIBO())
+            if (BFData.MIBO())
                 return;
             if (DUB.FUG.Value)
                 return;
@@ -151,9 +151,9 @@ namespace ValtaRel
                         // The margin is assigned both before and after enabling AutoScroll; only
                         // the 4x4 base size is scaled, so for example a 1.5 scale would give about
                         // 6x6.
-                        AutoScrollMargin = GIf2.YIBH().EUT(BFMonitorScale, new Size(4, 4), true);
+                        AutoScrollMargin = BFData.YIBH().EUT(BFMonitorScale, new Size(4, 4), true);
                         AutoScroll = true;
-                        AutoScrollMargin = GIf2.YIBH().EUT(BFMonitorScale, new Size(4, 4), true);
+                        AutoScrollMargin = BFData.YIBH().EUT(BFMonitorScale, new Size(4, 4), true);
                         // Scrolls back to the top-left so the re-laid-out content starts in view.
                         AutoScrollPosition = new Point(0, 0);
                     }
@@ -207,12 +207,12 @@ namespace ValtaRel
         private static void ApplyScaledMinimumAndMaximumSizes(hIgO.fIgK monitorScale, Control control, YEyy sizes)
         {
             if (sizes.dEyx.Width > 0 || sizes.dEyx.Height > 0)
-                control.MaximumSize = GIf2.YIBH().EUT(monitorScale, sizes.dEyx, true);
+                control.MaximumSize = BFData.YIBH().EUT(monitorScale, sizes.dEyx, true);
 
             if (sizes.JEy8.Width > 0 || sizes.JEy8.Height > 0)
             {
                 //Also fix min cause it probably changed too...
-                control.MinimumSize = GIf2.YIBH().EUT(monitorScale, sizes.JEy8, true);
+                control.MinimumSize = BFData.YIBH().EUT(monitorScale, sizes.JEy8, true);
             }
         }
     }

@@ -138,9 +138,9 @@ namespace ValtaRel
 			get { return hph; }
 			set
 			{
-				// Once GIf2.MIBO() reports true, the timer is disposed and the new value is not
+				// Once BFData.MIBO() reports true, the timer is disposed and the new value is not
 				// stored, so the property keeps its old value.
-				if (GIf2.MIBO())
+				if (BFData.MIBO())
 				{
 					DTu.Dispose(ref VpJ);
 					return;
@@ -177,7 +177,7 @@ namespace ValtaRel
         {
             try
             {
-                if (GIf2.MIBO())
+                if (BFData.MIBO())
                 {
                     DTu.Dispose(ref VpJ);
                     return;

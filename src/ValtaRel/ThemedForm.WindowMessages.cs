@@ -94,7 +94,7 @@ public partial class ThemedForm : Form, Jjni.mjn3, Ujnm.tjny, VjnZ.YjnM, Ljn1.Yj
 			if (Npr > 0u && m.Msg == Npr)
 			{
 				Telemetry.VITc("Received shutdown message for window '" + Name + "'", null, BFLogModeEnum.Warn, BFLogLevelEnum.L1_Important, true, true, nameof(ThemedForm), nameof(WndProc), 1358);
-				vpT.ExitApplicationSAFE("Shutdown requested through window '" + Name + "'", zIfU.GIf2.OEpT.None, "", false, true);
+				vpT.ExitApplicationSAFE("Shutdown requested through window '" + Name + "'", zIfU.BFData.OEpT.None, "", false, true);
 				return;
 			}
 			// 740 is WM_GETDPISCALEDSIZE. The new DPI arrives in WPARAM, so 144 gives a scale of

@@ -11,7 +11,7 @@ namespace ValtaRel
         public ThemedForm()
         {
             hpK = false;
-            vpT = zIfU.GIf2.aIfv();
+            vpT = zIfU.BFData.aIfv();
             base.AutoScaleDimensions = Jd3.AppConstants.Sdk;
             // Scaling is set to None so Windows Forms does not rescale the form itself; the DPI
             // handler subscribed below deals with scaling instead.
@@ -23,7 +23,7 @@ namespace ValtaRel
             ypS = XI11.nI1k.GetCurrentThreadName();
         }
 
-        public ThemedForm(zIfU.GIf2 bfData, string name, bool creationFlag)
+        public ThemedForm(zIfU.BFData bfData, string name, bool creationFlag)
         {
             v1j();
             // A null data system is refused before any events are subscribed, so no handlers are
@@ -127,7 +127,7 @@ namespace ValtaRel
         {
             try
             {
-                if (zIfU.GIf2.MIBO()) { return; }
+                if (zIfU.BFData.MIBO()) { return; }
                 if (MUK.DUB.FUG.Value) { return; }
                 if (HandleCACHETHREADSAFE == System.IntPtr.Zero) { dITI.wITl.VITc($"WARNING: Form \"{Name}\" is reporting a zero UI Handle for one of its owned EVVONEX Components. This is probably a major bug. Event may not be subscribed yet if maintaining OK state.\nR:{reason}", null, ElvoRio.BFPublicEnums.BFLogModeEnum.Warn); return; }
                 // Without force, the handle list is collected only once; later calls return here
@@ -156,7 +156,7 @@ namespace ValtaRel
         #endregion
 
         #region RTL
-        public static void FixRTLControlsPRIVATE(zIfU.GIf2 bfData, System.Windows.Forms.Control? controlRoot)
+        public static void FixRTLControlsPRIVATE(zIfU.BFData bfData, System.Windows.Forms.Control? controlRoot)
         {
             try
             {

@@ -24,7 +24,7 @@ namespace ValtaRel
         private static ThemedForm rna0;
 
         /// <summary>The startup object every form receives (bfData).</summary>
-        protected internal zIfU.GIf2 vpT;
+        protected internal zIfU.BFData vpT;
 
         // Creation
         private bool hpK;
@@ -191,7 +191,7 @@ namespace ValtaRel
                 }
                 if (!(control is Form))
                 {
-                    var scaler = zIfU.GIf2.YIBH();
+                    var scaler = zIfU.BFData.YIBH();
                     Point location = new Point(scaler.IUE(monitorScale, sizes.OEyt.X, true), scaler.IUE(monitorScale, sizes.OEyt.Y, true));
                     Size size = scaler.EUT(monitorScale, sizes.OEyt.Size, true);
                     control.MinimumSize = Size.Empty;

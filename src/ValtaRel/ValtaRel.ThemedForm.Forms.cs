@@ -104,7 +104,7 @@ namespace ValtaRel
                     bottomDockedHeight = 0;
                     if (YpH != jEyi.Hidden && !S1w() && FormBorderStyle != FormBorderStyle.None)
                     {
-                        int slack = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+                        int slack = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
                         clientSize.Width -= slack;
                         clientSize.Height -= slack;
                     }
@@ -172,24 +172,24 @@ namespace ValtaRel
             // where S1w() is false.
             if (form.YpH != jEyi.Hidden && !form.S1w() && form.FormBorderStyle != FormBorderStyle.None)
             {
-                sizeNew.Height = sizeNew.Height + zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true);
-                sizeNew.Width += zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true);
+                sizeNew.Height = sizeNew.Height + zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true);
+                sizeNew.Width += zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true);
             }
 
             // The widthClamped and heightClamped flags record which axis was cut, because the
             // scrollbar allowance below depends on it.
             bool widthClamped = false;
-            if (sizeNew.Width > form.BFMonitorScale.hIvc.Width - zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true))
+            if (sizeNew.Width > form.BFMonitorScale.hIvc.Width - zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true))
             {
                 widthClamped = true;
-                sizeNew.Width = form.BFMonitorScale.hIvc.Width - zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true);
+                sizeNew.Width = form.BFMonitorScale.hIvc.Width - zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true);
             }
 
             bool heightClamped = false;
-            if (sizeNew.Height > form.BFMonitorScale.hIvc.Height - zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true))
+            if (sizeNew.Height > form.BFMonitorScale.hIvc.Height - zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true))
             {
                 heightClamped = true;
-                sizeNew.Height = form.BFMonitorScale.hIvc.Height - zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true);
+                sizeNew.Height = form.BFMonitorScale.hIvc.Height - zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true);
             }
 
             hIgO.fIgK monitor = form.vpT.NIsy().GetMonitorForPrimary(ElvoRio.BFPublicEnums.BFMonitorNoMatchModeEnum.Null, ElvoRio.BFPublicEnums.BFGetMonitorsSplitsModeEnum.NoSplits);
@@ -201,10 +201,10 @@ namespace ValtaRel
             // Uses the larger of the scaled 16-unit scrollbar size on the primary monitor and on
             // the form's own monitor. This way the allowance is not too small when the two
             // monitors use different scaling.
-            int scrollBarSize = zIfU.GIf2.YIBH().IUE(monitor, 16, true);
-            if (zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 16, true) > scrollBarSize)
+            int scrollBarSize = zIfU.BFData.YIBH().IUE(monitor, 16, true);
+            if (zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 16, true) > scrollBarSize)
             {
-                scrollBarSize = zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 16, true);
+                scrollBarSize = zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 16, true);
             }
 
             // If only the width was cut, a horizontal scrollbar will appear, so height is added
@@ -223,7 +223,7 @@ namespace ValtaRel
             // The scrollbar allowance can push the size past the monitor again, so both axes are
             // clamped a second time. After this, the size never exceeds hIvc minus the margin on
             // either axis.
-            int edgeMargin = zIfU.GIf2.YIBH().IUE(form.BFMonitorScale, 8, true);
+            int edgeMargin = zIfU.BFData.YIBH().IUE(form.BFMonitorScale, 8, true);
 
             if (sizeNew.Width > form.BFMonitorScale.hIvc.Width - edgeMargin)
             {
@@ -245,7 +245,7 @@ namespace ValtaRel
                 {
                     // The AutoScrollMargin for the DoNothingDisableFontScaling mode is set only on
                     // this unchanged-size path.
-                    form.AutoScrollMargin = zIfU.GIf2.YIBH().EUT(form.BFMonitorScale, new Size(4, 4), true);
+                    form.AutoScrollMargin = zIfU.BFData.YIBH().EUT(form.BFMonitorScale, new Size(4, 4), true);
                 }
 
                 return;

@@ -248,7 +248,7 @@ namespace ValtaRel
             /// methodAsync or its task is not caught here.
             /// </summary>
             [AsyncStateMachine(typeof(ThemedForm.dj.bnrC))]
-            internal void xq(zIfU.GIf2.AEpH methodAsync, object data)
+            internal void xq(zIfU.BFData.AEpH methodAsync, object data)
             {
                 ThemedForm.dj.bnrC stateMachine = default(ThemedForm.dj.bnrC);
                 stateMachine.DnrA = AsyncVoidMethodBuilder.Create();
@@ -275,7 +275,7 @@ namespace ValtaRel
 
                 public AsyncVoidMethodBuilder DnrA;
 
-                public zIfU.GIf2.AEpH tnr9;
+                public zIfU.BFData.AEpH tnr9;
 
                 public object nnrR;
 

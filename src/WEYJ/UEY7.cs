@@ -22,7 +22,7 @@ namespace WEYJ
                 // language.
                 if (query == null || query.dI1v() != text)
                 {
-                    zIfU.GIf2 localization = (FindForm() as ValtaRel.ThemedForm)?.vpT;
+                    zIfU.BFData localization = (FindForm() as ValtaRel.ThemedForm)?.vpT;
                     if (localization == null)
                         return null;
                     query = new sIkz.UIkb(localization, text, false, false, sIkz.UIkb.JnEF.PlainText);

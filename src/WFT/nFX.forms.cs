@@ -38,7 +38,7 @@ namespace WFT
             }
         }
 
-        public static void HideCursor(zIfU.GIf2 bfData, string reason)
+        public static void HideCursor(zIfU.BFData bfData, string reason)
         {
             try
             {

@@ -14,7 +14,7 @@ namespace Wct
 
 	public abstract class ncV
 	{
-		internal delegate void RE3K(hIMT.TIMd<zIfU.GIf2.VEwP>.rEec lockToken, List<Icb> audioDevices);
+		internal delegate void RE3K(hIMT.TIMd<zIfU.BFData.VEwP>.rEec lockToken, List<Icb> audioDevices);
 
 		private delegate void AudioEndpointVolumeCallback(IAudioEndpointVolume audioEndpointVolume);
 
@@ -41,14 +41,14 @@ namespace Wct
 		{
 			bool varlocal_analyzedByBFToolsTest;
 
-			if (GIf2.TIsX == null)
+			if (BFData.TIsX == null)
 			{
 				return false;
 			}
 
-			// Only the listed products may use this class. With no GIf2 instance set up, the
+			// Only the listed products may use this class. With no BFData instance set up, the
 			// answer is always false.
-			varlocal_analyzedByBFToolsTest = GIf2.xIsT().ProductID switch
+			varlocal_analyzedByBFToolsTest = BFData.xIsT().ProductID switch
 			{
 				BFProductID.DONOTUSE_BFToolsTest_DONOTUSE or BFProductID.DONOTUSE_BFSysInfo_DONOTUSE or BFProductID.DONOTUSE_BFToolsWinFormsTest_DONOTUSE or BFProductID.DONOTUSE_BFCustomerTest_DONOTUSE or BFProductID.DONOTUSE_BFWebWrapper_DONOTUSE or BFProductID.ClipboardFusion or BFProductID.CalroRel or BFProductID.VoiceBot => true,
 				_ => false
@@ -77,7 +77,7 @@ namespace Wct
 			};
 		}
 
-		public static bool GetDefaultDevice(GIf2 bfData, BFAudioDeviceModeEnum mode, BFAudioDeviceRoleEnum role, out Icb device)
+		public static bool GetDefaultDevice(BFData bfData, BFAudioDeviceModeEnum mode, BFAudioDeviceRoleEnum role, out Icb device)
 		{
 			try
 			{
@@ -125,7 +125,7 @@ namespace Wct
 			}
 		}
 
-		public static bool GetDeviceById(GIf2 bfData, BFAudioDeviceModeEnum mode, string deviceId, out Icb device)
+		public static bool GetDeviceById(BFData bfData, BFAudioDeviceModeEnum mode, string deviceId, out Icb device)
 		{
 			try
 			{
@@ -164,7 +164,7 @@ namespace Wct
 			}
 		}
 
-		public static bool SetDefaultDeviceById(GIf2 bfData, string deviceId, BFAudioDeviceModeEnum mode, BFAudioDeviceRoleEnum role, string reason)
+		public static bool SetDefaultDeviceById(BFData bfData, string deviceId, BFAudioDeviceModeEnum mode, BFAudioDeviceRoleEnum role, string reason)
 		{
 			Icb varcurrentDefaultDevice;
 
@@ -226,7 +226,7 @@ namespace Wct
 			}
 		}
 
-		public static bool SetDefaultDeviceByName(GIf2 bfData, string deviceName, BFAudioDeviceModeEnum mode, BFAudioDeviceRoleEnum role, string reason)
+		public static bool SetDefaultDeviceByName(BFData bfData, string deviceName, BFAudioDeviceModeEnum mode, BFAudioDeviceRoleEnum role, string reason)
 		{
 			try
 			{
@@ -272,7 +272,7 @@ namespace Wct
 			}
 		}
 
-		public static bool GetAudioMeterInformationPeakValue(GIf2 bfData, BFAudioDeviceModeEnum mode, out decimal peak)
+		public static bool GetAudioMeterInformationPeakValue(BFData bfData, BFAudioDeviceModeEnum mode, out decimal peak)
 		{
 			try
 			{
@@ -314,7 +314,7 @@ namespace Wct
 		/// the audio lock is held. Errors are logged and swallowed, so the callback simply never
 		/// runs, and callers see their preset SUCCESS result.
 		/// </summary>
-		private static void GetAudioEndpointVolumeControl(GIf2 bfData, AudioEndpointVolumeCallback methodGetAudioEndpointVolumeControl)
+		private static void GetAudioEndpointVolumeControl(BFData bfData, AudioEndpointVolumeCallback methodGetAudioEndpointVolumeControl)
 		{
 			try
 			{
@@ -344,7 +344,7 @@ namespace Wct
 		}
 
 		[zcq.Gca]
-		private static bool GetVolumeControlByProcessId(GIf2 bfData, uint processId, SimpleAudioVolumeCallback methodGetVolumeControlByProcessId)
+		private static bool GetVolumeControlByProcessId(BFData bfData, uint processId, SimpleAudioVolumeCallback methodGetVolumeControlByProcessId)
 		{
 			try
 			{
@@ -449,7 +449,7 @@ namespace Wct
 			}
 		}
 
-		private static bool GetVolumeControlByProcessPathEndsWith(GIf2 bfData, string processPathEndsWith, SimpleAudioVolumeCallback methodGetVolumeControlByProcessPathEndsWith)
+		private static bool GetVolumeControlByProcessPathEndsWith(BFData bfData, string processPathEndsWith, SimpleAudioVolumeCallback methodGetVolumeControlByProcessPathEndsWith)
 		{
 			try
 			{
@@ -550,7 +550,7 @@ namespace Wct
 			}
 		}
 
-		public static bool GetMute(GIf2 bfData, out bool isMuted)
+		public static bool GetMute(BFData bfData, out bool isMuted)
 		{
 			HResultCodesEnum tempHr;
 			bool tempIsMute;
@@ -578,7 +578,7 @@ namespace Wct
 			}
 		}
 
-		public static bool SetMute(GIf2 bfData, bool mute)
+		public static bool SetMute(BFData bfData, bool mute)
 		{
 			HResultCodesEnum tempHr;
 
@@ -601,7 +601,7 @@ namespace Wct
 			}
 		}
 
-		public static bool GetVolume(GIf2 bfData, out decimal level, out bool isMuted)
+		public static bool GetVolume(BFData bfData, out decimal level, out bool isMuted)
 		{
 			HResultCodesEnum tempHr1;
 			float tempLevel;
@@ -656,7 +656,7 @@ namespace Wct
 			}
 		}
 
-		public static bool SetVolume(GIf2 bfData, decimal level)
+		public static bool SetVolume(BFData bfData, decimal level)
 		{
 			HResultCodesEnum tempHr;
 
@@ -691,7 +691,7 @@ namespace Wct
 			}
 		}
 
-		public static bool GetMuteApplicationByProcessId(GIf2 bfData, uint processId, out bool isMuted)
+		public static bool GetMuteApplicationByProcessId(BFData bfData, uint processId, out bool isMuted)
 		{
 			HResultCodesEnum tempHr;
 			bool tempIsMute;
@@ -727,7 +727,7 @@ namespace Wct
 			}
 		}
 
-		public static bool SetMuteApplicationByProcessId(GIf2 bfData, uint processId, bool mute)
+		public static bool SetMuteApplicationByProcessId(BFData bfData, uint processId, bool mute)
 		{
 			HResultCodesEnum tempHr;
 
@@ -755,7 +755,7 @@ namespace Wct
 			}
 		}
 
-		public static bool GetVolumeOfApplicationByProcessId(GIf2 bfData, uint processId, out decimal level)
+		public static bool GetVolumeOfApplicationByProcessId(BFData bfData, uint processId, out decimal level)
 		{
 			HResultCodesEnum tempHr;
 			float tempLevel;
@@ -799,7 +799,7 @@ namespace Wct
 			}
 		}
 
-		public static bool SetVolumeOfApplicationByProcessId(GIf2 bfData, uint processId, decimal level)
+		public static bool SetVolumeOfApplicationByProcessId(BFData bfData, uint processId, decimal level)
 		{
 			HResultCodesEnum tempHr;
 
@@ -842,7 +842,7 @@ namespace Wct
 		/// <summary>
 		/// Check all active microphones for processes that have an active audio session on them, and return those processIds
 		/// </summary>
-		public static bool IsAnyAppUsingTheMicrophone(GIf2 bfData, out List<uint> processIds)
+		public static bool IsAnyAppUsingTheMicrophone(BFData bfData, out List<uint> processIds)
 		{
 			HResultCodesEnum hr;
 
@@ -942,7 +942,7 @@ namespace Wct
 			}
 		}
 
-		internal static bool GetDevicesDONOTUSE(GIf2 bfData, BFAudioDeviceModeEnum mode, string reason, RE3K methodGetDevicesCompleteHASLockAudioDataLOCK)
+		internal static bool GetDevicesDONOTUSE(BFData bfData, BFAudioDeviceModeEnum mode, string reason, RE3K methodGetDevicesCompleteHASLockAudioDataLOCK)
 		{
 			try
 			{

@@ -3,12 +3,12 @@ using System;
 namespace Wgb
 {
     /// <summary>
-    /// One of the startup object's services (GIf2.nIse()): the constructor makes it in every mode past Minimal and
+    /// One of the startup object's services (BFData.nIse()): the constructor makes it in every mode past Minimal and
     /// Dispose releases it at exit. The files call nothing else on it, so it holds nothing else.
     /// </summary>
     public sealed partial class ugP : IDisposable
     {
-        public ugP(zIfU.GIf2 bfData)
+        public ugP(zIfU.BFData bfData)
         {
         }
 

@@ -294,7 +294,7 @@ public static partial class zms
 				// The image starts at 16 scaled pixels. It is capped to the image rectangle, then
 				// to that height minus 2 scaled pixels. At 100% with a 16px-high row this gives
 				// 14.
-				int num = zIfU.GIf2.YIBH().IUE(MonitorScale, 16, true);
+				int num = zIfU.BFData.YIBH().IUE(MonitorScale, 16, true);
 				Rectangle imageRectangle;
 				if (IsDropDownToolStrip(eNOGRAPHICS.ToolStrip) && imageMarginBounds.Width > 0)
 				{
@@ -308,9 +308,9 @@ public static partial class zms
 						num = imageRectangle.Height;
 					}
 				}
-				if (num > imageRectangle.Height - zIfU.GIf2.YIBH().IUE(MonitorScale, 2, true))
+				if (num > imageRectangle.Height - zIfU.BFData.YIBH().IUE(MonitorScale, 2, true))
 				{
-					num = imageRectangle.Height - zIfU.GIf2.YIBH().IUE(MonitorScale, 2, true);
+					num = imageRectangle.Height - zIfU.BFData.YIBH().IUE(MonitorScale, 2, true);
 				}
 				// If no usable image exists, the base renderer draws the item's own image.
 				if (!DrawItemImage(xIIa, imageRectangle, zjnw.ImagesGetImageForScaling(num, out var _), num))
@@ -821,7 +821,7 @@ public static partial class zms
 		}
 		if (scaleFontSize)
 		{
-			return (float)zIfU.GIf2.YIBH().BU6(monitor, fontSizePx, false);
+			return (float)zIfU.BFData.YIBH().BU6(monitor, fontSizePx, false);
 		}
 		return (float)fontSizePx;
 	}
@@ -1089,15 +1089,15 @@ public static partial class zms
 			// With no monitor given, a control that has a parent uses the primary monitor. A
 			// top-level control uses the monitor its bounds fall on, and the primary monitor if
 			// none match.
-			if (monitorScale == null && zIfU.GIf2.TIsX != null)
+			if (monitorScale == null && zIfU.BFData.TIsX != null)
 			{
 				if (control.Parent != null)
 				{
-					monitorScale = zIfU.GIf2.TIsX.NIsy().GetMonitorForPrimary(BFMonitorNoMatchModeEnum.Null, BFGetMonitorsSplitsModeEnum.NoSplits);
+					monitorScale = zIfU.BFData.TIsX.NIsy().GetMonitorForPrimary(BFMonitorNoMatchModeEnum.Null, BFGetMonitorsSplitsModeEnum.NoSplits);
 				}
 				else
 				{
-					monitorScale = zIfU.GIf2.TIsX.NIsy().GetMonitor(control.Bounds, false, BFMonitorNoMatchModeEnum.Primary, BFGetMonitorsSplitsModeEnum.NoSplits);
+					monitorScale = zIfU.BFData.TIsX.NIsy().GetMonitor(control.Bounds, false, BFMonitorNoMatchModeEnum.Primary, BFGetMonitorsSplitsModeEnum.NoSplits);
 				}
 			}
 			if (monitorScale == null)
@@ -1345,7 +1345,7 @@ public static partial class zms
 					}
 				}
 			}
-			toolStrip.Width = maxTextWidth + zIfU.GIf2.YIBH().IUE(monitorScale, 75, true);
+			toolStrip.Width = maxTextWidth + zIfU.BFData.YIBH().IUE(monitorScale, 75, true);
 		}
 		// The strip is added to the visited list inside this scope. Nested drop-downs that lead
 		// back to it then stop at the Contains check.
@@ -1373,7 +1373,7 @@ public static partial class zms
 			renderer.RegularFont = BuildDefaultFont(monitorScale, scaleFontSize: true, FontStyle.Regular);
 			renderer.ItalicFont = BuildDefaultFont(monitorScale, scaleFontSize: true, FontStyle.Italic);
 			renderer.UnderlineFont = BuildDefaultFont(monitorScale, scaleFontSize: true, FontStyle.Underline);
-			toolStrip.ImageScalingSize = zIfU.GIf2.YIBH().EUT(monitorScale, new Size(16, 16), true);
+			toolStrip.ImageScalingSize = zIfU.BFData.YIBH().EUT(monitorScale, new Size(16, 16), true);
 			// Docked top and bottom strips get a fixed scaled height of 22 for status strips and
 			// 27 otherwise. AutoSize is turned off first, otherwise the layout would override the
 			// height.
@@ -1386,11 +1386,11 @@ public static partial class zms
 				int height;
 				if (toolStrip is StatusStrip)
 				{
-					height = zIfU.GIf2.YIBH().IUE(monitorScale, 22, true);
+					height = zIfU.BFData.YIBH().IUE(monitorScale, 22, true);
 				}
 				else
 				{
-					height = zIfU.GIf2.YIBH().IUE(monitorScale, 27, true);
+					height = zIfU.BFData.YIBH().IUE(monitorScale, 27, true);
 				}
 				if (toolStrip.Height != height)
 				{
@@ -1437,12 +1437,12 @@ public static partial class zms
 						{
 							comboBoxWidth = 100;
 						}
-						comboBox.ComboBox.Width = zIfU.GIf2.YIBH().IUE(monitorScale, comboBoxWidth, true);
+						comboBox.ComboBox.Width = zIfU.BFData.YIBH().IUE(monitorScale, comboBoxWidth, true);
 					}
 					ToolStripSplitButton splitButton = item as ToolStripSplitButton;
 					if (splitButton != null)
 					{
-						splitButton.DropDownButtonWidth = zIfU.GIf2.YIBH().IUE(monitorScale, 16, true);
+						splitButton.DropDownButtonWidth = zIfU.BFData.YIBH().IUE(monitorScale, 16, true);
 					}
 					if (allowFontSet)
 					{
@@ -1493,7 +1493,7 @@ public static partial class zms
 					itemsHeight += item.Height;
 				}
 			}
-			toolStrip.Height = itemsHeight + zIfU.GIf2.YIBH().IUE(monitorScale, 6, true);
+			toolStrip.Height = itemsHeight + zIfU.BFData.YIBH().IUE(monitorScale, 6, true);
 		}
 	}
 

@@ -23,7 +23,7 @@ public class HttpServer2
 
 	public delegate void MethodPostHandler(xI9K request, StreamReader inputData);
 
-	private readonly GIf2 _host;
+	private readonly BFData _host;
 
 	private readonly int _port;
 
@@ -51,7 +51,7 @@ public class HttpServer2
 		return "004-004-04" + t5X.e52(_port);
 	}
 
-	public HttpServer2(GIf2 host, int port, bool autoStart, MethodGetHandler methodGET, MethodPostHandler methodPOST)
+	public HttpServer2(BFData host, int port, bool autoStart, MethodGetHandler methodGET, MethodPostHandler methodPOST)
 	{
 		try
 		{

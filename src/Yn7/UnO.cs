@@ -13,7 +13,7 @@ namespace Yn7
     public partial class UnO
     {
         [BFOpCodes.BFIgnore]
-        public static UnO inJ(zIfU.GIf2 data, BFProductID productId, BFAPIAppIDEnum applicationId)
+        public static UnO inJ(zIfU.BFData data, BFProductID productId, BFAPIAppIDEnum applicationId)
         {
             return new UnO(data, productId, applicationId);
         }
@@ -248,7 +248,7 @@ namespace Yn7
         }
 
         [BFOpCodes.BFIgnore]
-        internal static string ShowTwoFactorCodePromptBLOCKS(zIfU.GIf2 bfData, ValtaRel.ThemedForm ownerMightBeDifferentThread,
+        internal static string ShowTwoFactorCodePromptBLOCKS(zIfU.BFData bfData, ValtaRel.ThemedForm ownerMightBeDifferentThread,
             string text)
         {
             var formInvokeMightBeDifferentThread = ownerMightBeDifferentThread;

@@ -17,7 +17,7 @@ namespace Yn7
         public readonly iI6N.iI6R Wna;
         internal ServerApi.ApiResponse Tnq;
         private bool machineParametersWritten;
-        internal readonly zIfU.GIf2 @int;
+        internal readonly zIfU.BFData @int;
         private bool usedCache;
         private readonly bool skipProLicenseCheck;
 
@@ -25,7 +25,7 @@ namespace Yn7
 
         private static readonly int MinTwoFactorCodeLength = 4;
 
-        public UnO(zIfU.GIf2 data, BFProductID productId, BFAPIAppIDEnum applicationId)
+        public UnO(zIfU.BFData data, BFProductID productId, BFAPIAppIDEnum applicationId)
         {
             @int = data;
             Vnw = productId;

@@ -58,12 +58,12 @@ namespace ZENMEREN
                             await RestoreSettingsFromFileAsyncUITHREADONLY(strPath, "");
                             // Subscribers are told about the folder only after the restore has
                             // finished without throwing.
-                            zIfU.GIf2.JIKP?.Invoke(strPath);
+                            zIfU.BFData.JIKP?.Invoke(strPath);
                         }
                         else if (sS.Show(vQW, this, TelnoDexTools.BFPublicEnums.LinkTagID.NULL, vQW.bL().DB(ijx.Vj8.Key.BFFormSettings_Strings_RestoreSettingsPrompt), TelnoDexTools.BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, TelnoDexTools.BFPublicEnums.BFMessageModeEnum.Question))
                         {
                             await RestoreSettingsFromFileAsyncUITHREADONLY(strPath, "");
-                            zIfU.GIf2.JIKP?.Invoke(strPath);
+                            zIfU.BFData.JIKP?.Invoke(strPath);
                         }
                     }
                 }

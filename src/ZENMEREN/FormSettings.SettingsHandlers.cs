@@ -144,7 +144,7 @@ namespace ZENMEREN
                 // to a local before it is tested and called.
                 if (fileChecksum != null)
                 {
-                    zIfU.GIf2.JEp2? settingsSavedHandler = zIfU.GIf2.JIKP;
+                    zIfU.BFData.JEp2? settingsSavedHandler = zIfU.BFData.JIKP;
                     if (settingsSavedHandler != null)
                     {
                         settingsSavedHandler(fileChecksum);

@@ -11,7 +11,7 @@ namespace ZENMEREN
         /// The settings window for its owner; the first two flags are the caller's page choices:
         /// the languages page (XGG) and the licence page (yGP). The third is not read.
         /// </summary>
-        public FormSettings(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
+        public FormSettings(zIfU.BFData bfData, ValtaRel.ThemedForm owner, bool flag1, bool flag2, bool flag3, bool needTopMost) : base(bfData, owner, needTopMost)
         {
             XGG = flag1;
             yGP = flag2;
@@ -34,7 +34,7 @@ namespace ZENMEREN
         private UTv.xTF.pEiX oGw => methodLoadUITHREADONLY;
 
         /// <summary>The program's startup object, which the dialogs of this window are shown for.</summary>
-        protected zIfU.GIf2 mParentMk7 => vpT;
+        protected zIfU.BFData mParentMk7 => vpT;
 
         /// <summary>Told when Apply saves: whether everything is reloaded, and whether the language or the theme changed.</summary>
         public delegate Task<bool> SaveMethodNOMAFDelegateAsync(bool forceReloadEverything, bool wasLanguageChanged, bool wasThemeChanged);
@@ -213,6 +213,6 @@ namespace ZENMEREN
     internal static class MG4StatusTexts
     {
         /// <summary>The text a licence label shows for a state.</summary>
-        internal static string LicenceLabels(this FormSettings.StatusTypeEnum state) => zIfU.GIf2.TIsX.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdateInvalidLicense_Strings_Message, Array.Empty<object>());
+        internal static string LicenceLabels(this FormSettings.StatusTypeEnum state) => zIfU.BFData.TIsX.bIs1().OIdD(ijx.Vj8.Key.BFFormUpdateInvalidLicense_Strings_Message, Array.Empty<object>());
     }
 }

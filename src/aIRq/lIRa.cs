@@ -4,7 +4,7 @@ using System.Diagnostics;
 namespace aIRq
 {
     /// <summary>
-    /// Process helpers (the startup object keeps one, GIf2.wIsi()); the members come in with the
+    /// Process helpers (the startup object keeps one, BFData.wIsi()); the members come in with the
     /// files that call them.
     /// </summary>
     public partial class lIRa

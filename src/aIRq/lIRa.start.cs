@@ -5,10 +5,10 @@ namespace aIRq
 {
     public partial class lIRa : IDisposable
     {
-        /// <summary>The startup object that made this helper (GIf2.wIsi()).</summary>
-        private readonly zIfU.GIf2 bfData;
+        /// <summary>The startup object that made this helper (BFData.wIsi()).</summary>
+        private readonly zIfU.BFData bfData;
 
-        public lIRa(zIfU.GIf2 bfData)
+        public lIRa(zIfU.BFData bfData)
         {
             this.bfData = bfData;
         }

@@ -32,7 +32,7 @@ namespace aIRq
         /// The id of the process that owns the window (threadId: its thread); 0 when it can't be
         /// read, logged when logErrors is set.
         /// </summary>
-        public static uint GetProcessIdByWindowHandle(zIfU.GIf2 bfData, System.IntPtr windowHandle, string reason, out uint threadId, bool logErrors, tEwG mode = tEwG.Default)
+        public static uint GetProcessIdByWindowHandle(zIfU.BFData bfData, System.IntPtr windowHandle, string reason, out uint threadId, bool logErrors, tEwG mode = tEwG.Default)
         {
             threadId = 0;
             try

@@ -16,7 +16,7 @@ namespace aIvs
 {
     public partial class pIvf
     {
-        private readonly zIfU.GIf2 owner;
+        private readonly zIfU.BFData owner;
         private readonly string keyName = "";
         public List<int> MonitorOrder = new List<int>();
         public string LastMonitorsInfo = "";
@@ -56,11 +56,11 @@ namespace aIvs
         public DISPLAYCONFIG_MODE_INFO[] fIrD() => ModeInfos;
         public BFMonitorLastUpdateModeEnum LastUpdateMode { get { return lastUpdateMode; } private set { lastUpdateMode = value; } }
 
-        public static pIvf Create(zIfU.GIf2 r, string key)
+        public static pIvf Create(zIfU.BFData r, string key)
         {
             return new pIvf(r, key);
         }
-        public static hIgO.fIgK[] GetMonitorsForKey(zIfU.GIf2 r, string key)
+        public static hIgO.fIgK[] GetMonitorsForKey(zIfU.BFData r, string key)
         {
             return Create(r, key).GetMonitorsTHROWS(BFGetMonitorsSortModeEnum.SortByDeviceID, BFGetMonitorsBoundsModeEnum.AllMonitors, BFGetMonitorsSplitsModeEnum.NoSplits, BFGetMonitorsAttachedModeEnum.ShowAll, BFGetMonitorsWeirdWallpaperOnlyModeEnum.NoWeirdWallpaperOnlyMonitors);
         }
@@ -68,7 +68,7 @@ namespace aIvs
         /// Construction enumerates the monitors straight away, so it should run on the UI thread. A
         /// null owner throws.
         /// </summary>
-        private pIvf(zIfU.GIf2 r, string key)
+        private pIvf(zIfU.BFData r, string key)
         {
             owner = r ?? throw new Exception("r is null");
             keyName = key;
@@ -122,7 +122,7 @@ namespace aIvs
             try
             {
                 owner.WIfr();
-                if (zIfU.GIf2.MIBO()) return BFMonitorEnumResultEnum.Error;
+                if (zIfU.BFData.MIBO()) return BFMonitorEnumResultEnum.Error;
 
                 // A forced refresh is turned into a normal one while either SIQ3.uIQ5 condition
                 // holds.

@@ -30,7 +30,7 @@ namespace bul
         {
             if (oIRR.hIR9.tIRZ() == BFOSVersionEnum.Win11)
             {
-                return zIfU.GIf2.YIBH().IUE(monitorScale, 2, true);
+                return zIfU.BFData.YIBH().IUE(monitorScale, 2, true);
             }
             else
             {
@@ -45,7 +45,7 @@ namespace bul
         /// </summary>
         public static int borderThicknessRight(MonitorScale monitorScale)
         {
-            return zIfU.GIf2.YIBH().IUE(monitorScale, 1, true);
+            return zIfU.BFData.YIBH().IUE(monitorScale, 1, true);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace bul
         /// </summary>
         public static void vuE(MonitorScale monitorScale, GIle.oIlp graphics, Rectangle containerBounds, bool alignRight, bool enabled, bool controlHasFocus, bool mouseOver, ArrowDirection scrollArrowDirection, out Rectangle arrowBounds)
         {
-            int arrowThickness = zIfU.GIf2.YIBH().IUE(monitorScale, 20, true);
+            int arrowThickness = zIfU.BFData.YIBH().IUE(monitorScale, 20, true);
             // The triangle is 40% of the thickness along its base and 30% along its point. Left
             // and right arrows swap these so the base stays across the strip, e.g. with a
             // thickness of 20 an up arrow is 8 wide and 6 high.

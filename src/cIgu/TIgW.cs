@@ -8,7 +8,7 @@ namespace cIgu
     {
         /// <summary>
         /// What a click on the current balloon runs; the tray icon's balloon-click handler runs it
-        /// once and clears it (GIf2.TrayIconMethodClickResetUITHREADONLY).
+        /// once and clears it (BFData.TrayIconMethodClickResetUITHREADONLY).
         /// </summary>
         public static UTv.xTF.KEiY oIgR;
 
@@ -26,7 +26,7 @@ namespace cIgu
         /// name; a click on the balloon runs onClick (none: the click does nothing). Without a tray
         /// icon the message is logged instead.
         /// </summary>
-        public static void UIgD(zIfU.GIf2 bfData, string message, ToolTipIcon icon = ToolTipIcon.None, UTv.xTF.KEiY onClick = null)
+        public static void UIgD(zIfU.BFData bfData, string message, ToolTipIcon icon = ToolTipIcon.None, UTv.xTF.KEiY onClick = null)
         {
             try
             {

@@ -372,9 +372,9 @@ namespace dEuI
                     Pen pen = juY.xuc.nuX(true, false, false);
                     try
                     {
-                        int outerMargin = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 6, true);
-                        int thumbRadius = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
-                        int lineOffset = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+                        int outerMargin = zIfU.BFData.YIBH().IUE(BFMonitorScale, 6, true);
+                        int thumbRadius = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
+                        int lineOffset = zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
                         // Padding is rewritten on every paint so the first and last ticks sit a
                         // knob radius in from the edges and the knob never clips. GEur reads this
                         // value back, so it must be set before any position below is computed.
@@ -406,8 +406,8 @@ namespace dEuI
                             itemSpacing = (base.Width - GEur.Horizontal) / ((decimal)items.Count - 1m);
                         }
                         
-                        int longTick = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 6, true);
-                        int shortTick = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 2, true);
+                        int longTick = zIfU.BFData.YIBH().IUE(BFMonitorScale, 6, true);
+                        int shortTick = zIfU.BFData.YIBH().IUE(BFMonitorScale, 2, true);
                         decimal position = GEur.Left;
                         if (items.Count == 1)
                         {
@@ -464,7 +464,7 @@ namespace dEuI
                                 if (isTextVertical)
                                 {
                                     decimal fontHeight = (decimal)font.GetHeight(noGRaphics.fnu9());
-                                    Rectangle vertical = new Rectangle((int)(position - fontHeight / 2m), lineY + lineOffset + zIfU.GIf2.YIBH().IUE(BFMonitorScale, 10, true), (int)fontHeight, base.Height);
+                                    Rectangle vertical = new Rectangle((int)(position - fontHeight / 2m), lineY + lineOffset + zIfU.BFData.YIBH().IUE(BFMonitorScale, 10, true), (int)fontHeight, base.Height);
                                     vertical.Height = base.Height - vertical.Y - 1;
                                     // On a short control the label box would have zero or negative
                                     // height. It is held at 1 pixel so drawing still gets a valid

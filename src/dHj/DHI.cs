@@ -21,7 +21,7 @@ namespace dHj
 
         public static readonly YIyE.jIyj LHU = new YIyE.jIyj(ElvoRio.BFPublicEnums.BFSettingModeEnum.Registry_RealTime, null, "", InH5.AnHh.KnQX(-1295009747 ^ 1342986330 ^ -1798965269 ^ BnLs.inLf.pn4Q.KnWT), false, false, ElvoRio.BFPublicEnums.BFOSVersionEnum.Win10, ElvoRio.BFPublicEnums.BFSettingCacheModeEnum.NoCaching, ElvoRio.BFPublicEnums.BFSettingLoadValueInConstructorEnum.NoAutoLoadValue);
 
-        private readonly zIfU.GIf2 bfData;
+        private readonly zIfU.BFData bfData;
         private bool isBetaUpdate;
         private Thread? checkThread;
         private string licenseCode;
@@ -48,7 +48,7 @@ namespace dHj
             return GarneNix.Booleans.BoolExtensions.eKQ(checkTimer.IsRunning);
         }
 
-        internal dHI(zIfU.GIf2 bfData)
+        internal dHI(zIfU.BFData bfData)
         {
             FnLg.znLS.zY7Q();
 
@@ -92,7 +92,7 @@ namespace dHj
                 {
                     dITI.wITl.VITc(InH5.AnHh.KnQX(-53543183 ^ -608160431 ^ BnLs.inLf.pn4Q.bnLO), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
 
-                    if (zIfU.GIf2.TIsX?.FormInvokeGUIThread == null)
+                    if (zIfU.BFData.TIsX?.FormInvokeGUIThread == null)
                         dITI.wITl.VITc(InH5.AnHh.KnQX(-476038363 ^ -894176262 ^ BnLs.inLf.pn4Q.jn4w), null, ElvoRio.BFPublicEnums.BFLogModeEnum.Fail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important);
                 }
                 else if (owner.vpT.FormInvokeGUIThread == null)
@@ -401,7 +401,7 @@ namespace dHj
             }
         }
 
-        internal static bool LaunchUpdateInstallerIfNeeded(zIfU.GIf2 bfData, ElvoRio.BFPublicEnums.BFUpdateCheckLaunchModeEnum launchMode)
+        internal static bool LaunchUpdateInstallerIfNeeded(zIfU.BFData bfData, ElvoRio.BFPublicEnums.BFUpdateCheckLaunchModeEnum launchMode)
         {
             int exitCode = default!;
             string downloadPath = "";
@@ -473,7 +473,7 @@ namespace dHj
             }
         }
 
-        internal static string GetUpdateFilename(zIfU.GIf2 bfData, bool createFolderIfNotExist, bool deleteFileIfExists, ElvoRio.BFPublicEnums.BFUpdateCheckLaunchModeEnum launchMode, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum fileType, int number)
+        internal static string GetUpdateFilename(zIfU.BFData bfData, bool createFolderIfNotExist, bool deleteFileIfExists, ElvoRio.BFPublicEnums.BFUpdateCheckLaunchModeEnum launchMode, ElvoRio.BFPublicEnums.BFDownloadFileTypeEnum fileType, int number)
         {
             string downloadFilename = "";
             try

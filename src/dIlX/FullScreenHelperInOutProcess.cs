@@ -28,7 +28,7 @@ namespace dIlX
         /// <summary>The primary monitor's bounds when the check ran (empty when there is none).</summary>
         public readonly Rectangle PrimaryMonitorBounds = Rectangle.Empty;
 
-        public FullScreenHelperInOutProcess(zIfU.GIf2 bfData, FullScreenHelperExeInfo exeInfo, MethodCheckCompatibilityRules methodCheckCompatibilityRules)
+        public FullScreenHelperInOutProcess(zIfU.BFData bfData, FullScreenHelperExeInfo exeInfo, MethodCheckCompatibilityRules methodCheckCompatibilityRules)
         {
             try
             {

@@ -16,7 +16,7 @@ namespace dIlX
         /// </summary>
         public static bool IsUniversalApp(IntPtr windowHandle, string windowClass, bool isCoreWindowChild, MWin64PathModeEnum pathMode)
         {
-            return GarneNix.UniversalAppHelper.IsUniversalAppWindow(zIfU.GIf2.TIsX, windowHandle, windowClass)
+            return GarneNix.UniversalAppHelper.IsUniversalAppWindow(zIfU.BFData.TIsX, windowHandle, windowClass)
                 || GarneNix.UniversalAppHelper.IsUniversalAppWindowClass(windowHandle, windowClass, isCoreWindowChild, GarneNix.oEi8.Any);
         }
     }

@@ -97,7 +97,7 @@ public class DbM : looper.zngW
         }
     }
 
-    internal static void BuildAboutImage(GIf2 bfData, fIgK monitorScale, BFSize sizeTargetScaled, ref KYu bmpAboutImageScaled)
+    internal static void BuildAboutImage(BFData bfData, fIgK monitorScale, BFSize sizeTargetScaled, ref KYu bmpAboutImageScaled)
     {
         try
         {
@@ -124,7 +124,7 @@ public class DbM : looper.zngW
             bmpAboutImageScaled = bfData.BuildAboutImageBase(monitorScale, bfData.AIBU(), sizeTargetScaled, 0, out backgroundColour, out captionMarginsScaled, out height, out loadingRectangleScaled, out minimumSizeScaled); //This will create me a usable slate
             // The icon edge is 24 scaled for the monitor, and the bottom caption, the icon and the
             // title box are all placed relative to this size.
-            iconSizeScaled = GIf2.YIBH().IUE(monitorScale, 24, true);
+            iconSizeScaled = BFData.YIBH().IUE(monitorScale, 24, true);
             using (KYu.rE3p d_surface = bmpAboutImageScaled.zYN())
             {
                 if (!bfData.WIfM())

@@ -175,7 +175,7 @@ namespace ej8I
         public int mj86()
         {
 
-            return zIfU.GIf2.YIBH().IUE(this.BFMonitorScale, 16, true);
+            return zIfU.BFData.YIBH().IUE(this.BFMonitorScale, 16, true);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace ej8I
         public int Oj8X()
         {
 
-            return zIfU.GIf2.YIBH().IUE(this.BFMonitorScale, 20, true);
+            return zIfU.BFData.YIBH().IUE(this.BFMonitorScale, 20, true);
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace ej8I
         public int Sj82()
         {
 
-            return zIfU.GIf2.YIBH().IUE(this.BFMonitorScale, 24, true);
+            return zIfU.BFData.YIBH().IUE(this.BFMonitorScale, 24, true);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace ej8I
         public int Tj8S()
         {
 
-            return zIfU.GIf2.YIBH().IUE(this.BFMonitorScale, 1, true);
+            return zIfU.BFData.YIBH().IUE(this.BFMonitorScale, 1, true);
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace ej8I
             // The arrow repeat timer. It is started on each mouse press and stops itself in
             // TimerTickCallback once no arrow is pressed or the cursor has left the scrollbar.
             this.repeatTimer = new TIpU.wIp2(
-                zIfU.GIf2.xIsT(),
+                zIfU.BFData.xIsT(),
                 "ms",
                 false,
                 FS5.cSh.OSi(25m),
@@ -260,7 +260,7 @@ namespace ej8I
             // The track repeat timer, with the slower interval. It stops itself only when
             // trackPressed is false.
             this.pageTimer = new TIpU.wIp2(
-                zIfU.GIf2.xIsT(),
+                zIfU.BFData.xIsT(),
                 "s",
                 false,
                 FS5.cSh.OSi(250m),

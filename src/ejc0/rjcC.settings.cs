@@ -13,7 +13,7 @@ namespace ejc0
         /// successful sign-in. With no licence server to sign in to, there is nothing to start
         /// (no automatic sign-in) and neither callback is ever called.
         /// </summary>
-        public void SetupRealTime(zIfU.GIf2 bfData, ElvoRio.BFPublicEnums.BFProductID productID, MImc.iImn cancellation, bool allowLogin, bool autoLogin, knYh onLicenseLoaded, knY5 onLoginSuccessful)
+        public void SetupRealTime(zIfU.BFData bfData, ElvoRio.BFPublicEnums.BFProductID productID, MImc.iImn cancellation, bool allowLogin, bool autoLogin, knYh onLicenseLoaded, knY5 onLoginSuccessful)
         {
         }
 

@@ -20,7 +20,7 @@ namespace hI2
     {
         private System.ComponentModel.IContainer components;
 
-        public oIT(GIf2 parentForm, ValtaRel.ThemedForm parentMk7, bool
+        public oIT(BFData parentForm, ValtaRel.ThemedForm parentMk7, bool
 
             forceTopMost) : base(parentForm, null, false, false, false, forceTopMost)
         {

@@ -8,13 +8,13 @@ namespace hIXh
     public abstract partial class aIXJ
     {
         /// <summary>Whether a trial licence may be set up on first start: never, since no trial key can be made.</summary>
-        public static bool IsTrialLicenseAllowed(zIfU.GIf2 bfData)
+        public static bool IsTrialLicenseAllowed(zIfU.BFData bfData)
         {
             return false;
         }
 
         /// <summary>Sets up a trial licence and returns its key; no key is made, so the key is "".</summary>
-        public static string SetupTrialLicense(zIfU.GIf2 bfData)
+        public static string SetupTrialLicense(zIfU.BFData bfData)
         {
             return "";
         }
@@ -23,7 +23,7 @@ namespace hIXh
         /// The licence key file a free or stored trial key is read from: LicenseKey.txt in the
         /// program's folder. The callers check that it exists and validate what it holds.
         /// </summary>
-        public static string tIX5(zIfU.GIf2 bfData, bool inProgramFolder)
+        public static string tIX5(zIfU.BFData bfData, bool inProgramFolder)
         {
             return bIcc.lIcn.Combine(bIcc.lIcn.gIcd(), "LicenseKey.txt");
         }

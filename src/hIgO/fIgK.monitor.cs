@@ -13,7 +13,7 @@ namespace hIgO
         internal rIHj.TIHI raw;
 
         /// <summary>The program that owns the monitor list.</summary>
-        internal zIfU.GIf2 owner;
+        internal zIfU.BFData owner;
 
         internal uint monitorId;
         internal uint autoOrder;
@@ -57,7 +57,7 @@ namespace hIgO
         /// null), its id and order, the video card, how and where it was found, and the ids of its
         /// source and target in the display configuration.
         /// </summary>
-        public fIgK(zIfU.GIf2 owner, IIHP.NIHG uniqueId, rIHj.TIHI raw, uint monitorId, uint autoOrder, string videoCardName, string videoCardDevicePath,
+        public fIgK(zIfU.BFData owner, IIHP.NIHG uniqueId, rIHj.TIHI raw, uint monitorId, uint autoOrder, string videoCardName, string videoCardDevicePath,
             BFMonitorDriverModeEnum driverMode, BFMonitorAddSource addSource, string monitorDevicePath, uint connectorInstance,
             BFNativeDisplayConfig.ID sourceId, BFNativeStructs.LUID sourceAdapterId, BFNativeDisplayConfig.ID sourceModeId, BFNativeStructs.LUID sourceModeAdapterId,
             BFNativeDisplayConfig.ID targetModeId, BFNativeStructs.LUID targetModeAdapterId, BFNativeDisplayConfig.ID targetId, BFNativeStructs.LUID targetAdapterId,
@@ -96,7 +96,7 @@ namespace hIgO
         /// A split: a part of the original monitor that is treated as a monitor of its own. It
         /// keeps the original's identity, display path, ids and scale; the caller sets its bounds.
         /// </summary>
-        public fIgK(zIfU.GIf2 owner, IIHP.NIHG uniqueId, fIgK original, bool isSplit, Padding splitPadding, string videoCardName, string videoCardDevicePath)
+        public fIgK(zIfU.BFData owner, IIHP.NIHG uniqueId, fIgK original, bool isSplit, Padding splitPadding, string videoCardName, string videoCardDevicePath)
             : this(owner, uniqueId, original.raw, original.monitorId, original.autoOrder, videoCardName, videoCardDevicePath,
                   original.driverMode, original.addSource, original.monitorDevicePath, original.connectorInstance,
                   original.sourceId, original.sourceAdapterId, original.sourceModeId, original.sourceModeAdapterId,

@@ -23,7 +23,7 @@ namespace hIql
         public static void ReThrowExceptionWhenNotMainThread(this Exception exception, string userComment)
         {
             dITI.wITl.VITc(userComment ?? "", exception, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true);
-            ValtaRel.ThemedForm mainWindow = zIfU.GIf2.TIsX?.FormInvokeGUIThread;
+            ValtaRel.ThemedForm mainWindow = zIfU.BFData.TIsX?.FormInvokeGUIThread;
             if (mainWindow == null || !mainWindow.IsOnWindowThread)
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exception).Throw();

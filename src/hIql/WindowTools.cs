@@ -6,10 +6,10 @@ namespace hIql
     /// </summary>
     public static partial class WindowTools
     {
-        /// <summary>The program's size scaler (zIfU.GIf2.YIBH).</summary>
+        /// <summary>The program's size scaler (zIfU.BFData.YIBH).</summary>
         public static iUl.C2z GetInstance()
         {
-            return zIfU.GIf2.YIBH();
+            return zIfU.BFData.YIBH();
         }
 
         /// <summary>
@@ -18,7 +18,7 @@ namespace hIql
         /// </summary>
         public static ValtaRel.ThemedForm GetParentWindow()
         {
-            return zIfU.GIf2.TIsX?.FormInvokeGUIThread;
+            return zIfU.BFData.TIsX?.FormInvokeGUIThread;
         }
     }
 }

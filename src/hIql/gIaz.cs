@@ -80,7 +80,7 @@ public partial class gIaz : IDisposable {
    }
 
    [zcq.Gca]
-   private static string? BuildBrowserArguments(GIf2 bfData, bool includePathArgument, bool includeFirstSwitch, bool includeSecondSwitch) {
+   private static string? BuildBrowserArguments(BFData bfData, bool includePathArgument, bool includeFirstSwitch, bool includeSecondSwitch) {
       // When this check is true, no start-up arguments are used at all.
       if (qIVk.PnDx())
          return null;
@@ -160,7 +160,7 @@ public partial class gIaz : IDisposable {
          // goes to the external opener instead.
          if (IsFailFastModeEx()) {
             e.Handled = true;
-            WIth.SafeOpenUrlString(GIf2.TIsX, e.Uri, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
+            WIth.SafeOpenUrlString(BFData.TIsX, e.Uri, BFWebOpenUrlSleepModeEnum.SleepAfterOpeningUrl);
          } else
             keyWasHandledGlobalHook?.InvokeCustom("", "", cosito.QSM(5m), true, () => LocalDashboard("e.Uri=" + e.Uri));
       }

@@ -148,13 +148,13 @@ namespace hIql
         /// The WebView2 profile folder of an engine: each engine keeps its cookies and sign-ins in
         /// its own folder under the program's local data.
         /// </summary>
-        public static string GetEngineUserDataFolder(zIfU.GIf2 bfData, Guid engineId)
+        public static string GetEngineUserDataFolder(zIfU.BFData bfData, Guid engineId)
         {
             return MUK.DUB.XUw(bfData, GetSystemFolderModeEnum.AppDataLocal, true, Path.Combine("WebView2", engineId.ToString("N")));
         }
 
         /// <summary>The browser's own log file, in the program's log folder.</summary>
-        private static string GetArgumentsPath(GIf2 bfData)
+        private static string GetArgumentsPath(BFData bfData)
         {
             return lIcn.Combine(BFDataFileHandlers.BFDataLogging.GetLogPath(bfData, false), "WebView2.log");
         }
@@ -166,7 +166,7 @@ namespace hIql
         /// </summary>
         private async Task<Microsoft.Web.WebView2.WinForms.WebView2> CreateWebView2AsyncDONOTUSE_THROWS(ValtaRel.ThemedForm parentWindow, Guid engineId)
         {
-            GIf2 bfData = parentWindow?.vpT ?? GIf2.TIsX;
+            BFData bfData = parentWindow?.vpT ?? BFData.TIsX;
             var browser = new Microsoft.Web.WebView2.WinForms.WebView2();
             try
             {

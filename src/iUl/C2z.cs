@@ -55,7 +55,7 @@ namespace iUl
         /// The monitor that fonts for the control are scaled to: the screen the control is on
         /// (the primary screen for a null control or one without a handle).
         /// </summary>
-        public hIgO.fIgK GetFontScaleMonitor(zIfU.GIf2 bfData, Control control, string reason)
+        public hIgO.fIgK GetFontScaleMonitor(zIfU.BFData bfData, Control control, string reason)
         {
             try
             {

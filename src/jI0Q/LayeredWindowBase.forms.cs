@@ -14,7 +14,7 @@ public abstract partial class LayeredWindowBase
     /// Creates the layered window: the Win32 style of its window type, always WS_EX_LAYERED (with
     /// the popup extras), its own queued-draw message, no children yet, fully opaque.
     /// </summary>
-    protected LayeredWindowBase(GIf2 application, string name, WindowStyleType windowType, BFRectangle bounds, NativeWindowBase windowParent = null, nint? parentHandle = null, bool topMost = false, bool transparent = false, bool noActivate = false)
+    protected LayeredWindowBase(BFData application, string name, WindowStyleType windowType, BFRectangle bounds, NativeWindowBase windowParent = null, nint? parentHandle = null, bool topMost = false, bool transparent = false, bool noActivate = false)
         : base(application, false, name, name, bounds, GetWindowStyle(windowType), GetWindowStyleEx(windowType, topMost, transparent, noActivate), BFPublicEnums.BFNativeWindowBaseClassStylesEnum.NULL, windowParent, parentHandle)
     {
         m_childWindows = new List<LayeredWindowBase>();

@@ -11,7 +11,7 @@ namespace jIXv
         /// key is checked as unbranded. Desktop keys give no format version, download id or beta
         /// flag here: NULL, Guid.Empty and false. Every rejection leaves the cleaned key empty.
         /// </summary>
-        internal static bool LicenseValidateDESKTOPONLY(zIfU.GIf2 bfData, string licenseKeyRAW, bool checkBranding, BFLicenseCheckListEnum checkLists, out string licenseKeyCleaned, out string username, out DateTime expiryDate, out BFLicenseKeyVersionEnum version, out BFLicenseKeyTypeEnum licenseType, out Guid downloadUUID, out bool isBeta, out BFLicenseKeyStatusEnum licenseStatus, out BFLicenseProEnum licensePro)
+        internal static bool LicenseValidateDESKTOPONLY(zIfU.BFData bfData, string licenseKeyRAW, bool checkBranding, BFLicenseCheckListEnum checkLists, out string licenseKeyCleaned, out string username, out DateTime expiryDate, out BFLicenseKeyVersionEnum version, out BFLicenseKeyTypeEnum licenseType, out Guid downloadUUID, out bool isBeta, out BFLicenseKeyStatusEnum licenseStatus, out BFLicenseProEnum licensePro)
         {
             version = BFLicenseKeyVersionEnum.NULL;
             downloadUUID = Guid.Empty;

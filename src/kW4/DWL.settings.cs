@@ -65,7 +65,7 @@ namespace kW4
             /// otherwise the value is selected and the list is editable unless an administrator
             /// locked it, which also adds the lock notice to the label.
             /// </summary>
-            public void xIyA(zIfU.GIf2 bfData, ojLN.BjL9<ElvoRio.BFPublicEnums.BFColourControlsThemeEnum> list, Hj9d.Nj96 lblUserNotification)
+            public void xIyA(zIfU.BFData bfData, ojLN.BjL9<ElvoRio.BFPublicEnums.BFColourControlsThemeEnum> list, Hj9d.Nj96 lblUserNotification)
             {
                 try
                 {

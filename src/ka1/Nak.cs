@@ -15,7 +15,7 @@ namespace ka1
         }
 
         /// <summary>The window takes its own Name when its InitializeComponent runs.</summary>
-        public Nak(zIfU.GIf2 bfData) : base(bfData, nameof(Nak), false)
+        public Nak(zIfU.BFData bfData) : base(bfData, nameof(Nak), false)
         {
         }
     }

@@ -9,7 +9,7 @@ namespace kjno
         /// <summary>
         /// Creates the selector as a child layered window of its host window, at the given bounds.
         /// </summary>
-        public Vjn8(GIf2 parent, LayeredWindowBase host, BFRectangle bounds)
+        public Vjn8(BFData parent, LayeredWindowBase host, BFRectangle bounds)
             : base(parent, nameof(Vjn8<T>), WindowStyleType.ChildControl, bounds, host)
         {
         }

@@ -185,7 +185,7 @@ namespace kjno
                 if (setting == null) { }
                 else
                 {
-                    GIf2.xIsT().SettingADMShowLocked(setting.jIZh(), lblUserNotification);
+                    BFData.xIsT().SettingADMShowLocked(setting.jIZh(), lblUserNotification);
                 }
                 DrawLayeredWindow("Setup", false, true, true, true, 0);
             }

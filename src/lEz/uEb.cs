@@ -9,13 +9,13 @@ namespace lEz
     /// </summary>
     public class uEb : BFAPIItem
     {
-        private readonly zIfU.GIf2 bfData;
+        private readonly zIfU.BFData bfData;
 
         public readonly int VersionID;
 
         public readonly int ProfileID;
 
-        public uEb(zIfU.GIf2 bfData, Guid itemId, BFAPIItemTypeIDEnum itemTypeId, int versionId, int profileId, bool isDeleted,
+        public uEb(zIfU.BFData bfData, Guid itemId, BFAPIItemTypeIDEnum itemTypeId, int versionId, int profileId, bool isDeleted,
             DateTime lastModifiedUTC, string machineName, BFAPIUser user)
             : base(itemId, itemTypeId, isDeleted, lastModifiedUTC, machineName, user)
         {

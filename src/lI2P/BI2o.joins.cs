@@ -15,7 +15,7 @@ namespace lI2P
         /// button that closes with OK is the accept button that a double click presses. Typing in
         /// the filter box refilters the list; the up and down arrows move the selection.
         /// </summary>
-        internal BI2o(zIfU.GIf2 bfData, string message, List<JISV.JISa<TValue>.kEkI> items, List<uIS3.kIS5> buttons, bool multiSelect, bool clickSelectsItem) : base(bfData, "BFFormMessageConfirmList", false)
+        internal BI2o(zIfU.BFData bfData, string message, List<JISV.JISa<TValue>.kEkI> items, List<uIS3.kIS5> buttons, bool multiSelect, bool clickSelectsItem) : base(bfData, "BFFormMessageConfirmList", false)
         {
             this.items = items ?? new List<JISV.JISa<TValue>.kEkI>();
             this.clickSelectsItem = clickSelectsItem;

@@ -3,17 +3,17 @@ namespace mINw
     /// <summary>
     /// What the framework knows about each product: its name (as used in registry keys, pipe names
     /// and titles), whether it is sold with licences, whether it has language files, and the file
-    /// names of the running program (set at start through GIf2.wIfH).
+    /// names of the running program (set at start through BFData.wIfH).
     /// </summary>
     public static partial class rIN1
     {
-        /// <summary>The running program's EXE file name, as GIf2.wIfH set it.</summary>
+        /// <summary>The running program's EXE file name, as BFData.wIfH set it.</summary>
         public static string vIfd = "";
 
-        /// <summary>The running program's service file name, as GIf2.wIfH set it ("" when it has none).</summary>
+        /// <summary>The running program's service file name, as BFData.wIfH set it ("" when it has none).</summary>
         public static string EIfX = "";
 
-        /// <summary>When set, titles leave the version out (GIf2.SIBf).</summary>
+        /// <summary>When set, titles leave the version out (BFData.SIBf).</summary>
         public static bool KIfT;
 
         /// <summary>

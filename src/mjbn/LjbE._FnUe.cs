@@ -10,7 +10,7 @@ namespace mjbn
 		// Custom class for handling the page buttons
 		public class FnUe : mjEy.vjEZ
 		{
-			private readonly zIfU.GIf2 application;
+			private readonly zIfU.BFData application;
 			internal readonly LjbE JnSO;
 			public readonly zngW VnS7; // Reference to the page
 			private readonly bool hasCloseButton;
@@ -21,7 +21,7 @@ namespace mjbn
 			private Point mouseDownLocation;
 			private bnS3 closeButton;
 
-			public FnUe(zIfU.GIf2 app, LjbE tabControl, zngW page, bool closeable)
+			public FnUe(zIfU.BFData app, LjbE tabControl, zngW page, bool closeable)
 			{
 				FnLg.znLS.zY7Q();
 
@@ -158,7 +158,7 @@ namespace mjbn
 					{
 						// A drag starts after more than five scaled pixels of horizontal movement;
 						// vertical movement is not measured.
-						if (Math.Abs(e.Location.X - mouseDownLocation.X) > zIfU.GIf2.YIBH().IUE(BFMonitorScale, 5, true)) // If in dragging distance
+						if (Math.Abs(e.Location.X - mouseDownLocation.X) > zIfU.BFData.YIBH().IUE(BFMonitorScale, 5, true)) // If in dragging distance
 							JnSO.DraggedButton = this; // Start drag and drop
 					}
 					Invalidate();
@@ -235,7 +235,7 @@ namespace mjbn
 							closeButton = new bnS3(application, this);
 							base.Controls.Add(closeButton);
 						}
-						var margin = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 6, true);
+						var margin = zIfU.BFData.YIBH().IUE(BFMonitorScale, 6, true);
 						var size = Height - margin * 2;
 						// The close button is a square inset by 6 scaled pixels. With a height of
 						// 32, it is 20 by 20 at x equal to Width - 26.
@@ -267,7 +267,7 @@ namespace mjbn
 							// icon the offset is 8 and the badge is 8 by 8.
 							var badgeOffset = (int)((decimal)imageBounds.Width * 0.55m);
 							var badgeBounds = new Rectangle(imageBounds.X + badgeOffset, imageBounds.Y + badgeOffset, imageBounds.Width - badgeOffset, imageBounds.Height - badgeOffset);
-							var badgeBorder = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 2, true);
+							var badgeBorder = zIfU.BFData.YIBH().IUE(BFMonitorScale, 2, true);
 							graphics.SetupGraphics(XIlm.RIly.LEms.LinesBlend, null);
 							// A circle in the background color is drawn first, giving the badge a
 							// border that separates it from the icon.
@@ -517,10 +517,10 @@ namespace mjbn
 		// Custom page button 'X' for closing the tab page
 		public class bnS3 : mjEy.vjEZ
 		{
-			private readonly zIfU.GIf2 application;
+			private readonly zIfU.BFData application;
 			private readonly FnUe pageButton;
 
-			public bnS3(zIfU.GIf2 app, FnUe button)
+			public bnS3(zIfU.BFData app, FnUe button)
 			{
 				FnLg.znLS.zY7Q();
 
@@ -635,11 +635,11 @@ namespace mjbn
 						if (gjEx)
 						{
 							graphics.DrawFilledRectangle(kW4.DWL.aWN(true), new Rectangle(0, 0, Width, Height));
-							graphics.DrawBorderInside(new Rectangle(0, 0, Width, Height), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true), kW4.DWL.tW9(true));
+							graphics.DrawBorderInside(new Rectangle(0, 0, Width, Height), zIfU.BFData.YIBH().IUE(BFMonitorScale, 1, true), kW4.DWL.tW9(true));
 						}
 
 						// Draw image
-						var margin = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true);
+						var margin = zIfU.BFData.YIBH().IUE(BFMonitorScale, 4, true);
 						var imageBounds = new Rectangle(margin, margin, Width - margin * 2, Height - margin * 2);
 						using (var image = EIkN.lIkR.pEtV.OEtt().KImx(imageBounds.Width, imageBounds.Height, out _, false, ElvoRio.BFPublicEnums.BFImageColourModeEnum.Normal, null, tImq.FIma.FEer.BottomRight, ElvoRio.BFPublicEnums.BFSvgColourModeEnum.NULL))
 							graphics.xIl8(image, imageBounds);

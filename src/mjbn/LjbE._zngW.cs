@@ -44,7 +44,7 @@ namespace mjbn
 			}
 
 
-			public zIfU.GIf2 qngO() => zIfU.GIf2.xIsT();
+			public zIfU.BFData qngO() => zIfU.BFData.xIsT();
 			public ValtaRel.ThemedForm ingJ() => QUARERA.WindowsFormsExtensions.qKo(this);
 			public LbS.CbU Vng5() => QUARERA.WindowsFormsExtensions.qKo(this) as LbS.CbU ?? throw new Exception("Missing control 'FindForm().Parent'");
 

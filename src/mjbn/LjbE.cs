@@ -108,7 +108,7 @@ namespace mjbn
 				var form = QUARERA.WindowsFormsExtensions.FindFormAsBFFormBase(this);
 				if (form != null)
 					form.AddUnscaledControlToControlScalingCache(page);
-				page.nnFN = new FnUe(zIfU.GIf2.xIsT(), this, page, hasCloseButton);
+				page.nnFN = new FnUe(zIfU.BFData.xIsT(), this, page, hasCloseButton);
 				base.Controls.Add(page.nnFN);
 				MoveSizeControls();
 				return page;
@@ -575,7 +575,7 @@ namespace mjbn
 				mjz8.Pj8Q = decimal.Zero;
 				// The scroll maximum is the overflow plus two scaled pixels. For example, 10 pages
 				// of 32 is 320, and in a height of 200 the maximum is 120 + 2 = 122 at scale 1.
-				mjz8.dj8W = total - ClientSize.Height + zIfU.GIf2.YIBH().IUE(BFMonitorScale, 2, true);
+				mjz8.dj8W = total - ClientSize.Height + zIfU.BFData.YIBH().IUE(BFMonitorScale, 2, true);
 				// The value is clamped after the range changes, so a shrinking list does not leave
 				// the view scrolled past the end.
 				if (mjz8.Value < mjz8.Pj8Q)
@@ -640,9 +640,9 @@ namespace mjbn
 						height: zjbm);
 				mjz8.Pj8Q = decimal.Zero; // Min
 				if (hasAddButton)
-					mjz8.dj8W = total - ClientSize.Width + zIfU.GIf2.YIBH().IUE(BFMonitorScale, 2, true) - SjbJ * 2; // Max
+					mjz8.dj8W = total - ClientSize.Width + zIfU.BFData.YIBH().IUE(BFMonitorScale, 2, true) - SjbJ * 2; // Max
 				else
-					mjz8.dj8W = total - ClientSize.Width + zIfU.GIf2.YIBH().IUE(BFMonitorScale, 2, true); // Max
+					mjz8.dj8W = total - ClientSize.Width + zIfU.BFData.YIBH().IUE(BFMonitorScale, 2, true); // Max
 				// The maximum is kept at least 1, so the scrollbar never gets an empty or negative
 				// range.
 				if (mjz8.dj8W <= decimal.Zero)
@@ -683,8 +683,8 @@ namespace mjbn
 							height: hjbZ);
 
 					// Buttons narrower than the minimum width are widened
-					if (!q.IsPageAddButton && ((Control)q.nnFN).Width < zIfU.GIf2.YIBH().IUE(BFMonitorScale, Wjbe, true))
-						((Control)q.nnFN).Width = zIfU.GIf2.YIBH().IUE(BFMonitorScale, Wjbe, true);
+					if (!q.IsPageAddButton && ((Control)q.nnFN).Width < zIfU.BFData.YIBH().IUE(BFMonitorScale, Wjbe, true))
+						((Control)q.nnFN).Width = zIfU.BFData.YIBH().IUE(BFMonitorScale, Wjbe, true);
 					// The next button starts after this one's final width, including any widening.
 					left += ((Control)q.nnFN).Bounds.Width;
 				}
@@ -777,31 +777,31 @@ namespace mjbn
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		internal int SjbJ => zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true); // Min 1
+		internal int SjbJ => zIfU.BFData.YIBH().IUE(BFMonitorScale, 1, true); // Min 1
 		[Browsable(false)]
 		[Bindable(false)]
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		internal int Gjb5 => zIfU.GIf2.YIBH().IUE(BFMonitorScale, 16, true);
+		internal int Gjb5 => zIfU.BFData.YIBH().IUE(BFMonitorScale, 16, true);
 		[Browsable(false)]
 		[Bindable(false)]
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		internal int Wjbi => zIfU.GIf2.YIBH().IUE(BFMonitorScale, 8, true);
+		internal int Wjbi => zIfU.BFData.YIBH().IUE(BFMonitorScale, 8, true);
 		[Bindable(false)]
 		[Browsable(false)]
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		internal int hjbZ => zIfU.GIf2.YIBH().IUE(BFMonitorScale, 32, true); // Size of children
+		internal int hjbZ => zIfU.BFData.YIBH().IUE(BFMonitorScale, 32, true); // Size of children
 		[Browsable(false)]
 		[Bindable(false)]
 		[ReadOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		internal int zjbm => zIfU.GIf2.YIBH().IUE(BFMonitorScale, 16, true); // Height of scrollbar
+		internal int zjbm => zIfU.BFData.YIBH().IUE(BFMonitorScale, 16, true); // Height of scrollbar
 
 		// Read only
 		[Browsable(false)]
@@ -1048,7 +1048,7 @@ namespace mjbn
 		[Browsable(false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public zIfU.GIf2 ujbD => zIfU.GIf2.xIsT();
+		public zIfU.BFData ujbD => zIfU.BFData.xIsT();
 
 		[ReadOnly(true)]
 		[Bindable(false)]

@@ -104,16 +104,16 @@ namespace nIZY
 					throw new System.Exception(InH5.AnHh.KnQX(-1164262886 ^ -1289375864 ^ 177110120) + SettingMode.ToString());
 				}
 
-				// Built once and reused. It requires zIfU.GIf2.TIsX to be set before the first
+				// Built once and reused. It requires zIfU.BFData.TIsX to be set before the first
 				// file access.
 				if (string.IsNullOrEmpty(settingFilePath))
 				{
-					if (zIfU.GIf2.TIsX == null)
+					if (zIfU.BFData.TIsX == null)
 					{
 						throw new Exception(InH5.AnHh.KnQX(-1158720812 ^ -128685389 ^ 1037534251));
 					}
 
-					settingFilePath = bIcc.lIcn.Combine(MUK.DUB.XUw(zIfU.GIf2.TIsX, ElvoRio.BFPublicEnums.GetSystemFolderModeEnum.AppDataLocal, true, InH5.AnHh.KnQX(-605577492 ^ 1613346861 ^ -1539696070 ^ 467602880) + registryKeyPath, true), qMW.QM4.ConvertToAlphaNumericSlug(valueName, '-') + InH5.AnHh.KnQX(-354284536 ^ -749677424 ^ -1509564196));
+					settingFilePath = bIcc.lIcn.Combine(MUK.DUB.XUw(zIfU.BFData.TIsX, ElvoRio.BFPublicEnums.GetSystemFolderModeEnum.AppDataLocal, true, InH5.AnHh.KnQX(-605577492 ^ 1613346861 ^ -1539696070 ^ 467602880) + registryKeyPath, true), qMW.QM4.ConvertToAlphaNumericSlug(valueName, '-') + InH5.AnHh.KnQX(-354284536 ^ -749677424 ^ -1509564196));
 				}
 
 				return settingFilePath;
@@ -496,12 +496,12 @@ namespace nIZY
 			}
 			if ((EncryptionMode & ElvoRio.BFPublicEnums.BFSettingEncryptionModeEnum.ProtectedAppEncryptionKey) == ElvoRio.BFPublicEnums.BFSettingEncryptionModeEnum.ProtectedAppEncryptionKey)
 			{
-				if (zIfU.GIf2.TIsX == null)
+				if (zIfU.BFData.TIsX == null)
 				{
 					throw new System.Exception(InH5.AnHh.KnQX(-1788810831 ^ -1469943228 ^ -1538389527));
 				}
 
-				if (!vs2.xsT.Encrypt(a, gsg.Psv(zIfU.GIf2.TIsX.ProductID).IvK(), out a))
+				if (!vs2.xsT.Encrypt(a, gsg.Psv(zIfU.BFData.TIsX.ProductID).IvK(), out a))
 				{
 					throw new Exception(InH5.AnHh.KnQX(-1207679916 ^ -1946528955 ^ -1469057465));
 				}
@@ -529,12 +529,12 @@ namespace nIZY
 				// removed first and the user layer last.
 				if ((EncryptionMode & ElvoRio.BFPublicEnums.BFSettingEncryptionModeEnum.ProtectedAppEncryptionKey) == ElvoRio.BFPublicEnums.BFSettingEncryptionModeEnum.ProtectedAppEncryptionKey)
 				{
-					if (zIfU.GIf2.TIsX == null)
+					if (zIfU.BFData.TIsX == null)
 					{
 						throw new System.Exception(InH5.AnHh.KnQX(1742620340 ^ -257407140 ^ 1188332226));
 					}
 
-					if (!vs2.xsT.Decrypt(a, gsg.Psv(zIfU.GIf2.TIsX.ProductID).IvK(), out a))
+					if (!vs2.xsT.Decrypt(a, gsg.Psv(zIfU.BFData.TIsX.ProductID).IvK(), out a))
 					{
 						throw new Exception(InH5.AnHh.KnQX(983533762 ^ 934640052 ^ 1789113267));
 					}

@@ -6,7 +6,7 @@ namespace nu
         /// Program creates the window with its app object. The controls are built first, the
         /// query box is tied to the filter, and a file named on the command line is added at once.
         /// </summary>
-        public KW(zIfU.GIf2 bfData)
+        public KW(zIfU.BFData bfData)
             : base(bfData)
         {
             Wk8(InitializeComponent);

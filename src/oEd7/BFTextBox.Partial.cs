@@ -189,7 +189,7 @@ namespace oEd7
 					{
 						// On Windows 11 the button is a square inset by a scaled 4 px on every
 						// side, e.g. Height 30 with space 4 gives a 22x22 button.
-						space = zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true);
+						space = zIfU.BFData.YIBH().IUE(BFMonitorScale, 4, true);
 
 						clearButton.Size = new Size(Height - space * 2, Height - space * 2);
 					}
@@ -199,7 +199,7 @@ namespace oEd7
 						// and the height the box less 4 px.
 						space = 2;
 
-						clearButton.Size = new Size(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 18, true) - space * 2, Height - space * 2);	// 18x18 IS THE IMAGE
+						clearButton.Size = new Size(zIfU.BFData.YIBH().IUE(BFMonitorScale, 18, true) - space * 2, Height - space * 2);	// 18x18 IS THE IMAGE
 					}
 
 					// Location is in the parent's coordinates because the button is a sibling of
@@ -300,7 +300,7 @@ namespace oEd7
 			{
 				// Scaled 4 px left margin and 26 px right margin, leaving room for the clear
 				// button at the right.
-				return (int)gILf.rILN.iILi(zIfU.GIf2.YIBH().IUE(BFMonitorScale, 4, true), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 26, true));
+				return (int)gILf.rILN.iILi(zIfU.BFData.YIBH().IUE(BFMonitorScale, 4, true), zIfU.BFData.YIBH().IUE(BFMonitorScale, 26, true));
 			}
 		#endregion private/internal/protected accessor helper functions
 
@@ -705,7 +705,7 @@ namespace oEd7
 
 					// Runs the layout again 200 ms after the pointer leaves, so the final state is
 					// picked up after a hover ends.
-					TIeT.AIeX.Start(zIfU.GIf2.xIsT(), FS5.cSh.OSi(200m), nameof(this.DelayedAdjustClearButton), DelayedAdjustClearButton);
+					TIeT.AIeX.Start(zIfU.BFData.xIsT(), FS5.cSh.OSi(200m), nameof(this.DelayedAdjustClearButton), DelayedAdjustClearButton);
 				}
 				catch (Exception ex)
 		    	{

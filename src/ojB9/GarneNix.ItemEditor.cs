@@ -221,8 +221,8 @@ public partial class TjB0<KjBA> : Control
             TabStop = false;
             // These two timers are started on each mouse down. Their callbacks run at the
             // intervals built from 25 and 250 and pause during the callbacks themselves.
-            WnTX = new TIpU.wIp2(zIfU.GIf2.xIsT(), "__IgnoreMouse__dnXB_Up", false, FS5.cSh.OSi(new decimal(25)), BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, TimerTickCallback);
-            OnTT = new TIpU.wIp2(zIfU.GIf2.xIsT(), "__IgnoreMouse__dnXB_PageUp", false, FS5.cSh.OSi(new decimal(250)), BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, TimerPageDownCallback);
+            WnTX = new TIpU.wIp2(zIfU.BFData.xIsT(), "__IgnoreMouse__dnXB_Up", false, FS5.cSh.OSi(new decimal(25)), BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, TimerTickCallback);
+            OnTT = new TIpU.wIp2(zIfU.BFData.xIsT(), "__IgnoreMouse__dnXB_PageUp", false, FS5.cSh.OSi(new decimal(250)), BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, TimerPageDownCallback);
         }
 
         protected override void Dispose(bool disposing)

@@ -460,7 +460,7 @@ namespace ojB9
 		[Bindable(false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[ReadOnly(true)]
-		private int HeaderHeight => zIfU.GIf2.YIBH().IUE(BFMonitorScale, 22, true);
+		private int HeaderHeight => zIfU.BFData.YIBH().IUE(BFMonitorScale, 22, true);
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Bindable(false)]

@@ -126,7 +126,7 @@ namespace ojB9
                 this.Text = text;
                 // The requested width is scaled for the monitor font scale of the owner before it
                 // is stored, so the stored width can differ from the argument.
-                this.Width = zIfU.GIf2.YIBH().IUE(zIfU.GIf2.YIBH().GetFontScaleMonitor(zIfU.GIf2.xIsT(), owner, InH5.AnHh.KnQX(1163787770 << 6 ^ 93496405 ^ BnLs.inLf.pn4Q.Wn4R)), width, true);
+                this.Width = zIfU.BFData.YIBH().IUE(zIfU.BFData.YIBH().GetFontScaleMonitor(zIfU.BFData.xIsT(), owner, InH5.AnHh.KnQX(1163787770 << 6 ^ 93496405 ^ BnLs.inLf.pn4Q.Wn4R)), width, true);
                 this.Sortable = sortable;
                 this.Alignment = alignment;
                 // The index is the column count before this column is added, so it matches the

@@ -69,7 +69,7 @@ public partial class TjB0<KjBA> : Control, TIn5.fInh, aInO.wInK, Jjni.mjn3, Ujnm
                 
                 if (monitorScale != null)
                 {
-                    defaultFontSizePt = zIfU.GIf2.YIBH().BU6(monitorScale, defaultFontSizePt, true);
+                    defaultFontSizePt = zIfU.BFData.YIBH().BU6(monitorScale, defaultFontSizePt, true);
                 }
                 else
                 {

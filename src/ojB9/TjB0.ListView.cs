@@ -149,11 +149,11 @@ public virtual OverrideReturnValue ThemeOrLanguageOrDpiChangedUITHREADONLY(hIgO.
 {
     try {
         if (Sj72!=null)
-            ((Control)Sj72).Width=zIfU.GIf2.YIBH().IUE(BFMonitorScale,18,true);
+            ((Control)Sj72).Width=zIfU.BFData.YIBH().IUE(BFMonitorScale,18,true);
         if (bj7U!=null)
-            bj7U.Width=zIfU.GIf2.YIBH().IUE(BFMonitorScale,18,true);
+            bj7U.Width=zIfU.BFData.YIBH().IUE(BFMonitorScale,18,true);
         if (Pj7T!=null)
-            ((Control)Pj7T).Height=zIfU.GIf2.YIBH().IUE(BFMonitorScale,18,true);
+            ((Control)Pj7T).Height=zIfU.BFData.YIBH().IUE(BFMonitorScale,18,true);
         this.ResizeColumnsToFitAutomatically(AutoSizeColumnsMode,true);
         InvalidateNowIfNeeded(true,"Theme/Language changed in list");
     } catch (Exception e) {

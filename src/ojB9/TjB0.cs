@@ -191,7 +191,7 @@ namespace ojB9
                     {
                         // The query object is created on first use as plain text. After that it is
                         // updated in place.
-                        sj7I = new UIkb(GIf2.xIsT(), query, isQueryRegExPattern, isCaseSensitive, UIkb.JnEF.PlainText);
+                        sj7I = new UIkb(BFData.xIsT(), query, isQueryRegExPattern, isCaseSensitive, UIkb.JnEF.PlainText);
                     }
                 }
 
@@ -232,7 +232,7 @@ namespace ojB9
         {
             try
             {
-                if (!ResizeColumnsToFitAutomatically(GIf2.YIBH().GetFontScaleMonitor(GIf2.xIsT(), this, Nib8.AFWp()), this, forceAutoSizeMode, onlySizeUsingVisibleRows, out bool wereAnyColumnSizesChanged))
+                if (!ResizeColumnsToFitAutomatically(BFData.YIBH().GetFontScaleMonitor(BFData.xIsT(), this, Nib8.AFWp()), this, forceAutoSizeMode, onlySizeUsingVisibleRows, out bool wereAnyColumnSizesChanged))
                 {
                     return;
                 }
@@ -392,9 +392,9 @@ namespace ojB9
 
                     // The minimum is the header width, but never less than 32 px scaled for the
                     // monitor.
-                    if (minimumColumnWidthPX < GIf2.YIBH().IUE(monitorScale, 32, true))
+                    if (minimumColumnWidthPX < BFData.YIBH().IUE(monitorScale, 32, true))
                     {
-                        minimumColumnWidthPX = GIf2.YIBH().IUE(monitorScale, 32, true);
+                        minimumColumnWidthPX = BFData.YIBH().IUE(monitorScale, 32, true);
                     }
 
                     // A column below its minimum takes the shortfall from the widest column. This
@@ -428,7 +428,7 @@ namespace ojB9
                     // over 3 columns at scale 1 gives 23 px each. No column gets more than what
                     // remains.
                     int remainingPX = totalTableWidthPX - currentUsedWidthPX - 1;
-                    int more = remainingPX / lv.Lj7F.In6G() - GIf2.YIBH().IUE(monitorScale, 10, true);
+                    int more = remainingPX / lv.Lj7F.In6G() - BFData.YIBH().IUE(monitorScale, 10, true);
                     if (more < 1)
                     {
                         more = 1;

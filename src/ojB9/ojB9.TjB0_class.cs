@@ -338,7 +338,7 @@ namespace ojB9
 				// one. This check is not synchronized, so it is only valid from the UI thread.
 				if (hj74 == null)
 				{
-					hj74 = new IIeC.ToolTipWindow(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(~1619615880 ^ -582215679 ^ BnLs.inLf.pn4Q.hnWd), IntPtr.Zero, BFToolTipColourThemeModeEnum.AppWindow);
+					hj74 = new IIeC.ToolTipWindow(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(~1619615880 ^ -582215679 ^ BnLs.inLf.pn4Q.hnWd), IntPtr.Zero, BFToolTipColourThemeModeEnum.AppWindow);
 				}
 				return hj74;
 			}
@@ -378,7 +378,7 @@ namespace ojB9
 			// The timer interval is the system double-click time, so a single click is only acted
 			// on once a double-click can no longer follow. Pausing during callbacks keeps ticks
 			// from overlapping.
-			Ij7g = new TIpU.wIp2(zIfU.GIf2.xIsT(), InH5.AnHh.KnQX(1747777553 ^ 706117467 ^ BnLs.inLf.pn4Q.hnWd), false, FS5.cSh.OSi(SystemInformation.DoubleClickTime), BFTimerModeEnum.PauseDuringCallbacks, new KEiY(MouseSingleClickTimerTick));
+			Ij7g = new TIpU.wIp2(zIfU.BFData.xIsT(), InH5.AnHh.KnQX(1747777553 ^ 706117467 ^ BnLs.inLf.pn4Q.hnWd), false, FS5.cSh.OSi(SystemInformation.DoubleClickTime), BFTimerModeEnum.PauseDuringCallbacks, new KEiY(MouseSingleClickTimerTick));
 			SetupFontsUITHREADONLY(null, scaleFont: false, "", 0m, true);
 			base.TabStop = true;
 

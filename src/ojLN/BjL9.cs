@@ -87,16 +87,16 @@ namespace ojLN
             {
                 isSettingUp = true;
                 selectionChanged = onSelectionChanged;
-                if (captionKey.HasValue && captionControl != null && zIfU.GIf2.TIsX != null)
+                if (captionKey.HasValue && captionControl != null && zIfU.BFData.TIsX != null)
                 {
-                    captionControl.Text = zIfU.GIf2.TIsX.bIs1().OIdD(captionKey.Value);
+                    captionControl.Text = zIfU.BFData.TIsX.bIs1().OIdD(captionKey.Value);
                 }
                 SelectValue(value);
                 bool osSupported = (int)oIRR.hIR9.tIRZ() >= (int)minimumOSVersion;
                 Enabled = osSupported && isAllowed && !isLocked && (enabledWhen == null || enabledWhen());
                 if (isLocked && lockLabel != null)
                 {
-                    zIfU.GIf2.TIsX?.SettingADMShowLocked(true, lockLabel);
+                    zIfU.BFData.TIsX?.SettingADMShowLocked(true, lockLabel);
                 }
                 selectionChanged?.Invoke(true, SelectedItem);
             }

@@ -11,7 +11,7 @@ namespace qjcD
     /// </summary>
     public class kjcu : Vjn8<Size>
     {
-        public kjcu(GIf2 parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
+        public kjcu(BFData parent, LayeredWindowBase host, BFRectangle bounds) : base(parent, host, bounds)
         {
         }
     }

@@ -236,7 +236,7 @@ namespace rI23
         /// The message sits above the buttons; the details, when given, wait in the hidden box
         /// that More Information opens. While the dialog is open InxQ holds it.
         /// </summary>
-        private QI25(zIfU.GIf2 bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode) : base(bfData, nameof(QI25), false)
+        private QI25(zIfU.BFData bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode) : base(bfData, nameof(QI25), false)
         {
             Wk8(InitializeComponent);
             this.message = message ?? "";
@@ -249,7 +249,7 @@ namespace rI23
             this.FormClosed += (sender, e) => InxQ = null;
         }
 
-        internal static QI25 Create(zIfU.GIf2 bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode)
+        internal static QI25 Create(zIfU.BFData bfData, string message, string details, BFPublicEnums.BFMessageModeEnum messageMode)
         {
             return new QI25(bfData, message, details, messageMode);
         }

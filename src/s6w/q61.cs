@@ -12,7 +12,7 @@ namespace s6w
         private static readonly string[] RefusingValues = { "0", "false", "no", "deny" };
 
         /// <summary>Whether the permission is allowed (description and extra only name it for the caller).</summary>
-        public static bool IsAllowed(zIfU.GIf2 bfData, string permission, string description, string extra)
+        public static bool IsAllowed(zIfU.BFData bfData, string permission, string description, string extra)
         {
             return H6p(bfData, permission, extra, out _);
         }
@@ -21,7 +21,7 @@ namespace s6w
         /// Whether the permission is allowed, with the value the administrator set for it ("" when
         /// none is set).
         /// </summary>
-        public static bool H6p(zIfU.GIf2 bfData, string permission, string extra, out string value)
+        public static bool H6p(zIfU.BFData bfData, string permission, string extra, out string value)
         {
             value = "";
             try

@@ -51,7 +51,7 @@ namespace sIkz
 
 		public Regex KI14 { get; private set; }
 
-		internal readonly zIfU.GIf2 localization;
+		internal readonly zIfU.BFData localization;
 
 
 		private readonly List<Term> postfixTerms = new List<Term>();
@@ -82,7 +82,7 @@ namespace sIkz
 			{ "(", new OperatorInfo( false, 0 ) }
 		};
 
-		public UIkb( zIfU.GIf2 localization, string query, bool isQueryRegExPattern, bool isCaseSensitive, JnEF output )
+		public UIkb( zIfU.BFData localization, string query, bool isQueryRegExPattern, bool isCaseSensitive, JnEF output )
 		{
 			this.localization = localization ??
 				throw new Exception( "A BFTextQuery must have a Localization object." );

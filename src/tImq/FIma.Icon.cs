@@ -22,7 +22,7 @@ namespace tImq
         /// The image as an icon for the program's notification-area (tray) icon: one frame of the
         /// small icon size the system uses there (16 at 100%, more at higher scales).
         /// </summary>
-        public Icon ConvertToIconForSystemTrayIcon(zIfU.GIf2 application, ElvoRio.BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride, FIma overlayImage, FEer overlayPosition, ElvoRio.BFPublicEnums.BFSvgColourModeEnum overlaySvgColourMode)
+        public Icon ConvertToIconForSystemTrayIcon(zIfU.BFData application, ElvoRio.BFPublicEnums.BFSvgColourModeEnum svgColourModeOverride, FIma overlayImage, FEer overlayPosition, ElvoRio.BFPublicEnums.BFSvgColourModeEnum overlaySvgColourMode)
         {
             int size = System.Math.Max(16, System.Windows.Forms.SystemInformation.SmallIconSize.Width);
             return ConvertToIcon(new[] { size }, svgColourModeOverride, overlayImage, overlayPosition, overlaySvgColourMode);

@@ -318,7 +318,7 @@ namespace ujYt
 				// or less draws a square border, otherwise a rounded one.
 				if (showFocusCues && control.Focused)
 				{
-					int num = GIf2.YIBH().IUE(monitorScale, 2, true);
+					int num = BFData.YIBH().IUE(monitorScale, 2, true);
 					Rectangle clientRectangle = control.ClientRectangle;
 					Rectangle bounds2 = new Rectangle(clientRectangle.X + num, clientRectangle.Y + num, clientRectangle.Width - num * 2, clientRectangle.Height - num * 2);
 					int cornerRadius = BFColourControlsTools.vuI(monitorScale);
@@ -364,7 +364,7 @@ namespace ujYt
 					}
 					else
 					{
-						int num2 = GIf2.YIBH().IUE(monitorScale, 5, true);
+						int num2 = BFData.YIBH().IUE(monitorScale, 5, true);
 						rectangle2 = new Rectangle(num2, (control.ClientRectangle.Height - size.Height) / 2, size.Width, size.Height);
 					}
 					right = rectangle2.Right;
@@ -392,7 +392,7 @@ namespace ujYt
 					bfControlFont.LastMeasuredForFontSizing_IsTextTruncated = false;
 					return;
 				}
-				xIID textFormat = new xIID(xIID.NEmO.Centre, xIID.NEmO.Centre, xIID.wEm7.SingleLine, xIID.cEmJ.Hide, GIf2.IsCurrentLanguageRTL(null));
+				xIID textFormat = new xIID(xIID.NEmO.Centre, xIID.NEmO.Centre, xIID.wEm7.SingleLine, xIID.cEmJ.Hide, BFData.IsCurrentLanguageRTL(null));
 				// The mnemonic underline is shown only when keyboard cues are requested, and is
 				// hidden by default.
 				if (showKeyboardCues)
@@ -402,8 +402,8 @@ namespace ujYt
 				// The text area starts after the image and a scaled 2 px margin, and ends before
 				// the arrow. For example, width 120, margin 2, image right edge 21 and no arrow
 				// give 120-4-21 = 95 px.
-				int num3 = GIf2.YIBH().IUE(monitorScale, 2, true);
-				int num4 = GIf2.YIBH().IUE(monitorScale, 2, true);
+				int num3 = BFData.YIBH().IUE(monitorScale, 2, true);
+				int num4 = BFData.YIBH().IUE(monitorScale, 2, true);
 				Rectangle bounds = new Rectangle(control.ClientRectangle.X + num3 + right, num4, control.ClientRectangle.Width - num3 * 2 - right - rectangle.Width, control.Height - num4 * 2);
 				// The font is first shrunk to fit bounds.Width. An end ellipsis is added only if
 				// the text is still truncated afterwards.
@@ -998,7 +998,7 @@ namespace ujYt
 			images.BjEU(owner, item);
 		}
 
-		public void EjYb(GIf2 scaler)
+		public void EjYb(BFData scaler)
 		{
 			images.ujES(scaler);
 			base.Image = BFResources.BFResources.DEBUG;

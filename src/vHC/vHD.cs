@@ -18,7 +18,7 @@ namespace vHC
         /// Returns true only when the user confirms a tag; every other path returns false with
         /// empty name and slug and a count of 0.
         /// </summary>
-        public static bool GetWallpaperFusionTag(GIf2 bfData, ThemedForm owner, BFAPIAppIDEnum appID, LinkTagID linkHelp, string textTitle, string textErrorSelectItem, out string wpfTagName, out string wpfTagSlug, out int wpfTagImageCount)
+        public static bool GetWallpaperFusionTag(BFData bfData, ThemedForm owner, BFAPIAppIDEnum appID, LinkTagID linkHelp, string textTitle, string textErrorSelectItem, out string wpfTagName, out string wpfTagSlug, out int wpfTagImageCount)
         {
             try
             {

@@ -236,7 +236,7 @@ namespace vI6q
             }
         }
 
-        public bool Load(zIfU.GIf2 bfData)
+        public bool Load(zIfU.BFData bfData)
         {
             fI3k timer = new fI3k(true, "");
             wITl.VITc(string.Concat(AnHh.KnQX(-680101930 << 1 ^ -29541271 ^ inLf.pn4Q.UnWX), FilePath), null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, AnHh.KnQX(1988732321 << 6 ^ -402170956 ^ inLf.pn4Q.An4g), AnHh.KnQX(2039977383 ^ 45588818 ^ inLf.pn4Q.WnLy), 87);
@@ -575,7 +575,7 @@ namespace vI6q
         public string Translator = "";
         public Version FileVersion = new Version();
         public readonly Dictionary<string, string> Entries = new Dictionary<string, string>();
-        string[] LoadFile(zIfU.GIf2 bfData)
+        string[] LoadFile(zIfU.BFData bfData)
         {
             try
             {

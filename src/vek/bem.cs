@@ -6,7 +6,7 @@ namespace vek
     /// </summary>
     public partial class bem : ValtaRel.ThemedForm
     {
-        public bem(zIfU.GIf2 bfData, string name) : base(bfData, name, false)
+        public bem(zIfU.BFData bfData, string name) : base(bfData, name, false)
         {
         }
 

@@ -28,7 +28,7 @@ namespace wIca
         /// <param name="name">Name of the guard; copies with the same name exclude each other.</param>
         /// <param name="sendCommandLine">A second copy hands its command line to the first.</param>
         /// <param name="otherInstanceRunning">True when another copy already holds the guard.</param>
-        public xIce(zIfU.GIf2 bfData, string name, bool sendCommandLine, out bool otherInstanceRunning)
+        public xIce(zIfU.BFData bfData, string name, bool sendCommandLine, out bool otherInstanceRunning)
         {
             otherInstanceRunning = false;
             int port = GetPort(name);

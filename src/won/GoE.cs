@@ -70,7 +70,7 @@ Nj96 lblAttachments;
 djYV btnAttachmentsClear;
 pj25 chkAttachSettings;
 internal static GoE instance;
-public static void ShowSupportRequest_SupportMode(GIf2 bfData,ThemedForm owner,string 
+public static void ShowSupportRequest_SupportMode(BFData bfData,ThemedForm owner,string 
 subject,string message,byte[]attachmentData,string attachmentFilename,bool needTopMost)
 {
 try
@@ -95,7 +95,7 @@ catch(Exception ex)
 wITl.VITc("",ex);
 }
 }
-public static void ShowSupportRequest_GeneralSubmissionMode(GIf2 bfData,ThemedForm owner,
+public static void ShowSupportRequest_GeneralSubmissionMode(BFData bfData,ThemedForm owner,
 string title,string subject,string message,string description,byte[]attachmentData,
 string attachmentFilename,bool needTopMost)
 {

@@ -17,7 +17,7 @@ public partial class GoE
 /// files). The request goes to the support address under the program's own web base, which points
 /// at this machine.
 /// </summary>
-GoE(GIf2 bfData,ThemedForm owner,string title,string subject,string message,string description,
+GoE(BFData bfData,ThemedForm owner,string title,string subject,string message,string description,
 bool generalSubmissionMode,byte[]attachmentData,string attachmentFilename,bool needTopMost):base(bfData,owner,needTopMost)
 {
 this.generalSubmissionMode=generalSubmissionMode;

@@ -167,7 +167,7 @@ namespace wz4
                 // A null path means the user cancelled the save dialog. The notification hook is
                 // then skipped.
                 if (exportedFilePath == null) { return; }
-                zIfU.GIf2.JIKP?.Invoke(exportedFilePath);
+                zIfU.BFData.JIKP?.Invoke(exportedFilePath);
             }
             catch (Exception exc) { dITI.wITl.VITc("", exc, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true); }
         }
@@ -198,7 +198,7 @@ namespace wz4
                 // The restore must run on the UI thread. The page and its children are then
                 // repainted so controls show the restored values.
                 Vng5().RestoreSettingsFromFileUITHREADONLY(importUnzippedFolder, "");
-                zIfU.GIf2.JIKP?.Invoke(importUnzippedFolder);
+                zIfU.BFData.JIKP?.Invoke(importUnzippedFolder);
                 this.Invalidate(true);
             }
             catch (Exception exc)

@@ -14,7 +14,7 @@ namespace xISJ
         /// True only when the user answers Yes. A Question gets Yes and No; any other mode only
         /// an OK button, which answers true. The exception's text, when given, follows the message.
         /// </summary>
-        public static bool Show(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.LinkTagID linkTagID, string message, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex = null, BFPublicEnums.BFMessageModeEnum permittedResponses = BFPublicEnums.BFMessageModeEnum.Question, bool needTopMostNoOwner = true)
+        public static bool Show(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.LinkTagID linkTagID, string message, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex = null, BFPublicEnums.BFMessageModeEnum permittedResponses = BFPublicEnums.BFMessageModeEnum.Question, bool needTopMostNoOwner = true)
         {
             if (ex != null)
             {

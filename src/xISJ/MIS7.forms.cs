@@ -9,7 +9,7 @@ namespace xISJ
         /// Asks a question without an owner window (Show with no owner): true when the user answers
         /// Yes; needTopMostNoOwner keeps the box above the other windows.
         /// </summary>
-        public static bool XISh(zIfU.GIf2 bfData, BFPublicEnums.LinkTagID linkTagID, string message, bool needTopMostNoOwner, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex = null, BFPublicEnums.BFMessageModeEnum permittedResponses = BFPublicEnums.BFMessageModeEnum.Question)
+        public static bool XISh(zIfU.BFData bfData, BFPublicEnums.LinkTagID linkTagID, string message, bool needTopMostNoOwner, BFPublicEnums.BFMessageFocusModeEnum focusMode, Exception ex = null, BFPublicEnums.BFMessageModeEnum permittedResponses = BFPublicEnums.BFMessageModeEnum.Question)
         {
             return Show(bfData, null, linkTagID, message, focusMode, ex, permittedResponses, needTopMostNoOwner);
         }

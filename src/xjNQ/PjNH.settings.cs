@@ -17,7 +17,7 @@ namespace xjNQ
             base.OnClick(e);
             if (linkUrl.Length > 0)
             {
-                uIt5.WIth.SafeOpenUrlString(zIfU.GIf2.TIsX, linkUrl);
+                uIt5.WIth.SafeOpenUrlString(zIfU.BFData.TIsX, linkUrl);
             }
         }
     }

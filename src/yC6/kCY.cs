@@ -65,12 +65,12 @@ namespace yC6
 		/// Convenience overload. It passes the localized captions and appends bfData.MIBA() to the
 		/// restart caption.
 		/// </summary>
-		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, out MenuControls.BFMenuItem mniSettings)
+		public void SetupCommonTrayMenuItems(zIfU.BFData bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, out MenuControls.BFMenuItem mniSettings)
 		{
 			SetupCommonTrayMenuItems(bfData, productLogoIconOverrideCANBENULL, linkCompare, linkPurchase, linkHelp, methodEnterLicenseKey, methodSettings, methodAbout, methodLanguageChangedExtra, InH5.AnHh.KnQX(1835433888 ^ -896263182 ^ -86520700 ^ BnLs.inLf.pn4Q.Vn44), InH5.AnHh.KnQX(~1022739090 ^ -214514955 ^ BnLs.inLf.pn4Q.Un4d), InH5.AnHh.KnQX(1585541603 ^ 724271056 ^ BnLs.inLf.pn4Q.RnLJ), InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -1898279159 ^ BnLs.inLf.pn4Q.RnLG), InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -1537457862 ^ BnLs.inLf.pn4Q.Pn4q), InH5.AnHh.KnQX(855390465 ^ 1157227405 ^ BnLs.inLf.pn4Q.KnWT) + bfData.MIBA(), InH5.AnHh.KnQX(1988732321 << 6 ^ -2122654306 ^ BnLs.inLf.pn4Q.Pn46), InH5.AnHh.KnQX(181262066 >> 3 ^ 1368172643 ^ BnLs.inLf.pn4Q.UnWX), InH5.AnHh.KnQX(181262066 >> 3 ^ 2055203897 ^ BnLs.inLf.pn4Q.WnLy), out mniSettings);
 		}
 
-		public void SetupCommonTrayMenuItems(zIfU.GIf2 bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, string textFreeVsPro, string textBuyLicenseKey, string textEnterLicenseKey, string textSettings, string textLanguage, string textRestartApp, string textHelp, string textAbout, string textExit, out MenuControls.BFMenuItem mniSettings)
+		public void SetupCommonTrayMenuItems(zIfU.BFData bfData, tImq.FIma? productLogoIconOverrideCANBENULL, BFPublicEnums.LinkTagID linkCompare, BFPublicEnums.LinkTagID linkPurchase, BFPublicEnums.LinkTagID linkHelp, UTv.xTF.KEiY methodEnterLicenseKey, UTv.xTF.KEiY methodSettings, UTv.xTF.KEiY methodAbout, wIdH.VIdr.LanguageSelectedHandler methodLanguageChangedExtra, string textFreeVsPro, string textBuyLicenseKey, string textEnterLicenseKey, string textSettings, string textLanguage, string textRestartApp, string textHelp, string textAbout, string textExit, out MenuControls.BFMenuItem mniSettings)
 		{
 			try
 			{
@@ -223,7 +223,7 @@ namespace yC6
 				{
 					// Restart sits under allowExit, because it also goes through
 					// ExitApplicationSAFE, with RestartApp.
-					AddItem(CreateItem(textRestartApp, EIkN.lIkR.xEz4.TEzW(), false, () => { bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 759807339 ^ BnLs.inLf.pn4Q.bnLO), zIfU.GIf2.OEpT.RestartApp, "", false, true); })); //Restart
+					AddItem(CreateItem(textRestartApp, EIkN.lIkR.xEz4.TEzW(), false, () => { bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 759807339 ^ BnLs.inLf.pn4Q.bnLO), zIfU.BFData.OEpT.RestartApp, "", false, true); })); //Restart
 				}
 
 				if (mINw.rIN1.FING(bfData.ProductID))
@@ -251,7 +251,7 @@ namespace yC6
 					{
 						AddItem(CreateSeparator()); //Separator
 					}
-					AddItem(CreateItem(textExit, EIkN.lIkR.JEoy.dEom(), false, () => { bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(1647785640 << 5 ^ 509055908 ^ BnLs.inLf.pn4Q.XnLw), zIfU.GIf2.OEpT.None, "", false, true); })); //Exit
+					AddItem(CreateItem(textExit, EIkN.lIkR.JEoy.dEom(), false, () => { bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(1647785640 << 5 ^ 509055908 ^ BnLs.inLf.pn4Q.XnLw), zIfU.BFData.OEpT.None, "", false, true); })); //Exit
 				}
 			}
 			catch (System.Exception Error)
@@ -388,11 +388,11 @@ namespace yC6
 		/// </summary>
 		internal int HC8()
 		{
-			return zIfU.GIf2.YIBH().IUE(IIuA(), 6, true);
+			return zIfU.BFData.YIBH().IUE(IIuA(), 6, true);
 		}
 		internal int PCo()
 		{
-			return zIfU.GIf2.YIBH().IUE(IIuA(), 16, true);
+			return zIfU.BFData.YIBH().IUE(IIuA(), 16, true);
 		}
 		/// <summary>
 		/// Full height of an item.
@@ -406,7 +406,7 @@ namespace yC6
 		/// </summary>
 		internal int RCz()
 		{
-			return zIfU.GIf2.YIBH().IUE(IIuA(), 1, true);
+			return zIfU.BFData.YIBH().IUE(IIuA(), 1, true);
 		}
 		#endregion
 

@@ -15,7 +15,7 @@ namespace yC6
 		/// ShowContextMenuUITHREADONLY, with no items yet and tool tips on for items whose text
 		/// is cut off or that have hover text.
 		/// </summary>
-		public kCY(zIfU.GIf2 application, string name)
+		public kCY(zIfU.BFData application, string name)
 			: base(application, name, WindowStyleType.Popup, HiddenOffScreenBounds, topMost: true)
 		{
 			lastHiddenTimer = new pI31.fI3k(false, name);

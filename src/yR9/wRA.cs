@@ -16,11 +16,11 @@ namespace yR9
         /// <summary>Adds the program's own sections to a report being built.</summary>
         public delegate void PEZR(wRA report);
 
-        private readonly zIfU.GIf2 bfData;
+        private readonly zIfU.BFData bfData;
         private readonly PEZR appBuilder;
         private readonly List<dRk.NRm> sections = new List<dRk.NRm>();
 
-        public wRA(zIfU.GIf2 bfData, PEZR appBuilder)
+        public wRA(zIfU.BFData bfData, PEZR appBuilder)
         {
             this.bfData = bfData;
             this.appBuilder = appBuilder;

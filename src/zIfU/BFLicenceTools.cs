@@ -15,7 +15,7 @@ namespace zIfU
         /// </summary>
         public static ElvoRio.BFPublicEnums.BFProductID ReadProductIDFromLicence(out string productName, out Guid licenceStateGuid)
         {
-            Assembly assembly = typeof(GIf2).Assembly;
+            Assembly assembly = typeof(BFData).Assembly;
             AssemblyProductAttribute product = assembly.GetCustomAttribute<AssemblyProductAttribute>();
             productName = !string.IsNullOrWhiteSpace(product?.Product) ? product.Product.Trim() : assembly.GetName().Name ?? "";
             GuidAttribute guid = assembly.GetCustomAttribute<GuidAttribute>();

@@ -125,13 +125,13 @@ namespace BFGarneNix.Dialogs
 
                     // Without this reference focus cannot be handed over; the dialog still stays
                     // topmost and the failure is only logged.
-                    if (zIfU.GIf2.TIsX == null)
+                    if (zIfU.BFData.TIsX == null)
                     {
                         BFSingleton.Logger.BFLog("Owner dis null, this cnnt work", null, BFLogModeEnum.Fail, BFLogLevelEnum.L1_Important);
                     }
                     else
                     {
-                        HIo5.gIoh.FocusWindow(zIfU.GIf2.TIsX, hwnd, true, InH5.AnHh.KnQX(-1909027890 >> 1 ^ -1324336384 ^ BnLs.inLf.pn4Q.Rn47), false, false);
+                        HIo5.gIoh.FocusWindow(zIfU.BFData.TIsX, hwnd, true, InH5.AnHh.KnQX(-1909027890 >> 1 ^ -1324336384 ^ BnLs.inLf.pn4Q.Rn47), false, false);
                     }
                 } 
 

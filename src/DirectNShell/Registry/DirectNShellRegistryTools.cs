@@ -630,14 +630,14 @@ namespace DirectNShell.Registry
         {
             // Built from two parts supplied elsewhere, joined by fixed separators. The value
             // changes whenever either of those calls returns something different.
-            return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.GIf2.JIBu();
+            return InH5.AnHh.KnQX(1640334930 ^ 2024168663 ^ BnLs.inLf.pn4Q.cnWU) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(-68323407 ^ 994582850 ^ -987316818 ^ BnLs.inLf.pn4Q.LnL5) + zIfU.BFData.JIBu();
         }
 
         public static string NI7h()
         {
             {
                 // Same layout as SettingsKey, with its own fixed prefix and separator.
-                return InH5.AnHh.KnQX(-745913582 ^ -619847415 ^ BnLs.inLf.pn4Q.NnL8) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -2060728112 ^ BnLs.inLf.pn4Q.Bn4X) + zIfU.GIf2.JIBu();
+                return InH5.AnHh.KnQX(-745913582 ^ -619847415 ^ BnLs.inLf.pn4Q.NnL8) + MUK.DUB.CUZ() + InH5.AnHh.KnQX(unchecked(1362685118 - -2099087053) ^ -2060728112 ^ BnLs.inLf.pn4Q.Bn4X) + zIfU.BFData.JIBu();
             }
         }
 

@@ -734,11 +734,11 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 				{
 					if (SelectedItem != null)
 					{
-						DrawTwoPartDropDownBox(BFMonitorScale, this, base.Enabled, base.DroppedDown, zIfU.GIf2.IsCurrentLanguageRTL(null), true, SelectedItem.Text, SelectedItem.ImageSvg, SelectedItem.IsSelectable, SelectedItem.IsGroup, SelectedItem.ForceTextLeft, graphicsHelper, Font, ItemHeight);
+						DrawTwoPartDropDownBox(BFMonitorScale, this, base.Enabled, base.DroppedDown, zIfU.BFData.IsCurrentLanguageRTL(null), true, SelectedItem.Text, SelectedItem.ImageSvg, SelectedItem.IsSelectable, SelectedItem.IsGroup, SelectedItem.ForceTextLeft, graphicsHelper, Font, ItemHeight);
 					}
 					else
 					{
-						DrawTwoPartDropDownBox(BFMonitorScale, this, base.Enabled, base.DroppedDown, zIfU.GIf2.IsCurrentLanguageRTL(null), false, "", null, false, false, false, graphicsHelper, Font, ItemHeight);
+						DrawTwoPartDropDownBox(BFMonitorScale, this, base.Enabled, base.DroppedDown, zIfU.BFData.IsCurrentLanguageRTL(null), false, "", null, false, false, false, graphicsHelper, Font, ItemHeight);
 					}
 				}
 			}
@@ -803,7 +803,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 						}
 						font = boldFont;
 					}
-					DrawControlRow(base.Enabled, base.DroppedDown, zIfU.GIf2.IsCurrentLanguageRTL(null), text, item.ImageSvg, item.IsSelectable, item.IsGroup, item.ForceTextLeft, graphicsHelper, eNOGRAPHICS.Bounds, 0, foreColour, font, base.ItemHeight);
+					DrawControlRow(base.Enabled, base.DroppedDown, zIfU.BFData.IsCurrentLanguageRTL(null), text, item.ImageSvg, item.IsSelectable, item.IsGroup, item.ForceTextLeft, graphicsHelper, eNOGRAPHICS.Bounds, 0, foreColour, font, base.ItemHeight);
 				}
 			}
 			catch (Exception exception)
@@ -893,7 +893,7 @@ public class ItemComboBox<TValue> : ComboBox, Jjni.mjn3, Ujnm.tjny
 		/// A NULL or ProTrial licence tints the item. Any other licence sets Transparent, which
 		/// restores the theme colour on the next draw.
 		/// </summary>
-		public void HighlightProControl(zIfU.GIf2 bfData, ComboItem item)
+		public void HighlightProControl(zIfU.BFData bfData, ComboItem item)
 		{
 			try
 			{

@@ -171,7 +171,7 @@ namespace ElvoRio.BFHttp
 
                     if (setUserAgent)
                     {
-                        string text = FI8f.KI8N.BuildRequestUserAgent(zIfU.GIf2.TIsX, url);
+                        string text = FI8f.KI8N.BuildRequestUserAgent(zIfU.BFData.TIsX, url);
                         // An empty user agent string is skipped, so the request carries no
                         // User-Agent entry from here.
                         if (text.Length > 0)

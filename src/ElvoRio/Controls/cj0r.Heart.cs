@@ -96,7 +96,7 @@ namespace ElvoRio.Controls
 				else { g.Clear(ElvoRio.BFThemeColours.GetButtonBackColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection)); }
 				// Border width is 1 pixel scaled by the monitor scale, so at 150% it is about 1.5
 				// before rounding.
-				g.DrawBorderInside(new System.Drawing.Rectangle(0, 0, pic.Width, pic.Height), zIfU.GIf2.YIBH().IUE(BFMonitorScale, 1, true), ElvoRio.BFThemeColours.GetBorderColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), null, 0, System.Drawing.Drawing2D.DashStyle.Solid, true, BorderSides.All);
+				g.DrawBorderInside(new System.Drawing.Rectangle(0, 0, pic.Width, pic.Height), zIfU.BFData.YIBH().IUE(BFMonitorScale, 1, true), ElvoRio.BFThemeColours.GetBorderColour(true, isSelected, ElvoRio.BFControlTools.HasDarkParent(pic), ElvoRio.BFPublicEnums.BFColourControlsThemeEnum.AutomaticDetection), null, 0, System.Drawing.Drawing2D.DashStyle.Solid, true, BorderSides.All);
 				// The font is built once and reused for all four keys. It is reset on theme or DPI
 				// change and disposed with the control.
 				if (keyFont == null) { keyFont = WmB.zms.BuildDefaultFont(BFMonitorScale, true, System.Drawing.FontStyle.Regular, ElvoRio.BFPublicEnums.BuildDefaultFontSizePercentEnum.Size_110_Percent, decimal.Zero); }

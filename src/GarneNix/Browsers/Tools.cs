@@ -176,7 +176,7 @@ namespace GarneNix.Browsers
         }
 
 
-        public static mIj5.gIjh GetDefaultWebBrowserFileIcon(zIfU.GIf2 iconSize, int size)
+        public static mIj5.gIjh GetDefaultWebBrowserFileIcon(zIfU.BFData iconSize, int size)
         {
             mIj5.gIjh icon = QIES.RIEU.GetIconFromFileAsBitmap(iconSize, GetDefaultWebBrowserFilename(), size, "", true, Strings.KnQX(-1286345664 >> 1 ^ -1160847864 ^ Rs.LnLm), out _);
             // When this check on the loaded icon holds, a built-in image of the requested size is
@@ -188,7 +188,7 @@ namespace GarneNix.Browsers
             return icon;
         }
 
-        public static VALLATRO.KYu GetDefaultWebBrowserImage(zIfU.GIf2 iconSize, int size)
+        public static VALLATRO.KYu GetDefaultWebBrowserImage(zIfU.BFData iconSize, int size)
         {
             using var bm = QIES.RIEU.GetIconFromFileAsBitmap(iconSize, GetDefaultWebBrowserFilename(), size, "", true, Strings.KnQX(-1862942099 ^ -7650367 ^ Rs.anLK), out _);
             VALLATRO.KYu hg = VALLATRO.KYu.FromBFBitmap(bm);

@@ -324,9 +324,9 @@ public abstract class BFLog
                 {
                     sI27.xI2O.WriteCALLEDBYBFLOGONLY(log1, message, mode, gRPCSend);
                 }
-                else if (zIfU.GIf2.TIsX != null)
+                else if (zIfU.BFData.TIsX != null)
                 {
-                    BFDataFileHandlers.BFDataLogging.WriteCALLEDBYBFLOGONLY(zIfU.GIf2.TIsX, gRPC_DEBUG, log1, message, mode);
+                    BFDataFileHandlers.BFDataLogging.WriteCALLEDBYBFLOGONLY(zIfU.BFData.TIsX, gRPC_DEBUG, log1, message, mode);
                 }
             }
             catch (Exception ex)

@@ -104,7 +104,7 @@ namespace GarneNix.DebugWatcher
         /// This creates the shared events, section and view under watcherLock, then starts the
         /// watcher thread. Any failure is logged and returned as UnknownError rather than thrown.
         /// </summary>
-        public static ElvoRio.BFPublicEnums.BFDebugWatcherStartResultEnum Start(zIfU.GIf2 bfData)
+        public static ElvoRio.BFPublicEnums.BFDebugWatcherStartResultEnum Start(zIfU.BFData bfData)
         {
             try
             {

@@ -336,7 +336,7 @@ namespace GarneNix.Forms
 		#region Downloadfile
 		
 		[zcq.Gca]
-		public static kEmT DoFileDownload(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? headers = null, byte[]? postData = null, NameValueCollection? postValues = null, string? postString = null, uint minimumSizeBytes = 0, bool retryWithNoRefererForMinSizeFail = false, FS5.cSh timeout = default, bool showStatusLabel = true) {
+		public static kEmT DoFileDownload(zIfU.BFData bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? headers = null, byte[]? postData = null, NameValueCollection? postValues = null, string? postString = null, uint minimumSizeBytes = 0, bool retryWithNoRefererForMinSizeFail = false, FS5.cSh timeout = default, bool showStatusLabel = true) {
 			try {
 				// The dialog must be shown on the window thread of the owner, or of bfData's form
 				// when no owner is given.
@@ -382,7 +382,7 @@ namespace GarneNix.Forms
 		}
 		
 		[zcq.Gca]
-		private static kEmT DoFileDownloadPRIVATE(zIfU.GIf2 bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
+		private static kEmT DoFileDownloadPRIVATE(zIfU.BFData bfData, ValtaRel.ThemedForm? owner, tImq.FIma imageSvg, bool showMessageBoxes, string title, string url, bool needTopMost, Encoding encoding, ElvoRio.BFPublicEnums.BFProductID productID_ForReferrer, FS5.cSh timeout, ElvoRio.BFPublicEnums.BFHTTPMethodEnum method, NameValueCollection? postValues, string? postString, byte[]? postData, NameValueCollection? headers, bool showStatusLabel) {
 			try {
 				using (BFFormDownload cd = new BFFormDownload(bfData, owner, imageSvg, showMessageBoxes, title, url, needTopMost, encoding, productID_ForReferrer, timeout, method, postValues, postString, postData, headers, showStatusLabel)) {
 					System.Windows.Forms.DialogResult dlg;

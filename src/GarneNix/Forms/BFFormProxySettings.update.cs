@@ -10,7 +10,7 @@ namespace GarneNix.Forms
 		/// The dialog over the saved proxy settings: they are loaded and shown, and OK saves what
 		/// the user set. linkHelpConnectionSettings is the help button's page.
 		/// </summary>
-		public BFFormProxySettings(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, bool needTopMost, LinkTagID linkHelpConnectionSettings)
+		public BFFormProxySettings(zIfU.BFData bfData, ValtaRel.ThemedForm owner, bool needTopMost, LinkTagID linkHelpConnectionSettings)
 			: base(bfData, owner, needTopMost)
 		{
 			InitializeComponent();

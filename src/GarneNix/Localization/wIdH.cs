@@ -15,7 +15,7 @@ public string LanguageCodeOrDefault{get{string savedCode=SavedLanguageCode;if(sa
 //----------------------------------------------------------------------------------------------------
 public string SavedLanguageCode{get{return(DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),InH5.AnHh.KnQX(-1862942099^-1370889669^BnLs.inLf.pn4Q.Gn4D),true).Trim().ToLowerInvariant());}}
 //----------------------------------------------------------------------------------------------------
-public bool LoadLanguagesUITHREADONLY(GIf2 bfData,BFLoadLanguageModeEnum mode,bool allowCultureCodeRegistrySave,bool showLanguagePromptWhenPreviousNotFound,bool forceThreadExitWhenNoLanguages){try{saveCultureCodeToRegistry=allowCultureCodeRegistrySave;
+public bool LoadLanguagesUITHREADONLY(BFData bfData,BFLoadLanguageModeEnum mode,bool allowCultureCodeRegistrySave,bool showLanguagePromptWhenPreviousNotFound,bool forceThreadExitWhenNoLanguages){try{saveCultureCodeToRegistry=allowCultureCodeRegistrySave;
 // Per-user flag, false when absent. When it is set, each language file with load errors shows a
 // blocking error dialog during loading.
 showLanguageErrors=DirectNShellRegistryTools.EI7u(BFRegistryHiveEnum.CurrentUser,DirectNShellRegistryTools.zI77(),InH5.AnHh.KnQX(2039977383^1587284723^BnLs.inLf.pn4Q.bnLO),false,false);
@@ -51,15 +51,15 @@ return(countValid>0);}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-1136824777^-223910623^BnLs.inLf.pn4Q.Qn4F),InH5.AnHh.KnQX(1114268477<<6^-155818613^BnLs.inLf.pn4Q.Pn4q),124);
 // Any failure during loading ends the application. forceThreadExitWhenNoLanguages is passed on to
 // control how that exit happens.
-bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(873860987^1819277537^BnLs.inLf.pn4Q.An4B),GIf2.OEpT.None,InH5.AnHh.KnQX(-1364189781^-1255632961^49878933^BnLs.inLf.pn4Q.cnWU)+Environment.NewLine+Melvorix.ExceptionHelper.Es9(ex,false,true,true,0),forceThreadExitWhenNoLanguages,true);return(false);}}
+bfData.ExitApplicationSAFE(InH5.AnHh.KnQX(873860987^1819277537^BnLs.inLf.pn4Q.An4B),BFData.OEpT.None,InH5.AnHh.KnQX(-1364189781^-1255632961^49878933^BnLs.inLf.pn4Q.cnWU)+Environment.NewLine+Melvorix.ExceptionHelper.Es9(ex,false,true,true,0),forceThreadExitWhenNoLanguages,true);return(false);}}
 //----------------------------------------------------------------------------------------------------
-internal void LoadLanguagesPreloadSvgs(GIf2 bfData){try{bfData.EIsh().AddThreadPooled(LoadLanguagesPreloadSvgsTHREAD,InH5.AnHh.KnQX(1988732321<<6^-649499331^BnLs.inLf.pn4Q.WnLy));}
+internal void LoadLanguagesPreloadSvgs(BFData bfData){try{bfData.EIsh().AddThreadPooled(LoadLanguagesPreloadSvgsTHREAD,InH5.AnHh.KnQX(1988732321<<6^-649499331^BnLs.inLf.pn4Q.WnLy));}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-53543183^-2083007790^BnLs.inLf.pn4Q.xn4y),InH5.AnHh.KnQX(-653108458^-1254297123^BnLs.inLf.pn4Q.Pn4q),139);}}
 //----------------------------------------------------------------------------------------------------
 private void LoadLanguagesPreloadSvgsTHREAD(){try{foreach(vI6q.LanguageFile language in Languages){language.GIdc?.oImV(16,out Size newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(20,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(24,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(28,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);language.GIdc?.oImV(32,out newSize,false,BFImageColourModeEnum.Normal,BFSvgColourModeEnum.NULL,null,tImq.FIma.FEer.BottomRight,BFSvgColourModeEnum.NULL);}}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(50030686^1514551510^BnLs.inLf.pn4Q.XnLw),InH5.AnHh.KnQX(-1364189781^-1255632961^1686209419^BnLs.inLf.pn4Q.xn4y),158);}}
 //----------------------------------------------------------------------------------------------------
-private void LoadLanguagesWorker(GIf2 bfData,string filename,bool ignoreAlreadyLoaded,ref int countValid){try{vI6q.LanguageFile language=new vI6q.LanguageFile(this,filename);
+private void LoadLanguagesWorker(BFData bfData,string filename,bool ignoreAlreadyLoaded,ref int countValid){try{vI6q.LanguageFile language=new vI6q.LanguageFile(this,filename);
 // The language object is built before the duplicate check because its code is only known once the
 // file is read. A duplicate is dropped before Load, so it is neither added nor counted.
 if(ignoreAlreadyLoaded){foreach(var i in Languages){if(qMW.QM4.EqualsOrdinalIgnoreCase(i.wI6z,language.wI6z))return;}}
@@ -71,7 +71,7 @@ Languages.Add(language);
 if(language.fI6o==BFLanguageStatusEnum.LoadedSuccessfully){countValid=countValid+1;}}
 catch(Exception ex){dITI.wITl.VITc("",ex,BFLogModeEnum.InfoUnlessExceptionThenFail,BFLogLevelEnum.L1_Important,true,true,InH5.AnHh.KnQX(-298144049<<2^-1584710213^BnLs.inLf.pn4Q.cnWU),InH5.AnHh.KnQX(-848854757^-1300328316^BnLs.inLf.pn4Q.xn4y),188);}}
 //----------------------------------------------------------------------------------------------------
-public void SetCurrentLanguageUITHREADONLY(GIf2 bfData,string cultureCode,bool showLanguagePromptWhenPreviousNotFound=false,bool callLanguageLoad=true,bool raiseThemeOrLanguageOrDpiChangedEvent=true){try{
+public void SetCurrentLanguageUITHREADONLY(BFData bfData,string cultureCode,bool showLanguagePromptWhenPreviousNotFound=false,bool callLanguageLoad=true,bool raiseThemeOrLanguageOrDpiChangedEvent=true){try{
 cultureCode=G9H.L9r.t9D(cultureCode);
 // When the requested code is already active, the method returns early and suppresses the changed
 // event. The outer finally still runs, so the registry write and the optional Load happen even on

@@ -43,7 +43,7 @@ namespace GarneNix.MessageBoxes
 		/// <summary>The dialog shown (Dialog), as VIUX.QIU6 reads it.</summary>
 		internal ValtaRel.ThemedForm VIgH => Dialog;
 
-		internal DialogPresenter(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
+		internal DialogPresenter(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
 			// These defaults stand whenever the dialog is never shown or showing it fails.
 			this.dialogHandle = IntPtr.Zero;
@@ -52,7 +52,7 @@ namespace GarneNix.MessageBoxes
 			ShowDialog(bfData, owner, blockMode, focusMode, needTopMostNoOwner, methodCreateDialog, false);
 		}
 
-		private void ShowDialog(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog, bool isRecursiveCall)
+		private void ShowDialog(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageBlockModeEnum blockMode, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog, bool isRecursiveCall)
 		{
 			try {
 				if (bfData == null) {
@@ -117,7 +117,7 @@ namespace GarneNix.MessageBoxes
 			a.ThreadWaitWithMessagePump(FS5.cSh.MSZ(999m), out ret111);
 		}
 
-		private void ShowDialogBlocks(zIfU.GIf2 bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
+		private void ShowDialogBlocks(zIfU.BFData bfData, ValtaRel.ThemedForm owner, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
 			// Without a running message loop on this thread, a dialog with an owner is refused,
 			// because ShowDialog(owner) needs the owner's loop to be pumping.
@@ -201,7 +201,7 @@ namespace GarneNix.MessageBoxes
 			}
 		}
 
-		private void ShowDialogNoBlock(zIfU.GIf2 bfData, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
+		private void ShowDialogNoBlock(zIfU.BFData bfData, BFPublicEnums.BFMessageFocusModeEnum focusMode, bool needTopMostNoOwner, UTv.xTF.SEi4 methodCreateDialog)
 		{
 			if (Application.MessageLoop) {
 				if (Thread.CurrentThread.GetApartmentState() == ApartmentState.STA) {

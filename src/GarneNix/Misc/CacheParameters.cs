@@ -50,7 +50,7 @@ namespace GarneNix.Misc
         /// Directory Path of where this object belongs
         /// </summary>
         [zcq.Gca]
-        public string GetDirectoryPath(zIfU.GIf2 bfData)
+        public string GetDirectoryPath(zIfU.BFData bfData)
         {
             return GarneNix.Shared.CacheHelper.GetCacheFolderPath(bfData, CacheName);
         }
@@ -59,7 +59,7 @@ namespace GarneNix.Misc
         /// Sha1 File Path of where this object should be
         /// </summary>
         [zcq.Gca]
-        public string GetFilePath(zIfU.GIf2 bfData)
+        public string GetFilePath(zIfU.BFData bfData)
         {
             // The file name is a SHA-1 hash of function, key and extra key, so any key text gives
             // a valid file name. Changing the separators or the order makes existing entries

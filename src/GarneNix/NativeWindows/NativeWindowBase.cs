@@ -70,7 +70,7 @@ namespace GarneNix.NativeWindows
 
         private static ElvoRio.BFPoint lastMousePosition;
 
-        private readonly GIf2 appContext;
+        private readonly BFData appContext;
 
         private readonly Guid instanceId;
 
@@ -172,9 +172,9 @@ namespace GarneNix.NativeWindows
         }
 
         /// <summary>
-        /// Falls back to the shared GIf2.TIsX context and throws only when neither context exists.
+        /// Falls back to the shared BFData.TIsX context and throws only when neither context exists.
         /// </summary>
-        public GIf2 App
+        public BFData App
         {
             get
             {
@@ -182,9 +182,9 @@ namespace GarneNix.NativeWindows
                 {
                     return appContext;
                 }
-                if (GIf2.TIsX != null)
+                if (BFData.TIsX != null)
                 {
-                    return GIf2.TIsX;
+                    return BFData.TIsX;
                 }
                 throw new Exception("Cannot use App since the application context is null for window " + windowName + ".");
             }
@@ -450,7 +450,7 @@ namespace GarneNix.NativeWindows
         /// Registers a window class unique to this instance, creates the window on the calling
         /// thread and records that thread. All later messages and invokes run on that thread.
         /// </summary>
-        public NativeWindowBase(GIf2 application, bool messageOnly, string name, string title, ElvoRio.BFRectangle windowBounds, ElvoRio.BFPublicEnums.BFWindowStyle style = ElvoRio.BFPublicEnums.BFWindowStyle.NULL__WS_OVERLAPPED__TILED, ElvoRio.BFPublicEnums.BFWindowStyleEx exStyle = ElvoRio.BFPublicEnums.BFWindowStyleEx.NULL__WS_EX_LEFT__LTRREADING__RIGHTSCROLLBAR, ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum classStyle = ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum.NULL, NativeWindowBase windowParent = null, IntPtr? parentHandle = null, ElvoRio.BFPublicEnums.BFShowMouseCursorEnum showMouseCursor = ElvoRio.BFPublicEnums.BFShowMouseCursorEnum.ShowMouseCursor, IntPtr? cursor = null, bool enableDoubleClicks = false, string nameSuffix = "")
+        public NativeWindowBase(BFData application, bool messageOnly, string name, string title, ElvoRio.BFRectangle windowBounds, ElvoRio.BFPublicEnums.BFWindowStyle style = ElvoRio.BFPublicEnums.BFWindowStyle.NULL__WS_OVERLAPPED__TILED, ElvoRio.BFPublicEnums.BFWindowStyleEx exStyle = ElvoRio.BFPublicEnums.BFWindowStyleEx.NULL__WS_EX_LEFT__LTRREADING__RIGHTSCROLLBAR, ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum classStyle = ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum.NULL, NativeWindowBase windowParent = null, IntPtr? parentHandle = null, ElvoRio.BFPublicEnums.BFShowMouseCursorEnum showMouseCursor = ElvoRio.BFPublicEnums.BFShowMouseCursorEnum.ShowMouseCursor, IntPtr? cursor = null, bool enableDoubleClicks = false, string nameSuffix = "")
         {
             znLS.zY7Q();
             instanceId = oIjj.IIjI.sIjE(null);
@@ -486,10 +486,10 @@ namespace GarneNix.NativeWindows
                 {
                     classStyle |= ElvoRio.BFPublicEnums.BFNativeWindowBaseClassStylesEnum.CS_DBLCLKS;
                 }
-                using (GIf2.hIKo.Lock("NativeWindowBase.Windows." + name, null))
+                using (BFData.hIKo.Lock("NativeWindowBase.Windows." + name, null))
                 {
                     // Added to the shared window list before the native window exists.
-                    GIf2.PIKG.Add(this);
+                    BFData.PIKG.Add(this);
                 }
                 wndProcDelegate = WndProc;
                 windowName = name + " __ " + nameSuffix;
@@ -662,7 +662,7 @@ namespace GarneNix.NativeWindows
                 try
                 {
                     LogIfNotOnCreationThread();
-                    if (GIf2.MIBO())
+                    if (BFData.MIBO())
                     {
                         return false;
                     }
@@ -700,11 +700,11 @@ namespace GarneNix.NativeWindows
                 // Unsubscribing and leaving the window list happen on every call, including
                 // repeated ones. They run before the early returns below.
                 App.fIKC -= ThemeOrLanguageOrDpiChangedBASE;
-                using (GIf2.hIKo.Lock("NativeWindowBase.Windows." + ClassName, null))
+                using (BFData.hIKo.Lock("NativeWindowBase.Windows." + ClassName, null))
                 {
-                    if (GIf2.PIKG.Contains(this))
+                    if (BFData.PIKG.Contains(this))
                     {
-                        GIf2.PIKG.Remove(this);
+                        BFData.PIKG.Remove(this);
                     }
                 }
                 // A missing handle is checked before the disposed flag. A window that never got a
@@ -1552,12 +1552,12 @@ namespace GarneNix.NativeWindows
 
         public int ScaleValue(int value, bool round = true)
         {
-            return GIf2.YIBH().IUE(GetMonitor(), value, round);
+            return BFData.YIBH().IUE(GetMonitor(), value, round);
         }
 
         public ElvoRio.BFSize ScaleSize(ElvoRio.BFSize value, bool round = true)
         {
-            return GIf2.YIBH().UUU(GetMonitor(), value, round);
+            return BFData.YIBH().UUU(GetMonitor(), value, round);
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace GarneNix.NativeWindows
         public string WICk => windowName;
 
         /// <summary>The application object the window belongs to (App).</summary>
-        public zIfU.GIf2 aIu2 => App;
+        public zIfU.BFData aIu2 => App;
 
         /// <summary>Whether the window is disposed (IsDisposed).</summary>
         public bool NIuB() => IsDisposed();

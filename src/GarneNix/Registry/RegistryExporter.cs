@@ -59,7 +59,7 @@ namespace zI7Z
         }
         
         [Gca]
-        public static string cI7y(GIf2 bfData)
+        public static string cI7y(BFData bfData)
         {
             var cmdOutputFolderMask = new FIyz(BFSettingModeEnum.Registry_RealTime, null, "", "CmdOutputFolderMask", "", "", BFSettingEncryptionModeEnum.NotEncrypted, BFOSVersionEnum.Win10, BFSettingCacheModeEnum.NoCaching);
             
@@ -76,7 +76,7 @@ namespace zI7Z
 
         /// <summary>The folder settings are exported to: the program's output folder (cI7y).</summary>
         [Gca]
-        public static string GetExportFolder(GIf2 bfData)
+        public static string GetExportFolder(BFData bfData)
         {
             return cI7y(bfData);
         }
@@ -88,11 +88,11 @@ namespace zI7Z
         [Gca]
         public static string sI7k()
         {
-            return (GIf2.TIsX?.QIBC() ?? "") + "_Settings.reg";
+            return (BFData.TIsX?.QIBC() ?? "") + "_Settings.reg";
         }
 
         [Gca]
-        public static string GetExportFileName(GIf2 bfData, string tag)
+        public static string GetExportFileName(BFData bfData, string tag)
         {
             // The timestamp resolves only to the second, so two exports with the same tag in one
             // second get the same name.
@@ -364,7 +364,7 @@ namespace zI7Z
         /// <summary>
         /// On any failure, filename is set to empty instead of being left unset.
         /// </summary>
-        public void SaveSettingsToFileNoWindow(GIf2 bfData, string tag, out string filename)
+        public void SaveSettingsToFileNoWindow(BFData bfData, string tag, out string filename)
         {
             try
             {
@@ -419,7 +419,7 @@ namespace zI7Z
             }
         }
 
-        internal void SaveSettingsToFileWithWindow(GIf2 bfData, ThemedForm owner, LinkTagID linkHelp,
+        internal void SaveSettingsToFileWithWindow(BFData bfData, ThemedForm owner, LinkTagID linkHelp,
             string textBackupSettings, string textBackupSettingsSuccess, string tag, out string filename)
         {
             try
@@ -478,7 +478,7 @@ namespace zI7Z
         /// differs from the running version, ignoring case. If no version is stored, nothing is
         /// exported.
         /// </summary>
-        internal static void AutoExportIfNeeded(GIf2 bfData)
+        internal static void AutoExportIfNeeded(BFData bfData)
         {
             try
             {
@@ -512,7 +512,7 @@ namespace zI7Z
                     new RegistryExporter(BFRegistryHiveEnum.CurrentUser, DirectNShell.Registry.DirectNShellRegistryTools.zI77()).SaveSettingsToFileNoWindow(bfData, "_AfterUpdate", out string filename);
 
                     // The callback receives an empty filename when the save failed.
-                    var afterExport = GIf2.JIKP;
+                    var afterExport = BFData.JIKP;
 
                     if (afterExport != null)
                     {

@@ -16,7 +16,7 @@ namespace GarneNix.Shared
         /// Get the path to the cache folder for the given cache name.
         /// </summary>
         [zcq.Gca]
-        public static string GetCacheFolderPath(zIfU.GIf2 bfData, string cacheName)
+        public static string GetCacheFolderPath(zIfU.BFData bfData, string cacheName)
         {
             return MUK.DUB.XUw(bfData, ElvoRio.BFPublicEnums.GetSystemFolderModeEnum.AppDataLocal, false, cacheName, true);
         }
@@ -25,7 +25,7 @@ namespace GarneNix.Shared
         /// Writes one entry. Missing parameters, a blank cache name, an empty key, or null or
         /// whitespace-only data make it return without writing.
         /// </summary>
-        public static void SaveCacheItem(zIfU.GIf2 bfData, CacheParameters cacheParameters, string data)
+        public static void SaveCacheItem(zIfU.BFData bfData, CacheParameters cacheParameters, string data)
         {
             var cachePath = default(string);
             try
@@ -96,7 +96,7 @@ namespace GarneNix.Shared
         /// Read from cache folder.  Returns blank string if no results.  Deletes cache item if no results or older than its cache time.
         /// </summary>
         [zcq.Gca]
-        public static string ReadCacheItemWithExpiry(zIfU.GIf2 bfData, string cacheName, string apiFunction, string cacheKey, uint cacheOverrideTimeMinutes)
+        public static string ReadCacheItemWithExpiry(zIfU.BFData bfData, string cacheName, string apiFunction, string cacheKey, uint cacheOverrideTimeMinutes)
         {
             // Wraps the arguments in CacheParameters, which drops a lifetime of 5 minutes or less
             // in favour of the 480 minute default.
@@ -104,7 +104,7 @@ namespace GarneNix.Shared
         }
 
         [zcq.Gca]
-        public static string ReadCacheItemWithExpiry(zIfU.GIf2 bfData, string cacheName, ElvoRio.BFPublicEnums.BFAPIFunctionEnum apiFunction, string cacheKey, uint cacheOverrideTimeMinutes)
+        public static string ReadCacheItemWithExpiry(zIfU.BFData bfData, string cacheName, ElvoRio.BFPublicEnums.BFAPIFunctionEnum apiFunction, string cacheKey, uint cacheOverrideTimeMinutes)
         {
             return ReadCacheItemWithExpiry(bfData, new CacheParameters(apiFunction.ToString(), cacheKey, cacheName, cacheOverrideTimeMinutes));
         }
@@ -114,7 +114,7 @@ namespace GarneNix.Shared
         /// future-dated, expired or empty entry is deleted before the blank string is returned.
         /// </summary>
         [zcq.Gca]
-        public static string ReadCacheItemWithExpiry(zIfU.GIf2 bfData, CacheParameters cacheParameters)
+        public static string ReadCacheItemWithExpiry(zIfU.BFData bfData, CacheParameters cacheParameters)
         {
             var strArray = default(string[]);
             var date = default(DateTime);
@@ -201,7 +201,7 @@ namespace GarneNix.Shared
         /// <summary>
         /// Delete cache file quietly, trying up to 500 milliseconds
         /// </summary>
-        private static void DeleteCacheItem(zIfU.GIf2 bfData, CacheParameters cacheParameters, string reason)
+        private static void DeleteCacheItem(zIfU.BFData bfData, CacheParameters cacheParameters, string reason)
         {
             try
             {
@@ -227,7 +227,7 @@ namespace GarneNix.Shared
         /// <summary>
         /// Clears cache in the given folder.
         /// </summary>
-        public static void ClearCacheFolder(zIfU.GIf2 bfData, string cacheName, string reason)
+        public static void ClearCacheFolder(zIfU.BFData bfData, string cacheName, string reason)
         {
             try
             {

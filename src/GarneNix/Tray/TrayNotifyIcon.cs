@@ -152,7 +152,7 @@ namespace GarneNix.Tray {
 				UpdateIcon("ExplorerVisible");
 			}
 		}
-		public TrayNotifyIcon(zIfU.GIf2 appInfo, Guid id, bool doubleClickEnabled, bool showContextMenuOnRightClick, bool useIdAsIs = false) {
+		public TrayNotifyIcon(zIfU.BFData appInfo, Guid id, bool doubleClickEnabled, bool showContextMenuOnRightClick, bool useIdAsIs = false) {
 			Id = id;
 			// An empty GUID cannot serve as a shell icon identity under NIF_GUID, so one is
 			// generated and the case is logged as a failure.
@@ -426,7 +426,7 @@ namespace GarneNix.Tray {
 				dITI.wITl.VITc("_doubleclickTimeHOOK=" + vyB.xys.hyK(num, null), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", nameof(WndProc_MouseUp), 431);
 				// The single click is raised only when the timer expires without a second click,
 				// so MouseClick always arrives late by up to the double-click time.
-				doubleClickTimer = TIeT.AIeX.Start(zIfU.GIf2.xIsT(), FS5.cSh.OSi(num), $"{nameof(TrayNotifyIcon)}.{nameof(WndProc_MouseUp)}", new UTv.xTF.KEiY(() => OnMouseClick(mouseButtons, point)));
+				doubleClickTimer = TIeT.AIeX.Start(zIfU.BFData.xIsT(), FS5.cSh.OSi(num), $"{nameof(TrayNotifyIcon)}.{nameof(WndProc_MouseUp)}", new UTv.xTF.KEiY(() => OnMouseClick(mouseButtons, point)));
 			} catch (Exception ex) {
 				dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "GarneNix", nameof(WndProc_MouseUp), 436);
 			}

@@ -1,6 +1,6 @@
 namespace GarneNix.Tray
 {
-    /// <summary>The members the startup object (zIfU.GIf2) sets the tray icon up with.</summary>
+    /// <summary>The members the startup object (zIfU.BFData) sets the tray icon up with.</summary>
     public sealed partial class TrayNotifyIcon
     {
         /// <summary>Raised when the shell reports the balloon tip hidden or timed out.</summary>

@@ -80,7 +80,7 @@ namespace GarneNix.UserControls
             this.DoubleBuffered = true;
             // The timer calls TimerUpdateCallback. It is created stopped and is only started from
             // OnPaint.
-            fadeTimer = new BFTimer(zIfU.GIf2.xIsT(), I00E.ErrorHandeler.BFError.TcGd(96342), false, FS5.cSh.OSi(25m), BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, TimerUpdateCallback);
+            fadeTimer = new BFTimer(zIfU.BFData.xIsT(), I00E.ErrorHandeler.BFError.TcGd(96342), false, FS5.cSh.OSi(25m), BFPublicEnums.BFTimerModeEnum.PauseDuringCallbacks, TimerUpdateCallback);
         }
 
         internal static bool IsLastConstructedNull()

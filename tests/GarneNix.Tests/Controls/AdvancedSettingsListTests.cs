@@ -12,7 +12,7 @@ namespace GarneNix.Tests.Controls
         public void ListOpensWithItsRows_OkClosesIt()
         {
             // Made as the settings forms make it: with the program's startup object, no owner.
-            using (var form = new Dx0.gxC(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), null, false))
+            using (var form = new Dx0.gxC(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), null, false))
             {
                 form.Show();
                 var list = form.Controls.OfType<ListView>().Single();

@@ -82,7 +82,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void BoxWithButtons_GivesTheResultOfTheButtonPressed()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
+            zIfU.BFData bfData = zIfU.BFData.TIsX;
             var buttons = new List<uIS3.kIS5>
             {
                 new uIS3.kIS5("yes", DialogResult.Yes, null, 80),
@@ -102,7 +102,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void ErrorBox_ShowsTheMessage_WithDetailsAndTheExceptionBehindMoreInformation()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
+            zIfU.BFData bfData = zIfU.BFData.TIsX;
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
             OnStaThread(() => PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, new InvalidOperationException("the failure")));
@@ -117,7 +117,7 @@ namespace GarneNix.Tests.Forms
         [Fact]
         public void ErrorBox_InTheTwelveArgumentForm_PutsDetailsIntoTheMessage_WhenNotBehindMoreInformation()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX;
+            zIfU.BFData bfData = zIfU.BFData.TIsX;
 
             Seen seen = PressWhenShown<Form>(b => b.DialogResult == DialogResult.Cancel && b.Visible);
             OnStaThread(() => PISU.TIS2.ShowError(bfData, null, BFPublicEnums.BFMessageBlockModeEnum.Block, "the message", "the details", BFPublicEnums.LinkTagID.NULL, BFPublicEnums.BFMessageFocusModeEnum.DoNothing, null, true, false, null, false));

@@ -14,7 +14,7 @@ namespace GarneNix.Tests.Network
         [Fact]
         public void ShowMessageWindow_ShowsTitleAndMessage_UntilOkIsPressed()
         {
-            zIfU.GIf2 bfData = zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv();
+            zIfU.BFData bfData = zIfU.BFData.TIsX ?? zIfU.BFData.aIfv();
             string caption = null, text = null;
             var pressed = new ManualResetEventSlim();
             var presser = new Thread(() =>

@@ -72,7 +72,7 @@ namespace GarneNix.Tests.Network
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            using (var host = new ValtaRel.ThemedForm(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "OAuthHost", false))
+            using (var host = new ValtaRel.ThemedForm(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "OAuthHost", false))
             {
                 try
                 {
@@ -106,7 +106,7 @@ namespace GarneNix.Tests.Network
         [Fact]
         public void GetValidAccessToken_TokenNotYetExpired_IsReusedWithoutARequest()
         {
-            using (var host = new ValtaRel.ThemedForm(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "OAuthHost", false))
+            using (var host = new ValtaRel.ThemedForm(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "OAuthHost", false))
             {
                 DIml.FIyz refresh = Setting("refresh", "refresh-1");
                 DIml.FIyz expiry = Setting("expiry", DateTime.UtcNow.AddHours(1).Ticks.ToString());

@@ -5,7 +5,7 @@ using Xunit;
 namespace GarneNix.Tests.Start
 {
     // The debug-info report (yR9.wRA) the startup object builds: the program's own builder
-    // (the PEZR handed to GIf2.StartWithNewThreadAsync) adds sections, and the report writes
+    // (the PEZR handed to BFData.StartWithNewThreadAsync) adds sections, and the report writes
     // them, in order, as text and as HTML.
     public class DebugInfoReportTests
     {
@@ -56,7 +56,7 @@ namespace GarneNix.Tests.Start
 
 namespace GarneNix.Tests.Start
 {
-    // iUl.C2z, the scaling every window's sizes go through (GIf2.YIBH()): a length at 100% times
+    // iUl.C2z, the scaling every window's sizes go through (BFData.YIBH()): a length at 100% times
     // the monitor's scale, rounded half away from zero or truncated; no monitor counts as 100%.
     public class MonitorScalingTests
     {

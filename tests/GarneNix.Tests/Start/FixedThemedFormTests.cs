@@ -8,7 +8,7 @@ namespace GarneNix.Tests.Start
         [Fact]
         public void FixedThemedForm_IsFixedWithoutMaximize_ScrollsWithAMargin_AndReportsNoAutoScaling()
         {
-            using (var form = new ThemedForms.Dialogs.FixedThemedForm(zIfU.GIf2.TIsX ?? zIfU.GIf2.aIfv(), "FixedThemedFormTest", false))
+            using (var form = new ThemedForms.Dialogs.FixedThemedForm(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "FixedThemedFormTest", false))
             {
                 Assert.Equal(FormBorderStyle.FixedSingle, form.FormBorderStyle);
                 Assert.False(form.MaximizeBox);

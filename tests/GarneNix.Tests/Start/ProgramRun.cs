@@ -20,7 +20,7 @@ namespace GarneNix.Tests.Start
         {
             // Each run stands for a process of its own: the startup object of a run that has
             // ended is let go, as the end of its process would (the program makes one per process).
-            typeof(zIfU.GIf2).GetField("SIKx", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(zIfU.BFData).GetField("SIKx", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Main = (Task)ProgramType.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             DateTime end = DateTime.UtcNow.AddSeconds(60);
             while (DateTime.UtcNow < end && !Main.IsCompleted)

@@ -7,7 +7,7 @@ namespace ElvoRio.WindowsFormsAndProcesses.LayeredWindows
 		/// colour mode; its timer turns the image 25 degrees every 50 ms until the window is
 		/// disposed.
 		/// </summary>
-		public BFRotatingImageLayeredWindow(zIfU.GIf2 application, BFRectangle bounds, BFSvgColourModeEnum svgColourMode)
+		public BFRotatingImageLayeredWindow(zIfU.BFData application, BFRectangle bounds, BFSvgColourModeEnum svgColourMode)
 			: base(application, nameof(BFRotatingImageLayeredWindow), WindowStyleType.Popup, bounds, null, null, topMost: true, transparent: true, noActivate: true)
 		{
 			_svgColourMode = svgColourMode;

@@ -7,7 +7,7 @@ public abstract class WinAppIds
     {
         try
         {
-            return DBGLangsEnum.Hash.DisplayString() + zIfU.GIf2.pIsl().GetAppVersionString("", true) + DBGLangsEnum.Blank.DisplayString();
+            return DBGLangsEnum.Hash.DisplayString() + zIfU.BFData.pIsl().GetAppVersionString("", true) + DBGLangsEnum.Blank.DisplayString();
         }
         catch(Exception ex)
         {

@@ -9,7 +9,7 @@ public abstract class AudioPlaybackEngine
     /// Returns true once playback is queued on the interface thread; file and device errors inside
     /// the queued work are not reported back through this result.
     /// </summary>
-    public static bool PlayAudioFile(zIfU.GIf2 bfData, string filename)
+    public static bool PlayAudioFile(zIfU.BFData bfData, string filename)
     {
         try
         {

@@ -5,9 +5,9 @@ using Microsoft.Win32;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
-        static GIf2()
+        static BFData()
         {
             FnLg.znLS.zY7Q();
             // Per-thread state starts as false or null on each new thread; values set on one
@@ -210,7 +210,7 @@ namespace zIfU
             return KnPk == null;
         }
 
-        internal static GIf2 GetInstance()
+        internal static BFData GetInstance()
         {
             return KnPk;
         }
@@ -240,7 +240,7 @@ namespace zIfU
             /// devices of that kind refreshes on every call. Any mode other than Playback or
             /// Recording throws.
             /// </summary>
-            public List<rcz.Icb> DEwb(GIf2 bfData, ElvoRio.BFPublicEnums.BFAudioDeviceModeEnum mode)
+            public List<rcz.Icb> DEwb(BFData bfData, ElvoRio.BFPublicEnums.BFAudioDeviceModeEnum mode)
             {
                 if (mode == ElvoRio.BFPublicEnums.BFAudioDeviceModeEnum.Playback)
                 {
@@ -284,13 +284,13 @@ namespace zIfU
 
         private class WEp6 : ElvoRio.BFNativeInterfaces.IMMNotificationClient
         {
-            private readonly GIf2 bfData;
+            private readonly BFData bfData;
             internal static WEp6 instance;
 
-            internal WEp6(GIf2 bfData)
+            internal WEp6(BFData bfData)
             {
                 FnLg.znLS.zY7Q();
-                // A null GIf2 throws at construction rather than failing later inside a device
+                // A null BFData throws at construction rather than failing later inside a device
                 // callback.
                 this.bfData = bfData ?? throw new Exception(InH5.AnHh.KnQX(-1436410827 ^ -1562150894 ^ BnLs.inLf.pn4Q.NnL8));
             }
@@ -358,7 +358,7 @@ namespace zIfU
                 set { primaryInterface = value; }
             }
 
-            public IndigoPritania.SIRC.lEwJ[] GetNetworkInterfaces(GIf2 bfData)
+            public IndigoPritania.SIRC.lEwJ[] GetNetworkInterfaces(BFData bfData)
             {
                 // An empty array causes a refresh with false before returning. Interfaces starts
                 // as an empty array, not null, so this check cannot fail on first use unless the
@@ -389,7 +389,7 @@ namespace zIfU
 
         public class eEp9 : IDisposable
         {
-            private readonly GIf2 bfData;
+            private readonly BFData bfData;
             private PFZ.PFM pushNotifications;
             private static eEp9 instance;
 
@@ -397,7 +397,7 @@ namespace zIfU
             /// bfData is not checked for null here; it is first used when SetupUITHREADONLY creates
             /// the client.
             /// </summary>
-            internal eEp9(GIf2 bfData)
+            internal eEp9(BFData bfData)
             {
                 FnLg.znLS.zY7Q();
                 this.bfData = bfData;

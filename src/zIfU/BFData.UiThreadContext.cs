@@ -1,6 +1,6 @@
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// The startup thread's synchronization context: continuations of the startup's awaits

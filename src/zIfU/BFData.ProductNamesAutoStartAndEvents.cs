@@ -8,7 +8,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         private void TimerRoughCallback(object state)
         {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         /// <summary>
         /// Hides the label for a pro licence; for any other licence state it shows the pro-only

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 #pragma warning disable CA1416 // Validate platform compatibility
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         /// <summary>The usage-data client the constructor starts (every mode past Helper).</summary>
         private ElvoRio.Analytics.CountlyClient analyticsClient;
@@ -22,7 +22,7 @@ namespace zIfU
         /// Only the remaining modes reach COM, message queue, visual styles, startup and analytics
         /// setup. Every path that returns normally sets exitRequested to false.
         /// </summary>
-        internal GIf2(BEpX launchMode, tImq.FIma productLogoSvg, Type propertyReplacementType, yR9.wRA.PEZR scalingInfo, Guid brandingId, string commandLineOverrideNonCommandAsCommand, oEpg getLicenseCheckList, VEd.kE6.OE30 advancedSettings, BFLogFlagsEnum logFlags, LinkTagID linkTagId, bool isTemporaryInstance, Thread mainUiThread, out bool exitRequested)
+        internal BFData(BEpX launchMode, tImq.FIma productLogoSvg, Type propertyReplacementType, yR9.wRA.PEZR scalingInfo, Guid brandingId, string commandLineOverrideNonCommandAsCommand, oEpg getLicenseCheckList, VEd.kE6.OE30 advancedSettings, BFLogFlagsEnum logFlags, LinkTagID linkTagId, bool isTemporaryInstance, Thread mainUiThread, out bool exitRequested)
         {
             FnLg.znLS.zY7Q();
             eIKJ = new hIMT.TIMd<VEwP>(InH5.AnHh.KnQX(-1969844227 ^ -1233633279 ^ 1354876453 ^ BnLs.inLf.pn4Q.Pn4q), FS5.cSh.OSi(5000m), false);

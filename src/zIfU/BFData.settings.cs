@@ -1,6 +1,6 @@
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// True when an administrator locked the licence key setting (MIOs): the settings window

@@ -1,7 +1,7 @@
 namespace zIfU
 {
     /// <summary>The members under the readable names ElvoRio.BFFunctions (through BFData, global.cs) calls.</summary>
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The program's own folder name under the system folders (QIBC).</summary>
         public string GetAppFolderName() => QIBC();

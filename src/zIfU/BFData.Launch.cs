@@ -6,13 +6,13 @@ using static ElvoRio.BFPublicEnums;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         /// <summary>
         /// The one main instance of this process (set by the constructor of a non-temporary
         /// instance, null before and after), for code that has no bfData of its own.
         /// </summary>
-        public static GIf2 TIsX
+        public static BFData TIsX
         {
             get => SIKx;
             private set => SIKx = value;
@@ -21,7 +21,7 @@ namespace zIfU
         /// <summary>
         /// The main instance, as TIsX.
         /// </summary>
-        public static GIf2 xIsT()
+        public static BFData xIsT()
         {
             return TIsX;
         }

@@ -23,7 +23,7 @@ using XI11;
 
 namespace zIfU
 {
-	public partial class GIf2 : IDisposable
+	public partial class BFData : IDisposable
 	{
 		internal sEpS qIBe
 		{

@@ -10,7 +10,7 @@ using BF64_HotKeyRemoveFailedBindsMethod = UTv.xTF.eEir;
 
 namespace zIfU
 {
-	public partial class GIf2 : IDisposable
+	public partial class BFData : IDisposable
 	{
         #region HotKeys - API
 

@@ -3,12 +3,12 @@ using System.Drawing;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         private int brandingAssemblyID;
         internal ElvoRio.BFAPIUser JIK7;
-        public readonly hIMT.TIMd<GIf2.VEwP> eIKJ;
-        private GIf2.WEp6 audioNotificationClient;
+        public readonly hIMT.TIMd<BFData.VEwP> eIKJ;
+        private BFData.WEp6 audioNotificationClient;
         private Guid brandingID;
         private bool brandingLoaded;
         private bool brandingOverridden;
@@ -21,16 +21,16 @@ namespace zIfU
         private UTv.xTF.KEiY CIKw;
         private UTv.xTF.KEiY WIKp;
         private UTv.xTF.KEiY OIKe;
-        private GIf2.rEpF LIKa;
+        private BFData.rEpF LIKa;
         private static readonly System.Threading.ThreadLocal<bool> cIKq;
         private static Guid xIKV;
         private static ElvoRio.BFPublicEnums.BFProductID EIKt;
         private readonly ElvoRio.BFPublicEnums.BFProductID MIK8;
-        private static GIf2 SIKx;
+        private static BFData SIKx;
         internal static readonly UIiP.GIiG hIKo;
         internal static readonly System.Collections.Generic.List<GarneNix.NativeWindows.NativeWindowBase> PIKG;
-        public static GIf2.JEp2 JIKP;
-        public static GIf2.sEpU CIKb;
+        public static BFData.JEp2 JIKP;
+        public static BFData.sEpU CIKb;
         public readonly pI31.fI3k eIKz;
         public readonly pI31.fI3k RIOl;
         private readonly System.Threading.Timer SIOI;
@@ -40,7 +40,7 @@ namespace zIfU
         public readonly uint VIOc;
         public readonly string qIOY;
         private bool YIO6;
-        private GIf2.BEpX cIOd;
+        private BFData.BEpX cIOd;
         private uint zIOX;
         public uint BIOT;
         private object aIO2;
@@ -60,7 +60,7 @@ namespace zIfU
         private WindowHelper.WindowHandleCache vIOC;
         private UIa5.hIah pIO0;
         private IIaM.pIai eIOA;
-        private GIf2.eEp9 jIO9;
+        private BFData.eEp9 jIO9;
         private mITB.pITs XIOR;
         private tImq.FIma IION;
         public Icon lIOf;
@@ -82,21 +82,21 @@ namespace zIfU
         private static readonly System.Threading.ManualResetEvent mIO1;
         private static bool YIOw;
         private static readonly System.Threading.ManualResetEvent NIOp;
-        private GIf2.OEpT NIOe;
-        private GIf2.sEpS TIOa;
-        private GIf2.DEpv QIOq;
+        private BFData.OEpT NIOe;
+        private BFData.sEpS TIOa;
+        private BFData.DEpv QIOq;
         internal static System.Threading.ThreadLocal<ValtaRel.ThemedForm> bIOV;
         public XtK.CtB VIOt;
         internal readonly System.Collections.Generic.List<ES6.iSY> NIO8;
         private readonly pI31.fI3k XIOx;
-        public readonly hIMT.TIMd<GIf2.iEpQ> WIOo;
+        public readonly hIMT.TIMd<BFData.iEpQ> WIOo;
         private readonly UIiP.GIiG BIOG;
         private Random DIOP;
         internal GarneNix.Tray.TrayNotifyIcon MIOb;
         internal GarneNix.Tray.TrayNotifyIcon.FnU3 lIOz;
         internal GarneNix.Tray.TrayNotifyIcon.FnU3 yI7l;
         private readonly pI31.fI3k lI7I;
-        private static GIf2 KnPk;
+        private static BFData KnPk;
 
         [zcq.Gca]
         internal VALLATRO.KYu BuildAboutImageBase(hIgO.fIgK monitorScale, tImq.FIma logoImageSvg, ElvoRio.BFSize sizeScaled, int roundedCornerRadiusUnscaled,
@@ -104,10 +104,10 @@ namespace zIfU
         {
             try
             {
-                gapSizeScaled = GIf2.ScaleForMonitor(monitorScale, 20);
+                gapSizeScaled = BFData.ScaleForMonitor(monitorScale, 20);
 
                 // The margin keeps the logo clear of the rounded corner drawn under it.
-                int margin = GIf2.ScaleForMonitor(monitorScale, 10);  //margin applied to logo to allow for corner rounding on top of it
+                int margin = BFData.ScaleForMonitor(monitorScale, 10);  //margin applied to logo to allow for corner rounding on top of it
 
                 VALLATRO.KYu imgFull = VALLATRO.KYu.FromNewBlankImage(sizeScaled.Width, sizeScaled.Height, true);
                 using (VALLATRO.KYu.rE3p canvas = imgFull.zYN(null))
@@ -116,11 +116,11 @@ namespace zIfU
                     // A radius of zero or less falls back to a plain clear, so square corners skip
                     // the rounded-rectangle path.
                     if (roundedCornerRadiusUnscaled > 0)
-                        canvas.DrawFilledRectangle(colourBackground, new ElvoRio.BFRectangle(0, 0, imgFull.Width, imgFull.Height), GIf2.ScaleForMonitor(monitorScale, roundedCornerRadiusUnscaled), true);
+                        canvas.DrawFilledRectangle(colourBackground, new ElvoRio.BFRectangle(0, 0, imgFull.Width, imgFull.Height), BFData.ScaleForMonitor(monitorScale, roundedCornerRadiusUnscaled), true);
                     else
                         canvas.Clear(colourBackground);
 
-                    VALLATRO.KYu logoImage = logoImageSvg.JIm8(new ElvoRio.BFSize(GIf2.ScaleForMonitor(monitorScale, 128)));
+                    VALLATRO.KYu logoImage = logoImageSvg.JIm8(new ElvoRio.BFSize(BFData.ScaleForMonitor(monitorScale, 128)));
 
                     System.Windows.Forms.Padding logoPadding = logoImage.GetBitmapPadding(); //Icon files might have transparent padding in their images. here we compensate for this so that we can align properly
 
@@ -139,7 +139,7 @@ namespace zIfU
                     // = 352 by 64 px.
                     ElvoRio.BFSize textSpace = new ElvoRio.BFSize(imgFull.Width - gapSizeScaled * 6 - logoImage.Width, rectLogo.Height / 2);
                     TmU.Am2 descFont = canvas.CalculateBestFontSizeTHROWS(TmU.Am2.LEyd.Bold, textSpace, 0,
-                        GIf2.ScaleForMonitor(monitorScale, 100), mINw.rIN1.PIfn(ProductID, "BrandingLoad"));
+                        BFData.ScaleForMonitor(monitorScale, 100), mINw.rIN1.PIfn(ProductID, "BrandingLoad"));
                     // The title line height is the font size plus 40% leading, so a 30 pt font
                     // gives 42 px.
                     titleHeightScaled = (int)(descFont.Nmv * 1.4m);
@@ -221,7 +221,7 @@ namespace zIfU
         #endregion
 
         #region Audio Device Stuff
-        private GIf2.WEp6 AudioNotificationClient
+        private BFData.WEp6 AudioNotificationClient
         {
             get
             {
@@ -247,7 +247,7 @@ namespace zIfU
                 if (enumerator == null)
                     throw new Exception("Failed to create hardware enumerator");
 
-                AudioNotificationClient = new GIf2.WEp6(this);
+                AudioNotificationClient = new BFData.WEp6(this);
                 // The client object is kept in a field so the same instance can be passed to
                 // Unregister later.
                 Melvorix.ExceptionHelper.RsC(enumerator.RegisterEndpointNotificationCallback(AudioNotificationClient), "", "");
@@ -281,12 +281,12 @@ namespace zIfU
             }
         }
         /// <summary>
-        /// The work is carried by the GIf2.ib object, so the reason string travels with the update
+        /// The work is carried by the BFData.ib object, so the reason string travels with the update
         /// into the thread pool.
         /// </summary>
         public void UpdateCachedAudioDevicesDONOTUSE(string reason, bool updateOnBackgroundThread = true, bool forceUpdateEvenIfMonitorSetIsBusy = false)
         {
-            GIf2.ib audioUpdate = new GIf2.ib();
+            BFData.ib audioUpdate = new BFData.ib();
             audioUpdate.aiu = this;
             audioUpdate.reason = reason;
 

@@ -1,6 +1,6 @@
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The process tools (wIsi) under the name the window functions call them by.</summary>
         public aIRq.lIRa GetProcessTools() => wIsi();
@@ -9,10 +9,10 @@ namespace zIfU
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The running program's startup object (TIsX).</summary>
-        public static GIf2 Instance() => TIsX;
+        public static BFData Instance() => TIsX;
 
         /// <summary>The monitor tools (NIsy) under the name the window functions call them by.</summary>
         public aIvs.pIvf Monitors() => NIsy();
@@ -31,10 +31,10 @@ namespace zIfU
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The running program's startup object (TIsX).</summary>
-        public static GIf2 GetOrCreateInstance() => TIsX;
+        public static BFData GetOrCreateInstance() => TIsX;
 
         /// <summary>
         /// How far (in pixels at the monitor's scale) a maximized window's frame may lie from the
@@ -47,7 +47,7 @@ namespace zIfU
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The handler of a click on the tray icon (lIOz); null when none is set.</summary>
         public GarneNix.Tray.TrayNotifyIcon.FnU3 NotifyIconClickHandler => lIOz;
@@ -68,7 +68,7 @@ namespace zIfU
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The process tools (wIsi) under the name the full-screen check calls them by.</summary>
         public aIRq.lIRa GetCurrentProcessMonitoring() => wIsi();

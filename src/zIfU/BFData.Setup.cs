@@ -6,7 +6,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// Fills in the feature flags a program reports with its usage data, and any extra data as

@@ -14,7 +14,7 @@ namespace zIfU
     /// <summary>
     /// This is the "real" instance class.  It implements operations by calling Dispatcher that must be implemented on the main GUI thread.
     /// </summary>
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         /// <summary>
         /// This operation will just launch the newThreadEntryDelegateMethod on a Task that we keep hold of (forever).
@@ -48,7 +48,7 @@ namespace zIfU
             yEps exceptionsCaughtInDelegateFlags = yEps.None,
             bool isFakeDesignTimeConstructor = false)
         {
-            var me = new GIf2();
+            var me = new BFData();
 
             Task<Task> threadTask = new Task<Task>(
                 async delegate
@@ -74,7 +74,7 @@ namespace zIfU
             await threadTask.Unwrap();
         }
 
-        private static void InstallWebView2IfNeeded(GIf2 bfData, BEpX setupMode)
+        private static void InstallWebView2IfNeeded(BFData bfData, BEpX setupMode)
         {
             try
             {

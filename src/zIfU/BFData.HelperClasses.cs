@@ -13,28 +13,28 @@ using static yR9.wRA;
 
 namespace zIfU
 {
-	public partial class GIf2 : IDisposable
+	public partial class BFData : IDisposable
 	{
 		private sealed partial class ib
 		{
 			internal void aiv()
 			{
-				GIf2 owner = this.aiu;
+				BFData owner = this.aiu;
 				string context = InH5.AnHh.KnQX(~-966571984 ^ 1638973556 ^ BnLs.inLf.pn4Q.Xn4b) + this.reason;
-				Wct.ncV.RE3K handleDevice_CALLBACK = GIf2.ia.aij;
+				Wct.ncV.RE3K handleDevice_CALLBACK = BFData.ia.aij;
 				// The delegate is created once and cached in a static field, so later calls reuse
 				// the same instance. The recording query below does the same with ??=.
 				if (handleDevice_CALLBACK == null)
 				{
-					handleDevice_CALLBACK = new Wct.ncV.RE3K(GIf2.ia.aii.ain);
-					GIf2.ia.aij = handleDevice_CALLBACK;
+					handleDevice_CALLBACK = new Wct.ncV.RE3K(BFData.ia.aii.ain);
+					BFData.ia.aij = handleDevice_CALLBACK;
 				}
 				Wct.ncV.GetDevicesDONOTUSE(owner, BFAudioDeviceModeEnum.Playback, context, handleDevice_CALLBACK);
-				Wct.ncV.GetDevicesDONOTUSE(this.aiu, BFAudioDeviceModeEnum.Recording, InH5.AnHh.KnQX(693565282 ^ 525491706 ^ BnLs.inLf.pn4Q.znWL) + this.reason, GIf2.ia.aik ?? (GIf2.ia.aik = new Wct.ncV.RE3K(GIf2.ia.aii.aio)));
+				Wct.ncV.GetDevicesDONOTUSE(this.aiu, BFAudioDeviceModeEnum.Recording, InH5.AnHh.KnQX(693565282 ^ 525491706 ^ BnLs.inLf.pn4Q.znWL) + this.reason, BFData.ia.aik ?? (BFData.ia.aik = new Wct.ncV.RE3K(BFData.ia.aii.aio)));
 			}
 
 			/// <summary>The startup object whose device cache is refreshed.</summary>
-			public GIf2 aiu;
+			public BFData aiu;
 
 			/// <summary>Why the refresh runs, for the log.</summary>
 			public string reason;
@@ -47,18 +47,18 @@ namespace zIfU
 		/// </summary>
 		private sealed class ia
 		{
-			public static readonly GIf2.ia aii = new GIf2.ia();
+			public static readonly BFData.ia aii = new BFData.ia();
 
 			public static Wct.ncV.RE3K aij;
 
 			public static Wct.ncV.RE3K aik;
 
-			internal void ain(hIMT.TIMd<GIf2.VEwP>.rEec lockToken, List<rcz.Icb> audioDevices)
+			internal void ain(hIMT.TIMd<BFData.VEwP>.rEec lockToken, List<rcz.Icb> audioDevices)
 			{
 				lockToken.hEe6().PlaybackDevices = audioDevices;
 			}
 
-			internal void aio(hIMT.TIMd<GIf2.VEwP>.rEec lockToken, List<rcz.Icb> audioDevices)
+			internal void aio(hIMT.TIMd<BFData.VEwP>.rEec lockToken, List<rcz.Icb> audioDevices)
 			{
 				lockToken.hEe6().RecordingDevices = audioDevices;
 			}
@@ -89,7 +89,7 @@ namespace zIfU
 				this.app.LicenseKeyLoad_TimerShowTrialAlmostDonePrompt(this.owner, this.methodEnterLicenseKey, this.methodUseFreeVersion);
 			}
 
-			public GIf2 app;
+			public BFData app;
 
 			public UTv.xTF.KEiY methodEnterLicenseKey;
 
@@ -122,7 +122,7 @@ namespace zIfU
 				return true;
 			}
 
-			public GIf2 app;
+			public BFData app;
 
 			public UTv.xTF.KEiY methodEnterLicenseKey;
 
@@ -143,7 +143,7 @@ namespace zIfU
 				return true;
 			}
 
-			public GIf2 app;
+			public BFData app;
 
 			public UTv.xTF.KEiY methodEnterLicenseKey;
 		}
@@ -154,7 +154,7 @@ namespace zIfU
 			{
 				try
 				{
-					GIf2.DispatcherLauncher runner = new GIf2.DispatcherLauncher();
+					BFData.DispatcherLauncher runner = new BFData.DispatcherLauncher();
 					runner.launcher = this;
 					runner.isDispatcherDone = false;
 					runner.exDispatcher = null;
@@ -162,7 +162,7 @@ namespace zIfU
 					// come back to this thread through the UI thread context), so the Task it
 					// returns is not awaited here. Anything that failed or finished before that
 					// point is already recorded in exDispatcher and isDispatcherDone.
-					runner.uiContext = GIf2.UiThreadContext.InstallOnCurrentThread();
+					runner.uiContext = BFData.UiThreadContext.InstallOnCurrentThread();
 					runner.RunAsync();
 					if (runner.exDispatcher != null)
 					{
@@ -187,7 +187,7 @@ namespace zIfU
 					dITI.wITl.VITc("", ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-680101930 << 1 ^ -629209510 ^ BnLs.inLf.pn4Q.tnLM), InH5.AnHh.KnQX(-246794088 ^ -1583768989 ^ BnLs.inLf.pn4Q.UnWX), 177);
 					// When this check passes, the exception goes only to PdH.Gdr.fdN and the
 					// flag-selected reporters below are skipped.
-					if (GIf2.TIsX != null && GIf2.TIsX.gIsx().KD7(InH5.AnHh.KnQX(-189008690 ^ -1449770266 ^ BnLs.inLf.pn4Q.Vn44), false))
+					if (BFData.TIsX != null && BFData.TIsX.gIsx().KD7(InH5.AnHh.KnQX(-189008690 ^ -1449770266 ^ BnLs.inLf.pn4Q.Vn44), false))
 					{
 						PdH.Gdr.fdN(ex, true);
 					}
@@ -195,15 +195,15 @@ namespace zIfU
 					{
 						// Each flag enables one reporter on its own, so any combination, including
 						// none, is valid.
-						if (this.exceptionsCaughtInDelegateFlags.HasFlag(GIf2.yEps.sEpF))
+						if (this.exceptionsCaughtInDelegateFlags.HasFlag(BFData.yEps.sEpF))
 						{
 							xI2H.NI2r.LogException(ex, InH5.AnHh.KnQX(725043382 << 2 ^ -194198548 ^ BnLs.inLf.pn4Q.XnLw), "", "", SentryLevel.Error, null, true, "");
 						}
-						if (this.exceptionsCaughtInDelegateFlags.HasFlag(GIf2.yEps.qEpf) && GIf2.TIsX != null)
+						if (this.exceptionsCaughtInDelegateFlags.HasFlag(BFData.yEps.qEpf) && BFData.TIsX != null)
 						{
-							PISU.TIS2.ShowError(GIf2.TIsX, null, BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.QsR(InH5.AnHh.KnQX(-385063868 ^ -1226405743 ^ BnLs.inLf.pn4Q.FnLq), ex, false), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, default(Guid?), true);
+							PISU.TIS2.ShowError(BFData.TIsX, null, BFMessageBlockModeEnum.Block, Melvorix.ExceptionHelper.QsR(InH5.AnHh.KnQX(-385063868 ^ -1226405743 ^ BnLs.inLf.pn4Q.FnLq), ex, false), "", LinkTagID.NULL, BFMessageFocusModeEnum.DoNothing, null, true, false, default(Guid?), true);
 						}
-						if (this.exceptionsCaughtInDelegateFlags.HasFlag(GIf2.yEps.uEpc))
+						if (this.exceptionsCaughtInDelegateFlags.HasFlag(BFData.yEps.uEpc))
 						{
 							PdH.Gdr.qdQ(ex, true);
 						}
@@ -216,12 +216,12 @@ namespace zIfU
 					dITI.wITl.CITY(null, InH5.AnHh.KnQX(-189008690 ^ -740625149 ^ BnLs.inLf.pn4Q.wn4j), null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(1208456493 ^ 1862305357 ^ BnLs.inLf.pn4Q.bnLO), InH5.AnHh.KnQX(1114268477 << 6 ^ -1114559952 ^ BnLs.inLf.pn4Q.bnLO), 199);
 					// Runs on success and failure alike, so anything waiting on the mIBZ() handle
 					// is always released.
-					GIf2.XIBi(true);
-					GIf2.mIBZ().Set();
+					BFData.XIBi(true);
+					BFData.mIBZ().Set();
 				}
 			}
 
-			public GIf2.BEpX setupMode;
+			public BFData.BEpX setupMode;
 
 			public FIma productLogoSvg;
 
@@ -233,7 +233,7 @@ namespace zIfU
 
 			public string commandLineOverrideNonCommandAsCommand;
 
-			public GIf2.oEpg methodSetupLicenseKeyLists;
+			public BFData.oEpg methodSetupLicenseKeyLists;
 
 			public OE30 methodSetupAdvancedSettings;
 
@@ -243,9 +243,9 @@ namespace zIfU
 
 			public bool isFakeDesignTimeConstructor;
 
-			public GIf2.NEpB methodBFPublicDataStartAsync;
+			public BFData.NEpB methodBFPublicDataStartAsync;
 
-			public GIf2.yEps exceptionsCaughtInDelegateFlags;
+			public BFData.yEps exceptionsCaughtInDelegateFlags;
 
 			public Thread thread;
 		}
@@ -257,7 +257,7 @@ namespace zIfU
 				try
 				{
 					bool exitImmediately;
-					using (GIf2 app = new GIf2(this.launcher.setupMode, this.launcher.productLogoSvg, this.launcher.langKeyType, this.launcher.debugInfoAppBuilder, this.launcher.forceBrandingId, this.launcher.commandLineOverrideNonCommandAsCommand, this.launcher.methodSetupLicenseKeyLists, this.launcher.methodSetupAdvancedSettings, this.launcher.logFlags, this.launcher.linkTagOldVersion, this.launcher.isFakeDesignTimeConstructor, this.launcher.thread, out exitImmediately))
+					using (BFData app = new BFData(this.launcher.setupMode, this.launcher.productLogoSvg, this.launcher.langKeyType, this.launcher.debugInfoAppBuilder, this.launcher.forceBrandingId, this.launcher.commandLineOverrideNonCommandAsCommand, this.launcher.methodSetupLicenseKeyLists, this.launcher.methodSetupAdvancedSettings, this.launcher.logFlags, this.launcher.linkTagOldVersion, this.launcher.isFakeDesignTimeConstructor, this.launcher.thread, out exitImmediately))
 					{
 						// An early exit still disposes app through the using block and still marks
 						// the dispatcher done in finally.
@@ -301,7 +301,7 @@ namespace zIfU
 						}
 						// The WebView2 install runs before the start delegate, and app is disposed
 						// only after that awaited start completes.
-						GIf2.InstallWebView2IfNeeded(app, this.launcher.setupMode);
+						BFData.InstallWebView2IfNeeded(app, this.launcher.setupMode);
 						await this.launcher.methodBFPublicDataStartAsync(app);
 					}
 				}
@@ -323,9 +323,9 @@ namespace zIfU
 
 			public bool isDispatcherDone;
 
-			public GIf2.UiThreadContext uiContext;
+			public BFData.UiThreadContext uiContext;
 
-			public GIf2.LauncherState launcher;
+			public BFData.LauncherState launcher;
 		}
 	}
 }

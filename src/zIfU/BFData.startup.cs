@@ -1,6 +1,6 @@
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>The product this startup object runs (read once at construction through pIsl).</summary>
         public ElvoRio.BFPublicEnums.BFProductID ProductID => MIK8;

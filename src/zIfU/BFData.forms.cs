@@ -1,6 +1,6 @@
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// A window ignores WM_HOTKEY while this is true: once the program is shutting down

@@ -8,7 +8,7 @@ using zI7Z;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
         #region Common
 

@@ -2,7 +2,7 @@ using System;
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// How far the startup object sets itself up. FEph is the minimal mode (product identity

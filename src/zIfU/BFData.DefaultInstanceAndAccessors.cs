@@ -7,19 +7,19 @@ using BFClientTools.BFPublicEnums;
 
 namespace zIfU;
 
-public partial class GIf2 : IDisposable
+public partial class BFData : IDisposable
 {
     /// <summary>
     /// Builds a default instance in the FEph state. The constructor's out flag is discarded, so its
     /// result is never checked here.
     /// </summary>
-    public static GIf2 aIfv()
+    public static BFData aIfv()
     {
         bool unused;
-        return new GIf2(BEpX.FEph, (tImq.FIma)EIkN.lIkR.HEqD.zEqC(), null, null, Guid.Empty, "", null, null, BFLogFlagsEnum.None, LinkTagID.NULL, true, null, out unused);
+        return new BFData(BEpX.FEph, (tImq.FIma)EIkN.lIkR.HEqD.zEqC(), null, null, Guid.Empty, "", null, null, BFLogFlagsEnum.None, LinkTagID.NULL, true, null, out unused);
     }
 
-    private GIf2()
+    private BFData()
     {
         cIKq.Value = true;
         DIsv(BEpX.FEph);

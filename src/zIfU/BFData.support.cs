@@ -2,7 +2,7 @@ using static ElvoRio.BFPublicEnums;
 
 namespace zIfU
 {
-    public partial class GIf2
+    public partial class BFData
     {
         /// <summary>
         /// The program's build as posted with a support request or an our-apps page request: the

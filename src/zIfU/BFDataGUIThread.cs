@@ -7,7 +7,7 @@ using yC6;
 
 namespace zIfU
 {
-    public partial class GIf2 : IDisposable
+    public partial class BFData : IDisposable
     {
     private void TrayIconGUIThread_BalloonTipClickedUITHREADONLY(GarneNix.Tray.TrayNotifyIcon notifyIcon, System.Windows.Forms.MouseButtons mouseButtons, System.Nullable<System.Drawing.Point> point)
     {
