@@ -40,7 +40,7 @@ namespace VIUX
 
                 // The form is built through a factory so the host creates it with the right owner,
                 // blocking and focus modes.
-                var prompt = new HIgc(bfData, owner, blockMode, focusMode, needTopMostNoOwner, () => new QIU6<TValue>(bfData, owner, message, listItems, valueDefaultSelect));
+                var prompt = new GarneNix.MessageBoxes.DialogPresenter(bfData, owner, blockMode, focusMode, needTopMostNoOwner, () => new QIU6<TValue>(bfData, owner, message, listItems, valueDefaultSelect));
 
                 if (prompt.TIgS() == DialogResult.OK)
                 {

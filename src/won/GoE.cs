@@ -50,7 +50,7 @@ public partial class GoE:opq,wIn7
 const int maxSize=5242880;
 bool firstActivation;
 readonly bool generalSubmissionMode;
-readonly List<aIbt> attachments;
+readonly List<ArchiveFiles.ByteArrayFile> attachments;
 readonly string submitUrl;
 IContainer components;
 djYV btnOk;
@@ -196,7 +196,7 @@ else
 // The address is lowercased before validation and storage, so the stored and posted e-mail are
 // always lowercase.
 txtEmail.Text=BSW.RemoveHtmlTHROWS(txtEmail.Text,true,false,false).ToLowerInvariant();
-if(!UTf.CheckEmailAddress(txtEmail.Text))
+if(!HanderTools.HanderBase.CheckEmailAddress(txtEmail.Text))
 {
 PISU.TIS2.vISN(vpT,btnHelp.LinkOnlineHelp,this,BFPublicEnums.BFMessageBlockModeEnum.Block,vpT.
 bIs1().OIdD(Vj8.Key.BFFormSupportRequest_Strings_EnterEmailAddress),BFPublicEnums.BFMessageFocusModeEnum.DoNothing);
@@ -363,7 +363,7 @@ xXE.hEil.KiB,null)+AnHh.KnQX(-1064210425^-409041469^inLf.pn4Q.bnLO));
 }
 wITl.VITc(AnHh.KnQX(1163787770<<6^561766778^inLf.pn4Q.KnWT)+attachmentFilename+AnHh.KnQX(
 2072922194^890464320^inLf.pn4Q.Qn4F)+t5X.e52(attachmentData.Length,null));
-attachments.Add(new aIbt(attachmentFilename,attachmentData));
+attachments.Add(new ArchiveFiles.ByteArrayFile(attachmentFilename,attachmentData));
 UpdateAttachmentsList();
 }
 }
@@ -380,7 +380,7 @@ void UpdateAttachmentsList()
 try
 {
 string files="";
-foreach(aIbt attachment in attachments)
+foreach(ArchiveFiles.ByteArrayFile attachment in attachments)
 {
 if(files.Length>0)
 {

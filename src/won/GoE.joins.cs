@@ -21,7 +21,7 @@ GoE(BFData bfData,ThemedForm owner,string title,string subject,string message,st
 bool generalSubmissionMode,byte[]attachmentData,string attachmentFilename,bool needTopMost):base(bfData,owner,needTopMost)
 {
 this.generalSubmissionMode=generalSubmissionMode;
-this.attachments=new List<aIbt>();
+this.attachments=new List<ArchiveFiles.ByteArrayFile>();
 this.submitUrl=BFWebConstants.Website_SupportRequest;
 this.firstActivation=true;
 InitializeComponent();
