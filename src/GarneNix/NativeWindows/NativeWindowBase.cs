@@ -1670,6 +1670,23 @@ namespace GarneNix.NativeWindows
             }
         }
 
+        // Keys are passed through wParam and matched by pendingInvokes. The counter starts at 1
+        // and is incremented before use, so the first key is 2. Once it passes 1,000,000 it is
+        // reset to 1 and the next key is 2 again, so keys stay in the range 2 to 1,000,001 and 0
+        // is never used. The lock keeps two callers from taking the same key.
+        private uint NextInvokeKey()
+        {
+            lock (pendingInvokes)
+            {
+                if (invokeCounter > 1000000u)
+                {
+                    invokeCounter = 1u;
+                }
+                invokeCounter++;
+                return invokeCounter;
+            }
+        }
+
         public void InvokeOnWindowThreadNoWait(KEiY method, [CallerMemberName] string callerMemberName = "", [CallerFilePath] string callerFilePath = "", [CallerLineNumber] int callerLineNumber = 0)
         {
             try
@@ -1683,20 +1700,7 @@ namespace GarneNix.NativeWindows
                 {
                     throw new Exception("Cannot call InvokeOnWindowThreadNoWait with WindowHandle = null");
                 }
-                // Keys are passed through wParam and matched by pendingInvokes. The counter starts
-                // at 1 and is incremented before use, so the first key is 2. Once it passes
-                // 1,000,000 it is reset to 1 and the next key is 2 again, so keys stay in the
-                // range 2 to 1,000,001 and 0 is never used.
-                uint key;
-                lock (pendingInvokes)
-                {
-                    if (invokeCounter > 1000000u)
-                    {
-                        invokeCounter = 1u;
-                    }
-                    invokeCounter++;
-                    key = invokeCounter;
-                }
+                uint key = NextInvokeKey();
                 // The entry must be in the dictionary before the message is sent. The window
                 // thread may handle the message before this call returns, and it looks the key up
                 // at once.
@@ -1743,16 +1747,7 @@ namespace GarneNix.NativeWindows
                 {
                     throw new Exception("Cannot call InvokeOnWindowThreadWithWait with WindowHandle = null");
                 }
-                uint key;
-                lock (pendingInvokes)
-                {
-                    if (invokeCounter > 1000000u)
-                    {
-                        invokeCounter = 1u;
-                    }
-                    invokeCounter++;
-                    key = invokeCounter;
-                }
+                uint key = NextInvokeKey();
                 if (!pendingInvokes.TryAdd(key, (method, $"{callerMemberName}:{o5T.t5X.e52(callerLineNumber, null)}@{callerFilePath}")))
                 {
                     throw new Exception("TryAdd failed for InvokeOnWindowThreadWithWait Key = [" + vyB.xys.hyK(key, null));
