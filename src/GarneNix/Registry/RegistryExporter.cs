@@ -28,7 +28,6 @@ namespace zI7Z
         /// <summary>The exported .reg text (Content).</summary>
         public string kI7a => Content;
         readonly StringBuilder builder = new StringBuilder();
-        bool lastSaveFailed;
         internal static RegistryExporter Current;
         
         /// <summary>
@@ -370,9 +369,7 @@ namespace zI7Z
             {
                 filename = lIcn.Combine(GetExportFolder(bfData), GetExportFileName(bfData, tag));
                 
-                SaveSettingsToFileNoWindow(filename);
-
-                if (lastSaveFailed)
+                if (!SaveSettingsToFileNoWindow(filename))
                 {
                     filename = "";
                 }
@@ -384,10 +381,11 @@ namespace zI7Z
             }
         }
 
-        public void SaveSettingsToFileNoWindow(string filename)
+        /// <summary>
+        /// Returns false when the save failed; the failure is logged.
+        /// </summary>
+        public bool SaveSettingsToFileNoWindow(string filename)
         {
-            lastSaveFailed = false;
-
             try
             {
                 wITl.VITc("filename:" + filename, null, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "", 272);
@@ -411,11 +409,12 @@ namespace zI7Z
                 // The file is written as UTF-16 (Encoding.Unicode), which the version 5.00 header
                 // requires.
                 lIcn.WriteAllText(filename, Content, Encoding.Unicode, true);
+                return true;
             }
             catch (Exception e)
             {
                 wITl.VITc("", e, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "", 288);
-                lastSaveFailed = true;
+                return false;
             }
         }
 
