@@ -225,10 +225,8 @@ public static class DIVw
             byte[] binary = G9H.L9r.ConvertFromBase64StringToByteArrayTHROWS(base64URI.ToString());
             // The stream is left open, as the image reads from it for its whole lifetime.
             var ms = new MemoryStream(binary, 0, binary.Length);
-            {
-                var img = (Bitmap)Image.FromStream(ms, true);
-                return img;
-            }
+            var img = (Bitmap)Image.FromStream(ms, true);
+            return img;
         }
         catch (Exception err)
         {

@@ -59,9 +59,7 @@ namespace GarneNix.Arrays
         {
             // The stream is left open, as the image reads from it for its whole lifetime.
             MemoryStream ms = new MemoryStream(data);
-            {
-                return Image.FromStream(ms);
-            }
+            return Image.FromStream(ms);
         }
 
         [Gca]
