@@ -683,8 +683,9 @@ namespace mjbn
 							height: hjbZ);
 
 					// Buttons narrower than the minimum width are widened
-					if (!q.IsPageAddButton && ((Control)q.nnFN).Width < zIfU.BFData.YIBH().IUE(BFMonitorScale, Wjbe, true))
-						((Control)q.nnFN).Width = zIfU.BFData.YIBH().IUE(BFMonitorScale, Wjbe, true);
+					int minimumWidth = zIfU.BFData.YIBH().IUE(BFMonitorScale, Wjbe, true);
+					if (!q.IsPageAddButton && ((Control)q.nnFN).Width < minimumWidth)
+						((Control)q.nnFN).Width = minimumWidth;
 					// The next button starts after this one's final width, including any widening.
 					left += ((Control)q.nnFN).Bounds.Width;
 				}
