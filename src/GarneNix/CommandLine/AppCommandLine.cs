@@ -219,6 +219,22 @@ namespace GarneNix.CommandLine
                 CurrentCommand = "";
                 TempList       = new List<String>();
 
+                // Opens the switch that word names. The first character, the prefix, is dropped.
+                // An inline value after ':' or '=' is split off into TempList, for example
+                // Xmode:fast gives command mode with value fast. A separator at position 0 is not
+                // split.
+                void OpenSwitch(String word)
+                {
+                    CurrentCommand = word.Remove(0, 1).Trim();
+                    SplitIndex     = CurrentCommand.IndexOfAny(new[] { ':', '=' }, 0);
+                    if (SplitIndex > 0)
+                    {
+                        if (SplitIndex + 1 < CurrentCommand.Length)
+                            TempList.Add(QM4.gZE(CurrentCommand.Substring(SplitIndex + 1, CurrentCommand.Length - SplitIndex - 1)));
+                        CurrentCommand = CurrentCommand.Substring(0, SplitIndex);
+                    }
+                }
+
                 foreach (String Split in AppNonCommandArgs)
                 {
                     SCAL = Split.Trim();
@@ -233,20 +249,9 @@ namespace GarneNix.CommandLine
                         continue;
                     }
 
-                    // The first character, the prefix, is dropped. An inline value after ':' or
-                    // '=' is split off, for example Xmode:fast gives command mode with value fast.
-                    // A separator at position 0 is not split.
                     if (CurrentCommand.Length <= 0)
                     {
-                        CurrentCommand = SCAL.Remove(0, 1).Trim();
-                        SplitIndex     = CurrentCommand.IndexOfAny(new[] { ':', '=' }, 0);
-                        if (SplitIndex > 0)
-                        {
-                            if (SplitIndex + 1 < CurrentCommand.Length)
-                                TempList.Add(QM4.gZE(CurrentCommand.Substring(SplitIndex + 1, CurrentCommand.Length - SplitIndex - 1)));
-                            CurrentCommand = CurrentCommand.Substring(0, SplitIndex);
-                        }
-
+                        OpenSwitch(SCAL);
                         continue;
                     }
 
@@ -261,7 +266,7 @@ namespace GarneNix.CommandLine
 
                     // When values are already gathered, or this word matches one of these
                     // prefixes, the open switch is stored and this word opens the next one. This
-                    // word's inline value is split off the same way as above.
+                    // word's inline value is split off as for the first switch.
                     if (TempList.Count != 0
                      || QM4.StartsWithOrdinalIgnoreCase(SCAL, new[] { AnHh.KnQX(-1909027890 >> 1 ^ -1728994392 ^ BnLs.inLf.pn4Q.FnLq) })
                      || QM4.StartsWithOrdinalIgnoreCase(SCAL, new[] { AnHh.KnQX(-1136824777 ^ -954642118 ^ BnLs.inLf.pn4Q.WnLy) }))
@@ -271,14 +276,7 @@ namespace GarneNix.CommandLine
                         // of case.
                         CommandAndArgs.Add(CurrentCommand.Trim().ToLowerInvariant(), new AppCommandLineArgs(TempList));
                         TempList       = new List<String>();
-                        CurrentCommand = SCAL.Remove(0, 1).Trim();
-                        SplitIndex     = CurrentCommand.IndexOfAny(new[] { ':', '=' }, 0);
-                        if (SplitIndex > 0)
-                        {
-                            if (SplitIndex + 1 < CurrentCommand.Length)
-                                TempList.Add(QM4.gZE(CurrentCommand.Substring(SplitIndex + 1, CurrentCommand.Length - SplitIndex - 1)));
-                            CurrentCommand = CurrentCommand.Substring(0, SplitIndex);
-                        }
+                        OpenSwitch(SCAL);
                         continue;
                     }
 
