@@ -106,7 +106,18 @@ namespace QIES
                     throw new System.Exception("Image pixelformat cannot be converted to ARGB32" + bmpSourceRaw.PixelFormat.ToString());
                 }
                 System.Drawing.Imaging.BitmapData bitmapDatum = bmpSourceRaw.LockBits(new System.Drawing.Rectangle(0, 0, bmpSourceRaw.Width, bmpSourceRaw.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, bmpSourceRaw.PixelFormat);
-                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(bitmapDatum.Width, bitmapDatum.Height, bitmapDatum.Stride, System.Drawing.Imaging.PixelFormat.Format32bppArgb, bitmapDatum.Scan0);
+                // The locked bytes are copied row by row into the working bitmap's own buffer: the
+                // locked buffer is released at UnlockBits or is the source's own, which the loop
+                // below must not write.
+                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(bitmapDatum.Width, bitmapDatum.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                System.Drawing.Imaging.BitmapData bitmapCopy = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                byte[] row = new byte[bitmapDatum.Width * 4];
+                for (int i = 0; i < bitmapDatum.Height; i++)
+                {
+                    System.Runtime.InteropServices.Marshal.Copy(bitmapDatum.Scan0 + i * bitmapDatum.Stride, row, 0, row.Length);
+                    System.Runtime.InteropServices.Marshal.Copy(row, 0, bitmapCopy.Scan0 + i * bitmapCopy.Stride, row.Length);
+                }
+                bitmap.UnlockBits(bitmapCopy);
                 try
                 {
                     bmpSourceRaw.UnlockBits(bitmapDatum);

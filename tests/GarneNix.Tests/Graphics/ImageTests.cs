@@ -127,6 +127,20 @@ namespace GarneNix.Tests.Graphics
         }
 
         [Fact]
+        public void FixAlpha_UnpremultipliesACopy_AndLeavesTheSourceAlone()
+        {
+            using (var source = Filled(64, 64, Color.FromArgb(128, 64, 32, 0)))
+            using (var fixedAlpha = RIEU.FixBitmapAlpha(source, true, true, "test"))
+            {
+                Color pixel = fixedAlpha.GetPixel(63, 63);
+                Assert.Equal(128, pixel.A);
+                Near(127, pixel.R);
+                Near(63, pixel.G);
+                Assert.Equal(Color.FromArgb(128, 64, 32, 0).ToArgb(), source.GetPixel(63, 63).ToArgb());
+            }
+        }
+
+        [Fact]
         public void Blur_SpreadsAPointEvenly_AndMakesEveryPixelOpaque()
         {
             using (var source = Filled(9, 9, Color.FromArgb(0, 0, 0, 0)))
