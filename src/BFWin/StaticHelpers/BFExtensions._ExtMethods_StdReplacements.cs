@@ -412,12 +412,12 @@ namespace BFWin.StaticHelpers
             // 0x104 is 260.
             var maxPath = 0x00000104;
 
-            string path = "";
+            var path = new StringBuilder(maxPath);
             Win32WrappersWithReferenceTypes.GetTempPath(maxPath, path);
-            path += string.IsNullOrWhiteSpace(nameKey) == false ? nameKey : callingMethodName;
-            Win32WrappersWithReferenceTypes.GetTempFileName(path, path, 0, path);
+            var tempFile = new StringBuilder(maxPath);
+            Win32WrappersWithReferenceTypes.GetTempFileName(path.ToString(), string.IsNullOrWhiteSpace(nameKey) == false ? nameKey : callingMethodName, 0, tempFile);
 
-            return path;
+            return tempFile.ToString();
         }
 
         #endregion P/Invokes

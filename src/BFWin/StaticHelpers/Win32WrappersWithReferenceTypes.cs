@@ -1,14 +1,15 @@
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace BFWin.StaticHelpers
 {
-    /// <summary>kernel32 calls declared with string buffers.</summary>
+    /// <summary>kernel32 calls that fill StringBuilder buffers.</summary>
     public static partial class Win32WrappersWithReferenceTypes
     {
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        public static extern uint GetTempPath(int nBufferLength, string lpBuffer);
+        public static extern uint GetTempPath(int nBufferLength, StringBuilder lpBuffer);
 
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        public static extern uint GetTempFileName(string lpPathName, string lpPrefixString, uint uUnique, string lpTempFileName);
+        public static extern uint GetTempFileName(string lpPathName, string lpPrefixString, uint uUnique, StringBuilder lpTempFileName);
     }
 }
