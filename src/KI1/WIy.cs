@@ -27,10 +27,10 @@ namespace KI1
 
                 do
                 {
-                    // A true result means a reply arrived and was deserialized; the success flag
-                    // from the reply is discarded here. Connect, write and read errors come back
-                    // as false and are retried.
-                    if (SendDataWorker(productNameData, dataTyped, securityMode, out returnValue, out var isFailBecauseNoIpcHandlerRunning) == true) return true;
+                    // A true result means a reply arrived and was deserialized; the call then
+                    // returns the handler's own success flag from the reply. Connect, write and
+                    // read errors come back as false and are retried.
+                    if (SendDataWorker(productNameData, dataTyped, securityMode, out returnValue, out var isFailBecauseNoIpcHandlerRunning, out var handlerSuccess) == true) return handlerSuccess;
                     // With the quick exit allowed, a missing handler ends the call at once rather
                     // than retrying until the timeout. Non-short-circuit & is fine here because
                     // both operands are plain bools.
@@ -56,7 +56,7 @@ namespace KI1
                 return false;
             }
         }
-        private static bool SendDataWorker(string productNameData, TIpcData dataTyped, iIe.WIp.eE3C securityMode, out TReturnValue returnValue, out bool isFailBecauseNoIpcHandlerRunning)
+        private static bool SendDataWorker(string productNameData, TIpcData dataTyped, iIe.WIp.eE3C securityMode, out TReturnValue returnValue, out bool isFailBecauseNoIpcHandlerRunning, out bool handlerSuccess)
         {
             try
             {
@@ -66,6 +66,7 @@ namespace KI1
                 {
                     returnValue = default(TReturnValue);
                     isFailBecauseNoIpcHandlerRunning = true;
+                    handlerSuccess = false;
                     return false;
                 }
 
@@ -85,7 +86,7 @@ namespace KI1
                     // read.
                     pipeClient.WaitForPipeDrain();
                     var dataBack = iIe.WIp.gIV(pipeClient);
-                    (var success, returnValue) = System.Text.Json.JsonSerializer.Deserialize<(Boolean, TReturnValue)>(System.Text.Encoding.Unicode.GetString(dataBack), iIe.WIp.DIq());
+                    (handlerSuccess, returnValue) = System.Text.Json.JsonSerializer.Deserialize<(Boolean, TReturnValue)>(System.Text.Encoding.Unicode.GetString(dataBack), iIe.WIp.DIq());
                     isFailBecauseNoIpcHandlerRunning = false;
                     return true;
                 }
@@ -95,6 +96,7 @@ namespace KI1
                 dITI.wITl.VITc("", ex, BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, BFObfuscatedString.LocalCode.IPCSUPPORT_WORKERERRORFILENAME, BFObfuscatedString.LocalCode.IPCSUPPORT_WORKERERRORMETHODNAME, 89);
                 returnValue = default(TReturnValue);
                 isFailBecauseNoIpcHandlerRunning = false;
+                handlerSuccess = false;
                 return false;
             }
         }
