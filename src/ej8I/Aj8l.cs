@@ -617,8 +617,8 @@ namespace ej8I
         }
 
         /// <summary>
-        /// Presses an arrow button, starts dragging the thumb, or moves the thumb
-        /// one unit at a time until it sits under the mouse again.
+        /// Presses an arrow button, starts dragging the thumb, pages along the track, or moves the
+        /// thumb one unit at a time until it sits under the mouse again.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -685,8 +685,8 @@ namespace ej8I
                     }
                 }
 
-                // Only the thumb start and end are used here. The track length and thumb length
-                // outputs are ignored.
+                // The thumb start and end are used here, and the thumb length is the step of a track
+                // press. The track length output is ignored.
                 this.GetThumbBounds(out a, out b, out int c, out int d);
 
                 // The axis that matters: Y for a vertical bar, X for a horizontal one.
@@ -700,6 +700,15 @@ namespace ej8I
                     {
 
                         this.SetDragOffset(position - a);
+                    }
+                    else
+                    {
+
+                        // A press on the track moves the value one thumb length towards the press
+                        // and holds the track, so the page timer repeats it until the release.
+                        this.trackPressed = true;
+
+                        Value += position > b ? d : -d;
                     }
                 }
                 else
@@ -755,8 +764,8 @@ namespace ej8I
                     }
                 }
 
-                // Raised on every press, including arrow-free track presses that change nothing,
-                // and each time the drag repeats the press logic.
+                // Raised on every press that is not on an arrow, including a press that only starts
+                // a drag and changes nothing, and each time the drag repeats the press logic.
                 this.scrolled?.Invoke();
 
                 this.Refresh();
@@ -765,6 +774,29 @@ namespace ej8I
             {
 
                 dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true, "WielderEssayYawn", "142", 358);
+            }
+        }
+
+        /// <summary>
+        /// Releases the pressed arrow, the held track and the thumb drag.
+        /// </summary>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+
+            try
+            {
+                base.OnMouseUp(e);
+
+                this.upPressed = this.downPressed = this.leftPressed = this.rightPressed = this.trackPressed = false;
+
+                this.SetDragOffset(-1);
+
+                this.Refresh();
+            }
+            catch (Exception ex)
+            {
+
+                dITI.wITl.VITc(string.Empty, ex, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
             }
         }
 
