@@ -874,7 +874,8 @@ public static partial class QM4
         try
         {
             if (s != null)
-                if (search != null)
+                // An empty search would match at the same index forever; it is left like a null one.
+                if (!string.IsNullOrEmpty(search))
                 {
                     var index = s.IndexOf(search, comparison);
                     if (index >= 0)
@@ -952,7 +953,8 @@ public static partial class QM4
         {
             if (s != null)
                 if (searchStart != null)
-                    if (searchEnd != null && replace != null)
+                    // An empty end would match at the start's own index forever; it is left like a null one.
+                    if (!string.IsNullOrEmpty(searchEnd) && replace != null)
                     {
                         var index = 0;
                         while (index >= 0)

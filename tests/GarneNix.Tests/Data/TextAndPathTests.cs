@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading;
 using qMW;
 using Xunit;
 
@@ -43,6 +44,27 @@ namespace GarneNix.Tests.Data
             Assert.Equal("aab", "ab".OMi("a", "aa"));
             Assert.Equal("-a-b-", "ab".OMi("", "-"));
             Assert.Throws<Exception>(() => "abc".OMi("z", "y", true));
+        }
+
+        [Fact]
+        public void ReplaceAroundValues_WithAnEmptySearch_ReturnsTheTextUnchanged()
+        {
+            Assert.Equal("a\"b\"c", ReturnsWithin(() => "a\"b\"c".BMZ("", m => "-", "\"", "\"")));
+            Assert.Equal("a[b]", ReturnsWithin(() => "a[b]".ReplaceInsideTwoValues("[", "", "-", StringComparison.Ordinal)));
+        }
+
+        // Runs a replace on its own thread and fails, rather than hangs, when it never returns.
+        private static string ReturnsWithin(Func<string> replace)
+        {
+            string result = null;
+            var thread = new Thread(() => result = replace());
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromSeconds(5)))
+            {
+                thread.Abort();
+                Assert.Fail("The replace never returned.");
+            }
+            return result;
         }
 
         [Fact]
