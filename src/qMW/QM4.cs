@@ -960,9 +960,9 @@ public static partial class QM4
                         while (index >= 0)
                         {
 
-                            // The search for the next start begins at the index where the
-                            // replacement was inserted. A replace text that contains searchStart
-                            // can therefore be matched again, and the loop may never end.
+                            // The search for the next start begins after the inserted
+                            // replacement, so a replace text that contains searchStart is never
+                            // matched again.
                             index = s.IndexOf(searchStart, index, comparison);
                             if (index < 0)
                                 break;
@@ -973,6 +973,7 @@ public static partial class QM4
                                 break;
                             s = s.Remove(index, lastIndex - index + searchEnd.Length);
                             s = s.Insert(index, replace);
+                            index += replace.Length;
                         }
 
                         result = s;

@@ -53,6 +53,12 @@ namespace GarneNix.Tests.Data
             Assert.Equal("a[b]", ReturnsWithin(() => "a[b]".ReplaceInsideTwoValues("[", "", "-", StringComparison.Ordinal)));
         }
 
+        [Fact]
+        public void ReplaceInsideValues_NeverSearchesTheReplacement()
+        {
+            Assert.Equal("a[y]b[y]", ReturnsWithin(() => "a[x]b[z]".ReplaceInsideTwoValues("[", "]", "[y]", StringComparison.Ordinal)));
+        }
+
         // Runs a replace on its own thread and fails, rather than hangs, when it never returns.
         private static string ReturnsWithin(Func<string> replace)
         {
