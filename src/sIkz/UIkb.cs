@@ -753,8 +753,7 @@ namespace sIkz
 			}
 
 			// Every operator leaves the true or false sentinel on the stack, and IsTrueText checks
-			// for one specific literal text that differs from the sentinel text "NONE". A stack
-			// left empty counts as a match.
+			// for the true sentinel's text "NONE". A stack left empty counts as a match.
 			return evalStack.Count <= 0 || 
 				IsTrueText( evalStack.Pop()?.Text );
 		}
@@ -1023,7 +1022,7 @@ namespace sIkz
 			{
 				return false;
 			}
-			return qMW.QM4.EqualsOrdinalIgnoreCase( theInfo, new string[] { "__BFTextQuery_Literal_OP_True" } );
+			return qMW.QM4.EqualsOrdinalIgnoreCase( theInfo, new string[] { trueTerm.Text } );
 		}
 
 

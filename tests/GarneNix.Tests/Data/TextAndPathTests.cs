@@ -96,6 +96,17 @@ namespace GarneNix.Tests.Data
         }
     }
 
+    public class TextQueryTests
+    {
+        [Fact]
+        public void AQueryOfTwoWords_MatchesOnlyTextHoldingBoth()
+        {
+            var query = new sIkz.UIkb(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "cat dog", false, false, sIkz.UIkb.JnEF.PlainText);
+            Assert.True(query.tI1I("a Dog and a cat"));
+            Assert.False(query.tI1I("a cat alone"));
+        }
+    }
+
     public class PathHelperTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "data-paths-" + Guid.NewGuid().ToString("N"));
