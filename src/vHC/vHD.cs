@@ -49,10 +49,10 @@ namespace vHC
                             // A confirmed choice must carry a tag, so a null one is treated as an
                             // error.
                             if (itemTag == null) throw new Exception();
-                            // The name output takes DataString, which LoadTagsRecursive sets to the
-                            // slug, so name and slug come back equal.
-                            wpfTagName = itemTag.DataString;
-                            wpfTagSlug = itemTag.Key;
+                            // LoadTagsRecursive keeps the tag's name as the Key and its slug as
+                            // DataString.
+                            wpfTagName = itemTag.Key;
+                            wpfTagSlug = itemTag.DataString;
                             wpfTagImageCount = itemTag.DataInt;
                             return true;
                         }
