@@ -22,15 +22,15 @@ namespace ZENMEREN
         BFFiles.RemoveReadOnlyAttribute(fileBackup, true);
         if (BFFiles.ReadAllText(fileBackup, Encoding.Unicode, out string fileTextAllBackup))
         {
-          // The pattern is greedy, so on a line with several quoted parts it matches from the
-          // first quote to the last one on that line.
-          if (BFTextTools_RegEx.RegExIsMatch(fileTextAllBackup, @"""(?<newValue>.*)"""))
+          // The pattern is greedy, so it takes the rest of the "path:AppDir" line up to its last
+          // quote.
+          if (BFTextTools_RegEx.RegExIsMatch(fileTextAllBackup, @"""path:AppDir""=""(?<newValue>.*)"""))
           {
-            // Every quoted name/value pair in the backup is replaced with an empty "path:AppDir"
-            // value before import; the file is rewritten in place in UTF-16.
+            // The backup's "path:AppDir" value is emptied before import; the other names and
+            // values stay as they are. The file is rewritten in place in UTF-16.
             fileTextAllBackup = BFTextTools_RegEx.RegExReplace(
               fileTextAllBackup,
-              @"""(?<newValue>.*)""",
+              @"""path:AppDir""=""(?<newValue>.*)""",
               "\"path:AppDir\"=\"\"", false);
 
             BFFiles.WriteAllText(fileBackup, fileTextAllBackup, Encoding.Unicode, true);
