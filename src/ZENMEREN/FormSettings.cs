@@ -239,12 +239,21 @@ namespace ZENMEREN
                 {
                     TIeT.AIeX.Start(vpT, FS5.cSh.OSi(new decimal(1500)), nameof(WebDebugInfoBASE_OnWebViewDocumentCompleted), new UTv.xTF.KEiY(async () =>
                     {
-                        // The check runs again inside the delayed callback because Dispose may
-                        // have nulled the field in the meantime.
-                        if (webViewDebuginfo == null) { throw new Exception("The webdebug shouldn't be finishing loading if it's not initialized."); }
-                        // lastUrlSucceeded is also read again at run time. An empty or null value
-                        // means the reload is skipped.
-                        if (lastUrlSucceeded != null && lastUrlSucceeded.Length > 0) { await webViewDebuginfo.GoToURLAsync(lastUrlSucceeded); }
+                        // The delayed callback is async void, so it catches and logs its own
+                        // failures; the catch below has returned long before it runs.
+                        try
+                        {
+                            // The check runs again inside the delayed callback because Dispose may
+                            // have nulled the field in the meantime.
+                            if (webViewDebuginfo == null) { throw new Exception("The webdebug shouldn't be finishing loading if it's not initialized."); }
+                            // lastUrlSucceeded is also read again at run time. An empty or null value
+                            // means the reload is skipped.
+                            if (lastUrlSucceeded != null && lastUrlSucceeded.Length > 0) { await webViewDebuginfo.GoToURLAsync(lastUrlSucceeded); }
+                        }
+                        catch (Exception ex)
+                        {
+                            dITI.wITl.VITc("", ex, BFEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, BFEnums.BFLogLevelEnum.L1_Important, true, true);
+                        }
                     }));
                 }
             }
