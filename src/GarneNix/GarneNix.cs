@@ -62,9 +62,12 @@ namespace hIql
             {
                 // Started before the page runs so the timer covers the whole headless run.
                 context.timer = new Stopwatch2(abStartTimerNow: true, "");
-                // The returned bool is discarded, so a false from RunHeadlessAsync does not reach
-                // the catch below; only exceptions do.
-                await RunHeadlessAsync(engineId, context.html, "JS: " + context.jsCodeToRun, context.RunScript);
+                // A false from RunHeadlessAsync (its failure, logged there) is thrown, so the catch
+                // below reports it as it does an exception.
+                if (!await RunHeadlessAsync(engineId, context.html, "JS: " + context.jsCodeToRun, context.RunScript))
+                {
+                    throw new Exception("GarneNix1/RunHeadlessAsync");
+                }
             }
             catch (Exception ex)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -43,6 +44,21 @@ namespace GarneNix.Tests.Settings
             Guid engine = hIql.gIaz.gIqY(hIql.gIaz.bncM.All_Settings_OurApps);
 
             await Assert.ThrowsAnyAsync<Exception>(() => hIql.gIaz.lIqI(null, engine, false, null));
+        }
+
+        [Fact]
+        public void ScriptRun_OnAnStaThread_WhosePageCannotBeMade_Throws()
+        {
+            Guid engine = hIql.gIaz.gIqY(hIql.gIaz.bncM.All_Settings_OurApps);
+            Task run = null;
+            // On an STA thread, as the window's, the headless run is awaited in place and its
+            // failure comes back as false.
+            var thread = new Thread(() => run = hIql.gIaz.RunHtmlAndGetResultAsync(engine, "<p>x</p>", "1", null, null));
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+
+            Assert.Throws<CBW.aB4>(() => run.GetAwaiter().GetResult());
         }
     }
 }
