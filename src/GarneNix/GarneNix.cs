@@ -32,9 +32,9 @@ namespace hIql
                     engineThread.Name = $"L11UI / ID:22341";
                     engineThread.Start();
                     engineThread.Join();
-                    // True here means only that the STA thread ran to its end; failures inside
-                    // RunOnStaThread do not reach this method's catch.
-                    return true;
+                    // Failures inside RunOnStaThread do not reach this method's catch; it logs them
+                    // and marks the context failed.
+                    return !context.failed;
                 }
 
                 // Already on an STA thread, so the work is awaited in place instead of starting

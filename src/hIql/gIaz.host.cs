@@ -289,10 +289,11 @@ namespace hIql
             public MethodRunHeadlessAsync methodRunHeadlessAsync;
             public string reason;
             public string htmlForLogging;
+            public bool failed;
 
             /// <summary>
             /// The body of the STA thread: runs the work under a message loop of this thread (the
-            /// browser's events need one) until it ends. Failures are logged here.
+            /// browser's events need one) until it ends. Failures are logged here and set failed.
             /// </summary>
             public void RunOnStaThread()
             {
@@ -307,6 +308,7 @@ namespace hIql
                 catch (Exception ex)
                 {
                     GlobalTools.WriteAllLogLines("gIaz.RunOnStaThread " + reason + " " + htmlForLogging, ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, "", "");
+                    failed = true;
                 }
             }
 
