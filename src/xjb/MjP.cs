@@ -77,10 +77,10 @@ namespace xjb
 						isSettingLocked = true;
 						return true;
 					}
-					// A non-empty value under the machine hive also locks the option. This check
-					// runs even when the option's own hive is the machine hive.
+					// A non-empty value under the machine hive also locks the option, unless the
+					// machine hive is the option's own hive: then it is the option's own value.
 					value = DirectNShellRegistryTools.ReadValueString(BFRegistryHiveEnum.LocalMachine, keyPath, valueName, false, out error);
-					if (value.Length > 0)
+					if (hive != BFRegistryHiveEnum.LocalMachine && value.Length > 0)
 					{
 						isSettingLocked = true;
 						return true;
