@@ -79,8 +79,8 @@ namespace BFWinFormsTools
 						if(sslPolicyErrors == SslPolicyErrors.None) return true;
 						if(sslPolicyErrors != SslPolicyErrors.RemoteCertificateChainErrors || chain == null) return false;
 
-						//Only a self-signed (untrusted root) certificate is accepted, the host name must still match.
-						return chain.ChainStatus.All(status => status.Status == X509ChainStatusFlags.UntrustedRoot || status.Status == X509ChainStatusFlags.NoError);
+						//A self-signed (untrusted root) certificate is not accepted here, as this callback holds for every request of the process; a request that takes one sets its own callback. The host name must match.
+						return chain.ChainStatus.All(status => status.Status == X509ChainStatusFlags.NoError);
 					};
 				}
 			}

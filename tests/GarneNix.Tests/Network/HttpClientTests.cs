@@ -1,9 +1,13 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
+using BFWinFormsTools;
 using ElvoRio.BFHttp;
 using Xunit;
 
@@ -87,6 +91,32 @@ namespace GarneNix.Tests.Network
         public void GetString_ThrowsForAnAddressThatIsNotAbsolute()
         {
             Assert.ThrowsAny<Exception>(() => BFHttpClient.GetStringTHROWS("/status", setUserAgent: false, setProxyIfNeeded: false));
+        }
+
+        /// <summary>A self-signed certificate for CN=127.0.0.1, valid from 2000 to 2199.</summary>
+        private const string SelfSignedCertificate = "MIIBxjCCAS+gAwIBAgIUJeVFz1wPucqOqMx1P14toW03R38wDQYJKoZIhvcNAQELBQAwFDESMBAGA1UEAwwJMTI3LjAuMC4xMCAXDTAwMDEwMTAwMDAwMFoYDzIxOTkxMjMxMDAwMDAwWjAUMRIwEAYDVQQDDAkxMjcuMC4wLjEwgZ8wDQYJKoZIhvcNAQEBBQADgY0AMIGJAoGBAPkJ2UQObaIjisHZ05pZDg8Zh/+yjdaLahqexkt3KyEFSNX1bVXUpiogSLxqNDgsHBEH9a34M9+LDGFbfW71j8ZCUya6ZFFKNk5GBL26JcBVw+PiTkU/s+8uhO0HQIilBoPhmqhoxQDkLnULMbT7qkNPd0CLT0+trt1UuFjQaeMjAgMBAAGjEzARMA8GA1UdEwEB/wQFMAMBAf8wDQYJKoZIhvcNAQELBQADgYEArU2DY1z9KIoWYGpTT94U+6UIfSFK8hGPQhzv9wZNKYOfQRxweN6u3u1C3XQuMVWNCf0szEl4YXLNB8apWS6SsSFH7yGqNo+M+dJQcxhchcd67ekZKXSXHBIM8QYY46heXZFG+PTXrlSNVpgtQ18PNmKvsdAieqEktZa1EVdbTbo=";
+
+        [Fact]
+        public void ProcessWideCertificateCheck_RefusesASelfSignedCertificate()
+        {
+            RemoteCertificateValidationCallback saved = ServicePointManager.ServerCertificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback = null;
+            try
+            {
+                typeof(BFWithoutNativeWindowsTools).GetMethod("AllowSelfSignedSslCertificatesUITHREADONLY", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                using (var certificate = new X509Certificate2(Convert.FromBase64String(SelfSignedCertificate)))
+                using (var chain = new X509Chain())
+                {
+                    chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                    Assert.False(chain.Build(certificate));
+
+                    Assert.False(ServicePointManager.ServerCertificateValidationCallback(null, certificate, chain, SslPolicyErrors.RemoteCertificateChainErrors));
+                }
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = saved;
+            }
         }
     }
 }
