@@ -181,20 +181,26 @@ namespace BFServer
         }
 
         private void HandleGet() {
+            bool failed = false;
             try {
                 if (this.server.MethodGet == null) {
                     throw new Exception(InH5.AnHh.KnQX(unchecked(-(931778163)) ^ -549553692 ^ BnLs.inLf.pn4Q.fn4x));
                 }
                 this.server.MethodGet?.Invoke(this);
+            } catch {
+                failed = true;
+                throw;
             } finally {
-                // If the handler returns without writing a reply, not-found is sent.
-                if (!this.responseWritten) {
+                // If the handler returns without writing a reply, not-found is sent. A failure is
+                // left to HandleRequest, which answers it with server error alone.
+                if (!failed && !this.responseWritten) {
                     this.WriteNotFound();
                 }
             }
         }
 
         private void HandlePost() {
+            bool failed = false;
             try {
                 if (this.server.MethodPost == null) {
                     throw new Exception(InH5.AnHh.KnQX(-1364189781 ^ -1255632961 ^ 903426146 ^ BnLs.inLf.pn4Q.bn42));
@@ -247,8 +253,11 @@ namespace BFServer
                 } else {
                     this.server.MethodPost(this, new StreamReader(body));
                 }
+            } catch {
+                failed = true;
+                throw;
             } finally {
-                if (!this.responseWritten) {
+                if (!failed && !this.responseWritten) {
                     this.WriteNotFound();
                 }
             }
