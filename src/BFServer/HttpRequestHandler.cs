@@ -279,9 +279,9 @@ namespace BFServer
             if (!string.IsNullOrEmpty(contentType)) {
                 K3x.Q38.yiE(headers, HttpHeaderEnum.Content_Type, contentType);
             }
-            // Content-Length is set from body.Length. Any value the caller passed under that name
-            // is handled by this call.
-            K3x.Q38.yiE(headers, HttpHeaderEnum.Content_Length, o5T.t5X.e52(body.Length, null));
+            // Content-Length is set from the body's byte count in the writer's encoding. Any value
+            // the caller passed under that name is handled by this call.
+            K3x.Q38.yiE(headers, HttpHeaderEnum.Content_Length, o5T.t5X.e52(this.OutputWriter.Encoding.GetByteCount(body), null));
             foreach (string? key in headers.Keys) {
                 this.OutputWriter.WriteLine(key + InH5.AnHh.KnQX(unchecked(459886330 + -286999969) ^ 1520129720 ^ BnLs.inLf.pn4Q.UnWX) + headers[key]);
             }
