@@ -45,7 +45,7 @@ namespace BFServer
         public string RemoteIPAddress {
             get {
                 try {
-                    return this.tcpClient == null ? "" : this.tcpClient.Client.RemoteEndPoint?.ToString()?.Split(':')[0] ?? "";
+                    return this.tcpClient == null ? "" : (this.tcpClient.Client.RemoteEndPoint as System.Net.IPEndPoint)?.Address.ToString() ?? "";
                 } catch (Exception ex) {
                     dITI.wITl.VITc(InH5.AnHh.KnQX(68304398 ^ -2136947291 ^ -116433312 ^ BnLs.inLf.pn4Q.Wn4G) + ehG.zho.Ghz(this.ConnectionId), ex, BFLogModeEnum.InfoUnlessExceptionThenFail, BFLogLevelEnum.L1_Important, true, true, InH5.AnHh.KnQX(-307839273 ^ -1833010774 ^ BnLs.inLf.pn4Q.xn4y), InH5.AnHh.KnQX(-189008690 ^ -190407584 ^ BnLs.inLf.pn4Q.VnWS), 60);
                     return "";
