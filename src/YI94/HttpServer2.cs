@@ -81,6 +81,9 @@ public class HttpServer2
 			{
 				return;
 			}
+			// Set before the thread starts, so a StopIfNeeded that comes before the thread runs is
+			// not overwritten.
+			_isRunning = true;
 			_host.EIsh().AddThreadSta(StartTHREAD, GetListenerThreadName());
 		}
 		catch (Exception e)
@@ -94,7 +97,6 @@ public class HttpServer2
 		try
 		{
 			wITl.VITc("started", null, ElvoRio.BFPublicEnums.BFLogModeEnum.InfoUnlessExceptionThenFail, ElvoRio.BFPublicEnums.BFLogLevelEnum.L1_Important, true, true);
-			_isRunning = true;
 			_listener = new TcpListener(IPAddress.Any, _port);
 			_listener.Start();
 			while (_isRunning)
