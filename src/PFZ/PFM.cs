@@ -414,6 +414,9 @@ namespace PFZ
             {
                 if (mHubConnection != null)
                 {
+                    // A stop asked for here must not raise ConnectionClosedAsync, whose queued
+                    // teardown would run later and stop the connection built after this one.
+                    mHubConnection.Closed -= ConnectionClosedAsync;
                     await mHubConnection.StopAsync();
                 }
                 if (mHubConnection != null)
