@@ -126,6 +126,9 @@ namespace PFZ
             try
             {
                 DTu.Dispose(ref mwIp2);
+                // The hub connection is stopped and disposed too, so it does not stay open with
+                // this object's handlers attached.
+                DisconnectIfNeededOnBackgroundThread();
             }
             catch (Exception ex)
             {
