@@ -123,8 +123,9 @@ namespace GarneNix.Tests.Network
         public void HttpServer_StoppedRightAfterStarting_EndsItsListenerThread()
         {
             // A minimal host has no thread manager; the program's start gives it one.
-            zIfU.BFData host = zIfU.BFData.aIfv();
-            typeof(zIfU.BFData).GetMethod("PIs5", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(host, new object[] { new LI1q.HI1a() });
+            zIfU.BFData host = zIfU.BFData.TIsX ?? zIfU.BFData.aIfv();
+            if (host.EIsh() == null)
+                typeof(zIfU.BFData).GetMethod("PIs5", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(host, new object[] { new LI1q.HI1a() });
             var server = new YI94.HttpServer2(host, 0, false, request => { }, (request, input) => { });
 
             server.StartIfNeeded();
