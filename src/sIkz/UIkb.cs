@@ -983,7 +983,7 @@ namespace sIkz
 		/// True only when the text occurs exactly Count times, with non-overlapping matches. The
 		/// loop stops at Count+1 hits, so more occurrences than Count give false. Example: "aa" in
 		/// "aaaaa" with {2} finds 2 and is true; with {1} it finds 2 and is false. The search
-		/// ignores case even for case-sensitive queries.
+		/// follows the query's case setting.
 		/// </summary>
 		private Term EvaluateCount( Term term, string text )
 		{
@@ -1000,7 +1000,7 @@ namespace sIkz
 
 			while( n < term.Count + 1 )
 			{
-				found = qMW.QM4.IndexOfOrdinalIgnoreCase( text, term.Text, index );
+				found = text.IndexOf( term.Text, index, comparison );
 
 				if( found == -1 )
 				{

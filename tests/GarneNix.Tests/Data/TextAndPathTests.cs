@@ -105,6 +105,21 @@ namespace GarneNix.Tests.Data
             Assert.True(query.tI1I("a Dog and a cat"));
             Assert.False(query.tI1I("a cat alone"));
         }
+
+        [Fact]
+        public void ACaseSensitiveCountQuery_CountsOnlySameCaseOccurrences()
+        {
+            var query = new sIkz.UIkb(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "cat{2}", false, true, sIkz.UIkb.JnEF.PlainText);
+            Assert.True(query.tI1I("cat Cat cat"));
+            Assert.False(query.tI1I("cat Cat"));
+        }
+
+        [Fact]
+        public void ACountQuery_CountsAnOccurrenceThatEndsTheText()
+        {
+            var query = new sIkz.UIkb(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "a{1}", false, false, sIkz.UIkb.JnEF.PlainText);
+            Assert.True(query.tI1I("xa"));
+        }
     }
 
     public class PathHelperTests : IDisposable
