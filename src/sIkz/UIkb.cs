@@ -165,7 +165,7 @@ namespace sIkz
 					throw new Exception( e1 );
 				}
 
-				// Only Word terms get a Pattern, anchored to the whole text: "^(word)$".
+				// Only Word terms get a Pattern, bounded by word boundaries: "\b(word)\b".
 				foreach( Term t in q2 )
 				{
 					t.BuildRegex( isCaseSensitive );
@@ -675,7 +675,7 @@ namespace sIkz
 				return queryRegex.IsMatch( text );
 			}
 
-			// Fast path for a single operand with no count: Word uses the anchored Pattern, Exact
+			// Fast path for a single operand with no count: Word uses the word-bounded Pattern, Exact
 			// compares the whole text, and Contains searches for a substring.
 			if( postfixTerms.Count == 1 && !postfixTerms[0].HasCount() )
 			{
@@ -1858,7 +1858,7 @@ namespace sIkz
 					o |= RegexOptions.IgnoreCase;
 				}
 
-				Pattern = new Regex( "^(" + Regex.Escape( Text ) + ")$", o );
+				Pattern = new Regex( "\\b(" + Regex.Escape( Text ) + ")\\b", o );
 			}
 
 

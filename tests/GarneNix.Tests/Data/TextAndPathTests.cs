@@ -120,6 +120,14 @@ namespace GarneNix.Tests.Data
             var query = new sIkz.UIkb(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "a{1}", false, false, sIkz.UIkb.JnEF.PlainText);
             Assert.True(query.tI1I("xa"));
         }
+
+        [Fact]
+        public void AWholeWordQuery_MatchesTheWordAmongOthers_ButNotInsideALongerWord()
+        {
+            var query = new sIkz.UIkb(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "=cat", false, false, sIkz.UIkb.JnEF.PlainText);
+            Assert.True(query.tI1I("a Cat and a dog"));
+            Assert.False(query.tI1I("a category"));
+        }
     }
 
     public class PathHelperTests : IDisposable
