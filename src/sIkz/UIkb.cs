@@ -1786,9 +1786,9 @@ namespace sIkz
 			{
 				if( !hasValidBoundary.HasValue )
 				{
-					// True only for text that is a bracket pair holding nothing but whitespace,
-					// for example "( )".
-					hasValidBoundary = Regex.IsMatch( Text, "^\\(\\s*\\)$" );
+					// True when the text starts and ends with a word character, so that the
+					// "\b" boundaries of Pattern can match around it.
+					hasValidBoundary = Regex.IsMatch( Text, "^\\b.*\\b$", RegexOptions.Singleline );
 				}
 
 				return hasValidBoundary.GetValueOrDefault();
