@@ -1277,20 +1277,18 @@ public static partial class QM4
             if (l == '<')
             {
                 insideTag = true;
-                // Reads the next character without a bounds check, so a '<' as the last character
-                // throws IndexOutOfRangeException; unlike most methods here, this one has no
-                // try/catch and lets it escape.
-                if (s[k + 1] == '/')
+                // A '<' as the last character has no next character and counts as an opening.
+                if (k + 1 < s.Length && s[k + 1] == '/')
                     depth--;
                 else
                     depth++;
             }
             else if (l == '>')
             {
-                // Reads the previous character without a bounds check, so a '>' at index 0 throws;
-                // a self-closing tag such as "<br/>" first counts +1 at '<' and then -1 here, for
-                // a net depth of zero.
-                if (s[k - 1] == '/')
+                // A '>' at index 0 has no previous character and closes nothing; a self-closing
+                // tag such as "<br/>" first counts +1 at '<' and then -1 here, for a net depth of
+                // zero.
+                if (k > 0 && s[k - 1] == '/')
                     depth--;
                 insideTag = false;
             }

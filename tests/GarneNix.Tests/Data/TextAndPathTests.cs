@@ -85,6 +85,21 @@ namespace GarneNix.Tests.Data
         }
 
         [Fact]
+        public void HtmlTruncate_TakesATextEndingInLessThanOrStartingWithGreaterThan()
+        {
+            // ContainsHtml needs its hidden marker as well as a tag before eMo walks the tags.
+            string marker = InH5.AnHh.KnQX(unchecked(-1902551000 + 1715495205) ^ -975565544 ^ BnLs.inLf.pn4Q.TnW9);
+            string surrounds = InH5.AnHh.KnQX(1129887134 ^ 908209866 ^ BnLs.inLf.pn4Q.cn4i);
+
+            // The open element is never cut, so the whole text comes back.
+            string endsInLessThan = "<p>" + marker + " 1 <";
+            Assert.Equal(endsInLessThan, endsInLessThan.eMo(endsInLessThan.Length - 1));
+
+            string startsWithGreaterThan = "> <p>" + marker + "</p> more text";
+            Assert.Equal("> <p>" + marker + "</p> mor" + surrounds, startsWithGreaterThan.eMo(startsWithGreaterThan.Length - 1));
+        }
+
+        [Fact]
         public void Removal_TakesOutOnlyItsKindOfCharacter()
         {
             Assert.Equal("ab", "a\r\nb".gM1());
