@@ -12,7 +12,8 @@ namespace ElvoRio
             S_OK = 0,
             ERROR_INSUFFICIENT_BUFFER = 122,
             ERROR_ELEVATION_REQUIRED = 740,
-            ERROR_TIMEOUT = 1460
+            ERROR_TIMEOUT = 1460,
+            E_FAIL = unchecked((int)0x80004005)
         }
     }
 }

@@ -312,7 +312,7 @@ namespace Wct
 		/// <summary>
 		/// Runs the callback on the volume control of the default multimedia render endpoint while
 		/// the audio lock is held. Errors are logged and swallowed, so the callback simply never
-		/// runs, and callers see their preset SUCCESS result.
+		/// runs, and callers keep their preset E_FAIL result.
 		/// </summary>
 		private static void GetAudioEndpointVolumeControl(BFData bfData, AudioEndpointVolumeCallback methodGetAudioEndpointVolumeControl)
 		{
@@ -556,7 +556,7 @@ namespace Wct
 			bool tempIsMute;
 
 			tempIsMute = false;
-			tempHr = HResultCodesEnum.SUCCESS;
+			tempHr = HResultCodesEnum.E_FAIL;
 
 			try
 			{
@@ -582,7 +582,7 @@ namespace Wct
 		{
 			HResultCodesEnum tempHr;
 
-			tempHr = HResultCodesEnum.SUCCESS;
+			tempHr = HResultCodesEnum.E_FAIL;
 
 			try
 			{
@@ -608,7 +608,7 @@ namespace Wct
 			HResultCodesEnum tempHr2;
 			bool tempIsMuted;
 
-			tempHr1 = HResultCodesEnum.SUCCESS;
+			tempHr1 = HResultCodesEnum.E_FAIL;
 			tempLevel = default;
 
 			tempHr2 = HResultCodesEnum.SUCCESS;
@@ -660,7 +660,7 @@ namespace Wct
 		{
 			HResultCodesEnum tempHr;
 
-			tempHr = HResultCodesEnum.SUCCESS;
+			tempHr = HResultCodesEnum.E_FAIL;
 			// The clamp is 0..100, but the cast value goes to a scalar API that expects 0.0 to
 			// 1.0. For example, 0.5 means half volume, and 50 is passed on unchanged for the API
 			// to reject.
@@ -698,11 +698,11 @@ namespace Wct
 
 			try
 			{
-				tempHr = HResultCodesEnum.SUCCESS;
+				tempHr = HResultCodesEnum.E_FAIL;
 				tempIsMute = false;
 				// The process id is tried first. If no session matches, the search falls back to
 				// any session whose executable path ends with this process's path. If both find
-				// nothing, tempHr stays SUCCESS and the result is true with isMuted false.
+				// nothing, tempHr stays E_FAIL and the result is false with isMuted false.
 				if (!GetVolumeControlByProcessId(bfData, processId, methodGetVolumeControlByProcessId: simpleVolume =>
 				{
 					tempHr = simpleVolume.GetMute(out tempIsMute);
@@ -733,7 +733,7 @@ namespace Wct
 
 			try
 			{
-				tempHr = HResultCodesEnum.SUCCESS;
+				tempHr = HResultCodesEnum.E_FAIL;
 				if (!GetVolumeControlByProcessId(bfData, processId, methodGetVolumeControlByProcessId: simpleVolume =>
 				{
 					tempHr = simpleVolume.SetMute(mute, IntPtr.Zero);
@@ -763,7 +763,7 @@ namespace Wct
 			tempLevel = default;
 			try
 			{
-				tempHr = HResultCodesEnum.SUCCESS;
+				tempHr = HResultCodesEnum.E_FAIL;
 				if (!GetVolumeControlByProcessId(bfData, processId, methodGetVolumeControlByProcessId: simpleVolume =>
 				{
 					tempHr = simpleVolume.GetMasterVolume(out tempLevel);
@@ -803,7 +803,7 @@ namespace Wct
 		{
 			HResultCodesEnum tempHr;
 
-			tempHr = HResultCodesEnum.SUCCESS;
+			tempHr = HResultCodesEnum.E_FAIL;
 			// As with SetVolume, the level is passed on as a 0.0 to 1.0 scalar after a 0..100
 			// clamp. The fallback by path applies the same level to every matching session.
 			if (level < decimal.Zero)

@@ -41,5 +41,17 @@ namespace GarneNix.Tests.Media
             Assert.Throws<Exception>(() => new EventLogFileHandle(null, "log.evtx", ElvoRio.BFNativeEnums.EVT_OPEN_LOG_FLAGS.EvtOpenFilePath));
             Assert.Throws<Exception>(() => new EventLogQueryHandle(null, "Application", "*", ElvoRio.BFNativeEnums.EVT_QUERY_FLAGS.EvtQueryChannelPath));
         }
+
+        [Fact]
+        public void AudioVolume_WhenNoEndpointOrSessionIsReached_ReportsFailure()
+        {
+            // No Core Audio here (the COM class can't be created), so nothing is read or set.
+            zIfU.BFData bfData = zIfU.BFData.TIsX ?? zIfU.BFData.aIfv();
+            uint processId = (uint)System.Diagnostics.Process.GetCurrentProcess().Id;
+            Assert.False(Wct.ncV.GetVolume(bfData, out _, out _));
+            Assert.False(Wct.ncV.SetMute(bfData, true));
+            Assert.False(Wct.ncV.SetMuteApplicationByProcessId(bfData, processId, true));
+            Assert.False(Wct.ncV.GetVolumeOfApplicationByProcessId(bfData, processId, out _));
+        }
     }
 }
