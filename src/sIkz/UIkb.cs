@@ -638,7 +638,7 @@ namespace sIkz
 					}
 					else if( r.Kind == Term.TermKind.Word )
 					{
-						s.Push( "(" + Regex.Escape( r.Text ) + ")" );
+						s.Push( "\\b(" + Regex.Escape( r.Text ) + ")\\b" );
 					}
 					else
 					{

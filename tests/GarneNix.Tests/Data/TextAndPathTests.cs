@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using qMW;
@@ -142,6 +143,7 @@ namespace GarneNix.Tests.Data
             var query = new sIkz.UIkb(zIfU.BFData.TIsX ?? zIfU.BFData.aIfv(), "=cat", false, false, sIkz.UIkb.JnEF.PlainText);
             Assert.True(query.tI1I("a Cat and a dog"));
             Assert.False(query.tI1I("a category"));
+            Assert.Equal(new[] { 2 }, query.TI1d("a cat or category").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Index));
         }
     }
 
